@@ -1,0 +1,144 @@
+using System;
+using System.Runtime.Serialization;
+using PELDEBEX.ServerCluster.Object;
+namespace PELDEBEX.ServerCluster.Property
+{
+	/// <summary>
+	/// Change-history record of a postal address, carrying the original address id, the operation
+	/// and the owning entity id.
+	/// </summary>
+	[DataContract, Serializable]
+	public class PostAddressHistory : PostAddress, IHistoryBase
+	{
+
+        private Guid originalId;
+        private AccessOperation operation;
+        private Guid entityId;
+
+        [DataMember]
+        public Guid OriginalId
+        {
+            get
+            {
+                return originalId;
+            }
+
+            set
+            {
+                originalId = value;
+            }
+        }
+
+        [DataMember]
+        public AccessOperation Operation
+        {
+            get
+            {
+                return operation;
+            }
+
+            set
+            {
+                operation = value;
+            }
+        }
+
+        [DataMember]
+        public Guid EntityId
+        {
+            get
+            {
+                return entityId;
+            }
+
+            set
+            {
+                entityId = value;
+            }
+        }
+
+
+		public bool Equals(PostAddressHistory other)
+		{
+			// All address fields, including Label and FullAddress, must match before the history
+			// fields are looked at.
+			if (!base.Equals(other))
+				return false;
+
+			return OriginalId == other.OriginalId &&
+                   Operation == other.Operation &&
+                   EntityId == other.EntityId;
+        }
+
+		public override bool Equals(object obj)
+        {
+			if (ReferenceEquals(obj, this))
+				return true;
+			if (ReferenceEquals(obj, null))
+				return false;
+			if (obj.GetType() != GetType())
+				return false;
+			var o = obj as PostAddressHistory;
+			// The type check above makes this cast non-null.
+			return Equals(o);
+		}
+
+		public static bool operator ==(PostAddressHistory obj1, PostAddressHistory obj2)
+		{
+			if (ReferenceEquals(obj1, obj2))
+				return true;
+			if (ReferenceEquals(obj1, null) || ReferenceEquals(obj2, null))
+				return false;
+			return obj1.Equals(obj2);
+		}
+
+		public static bool operator !=(PostAddressHistory obj1, PostAddressHistory obj2)
+		{
+			return !(obj1 == obj2);
+		}
+
+		public static bool operator ==(PostAddressHistory obj1, Object obj2)
+		{
+			if (ReferenceEquals(obj1, obj2))
+				return true;
+			if (ReferenceEquals(obj1, null) || ReferenceEquals(obj2, null))
+				return false;
+			// Uses Equals(object), so the right-hand object must have exactly the same runtime
+			// type to be equal.
+			return obj1.Equals(obj2);
+		}
+
+		public static bool operator !=(PostAddressHistory obj1, Object obj2)
+		{
+			return !(obj1 == obj2);
+		}
+
+		public static bool operator ==(Object obj1, PostAddressHistory obj2)
+		{
+			if (ReferenceEquals(obj1, obj2))
+				return true;
+			if (ReferenceEquals(obj1, null) || ReferenceEquals(obj2, null))
+				return false;
+			return obj2.Equals(obj1);
+		}
+
+		public static bool operator !=(Object obj1, PostAddressHistory obj2)
+		{
+			return !(obj1 == obj2);
+		}
+
+		public override int GetHashCode()
+        {
+			unchecked
+			{
+				var result = base.GetHashCode();
+				// The history fields are mixed onto the address hash, which already includes
+				// Version and Timestamp.
+				result = (result*397) ^ OriginalId.GetHashCode();
+				result = (result*397) ^ Operation.GetHashCode();
+				result = (result*397) ^ EntityId.GetHashCode();
+				return result;
+			}
+		}
+	}
+}

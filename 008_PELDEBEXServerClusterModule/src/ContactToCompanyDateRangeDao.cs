@@ -1,0 +1,9 @@
+using PELDEBEX.ServerCluster.Object;
+
+namespace PELDEBEX.ServerCluster.Module 
+{
+    public class ContactToCompanyDateRangeDao : ObjectDao<ContactToCompanyDateRange>, IContactToCompanyDateRangeDao
+    {
+        
+    }
+}

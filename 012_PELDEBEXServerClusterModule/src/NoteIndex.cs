@@ -1,0 +1,11 @@
+using PELDEBEX.ServerCluster.Entity;
+
+namespace PELDEBEX.ServerCluster.Module
+{
+    /// <summary>
+    /// An index of the module.
+    /// </summary>
+    public class NoteIndex: Index
+    {        
+    }
+}

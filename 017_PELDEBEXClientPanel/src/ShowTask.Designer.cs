@@ -1,0 +1,6 @@
+namespace PELDEBEX.Client.Panel
+{
+	public class ShowTask : ShowEntity<FrmTask, PELDEBEX.ServerCluster.Module.TaskViewModel>
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Property;
+
+namespace PELDEBEX.ServerCluster.Relation
+{
+    public class EmailAddressDao : ObjectDao<EmailAddress>, IEmailAddressDao
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Relation;
+
+namespace PELDEBEX.ServerCluster.Relation
+{
+    public class SharedEntityDao : ObjectDao<SharedEntity>, ISharedEntityDao
+    {
+    }
+}

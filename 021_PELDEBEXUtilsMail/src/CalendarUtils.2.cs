@@ -1,0 +1,18 @@
+using Ical.Net;
+using Ical.Net.CalendarComponents;
+using Ical.Net.DataTypes;
+using Ical.Net.Serialization;
+using MailBee.Mime;
+using PELDEBEX.Utils.Common;
+using Attendee = PELDEBEX.Utils.Mail.Attendee;
+
+namespace PELDEBEX.Utils.Mail
+{
+    /// <summary>
+    /// Utility functions for parsing and encoding calendar events
+    /// </summary>
+    public static partial class CalendarUtils
+    {
+    }
+
+}

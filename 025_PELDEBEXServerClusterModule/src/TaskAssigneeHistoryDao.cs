@@ -1,0 +1,14 @@
+using NHibernate;
+using Spring.Data.NHibernate;
+using PELDEBEX.ServerCluster.Object;
+
+namespace PELDEBEX.ServerCluster.Module
+{
+    /// <summary>
+    /// Data access for TaskAssigneeHistory rows, with all behaviour inherited from
+    /// ObjectHistoryDao.
+    /// </summary>
+    public class TaskAssigneeHistoryDao : ObjectHistoryDao<TaskAssigneeHistory>, ITaskAssigneeHistoryDao
+    {
+    }
+}

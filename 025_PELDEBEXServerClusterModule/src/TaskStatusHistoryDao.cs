@@ -1,0 +1,13 @@
+using NHibernate;
+using Spring.Data.NHibernate;
+using PELDEBEX.ServerCluster.Object;
+
+namespace PELDEBEX.ServerCluster.Module
+{
+    /// <summary>
+    /// Data access for TaskStatusHistory rows, with all behaviour inherited from ObjectHistoryDao.
+    /// </summary>
+    public class TaskStatusHistoryDao : ObjectHistoryDao<TaskStatusHistory>, ITaskStatusHistoryDao
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using NHibernate;
+using Spring.Data.NHibernate;
+using PELDEBEX.ServerCluster.Object;
+
+namespace PELDEBEX.ServerCluster.Module
+{
+    /// <summary>
+    /// Data access for TaskTemplate rows, with all behaviour inherited from ObjectDao.
+    /// </summary>
+    public class TaskTemplateDao : ObjectDao<TaskTemplate>, ITaskTemplateDao
+    {
+
+    }
+}

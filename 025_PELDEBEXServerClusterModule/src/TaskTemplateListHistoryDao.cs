@@ -1,0 +1,14 @@
+using NHibernate;
+using Spring.Data.NHibernate;
+using PELDEBEX.ServerCluster.Object;
+
+namespace PELDEBEX.ServerCluster.Module
+{
+    /// <summary>
+    /// Data access for TaskTemplateListHistory rows, with all behaviour inherited from
+    /// ObjectHistoryDao.
+    /// </summary>
+    public class TaskTemplateListHistoryDao : ObjectHistoryDao<TaskTemplateListHistory>, ITaskTemplateListHistoryDao
+    {
+    }
+}

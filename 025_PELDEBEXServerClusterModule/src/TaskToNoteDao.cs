@@ -1,0 +1,13 @@
+using NHibernate;
+using Spring.Data.NHibernate;
+using PELDEBEX.ServerCluster.Object;
+
+namespace PELDEBEX.ServerCluster.Module
+{
+    /// <summary>
+    /// Data access for TaskToNote links, with all behaviour inherited from ObjectDao.
+    /// </summary>
+    public class TaskToNoteDao : ObjectDao<TaskToNote>, ITaskToNoteDao
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using NHibernate;
+using Spring.Data.NHibernate;
+using PELDEBEX.ServerCluster.Object;
+
+namespace PELDEBEX.ServerCluster.Module
+{
+    /// <summary>
+    /// Data access for TaskToNoteHistory rows, with all behaviour inherited from ObjectHistoryDao.
+    /// </summary>
+    public class TaskToNoteHistoryDao : ObjectHistoryDao<TaskToNoteHistory>, ITaskToNoteHistoryDao
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using NHibernate;
+using Spring.Data.NHibernate;
+using PELDEBEX.ServerCluster.Object;
+
+namespace PELDEBEX.ServerCluster.Module
+{
+    /// <summary>
+    /// Data access for TaskTrackingHistory rows, with all behaviour inherited from
+    /// ObjectHistoryDao.
+    /// </summary>
+    public class TaskTrackingHistoryDao : ObjectHistoryDao<TaskTrackingHistory>, ITaskTrackingHistoryDao
+    {
+    }
+}

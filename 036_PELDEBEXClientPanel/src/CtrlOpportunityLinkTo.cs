@@ -1,0 +1,11 @@
+namespace PELDEBEX.Client.Panel
+{
+    /// <inheritdoc/>
+    public class CtrlOpportunityLinkTo : CtrlOpportunityLinkToBase
+    {
+        /// <inheritdoc/>
+        public CtrlOpportunityLinkTo()
+        {
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using PELDEBEX.Client.Entity.Controls;
+using PELDEBEX.Library.FormLibrary;
+using PELDEBEX.Client.DataAccess.DSTableAdapters;
+using PELDEBEX.Client.Entity.GetService;
+using PELDEBEX.Client.Entity.Views;
+using PELDEBEX.Client.Icon;
+using PELDEBEX.Client.Framework.Business;
+using PELDEBEX.Client.Framework;
+using PELDEBEX.Client.Config;
+using PELDEBEX.Client.Access.Proxy;
+using PELDEBEX.Client.Language;
+using PELDEBEX.ServerCluster.Module;
+
+namespace PELDEBEX.Client.Panel
+{
+    /// <summary>
+    /// Opens opportunities in FrmOpportunity, bound to an OpportunityViewModel.
+    /// </summary>
+    public class ShowOpportunity : ShowEntity<FrmOpportunity, OpportunityViewModel>
+    {        
+        
+        public ShowOpportunity()
+        {
+            
+        }
+    }    
+}

@@ -1,0 +1,12 @@
+namespace PELDEBEX.ServerCluster.Object;
+
+/// <summary>
+/// Admin is zero, so an unset relation type reads as Admin.
+/// </summary>
+public enum EntityRelationType
+{
+    Admin,
+    Business,
+    Member,
+    Link
+}

@@ -1,0 +1,30 @@
+namespace PELDEBEX.ServerCluster.Object;
+
+/// <summary>
+/// Values are implicit and order-dependent, so append new entity types at the end only.
+/// </summary>
+public enum EntityType
+{
+    Category,
+    Company,
+    Contact,
+    Project,
+    User,
+    Role,
+    Document,
+    Opportunity,
+    Sales,
+    Note,
+    Email,
+    Phone,
+    Task,
+    Invoice,
+    Estimate,
+    Calendar,
+    Roster,
+    Gathering,
+    Waybill,
+    Ticket,
+    SavedSearch,
+    SMS
+}

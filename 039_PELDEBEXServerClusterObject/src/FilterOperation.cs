@@ -1,0 +1,18 @@
+namespace PELDEBEX.ServerCluster.Object;
+
+/// <summary>
+/// None is zero, so a filter left unset carries no operation.
+/// </summary>
+public enum FilterOperation
+{
+    None,
+    Equal,
+    NotEqual,
+    LessThan,
+    LessThanEqual,
+    GreaterThan,
+    GreaterThanEqual,
+    StartsWith,
+    EndsWith,
+    Contains
+}

@@ -1,0 +1,9 @@
+namespace PELDEBEX.ServerCluster.Object;
+
+/// <summary>
+/// Initialize prepares a service before use.
+/// </summary>
+public interface IService
+{
+    void Initialize();
+}

@@ -1,0 +1,14 @@
+using System.Threading.Tasks;
+
+namespace PELDEBEX.ServerCluster.Module
+{
+    public interface ISMSSettingService
+    {
+        Task<SMSSetting> Get();
+        Task<SMSSetting> SaveOrUpdate(SMSSetting smsSetting);
+        /// <summary>
+        /// Takes no key, so it removes the setting Get would return.
+        /// </summary>
+        Task Delete();
+    }
+}

@@ -1,0 +1,9 @@
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    public interface IWordPressSyncService
+    {
+        void Start();
+
+        void Stop();
+    }
+}

@@ -1,0 +1,120 @@
+using System;
+using System.Runtime.Serialization;
+using PELDEBEX.ServerCluster.Object;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+	/// <summary>
+	/// History entry for a note id pair. It records the source entry id and the operation applied.
+	/// </summary>
+	[Serializable]
+	[DataContract]
+	public class WordPressNoteHeaderPairHistory : WordPressNoteHeaderPair, IHistoryBase
+	{
+		private Guid _OriginalId;
+		private AccessOperation _Operation;
+
+		[DataMember]
+		public Guid OriginalId
+		{
+			get { return _OriginalId; }
+			set { _OriginalId = value; }
+		}
+
+		[DataMember]
+		public AccessOperation Operation
+		{
+			get { return _Operation; }
+			set { _Operation = value; }
+		}
+
+
+		/// <summary>
+		/// The pair ids are checked first, then the history fields, so each operation on the same
+		/// pair stays distinct.
+		/// </summary>
+		public bool Equals(WordPressNoteHeaderPairHistory other)
+		{
+			if (!base.Equals(other))
+			{
+				return false;
+			}
+			return OriginalId == other.OriginalId && Operation == other.Operation;
+		}
+
+		public override bool Equals(object obj)
+		{
+			if (obj == (object)this)
+			{
+				return true;
+			}
+			if (obj == null)
+			{
+				return false;
+			}
+			// A plain pair never equals its history entry because the runtime types differ.
+			if (obj.GetType() != GetType())
+			{
+				return false;
+			}
+
+			WordPressNoteHeaderPairHistory o = (WordPressNoteHeaderPairHistory)obj;
+			return Equals(o);
+		}
+
+
+		public static bool operator == (WordPressNoteHeaderPairHistory obj1, WordPressNoteHeaderPairHistory obj2)
+		{
+			if (ReferenceEquals(obj1, obj2))
+				return true;
+			if ((object)obj1 == null || (object)obj2 == null)
+				return false;
+
+			return obj1.Equals(obj2);
+		}
+
+		public static bool operator != (WordPressNoteHeaderPairHistory obj1, WordPressNoteHeaderPairHistory obj2)
+		{
+			return !(obj1 == obj2);
+		}
+
+		public static bool operator == (WordPressNoteHeaderPairHistory obj1, object obj2)
+		{
+			if (ReferenceEquals(obj1, obj2))
+				return true;
+			if ((object)obj1 == null || obj2 == null)
+				return false;
+			return obj1.Equals(obj2);
+		}
+
+		public static bool operator != (WordPressNoteHeaderPairHistory obj1, object obj2)
+		{
+			return !(obj1 == obj2);
+		}
+
+		public static bool operator == (object obj1, WordPressNoteHeaderPairHistory obj2)
+		{
+			if (ReferenceEquals(obj1, obj2))
+				return true;
+			if (obj1 == null || (object)obj2 == null)
+				return false;
+			return obj2.Equals(obj1);
+		}
+
+		public static bool operator != (object obj1, WordPressNoteHeaderPairHistory obj2)
+		{
+			return !(obj1 == obj2);
+		}
+
+		/// <summary>
+		/// Folds in the history fields after the base hash, in the same order Equals uses.
+		/// </summary>
+		public override int GetHashCode()
+		{
+			int hc = base.GetHashCode();
+			hc = (hc * 397) ^ OriginalId.GetHashCode();
+			hc = (hc * 397) ^ Operation.GetHashCode();
+			return hc;
+		}
+	}
+}

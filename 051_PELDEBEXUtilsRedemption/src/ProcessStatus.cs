@@ -1,0 +1,10 @@
+namespace PELDEBEX.Utils.Redemption
+{
+    /// <summary>
+    /// Holds a FormState value.
+    /// </summary>
+    public class ProcessStatus
+    {
+        public FormState FormState { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using PELDEBEX.Client.Outlook;
+
+namespace PELDEBEX.Client.Outlook.Manager
+{
+    /// <summary>
+    /// Email records use the shared entity service; only the route differs.
+    /// </summary>
+    public class OutlookEmailService : OutlookEntityService<OutlookEmail, OutlookEmailHeader>, IOutlookEmailService
+    {
+        protected override string Route => "v1/OutlookEmail";
+
+        public OutlookEmailService(IRestApiService restApiService) : base(restApiService) { }
+    }
+}

@@ -1,0 +1,22 @@
+using PELDEBEX.Client.Outlook.Model;
+using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.Sync;
+
+namespace PELDEBEX.Client.Outlook.Sync
+{
+    public class OutlookCategorySyncHeaderService : OutlookEntitySyncHeaderService<CategorySyncHeader, OutlookSyncCategoryHeader, OutlookSyncCategoryHeaderPair>, IOutlookCategorySyncHeaderService
+    {
+        /// <summary>
+        /// Category pairs are accepted as built; no check against the existing id pair is made for
+        /// categories.
+        /// </summary>
+        protected override BaseSyncHeaderPair<System.Guid, OutlookEntryId> CheckBuildSyncHeaderPairWithExistIdPair(
+            BaseHeaderIdPair<System.Guid, OutlookEntryId> idHeaderPair, 
+            CategorySyncHeader jalneLixSyncHeader, OutlookSyncCategoryHeader externalSyncHeader,
+            bool isFullJalneLixSync, bool isFullExternalSync, 
+            BaseSyncHeaderPair<System.Guid, OutlookEntryId> syncHeaderPair)
+        {
+            return syncHeaderPair;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using PELDEBEX.ServerCluster.Entity;
+
+namespace PELDEBEX.ServerCluster.Module
+{
+    /// <summary>
+    /// Adds nothing to Index. It gives roster index history a type of their own.
+    /// </summary>
+    public class RosterIndexHistory : Index
+    {
+
+    }
+}

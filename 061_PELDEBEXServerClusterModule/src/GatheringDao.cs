@@ -1,0 +1,12 @@
+using PELDEBEX.ServerCluster.Entity;
+using PELDEBEX.ServerCluster.Object;
+
+namespace PELDEBEX.ServerCluster.Module
+{
+    /// <summary>
+    /// Relies fully on the inherited entity data access.
+    /// </summary>
+    public class GatheringDao : EntityDao<Gathering>, IGatheringDao
+    {
+    }
+}

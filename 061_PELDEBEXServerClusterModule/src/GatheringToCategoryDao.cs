@@ -1,0 +1,11 @@
+using PELDEBEX.ServerCluster.Object;
+
+namespace PELDEBEX.ServerCluster.Module
+{
+    /// <summary>
+    /// Relies fully on the inherited object data access.
+    /// </summary>
+    public class GatheringToCategoryDao : ObjectDao<GatheringToCategory>, IGatheringToCategoryDao
+    {
+    }
+}

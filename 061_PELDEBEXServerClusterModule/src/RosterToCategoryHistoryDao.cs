@@ -1,0 +1,12 @@
+using PELDEBEX.ServerCluster.Core;
+using PELDEBEX.ServerCluster.Object;
+
+namespace PELDEBEX.ServerCluster.Module
+{
+    /// <summary>
+    /// Relies fully on the inherited history data access.
+    /// </summary>
+    public class RosterToCategoryHistoryDao : ObjectHistoryDao<RosterToCategoryHistory>, IRosterToCategoryHistoryDao
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace PELDEBEX.ServerCluster.Sync.Offline;
+
+/// <summary>
+/// Supplies the storage details of this computer.
+/// </summary>
+public interface IComputerStorageInfoService
+{
+	ComputerStorageInfo GetComputerStorageInfo();
+}

@@ -1,0 +1,24 @@
+using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Utils;
+
+namespace PELDEBEX.ServerCluster.Module
+{
+	#region CalendarHistoryDao
+
+	/// <summary>
+	/// CalendarHistoryDAO
+	/// </summary>
+	public class CalendarHistoryDao : ObjectHistoryDao<CalendarHistory>, ICalendarHistoryDao
+	{
+		/// <summary>
+		/// CalendarHistoryDao
+		/// </summary>
+		public CalendarHistoryDao()
+			: base()
+		{
+		}
+	}
+
+	#endregion
+
+}

@@ -1,0 +1,15 @@
+using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.Utils.Common;
+
+
+namespace PELDEBEX.ServerCluster.Module
+{
+    /// <summary>
+    /// Object DAO.
+    /// </summary>
+    public class PhoneCaptureDao : ObjectDao<PhoneCapture>, IPhoneCaptureDao
+
+
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace PELDEBEX.ServerCluster.Sync.QuickBooks
+{
+    public interface IQuickBooksConfigService
+    {
+        QuickBooksConfig GetQuickBooksConfig();
+
+        void Save(QuickBooksConfig quickBooksConfig);
+    }
+}

@@ -1,0 +1,156 @@
+using System;
+using PELDEBEX.ServerCluster.Module;
+
+namespace PELDEBEX.ServerCluster.Sync.QuickBooks
+{
+    /// <summary>
+    /// Bundles what a sync run needs: the service, the sync direction or kind, and a way to look up
+    /// per-account settings.
+    /// </summary>
+    public class QuickBooksSyncParam
+    {
+        private ISyncService _syncService;
+        public ISyncService SyncService
+        {
+            get { return _syncService; }
+            set { _syncService = value; }
+        }
+        private QuickbooksSyncType _quickbooksSyncType;
+        public QuickbooksSyncType QuickBooksSyncType
+        {
+            get
+            {
+                return _quickbooksSyncType;
+            }
+
+            set
+            {
+                _quickbooksSyncType = value;
+            }
+        }
+
+        /// <summary>
+        /// Called per account to get its sync settings; it is null until assigned, so invoking it
+        /// unset throws NullReferenceException.
+        /// </summary>
+        private Func<AccountBase, SyncConfig> _accountSyncConfigFunc;
+        public Func<AccountBase, SyncConfig> AccountSyncConfigFunc
+        {
+            get { return _accountSyncConfigFunc; }
+            set { _accountSyncConfigFunc = value; }
+        }
+    }
+
+    /// <summary>
+    /// One sales tax code. CreatedOn and ModifiedOn are non-nullable, so unset values read as
+    /// DateTime.MinValue rather than null.
+    /// </summary>
+    public class QuickBooksSaleTaxCodeAgent
+    {
+        private string _id;
+        private DateTime _createdOn;
+        private DateTime _modifiedOn;
+        private string _saleTaxCode;
+        private bool _isTaxable;
+        private bool _isActive;
+        private string _desc;
+        /// <summary>
+        /// New codes start active, while IsTaxable starts false; a code built without setting it is
+        /// treated as non-taxable.
+        /// </summary>
+        public QuickBooksSaleTaxCodeAgent()
+        {
+            this._isActive = true;
+        }
+        public string Id
+        {
+            get
+            {
+                return _id;
+            }
+
+            set
+            {
+                _id = value;
+            }
+        }
+
+        public DateTime CreatedOn
+        {
+            get
+            {
+                return _createdOn;
+            }
+
+            set
+            {
+                _createdOn = value;
+            }
+        }
+
+        public DateTime ModifiedOn
+        {
+            get
+            {
+                return _modifiedOn;
+            }
+
+            set
+            {
+                _modifiedOn = value;
+            }
+        }
+
+        public string SaleTaxCode
+        {
+            get
+            {
+                return _saleTaxCode;
+            }
+
+            set
+            {
+                _saleTaxCode = value;
+            }
+        }
+
+        public bool IsTaxable
+        {
+            get
+            {
+                return _isTaxable;
+            }
+
+            set
+            {
+                _isTaxable = value;
+            }
+        }
+
+        public bool IsActive
+        {
+            get
+            {
+                return _isActive;
+            }
+
+            set
+            {
+                _isActive = value;
+            }
+        }
+
+        public string Desc
+        {
+            get
+            {
+                return _desc;
+            }
+
+            set
+            {
+                _desc = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using PELDEBEX.ServerCluster.Object;
+
+namespace PELDEBEX.ServerCluster.Module
+{
+    /// <summary>
+    /// History records use the shared history data access unchanged.
+    /// </summary>
+    public class OpportunityToContactHistoryDao: ObjectHistoryDao<OpportunityToContactHistory>, IOpportunityToContactHistoryDao
+    {
+    }
+}

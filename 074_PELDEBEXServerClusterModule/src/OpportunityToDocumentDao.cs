@@ -1,0 +1,11 @@
+using PELDEBEX.ServerCluster.Object;
+
+namespace PELDEBEX.ServerCluster.Module
+{
+    /// <summary>
+    /// Uses the generic object data access unchanged.
+    /// </summary>
+    public class OpportunityToDocumentDao: ObjectDao<OpportunityToDocument>, IOpportunityToDocumentDao
+    {
+    }
+}

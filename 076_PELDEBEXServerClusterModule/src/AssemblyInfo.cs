@@ -1,0 +1,3 @@
+using System.Reflection;
+
+[assembly: AssemblyVersion("3.90.0.0")]

@@ -1,0 +1,14 @@
+using PELDEBEX.Utils.WebApi;
+using PELDEBEX.Utils.AutoFacDependencyInjection;
+using PELDEBEX.Utils.Redemption;
+using PELDEBEX.Utils.WebApi.Interface;
+
+namespace PELDEBEX.Client.Outlook
+{
+    public class OutlookAgentConfig
+    {
+        public OutlookAgentConfig() : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using System.Windows.Forms;
+using PELDEBEX.Utils.Redemption;
+
+namespace PELDEBEX.Client.Outlook
+{
+    public class ProcessStatusService : IProcessStatusService
+    {
+        public ProcessStatus SetProcessActive()
+        {
+            var mainForm = (Global.MainForm as Form);
+            var result = new ProcessStatus { FormState = mainForm.WindowState };
+
+            mainForm.Invoke(new Action(() =>
+            {
+                mainForm.WindowState = FormWindowState.Minimized;
+                mainForm.Activate();
+                mainForm.WindowState = FormWindowState.Normal;
+            }));
+
+            return result;
+        }
+
+        public void ResetProcessStatus(ProcessStatus preProcessStatus)
+        {
+            var mainForm = (Global.MainForm as Form);
+            
+            var formWindowState = preProcessStatus.FormState;
+            mainForm.Invoke(new Action(() =>
+            {
+                mainForm.WindowState = formWindowState;
+            }));
+        }
+
+        public void InvokeInMainThread(Action action)
+        {
+            var mainForm = (Global.MainForm as Form);
+            mainForm.Invoke(action);
+        }
+    }
+}

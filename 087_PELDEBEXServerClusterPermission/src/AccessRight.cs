@@ -1,0 +1,22 @@
+using System;
+
+namespace PELDEBEX.ServerCluster.Permission
+{
+    /// <summary>
+    /// Rights combine bitwise, for example Read plus Edit gives 12.
+    /// </summary>
+    [Flags]
+    public enum AccessRight
+    {
+        None = 0,
+        Create = 1,
+        List = 2,
+        Read = 4,
+        Edit = 8,
+        Delete = 16,
+        Share = 32,
+        Append = 64,
+        AppendTo = 128,
+        Assign = 256,
+    }
+}

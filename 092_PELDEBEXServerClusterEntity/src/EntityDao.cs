@@ -1,0 +1,9 @@
+using NHibernate;
+using PELDEBEX.ServerCluster.Object;
+
+namespace PELDEBEX.ServerCluster.Entity
+{
+    public class EntityDao<T> : ObjectDao<T>, IEntityDao where T : class, IEntityBase
+    {
+    }
+}

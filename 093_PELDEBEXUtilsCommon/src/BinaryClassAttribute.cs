@@ -1,0 +1,6 @@
+using System;
+
+namespace PELDEBEX.Utils.Common
+{
+    public class BinaryClassAttribute : Attribute { }
+}

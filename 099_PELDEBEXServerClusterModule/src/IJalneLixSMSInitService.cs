@@ -1,0 +1,12 @@
+using System.Threading.Tasks;
+
+namespace PELDEBEX.ServerCluster.Module
+{
+    public interface IJalneLixSMSInitService
+    {
+        /// <summary>
+        /// Sets up the plugin's provider connection at startup.
+        /// </summary>
+        Task Init();
+    }
+}

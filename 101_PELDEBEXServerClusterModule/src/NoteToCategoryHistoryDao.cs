@@ -1,0 +1,29 @@
+using PELDEBEX.ServerCluster.Core;
+using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Entity;
+
+namespace PELDEBEX.ServerCluster.Module
+{
+    /// <summary>
+    /// Customize code by adding to this file. Do not modify generated files since they will be overwritten.
+    /// </summary>
+    /// <remarks>
+    /// <para>
+    /// Data access object for NoteToCategoryHistory entity.
+    /// </para>
+    /// <para>
+    /// GeneratedByCode
+    /// </para>
+    /// </remarks>
+    public class NoteToCategoryHistoryDao : @ObjectHistoryDao<NoteToCategoryHistory>, INoteToCategoryHistoryDao
+    {
+        /// <summary>
+        /// History rows for category links are handled by ObjectHistoryDao. This constructor only
+        /// forwards to the base so the container can build the class.
+        /// </summary>
+        public NoteToCategoryHistoryDao()
+            : base()
+        {
+        }
+    }
+}

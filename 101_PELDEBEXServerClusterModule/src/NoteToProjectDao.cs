@@ -1,0 +1,29 @@
+using PELDEBEX.ServerCluster.Core;
+using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Entity;
+
+namespace PELDEBEX.ServerCluster.Module
+{
+    /// <summary>
+    /// Customize code by adding to this file. Do not modify generated files since they will be overwritten.
+    /// </summary>
+    /// <remarks>
+    /// <para>
+    /// Data access object for NoteToProject entity.
+    /// </para>
+    /// <para>
+    /// GeneratedByCode
+    /// </para>
+    /// </remarks>
+    public class NoteToProjectDao : @ObjectDao<NoteToProject>, INoteToProjectDao
+    {
+        /// <summary>
+        /// Project link storage is inherited unchanged from ObjectDao. The constructor with no
+        /// arguments lets the container create it.
+        /// </summary>
+        public NoteToProjectDao()
+            : base()
+        {
+        }
+    }
+}

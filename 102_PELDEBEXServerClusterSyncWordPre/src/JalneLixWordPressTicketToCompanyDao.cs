@@ -1,0 +1,16 @@
+#region Packages
+
+using PELDEBEX.ServerCluster.Object;
+
+#endregion
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Storage for ticket-to-company link records; it adds nothing to the base dao.
+    /// </summary>
+    public class JalneLixWordPressTicketToCompanyDao : ObjectDao<JalneLixWordPressTicketToCompany>,
+        IJalneLixWordPressTicketToCompanyDao
+    {
+    }
+}

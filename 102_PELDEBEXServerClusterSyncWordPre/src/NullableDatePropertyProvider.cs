@@ -1,0 +1,36 @@
+using System;
+using System.Globalization;
+using System.Reflection;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    public class NullableDatePropertyProvider : BasePropertyProvider
+    {
+        public NullableDatePropertyProvider(PropertyInfo propertyInfo)
+            : base(propertyInfo) { }
+
+        protected override object GetValueConverted(string value)
+        {
+            // A blank field maps to null instead of failing the parse.
+            if (string.IsNullOrWhiteSpace(value))
+            {
+                return null;
+            }
+
+            return DateTime.Parse(value, CultureInfo.InvariantCulture);
+        }
+
+        protected override string GetValueAsString(object obj)
+        {
+            var value = (DateTime?)m_propertyInfo.GetValue(obj);
+
+            if (!value.HasValue)
+            {
+                return null;
+            }
+
+            // Only the date is written, day first. Example: 5 March 2024 becomes "05/03/2024".
+            return value.Value.ToString("dd/MM/yyyy");
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+using System.Globalization;
+using System.Reflection;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    public class NullableTimeWithoutSecond24PropertyProvider : BasePropertyProvider
+    {
+        public NullableTimeWithoutSecond24PropertyProvider(PropertyInfo propertyInfo)
+            : base(propertyInfo) { }
+
+        protected override object GetValueConverted(string value)
+        {
+            // A blank field maps to null instead of failing the parse.
+            if (string.IsNullOrWhiteSpace(value))
+            {
+                return null;
+            }
+
+            return DateTime.Parse(value, CultureInfo.InvariantCulture);
+        }
+
+        protected override string GetValueAsString(object obj)
+        {
+            var value = (DateTime?)m_propertyInfo.GetValue(obj);
+
+            if (!value.HasValue)
+            {
+                return null;
+            }
+
+            // Example: 2:05 PM is written as "14:05".
+            return value.Value.ToString("HH:mm");
+        }
+    }
+}

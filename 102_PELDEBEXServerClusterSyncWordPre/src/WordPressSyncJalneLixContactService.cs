@@ -1,0 +1,88 @@
+using System.Collections.Generic;
+using PELDEBEX.ServerCluster.Client;
+using PELDEBEX.ServerCluster.Extension;
+using PELDEBEX.ServerCluster.IM;
+using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Sync;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Local contact store used by the sync; deletes are refused while the contact is linked to an
+    /// opportunity.
+    /// </summary>
+    public class WordPressSyncJalneLixContactService : IWordPressSyncJalneLixContactService
+    {
+        private readonly IContactService contactService;
+        private readonly IEntityRelationService entityRelationService;
+
+        public WordPressSyncJalneLixContactService(IContactService contactService, IEntityRelationService entityRelationService)
+        {
+            this.contactService = contactService;
+            this.entityRelationService = entityRelationService;
+        }
+
+        public void Initialize(SyncConfig syncConfig)
+        {
+            //不处理
+        }
+
+        public ContactLong Get(System.Guid id)
+        {
+            ContactLong contactLong = contactService.Get(id);
+            // Empty extension and IM account are filled in so mapping code can set their fields
+            // without null checks.
+            if (contactLong.Extension == null)
+            {
+                contactLong.Extension = new ContactExtension();
+            }
+
+            if (contactLong.IMAccount == null)
+            {
+                contactLong.IMAccount = new IMAccount()
+                {
+                    EntityType = EntityType.CONTACT
+                };
+            }
+            return contactLong;
+        }
+
+        public ContactLong Save(ContactLong entity)
+        {
+            return contactService.Save(entity, true);
+        }
+
+        public ContactLong Update(ContactLong entity)
+        {
+            return contactService.Update(entity);
+        }
+
+        public void Delete(System.Guid id)
+        {
+            // A contact that is the main party of an opportunity is kept; the delete is skipped
+            // without error.
+            var oppIds = entityRelationService.ListAllIds(EntityType.CONTACT, id, EntityType.OPPORTUNITY, EntityRelationType.Default);
+            if (oppIds.Count > 0)
+            {
+                //存在Opportunity中主角则不能删除
+                return;
+            }
+            // A contact bound to another contact through an opportunity link is also kept.
+            var oppRelaIds = entityRelationService.ListAllIds(EntityType.CONTACT, id, EntityType.CONTACT, EntityRelationType.Contact_Opportunity);
+            if (oppRelaIds.Count > 0)
+            {
+                //是绑定主角则不能删除
+                return;
+            }
+            contactService.Delete(id);
+        }
+
+        /// <summary>
+        /// No keys are given from this side, so duplicate checks rely on the header services.
+        /// </summary>
+        public IList<string> GetDistinction(ContactLong entity)
+        {
+            return new List<string>();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace PELDEBEX.Client.Panel
+{
+    using Property.Contact.Controls;
+    using ServerCluster.Module;
+
+    /// <summary>
+    /// Non-generic base so the comment control can be edited in the designer.
+    /// </summary>
+    public class CtrlPhoneCommentBase : CtrlComment<PhoneViewModel, Phone>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace PELDEBEX.Client.Panel
+{
+	public class CtrlPhoneLinkTo : CtrlPhoneLinkToBase
+	{
+		public CtrlPhoneLinkTo()
+		{
+		}
+	}
+}

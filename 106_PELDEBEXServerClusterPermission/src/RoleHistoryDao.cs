@@ -1,0 +1,18 @@
+namespace PELDEBEX.ServerCluster.Permission {
+	using System.Linq.Expressions;
+	using NHibernate;
+	using NHibernate.Linq;
+	using PELDEBEX.ServerCluster.Permission;
+	using PELDEBEX.ServerCluster.Object;
+	using Spring.Data;
+	using Spring.Data.NHibernate;
+	using Spring.Data.NHibernate.Support;
+	using PELDEBEX.Utils;
+
+    
+    /// <summary>
+    /// RoleHistoryDao(角色)数据服务访问接口实现。
+    /// </summary>
+    public class RoleHistoryDao : ObjectHistoryDao<RoleHistory>, IRoleHistoryDao {
+    }
+}

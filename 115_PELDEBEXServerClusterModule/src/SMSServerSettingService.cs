@@ -1,0 +1,15 @@
+using System.Threading.Tasks;
+
+namespace PELDEBEX.ServerCluster.Module
+{
+    public class SMSServerSettingService : ISMSServerSettingService
+    {
+        /// <summary>
+        /// Always returns the same fixed provider name without reading any stored setting.
+        /// </summary>
+        public Task<SMSServerSetting> GetSMSServerSetting()
+        {
+            return Task.FromResult(new SMSServerSetting() { SMSProviderName = "Twilio" });
+        }
+    }
+}

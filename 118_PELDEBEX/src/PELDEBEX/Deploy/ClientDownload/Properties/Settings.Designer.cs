@@ -1,0 +1,11 @@
+namespace PELDEBEX.Deploy.ClientDownload.Properties
+{
+  [System.Runtime.CompilerServices.CompilerGenerated]
+  [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "12.0.0.0")]
+  internal sealed class Settings : System.Configuration.ApplicationSettingsBase
+  {
+    private static Settings defaultInstance = (Settings) System.Configuration.SettingsBase.Synchronized((System.Configuration.SettingsBase) new Settings());
+
+    public static Settings Default => Settings.defaultInstance;
+  }
+}

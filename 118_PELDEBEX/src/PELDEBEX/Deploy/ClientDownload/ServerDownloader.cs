@@ -1,0 +1,45 @@
+using System;
+using System.ComponentModel;
+using System.Threading;
+using PELDEBEX.Library.Version;
+using PELDEBEX.Utils.Common;
+
+namespace PELDEBEX.Deploy.ClientDownload
+{
+  public class ServerDownloader : IDownloader
+  {
+    private readonly string baseUrl;
+    private bool downloadCompleted;
+
+    public ServerDownloader(string baseUrl)
+    {
+      this.baseUrl = baseUrl;
+    }
+
+    public event EventHandler<DownloadProgressEventArgs> DownloadProgressChanged;
+
+    public string Download(PELDEBEX.Library.Version.VersionInfo versionInfo)
+    {
+      this.downloadCompleted = false;
+      string str = this.baseUrl + "<package-path>";
+      System.Net.WebClient webClient = new System.Net.WebClient();
+      string tempFileNameWithFullPath = Disk.GetTempFileNameWithFullPath((string) null, "<package-file-name>");
+      webClient.DownloadProgressChanged += new System.Net.DownloadProgressChangedEventHandler(this.OnDownloadProgressChanged);
+      webClient.DownloadFileCompleted += new AsyncCompletedEventHandler(this.OnDownloadFileCompleted);
+      Uri address = new Uri(str);
+      webClient.DownloadFileAsync(address, tempFileNameWithFullPath);
+      while (!this.downloadCompleted)
+        Thread.Sleep(TimeSpan.FromSeconds(1.0));
+      return tempFileNameWithFullPath;
+    }
+
+    private void OnDownloadFileCompleted(object sender, AsyncCompletedEventArgs e) => this.downloadCompleted = true;
+
+    private void OnDownloadProgressChanged(object sender, System.Net.DownloadProgressChangedEventArgs e)
+    {
+      if (this.DownloadProgressChanged == null)
+        return;
+      this.DownloadProgressChanged((object) this, new DownloadProgressEventArgs((string) null, e.BytesReceived, e.TotalBytesToReceive));
+    }
+  }
+}

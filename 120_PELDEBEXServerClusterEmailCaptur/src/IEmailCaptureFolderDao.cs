@@ -1,0 +1,15 @@
+using System.Linq;
+using PELDEBEX.Object.Interface;
+
+namespace PELDEBEX.ServerCluster.Email.Capture
+{
+    /// <summary>
+    /// The folder DAO has no delete; folders are only queried, saved or replicated.
+    /// </summary>
+    public interface IEmailCaptureFolderDao
+    {
+        IQueryable<EmailCaptureFolder> GetQuery();
+        EmailCaptureFolder Save(EmailCaptureFolder emailCaptureFolder);
+        EmailCaptureFolder Replicate(EmailCaptureFolder emailCaptureFolder);
+    }
+}

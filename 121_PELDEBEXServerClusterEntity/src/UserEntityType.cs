@@ -1,0 +1,17 @@
+namespace PELDEBEX.ServerCluster.Entity
+{
+    /// <summary>
+    /// UserEntityType
+    /// </summary>
+    public enum UserEntityType
+    {
+        /// <summary>
+        /// system
+        /// </summary>
+        System = 0,
+        /// <summary>
+        /// normal
+        /// </summary>
+        Normal = 1
+    }
+}
