@@ -94,7 +94,7 @@ namespace PELDEBEX.Utils.Mail
                  || attendee.Status == ParticipationStatus.Tentative
                  || attendee.Status == ParticipationStatus.Delegated)
             {
-                icalAttendee.ParticipationStatus = attendee.Status.ToString().ToUpper();
+                icalAttendee.ParticipationStatus = attendee.Status == ParticipationStatus.NeedsAction ? AttendeeICalParticipationStatus.NeedsAction : attendee.Status.ToString().ToUpper();
             }
 
             icalAttendee.Rsvp = attendee.Rsvp;

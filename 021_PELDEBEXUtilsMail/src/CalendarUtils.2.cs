@@ -13,6 +13,10 @@ namespace PELDEBEX.Utils.Mail
     /// </summary>
     public static partial class CalendarUtils
     {
+        public const string MailtoSchemeName = "mailto";
+
+        /// <summary>Marks where a link to the event is appended to its description.</summary>
+        public const string EventUrlTag = "[EventUrl]";
     }
 
 }

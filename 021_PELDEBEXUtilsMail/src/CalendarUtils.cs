@@ -19,7 +19,7 @@ namespace PELDEBEX.Utils.Mail
 {
     public static partial class CalendarUtils
     {
-        static readonly ILogger Logger = Log.GetLogger(typeof(CalendarUtils));
+        static readonly ILogger Logger = AppLogger.CreateLogger(typeof(CalendarUtils));
 
         public static readonly IDictionary<string, IList<string>> WindowsToOlson =
             WindowsTimeZoneHelpers.WindowsToOlson;
@@ -130,7 +130,7 @@ namespace PELDEBEX.Utils.Mail
             // removed once it is loaded.
             var filePath = Disk.GetTempFileNameWithFullPath(null, "htm");
             System.IO.File.WriteAllText(filePath, htmlDescription);
-            message.LoadBodyText(filePath, MessageBodyType.Html);
+            message.LoadBodyText(filePath, MailBee.Mime.MessageBodyType.Html);
             Disk.SafeDelete(filePath);
 
             message.SetFrom(organizer.EmailAddress, organizer.Name);

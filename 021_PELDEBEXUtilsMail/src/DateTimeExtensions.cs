@@ -3,6 +3,7 @@ using System.Reflection;
 using Ical.Net.DataTypes;
 using Microsoft.Extensions.Logging;
 using PELDEBEX.Utils.Common;
+using IDateTime = Ical.Net.DataTypes.IDateTime;
 
 namespace PELDEBEX.Utils.Mail
 {

@@ -11,6 +11,8 @@ namespace PELDEBEX.Utils.Mail
     /// </summary>
     public static class HtmlUtils
     {
+        public const string HtmlBodyOpenTag = "<body";
+
         /// <summary>
         ///     Detect if html include the head tag.
         /// </summary>

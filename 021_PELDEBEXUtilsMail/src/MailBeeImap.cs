@@ -84,9 +84,9 @@ namespace PELDEBEX.Utils.Mail
         /// <inheritdoc />
         public SslStartupMode SslMode
         {
-            get => this.imap.SslMode;
+            get => (SslStartupMode)this.imap.SslMode;
 
-            set => this.imap.SslMode = value;
+            set => this.imap.SslMode = (MailBee.Security.SslStartupMode)value;
         }
 
         /// <inheritdoc />

@@ -60,9 +60,9 @@ namespace PELDEBEX.Utils.Mail
         /// <inheritdoc />
         public SslStartupMode SslMode
         {
-            get => this.pop3.SslMode;
+            get => (SslStartupMode)this.pop3.SslMode;
 
-            set => this.pop3.SslMode = value;
+            set => this.pop3.SslMode = (MailBee.Security.SslStartupMode)value;
         }
 
         /// <inheritdoc />
@@ -84,7 +84,7 @@ namespace PELDEBEX.Utils.Mail
         /// <inheritdoc />
         public AuthenticationMethods GetSupportedAuthMethods()
         {
-            return this.pop3.GetSupportedAuthMethods();
+            return (AuthenticationMethods)this.pop3.GetSupportedAuthMethods();
         }
 
         /// <inheritdoc />
@@ -96,7 +96,7 @@ namespace PELDEBEX.Utils.Mail
         /// <inheritdoc />
         public bool Login(string username, string password, AuthenticationMethods authMethods)
         {
-            return this.pop3.Login(username, password, authMethods);
+            return this.pop3.Login(username, password, (MailBee.AuthenticationMethods)authMethods);
         }
 
         /// <inheritdoc />

@@ -19,6 +19,9 @@ namespace PELDEBEX.Utils.Mail
         }
 
         /// <inheritdoc />
+        public MailBeeSmtp() : this(new GuidSystem()) { }
+
+        /// <inheritdoc />
         public MailBeeSmtp(IGuid guid)
         {
             this.guid = guid;
@@ -26,7 +29,7 @@ namespace PELDEBEX.Utils.Mail
             this.smtp = new Smtp();
             // This single server entry is the one all the connection properties below read and
             // write. The timeout is in milliseconds, so 60000 is 60 seconds.
-            this.smtpServer = new SmtpServer {AuthMethods = AuthenticationMethods.Auto, Timeout = 60000};
+            this.smtpServer = new SmtpServer {AuthMethods = MailBee.AuthenticationMethods.Auto, Timeout = 60000};
             this.smtp.SmtpServers.Add(this.smtpServer);
         }
 
@@ -49,28 +52,28 @@ namespace PELDEBEX.Utils.Mail
         /// <inheritdoc />
         public bool SmtpSSL
         {
-            get => this.smtpServer.SslMode == SslStartupMode.OnConnect;
+            get => this.smtpServer.SslMode == MailBee.Security.SslStartupMode.OnConnect;
 
             // SmtpSSL and SmtpTSL share one SslMode value. Setting either one to true replaces the
             // other, and setting either to false resets the mode to Manual even if the other was
             // on.
-            set => this.smtpServer.SslMode = value ? SslStartupMode.OnConnect : SslStartupMode.Manual;
+            set => this.smtpServer.SslMode = value ? MailBee.Security.SslStartupMode.OnConnect : MailBee.Security.SslStartupMode.Manual;
         }
 
         /// <inheritdoc />
         public bool SmtpTSL
         {
-            get => this.smtpServer.SslMode == SslStartupMode.UseStartTls;
+            get => this.smtpServer.SslMode == MailBee.Security.SslStartupMode.UseStartTls;
 
-            set => this.smtpServer.SslMode = value ? SslStartupMode.UseStartTls : SslStartupMode.Manual;
+            set => this.smtpServer.SslMode = value ? MailBee.Security.SslStartupMode.UseStartTls : MailBee.Security.SslStartupMode.Manual;
         }
 
         /// <inheritdoc />
         public AuthenticationMethods AuthMethods
         {
-            get => this.smtpServer.AuthMethods;
+            get => (AuthenticationMethods)this.smtpServer.AuthMethods;
 
-            set => this.smtpServer.AuthMethods = value;
+            set => this.smtpServer.AuthMethods = (MailBee.AuthenticationMethods)value;
         }
 
         /// <inheritdoc />
@@ -120,7 +123,7 @@ namespace PELDEBEX.Utils.Mail
     }
 
     /// <inheritdoc />
-    public class MailConstants
+    public partial class MailConstants
     {
         /// <inheritdoc />
         public const string BulkRecipientList = "recipients.list";

@@ -10,6 +10,7 @@ using NHibernate.Persister.Entity;
 using System.Configuration;
 using System.Data.SqlTypes;
 using NHibernate.Tool.hbm2ddl;
+using Configuration = NHibernate.Cfg.Configuration;
 
 namespace PELDEBEX.Utils.Data
 {

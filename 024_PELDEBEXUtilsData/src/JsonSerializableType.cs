@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.Common;
 using NHibernate.Engine;
 using NHibernate.SqlTypes;
 using NHibernate.Type;
@@ -23,18 +24,18 @@ namespace PELDEBEX.Utils.Data
     {
     }
 
-    public override void Set(IDbCommand cmd, object value, int index)
+    public override void Set(DbCommand cmd, object value, int index, ISessionImplementor session)
     {
       // A null value is passed to ToJson, so how null is stored depends on that extension.
-      _underlyingType.Set(cmd, value.ToJson(), index);
+      _underlyingType.Set(cmd, value.ToJson(), index, session);
     }
 
-    public override object Get(IDataReader rs, string name)
+    public override object Get(DbDataReader rs, string name, ISessionImplementor session)
     {
-      return Get(rs, rs.GetOrdinal(name));
+      return Get(rs, rs.GetOrdinal(name), session);
     }
 
-    public override object Get(IDataReader rs, int index)
+    public override object Get(DbDataReader rs, int index, ISessionImplementor session)
     {
       // Both DBNull and null map to a null T, so an empty column never reaches FromJson.
       var obj = rs[index];
@@ -64,10 +65,10 @@ namespace PELDEBEX.Utils.Data
       return x.Equals(y) || _underlyingType.IsEqual(x.ToJson(), y.ToJson());
     }
 
-    public override int GetHashCode(object x, EntityMode entityMode)
+    public override int GetHashCode(object x)
     {
       // Hash is taken from the JSON text to stay consistent with IsEqual.
-      return _underlyingType.GetHashCode(x.ToJson(), entityMode);
+      return _underlyingType.GetHashCode(x.ToJson());
     }
 
     public override string ToString(object value)

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.Common;
 using NHibernate.Engine;
 using NHibernate.SqlTypes;
 using NHibernate.Type;
@@ -23,17 +24,17 @@ namespace PELDEBEX.Utils.Data
     {
     }
 
-    public override void Set(IDbCommand cmd, object value, int index)
+    public override void Set(DbCommand cmd, object value, int index, ISessionImplementor session)
     {
-      _underlyingType.Set(cmd, value.ToXml(), index);
+      _underlyingType.Set(cmd, value.ToXml(), index, session);
     }
 
-    public override object Get(IDataReader rs, string name)
+    public override object Get(DbDataReader rs, string name, ISessionImplementor session)
     {
-      return Get(rs, rs.GetOrdinal(name));
+      return Get(rs, rs.GetOrdinal(name), session);
     }
 
-    public override object Get(IDataReader rs, int index)
+    public override object Get(DbDataReader rs, int index, ISessionImplementor session)
     {
       var obj = rs[index];
 
@@ -63,10 +64,10 @@ namespace PELDEBEX.Utils.Data
       return x.Equals(y) || _underlyingType.IsEqual(x.ToXml(), y.ToXml());
     }
 
-    public override int GetHashCode(object x, EntityMode entityMode)
+    public override int GetHashCode(object x)
     {
       // Hash is taken from the XML text to stay consistent with IsEqual.
-      return _underlyingType.GetHashCode(x.ToXml(), entityMode);
+      return _underlyingType.GetHashCode(x.ToXml());
     }
 
     public override string ToString(object value)

@@ -15,7 +15,7 @@ namespace PELDEBEX.Client.WebApp
 
         public static IControllerAssemblyService GetControllerAssemblyService()
         {
-            return new ControllerAssemblyService(new List<string>() { "Client.WebApi" });
+            return new ControllerAssemblyService(new List<string>() { "PELDEBEX.Client.WebApp" });
         }
     }
 }

@@ -2,6 +2,8 @@ namespace PELDEBEX.ServerCluster.Object
 {
 	public static class Constants
 	{
+		public const string ASC = "ASC";
+		public const string DESC = "DESC";
 		public class Entity
 		{
 			/// <summary>

@@ -26,5 +26,11 @@ public enum EntityType
     Waybill,
     Ticket,
     SavedSearch,
-    SMS
+    SMS,
+    Device,
+    Event,
+    Tag,
+    Channel,
+    Driver,
+    Action
 }

@@ -14,5 +14,7 @@ public enum FilterOperation
     GreaterThanEqual,
     StartsWith,
     EndsWith,
-    Contains
+    Contains,
+    IN,
+    LT
 }

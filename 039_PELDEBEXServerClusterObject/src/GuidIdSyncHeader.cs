@@ -8,7 +8,7 @@ namespace PELDEBEX.ServerCluster.Object
 	/// </summary>
 	[Serializable]
 	[DataContract]
-	public class GuidIdSyncHeader : SyncHeader<Guid>, IEquatable<GuidIdSyncHeader>
+	public class GuidIdSyncHeader : SyncHeader<Guid>, IId, IEquatable<GuidIdSyncHeader>
 	{
 		/// <summary>
 		/// Uses the base comparison of Id, LastUpdate and IsRemoved.

@@ -11,12 +11,12 @@ namespace PELDEBEX.ServerCluster.Object
     [Serializable, DataContract]
     public abstract class ObjectBase<TId> : NotifiableObject 
     {
-        private TId m_id;
+        private Guid m_id;
         private int m_version;
         private DateTime m_timestamp;
 
         [DataMember, Field("Id", IsPrimary = true, IsIdentity = true)]
-        public TId Id
+        public Guid Id
         {
             get => m_id;
             set => SetValue(ref m_id, value);

@@ -7,5 +7,6 @@ public enum OperationType
 {
     Save,
     Update,
-    Delete
+    Delete,
+    Insert = Save
 }

@@ -6,5 +6,8 @@ namespace PELDEBEX.ServerCluster.Object;
 public enum SortDirection
 {
     Asc,
-    Desc
+    Desc,
+    ASC = Asc,
+    Ascending = Asc,
+    Descending = Desc
 }

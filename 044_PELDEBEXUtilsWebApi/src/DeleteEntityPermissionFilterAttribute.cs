@@ -6,7 +6,7 @@ namespace PELDEBEX.Utils.WebApi
     /// <summary>
     /// Checks delete permission using the id argument of the action.
     /// </summary>
-    public class DeleteEntityPermissionFilterAttribute : EntityPermissionFilterAttribute
+    public partial class DeleteEntityPermissionFilterAttribute : EntityPermissionFilterAttribute
     {
         private readonly string _deleteIdName;
         protected override bool OnActionExecuting(IAuthorizationCheckService authorizationCheckService, ActionExecutingContext context)

@@ -10,7 +10,7 @@ using PELDEBEX.Utils.DependencyInjection;
 namespace PELDEBEX.Utils.WebApi
 {
     /// <summary>
-    /// Hosts the web interface on HTTP.sys at a single URL, using the caller's container as the
+    /// Hosts the web interface on HTTP.sys (Kestrel off Windows) at a single URL, using the caller's container as the
     /// primary service source.
     /// </summary>
     public class WebApp : IWebApp
@@ -52,14 +52,18 @@ namespace PELDEBEX.Utils.WebApi
         private void StartServer<TStartup>()
             where TStartup : class
         {
-            _webHost = new WebHostBuilder()
-                .UseUrls(_url)
+            // HTTP.sys exists only on Windows; elsewhere the host runs on Kestrel, which takes the
+            // path of an HTTP.sys prefix such as "http://*:8085/qbwc/" as the path base.
+            var onHttpSys = System.Environment.OSVersion.Platform == System.PlatformID.Win32NT;
+            var pathStart = onHttpSys ? -1 : _url.IndexOf('/', _url.IndexOf("://") + 3);
+            var builder = new WebHostBuilder()
+                .UseUrls(pathStart < 0 ? _url : _url.Substring(0, pathStart))
+                .ConfigureServices(services => services.AddSingleton<IStartupFilter>(new PathBaseStartupFilter(pathStart < 0 ? "" : _url.Substring(pathStart).TrimEnd('/'))))
                 .UseConfiguration(GlobalConfiguration.Configuration)
                 .UseContentRoot(Directory.GetCurrentDirectory())
                 .ConfigureServices(ConfigureServices<TStartup>)
-                .UseStartup<TStartup>()
-                .UseHttpSys()
-                .Build();
+                .UseStartup<TStartup>();
+            _webHost = (onHttpSys ? builder.UseHttpSys() : builder.UseKestrel()).Build();
         }
 
         private void ConfigureServices<TStartup>(IServiceCollection services)

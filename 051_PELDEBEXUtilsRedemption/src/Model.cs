@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using PELDEBEX.Client.Outlook;
 using PELDEBEX.Client.Outlook.Model;
-using PELDEBEX.Client.Trim.Model;
 using PELDEBEX.Utils.Mail;
 
 namespace PELDEBEX.Utils.Redemption
@@ -29,7 +28,7 @@ namespace PELDEBEX.Utils.Redemption
     /// </summary>
     public interface IRedemptionEmailService : IEntityService<OutlookEmail, OutlookEmailHeader>
     {
-        (IList<OutlookEmailHeader> emailHeaders, bool hasMore, DateTime loadedDate) LoadAllHeader(string profile, string storeId, string folderId,
+        (IList<OutlookEmailHeader> headers, bool done, DateTime maxLastModified) LoadAllHeader(string profile, string storeId, string folderId,
             DateTime modifiedAfter, int pageSize);
 
         void DeleteDuplicate(string profile, string storeId, string folderId);
@@ -73,7 +72,7 @@ namespace PELDEBEX.Utils.Redemption
 
     public interface IFileInfoService
     {
-        string GetRandomFileName(string extension);
+        string GetRandomFileName(string extension = null);
 
         string GetRandomDirectory();
 

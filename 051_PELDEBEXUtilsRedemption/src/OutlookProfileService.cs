@@ -6,7 +6,6 @@ using System.Reflection;
 using Microsoft.Extensions.Logging;
 using Redemption;
 using PELDEBEX.Client.Outlook;
-using PELDEBEX.Client.Outlook.MailClient;
 using PELDEBEX.Client.Outlook.Model;
 using PELDEBEX.Utils.Common;
 
@@ -62,8 +61,8 @@ namespace PELDEBEX.Utils.Redemption
 
                 foreach (var folderInfo in outlookFolders)
                 {
-                    var folder = folderInfo.folder;
-                    var folderType = folderInfo.folderType;
+                    var folder = folderInfo.rdoFolder;
+                    var folderType = folderInfo.outlookType;
                     // A failure on one folder is logged and that folder is skipped, so the result
                     // may hold fewer entries than the logged count.
                     try
@@ -200,8 +199,8 @@ namespace PELDEBEX.Utils.Redemption
 
                 foreach (var folderInfo in outlookFolders)
                 {
-                    var childFolder = folderInfo.folder;
-                    var folderType = folderInfo.folderType;
+                    var childFolder = folderInfo.rdoFolder;
+                    var folderType = folderInfo.outlookType;
                     try
                     {
                         var store = RDOStoreUtils.GetStoreFromId(session, childFolder.StoreID);
@@ -264,8 +263,8 @@ namespace PELDEBEX.Utils.Redemption
 
                 foreach (var folderInfo in outlookFolders)
                 {
-                    var folder = folderInfo.folder;
-                    var folderType = folderInfo.folderType;
+                    var folder = folderInfo.rdoFolder;
+                    var folderType = folderInfo.outlookType;
                     try
                     {
                         var store = RDOStoreUtils.GetStoreFromId(session, folder.StoreID);
@@ -323,8 +322,8 @@ namespace PELDEBEX.Utils.Redemption
 
                 foreach (var folderInfo in outlookFolders)
                 {
-                    var folder = folderInfo.folder;
-                    var folderType = folderInfo.folderType;
+                    var folder = folderInfo.rdoFolder;
+                    var folderType = folderInfo.outlookType;
                     try
                     {
                         var store = RDOStoreUtils.GetStoreFromId(session, folder.StoreID);

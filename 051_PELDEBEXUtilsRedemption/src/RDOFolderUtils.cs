@@ -73,26 +73,26 @@ namespace PELDEBEX.Utils.Redemption
             var contactFolder = GetDefaultContactFolder(rdoSession);
             if (contactFolder != null)
             {
-                results.Add((contactFolder, OutlookType.OutlookContact));
+                results.Add((contactFolder, OutlookType.Contact));
             }
 
 
             var calendarFolder = GetDefaultCalendarFolder(rdoSession);
             if (calendarFolder != null)
             {
-                results.Add((calendarFolder, OutlookType.OutlookCalendar));
+                results.Add((calendarFolder, OutlookType.Meeting));
             }
 
             var inboxEmailFolder = GetDefaultEmailIncomingFolder(rdoSession);
             if (inboxEmailFolder != null)
             {
-                results.Add((inboxEmailFolder, OutlookType.OutlookEmail));
+                results.Add((inboxEmailFolder, OutlookType.Mail));
             }
 
             var outboxEmailFolder = GetDefaultEmailOutgoingFolder(rdoSession);
             if (outboxEmailFolder != null)
             {
-                results.Add((outboxEmailFolder, OutlookType.OutlookEmail));
+                results.Add((outboxEmailFolder, OutlookType.Mail));
             }
 
             return results;
@@ -137,22 +137,22 @@ namespace PELDEBEX.Utils.Redemption
         {
             if (rdoFolder.DefaultMessageClass == "IPF.Contact")
             {
-                return OutlookType.OutlookContact;
+                return OutlookType.Contact;
             }
             else if (rdoFolder.DefaultItemType == (int)rdoItems.olMailItem)
             {
                 if (rdoFolder.DefaultMessageClass == "IPF.Note" || rdoFolder.DefaultMessageClass == "IPM.Post")
                 {
-                    return OutlookType.OutlookEmail;
+                    return OutlookType.Mail;
                 }
             }
             else if (rdoFolder.DefaultItemType == (int)rdoItems.olAppointmentItem)
             {
-                return OutlookType.OutlookCalendar;
+                return OutlookType.Meeting;
             }
             else if (rdoFolder.DefaultItemType == (int)rdoItems.olTaskItem)
             {
-                return OutlookType.OutlookTask;
+                return OutlookType.Task;
             }
 
             return null;

@@ -7,23 +7,23 @@ namespace PELDEBEX.Utils.Redemption
     /// <summary>
     /// COM release helper for Redemption objects.
     /// </summary>
-    public class RDOObjectUtils
+    public static class RDOObjectUtils
     {
         /// <summary>
         /// Null is ignored and release errors are swallowed, so this can be called from finally
         /// blocks.
         /// </summary>
-        public static void ReleaseComObject(object item)
+        public static int ReleaseComObject(this object item)
         {
             if (item != null)
             {
                 try
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(item);
-                    item = null;
+                    return System.Runtime.InteropServices.Marshal.ReleaseComObject(item);
                 }
                 catch { }
             }
+            return 0;
         }
     }
 }

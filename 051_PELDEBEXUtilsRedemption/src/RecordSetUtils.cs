@@ -8,7 +8,7 @@ using ADODB;
 /// </summary>
 public static class RecordSetUtils
 {
-    public static string? GetEntryId(Recordset recordSet)
+    public static string? GetEntryId(this Recordset recordSet)
     {
         /*
          *      EntryIDString    "RANDOM_ENTRYID"   string - base 64 的未经二进制转换(bin.hex)的字符串，即outlook对象的hex_EntryId。
@@ -31,7 +31,7 @@ public static class RecordSetUtils
         return entryId;
     }
     /// <summary> 非常夸张  其他属性以dec dump呈现，文件夹是bin dump, 关键是这个dump他是个hex的字符串只是显示没有选择hex                    </summary>
-    public static string? GetFolderId(Recordset recordSet)
+    public static string? GetFolderId(this Recordset recordSet)
     {
         /*
          *      FolderIDString  "RANDOM_FOLDERID"
@@ -47,7 +47,7 @@ public static class RecordSetUtils
         }
         return folderId;
     }
-    public static string? GetStoreId(Recordset recordSet)
+    public static string? GetStoreId(this Recordset recordSet)
     {
         /*
          *      StoreIDString   "RANDOM_STOREID"

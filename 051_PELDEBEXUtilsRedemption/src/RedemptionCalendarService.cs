@@ -43,7 +43,7 @@ namespace PELDEBEX.Utils.Redemption
             _redemptionFileService = fileInfoService;
         }
 
-        public (IList<OutlookCalendarHeader> header, bool IsEntireResult, DateTime LastModified) LoadAllHeader(string profile, string storeId, string folderId, DateTime modifiedAfter)
+        public (IList<OutlookCalendarHeader>, bool, DateTime) LoadAllHeader(string profile, string storeId, string folderId, DateTime modifiedAfter)
         {
             // Clamps the lower bound so the formatted date in the SQL filter never falls below the
             // minimum the store accepts.
@@ -653,11 +653,11 @@ namespace PELDEBEX.Utils.Redemption
             rdoRecurrencePattern.NoEndDate = entity.NoEndDate;
             // End date and occurrence count are written only for the matching end kind; writing
             // the other would change how the series ends.
-            if (entity.PatternEndKind == OutlookRecurrenceEndKind.PatternEndOnDate)
+            if (entity.PatternEndKind == OutlookRecurrenceEndKind.rekEndByDate)
             {
                 rdoRecurrencePattern.PatternEndDate = entity.PatternEndDate;
             }
-            if (entity.PatternEndKind == OutlookRecurrenceEndKind.PatternEndAfterOccurrences)
+            if (entity.PatternEndKind == OutlookRecurrenceEndKind.rekEndAfterOccurrences)
             {
                 rdoRecurrencePattern.Occurrences = entity.Occurrences;
             }

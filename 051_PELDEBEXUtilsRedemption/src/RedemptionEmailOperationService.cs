@@ -1,7 +1,6 @@
 using System;
 using System.Reflection;
 using Redemption;
-using PELDEBEX.Outlook.Interface.Folders;
 using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.Utils.Redemption;

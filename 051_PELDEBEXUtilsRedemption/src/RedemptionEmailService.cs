@@ -233,7 +233,7 @@ namespace PELDEBEX.Utils.Redemption
             }
         }
 
-        public (IList<OutlookEmailHeader> headers, bool done, DateTime maxLastModified) LoadAllHeader(string profile, string storeId, string folderId, DateTime modifiedAfter)
+        public (IList<OutlookEmailHeader>, bool, DateTime) LoadAllHeader(string profile, string storeId, string folderId, DateTime modifiedAfter)
         {
             // Convenience overload that uses a page size of 10000.
             return LoadAllHeader(profile, storeId, folderId, modifiedAfter, 10000);

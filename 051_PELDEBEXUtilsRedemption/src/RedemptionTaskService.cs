@@ -24,7 +24,7 @@ namespace PELDEBEX.Utils.Redemption
             this.sessionCache = sessionCache;
         }
 
-        public (IList<OutlookTaskHeader>, bool isAll, DateTime modifiedAfter) LoadAllHeader(string profile, string storeId, string folderId, DateTime modifiedAfter)
+        public (IList<OutlookTaskHeader>, bool, DateTime) LoadAllHeader(string profile, string storeId, string folderId, DateTime modifiedAfter)
         {
             // Dates earlier than the Outlook minimum are raised to it before they go into the
             // query text.

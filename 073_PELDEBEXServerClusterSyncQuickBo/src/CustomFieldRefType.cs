@@ -7,6 +7,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
     {
         Contact = 0,
         Job = 1,
-        Invoice = 2
+        Invoice = 2,
+        Unknown = 3
     }
 }

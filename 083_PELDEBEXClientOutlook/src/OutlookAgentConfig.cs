@@ -1,7 +1,6 @@
 using PELDEBEX.Utils.WebApi;
 using PELDEBEX.Utils.AutoFacDependencyInjection;
 using PELDEBEX.Utils.Redemption;
-using PELDEBEX.Utils.WebApi.Interface;
 
 namespace PELDEBEX.Client.Outlook
 {

@@ -167,7 +167,7 @@ namespace PELDEBEX.Client.Outlook
             InitOutlookDependencies.Init(containerBuilder);
 
             ApplicationDependencyInjection.ServiceProvider =
-                new ServiceProvider(containerBuilder);
+                new Utils.AutoFacDependencyInjection.ServiceProvider(containerBuilder);
         }
 
         private static void InitConfiguration()

@@ -9,7 +9,7 @@ namespace PELDEBEX.Client.Outlook
         public ProcessStatus SetProcessActive()
         {
             var mainForm = (Global.MainForm as Form);
-            var result = new ProcessStatus { FormState = mainForm.WindowState };
+            var result = new ProcessStatus { FormState = (FormState)mainForm.WindowState };
 
             mainForm.Invoke(new Action(() =>
             {
@@ -25,7 +25,7 @@ namespace PELDEBEX.Client.Outlook
         {
             var mainForm = (Global.MainForm as Form);
             
-            var formWindowState = preProcessStatus.FormState;
+            var formWindowState = (FormWindowState)preProcessStatus.FormState;
             mainForm.Invoke(new Action(() =>
             {
                 mainForm.WindowState = formWindowState;

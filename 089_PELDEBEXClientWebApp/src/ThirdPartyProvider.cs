@@ -9,6 +9,10 @@ namespace PELDEBEX.Client.WebApp {
 		/// </summary>
 		Microsoft,
 		QuickBooks,
-		Google
+		Google,
+		/// <summary>
+		/// The same provider as QuickBooks: its OAuth sign-in is QuickBooks Online's.
+		/// </summary>
+		QuickBooksOnline = QuickBooks
 	}
 }

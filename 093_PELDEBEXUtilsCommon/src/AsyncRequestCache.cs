@@ -337,11 +337,10 @@ namespace PELDEBEX.Utils.Common
 
             using (TimedLock.Lock(_syncLock))
             {
-                // A record is written here only when the id has no entry or its entry is in Error.
-                // Any other existing entry, including the InProgress record put by
-                // StartTask/StartAction, is left as it is.
+                // A finished entry (Done or Canceled) is left as it is, so a late progress report
+                // cannot hide the result; any other entry is replaced.
                 if (!_requestFromId.TryGetValue(g, out AsyncRequest p) ||
-                    p.Progress.Status == AsyncRequestStatus.Error)  // we can overwrite previous error messages
+                    (p.Progress.Status != AsyncRequestStatus.Done && p.Progress.Status != AsyncRequestStatus.Canceled))  // we can overwrite previous error messages
                 {
                     _requestFromId[g] = record;
                 }
@@ -406,8 +405,6 @@ namespace PELDEBEX.Utils.Common
                 {
                     _logger.LogError(ex, "Worker thread failed");
                     AsyncRequestProgress r = new AsyncRequestProgress(AsyncRequestStatus.Error, 0, 0, ex.Message);
-                    // This goes through CachePutInProgressRequest, so the Error record replaces an
-                    // existing entry only when that entry is already an Error.
                     CachePutInProgressRequest(requestId, r);
                 }
             });

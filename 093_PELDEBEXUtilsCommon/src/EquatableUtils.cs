@@ -21,7 +21,7 @@ namespace PELDEBEX.Utils.Common
             return (T) Enum.Parse(typeof(T), enumValue, ignoreCase);
         }
 
-        public static bool IsListEqual<T>(IList<T> obj1, IList<T> obj2)
+        public static bool IsListEqual<T>(this IList<T> obj1, IList<T> obj2)
         {
             return IsListEqual(obj1, obj2, true);
         }
@@ -407,7 +407,7 @@ namespace PELDEBEX.Utils.Common
         /// Two nulls are equal; a null first argument against a non-null one is not, so Equals is
         /// only ever called on a non-null item1.
         /// </summary>
-        public static bool IsObjectEqual<T>(T item1, T item2)
+        public static bool IsObjectEqual<T>(this T item1, T item2)
         {
             if (ReferenceEquals(item1, item2))
             {

@@ -7,6 +7,8 @@ namespace PELDEBEX.Utils.Common;
 
 public static class StringUtils
 {
+    public const string CharsetUtf8 = "utf-8";
+
     /// <summary>
     /// Ordinal ignore-case comparison, so results do not depend on the current culture.
     /// </summary>

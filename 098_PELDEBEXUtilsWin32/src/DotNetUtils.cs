@@ -13,6 +13,10 @@ namespace PELDEBEX.Utils.Win32
         private readonly ILogger _logger;
         private readonly IRegistry _registry;
 
+        public DotNetUtils() : this(Common.AppLogger.LoggerFactory, new RegistrySystem())
+        {
+        }
+
         public DotNetUtils(ILoggerFactory loggerFactory, IRegistry registry)
         {
             // Keys are versions written without dots (48 means 4.8, 472 means 4.7.2); values are

@@ -12,7 +12,6 @@ using System.Linq;
 using System.Windows.Forms;
 using PELDEBEX.Client.Icon;
 using PELDEBEX.Client.Language;
-using PELDEBEX.Library.Global;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.Utils.Common;
 

@@ -9,7 +9,7 @@ using PELDEBEX.ServerCluster.Permission;
 
 namespace PELDEBEX.Library.FormLibrary {
 	///<summary>選取使用者視窗。</summary>
-	public class FrmChooseUser : XtraForm {
+	public partial class FrmChooseUser : XtraForm {
 		public FrmChooseUser() {
 			this.InitializeComponent();
 			this.InitializeLanguage();

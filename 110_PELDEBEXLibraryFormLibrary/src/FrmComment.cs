@@ -41,7 +41,7 @@ namespace PELDEBEX.Library.FormLibrary
 
         public string HtmlFile
         {
-            set { SimpleEditor1.LoadDocument(value); }
+            set { SimpleEditor1.LoadMhtDocument(value); }
         }
 
         // EventArgs object to add to the Close event.

@@ -12,7 +12,6 @@ using PELDEBEX.Client.Icon;
 using PELDEBEX.Client.Language;
 using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.Utils.Common;
-using PELDEBEX.Utils.Common.Extensions;
 
 namespace PELDEBEX.Library.FormLibrary
 {

@@ -1,7 +1,6 @@
 namespace PELDEBEX.Library.FormLibrary
 {
     using DevExpress.XtraEditors;
-    using global::Language.Support;
     using System;
     using System.IO;
     using System.Windows.Forms;
@@ -16,14 +15,14 @@ namespace PELDEBEX.Library.FormLibrary
                 return;
             }
 
-            FTQEaMXxNn.LoadDocument(filename, DevExpress.XtraRichEdit.DocumentFormat.Mht);
-            Html = FTQEaMXxNn.HtmlText;
+            FastRTE.LoadDocument(filename, DevExpress.XtraRichEdit.DocumentFormat.Mht);
+            Html = FastRTE.HtmlText;
         }
 
         public void SetHtmlText(string htmlBody)
         {
-            FTQEaMXxNn.Document.HtmlText = htmlBody;
-            Html = FTQEaMXxNn.HtmlText;
+            FastRTE.Document.HtmlText = htmlBody;
+            Html = FastRTE.HtmlText;
         }
 
         private void LanguageService_LanguageChanged(object sender, string languageCode)
@@ -50,7 +49,7 @@ namespace PELDEBEX.Library.FormLibrary
                 // Detaching from the static event drops the service's reference to this control,
                 // so a disposed panel is no longer kept alive or refreshed.
                 global::PELDEBEX.Client.Language.LanguageService.LanguageChanged -= new global::PELDEBEX.Client.Language.LanguageChangedDlg(LanguageService_LanguageChanged);
-                uYxEur4plk?.Dispose();
+                components?.Dispose();
             }
 
             base.Dispose(disposing);

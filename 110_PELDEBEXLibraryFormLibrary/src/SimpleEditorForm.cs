@@ -9,7 +9,7 @@ namespace PELDEBEX.Library.FormLibrary
     /// Modal dialog for editing HTML text. Html holds the caller's value until Save copies the
     /// editor's content back, so after Cancel it still returns what was assigned.
     /// </summary>
-    public class SimpleEditorForm : XtraForm
+    public partial class SimpleEditorForm : XtraForm
     {
         private string html;
 

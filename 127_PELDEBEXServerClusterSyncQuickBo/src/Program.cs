@@ -18,7 +18,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         public static void Main(string[] args)
         {
             AddLoggingFramework();
-            _logger = AppLogging.CreateLogger(MethodBase.GetCurrentMethod().DeclaringType);
+            _logger = AppLogger.CreateLogger(MethodBase.GetCurrentMethod().DeclaringType);
             try
             {
                 var ctx = ContextRegistry.GetContext();
@@ -50,7 +50,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
                 new LoggerFactory()
                     .AddLog4Net(settings);
 
-            AppLogging.LoggerFactory = loggerFactory;
+            AppLogger.LoggerFactory = loggerFactory;
         }
 
     }

@@ -16,7 +16,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         /// <summary>
         /// Shared by every instance; logs errors while reading the settings file.
         /// </summary>
-        private static readonly ILogger Logger = AppLogging.CreateLogger(typeof(QuickBooksDesktopWebConfigService));
+        private static readonly ILogger Logger = AppLogger.CreateLogger(typeof(QuickBooksDesktopWebConfigService));
         private readonly object _syncRoot = new object();
         private readonly string _configFile;
         /// <summary>

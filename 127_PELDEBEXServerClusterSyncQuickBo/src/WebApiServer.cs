@@ -14,12 +14,12 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
             var quickBooksDesktopWebConfig = quickBooksDesktopWebConfigService.Get();
             // Builds the listening prefix from Schema and Port, and hands Spring-registered
             // services to the server.
-            _webApp = new WebApp(new SpringServiceProvider(ctx), string.Format("http://*:{0}/{1}/", quickBooksDesktopWebConfig.Schema, quickBooksDesktopWebConfig.Port));
+            _webApp = new WebApp(new SpringServiceProvider(ctx), string.Format("http://*:{0}/{1}/", quickBooksDesktopWebConfig.Port, quickBooksDesktopWebConfig.Schema));
         }
 
         public void Start()
         {
-            _webApp.Start();
+            _webApp.Start<Startup>();
         }
 
         public void Stop()

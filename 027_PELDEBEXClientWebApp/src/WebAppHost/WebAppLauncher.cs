@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using Autofac;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Strings;

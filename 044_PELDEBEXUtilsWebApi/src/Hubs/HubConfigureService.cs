@@ -15,7 +15,7 @@ namespace PELDEBEX.Utils.WebApi.Hubs
     /// </summary>
     public class HubConfigureService : IHubConfigureService
     {
-        private static readonly ILogger Logger = AppLogging.CreateLogger(MethodBase.GetCurrentMethod().DeclaringType);
+        private static readonly ILogger Logger = AppLogger.CreateLogger(MethodBase.GetCurrentMethod().DeclaringType);
         private readonly IHubProvidersFactory _hubProvidersFactory;
 
         /// <summary>

@@ -9,6 +9,8 @@ namespace PELDEBEX.Utils.WebApi.Hubs
     [Authorize]
     public class NotificationHub : AbstractHubBase
     {
+        public const string NotificationHubPath = "notificationhub";
+
         public NotificationHub(INotificationConnectionManageService notificationConnectionManageService)
             : base(notificationConnectionManageService)
         {

@@ -34,7 +34,7 @@ namespace Launcher
             Microsoft.Extensions.Logging.ILoggerFactory loggerFactory = new Microsoft.Extensions.Logging.LoggerFactory().AddLog4Net(log4NetSettings);
 
             // Other code reads this shared factory, and it is set before any window opens.
-            PELDEBEX.Utils.Common.AppLogging.LoggerFactory = loggerFactory;
+            PELDEBEX.Utils.Common.AppLogger.LoggerFactory = loggerFactory;
         }
     }
 }

@@ -10,7 +10,6 @@ namespace QBFC13Lib
 	/// </summary>
 	[Guid("DF330898-953C-4813-BAEC-F65DDBBFEB5B")]
 	[ComImport]
-	[TypeIdentifier]
 	public interface IStandardTermsRet : IQBBase
 	{
 		// Properties

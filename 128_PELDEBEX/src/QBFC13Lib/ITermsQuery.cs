@@ -8,7 +8,6 @@ namespace QBFC13Lib
 	/// The query is narrowed through ORListQuery, which offers list-level filter choices.
 	/// </summary>
 	[Guid("DF330134-953C-4813-BAEC-F65DDBBFEB5B")]
-	[TypeIdentifier]
 	[ComImport]
 	public interface ITermsQuery : IQBBase
 	{

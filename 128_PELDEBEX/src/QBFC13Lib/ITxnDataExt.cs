@@ -10,7 +10,6 @@ namespace QBFC13Lib
 	/// </summary>
 	[Guid("DF330416-953C-4813-BAEC-F65DDBBFEB5B")]
 	[ComImport]
-	[TypeIdentifier]
 	public interface ITxnDataExt : IQBBase
 	{
 		// Properties

@@ -5,10 +5,9 @@ using System.Runtime.InteropServices;
 namespace QBFC13Lib
 {
 	/// <summary>
-	/// Embedded COM interop type; the Guid and DispIds must match the type library, since calls
+	/// COM interop type; the Guid and DispIds must match the type library, since calls
 	/// dispatch by these IDs.
 	/// </summary>
-	[TypeIdentifier]
 	[Guid("DF330412-953C-4813-BAEC-F65DDBBFEB5B")]
 	[ComImport]
 	public interface ITxnDataExtWithMacro : IQBBase

@@ -5,9 +5,8 @@ using System.Runtime.InteropServices;
 namespace QBFC13Lib
 {
 	/// <summary>
-	/// Embedded interop type; its identity comes from the Guid, not the .NET name.
+	/// COM interop type; its identity comes from the Guid, not the .NET name.
 	/// </summary>
-	[TypeIdentifier]
 	[ComImport]
 	[Guid("DF330228-953C-4813-BAEC-F65DDBBFEB5B")]
 	public interface ITxnFilter : IQBBase

@@ -2,13 +2,12 @@ using System;
 
 namespace QBFC13Lib {
     /// <summary>
-    /// Embedded interop type: with TypeIdentifier, the runtime matches this interface to the SDK's
+    /// COM interop type: the runtime matches this interface to the SDK's
     /// by its Guid, so the Guid and the DispIds must stay exactly as registered or calls bind to
     /// the wrong member or fail.
     /// </summary>
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF330227-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IOREstimateLineMod : QBFC13Lib.IQBBase {
 
         /// <summary>
@@ -26,7 +25,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF331042-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IOREstimateLineModList : QBFC13Lib.IQBBase {
 
         /// <summary>
@@ -41,7 +39,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF330425-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IOREstimateLineRet : QBFC13Lib.IQBBase {
 
         [System.Runtime.InteropServices.DispId(4)]
@@ -55,7 +52,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF331137-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IOREstimateLineRetList : QBFC13Lib.IQBBase {
 
         /// <summary>
@@ -81,7 +77,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF330208-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IORInvoiceLineAdd : QBFC13Lib.IQBBase {
 
         [System.Runtime.InteropServices.DispId(4)]
@@ -95,7 +90,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF331078-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IORInvoiceLineAddList : QBFC13Lib.IQBBase {
 
         [System.Runtime.InteropServices.DispId(6)]
@@ -106,7 +100,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF330213-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IORInvoiceLineMod : QBFC13Lib.IQBBase {
 
         [System.Runtime.InteropServices.DispId(4)]
@@ -120,7 +113,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF331050-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IORInvoiceLineModList : QBFC13Lib.IQBBase {
 
         [System.Runtime.InteropServices.DispId(6)]
@@ -131,7 +123,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF330422-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IORInvoiceLineRet : QBFC13Lib.IQBBase {
 
         [System.Runtime.InteropServices.DispId(4)]
@@ -145,7 +136,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF331152-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IORInvoiceLineRetList : QBFC13Lib.IQBBase {
 
         [System.Runtime.InteropServices.DispId(4)]
@@ -167,7 +157,6 @@ namespace QBFC13Lib {
     /// </summary>
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF330223-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IORInvoiceQuery : QBFC13Lib.IQBBase {
 
         /// <summary>
@@ -197,7 +186,6 @@ namespace QBFC13Lib {
     /// </summary>
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF330458-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IORItemRet : QBFC13Lib.IQBBase {
 
         [System.Runtime.InteropServices.DispId(4)]
@@ -230,7 +218,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF331026-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IORItemRetList : QBFC13Lib.IQBBase {
 
         /// <summary>
@@ -256,7 +243,6 @@ namespace QBFC13Lib {
     /// </summary>
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF330125-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IORListQuery : QBFC13Lib.IQBBase {
 
         [System.Runtime.InteropServices.DispId(4)]
@@ -289,7 +275,6 @@ namespace QBFC13Lib {
     /// </summary>
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF330156-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IORListQueryWithOwnerIDAndClass : QBFC13Lib.IQBBase {
 
         [System.Runtime.InteropServices.DispId(4)]
@@ -311,7 +296,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF330417-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IORListTxn : QBFC13Lib.IQBBase {
 
         [System.Runtime.InteropServices.DispId(4)]
@@ -345,7 +329,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF330414-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IORListTxnWithMacro : QBFC13Lib.IQBBase {
 
         [System.Runtime.InteropServices.DispId(4)]
@@ -375,7 +358,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF330153-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IORPrice : QBFC13Lib.IQBBase {
 
         /// <summary>
@@ -393,7 +375,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF330123-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IORRate : QBFC13Lib.IQBBase {
 
         [System.Runtime.InteropServices.DispId(4)]
@@ -407,7 +388,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF330210-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IORRatePriceLevel : QBFC13Lib.IQBBase {
 
         [System.Runtime.InteropServices.DispId(4)]
@@ -421,7 +401,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF330152-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IORSalesPurchase : QBFC13Lib.IQBBase {
 
         [System.Runtime.InteropServices.DispId(4)]
@@ -435,7 +414,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF330154-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IORSalesPurchaseMod : QBFC13Lib.IQBBase {
         [System.Runtime.InteropServices.DispId(4)]
         QBFC13Lib.ISalesOrPurchaseMod SalesOrPurchaseMod {
@@ -448,7 +426,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF330452-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IORTermsRet : QBFC13Lib.IQBBase {
 
         [System.Runtime.InteropServices.DispId(4)]
@@ -462,7 +439,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF331099-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IORTermsRetList : QBFC13Lib.IQBBase {
 
         [System.Runtime.InteropServices.DispId(4)]
@@ -480,7 +456,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF330229-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IORTxnQuery : QBFC13Lib.IQBBase {
 
         [System.Runtime.InteropServices.DispId(4)]
@@ -506,7 +481,6 @@ namespace QBFC13Lib {
     /// </summary>
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("A32EDA93-C2C7-4457-B01D-D1001F7849E1")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IQBAmountType : QBFC13Lib.IBasicPropertyType {
 
         /// <summary>
@@ -524,7 +498,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("80771AA1-3C1B-4288-A52B-123FC735A11A")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IQBBaseRef : QBFC13Lib.IQBBase {
 
         [System.Runtime.InteropServices.DispId(4)]
@@ -546,7 +519,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("49F6520C-9BA9-48F0-8B0B-F28C451DAEEE")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IQBBoolType : QBFC13Lib.IBasicPropertyType {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -560,7 +532,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("249D6278-7966-488E-A5ED-B02BD9004D58")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IQBDateTimeType : QBFC13Lib.IBasicPropertyType {
 
         /// <summary>
@@ -577,7 +548,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("07854CBB-01EF-4DF1-A92E-78CEC69FEFE9")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IQBDateType : QBFC13Lib.IBasicPropertyType {
 
         /// <summary>
@@ -599,7 +569,6 @@ namespace QBFC13Lib {
     /// </summary>
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF330109-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IQBENAccountTypeType : QBFC13Lib.IBasicPropertyType {
 
         /// <summary>
@@ -613,7 +582,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF330411-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IQBENListDataExtTypeType : QBFC13Lib.IBasicPropertyType {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -623,7 +591,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF330296-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IQBENListDelTypeType : QBFC13Lib.IBasicPropertyType {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -633,7 +600,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF330415-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IQBENOtherDataExtTypeType : QBFC13Lib.IBasicPropertyType {
 
         /// <summary>
@@ -647,7 +613,6 @@ namespace QBFC13Lib {
 
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("DF330413-953C-4813-BAEC-F65DDBBFEB5B")]
-    [System.Runtime.InteropServices.TypeIdentifier]
     public interface IQBENTxnDataExtTypeType : QBFC13Lib.IBasicPropertyType {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]

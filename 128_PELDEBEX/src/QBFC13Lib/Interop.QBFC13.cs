@@ -9,7 +9,6 @@ namespace QBFC13Lib {
     /// </summary>
     [ComImport()]
     [Guid("DF331135-953C-4813-BAEC-F65DDBBFEB5B")]
-    [TypeIdentifier]
     public interface IAccountRetList : IQBBase {
 
         /// <summary>
@@ -37,7 +36,6 @@ namespace QBFC13Lib {
     /// The interface that represents an account to add to QuickBooks.
     /// </summary>
     [ComImport()]
-    [TypeIdentifier]
     [Guid("DF330865-953C-4813-BAEC-F65DDBBFEB5B")]
     public interface IAccountAdd : IQBBase {
 
@@ -96,7 +94,6 @@ namespace QBFC13Lib {
     /// The interface that represents one AppliedToTxnAdd to add to QuickBooks.
     /// </summary>
     [ComImport()]
-    [TypeIdentifier]
     [Guid("DF330924-953C-4813-BAEC-F65DDBBFEB5B")]
     public interface IAppliedToTxnAdd : IQBBase {
 
@@ -132,7 +129,6 @@ namespace QBFC13Lib {
     /// The interface that represents a list of added AppliedToTxn objects.
     /// </summary>
     [ComImport()]
-    [TypeIdentifier]
     [Guid("DF331084-953C-4813-BAEC-F65DDBBFEB5B")]
     public interface IAppliedToTxnAddList : IQBBase {
 
@@ -151,7 +147,6 @@ namespace QBFC13Lib {
     /// </summary>
     [ComImport()]
     [Guid("DF330503-953C-4813-BAEC-F65DDBBFEB5B")]
-    [TypeIdentifier]
     public interface IAppliedToTxnMod : IQBBase {
 
         /// <summary>
@@ -183,7 +178,6 @@ namespace QBFC13Lib {
     /// The interface that represents a list of added or modified AppliedToTxn objects.
     /// </summary>
     [ComImport()]
-    [TypeIdentifier]
     [Guid("DF331028-953C-4813-BAEC-F65DDBBFEB5B")]
     public interface IAppliedToTxnModList : IQBBase {
 
@@ -199,7 +193,6 @@ namespace QBFC13Lib {
     /// <summary>
     /// The interface that represents a list of BSTR.
     /// </summary>
-    [TypeIdentifier]
     [ComImport()]
     [Guid("727A1BF8-1571-4D56-AA0C-CC42BCE87632")]
     public interface IBSTRList : IQBBase {
@@ -215,7 +208,6 @@ namespace QBFC13Lib {
     /// <summary>The interface that represents a query for Customer records.</summary>
     [Guid("DF330119-953C-4813-BAEC-F65DDBBFEB5B")]
     [ComImport()]
-    [TypeIdentifier]
     public interface ICustomerListFilter : IQBBase {
 
         /// <summary>Property getter</summary>
@@ -233,7 +225,6 @@ namespace QBFC13Lib {
     /// <summary>The interface that represents a request element.</summary>
     [Guid("929E580B-3D9F-4252-BE86-511799882B11")]
     [ComImport()]
-    [TypeIdentifier]
     public interface IAttributesRqSet {
         /// <summary>Property accessor</summary>
         [DispId(2)]

@@ -6,13 +6,12 @@ using System.Runtime.InteropServices;
 namespace QBFC13Lib
 {
     /// <summary>
-    /// These are embedded interop type declarations: [TypeIdentifier] with a matching Guid lets the
+    /// These are COM interop type declarations: a matching Guid lets the
     /// runtime treat them as the same COM type as the QBFC13 library's, so the Guid must stay
     /// identical to the library's interface ID.
     /// </summary>
     [ComImport]
     [Guid("DF330224-953C-4813-BAEC-F65DDBBFEB5B")]
-    [TypeIdentifier]
     public interface IInvoiceQuery : IQBBase
     {
         /// <summary>
@@ -78,7 +77,6 @@ namespace QBFC13Lib
     /// </summary>
     [ComImport]
     [Guid("DF331055-953C-4813-BAEC-F65DDBBFEB5B")]
-    [TypeIdentifier]
     public interface IInvoiceRetList : IQBBase
     {
         /// <summary>
@@ -101,7 +99,6 @@ namespace QBFC13Lib
 
     [ComImport]
     [Guid("DF330895-953C-4813-BAEC-F65DDBBFEB5B")]
-    [TypeIdentifier]
     public interface IItemNonInventoryMod : IQBBase
     {
         [DispId(4)]
@@ -151,7 +148,6 @@ namespace QBFC13Lib
 
     [ComImport]
     [Guid("DF330158-953C-4813-BAEC-F65DDBBFEB5B")]
-    [TypeIdentifier]
     public interface IItemNonInventoryQuery : IQBBase
     {
         [DispId(7)]
@@ -165,7 +161,6 @@ namespace QBFC13Lib
     }
 
     [ComImport]
-    [TypeIdentifier]
     [Guid("DF331165-953C-4813-BAEC-F65DDBBFEB5B")]
     public interface IItemNonInventoryRetList : IQBBase
     {
@@ -185,7 +180,6 @@ namespace QBFC13Lib
 
     [ComImport]
     [Guid("DF330172-953C-4813-BAEC-F65DDBBFEB5B")]
-    [TypeIdentifier]
     public interface IItemQuery : IQBBase
     {
         [DispId(7)]
@@ -200,7 +194,6 @@ namespace QBFC13Lib
 
     [ComImport]
     [Guid("DF330689-953C-4813-BAEC-F65DDBBFEB5B")]
-    [TypeIdentifier]
     public interface IInvoiceLineRet : IQBBase
     {
         [DispId(5)]

@@ -1,6 +1,4 @@
 using PELDEBEX.Client.Framework.BaseTreeList;
-using PELDEBEX.Client.Framework.Object;
-using PELDEBEX.Client.Framework.Container;
 namespace App.TreeListHolder
 {
     /// <summary>

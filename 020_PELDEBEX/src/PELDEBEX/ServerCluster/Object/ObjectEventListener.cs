@@ -15,7 +15,7 @@ namespace PELDEBEX.ServerCluster.Object
     /// <summary>
     /// 自定义的 <see cref="IObjectEventListener"/> 实现。
     /// </summary>
-    public class ObjectEventListener : IPostInsertEventListener, IPostUpdateEventListener, IPostDeleteEventListener,
+    public partial class ObjectEventListener : IPostInsertEventListener, IPostUpdateEventListener, IPostDeleteEventListener,
         IPreInsertEventListener, IPreUpdateEventListener, IPreDeleteEventListener, IPostLoadEventListener, IObjectEventListener
     {
         /// <summary>
@@ -89,7 +89,7 @@ namespace PELDEBEX.ServerCluster.Object
         {
             // During replication the listener leaves the entity untouched, so replicated records
             // keep their incoming Timestamp.
-            if (@event.Session.RepliciationMode)
+            if (@event.Session.RepliciationMode())
             {
                 return false;
             }
@@ -102,7 +102,7 @@ namespace PELDEBEX.ServerCluster.Object
         /// <returns>true=不允许修改。</returns>
         protected virtual bool PreUpdate(PreUpdateEvent @event)
         {
-            if (@event.Session.RepliciationMode)
+            if (@event.Session.RepliciationMode())
             {
                 return false;
             }

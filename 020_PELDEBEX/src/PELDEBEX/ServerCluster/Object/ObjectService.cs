@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using System.Linq.Expressions;
 using System.Reflection;
 using Spring.Transaction;
@@ -133,7 +133,7 @@ namespace PELDEBEX.ServerCluster.Object
                                 // The raw string is converted to the property's type first. A
                                 // conversion failure is logged and rethrown, so one bad filter
                                 // fails the whole list call.
-                                queryable = queryable.Where(string.Format("{0}{1}@0.0", filter.Property, filter.Operator), Convert.ChangeType(filter.Value, propertyInfo.PropertyType));
+                                queryable = queryable.Where(string.Format("{0}{1}@0", filter.Property, filter.Operator), Convert.ChangeType(filter.Value, propertyInfo.PropertyType));
                             }
                             catch (Exception ex)
                             {

@@ -5,7 +5,7 @@ namespace PELDEBEX.ServerCluster.Object
 {
     /// <summary>实体服务
     /// </summary>
-    public abstract class ObjectServiceProxy<TObject, TIObjectService, TIObjectMessageService> : IObjectService<TObject>
+    public abstract partial class ObjectServiceProxy<TObject, TIObjectService, TIObjectMessageService> : IObjectService<TObject>
         where TObject : IObjectBase
         where TIObjectService : IObjectService<TObject>
         where TIObjectMessageService : IObjectMessageService

@@ -34,6 +34,8 @@ namespace PELDEBEX.Deploy.ClientDownload.Properties
 
     internal static System.Drawing.Icon client_download => (System.Drawing.Icon) Resources.ResourceManager.GetObject(nameof (client_download), Resources.resourceCulture);
 
+    internal static string Log4net => Resources.ResourceManager.GetString(nameof (Log4net), Resources.resourceCulture);
+
     internal static System.Drawing.Bitmap Logo => (System.Drawing.Bitmap) Resources.ResourceManager.GetObject(nameof (Logo), Resources.resourceCulture);
 
     internal static System.Drawing.Bitmap wizard_icon => (System.Drawing.Bitmap) Resources.ResourceManager.GetObject(nameof (wizard_icon), Resources.resourceCulture);

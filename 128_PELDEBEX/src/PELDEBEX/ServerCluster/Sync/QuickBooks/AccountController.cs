@@ -115,7 +115,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         /// Static, so every controller instance shares one logger; the category comes from the
         /// declaring type found via reflection in the static initializer.
         /// </summary>
-        private static readonly Microsoft.Extensions.Logging.ILogger logger = AppLogging.CreateLogger(MethodBase.GetCurrentMethod().DeclaringType);
+        private static readonly Microsoft.Extensions.Logging.ILogger logger = AppLogger.CreateLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         private readonly IAccountService accountService;
 

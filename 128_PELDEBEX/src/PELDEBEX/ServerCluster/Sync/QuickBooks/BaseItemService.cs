@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.Extensions.Logging;
 using QBFC13Lib;
-using PELDEBEX.ServerCluster.Sync.QuickBooks.Interface;
 using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Sync.QuickBooks
@@ -237,7 +236,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         {
             // GetCurrentMethod here is this base constructor, so the logger is always created for
             // BaseItemService rather than for the derived type.
-            m_logger = AppLogging.CreateLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+            m_logger = AppLogger.CreateLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
         }
     }
 }

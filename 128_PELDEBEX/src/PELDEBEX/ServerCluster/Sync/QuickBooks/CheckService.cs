@@ -8,7 +8,7 @@ using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Sync.QuickBooks {
   public class CheckService : ICheckService {
-    private static readonly ILogger Logger = AppLogging.CreateLogger(MethodInfo.GetCurrentMethod().DeclaringType);
+    private static readonly ILogger Logger = AppLogger.CreateLogger(MethodInfo.GetCurrentMethod().DeclaringType);
 
 
     /************************************************************

@@ -14,7 +14,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         /// Static so one logger, categorised by this controller type, is shared by every request
         /// instance.
         /// </summary>
-        private static readonly Microsoft.Extensions.Logging.ILogger _logger = AppLogging.CreateLogger(MethodBase.GetCurrentMethod().DeclaringType);
+        private static readonly Microsoft.Extensions.Logging.ILogger _logger = AppLogger.CreateLogger(MethodBase.GetCurrentMethod().DeclaringType);
         private readonly IContactService _contactService;
         public ContactController(IContactService contactService)
         {

@@ -1,5 +1,3 @@
-using Utils;
-using PELDEBEX.ServerCluster.Sync.Utils;
 using PELDEBEX.Utils.Common;
 using PELDEBEX.ServerCluster.Object;
 using System;
@@ -18,7 +16,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
     /// </summary>
     public class ContactService : BaseItemService<QuickBooksCustomerAgent, QuickBooksContactHeader>, IContactService
     {
-        private static readonly ILogger Logger = AppLogging.CreateLogger(MethodBase.GetCurrentMethod().DeclaringType);
+        private static readonly ILogger Logger = AppLogger.CreateLogger(MethodBase.GetCurrentMethod().DeclaringType);
         
         private readonly ICustomFieldService _customFieldService;
         
@@ -200,7 +198,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         public override async Task<QuickBooksCustomerAgent> Get(string id)
         {
             QuickBooksCustomerAgent customer = await base.Get(id);
-            QuickBooksCustomFieldDictionaryAgent dict = await _customFieldService.GetAllCustomField(id);
+            QuickBooksCustomFieldDictionaryAgent dict = await _customFieldService.GetAllCustomField(id, CustomFieldRefType.Contact);
             // The base Get fills only the accounting fields; custom fields are kept separately and
             // are merged in here by the same id. A null dictionary becomes an empty list.
             customer.CustomFields = ConvertCustomFieldDictionary(dict);

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Common.Building.Quickbooks;
 using QBFC13Lib;
 using PELDEBEX.ServerCluster.Object;
 

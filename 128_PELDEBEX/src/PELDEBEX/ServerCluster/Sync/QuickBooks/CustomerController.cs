@@ -5,7 +5,6 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
     using System.Threading.Tasks;
     using Microsoft.AspNetCore.Mvc;
     using Microsoft.Extensions.Logging;
-    using Sync.QuickBooks.Interface;
     using Utils.Common;
 
     [Route("api/[Controller]")]
@@ -15,7 +14,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         /// <summary>
         /// Static, so one logger is shared by every controller instance.
         /// </summary>
-        private static readonly ILogger Logger = AppLogging.CreateLogger(MethodBase.GetCurrentMethod().DeclaringType);
+        private static readonly ILogger Logger = AppLogger.CreateLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         public CustomerController(ICustomerService customerService)
         {

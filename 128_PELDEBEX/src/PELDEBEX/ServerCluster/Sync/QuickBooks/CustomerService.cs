@@ -22,7 +22,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
 
         static CustomerService()
         {
-            _logger = AppLogging.CreateLogger(MethodBase.GetCurrentMethod().DeclaringType);
+            _logger = AppLogger.CreateLogger(MethodBase.GetCurrentMethod().DeclaringType);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Interface;
 using Object;
 using QBFC13Lib;
 using System.Runtime.CompilerServices;
-using Sync.QuickBooks.Interface;
 using Sync.QuickBooks.Object;
 using Sync.QuickBooks.Response;
 using PELDEBEX.ServerCluster.Resource.Infor;

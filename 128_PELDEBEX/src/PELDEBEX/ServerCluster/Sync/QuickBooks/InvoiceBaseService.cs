@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using QBFC13Lib;
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.Sync.QuickBooks.Interface;
 
 namespace PELDEBEX.ServerCluster.Sync.QuickBooks
 {
@@ -56,7 +55,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
             var customFieldAgent = new QuickBooksCustomFieldDictionaryAgent
             {
                 OwnerId = invoice.Id,
-                RefType = Object.CustomFieldRefType.Invoice,
+                RefType = CustomFieldRefType.Invoice,
                 CustomFieldDictionary = entity.CustomFields,
             };
             var customFields = await customFieldService.UpdateAllCustomField(invoice.Id, customFieldAgent);
@@ -77,7 +76,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
             var customFieldAgent = new QuickBooksCustomFieldDictionaryAgent
             {
                 OwnerId = invoice.Id,
-                RefType = Object.CustomFieldRefType.Invoice,
+                RefType = CustomFieldRefType.Invoice,
                 CustomFieldDictionary = entity.CustomFields,
             };
             var customFields = await customFieldService.UpdateAllCustomField(invoice.Id, customFieldAgent);
@@ -197,7 +196,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
                         {
                             Id = returnResponse.TxnID.GetValue(),
                             InvoiceNumber = returnResponse.RefNumber?.GetValue(),
-                            InvoiceType = Interface.InvoiceType.Invoice,
+                            InvoiceType = InvoiceType.Invoice,
                             LastUpdate = returnResponse.TimeModified.GetValue().ToUniversalTime()
                         };
                         headerList.Add(header);
@@ -235,7 +234,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         private QuickBooksInvoiceAgent ConvertToAgent(IInvoiceRet returnResponse)
         {
             var invoice = new QuickBooksInvoiceAgent();
-            invoice.InvoiceType = Interface.InvoiceType.Invoice;
+            invoice.InvoiceType = InvoiceType.Invoice;
             invoice.Id = returnResponse.TxnID.GetValue();
             invoice.CreatedOn = returnResponse.TimeCreated.GetValue();
             // ModifiedOn is converted to UTC to match the header LastUpdate, so change comparisons

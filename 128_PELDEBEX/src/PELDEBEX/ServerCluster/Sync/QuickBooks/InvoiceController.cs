@@ -24,7 +24,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         {
             // Runs once per type, so every request shares one logger whose category is this
             // controller.
-            _logger = PELDEBEX.Utils.Common.AppLogging.CreateLogger(MethodBase.GetCurrentMethod().DeclaringType);
+            _logger = PELDEBEX.Utils.Common.AppLogger.CreateLogger(MethodBase.GetCurrentMethod().DeclaringType);
         }
 
         private static readonly ILogger _logger;

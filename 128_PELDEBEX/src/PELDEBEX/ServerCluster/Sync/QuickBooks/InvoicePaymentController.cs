@@ -115,7 +115,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks {
         static InvoicePaymentController() {
             // GetCurrentMethod().DeclaringType gives this controller's type, so log entries are
             // tagged with it.
-            Logger = AppLogging.CreateLogger(MethodBase.GetCurrentMethod().DeclaringType);
+            Logger = AppLogger.CreateLogger(MethodBase.GetCurrentMethod().DeclaringType);
         }
 
     }

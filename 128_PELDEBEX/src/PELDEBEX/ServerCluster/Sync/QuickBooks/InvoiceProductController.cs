@@ -18,7 +18,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         /// Static, so one logger is shared by all requests; it is named after this controller type.
         /// </summary>
         static readonly Microsoft.Extensions.Logging.ILogger _logger =
-          AppLogging.CreateLogger(MethodBase.GetCurrentMethod().DeclaringType);
+          AppLogger.CreateLogger(MethodBase.GetCurrentMethod().DeclaringType);
         private readonly IInvoiceProductService _serv;
 
         public InvoiceProductController(IInvoiceProductService invoiceProductService)

@@ -1,14 +1,8 @@
 using Intuit.Ipp.Data;
-using Intuit.Ipp.Data.Qbo;
-using Sync.QuickBooks.SyncService;
-using Sync.QuickBooks.SyncService.Interface;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using PELDEBEX.Utils.Common;
-using PELDEBEX.Utils.Service.Interface;
-using PELDEBEX.Utils.WebApi.Interface;
-using Sync.QuickBooks;
 using PELDEBEX.Utils.WebApi;
 using Microsoft.Extensions.Logging;
 
@@ -21,7 +15,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
     public class InvoiceService : IInvoiceService, IEntityService<QuickBooksInvoiceAgent, QuickBooksInvoiceHeader>
     {
         // Create a logger instance
-        private static readonly ILogger _logger = AppLogging.CreateLogger(System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType);
+        private static readonly ILogger _logger = AppLogger.CreateLogger(System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType);
 
         private readonly IInvoicePaymentService _invoicePaymentService;
         private readonly IEstimateService _estimateService;

@@ -18,7 +18,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         /// Shared by every request; the logger category is this class, taken from the static
         /// initializer's declaring type.
         /// </summary>
-        private static readonly ILogger Logger = AppLogging.CreateLogger(MethodBase.GetCurrentMethod().DeclaringType);
+        private static readonly ILogger Logger = AppLogger.CreateLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         private readonly IJobService jobService;
 

@@ -5,16 +5,14 @@ using System.Threading.Tasks;
 
 using Microsoft.Extensions.Logging;
 using QBFC13Lib;
-using PELDEBEX.ServerCluster.Interface;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.Utils.Common;
-using PELDEBEX.Utils.WebApi.Interface;
 
 namespace PELDEBEX.ServerCluster.Sync.QuickBooks
 {
     public class JobService : BaseItemService<QuickBooksJobAgent, QuickBooksJobtHeader>, IJobService
     {
-        private static readonly ILogger Logger = AppLogging.CreateLogger(MethodBase.GetCurrentMethod()?.DeclaringType);
+        private static readonly ILogger Logger = AppLogger.CreateLogger(MethodBase.GetCurrentMethod()?.DeclaringType);
 
         private readonly ICustomFieldService _customFieldService;
 

@@ -16,7 +16,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
     [Route("api/[Controller]")]
     public class LoginController : Controller
     {
-        private static readonly ILogger Logger = AppLogging.CreateLogger(MethodBase.GetCurrentMethod().DeclaringType);
+        private static readonly ILogger Logger = AppLogger.CreateLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         private readonly IDictionaryLoginValidator loginvalidator;
         private readonly IStringTokenManager tokenManager;

@@ -11,7 +11,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
     {
         private readonly ISalesTaxCodeService _salesTaxCodeService;
 
-        private static readonly ILogger Logger = AppLogging.CreateLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+        private static readonly ILogger Logger = AppLogger.CreateLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
 
         public SaleTaxCodeController(ISalesTaxCodeService salesTaxCodeService)
         {

@@ -1,0 +1,64 @@
+using System;
+
+namespace PELDEBEX.Client.Framework.Default.EventArgs
+{
+    /// <summary>The value handed to a module's constructor by ModuleInfo.CreateModule(parent, param, isPrimary).</summary>
+    public class ConstructorParam
+    {
+        public ConstructorParam(object parameter)
+        {
+            Parameter = parameter;
+        }
+
+        public object Parameter { get; }
+    }
+
+    /// <summary>Raised as "MODULE_CREATED" on the default module once a module is created and linked to its parent.</summary>
+    public class ModuleCreatedEventArgs : System.EventArgs
+    {
+        public ModuleCreatedEventArgs(string moduleName, IModule module)
+        {
+            ModuleName = moduleName;
+            Module = module;
+        }
+
+        public string ModuleName { get; }
+
+        public IModule Module { get; }
+    }
+
+    /// <summary>An action argument carrying one value.</summary>
+    public class ParameterEventArgs<T> : System.EventArgs
+    {
+        public ParameterEventArgs(T value)
+        {
+            Value = value;
+        }
+
+        public T Value { get; }
+    }
+}
+
+namespace PELDEBEX.Client.Framework.Entity.EntityDetail.EventArgs
+{
+    /// <summary>Asks a form module to load the record of an entity.</summary>
+    public class LoadFormArgs : System.EventArgs
+    {
+        public LoadFormArgs(PELDEBEX.ServerCluster.Object.Entity entity)
+        {
+            Entity = entity;
+        }
+
+        public PELDEBEX.ServerCluster.Object.Entity Entity { get; }
+    }
+}
+
+namespace PELDEBEX.Client.Framework.Contracts
+{
+    /// <summary>Action keys that modules register with AddSupportedAction and callers pass to PerformAction.</summary>
+    public static class ActionConstants
+    {
+        public const string LoadForm = nameof(LoadForm);
+        public const string SetParameter = nameof(SetParameter);
+    }
+}

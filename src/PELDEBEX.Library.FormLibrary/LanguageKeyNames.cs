@@ -1,0 +1,35 @@
+namespace PELDEBEX.Client.Language
+{
+    // Keys of the form library's captions for the language service. No string tables ship with the client:
+    // each key is its own name, which is what the language service then shows.
+    public static class Keys
+    {
+        public const string FormDebugLog = nameof(FormDebugLog);
+        public const string OtherCancelButton = nameof(OtherCancelButton);
+        public const string OtherClear = nameof(OtherClear);
+        public const string OtherSaveButton = nameof(OtherSaveButton);
+
+        public static class Constant
+        {
+            public const string ExcludeThisService = nameof(ExcludeThisService);
+            public const string NoPrompt = nameof(NoPrompt);
+            public const string OtherNoButton = nameof(OtherNoButton);
+            public const string OtherYesButton = nameof(OtherYesButton);
+        }
+    }
+
+    public static class Strings
+    {
+        public const string ConfirmExclusion = nameof(ConfirmExclusion);
+        public const string UserAddComment_caption = nameof(UserAddComment_caption);
+    }
+
+    public static class LanguageConstants
+    {
+        public const string CANCEL = nameof(CANCEL);
+        public const string PLAY_READING = nameof(PLAY_READING);
+        public const string PLEASE_WAIT = nameof(PLEASE_WAIT);
+        public const string STOP_READING = nameof(STOP_READING);
+        public const string TEXT_TO_SPEECH_TITLE = nameof(TEXT_TO_SPEECH_TITLE);
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+
+namespace PELDEBEX.Client.Language
+{
+    public delegate void LanguageChangedDlg(object sender, string languageCode);
+
+    /// <summary>
+    /// Localized strings of the desktop client. No string tables ship with the program, so every key reads as
+    /// itself (with any arguments appended the way a format would place them); ChangeLanguage tells the open
+    /// screens to read their captions again.
+    /// </summary>
+    public static class LanguageService
+    {
+        public static event LanguageChangedDlg LanguageChanged;
+
+        public static string ProductName => "PELDEBEX";
+
+        public static string CurrentLanguage { get; private set; } = "en-US";
+
+        public static string GetString(string key, params object[] args)
+        {
+            if (key == null) return string.Empty;
+            try
+            {
+                return args == null || args.Length == 0 ? key : string.Format(key, args);
+            }
+            catch (FormatException)
+            {
+                return key;
+            }
+        }
+
+        public static void ChangeLanguage(string languageCode)
+        {
+            CurrentLanguage = languageCode;
+            LanguageChanged?.Invoke(null, languageCode);
+        }
+    }
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Threading;
+
+namespace PELDEBEX.Utils.Common
+{
+    /// <summary>
+    /// The headers of the call being served (user, client, token...), kept along its async flow: a value
+    /// added in one call is seen by the code it calls, never by other calls.
+    /// </summary>
+    public static class ContextHeader
+    {
+        public const string TokenHeaderName = "Token";
+        public const string ClientIdHeaderName = "ClientId";
+        public const string UserIdHeaderName = "UserId";
+        public const string TrackHeaderName = "TrackId";
+        public const string LoginClientIdHeaderName = "LoginClientId";
+        public const string COOKIE_AUTH = "Auth";
+        public const string COOKIE_SESSION = "Session";
+        public const string COOKIE_CLIENT = "Client";
+        public const string COOKIE_USER = "User";
+
+        private static readonly AsyncLocal<IDictionary<string, object>> Headers = new AsyncLocal<IDictionary<string, object>>();
+
+        public static void AddHeader(string name, object value)
+        {
+            // A new dictionary on each write, so a flow never changes the one its parent sees.
+            var headers = Headers.Value == null
+                ? new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
+                : new Dictionary<string, object>(Headers.Value, StringComparer.OrdinalIgnoreCase);
+            headers[name] = value;
+            Headers.Value = headers;
+        }
+
+        /// <summary>
+        /// The value under name as a T (converted from its text where it was stored as another type), or
+        /// default(T) when there is none.
+        /// </summary>
+        public static T GetHeader<T>(string name)
+        {
+            object value = null;
+            if (Headers.Value?.TryGetValue(name, out value) != true || value == null)
+            {
+                return default;
+            }
+
+            if (value is T typed)
+            {
+                return typed;
+            }
+
+            if (typeof(T) == typeof(string))
+            {
+                return (T)(object)value.ToString();
+            }
+
+            return (T)TypeDescriptor.GetConverter(typeof(T)).ConvertFromInvariantString(value.ToString());
+        }
+    }
+}

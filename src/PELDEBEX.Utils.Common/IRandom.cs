@@ -1,0 +1,7 @@
+namespace PELDEBEX.Utils.Common
+{
+    public interface IRandom
+    {
+        byte[] GetRandomBytes(int length);
+    }
+}

@@ -1,0 +1,9 @@
+namespace PELDEBEX.Utils.Common
+{
+    public enum ServerFileStatus
+    {
+        None,
+        UnChanged,
+        Changed,
+    }
+}

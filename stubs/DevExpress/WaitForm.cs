@@ -1,0 +1,83 @@
+// Stand-in for DevExpress.XtraWaitForm, DevExpress.Skins and the checked list box of DevExpress.XtraEditors (DevExpress
+// WinForms, not served by any registry): a wait panel with a running bar, a caption and a description; a checked list
+// whose ItemCheck is raised once the item's state has changed.
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.ViewInfo;
+
+namespace DevExpress.XtraWaitForm
+{
+    public class ProgressPanel : Panel
+    {
+        private readonly Label caption = new Label { AutoSize = true, Location = new Point(48, 4), Text = "Please Wait" };
+        private readonly Label description = new Label { AutoSize = true, Location = new Point(48, 22), Text = "Loading ..." };
+        private readonly ProgressBar bar = new ProgressBar { Style = ProgressBarStyle.Marquee, Location = new Point(4, 12), Size = new Size(38, 10) };
+        private AppearanceObject appearance, appearanceCaption, appearanceDescription;
+
+        public ProgressPanel() { Controls.AddRange(new Control[] { bar, caption, description }); Size = new Size(246, 66); }
+
+        public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
+        public AppearanceObject AppearanceCaption => appearanceCaption ??= new AppearanceObject(caption);
+        public AppearanceObject AppearanceDescription => appearanceDescription ??= new AppearanceObject(description);
+        public string Caption { get => caption.Text; set => caption.Text = value; }
+        public string Description { get => description.Text; set => description.Text = value; }
+        public bool ShowCaption { get => caption.Visible; set => caption.Visible = value; }
+        public bool ShowDescription { get => description.Visible; set => description.Visible = value; }
+        public int BarAnimationElementThickness { get; set; }
+        public ContentAlignment ContentAlignment { get; set; }
+    }
+}
+
+namespace DevExpress.Skins
+{
+    public static class SkinManager { }
+}
+
+namespace DevExpress.XtraEditors.ViewInfo
+{
+    public class CheckedListBoxViewInfo
+    {
+        internal CheckedListBoxViewInfo(int itemHeight) { ItemHeight = itemHeight; }
+        public int ItemHeight { get; }
+    }
+}
+
+namespace DevExpress.XtraEditors
+{
+    public class CheckedListBoxItemCollection
+    {
+        private readonly CheckedListBox owner;
+        internal CheckedListBoxItemCollection(CheckedListBox owner) { this.owner = owner; }
+        public int Count => owner.Items.Count;
+        public CheckedListBoxItem this[int index] => (CheckedListBoxItem)owner.Items[index];
+        public void Clear() => owner.Items.Clear();
+        public void Add(object value, string description, CheckState checkState, bool enabled) =>
+            owner.Items.Add(new CheckedListBoxItem(value, description, checkState), checkState);
+        public void Add(object value, bool isChecked) => Add(value, null, isChecked ? CheckState.Checked : CheckState.Unchecked, true);
+    }
+
+    public class CheckedListBoxControl : CheckedListBox
+    {
+        public CheckedListBoxControl() { Items = new CheckedListBoxItemCollection(this); IntegralHeight = false; }
+
+        public new CheckedListBoxItemCollection Items { get; }
+        public int ItemCount => base.Items.Count;
+        public new event EventHandler ItemCheck;
+
+        public void CheckAll() { for (var i = 0; i < ItemCount; i++) SetItemChecked(i, true); }
+        public void UnCheckAll() { for (var i = 0; i < ItemCount; i++) SetItemChecked(i, false); }
+        public CheckedListBoxViewInfo GetViewInfo() => new CheckedListBoxViewInfo(ItemHeight);
+
+        /// <summary>The list box reports a check before applying it: the item's state is updated first, then ItemCheck is raised.</summary>
+        protected override void OnItemCheck(ItemCheckEventArgs e)
+        {
+            base.OnItemCheck(e);
+            ((CheckedListBoxItem)base.Items[e.Index]).CheckState = e.NewValue;
+            if (IsHandleCreated) BeginInvoke(new Action(() => ItemCheck?.Invoke(this, EventArgs.Empty)));
+            else ItemCheck?.Invoke(this, EventArgs.Empty);
+        }
+    }
+}

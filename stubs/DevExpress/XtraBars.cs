@@ -1,0 +1,244 @@
+// Stand-in for DevExpress.XtraBars (DevExpress WinForms, not served by any registry): a BarManager builds each Bar
+// as a System.Windows.Forms ToolStrip in its dock control, one button per linked item; a click raises ItemClick.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraBars
+{
+    public enum BarDockStyle { None, Left, Top, Right, Bottom, Standalone }
+    public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
+    public enum BarItemPaintStyle { Standard, Caption, CaptionGlyph, CaptionInMenu }
+    public enum BarButtonStyle { Default, DropDown, Check }
+
+    public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
+
+    public class ItemClickEventArgs : EventArgs
+    {
+        public ItemClickEventArgs(BarItem item) { Item = item; }
+        public BarItem Item { get; }
+    }
+
+    public class BarItemImageOptions
+    {
+        public Image Image { get; set; }
+        public Image LargeImage { get; set; }
+    }
+
+    public class BarItem : Component
+    {
+        private bool enabled = true;
+        private string caption = "";
+        internal ToolStripItem View;
+
+        public string Name { get; set; }
+        public int Id { get; set; }
+        public string Hint { get; set; }
+        public object Tag { get; set; }
+        public int ImageIndex { get; set; } = -1;
+        public Guid CategoryGuid { get; set; }
+        public BarItemVisibility Visibility { get; set; }
+        public BarItemPaintStyle PaintStyle { get; set; }
+        public BarItemImageOptions ImageOptions { get; } = new BarItemImageOptions();
+        public string Caption { get => caption; set { caption = value; if (View != null) View.Text = value; } }
+        public bool Enabled { get => enabled; set { enabled = value; if (View != null) View.Enabled = value; } }
+
+        public event ItemClickEventHandler ItemClick;
+        public void PerformClick() => OnClick();
+        protected internal virtual void OnClick() => ItemClick?.Invoke(this, new ItemClickEventArgs(this));
+
+        internal virtual ToolStripItem CreateView()
+        {
+            View = new ToolStripButton(caption, ImageOptions.Image) { Enabled = enabled, ToolTipText = Hint, Visible = Visibility != BarItemVisibility.Never };
+            View.Click += (s, e) => OnClick();
+            return View;
+        }
+    }
+
+    public class BarButtonItem : BarItem
+    {
+        public bool Down { get; set; }
+        public BarButtonStyle ButtonStyle { get; set; }
+    }
+
+    public class BarCheckItem : BarItem
+    {
+        public bool Checked { get; set; }
+        protected internal override void OnClick() { Checked = !Checked; base.OnClick(); }
+    }
+
+    public class BarStaticItem : BarItem { }
+
+    public class BarSubItem : BarItem
+    {
+        public LinksInfo LinksPersistInfo { get; } = new LinksInfo();
+    }
+
+    public class BarEditItem : BarItem
+    {
+        public RepositoryItem Edit { get; set; }
+        public object EditValue { get; set; }
+        public int EditWidth { get; set; }
+    }
+
+    public class LinkPersistInfo
+    {
+        public LinkPersistInfo(BarItem item) { Item = item; }
+        public LinkPersistInfo(BarItem item, bool beginGroup) { Item = item; BeginGroup = beginGroup; }
+        public BarItem Item { get; }
+        public bool BeginGroup { get; }
+    }
+
+    public class LinksInfo : List<LinkPersistInfo>
+    {
+        public void AddRange(LinkPersistInfo[] items) => base.AddRange(items);
+    }
+
+    public class BarOptions
+    {
+        public bool UseWholeRow { get; set; }
+        public bool AllowQuickCustomization { get; set; } = true;
+        public bool DisableClose { get; set; }
+        public bool DisableCustomization { get; set; }
+        public bool DrawDragBorder { get; set; } = true;
+        public bool MultiLine { get; set; }
+        public bool RotateWhenVertical { get; set; } = true;
+    }
+
+    public class Bar
+    {
+        public Bar() { }
+        public Bar(BarManager manager) { manager.Bars.Add(this); }
+        public string BarName { get; set; }
+        public string Text { get; set; }
+        public int DockCol { get; set; }
+        public int DockRow { get; set; }
+        public BarDockStyle DockStyle { get; set; }
+        public bool Visible { get; set; } = true;
+        public LinksInfo LinksPersistInfo { get; } = new LinksInfo();
+        public BarOptions OptionsBar { get; } = new BarOptions();
+
+        internal ToolStrip CreateView()
+        {
+            var strip = new ToolStrip { Dock = System.Windows.Forms.DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, Visible = Visible };
+            foreach (var link in LinksPersistInfo)
+            {
+                if (link.BeginGroup) strip.Items.Add(new ToolStripSeparator());
+                strip.Items.Add(link.Item.CreateView());
+            }
+            return strip;
+        }
+    }
+
+    public class BarDockControl : Control
+    {
+        public BarManager Manager { get; set; }
+    }
+
+    public class BarItems : List<BarItem>
+    {
+        public void AddRange(BarItem[] items) => base.AddRange(items);
+    }
+
+    public class Bars : List<Bar>
+    {
+        public void AddRange(Bar[] bars) => base.AddRange(bars);
+    }
+
+    public class BarDockControls : List<BarDockControl> { }
+
+    /// <summary>Holds the bars and items; when the form's layout ends, each docked bar is shown in its dock control.</summary>
+    public class BarManager : Component, ISupportInitialize
+    {
+        private Control form;
+        public BarManager() { }
+        public BarManager(IContainer container) { container.Add(this); }
+
+        public Bars Bars { get; } = new Bars();
+        public BarItems Items { get; } = new BarItems();
+        public BarDockControls DockControls { get; } = new BarDockControls();
+        public List<RepositoryItem> RepositoryItems { get; } = new List<RepositoryItem>();
+        public int MaxItemId { get; set; }
+        public object Images { get; set; }
+        public Bar MainMenu { get; set; }
+        public Bar StatusBar { get; set; }
+        public bool AllowCustomization { get; set; }
+        public bool AllowQuickCustomization { get; set; }
+
+        public Control Form
+        {
+            get => form;
+            set { form = value; }
+        }
+
+        public void BeginInit() { }
+
+        /// <summary>Shows the top bars in the top dock control.</summary>
+        public void EndInit()
+        {
+            foreach (var dock in DockControls) dock.Manager = this;
+            var top = DockControls.Find(d => d.Dock == DockStyle.Top);
+            if (top == null) return;
+            foreach (var bar in Bars)
+            {
+                if (bar.DockStyle != BarDockStyle.Top) continue;
+                var strip = bar.CreateView();
+                top.Controls.Add(strip);
+                top.Height = Math.Max(top.Height, strip.PreferredSize.Height);
+            }
+        }
+    }
+}
+
+namespace DevExpress.XtraBars.Alerter
+{
+    public delegate void AlertClickEventHandler(object sender, AlertClickEventArgs e);
+
+    public class AlertClickEventArgs : EventArgs
+    {
+        public AlertClickEventArgs(Form alertForm) { AlertForm = alertForm; }
+        public Form AlertForm { get; }
+    }
+
+    public class AlertInfo
+    {
+        public AlertInfo(string caption, string text, string hotTrackedText, Image image)
+        {
+            Caption = caption; Text = text; HotTrackedText = hotTrackedText; Image = image;
+        }
+        public string Caption { get; }
+        public string Text { get; }
+        public string HotTrackedText { get; }
+        public Image Image { get; }
+    }
+
+    /// <summary>Shows a small borderless window at the bottom right of the screen; clicking it raises AlertClick.</summary>
+    public class AlertControl : Component
+    {
+        public bool AllowHotTrack { get; set; } = true;
+        public event AlertClickEventHandler AlertClick;
+
+        public void Show(Form owner, string caption, string text, Image image) => Show(owner, new AlertInfo(caption, text, null, image));
+
+        public void Show(Form owner, AlertInfo info)
+        {
+            var form = new Form
+            {
+                FormBorderStyle = FormBorderStyle.FixedToolWindow, ShowInTaskbar = false, TopMost = true,
+                Text = info.Caption ?? "", Size = new Size(300, 100), StartPosition = FormStartPosition.Manual
+            };
+            var area = Screen.PrimaryScreen.WorkingArea;
+            form.Location = new Point(area.Right - form.Width - 8, area.Bottom - form.Height - 8);
+            if (info.Image != null) form.Controls.Add(new PictureBox { Image = info.Image, Location = new Point(8, 8), Size = new Size(32, 32) });
+            var label = new Label { Text = info.Text ?? "", Location = new Point(48, 8), Size = new Size(240, 50) };
+            form.Controls.Add(label);
+            EventHandler click = (s, e) => AlertClick?.Invoke(this, new AlertClickEventArgs(form));
+            form.Click += click;
+            label.Click += click;
+            form.Show(owner);
+        }
+    }
+}

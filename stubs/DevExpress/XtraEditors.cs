@@ -1,0 +1,626 @@
+// Stand-in for DevExpress.XtraEditors (DevExpress WinForms, not served by any registry): each editor is a
+// System.Windows.Forms control that shows and edits its value, keeps EditValue in step with what is typed and
+// raises the change events the project handles; Properties groups hold the settings and apply them to the control.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.LookAndFeel;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraEditors
+{
+    public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
+    public enum LabelLineOrientation { Default, Horizontal, Vertical }
+    public enum ImageLocation { Default, MiddleCenter, MiddleLeft, MiddleRight, TopCenter }
+    public enum ProgressViewStyle { Broken, Solid }
+
+    public delegate void ChangingEventHandler(object sender, ChangingEventArgs e);
+
+    public class XtraForm : Form
+    {
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+        public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
+        private AppearanceObject appearance;
+    }
+
+    public class XtraUserControl : UserControl
+    {
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+        public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
+        private AppearanceObject appearance;
+    }
+
+    public class XtraScrollableControl : ScrollableControl
+    {
+        public XtraScrollableControl() { AutoScroll = true; }
+        public bool AlwaysScrollActiveControlIntoView { get; set; } = true;
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+        public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
+        private AppearanceObject appearance;
+    }
+
+    public class BaseControl : Control
+    {
+        private AppearanceObject appearance;
+        public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+        public string ToolTip { get; set; }
+    }
+
+    public class PanelControl : Panel, ISupportInitialize
+    {
+        public void BeginInit() { }
+        public void EndInit() { }
+        private AppearanceObject appearance;
+        public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+        public new DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
+    }
+
+    public class XtraPanel : Panel { }
+
+    public class GroupControl : GroupBox
+    {
+        private AppearanceObject appearance;
+        public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+    }
+
+    public class LabelControl : Label
+    {
+        private AppearanceObject appearance;
+        public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
+        public LabelAutoSizeMode AutoSizeMode
+        {
+            get => AutoSize ? LabelAutoSizeMode.Horizontal : LabelAutoSizeMode.None;
+            set => AutoSize = value == LabelAutoSizeMode.Horizontal || value == LabelAutoSizeMode.Default;
+        }
+        public LabelLineOrientation LineOrientation { get; set; }
+        public new BorderStyles BorderStyle { get; set; }
+    }
+
+    public class SimpleButton : Button
+    {
+        private AppearanceObject appearance;
+        public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
+        public SimpleButtonImageOptions ImageOptions => imageOptions ??= new SimpleButtonImageOptions(this);
+        private SimpleButtonImageOptions imageOptions;
+        public ImageLocation ImageLocation { get; set; }
+        public BorderStyles ButtonStyle { get; set; }
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+    }
+
+    public class SimpleButtonImageOptions
+    {
+        private readonly Button owner;
+        internal SimpleButtonImageOptions(Button owner) { this.owner = owner; }
+        public Image Image { get => owner.Image; set => owner.Image = value; }
+        public ImageLocation Location { get; set; }
+    }
+
+    /// <summary>Base of the editors: EditValue with EditValueChanging (cancellable) and EditValueChanged.</summary>
+    public class BaseEdit : BaseControl
+    {
+        private object editValue;
+        private bool updating;
+        private readonly RepositoryItem properties;
+
+        public BaseEdit() { properties = CreateProperties(); properties.OwnerEdit = this; }
+
+        protected virtual RepositoryItem CreateProperties() => new RepositoryItem();
+        public RepositoryItem Properties => properties;
+
+        public event EventHandler EditValueChanged;
+        public event ChangingEventHandler EditValueChanging;
+
+        [Bindable(true)]
+        public virtual object EditValue
+        {
+            get => editValue;
+            set
+            {
+                if (Equals(editValue, value)) return;
+                var args = new ChangingEventArgs(editValue, value);
+                EditValueChanging?.Invoke(this, args);
+                if (args.Cancel) return;
+                editValue = value;
+                if (!updating)
+                {
+                    updating = true;
+                    try { OnEditValueChanged(); } finally { updating = false; }
+                }
+                EditValueChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>Shows the new value in the inner control.</summary>
+        protected virtual void OnEditValueChanged() { }
+
+        /// <summary>Sets the value from the inner control without echoing it back.</summary>
+        protected void SetValueFromUser(object value)
+        {
+            if (updating) return;
+            updating = true;
+            try { EditValue = value; } finally { updating = false; }
+        }
+
+        internal virtual void ApplyProperties() { }
+    }
+
+    public class TextEdit : BaseEdit
+    {
+        protected readonly TextBox box = new TextBox { Dock = DockStyle.Fill, BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle };
+
+        public TextEdit()
+        {
+            Size = new Size(100, 20);
+            Controls.Add(box);
+            box.TextChanged += (s, e) => { SetValueFromUser(box.Text); OnTextChanged(e); };
+            box.KeyDown += (s, e) => OnKeyDown(e);
+            box.Validating += (s, e) => OnValidating(e);
+            box.Leave += (s, e) => OnLeave(e);
+        }
+
+        protected override RepositoryItem CreateProperties() => new RepositoryItemTextEdit();
+        public new RepositoryItemTextEdit Properties => (RepositoryItemTextEdit)base.Properties;
+
+        public override string Text { get => box.Text; set => box.Text = value ?? ""; }
+        protected override void OnEditValueChanged() => box.Text = Properties.DisplayFormat.GetDisplayText(EditValue);
+        public int SelectionLength { get => box.SelectionLength; set => box.SelectionLength = value; }
+        public int SelectionStart { get => box.SelectionStart; set => box.SelectionStart = value; }
+        public string SelectedText { get => box.SelectedText; set => box.SelectedText = value; }
+        public void SelectAll() => box.SelectAll();
+        public new bool Focus() => box.Focus();
+        internal override void ApplyProperties() { box.ReadOnly = Properties.ReadOnly; }
+    }
+
+    public class MemoEdit : TextEdit
+    {
+        public MemoEdit() { box.Multiline = true; box.AcceptsReturn = true; }
+        protected override RepositoryItem CreateProperties() => new RepositoryItemMemoEdit();
+        public new RepositoryItemMemoEdit Properties => (RepositoryItemMemoEdit)base.Properties;
+        internal override void ApplyProperties()
+        {
+            base.ApplyProperties();
+            box.ScrollBars = Properties.ScrollBars;
+            box.WordWrap = Properties.WordWrap;
+        }
+    }
+
+    public class ButtonEdit : TextEdit
+    {
+        protected override RepositoryItem CreateProperties() => new RepositoryItemButtonEdit();
+        public new RepositoryItemButtonEdit Properties => (RepositoryItemButtonEdit)base.Properties;
+    }
+
+    /// <summary>A drop-down list (Properties.Items) whose text can also be typed unless TextEditStyle forbids it.</summary>
+    public class ComboBoxEdit : BaseEdit
+    {
+        protected readonly ComboBox combo = new ComboBox { Dock = DockStyle.Fill };
+
+        public ComboBoxEdit()
+        {
+            Size = new Size(100, 20);
+            Controls.Add(combo);
+            combo.TextChanged += (s, e) => { SetValueFromUser(combo.SelectedItem ?? combo.Text); OnTextChanged(e); };
+            combo.SelectedIndexChanged += (s, e) =>
+            {
+                SetValueFromUser(combo.SelectedItem);
+                SelectedIndexChanged?.Invoke(this, e);
+                SelectedValueChanged?.Invoke(this, e);
+            };
+            combo.Validating += (s, e) => OnValidating(e);
+        }
+
+        protected override RepositoryItem CreateProperties() => new RepositoryItemComboBox();
+        public new RepositoryItemComboBox Properties => (RepositoryItemComboBox)base.Properties;
+        internal ComboBox Combo => combo;
+
+        public event EventHandler SelectedIndexChanged;
+        public event EventHandler SelectedValueChanged;
+
+        public int SelectedIndex { get => combo.SelectedIndex; set => combo.SelectedIndex = value; }
+        public object SelectedItem { get => combo.SelectedItem; set => combo.SelectedItem = value; }
+        public override string Text { get => combo.Text; set => combo.Text = value ?? ""; }
+
+        protected override void OnEditValueChanged()
+        {
+            var i = combo.Items.IndexOf(EditValue);
+            if (i >= 0) combo.SelectedIndex = i; else combo.Text = Convert.ToString(EditValue);
+        }
+
+        internal override void ApplyProperties()
+        {
+            combo.DropDownStyle = Properties.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
+            combo.Enabled = !Properties.ReadOnly;
+        }
+    }
+
+    public class CheckEdit : BaseEdit
+    {
+        private readonly CheckBox check = new CheckBox { Dock = DockStyle.Fill };
+
+        public CheckEdit()
+        {
+            Size = new Size(75, 19);
+            Controls.Add(check);
+            check.CheckedChanged += (s, e) =>
+            {
+                SetValueFromUser(check.Checked);
+                CheckedChanged?.Invoke(this, e);
+            };
+            check.CheckStateChanged += (s, e) => CheckStateChanged?.Invoke(this, e);
+            check.Click += (s, e) => OnClick(e);
+            base.EditValue = false;
+        }
+
+        protected override RepositoryItem CreateProperties() => new RepositoryItemCheckEdit();
+        public new RepositoryItemCheckEdit Properties => (RepositoryItemCheckEdit)base.Properties;
+
+        public event EventHandler CheckedChanged;
+        public event EventHandler CheckStateChanged;
+
+        public bool Checked { get => check.Checked; set => check.Checked = value; }
+        public CheckState CheckState { get => check.CheckState; set => check.CheckState = value; }
+        public override string Text { get => check.Text; set { check.Text = value; Properties.caption = value; ApplyProperties(); } }
+        protected override void OnEditValueChanged() => check.Checked = EditValue is bool b && b;
+
+        internal override void ApplyProperties()
+        {
+            check.Text = Properties.Caption;
+            check.Enabled = !Properties.ReadOnly;
+            if (Properties.AutoWidth) Width = TextRenderer.MeasureText(check.Text ?? "", Font).Width + 24;
+        }
+    }
+
+    public class ProgressBarControl : BaseEdit
+    {
+        private readonly ProgressBar bar = new ProgressBar { Dock = DockStyle.Fill };
+
+        public ProgressBarControl()
+        {
+            Size = new Size(100, 18);
+            Controls.Add(bar);
+            base.EditValue = 0;
+        }
+
+        protected override RepositoryItem CreateProperties() => new RepositoryItemProgressBar();
+        public new RepositoryItemProgressBar Properties => (RepositoryItemProgressBar)base.Properties;
+
+        public event CustomDisplayTextEventHandler CustomDisplayText;
+
+        public int Position => bar.Value;
+
+        protected override void OnEditValueChanged()
+        {
+            var v = Convert.ToInt32(EditValue ?? 0);
+            bar.Value = Math.Max(bar.Minimum, Math.Min(bar.Maximum, v));
+            if (Properties.ShowTitle)
+            {
+                var args = new CustomDisplayTextEventArgs(EditValue, v + "%");
+                CustomDisplayText?.Invoke(this, args);
+                Text = args.DisplayText;
+            }
+        }
+
+        internal override void ApplyProperties()
+        {
+            bar.Maximum = Properties.Maximum;
+            bar.Minimum = Properties.Minimum;
+            bar.Step = Properties.Step;
+        }
+    }
+
+    public class ListBoxControl : ListBox, ISupportInitialize
+    {
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    public class ImageListBoxItem
+    {
+        public ImageListBoxItem() { }
+        public ImageListBoxItem(object value, int imageIndex) { Value = value; ImageIndex = imageIndex; }
+        public object Value { get; set; }
+        public int ImageIndex { get; set; }
+        public override string ToString() => Convert.ToString(Value);
+    }
+
+    public class ImageListBoxItemCollection : MirroredCollection<ImageListBoxItem> { }
+
+    public class ImageListBoxControl : ListBox
+    {
+        public ImageListBoxControl() { Items = new ImageListBoxItemCollection { Target = base.Items }; }
+        public new ImageListBoxItemCollection Items { get; }
+        public ImageList ImageList { get; set; }
+    }
+
+    public class CheckedListBoxItem
+    {
+        public CheckedListBoxItem() { }
+        public CheckedListBoxItem(object value, string description = null, CheckState checkState = CheckState.Unchecked)
+        { Value = value; Description = description; CheckState = checkState; }
+        public object Value { get; set; }
+        public string Description { get; set; }
+        public CheckState CheckState { get; set; }
+        public override string ToString() => Description ?? Convert.ToString(Value);
+    }
+
+    /// <summary>A list whose changes are copied into the items of the list control that shows it.</summary>
+    public class MirroredCollection<T> : Collection<T>
+    {
+        internal IList Target;
+        public void AddRange(T[] items) { foreach (var i in items) Add(i); }
+        protected override void InsertItem(int index, T item) { base.InsertItem(index, item); Target?.Insert(index, item); }
+        protected override void RemoveItem(int index) { base.RemoveItem(index); Target?.RemoveAt(index); }
+        protected override void ClearItems() { base.ClearItems(); Target?.Clear(); }
+        protected override void SetItem(int index, T item) { base.SetItem(index, item); if (Target != null) Target[index] = item; }
+    }
+
+    public class XtraMessageBoxArgs
+    {
+        public XtraMessageBoxArgs(IWin32Window owner, string text, string caption, DialogResult[] buttons, Icon icon, int defaultButtonIndex)
+        {
+            Owner = owner; Text = text; Caption = caption; Buttons = buttons; Icon = icon; DefaultButtonIndex = defaultButtonIndex;
+        }
+        public IWin32Window Owner { get; }
+        public string Text { get; }
+        public string Caption { get; }
+        public DialogResult[] Buttons { get; }
+        public Icon Icon { get; }
+        public int DefaultButtonIndex { get; }
+    }
+
+    /// <summary>Message box form: icon, message and one button per result, laid out before the form loads.</summary>
+    public class XtraMessageBoxForm : XtraForm
+    {
+        private SimpleButton[] buttons = new SimpleButton[0];
+        public SimpleButton[] Buttons => buttons;
+
+        public DialogResult ShowMessageBoxDialog(XtraMessageBoxArgs args)
+        {
+            Text = args.Caption ?? "";
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = MinimizeBox = ShowInTaskbar = false;
+            StartPosition = args.Owner == null ? FormStartPosition.CenterScreen : FormStartPosition.CenterParent;
+            var left = 12;
+            if (args.Icon != null)
+            {
+                Controls.Add(new PictureBox { Image = args.Icon.ToBitmap(), Location = new Point(12, 12), Size = new Size(32, 32) });
+                left = 55;
+            }
+            var label = new Label { AutoSize = true, MaximumSize = new Size(500, 0), Text = args.Text ?? "", Location = new Point(left, 14) };
+            Controls.Add(label);
+            var textSize = TextRenderer.MeasureText(label.Text, label.Font, new Size(500, 0), TextFormatFlags.WordBreak);
+            var top = Math.Max(50, textSize.Height + 30);
+            buttons = args.Buttons.Select((r, i) => new SimpleButton
+            {
+                DialogResult = r,
+                Text = Localizer.Active.GetLocalizedString(StringIdOf(r)),
+                Size = new Size(75, 23),
+                TabIndex = i
+            }).ToArray();
+            var width = Math.Max(left + textSize.Width + 20, buttons.Length * 81 + 24);
+            for (var i = 0; i < buttons.Length; i++)
+            {
+                buttons[i].Location = new Point(width - (buttons.Length - i) * 81 - 6, top);
+                Controls.Add(buttons[i]);
+            }
+            ClientSize = new Size(width, top + 35);
+            if (buttons.Length > 0) AcceptButton = buttons[Math.Min(args.DefaultButtonIndex, buttons.Length - 1)];
+            if (args.Buttons.Contains(DialogResult.Cancel)) CancelButton = buttons[Array.IndexOf(args.Buttons, DialogResult.Cancel)];
+            return ShowDialog(args.Owner);
+        }
+
+        private static StringId StringIdOf(DialogResult result)
+        {
+            switch (result)
+            {
+                case DialogResult.Cancel: return StringId.XtraMessageBoxCancelButtonText;
+                case DialogResult.Yes: return StringId.XtraMessageBoxYesButtonText;
+                case DialogResult.No: return StringId.XtraMessageBoxNoButtonText;
+                case DialogResult.Abort: return StringId.XtraMessageBoxAbortButtonText;
+                case DialogResult.Retry: return StringId.XtraMessageBoxRetryButtonText;
+                case DialogResult.Ignore: return StringId.XtraMessageBoxIgnoreButtonText;
+                default: return StringId.XtraMessageBoxOkButtonText;
+            }
+        }
+    }
+}
+
+namespace DevExpress.XtraEditors.Controls
+{
+    public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
+    public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
+    public enum ButtonPredefines { Glyph, Combo, Ellipsis, Delete, OK, Close, DropDown, Search, Clear }
+
+
+    public enum StringId
+    {
+        XtraMessageBoxOkButtonText, XtraMessageBoxCancelButtonText, XtraMessageBoxYesButtonText, XtraMessageBoxNoButtonText,
+        XtraMessageBoxAbortButtonText, XtraMessageBoxRetryButtonText, XtraMessageBoxIgnoreButtonText, LookUpEditValueIsNull
+    }
+
+    public class ChangingEventArgs : CancelEventArgs
+    {
+        public ChangingEventArgs(object oldValue, object newValue) { OldValue = oldValue; NewValue = newValue; }
+        public object OldValue { get; }
+        public object NewValue { get; set; }
+    }
+
+    public delegate void CustomDisplayTextEventHandler(object sender, CustomDisplayTextEventArgs e);
+
+    public class CustomDisplayTextEventArgs : EventArgs
+    {
+        public CustomDisplayTextEventArgs(object value, string displayText) { Value = value; DisplayText = displayText; }
+        public object Value { get; }
+        public string DisplayText { get; set; }
+    }
+
+    public class EditorButton
+    {
+        public EditorButton() { }
+        public EditorButton(ButtonPredefines kind) { Kind = kind; }
+        public ButtonPredefines Kind { get; set; }
+        public Image Image { get; set; }
+        public string ToolTip { get; set; }
+    }
+
+    public class EditorButtonCollection : List<EditorButton> { }
+
+    /// <summary>Items of a combo box editor; changes are mirrored into the owner's drop-down list.</summary>
+    public class ComboBoxItemCollection : MirroredCollection<object> { }
+
+    /// <summary>Strings shown by the editors; Active can be replaced by a localizer of the program.</summary>
+    public class Localizer : DevExpress.Utils.Localization.XtraLocalizer<StringId>
+    {
+        private static readonly Dictionary<StringId, string> Defaults = new Dictionary<StringId, string>
+        {
+            { StringId.XtraMessageBoxOkButtonText, "OK" }, { StringId.XtraMessageBoxCancelButtonText, "Cancel" },
+            { StringId.XtraMessageBoxYesButtonText, "Yes" }, { StringId.XtraMessageBoxNoButtonText, "No" },
+            { StringId.XtraMessageBoxAbortButtonText, "Abort" }, { StringId.XtraMessageBoxRetryButtonText, "Retry" },
+            { StringId.XtraMessageBoxIgnoreButtonText, "Ignore" }, { StringId.LookUpEditValueIsNull, "[EditValue is null]" }
+        };
+
+        public static Localizer Active { get; set; } = new Localizer();
+        public static Localizer CreateDefaultLocalizer() => new Localizer();
+        public override string Language => "English";
+        public override string GetLocalizedString(StringId id) => Defaults.TryGetValue(id, out var s) ? s : id.ToString();
+    }
+}
+
+namespace DevExpress.XtraEditors
+{
+    using DevExpress.XtraEditors.Controls;
+
+    public enum NavigatorButtonType { Custom, First, PrevPage, Prev, Next, NextPage, Last, Append, Remove, Edit, EndEdit, CancelEdit }
+
+    public interface INavigatorOwner
+    {
+        void UpdateButtons();
+    }
+
+    public interface INavigatableControl
+    {
+        void AddNavigator(INavigatorOwner owner);
+        void RemoveNavigator(INavigatorOwner owner);
+        bool IsActionEnabled(NavigatorButtonType type);
+        void DoAction(NavigatorButtonType type);
+        int RecordCount { get; }
+        int Position { get; }
+    }
+
+    /// <summary>Keeps the navigators attached to a navigatable control and refreshes their buttons.</summary>
+    public class NavigatableControlHelper
+    {
+        private readonly List<INavigatorOwner> owners = new List<INavigatorOwner>();
+        public void AddNavigator(INavigatorOwner owner) { if (!owners.Contains(owner)) owners.Add(owner); }
+        public void RemoveNavigator(INavigatorOwner owner) => owners.Remove(owner);
+        public void UpdateButtons() { foreach (var o in owners.ToArray()) o.UpdateButtons(); }
+    }
+}
+
+namespace DevExpress.XtraEditors.Repository
+{
+    /// <summary>Editor settings; each change is applied to the editor that owns them.</summary>
+    public class RepositoryItem : Component, ISupportInitialize
+    {
+        private bool readOnly;
+        internal BaseEdit OwnerEdit;
+        protected void Apply() => OwnerEdit?.ApplyProperties();
+
+        public string Name { get; set; }
+        public bool AutoHeight { get; set; } = true;
+        public bool ReadOnly { get => readOnly; set { readOnly = value; Apply(); } }
+        public bool AllowFocused { get; set; } = true;
+        public string NullText { get; set; } = "";
+        public AppearanceObject Appearance => appearance ??= new AppearanceObject(OwnerEdit);
+        private AppearanceObject appearance;
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+        public BorderStyles BorderStyle { get; set; }
+        public FormatInfo DisplayFormat { get; } = new FormatInfo();
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    public class MaskProperties
+    {
+        public string EditMask { get; set; } = "";
+        public DevExpress.XtraEditors.Mask.MaskType MaskType { get; set; }
+        public bool UseMaskAsDisplayFormat { get; set; }
+    }
+
+    public class RepositoryItemTextEdit : RepositoryItem
+    {
+        public MaskProperties Mask { get; } = new MaskProperties();
+        public bool ShowNullValuePromptWhenFocused { get; set; }
+        public string NullValuePrompt { get; set; }
+    }
+
+    public class RepositoryItemMemoEdit : RepositoryItemTextEdit
+    {
+        private ScrollBars scrollBars = ScrollBars.Vertical;
+        private bool wordWrap = true;
+        public ScrollBars ScrollBars { get => scrollBars; set { scrollBars = value; Apply(); } }
+        public bool WordWrap { get => wordWrap; set { wordWrap = value; Apply(); } }
+    }
+
+    public class RepositoryItemButtonEdit : RepositoryItemTextEdit
+    {
+        private TextEditStyles textEditStyle;
+        public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
+        public TextEditStyles TextEditStyle { get => textEditStyle; set { textEditStyle = value; Apply(); } }
+    }
+
+    public class RepositoryItemComboBox : RepositoryItemButtonEdit
+    {
+        private ComboBoxItemCollection items;
+        public ComboBoxItemCollection Items => items ??= new ComboBoxItemCollection { Target = (OwnerEdit as ComboBoxEdit)?.Combo.Items };
+    }
+
+    public class RepositoryItemFontEdit : RepositoryItemComboBox { }
+
+    public class RepositoryItemCheckEdit : RepositoryItem
+    {
+        internal string caption = "";
+        private bool autoWidth;
+        public string Caption { get => caption; set { caption = value; Apply(); } }
+        public bool AutoWidth { get => autoWidth; set { autoWidth = value; Apply(); } }
+        public bool AllowGrayed { get; set; }
+    }
+
+    public class RepositoryItemProgressBar : RepositoryItem
+    {
+        private int minimum, maximum = 100, step = 10;
+        public int Minimum { get => minimum; set { minimum = value; Apply(); } }
+        public int Maximum { get => maximum; set { maximum = value; Apply(); } }
+        public int Step { get => step; set { step = value; Apply(); } }
+        public bool ShowTitle { get; set; }
+        public Color StartColor { get; set; }
+        public Color EndColor { get; set; }
+        public ProgressViewStyle ProgressViewStyle { get; set; }
+        public Padding ProgressPadding { get; set; }
+    }
+}
+
+namespace DevExpress.XtraEditors.Mask
+{
+    public enum MaskType { None, Simple, Regular, RegEx, Numeric, DateTime, DateTimeAdvancingCaret, Custom }
+}
+
+namespace DevExpress.XtraEditors.DXErrorProvider
+{
+    /// <summary>Base rule: a value is valid when it is not empty.</summary>
+    public class ValidationRule
+    {
+        public string ErrorText { get; set; } = "";
+        public virtual bool Validate(Control control, object value) => value != null && Convert.ToString(value).Length > 0;
+    }
+}

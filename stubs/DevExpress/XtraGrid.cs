@@ -1,0 +1,110 @@
+// Stand-in for DevExpress.XtraGrid (DevExpress WinForms, not served by any registry): a GridControl shows its view's
+// data source in a System.Windows.Forms.DataGridView; the view reads rows, focus and selection from it.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraGrid.Views.Base;
+
+namespace DevExpress.XtraGrid
+{
+    public class ViewCollection : List<BaseView>
+    {
+        public void AddRange(BaseView[] views) => base.AddRange(views);
+    }
+
+    public class GridControl : UserControl, ISupportInitialize
+    {
+        internal readonly DataGridView Grid = new DataGridView
+        {
+            Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false,
+            SelectionMode = DataGridViewSelectionMode.FullRowSelect, RowHeadersVisible = false,
+            AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill
+        };
+        private BaseView mainView;
+
+        public GridControl()
+        {
+            Controls.Add(Grid);
+            Grid.KeyDown += (s, e) => OnKeyDown(e);
+            Grid.SelectionChanged += (s, e) => (mainView as ColumnView)?.RaiseSelectionChanged();
+        }
+
+        public ViewCollection ViewCollection { get; } = new ViewCollection();
+        public BaseView FocusedView => mainView;
+
+        public BaseView MainView
+        {
+            get => mainView;
+            set { mainView = value; if (value != null) value.GridControl = this; }
+        }
+
+        public object DataSource { get => Grid.DataSource; set => Grid.DataSource = value; }
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    public class BaseView : Component, ISupportInitialize
+    {
+        public GridControl GridControl { get; set; }
+        public string Name { get; set; }
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    public class ColumnView : BaseView
+    {
+        private DataGridView Grid => GridControl.Grid;
+
+        public event EventHandler SelectionChanged;
+        internal void RaiseSelectionChanged() => SelectionChanged?.Invoke(this, EventArgs.Empty);
+
+        public object DataSource => GridControl?.DataSource;
+        public int RowCount => Grid.Rows.Count;
+
+        /// <summary>Row handle of a data source index: its position in the grid's current order.</summary>
+        public int GetRowHandle(int listSourceIndex)
+        {
+            var item = (DataSource as System.Collections.IList)?[listSourceIndex];
+            var row = Grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => Equals(r.DataBoundItem, item));
+            return row?.Index ?? listSourceIndex;
+        }
+
+        public object GetRow(int rowHandle) => rowHandle >= 0 && rowHandle < Grid.Rows.Count ? Grid.Rows[rowHandle].DataBoundItem : null;
+        public int[] GetSelectedRows() => Grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).OrderBy(i => i).ToArray();
+        public void ClearSelection() => Grid.ClearSelection();
+        public void SelectRow(int rowHandle) { if (rowHandle >= 0 && rowHandle < Grid.Rows.Count) Grid.Rows[rowHandle].Selected = true; }
+
+        public int FocusedRowHandle
+        {
+            get => Grid.CurrentRow?.Index ?? -1;
+            set
+            {
+                if (value < 0 || value >= Grid.Rows.Count) return;
+                var cell = Grid.Rows[value].Cells.Cast<DataGridViewCell>().FirstOrDefault(c => c.Visible);
+                if (cell != null) Grid.CurrentCell = cell;
+            }
+        }
+
+        internal bool MultiSelect { get => Grid.MultiSelect; set => Grid.MultiSelect = value; }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Grid
+{
+    public class GridOptionsBehavior
+    {
+        public bool Editable { get; set; } = true;
+        public bool ReadOnly { get; set; }
+    }
+
+    public class GridView : ColumnView
+    {
+        public GridOptionsBehavior OptionsBehavior { get; } = new GridOptionsBehavior();
+    }
+}

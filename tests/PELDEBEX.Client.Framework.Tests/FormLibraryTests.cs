@@ -1,0 +1,233 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using PELDEBEX.Library.FormLibrary;
+using PELDEBEX.ServerCluster.Entity;
+using PELDEBEX.ServerCluster.Permission;
+using Xunit;
+
+namespace PELDEBEX.Client.Framework.Tests
+{
+    /// <summary>The form library's dialogs, opened the way their callers open them and answered through their controls.</summary>
+    public class FormLibraryTests
+    {
+        [Fact]
+        public void MessageBoxReturnsTheClickedButtonAndTheApplyToAllChoice()
+        {
+            bool applyAll = false;
+            var result = Ui.Drive<FrmMessageBox, DialogResult>(
+                () => FrmMessageBox.Show("Delete 3 items?", "Delete", MessageBoxButtons.YesNo, MessageBoxIcon.Question, 3, out applyAll),
+                form => form.Buttons.Single(b => b.DialogResult == DialogResult.No).PerformClick());
+
+            Assert.Equal(DialogResult.No, result);
+            Assert.True(applyAll);
+        }
+
+        [Fact]
+        public void ProgramMessageBoxShowsWithoutTheApplyToAllBox()
+        {
+            var result = Ui.Drive<FrmMessageBox, DialogResult>(
+                () => PELDEBEXMessageBox.Show("Saved.", "Info", MessageBoxButtons.OKCancel, MessageBoxIcon.Information),
+                form =>
+                {
+                    Assert.Empty(Ui.All<CheckEdit>(form));
+                    form.Buttons.Single(b => b.DialogResult == DialogResult.OK).PerformClick();
+                });
+
+            Assert.Equal(DialogResult.OK, result);
+        }
+
+        [Fact]
+        public void ChooseUserReturnsTheCheckedUsersOnceEachAndGroupsTheUngrouped()
+        {
+            var ann = new UserView { Id = Guid.NewGuid(), Name = "Ann" };
+            var bob = new UserView { Id = Guid.NewGuid(), Name = "Bob" };
+            var cid = new UserView { Id = Guid.NewGuid(), Name = "Cid" };
+            var groups = new List<UserGroup>
+            {
+                new UserGroup { Name = "Sales", UserIds = new List<Guid> { ann.Id, bob.Id } },
+                new UserGroup { Name = "Support", UserIds = new List<Guid> { bob.Id } }
+            };
+            using (var form = new FrmChooseUser(new[] { ann, bob, cid }, groups, new HashSet<Guid> { bob.Id }))
+            {
+                var result = Ui.Drive<FrmChooseUser, DialogResult>(() => form.ShowDialog(), f =>
+                {
+                    var groupBoxes = Ui.All<CheckBox>(f).ToList();
+                    Assert.Equal(new[] { "Sales", "Support", "Sys.FrmChooseUser.NoGroup" }, groupBoxes.Select(c => c.Text));
+                    Assert.Equal(CheckState.Indeterminate, groupBoxes[0].CheckState);
+                    Assert.Equal(CheckState.Checked, groupBoxes[1].CheckState);
+                    groupBoxes[2].Checked = true;
+                    ((CheckedListBoxControl)groupBoxes[2].Tag).CheckAll();
+                    Ui.Click(f, "cmdOk");
+                });
+
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Equal(new[] { "Bob", "Cid" }, form.GetSelectedUsers().Select(u => u.Name));
+            }
+        }
+
+        [Fact]
+        public void EnterFileNameRefusesAnEmptyNameAndReturnsTheTypedOne()
+        {
+            using (var form = new FrmEnterFilename())
+            {
+                var result = Ui.Drive<FrmEnterFilename, DialogResult>(() => form.ShowDialog(), f =>
+                {
+                    Assert.False(Ui.Named<Button>(f, "btn_ok").Enabled);
+                    Ui.Named<TextEdit>(f, "txt_name").Text = "  report.txt ";
+                    Ui.Click(f, "btn_ok");
+                });
+
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Equal("report.txt", form.InputName);
+            }
+        }
+
+        [Fact]
+        public void EditPhoneNumberReturnsThePartsTyped()
+        {
+            using (var form = new FrmEditPhoneNumber())
+            {
+                var result = Ui.Drive<FrmEditPhoneNumber, DialogResult>(() => form.ShowDialog(), f =>
+                {
+                    Ui.Named<TextEdit>(f, "txtCountryCode").Text = "1";
+                    Ui.Named<TextEdit>(f, "txtAreaCode").Text = "514";
+                    Ui.Named<TextEdit>(f, "txtLocalNumber").Text = "5550100";
+                    Ui.Click(f, "btnOK");
+                });
+
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Equal("1 514 5550100 ", $"{form.CountryCode} {form.AreaCode} {form.LocalNumber} {form.Extension}");
+            }
+        }
+
+        [Fact]
+        public void ConfirmExclusionReturnsTheAnswerAndTheTicks()
+        {
+            var form = (FrmConfirmExclusion)new FrmConfirmExclusionFactory().Create();
+            form.ConfirmText = "Exclude the service?";
+            var yes = Ui.Drive<FrmConfirmExclusion, bool>(form.ShowForm, f =>
+            {
+                Ui.Named<CheckEdit>(f, "chkExclude").Checked = true;
+                Ui.Click(f, "yesButton");
+            });
+
+            Assert.True(yes);
+            Assert.True(form.Exclude);
+            Assert.False(form.NoPrompt);
+        }
+
+        [Fact]
+        public void CommentRaisesSaveWithTheEditedHtmlOnlyWhenChanged()
+        {
+            var saved = new List<string>();
+            using (var form = new FrmComment())
+            {
+                form.SetHtmlText("<html><body><p>first</p></body></html>", false);
+                form.Save += (s, e) => saved.Add(e.HtmlBody);
+                Ui.Drive<FrmComment, DialogResult>(() => form.ShowDialog(), f => Ui.Click(f, "simpleButton1"));
+            }
+            using (var form = new FrmComment())
+            {
+                form.SetHtmlText("<html><body><p>first</p></body></html>", false);
+                form.Save += (s, e) => saved.Add(e.HtmlBody);
+                Ui.Drive<FrmComment, DialogResult>(() => form.ShowDialog(), f =>
+                {
+                    Ui.All<RichTextBox>(f).Single().Text = "first\nsecond";
+                    Ui.Click(f, "simpleButton1");
+                });
+            }
+
+            Assert.Single(saved);
+            Assert.Contains("<p>second</p>", saved[0]);
+        }
+
+        [Fact]
+        public void SimpleEditorFormKeepsTheCallersHtmlOnCancelAndReturnsTheEditOnSave()
+        {
+            using (var form = new SimpleEditorForm { Html = "<p>draft</p>" })
+            {
+                Ui.Drive<SimpleEditorForm, DialogResult>(() => form.ShowDialog(), f =>
+                {
+                    Ui.All<RichTextBox>(f).Single().Text = "changed";
+                    Ui.Click(f, "btnCancel");
+                });
+                Assert.Equal("<p>draft</p>", form.Html);
+
+                var result = Ui.Drive<SimpleEditorForm, DialogResult>(() => form.ShowDialog(), f =>
+                {
+                    Ui.All<RichTextBox>(f).Single().Text = "final";
+                    Ui.Click(f, "btnSave");
+                });
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Contains("final", form.Html);
+            }
+        }
+
+        [Fact]
+        public void FileViewListsAFolderSelectsAFileAndGoesBack()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "fileview-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "sub"));
+            File.WriteAllText(Path.Combine(folder, "a.txt"), "a");
+            File.WriteAllText(Path.Combine(folder, "b.log"), "b");
+            try
+            {
+                using (var form = new Form())
+                {
+                    var view = new CtrlFileView { Dock = DockStyle.Fill };
+                    form.Controls.Add(view);
+                    form.Show();
+                    view.FilterString = "Text|*.txt";
+                    view.SetCurrentPath(folder);
+
+                    Assert.True(view.SelectFile(Path.Combine(folder, "a.txt")));
+                    Assert.False(view.SelectFile(Path.Combine(folder, "b.log")));
+                    Assert.Equal(new[] { Path.Combine(folder, "a.txt") }, view.SelectedPaths);
+
+                    view.SetCurrentPath(Path.Combine(folder, "sub"));
+                    Assert.True(view.CanGoBack);
+                    view.GoBack();
+                    Assert.Equal(folder, view.CurrentPath);
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        private class Reminders : FrmReminderViewModel
+        {
+            public readonly List<Guid> Dismissed = new List<Guid>();
+            public override void Open(ReminderViewModel reminderViewModel) { }
+            protected override void Dismiss(IList<Guid> ids) => Dismissed.AddRange(ids);
+            protected override void Snooze(IList<Guid> ids, TimeSpan snoozeDuration) { }
+            public override void UpdateReminderSubjectAndDescription(ReminderViewModel reminderViewModel) => Subject = reminderViewModel.Name;
+        }
+
+        [Fact]
+        public void ReminderDismissesTheSelectedReminderAndClosesWhenNoneIsLeft()
+        {
+            var call = new ReminderViewModel { Id = Guid.NewGuid(), Name = "Call Ann" };
+            var model = new Reminders();
+            Assert.True(model.AddReminders(new List<ReminderViewModel> { call }));
+            using (var form = new FrmReminder())
+            {
+                form.SetViewModel(model);
+                Ui.Drive<FrmReminder, DialogResult>(() => form.ShowDialog(), f =>
+                {
+                    Ui.All<ListBox>(f).Single().SelectedIndex = 0;
+                    Ui.Click(f, "m_btnDismiss");
+                });
+
+                Assert.Equal(new[] { call.Id }, model.Dismissed);
+                Assert.Empty(model.ReminderViewModels);
+                Assert.False(form.Visible);
+            }
+        }
+    }
+}

@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using PELDEBEX.Deploy.ClientDownload;
+using Xunit;
+
+namespace PELDEBEX.Deploy.Tests
+{
+    [Collection("deploy")]
+    public class ClientDownloadTests
+    {
+        private readonly DeployFixture fixture;
+
+        public ClientDownloadTests(DeployFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void Wizard_HearsBroadcast_DownloadsPackage_RunsInstallerAndWaits()
+        {
+            var form = DeployFixture.Show(() => new FrmMain());
+            var tabControl = (System.Windows.Forms.TabControl) form.Controls.Find("tabControl", true)[0];
+            Func<string> page = () => (string) form.Invoke(new Func<string>(() => tabControl.SelectedTab.Name));
+            Assert.Equal("tabPageWait", page());
+
+            DeployFixture.Send("server is up");
+            DeployFixture.WaitFor(() => page() == "tabPageFinish");
+
+            var installed = File.ReadAllText(fixture.InstallRecord).Trim();
+            Assert.StartsWith("/i ", installed);
+            Assert.Equal(DeployFixture.Package, File.ReadAllBytes(installed.Substring(3)));
+            Assert.StartsWith("/builds", fixture.LastRequestPath);
+            form.Invoke(new Action(form.Close));
+        }
+
+        [Fact]
+        public void BroadcastReceive_RaisesNonEmptyMessages_UntilStopped()
+        {
+            var received = new BlockingCollection<string>();
+            var receiver = new BroadcastReceive();
+            receiver.MessageReceived += received.Add;
+            receiver.Start();
+            try
+            {
+                DeployFixture.Send("");
+                DeployFixture.Send("first");
+                Assert.True(received.TryTake(out var message, 10000));
+                Assert.Equal("first", message);
+            }
+            finally
+            {
+                receiver.Stop();
+            }
+            DeployFixture.Send("after stop");
+            Assert.False(received.TryTake(out _, 1000));
+        }
+
+        [Fact]
+        public void ServerDownloader_SavesPackageFromConfiguredBaseUrl_WithProgress()
+        {
+            var config = ClientDownloadUtils.GetClientDownloadConfiguration();
+            Assert.Equal(fixture.BaseUrl + "builds", config.PackageBaseUrl);
+            var downloader = new ServerDownloader(config.PackageBaseUrl);
+            long lastReceived = 0;
+            downloader.DownloadProgressChanged += (s, e) => lastReceived = e.BytesReceived;
+
+            var fileName = downloader.Download(null);
+
+            Assert.Equal(DeployFixture.Package, File.ReadAllBytes(fileName));
+            Assert.True(lastReceived > 0);
+        }
+
+        [Fact]
+        public void ServerDownloader_ReturnsWhenServerAnswersError()
+        {
+            var downloader = new ServerDownloader(fixture.BaseUrl + "missing");
+            string fileName = null;
+            var thread = new Thread(() => fileName = downloader.Download(null));
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(30)));
+            Assert.False(File.Exists(fileName) && new FileInfo(fileName).Length > 0);
+        }
+
+        [Fact]
+        public void FrmInstallWait_StaysOpenUntilInstallerEnds()
+        {
+            var installer = Process.Start(new ProcessStartInfo("sleep", "3") { UseShellExecute = false });
+            var form = DeployFixture.Show(() => new FrmInstallWait { WaitProcess = installer });
+
+            form.Invoke(new Action(form.Close));
+            Assert.True((bool) form.Invoke(new Func<bool>(() => form.Visible)));
+
+            DeployFixture.WaitFor(() => form.IsDisposed);
+            Assert.True(installer.HasExited);
+        }
+
+        [Fact]
+        public void DotNetCheck_NeedsRelease528040UnderTheNdpKey()
+        {
+            Func<bool> isInstalled = () => (bool) DeployFixture.CallPrivate(typeof(Program), "IsDotNetInstalled");
+            Assert.False(isInstalled());
+
+            using (var key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\v4\Full"))
+            {
+                key.SetValue("Release", 461808);
+                Assert.False(isInstalled());
+                key.SetValue("Release", 528040);
+                Assert.True(isInstalled());
+            }
+        }
+    }
+}

@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.Utils.SpringDependencyInjection;
+using Spring.Context.Support;
+using Xunit;
+
+namespace PELDEBEX.ServerCluster.Tests
+{
+    /// <summary>The object graph of objects.xml on MariaDB, built once for the tests of this class.</summary>
+    public sealed class SpringContextFixture : IDisposable
+    {
+        public SpringContextFixture()
+        {
+            Context = new XmlApplicationContext("objects.xml");
+            Service = (ITestItemService)new SpringServiceProvider(Context).GetService(typeof(ITestItemService));
+        }
+
+        public XmlApplicationContext Context { get; }
+
+        public ITestItemService Service { get; }
+
+        public void Dispose() => Context.Dispose();
+    }
+
+    public class ObjectServiceTests : IClassFixture<SpringContextFixture>
+    {
+        private readonly SpringContextFixture _fixture;
+
+        public ObjectServiceTests(SpringContextFixture fixture)
+        {
+            _fixture = fixture;
+        }
+
+        private ITestItemService Service => _fixture.Service;
+
+        [Fact]
+        public void SaveCommitsStampsAndAnnouncesAfterCommit()
+        {
+            var listener = (IObjectEventListener)_fixture.Context.GetObject("ObjectEventListener");
+            var changes = new List<ChangedEventArgs>();
+            EventHandler<ChangedEventArgs> handler = (sender, e) => changes.Add(e);
+            listener.Changed += handler;
+            try
+            {
+                var saved = Service.Save(new TestItem { Name = "saved", Rank = 1 });
+
+                var read = Service.Get(saved.Id);
+                Assert.Equal("saved", read.Name);
+                Assert.NotEqual(default(DateTime), read.Timestamp);
+                Assert.Equal(OperationType.Insert, Assert.Single(changes).OperationType);
+
+                Service.Delete(saved.Id);
+                Assert.Null(Service.Get(saved.Id));
+                Assert.Equal(OperationType.Delete, changes.Last().OperationType);
+            }
+            finally
+            {
+                listener.Changed -= handler;
+            }
+        }
+
+        [Fact]
+        public void FailedTransactionRollsBackTheSave()
+        {
+            var item = new TestItem { Name = "rolled back", Rank = 2 };
+
+            Assert.Throws<InvalidOperationException>(() => Service.SaveThenFail(item));
+
+            Assert.DoesNotContain(Service.LoadAll(), i => i.Name == "rolled back");
+        }
+
+        [Fact]
+        public void EmptyIdsReadNothingAndDeleteNothing()
+        {
+            Assert.Null(Service.Get(Guid.Empty));
+            Service.Delete(Guid.Empty);
+            Assert.Throws<ArgumentOutOfRangeException>(() => Service.Load(Guid.Empty));
+            Assert.Throws<ArgumentOutOfRangeException>(() => Service.Update(new TestItem()));
+        }
+
+        [Fact]
+        public void LoadAllFiltersSortsAndPages()
+        {
+            for (int rank = 100; rank < 105; rank++)
+            {
+                Service.Save(new TestItem { Name = "page" + rank, Rank = rank, Active = rank % 2 == 0 });
+            }
+            var filters = new List<Filter>
+            {
+                new Filter("rank", "101", FilterOperation.GreaterThan),
+                new Filter("NoSuchProperty", "x"),
+            };
+            var sorters = new List<Sorter> { new Sorter("Name.NoSuchProperty", SortDirection.Ascending), new Sorter("Rank", SortDirection.Descending) };
+
+            var first = Service.LoadAll(new PageSortFilter(filters, sorters, 2, 1));
+            var second = Service.LoadAll(new PageSortFilter(filters, sorters, 2, 2));
+            var active = Service.LoadAll(new PageSortFilter(filters.Concat(new[] { new Filter("Active", "true") }).ToList(), null, 0, 0));
+
+            Assert.Equal(3, first.Total);
+            Assert.Equal(new[] { 104, 103 }, first.Data.Select(i => i.Rank));
+            Assert.Equal(new[] { 102 }, second.Data.Select(i => i.Rank));
+            Assert.Equal(new[] { 102, 104 }, active.Data.Select(i => i.Rank).OrderBy(r => r));
+            Assert.Equal(2, active.Total);
+        }
+    }
+}

@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+using PELDEBEX.Utils.Common;
+using PELDEBEX.Utils.Json;
+using Xunit;
+
+namespace PELDEBEX.Utils.Tests
+{
+    public class CommonTests
+    {
+        [Fact]
+        public void JsonFileRoundTripsWhatADaoSaves()
+        {
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+            try
+            {
+                IDictionary<string, string> saved = new Dictionary<string, string> { ["admin"] = "Administrator" };
+                JsonUtils.ToJsonFile(saved, file, null, false);
+
+                Assert.Equal("Administrator", file.FromJsonFile<IDictionary<string, string>>()["admin"]);
+                Assert.Equal(3, ((int[])"[1,2,3]".FromJsonToObject(typeof(int[]))).Length);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        private static AsyncRequestProgress WaitForEnd(IAsyncRequestCache cache, Guid id)
+        {
+            for (var i = 0; i < 200; i++)
+            {
+                var progress = cache.GetProgress(id);
+                if (progress.Status == AsyncRequestStatus.Done || progress.Status == AsyncRequestStatus.Error || progress.Status == AsyncRequestStatus.Canceled)
+                {
+                    return progress;
+                }
+
+                Thread.Sleep(25);
+            }
+
+            throw new TimeoutException();
+        }
+
+        private static AsyncRequestCache NewCache() => new AsyncRequestCache(new DateTimeSystem(), new GuidSystem(), new ThreadSystem());
+
+        [Fact]
+        public void AsyncRequestCacheReturnsTheResultOfAFinishedJob()
+        {
+            var cache = NewCache();
+            var id = cache.BeginRun<int, int>((n, progress, token) => n * 2, 21);
+
+            Assert.Equal(AsyncRequestStatus.Done, WaitForEnd(cache, id).Status);
+            Assert.Equal(42, cache.EndRun<int>(id));
+        }
+
+        [Fact]
+        public void AsyncRequestCacheReportsAFailedJobAsError()
+        {
+            var cache = NewCache();
+            var id = cache.BeginRunAction((progress, token) => throw new InvalidOperationException("disk full"));
+
+            var end = WaitForEnd(cache, id);
+            Assert.Equal(AsyncRequestStatus.Error, end.Status);
+            Assert.Equal("disk full", end.Message);
+            Assert.Throws<InvalidOperationException>(() => cache.EndRun(id));
+        }
+
+        [Fact]
+        public void AsyncRequestCacheShowsProgressAndCancellation()
+        {
+            var cache = NewCache();
+            var reported = new ManualResetEventSlim();
+            var id = cache.BeginRunAction((progress, token) =>
+            {
+                progress.Report(new AsyncRequestProgress(AsyncRequestStatus.Processing, 1, 4, "step 1"));
+                reported.Wait(5000);
+                token.WaitHandle.WaitOne(5000);
+            });
+
+            for (var i = 0; i < 200 && cache.GetProgress(id).Message != "step 1"; i++)
+            {
+                Thread.Sleep(25);
+            }
+
+            Assert.Equal(1, cache.GetProgress(id).Current);
+            reported.Set();
+            cache.Cancel(id);
+            Assert.Equal(AsyncRequestStatus.Canceled, WaitForEnd(cache, id).Status);
+        }
+
+        private class FailingRequestStore : IAsyncDB
+        {
+            public AsyncRequestProgress GetProgress(Guid requestId) => new AsyncRequestProgress(AsyncRequestStatus.Error, 0, 0, "server stopped");
+
+            public void Cancel(Guid requestId)
+            {
+            }
+
+            public void EndRequest(Guid requestId)
+            {
+            }
+        }
+
+        [Fact]
+        public void RunRequestThrowsTheStoredErrorMessage()
+        {
+            var utils = new AsyncUtils(new FailingRequestStore());
+
+            var ex = Assert.Throws<ApplicationException>(() => utils.RunRequest(Guid.NewGuid(), null, CancellationToken.None));
+            Assert.Equal("server stopped", ex.Message);
+        }
+
+        [Fact]
+        public async Task ContextHeaderStaysWithItsCall()
+        {
+            var userId = Guid.NewGuid();
+            await Task.Run(() =>
+            {
+                ContextHeader.AddHeader(ContextHeader.UserIdHeaderName, userId);
+                Assert.Equal(userId.ToString(), ContextHeader.GetHeader<string>(ContextHeader.UserIdHeaderName));
+            });
+            await Task.Run(() => Assert.Equal(Guid.Empty, ContextHeader.GetHeader<Guid>(ContextHeader.UserIdHeaderName)));
+
+            ContextHeader.AddHeader("SkipSecurity", "true");
+            Assert.True(ContextHeader.GetHeader<bool>("SkipSecurity"));
+        }
+
+        private class Sample : ICustomBinarySerializable
+        {
+            public string Name;
+            public Guid Id;
+            public IDictionary<string, object> Values;
+
+            public void WriteDataTo(CustomBinaryWriter writer)
+            {
+                writer.Write(Name);
+                writer.Write(Id);
+                writer.Write(Values);
+            }
+
+            public void SetDataFrom(CustomBinaryReader reader)
+            {
+                Name = reader.ReadString();
+                Id = reader.ReadGuid();
+                Values = reader.ReadDictionary<string, object>();
+            }
+        }
+
+        [Fact]
+        public void CustomBinaryFormatterReadsBackWhatItWrote()
+        {
+            var formatter = new CustomBinaryFormatter(null);
+            formatter.Register<Sample>(7);
+            var sample = new Sample { Name = "Ann", Id = Guid.NewGuid(), Values = new Dictionary<string, object> { ["n"] = 5, ["s"] = "x", ["b"] = true, ["m"] = 2.5m, ["d"] = new DateTime(2020, 1, 2), ["g"] = Guid.Empty, ["none"] = null } };
+            var stream = new MemoryStream();
+
+            formatter.Serialize(stream, sample);
+            stream.Position = 0;
+            var read = (Sample)formatter.Deserialize(stream);
+
+            Assert.Equal(sample.Name, read.Name);
+            Assert.Equal(sample.Id, read.Id);
+            Assert.Equal(sample.Values, read.Values);
+        }
+
+        [Fact]
+        public void DiskRejectsPathsItCannotMend()
+        {
+            Assert.Throws<InvalidPathException>(() => Disk.RemoveInvalidChar("noFolder.txt"));
+            var deep = "/" + new string('d', 300) + "/file.txt";
+            Assert.Throws<PathTooLongToTrimException>(() => Disk.GetMaxFilePath(deep));
+        }
+
+        [Fact]
+        public void ListsCompareWithoutOrderAndTimesBySecond()
+        {
+            IList<int> list = new List<int> { 1, 2 };
+            Assert.True(list.EqualTo(new List<int> { 2, 1 }));
+            var time = new DateTime(2024, 1, 1, 10, 0, 0, 100);
+            Assert.False(DateTimeUtils.GreatThan(time.AddMilliseconds(500), time));
+            Assert.True(DateTimeUtils.GreatThan(time.AddSeconds(1), time));
+            Assert.Equal(new Guid("00000001-0000-0000-0000-000000000000"), new GuidSystem().GetGuid(new[] { 1 }));
+        }
+    }
+}
