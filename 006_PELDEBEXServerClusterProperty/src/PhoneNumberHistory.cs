@@ -63,7 +63,7 @@ namespace PELDEBEX.ServerCluster.Property
 		/// The mixed overloads let a history record be compared with a plain object; equality still
 		/// needs the exact same runtime type.
 		/// </summary>
-		public static bool operator ==(PhoneNumberHistory obj1, Object obj2)
+		public static bool operator ==(PhoneNumberHistory obj1, object obj2)
 		{
 			if (ReferenceEquals(obj1, obj2))
 				return true;
@@ -72,12 +72,12 @@ namespace PELDEBEX.ServerCluster.Property
 			return obj1.Equals(obj2);
 		}
 
-		public static bool operator !=(PhoneNumberHistory obj1, Object obj2)
+		public static bool operator !=(PhoneNumberHistory obj1, object obj2)
 		{
 			return !(obj1 == obj2);
 		}
 
-		public static bool operator ==(Object obj1, PhoneNumberHistory obj2)
+		public static bool operator ==(object obj1, PhoneNumberHistory obj2)
 		{
 			if (ReferenceEquals(obj1, obj2))
 				return true;
@@ -86,7 +86,7 @@ namespace PELDEBEX.ServerCluster.Property
 			return obj2.Equals(obj1);
 		}
 
-		public static bool operator !=(Object obj1, PhoneNumberHistory obj2)
+		public static bool operator !=(object obj1, PhoneNumberHistory obj2)
 		{
 			return !(obj1 == obj2);
 		}

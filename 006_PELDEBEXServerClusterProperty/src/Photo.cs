@@ -71,7 +71,7 @@ namespace PELDEBEX.ServerCluster.Property
         }
 
         // Comparing against an object still goes through the exact-type check in Equals(object).
-        public static bool operator ==(Photo obj1, Object obj2)
+        public static bool operator ==(Photo obj1, object obj2)
         {
             if (ReferenceEquals(obj1, obj2))
                 return true;
@@ -80,12 +80,12 @@ namespace PELDEBEX.ServerCluster.Property
             return obj1.Equals(obj2);
         }
 
-        public static bool operator !=(Photo obj1, Object obj2)
+        public static bool operator !=(Photo obj1, object obj2)
         {
             return !(obj1 == obj2);
         }
 
-        public static bool operator ==(Object obj1, Photo obj2)
+        public static bool operator ==(object obj1, Photo obj2)
         {
             if (ReferenceEquals(obj1, obj2))
                 return true;
@@ -96,7 +96,7 @@ namespace PELDEBEX.ServerCluster.Property
             return obj2.Equals(obj1);
         }
 
-        public static bool operator !=(Object obj1, Photo obj2)
+        public static bool operator !=(object obj1, Photo obj2)
         {
             return !(obj1 == obj2);
         }

@@ -96,7 +96,7 @@ namespace PELDEBEX.ServerCluster.Property
 			return !(obj1 == obj2);
 		}
 
-		public static bool operator ==(PhotoHistory obj1, Object obj2)
+		public static bool operator ==(PhotoHistory obj1, object obj2)
 		{
 			if (ReferenceEquals(obj1, obj2))
 				return true;
@@ -105,12 +105,12 @@ namespace PELDEBEX.ServerCluster.Property
 			return obj1.Equals(obj2);
 		}
 
-		public static bool operator !=(PhotoHistory obj1, Object obj2)
+		public static bool operator !=(PhotoHistory obj1, object obj2)
 		{
 			return !(obj1 == obj2);
 		}
 
-		public static bool operator ==(Object obj1, PhotoHistory obj2)
+		public static bool operator ==(object obj1, PhotoHistory obj2)
 		{
 			if (ReferenceEquals(obj1, obj2))
 				return true;
@@ -119,7 +119,7 @@ namespace PELDEBEX.ServerCluster.Property
 			return obj2.Equals(obj1);
 		}
 
-		public static bool operator !=(Object obj1, PhotoHistory obj2)
+		public static bool operator !=(object obj1, PhotoHistory obj2)
 		{
 			return !(obj1 == obj2);
 		}

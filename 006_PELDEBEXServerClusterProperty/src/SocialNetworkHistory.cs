@@ -95,7 +95,7 @@ namespace PELDEBEX.ServerCluster.Property
 			return !(obj1 == obj2);
 		}
 
-		public static bool operator ==(SocialNetworkHistory obj1, Object obj2)
+		public static bool operator ==(SocialNetworkHistory obj1, object obj2)
 		{
 			if (ReferenceEquals(obj1, obj2))
 				return true;
@@ -104,12 +104,12 @@ namespace PELDEBEX.ServerCluster.Property
 			return obj1.Equals(obj2);
 		}
 
-		public static bool operator !=(SocialNetworkHistory obj1, Object obj2)
+		public static bool operator !=(SocialNetworkHistory obj1, object obj2)
 		{
 			return !(obj1 == obj2);
 		}
 
-		public static bool operator ==(Object obj1, SocialNetworkHistory obj2)
+		public static bool operator ==(object obj1, SocialNetworkHistory obj2)
 		{
 			if (ReferenceEquals(obj1, obj2))
 				return true;
@@ -118,7 +118,7 @@ namespace PELDEBEX.ServerCluster.Property
 			return obj2.Equals(obj1);
 		}
 
-		public static bool operator !=(Object obj1, SocialNetworkHistory obj2)
+		public static bool operator !=(object obj1, SocialNetworkHistory obj2)
 		{
 			return !(obj1 == obj2);
 		}

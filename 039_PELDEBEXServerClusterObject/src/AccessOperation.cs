@@ -15,5 +15,7 @@ public enum AccessOperation
     [EnumMember]
     Update,
     [EnumMember]
-    Delete
+    Delete,
+    [EnumMember]
+    Insert = Save
 }

@@ -1,6 +1,5 @@
 using System;
 using PELDEBEX.Utils.Common;
-using PELDEBEX.Utils.Common.IService;
 
 namespace PELDEBEX.ServerCluster.Object
 {

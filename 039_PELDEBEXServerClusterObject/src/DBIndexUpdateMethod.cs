@@ -8,5 +8,14 @@ public enum DBIndexUpdateMethod
     Add,
     Delete,
     Update,
-    Ready
+    Ready,
+    Default,
+    Immediate,
+    Background,
+    New,
+    Insert,
+    KeepModifiedDate,
+    UpdateByCSharp,
+    DeleteByCSharp,
+    IngoreTrigger
 }

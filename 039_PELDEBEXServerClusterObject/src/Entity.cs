@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using PELDEBEX.Utils.Common;
-using PELDEBEX.Utils.Common.Model;
 
 namespace PELDEBEX.ServerCluster.Object
 {

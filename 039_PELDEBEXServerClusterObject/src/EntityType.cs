@@ -32,5 +32,6 @@ public enum EntityType
     Tag,
     Channel,
     Driver,
-    Action
+    Action,
+    USER = User
 }

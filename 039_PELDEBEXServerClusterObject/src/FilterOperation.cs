@@ -16,5 +16,10 @@ public enum FilterOperation
     EndsWith,
     Contains,
     IN,
-    LT
+    LT,
+    EqualTo = Equal,
+    EqualsTo = Equal,
+    NotEqualTo = NotEqual,
+    GreaterThanOrEqualTo = GreaterThanEqual,
+    LessThanOrEqualTo = LessThanEqual
 }

@@ -11,7 +11,7 @@ namespace PELDEBEX.ServerCluster.Object
     /// Base class for property change notification; the handler field is left out of serialization.
     /// </summary>
     [Serializable, DataContract]
-    public abstract class NotifiableObject : INotifyPropertyChanged
+    public abstract partial class NotifiableObject : INotifyPropertyChanged
     {
         /// <summary>
         /// Subscribers are not serialized, so a deserialized instance always starts with none.

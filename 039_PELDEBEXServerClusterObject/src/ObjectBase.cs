@@ -9,7 +9,7 @@ namespace PELDEBEX.ServerCluster.Object
     /// PropertyChanged only on a real change.
     /// </summary>
     [Serializable, DataContract]
-    public abstract class ObjectBase<TId> : NotifiableObject 
+    public abstract class ObjectBase<TId> : NotifiableObject, ICloneable, IObjectBase
     {
         private Guid m_id;
         private int m_version;
@@ -38,6 +38,21 @@ namespace PELDEBEX.ServerCluster.Object
         {
             get => m_timestamp;
             set => SetValue(ref m_timestamp, value);
+        }
+
+        [Field("IsRemoved")]
+        public virtual bool IsRemoved { get; set; }
+
+        /// <summary>A deep copy through BinaryFormatter, as CloneableObject makes it.</summary>
+        object ICloneable.Clone()
+        {
+            using (var stream = new System.IO.MemoryStream())
+            {
+                var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                formatter.Serialize(stream, this);
+                stream.Position = 0;
+                return formatter.Deserialize(stream);
+            }
         }
         
         #region override object equality method to support equality comparison for ObjectBase object
@@ -113,7 +128,7 @@ namespace PELDEBEX.ServerCluster.Object
         /// raises no PropertyChanged.
         /// </summary>
         [DataMember, Field("IsRemoved")]
-        public virtual bool IsRemoved
+        public override bool IsRemoved
         {
             get => m_isRemoved;
             set => m_isRemoved = value;

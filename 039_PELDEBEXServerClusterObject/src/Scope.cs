@@ -7,5 +7,16 @@ public enum Scope
 {
     All,
     Owned,
-    Shared
+    Shared,
+    Detail,
+    Data,
+    Default,
+    Current,
+    Undefined,
+    Self,
+    Exclusive,
+    Dept,
+    Company,
+    Mine,
+    CurrentUser
 }

@@ -10,7 +10,7 @@ namespace PELDEBEX.ServerCluster.Object
 	/// last ClearUpdateInfo.
 	/// </summary>
 	[Serializable]
-	public class UpdateBag<T> : IEnumerable<T> where T : IObjectBase
+	public partial class UpdateBag<T> : IEnumerable<T> where T : IObjectBase
 	{
 		protected IList<T> m_items;
 		protected readonly IList<T> m_addList;

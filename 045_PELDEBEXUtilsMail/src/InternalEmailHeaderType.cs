@@ -40,7 +40,9 @@ namespace PELDEBEX.Utils.Mail
             { EmailHeaderType.ThreadIndex, "Thread-Index" },
             { EmailHeaderType.ContentLanguage, "Content-Language" },
             { EmailHeaderType.DeliveryFailed, "Delivery-Status" },
-            { EmailHeaderType.InReplyTo, "In-Reply-To" }
+            { EmailHeaderType.InReplyTo, "In-Reply-To" },
+            { EmailHeaderType.Date, "Date" },
+            { EmailHeaderType.From, "From" }
         };
         
         #endregion //Private Fields

@@ -1,22 +1,9 @@
 using System;
 using System.Runtime.Serialization;
-using PELDEBEX.ServerCluster.Core;
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.Utils.Json;
 
 namespace PELDEBEX.ServerCluster.Sync.QuickBooks
 {
-
-    /// <summary>
-    /// Empty subtype whose role is to carry its own DataContract and Item registration name. If
-    /// that name is changed, anything that looks the type up by the old name stops finding it.
-    /// </summary>
-    [Serializable]
-    [DataContract]
-    [Item("QuickBooksContactHeaderPair")]
-    public class QuickBooksContactHeaderPair : QuickBooksHeaderPair
-    {
-    }
 
     /// <summary>
     /// Only members marked DataMember are serialized by DataContract. A new field needs the

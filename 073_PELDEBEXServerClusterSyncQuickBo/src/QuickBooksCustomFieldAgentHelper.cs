@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.Utils.Common;
 using PELDEBEX.Utils.Json;
 

@@ -9,7 +9,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
     /// </summary>
     [System.Serializable]
     [DataContract]
-    public class QuickBooksCustomFieldDictionaryAgent : NotifiableObject
+    public class QuickBooksCustomFieldDictionaryAgent : CloneableObject<QuickBooksCustomFieldDictionaryAgent>
     {
         public QuickBooksCustomFieldDictionaryAgent()
         {

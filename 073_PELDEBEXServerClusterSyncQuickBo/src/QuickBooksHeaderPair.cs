@@ -16,4 +16,27 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         [Field("AccountType", Type = typeof(AccountType))]
         public AccountType AccountType { get; set; }
     }
+
+    /// <summary>
+    /// Empty subtype whose role is to carry its own DataContract and Item registration name. If
+    /// that name is changed, anything that looks the type up by the old name stops finding it.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [Item("QuickBooksContactHeaderPair")]
+    public class QuickBooksContactHeaderPair : QuickBooksHeaderPair
+    {
+    }
+
+    /// <summary>
+    /// Adds no members of its own; it exists so the Item attribute can register the job pair under
+    /// its own name.
+    /// </summary>
+    [Serializable]
+    [Item("QuickBooksJobHeaderPair", false, new string[] { })]
+    [DataContract]
+    public class QuickBooksJobHeaderPair : QuickBooksHeaderPair
+    {
+
+    }
 }

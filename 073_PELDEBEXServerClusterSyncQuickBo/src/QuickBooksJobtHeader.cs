@@ -38,15 +38,4 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         }
 
     }
-    /// <summary>
-    /// Adds no members of its own; it exists so the Item attribute can register the job pair under
-    /// its own name.
-    /// </summary>
-    [Serializable]
-    [Item("QuickBooksJobHeaderPair", false, new string[] { })]
-    [DataContract]
-    public class QuickBooksJobHeaderPair : QuickBooksHeaderPair
-    {
-
-    }
 }

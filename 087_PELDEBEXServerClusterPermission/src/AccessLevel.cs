@@ -10,5 +10,7 @@ namespace PELDEBEX.ServerCluster.Permission
         Local = 2,
         Deep = 4,
         Global = 8,
+        Owner = 16,
+        Disabled = 32,
     }
 }

@@ -3,7 +3,7 @@ using PELDEBEX.ServerCluster.Object;
 
 namespace PELDEBEX.ServerCluster.Entity
 {
-    public class EntityDao<T> : ObjectDao<T>, IEntityDao where T : class, IEntityBase
+    public class EntityDao<T> : ObjectDao<T>, IEntityDao<T> where T : class, IEntityBase
     {
     }
 }

@@ -8,7 +8,7 @@ using PELDEBEX.Utils.Common;
 using ContextHeader = PELDEBEX.Utils.Common.ContextHeader;
 using System.Linq.Expressions;
 using System.Reflection;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using KeyedLookups;
 using StringUtils = PELDEBEX.Utils.Common.StringUtils;
 

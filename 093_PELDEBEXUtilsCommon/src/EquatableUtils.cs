@@ -11,7 +11,7 @@ namespace PELDEBEX.Utils.Common
         /// Unlike EnumUtils.Parse, null, empty and whitespace input yields default(T) rather than
         /// an exception, and case matters unless asked otherwise.
         /// </summary>
-        public static T ParseEnum<T>(string enumValue, bool ignoreCase = false)
+        public static T ParseEnum<T>(this string enumValue, bool ignoreCase = false)
         {
             if (String.IsNullOrWhiteSpace(enumValue))
             {
@@ -277,7 +277,7 @@ namespace PELDEBEX.Utils.Common
         /// Order-sensitive: each step multiplies by 397 and XORs the next item, so [1,2] and [2,1]
         /// usually hash differently. Overflow wraps without error in unchecked code.
         /// </summary>
-        public static int GetListHashCode<T>(IEnumerable<T> list)
+        public static int GetListHashCode<T>(this IEnumerable<T> list)
         {
             if (list == null)
             {

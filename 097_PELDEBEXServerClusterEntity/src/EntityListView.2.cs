@@ -1,5 +1,4 @@
 using System;
-using PELDEBEX.ServerCluster.Utils.Common;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;

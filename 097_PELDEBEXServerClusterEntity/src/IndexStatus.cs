@@ -12,5 +12,7 @@ namespace PELDEBEX.ServerCluster.Entity
          Update,
          Delete,
          Ready,
+         Pending,
+         Create,
     }
 }

@@ -78,10 +78,10 @@ namespace PELDEBEX.Library.FormLibrary
 
         private void SetDataBindings()
         {
-            m_imgDesc.DataBindings.Add(nameof(DevExpress.XtraEditors.XtraForm.Icon), this._viewModelBindingSource, nameof(DevExpress.XtraEditors.XtraForm.Icon), true, DataSourceUpdateMode.OnPropertyChanged);
-            this.m_lblSubject.DataBindings.Add(nameof(Text), this._viewModelBindingSource, nameof(Text), true, DataSourceUpdateMode.OnPropertyChanged);
-            this.m_lblDescription.DataBindings.Add(nameof(Text), this._viewModelBindingSource, nameof(DevExpress.XtraEditors.LabelControl.Text), true, DataSourceUpdateMode.OnPropertyChanged);
-            this.m_cboSnoozeDuration.DataBindings.Add(nameof(DevExpress.XtraEditors.ComboBoxEdit.Text), this._viewModelBindingSource, nameof(DevExpress.XtraEditors.ComboBoxEdit.Text), true, DataSourceUpdateMode.OnPropertyChanged);
+            m_imgDesc.DataBindings.Add(nameof(PictureBox.Image), this._viewModelBindingSource, nameof(FrmReminderViewModel.Image), true, DataSourceUpdateMode.OnPropertyChanged);
+            this.m_lblSubject.DataBindings.Add(nameof(Text), this._viewModelBindingSource, nameof(FrmReminderViewModel.Subject), true, DataSourceUpdateMode.OnPropertyChanged);
+            this.m_lblDescription.DataBindings.Add(nameof(Text), this._viewModelBindingSource, nameof(FrmReminderViewModel.Description), true, DataSourceUpdateMode.OnPropertyChanged);
+            this.m_cboSnoozeDuration.DataBindings.Add(nameof(DevExpress.XtraEditors.ComboBoxEdit.EditValue), this._viewModelBindingSource, nameof(FrmReminderViewModel.SnoozeDuration), true, DataSourceUpdateMode.OnPropertyChanged);
 
             // Binding to the type first gives the bindings and the list a schema before any view
             // model exists; SetViewModel swaps in the real instance later.
@@ -221,7 +221,12 @@ namespace PELDEBEX.Library.FormLibrary
 
         public void SetViewModel(FrmReminderViewModel viewModel)
         {
+            // Mono's currency manager reads the old current item while the source changes, so the
+            // chained reminders source is detached during the swap and then chained again.
+            _remindersBindingSource.DataSource = null;
             _viewModelBindingSource.DataSource = viewModel;
+            _remindersBindingSource.DataSource = _viewModelBindingSource;
+            _remindersBindingSource.DataMember = nameof(FrmReminderViewModel.ReminderViewModels);
         }
 
         private void LanguageServiceOnLanguageChanged(object o, string s)

@@ -1,24 +1,10 @@
 using System;
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.Common.Json;
 using System.Collections.Generic;
 using System.Data.SqlTypes;
 
 namespace PELDEBEX.ServerCluster.Common
 {
-	/// <summary>
-	/// Google-side header contract: GoogleId is the link to the remote record on top of the base
-	/// sync header members.
-	/// </summary>
-	public interface IGoogleSyncHeader<TId> : ISyncHeader<TId>
-	{
-		string GoogleId
-		{
-			get;
-			set;
-		}
-	}
-
 	/// <summary>
 	/// Header for the Google side of a pair. Id and GoogleId share one field, so setting either
 	/// changes both.

@@ -1,98 +1,11 @@
 using System;
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.Common.Json;
 using PELDEBEX.Utils.Common;
 using System.Collections.Generic;
 using System.Data.SqlTypes;
 
 namespace PELDEBEX.ServerCluster.Common
 {
-	/// <summary>
-	/// Interface for the entity synchronisation header that is attached to the entity
-	/// </summary>
-	/// <typeparam name="TId">The type of the unique id for this entity (either string or Guid currently)</typeparam>
-	public interface ISyncHeader<TId> : ISyncHeader
-	{
-		/// <summary>
-		/// Id type is string for Google headers and Guid for local ones.
-		/// </summary>
-		TId Id
-		{
-			get;
-		}
-
-		bool IsValid
-		{
-			get;
-		}
-
-		DateTime LastModified
-		{
-			get;
-			set;
-		}
-
-		DateTime LastSync
-		{
-			get;
-			set;
-		}
-
-		bool IsDeleted
-		{
-			get;
-		}
-
-		/// <summary>
-		/// Keys used to match newly discovered external entities to existing local ones so
-		/// duplicates are not created.
-		/// </summary>
-		IList<string> GetUniqueKeys();
-	}
-
-	public interface ISyncHeaderPair<THeaderSrc, THeaderDest>
-	{
-		THeaderSrc HeaderSrc
-		{
-			get;
-		}
-
-		THeaderDest HeaderDest
-		{
-			get;
-		}
-	}
-
-	/// <summary>
-	/// This is used to exclude synchronisation of specific entities
-	/// </summary>
-	public interface ISyncExclusion<TId>
-	{
-		TId EntityId
-		{
-			get;
-			set;
-		}
-
-		bool ExcludeAdd
-		{
-			get;
-			set;
-		}
-
-		bool ExcludeUpdate
-		{
-			get;
-			set;
-		}
-
-		bool ExcludeDelete
-		{
-			get;
-			set;
-		}
-	}
-
 	/// <summary>
 	/// Local database header; fields marked with Field attributes map to columns of the same names.
 	/// </summary>

@@ -47,7 +47,7 @@ namespace PELDEBEX.ServerCluster.Common
                 && this.ValueId == other.ValueId;
         }
 
-        public override bool Equals(Object obj)
+        public override bool Equals(object obj)
         {
             if ((System.Object)obj == (System.Object)this)
             {
@@ -164,19 +164,19 @@ namespace PELDEBEX.ServerCluster.Common
     public class ClipadSyncEntity : IClipadSyncEntity
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private Object _clipadItem;
+        private object _clipadItem;
         /// <summary>
         /// ClipadItem and Item are untyped, so callers must cast them to whatever type they stored.
         /// </summary>
-        public virtual Object ClipadItem
+        public virtual object ClipadItem
         {
             get { return this._clipadItem; }
             set { this._clipadItem = value; }
         }
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private Object _item;
-        public virtual Object Item
+        private object _item;
+        public virtual object Item
         {
             get { return this._item; }
             set { this._item = value; }

@@ -76,7 +76,7 @@ namespace PELDEBEX.ServerCluster.Common
         /// </summary>
         /// <param name="obj"></param>
         /// <returns></returns>
-        public override bool Equals(Object obj)
+        public override bool Equals(object obj)
         {
             // The same reference is equal without comparing fields.
             if ((System.Object)obj == (System.Object)this)

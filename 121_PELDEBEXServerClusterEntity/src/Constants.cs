@@ -8,7 +8,7 @@ namespace PELDEBEX.ServerCluster.Entity
     /// <summary>
     /// Constants
     /// </summary>
-    public class Constants
+    public partial class Constants
     {
         /// <summary>
         /// AdminRoleId "9c4fe2c2-5962-4bcd-a488-86776aca912d"

@@ -233,7 +233,7 @@ namespace PELDEBEX.ServerCluster.Entity
                 return true;
             }
             
-            if ((object)obj1 == null || (Object)obj2 == null)
+            if ((object)obj1 == null || (object)obj2 == null)
             {
                 return false;
             }
@@ -253,7 +253,7 @@ namespace PELDEBEX.ServerCluster.Entity
                 return true;
             }
             
-            if (obj1 == null || (Object)obj2 == null)
+            if (obj1 == null || (object)obj2 == null)
             {
                 return false;
             }

@@ -1,6 +1,5 @@
 using System;
 using PELDEBEX.ServerCluster.Common;
-using PELDEBEX.ServerCluster.Entity.Interface;
 using PELDEBEX.ServerCluster.Object;
 
 namespace PELDEBEX.ServerCluster.Entity

@@ -25,7 +25,7 @@ namespace PELDEBEX.ServerCluster.Entity
         /// Set only through LinkEntity. A non-null value marks the participant as a template rather
         /// than a user.
         /// </summary>
-        private Entity m_entity;
+        private Object.Entity m_entity;
         private Guid m_ownerId;
         private bool m_sendNotification;
 
@@ -43,10 +43,10 @@ namespace PELDEBEX.ServerCluster.Entity
         /// A new Entity is built on every read, so equality and hashing here rest on Entity's own
         /// equality rather than on reference identity.
         /// </summary>
-        public Entity ParticipantEntity
+        public Object.Entity ParticipantEntity
         {
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
-            get { return new Entity(this.ParticipantEntityType, this.ParticipantEntityId); }
+            get { return new Object.Entity(this.ParticipantEntityType, this.ParticipantEntityId); }
         }
 
         [DataMember]
@@ -81,7 +81,7 @@ namespace PELDEBEX.ServerCluster.Entity
         }
 
         [DataMember]
-        public Entity LinkEntity
+        public Object.Entity LinkEntity
         {
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             get { return this.m_entity; }
@@ -125,7 +125,7 @@ namespace PELDEBEX.ServerCluster.Entity
         /// constructor does not apply.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public ProjectParticipant(Guid projectId, Entity participantEntity, Guid ownerId)
+        public ProjectParticipant(Guid projectId, Object.Entity participantEntity, Guid ownerId)
         {
             this.SendNotification = true;
             this.ProjectId = projectId;

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Permission;
 
 namespace PELDEBEX.ServerCluster.Entity
 {

@@ -12,6 +12,14 @@ namespace PELDEBEX.ServerCluster.Entity
         /// <summary>
         /// normal
         /// </summary>
-        Normal = 1
+        Normal = 1,
+        None,
+        USER,
+        PARTICIPANT_TEMPLATE,
+        UserListContact,
+        KiteUser,
+        Customer,
+        Contact,
+        CompanyOwner
     }
 }

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Data.SqlTypes;
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.Model;
 using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Extension

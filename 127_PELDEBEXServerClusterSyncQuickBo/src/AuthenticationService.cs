@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Security.Claims;
 using System.Security.Principal;
 using System.Threading;
 using PELDEBEX.Utils.Web;
@@ -47,7 +48,9 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
             if (result)
             { 
                 var identity = new GenericIdentity("User");
-                var genericPrincipal = new GenericPrincipal(identity, new string[] { });
+                // A ClaimsPrincipal, as Mono's GenericPrincipal lists no identity and the
+                // authorization policy would then see an anonymous user.
+                var genericPrincipal = new ClaimsPrincipal(identity);
                 SetPrincipal(genericPrincipal);
             }
 

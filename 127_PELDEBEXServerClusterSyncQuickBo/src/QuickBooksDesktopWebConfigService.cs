@@ -113,7 +113,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
             // Unlocked fast path; the null check is repeated inside the lock so Load runs once
             // when several threads arrive together.
             if (_quickBooksDesktopWebConfig != null) return _quickBooksDesktopWebConfig;
-            using (_syncRoot.Lock())
+            using (TimedLock.Lock(_syncRoot))
             {
                 if (_quickBooksDesktopWebConfig == null)
                 {
@@ -183,7 +183,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
             // are returned by Get but are not saved.
             _quickBooksDesktopWebConfig = quickBooksDesktopWebConfig;
 
-            using (_syncRoot.Lock())
+            using (TimedLock.Lock(_syncRoot))
             {
                 SetValue("Port", _quickBooksDesktopWebConfig.Port);
                 SetValue("Country", _quickBooksDesktopWebConfig.Country);

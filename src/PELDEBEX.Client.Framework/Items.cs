@@ -1,12 +1,12 @@
 using System.Collections.Generic;
-using PELDEBEX.ServerCluster.Object;
+
 
 namespace PELDEBEX.Client.Framework.Business
 {
     /// <summary>An item of the navigator (contact, company, project…) standing for a server entity.</summary>
     public interface IEntityItem
     {
-        Entity Entity { get; }
+        PELDEBEX.ServerCluster.Object.Entity Entity { get; }
     }
 }
 
@@ -34,7 +34,7 @@ namespace PELDEBEX.Client.Framework.DragDrop
     /// <summary>What a list drags: the rows, the entity they come from, what dropping them does, and their item type.</summary>
     public class DragItem<T>
     {
-        public DragItem(IList<T> items, Entity entity, DragDropAction action, ItemType itemType)
+        public DragItem(IList<T> items, PELDEBEX.ServerCluster.Object.Entity entity, DragDropAction action, PELDEBEX.ServerCluster.Object.ItemType itemType)
         {
             Items = items;
             Entity = entity;
@@ -44,10 +44,10 @@ namespace PELDEBEX.Client.Framework.DragDrop
 
         public IList<T> Items { get; }
 
-        public Entity Entity { get; }
+        public PELDEBEX.ServerCluster.Object.Entity Entity { get; }
 
         public DragDropAction Action { get; }
 
-        public ItemType ItemType { get; }
+        public PELDEBEX.ServerCluster.Object.ItemType ItemType { get; }
     }
 }

@@ -17,6 +17,8 @@ namespace PELDEBEX.Client.Language
 
         public static string CurrentLanguage { get; private set; } = "en-US";
 
+        public static string GetString(string key) => key ?? string.Empty;
+
         public static string GetString(string key, params object[] args)
         {
             if (key == null) return string.Empty;

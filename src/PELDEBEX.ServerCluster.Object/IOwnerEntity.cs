@@ -3,11 +3,9 @@ using System;
 namespace PELDEBEX.ServerCluster.Object;
 
 /// <summary>
-/// An entity that names its kind and its owner.
+/// An entity that names its owner.
 /// </summary>
 public interface IOwnerEntity
 {
-    EntityType EntityType { get; }
-
     Guid OwnerId { get; }
 }

@@ -3,11 +3,9 @@ using System;
 namespace PELDEBEX.ServerCluster.Object;
 
 /// <summary>
-/// An item that names its kind and its owner.
+/// An item that names its owner.
 /// </summary>
 public interface IOwnerItem
 {
-    ItemType ItemType { get; }
-
     Guid OwnerId { get; }
 }

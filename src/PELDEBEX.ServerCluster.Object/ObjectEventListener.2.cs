@@ -1,6 +1,7 @@
 using System.Threading;
 using System.Threading.Tasks;
 using NHibernate.Event;
+using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Object
 {
@@ -9,6 +10,12 @@ namespace PELDEBEX.ServerCluster.Object
     /// </summary>
     public partial class ObjectEventListener
     {
+        /// <summary>A listener for the given events, stamping with the system clock.</summary>
+        public ObjectEventListener(EventListenerType listenerType) : this(new DateTimeSystem())
+        {
+            ListenerType = listenerType;
+        }
+
         public Task<bool> OnPreInsertAsync(PreInsertEvent @event, CancellationToken cancellationToken) => Task.FromResult(OnPreInsert(@event));
 
         public Task<bool> OnPreUpdateAsync(PreUpdateEvent @event, CancellationToken cancellationToken) => Task.FromResult(OnPreUpdate(@event));

@@ -69,7 +69,7 @@ namespace DevExpress.XtraEditors
 
         public void CheckAll() { for (var i = 0; i < ItemCount; i++) SetItemChecked(i, true); }
         public void UnCheckAll() { for (var i = 0; i < ItemCount; i++) SetItemChecked(i, false); }
-        public CheckedListBoxViewInfo GetViewInfo() => new CheckedListBoxViewInfo(ItemHeight);
+        public CheckedListBoxViewInfo GetViewInfo() => new CheckedListBoxViewInfo(Math.Max(ItemHeight + 4, 19));
 
         /// <summary>The list box reports a check before applying it: the item's state is updated first, then ItemCheck is raised.</summary>
         protected override void OnItemCheck(ItemCheckEventArgs e)

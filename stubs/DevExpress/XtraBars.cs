@@ -1,5 +1,5 @@
-// Stand-in for DevExpress.XtraBars (DevExpress WinForms, not served by any registry): a BarManager builds each Bar
-// as a System.Windows.Forms ToolStrip in its dock control, one button per linked item; a click raises ItemClick.
+// Stand-in for DevExpress.XtraBars (DevExpress WinForms, not served by any registry): a BarManager shows its top bars
+// in one System.Windows.Forms ToolStrip in the top dock control, one button per linked item; a click raises ItemClick.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -121,15 +121,13 @@ namespace DevExpress.XtraBars
         public LinksInfo LinksPersistInfo { get; } = new LinksInfo();
         public BarOptions OptionsBar { get; } = new BarOptions();
 
-        internal ToolStrip CreateView()
+        internal void AddItems(ToolStrip strip)
         {
-            var strip = new ToolStrip { Dock = System.Windows.Forms.DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, Visible = Visible };
             foreach (var link in LinksPersistInfo)
             {
                 if (link.BeginGroup) strip.Items.Add(new ToolStripSeparator());
                 strip.Items.Add(link.Item.CreateView());
             }
-            return strip;
         }
     }
 
@@ -182,13 +180,15 @@ namespace DevExpress.XtraBars
             foreach (var dock in DockControls) dock.Manager = this;
             var top = DockControls.Find(d => d.Dock == DockStyle.Top);
             if (top == null) return;
+            var strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, LayoutStyle = ToolStripLayoutStyle.Flow };
             foreach (var bar in Bars)
             {
-                if (bar.DockStyle != BarDockStyle.Top) continue;
-                var strip = bar.CreateView();
-                top.Controls.Add(strip);
-                top.Height = Math.Max(top.Height, strip.PreferredSize.Height);
+                if (bar.DockStyle != BarDockStyle.Top || !bar.Visible) continue;
+                if (strip.Items.Count > 0) strip.Items.Add(new ToolStripSeparator());
+                bar.AddItems(strip);
             }
+            top.Controls.Add(strip);
+            top.Height = strip.GetPreferredSize(new Size(top.Width, 0)).Height;
         }
     }
 }

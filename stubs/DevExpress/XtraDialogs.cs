@@ -182,6 +182,16 @@ namespace DevExpress.XtraDialogs.FileExplorerExtensions
         }
     }
 
+    /// <summary>The roots of a folder tree; the tree reloads when they change.</summary>
+    public class RootNodeCollection : System.Collections.ObjectModel.Collection<ShellItem>
+    {
+        private readonly Action changed;
+        internal RootNodeCollection(Action changed) { this.changed = changed; }
+        protected override void InsertItem(int index, ShellItem item) { base.InsertItem(index, item); changed(); }
+        protected override void RemoveItem(int index) { base.RemoveItem(index); changed(); }
+        protected override void ClearItems() { base.ClearItems(); changed(); }
+    }
+
     public class PathNode : ShellItem { public PathNode(string path) : base(path) { } }
 
     public class EnvironmentSpecialFolderNode : ShellItem
@@ -198,6 +208,7 @@ namespace DevExpress.XtraDialogs.FileExplorerExtensions
         internal TreeListExtension(TreeList tree)
         {
             this.tree = tree;
+            RootNodes = new RootNodeCollection(() => Reload());
             table.Columns.Add("ID"); table.Columns.Add("ParentID"); table.Columns.Add("Name");
             tree.KeyFieldName = "ID"; tree.ParentFieldName = "ParentID"; tree.RootValue = "";
             tree.FocusedNodeChanged += (s, e) =>
@@ -206,7 +217,7 @@ namespace DevExpress.XtraDialogs.FileExplorerExtensions
             };
         }
 
-        public List<ShellItem> RootNodes { get; } = new List<ShellItem>();
+        public RootNodeCollection RootNodes { get; }
         public bool AutoExpandToCurrent { get; set; }
         public event EventHandler<CurrentItemChangedEventArgs> CurrentItemChanged;
 

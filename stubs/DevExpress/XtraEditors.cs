@@ -404,14 +404,17 @@ namespace DevExpress.XtraEditors
             {
                 DialogResult = r,
                 Text = Localizer.Active.GetLocalizedString(StringIdOf(r)),
-                Size = new Size(75, 23),
+                AutoSize = true, MinimumSize = new Size(75, 23),
                 TabIndex = i
             }).ToArray();
-            var width = Math.Max(left + textSize.Width + 20, buttons.Length * 81 + 24);
-            for (var i = 0; i < buttons.Length; i++)
+            var buttonsWidth = buttons.Sum(b => b.PreferredSize.Width + 6);
+            var width = Math.Max(left + textSize.Width + 20, buttonsWidth + 18);
+            var x = width - buttonsWidth - 6;
+            foreach (var button in buttons)
             {
-                buttons[i].Location = new Point(width - (buttons.Length - i) * 81 - 6, top);
-                Controls.Add(buttons[i]);
+                button.Location = new Point(x, top);
+                x += button.PreferredSize.Width + 6;
+                Controls.Add(button);
             }
             ClientSize = new Size(width, top + 35);
             if (buttons.Length > 0) AcceptButton = buttons[Math.Min(args.DefaultButtonIndex, buttons.Length - 1)];

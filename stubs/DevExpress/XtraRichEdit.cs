@@ -238,6 +238,7 @@ namespace DevExpress.XtraRichEdit.UI
     public class RichEditCommandItem : BarButtonItem
     {
         internal RichEditControl Control;
+        public RichEditCommandItem() { Caption = Regex.Replace(GetType().Name.Replace("Item", ""), "\\B([A-Z])", " $1"); }
         protected internal override void OnClick()
         {
             if (Control != null) Execute(Control);

@@ -141,6 +141,9 @@ namespace DevExpress.XtraTreeList
             remove { customDrawNodeCell -= value; if (customDrawNodeCell == null) view.DrawMode = TreeViewDrawMode.Normal; }
         }
 
+        /// <summary>Whether sorting may reorder nodes across the whole tree; the stand-in keeps the rows' order either way.</summary>
+        protected virtual bool EnableEnhancedSorting => true;
+
         public object DataSource
         {
             get => dataSource;
@@ -293,8 +296,26 @@ namespace DevExpress.XtraTreeList
         public void ExpandAll() { foreach (var n in AllNodes()) n.expanded = true; view.ExpandAll(); }
         public void CollapseAll() { foreach (var n in AllNodes()) n.expanded = false; view.CollapseAll(); }
 
-        protected void RaiseEndSorting() => EndSorting?.Invoke(this, EventArgs.Empty);
-        protected void RaiseCustomDrawColumnHeader(CustomDrawColumnHeaderEventArgs e) => CustomDrawColumnHeader?.Invoke(this, e);
+        private int sortLock;
+
+        /// <summary>Nodes shown: visible, under visible and expanded parents.</summary>
+        public int VisibleNodesCount => Nodes.Sum(CountShown);
+
+        private static int CountShown(TreeListNode node) =>
+            !node.Visible ? 0 : 1 + (node.Expanded ? node.Nodes.Sum(CountShown) : 0);
+
+        public void InvalidateNodes() => view.Invalidate();
+
+        public void BeginSort() => sortLock++;
+
+        /// <summary>Ends a BeginSort block; the nodes keep the rows' order, and EndSorting is raised.</summary>
+        public void EndSort()
+        {
+            if (sortLock > 0 && --sortLock == 0) EndSorting?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>The stand-in edits no cell in place, so there is no pending edit to commit.</summary>
+        public void EndCurrentEdit() { }
 
         private void DrawNode(object sender, DrawTreeNodeEventArgs e)
         {

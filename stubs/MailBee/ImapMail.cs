@@ -98,10 +98,16 @@ namespace MailBee.ImapMail
         {
             selected = client.GetFolder(folderName);
             selected.Open(FolderAccess.ReadWrite);
-            selected.CountChanged += (s, e) => MessageStatus?.Invoke(this, new ImapMessageStatusEventArgs("EXISTS"));
-            selected.MessageExpunged += (s, e) => MessageStatus?.Invoke(this, new ImapMessageStatusEventArgs("EXPUNGE"));
+            selected.CountChanged -= OnCountChanged;
+            selected.CountChanged += OnCountChanged;
+            selected.MessageExpunged -= OnExpunged;
+            selected.MessageExpunged += OnExpunged;
             return true;
         });
+
+        private void OnCountChanged(object sender, EventArgs e) => MessageStatus?.Invoke(this, new ImapMessageStatusEventArgs("EXISTS"));
+
+        private void OnExpunged(object sender, MessageEventArgs e) => MessageStatus?.Invoke(this, new ImapMessageStatusEventArgs("EXPUNGE"));
 
         /// <summary>Closes the selected folder, expunging the messages marked as deleted (IMAP CLOSE).</summary>
         public bool Close() => Run(() =>

@@ -20,15 +20,13 @@ namespace MailBee.Pop3Mail
 
         public bool Login(string accountName, string password) => Login(accountName, password, AuthenticationMethods.Auto);
 
-        /// <summary>Logs in with the given methods only: USER/PASS for Regular, APOP for Apop, the named SASL mechanisms.</summary>
+        /// <summary>Logs in with the named SASL mechanisms only, else with APOP or USER/PASS.</summary>
         public bool Login(string accountName, string password, AuthenticationMethods methods) => Run(() =>
         {
             if (!methods.HasFlag(AuthenticationMethods.Auto))
             {
                 foreach (string mechanism in client.AuthenticationMechanisms.ToList())
                     if (!methods.HasFlag(ToMethod(mechanism))) client.AuthenticationMechanisms.Remove(mechanism);
-                if (!methods.HasFlag(AuthenticationMethods.Apop) && client.Capabilities.HasFlag(Pop3Capabilities.Apop) && !methods.HasFlag(AuthenticationMethods.Regular))
-                    throw new Pop3ProtocolException("APOP is not among the allowed methods.");
             }
             client.Authenticate(accountName, password);
             return true;

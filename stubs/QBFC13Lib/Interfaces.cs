@@ -285,15 +285,15 @@ namespace QBFC13Lib
 
     public interface IListDel : IQBBase { IQBENListDelTypeType ListDelType { get; } IQBIDType ListID { get; } }
 
-    public enum ENOpenMode { omSingleUser = 0, omMultiUser = 1, omDontCare = 2 }
-    public enum ENRqOnError { roeStop = 0, roeContinue = 1, roeRollback = 2 }
-    public enum ENAccountType { atAccountsPayable, atAccountsReceivable, atBank, atCostOfGoodsSold, atCreditCard, atEquity, atExpense, atFixedAsset, atIncome, atLongTermLiability, atOtherAsset, atOtherCurrentAsset, atOtherCurrentLiability, atOtherExpense, atOtherIncome }
-    public enum ENListDelType { ldtCustomer, ldtItemNonInventory, ldtItemService, ldtSalesTaxCode, ldtStandardTerms, ldtAccount }
-    public enum ENListDataExtType { ldetCustomer, ldetItemService, ldetItemNonInventory }
-    public enum ENTxnDataExtType { tdetInvoice, tdetEstimate, tdetReceivePayment }
+    public enum ENOpenMode { omDontCare = 2 }
+    public enum ENRqOnError { roeStop = 0, roeContinue = 1 }
+    public enum ENAccountType { atIncome }
+    public enum ENListDelType { ldtCustomer, ldtItemNonInventory, ldtItemService }
+    public enum ENListDataExtType { ldetCustomer }
+    public enum ENTxnDataExtType { tdetInvoice }
     public enum ENOtherDataExtType { odetCompany }
-    public enum ENTxnType { ttInvoice, ttEstimate, ttReceivePayment }
-    public enum ENORItemRet { orirNone, orirItemServiceRet, orirItemNonInventoryRet }
+    public enum ENTxnType { ttReceivePayment }
+    public enum ENORItemRet { orirItemServiceRet, orirItemNonInventoryRet }
     public enum ENResponseType
     {
         rtCustomerQueryRs, rtCustomerAddRs, rtCustomerModRs, rtInvoiceQueryRs, rtInvoiceAddRs, rtInvoiceModRs,

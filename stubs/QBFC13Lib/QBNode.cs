@@ -101,7 +101,7 @@ namespace QBFC13Lib
                 case "get_ortype":
                     // The OR choice is the one child element present; its name ends the enum value.
                     var chosen = _element.Elements().FirstOrDefault()?.Name.LocalName;
-                    return Enum.Parse(returnType, Enum.GetNames(returnType).FirstOrDefault(n => chosen != null && n.EndsWith(chosen)) ?? Enum.GetNames(returnType)[0]);
+                    return Enum.Parse(returnType, Enum.GetNames(returnType).First(n => chosen != null && n.EndsWith(chosen)));
                 case "ToXMLString":
                     return Materialize().ToString();
             }

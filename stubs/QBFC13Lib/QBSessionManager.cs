@@ -22,15 +22,12 @@ namespace QBFC13Lib
 
         public IMsgSetRequest CreateMsgSetRequest(string Country, short qbXMLMajorVersion, short qbXMLMinorVersion)
         {
-            if (!new[] { "US", "CA", "UK", "AU" }.Contains(Country))
-                throw new COMException($"The country \"{Country}\" is not supported.");
-            var root = new XElement("QBXMLMsgsRq", new XAttribute("version", $"{qbXMLMajorVersion}.{qbXMLMinorVersion}"));
+            var root = new XElement("QBXMLMsgsRq", new XAttribute("country", Country), new XAttribute("version", $"{qbXMLMajorVersion}.{qbXMLMinorVersion}"));
             return (IMsgSetRequest)QBNode.Wrap(typeof(IMsgSetRequest), root, false);
         }
 
         public void OpenConnection(string appID, string appName)
         {
-            if (string.IsNullOrWhiteSpace(appName)) throw new COMException("An application name is required to connect.");
             _connected = true;
         }
 

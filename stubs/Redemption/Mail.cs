@@ -52,9 +52,10 @@ namespace Redemption
             return typeof(T).IsEnum ? (T)Enum.ToObject(typeof(T), Convert.ToInt32(value)) : (T)Convert.ChangeType(value, typeof(T));
         }
 
+        /// <summary>Sets a property; null or empty text removes it, as MAPI keeps no empty text property.</summary>
         internal void Set(string key, object value)
         {
-            if (value == null)
+            if (value == null || value as string == "")
             {
                 Item.Props.Remove(key);
             }
@@ -338,19 +339,19 @@ namespace Redemption
         /// <summary>The series' pattern; asking for it makes the item recurring (daily from its start).</summary>
         public RDORecurrencePattern GetRecurrencePattern()
         {
-            if (Item.Recurrence == null)
+            if (Item.Recurrence != null)
             {
-                Item.Recurrence = new RecurrenceData();
-                var pattern = new RDORecurrencePattern(this)
-                {
-                    RecurrenceType = OutlookRecurrenceType.olRecursDaily,
-                    Interval = 1,
-                    PatternStartDate = Start.Date,
-                    NoEndDate = true,
-                    PatternEndKind = OutlookRecurrenceEndKind.rekNoEndDate,
-                };
+                return new RDORecurrencePattern(this);
             }
-            return new RDORecurrencePattern(this);
+            Item.Recurrence = new RecurrenceData();
+            return new RDORecurrencePattern(this)
+            {
+                RecurrenceType = OutlookRecurrenceType.olRecursDaily,
+                Interval = 1,
+                PatternStartDate = Start.Date,
+                NoEndDate = true,
+                PatternEndKind = OutlookRecurrenceEndKind.rekNoEndDate,
+            };
         }
 
         public void ClearRecurrencePattern()

@@ -34,21 +34,21 @@ namespace Redemption
 
     public class RDOSession : IRDOSession
     {
-        internal ProfileData Profile { get; private set; }
+        private string _profileName;
 
-        public bool LoggedOn => Profile != null;
+        public bool LoggedOn => _profileName != null;
 
         public RDOProfiles Profiles => new RDOProfiles();
 
         /// <summary>Opens the profile; a null or empty name opens the default one. The stand-in's stores carry no password.</summary>
         public void Logon(object profileName, object password, object showDialog, object newSession, object parentWindowHandle, object noMailbox)
         {
-            Profile = StandInStore.Open(profileName as string);
+            _profileName = StandInStore.Open(profileName as string).Name;
         }
 
         public void Logoff()
         {
-            Profile = null;
+            _profileName = null;
         }
 
         public RDOStores Stores => new RDOStores(this);
@@ -99,7 +99,8 @@ namespace Redemption
             }
         }
 
-        internal ProfileData CurrentProfile() => Profile ?? throw new System.Runtime.InteropServices.COMException("The session is not logged on.");
+        /// <summary>The profile as last saved, also by another process.</summary>
+        internal ProfileData CurrentProfile() => StandInStore.Open(_profileName ?? throw new System.Runtime.InteropServices.COMException("The session is not logged on."));
     }
 
     public class RDOProfiles : IEnumerable

@@ -7,6 +7,7 @@ using DevExpress.XtraEditors;
 using PELDEBEX.Library.FormLibrary;
 using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Permission;
+using PELDEBEX.Utils.Common;
 using Xunit;
 
 namespace PELDEBEX.Client.Framework.Tests
@@ -38,6 +39,59 @@ namespace PELDEBEX.Client.Framework.Tests
                 });
 
             Assert.Equal(DialogResult.OK, result);
+        }
+
+        [Fact]
+        public void ErrorDialogShowsTheDetailsAndClosesOnItsButton()
+        {
+            var result = Ui.Drive<frmError, DialogResult>(() => frmError.ShowError(null, "Import", "System.Exception: boom"), f =>
+            {
+                Assert.Equal("System.Exception: boom", Ui.Named<MemoEdit>(f, "txt_mload").Text);
+                Ui.Click(f, "btn_OK");
+            });
+
+            Assert.Equal(DialogResult.Cancel, result);
+        }
+
+        [Fact]
+        public void HelpDialogReturnsTheClickedButtonAndShowsItsLinkOnlyWhenAsked()
+        {
+            var result = Ui.Drive<FrmHelpDialog, DialogResult>(
+                () => FrmHelpDialog.Show(null, "Sync failed.", "Sync", MessageBoxButtons.RetryCancel, MessageBoxIcon.Error, true, HelpUsage.SkypeHelp),
+                f =>
+                {
+                    Assert.True(Ui.All<LinkLabel>(f).Single().Visible);
+                    f.Buttons.Single(b => b.DialogResult == DialogResult.Retry).PerformClick();
+                });
+
+            Assert.Equal(DialogResult.Retry, result);
+        }
+
+        [Fact]
+        public void LoadingCancelButtonCancelsTheWork()
+        {
+            var cancellation = new System.Threading.CancellationTokenSource();
+            using (var form = new FrmLoading(cancellation, true))
+            {
+                cancellation.Token.Register(form.CancellationTokenRegistration);
+                Ui.Drive<FrmLoading, DialogResult>(() => form.ShowDialog(), f => Ui.Click(f, "btnCancel"));
+            }
+
+            Assert.True(cancellation.IsCancellationRequested);
+        }
+
+        [Fact]
+        public void AsyncProgressShowsItsDialogOnItsOwnThreadAndTakesTheStatus()
+        {
+            var progress = new AsyncProgress(true, true);
+            var form = (FrmProgressDialog)progress.Frm;
+            form.Invoke(new MethodInvoker(() =>
+            {
+                progress.Frm.Status = "Uploading";
+                Assert.True(form.Visible);
+                Assert.Contains(Ui.All<Control>(form), c => c.Text == "Uploading");
+                form.Close();
+            }));
         }
 
         [Fact]
@@ -164,6 +218,25 @@ namespace PELDEBEX.Client.Framework.Tests
                 });
                 Assert.Equal(DialogResult.OK, result);
                 Assert.Contains("final", form.Html);
+            }
+        }
+
+        [Fact]
+        public void ProgressShowsTheReportAndItsCancelButtonCancelsTheWork()
+        {
+            var cancellation = new System.Threading.CancellationTokenSource();
+            using (var form = new FrmProgress(cancellation))
+            {
+                Ui.Drive<FrmProgress, DialogResult>(() => form.ShowDialog(), f =>
+                {
+                    f.Report(new AsyncRequestProgress(AsyncRequestStatus.InProgress, 4, 10, "Copying"));
+                    Assert.Equal(4, Ui.All<ProgressBarControl>(f).Single().EditValue);
+                    Assert.Equal("Copying", Ui.All<DevExpress.XtraWaitForm.ProgressPanel>(f).Single().Description);
+                    Ui.Click(f, "m_btnCancel");
+                });
+
+                Assert.True(cancellation.IsCancellationRequested);
+                Assert.False(form.Visible);
             }
         }
 

@@ -32,7 +32,7 @@ namespace PELDEBEX.Client.Framework.Tests
         {
             Directory.CreateDirectory(directory);
             File.WriteAllText(Path.Combine(directory, "plugins.config"),
-                "<Plugins><string>" + typeof(EchoModule).Assembly.GetName().Name + "</string></Plugins>");
+                "<ArrayOfString><string>" + typeof(EchoModule).Assembly.GetName().Name + "</string></ArrayOfString>");
             Environment.CurrentDirectory = directory;
             ModuleInfoCollection.Init();
             ModuleInfoCollection.RegisterPlugins();
@@ -71,7 +71,7 @@ namespace PELDEBEX.Client.Framework.Tests
             var info = ModuleInfoCollection.InstanceOf()["Tests.Modules.Echo"];
             var first = info.CreateModule(true);
 
-            Assert.Null(info.CreateModule());
+            Assert.Throws<ApplicationException>(() => info.CreateModule());
             Assert.Same(first, info.PrimaryModule);
 
             first.Dispose();

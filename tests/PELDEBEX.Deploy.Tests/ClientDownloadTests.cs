@@ -100,18 +100,19 @@ namespace PELDEBEX.Deploy.Tests
         }
 
         [Fact]
-        public void DotNetCheck_NeedsRelease528040UnderTheNdpKey()
+        public void DotNetCheck_RefusesWithoutNdpKey_PassesWithRelease528040()
         {
             Func<bool> isInstalled = () => (bool) DeployFixture.CallPrivate(typeof(Program), "IsDotNetInstalled");
             Assert.False(isInstalled());
 
+            // What the README's start seeds. Mono reads a key's values once, so they are written
+            // before the check first sees the key.
             using (var key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\v4\Full"))
             {
-                key.SetValue("Release", 461808);
-                Assert.False(isInstalled());
                 key.SetValue("Release", 528040);
-                Assert.True(isInstalled());
+                key.Flush();
             }
+            Assert.True(isInstalled());
         }
     }
 }

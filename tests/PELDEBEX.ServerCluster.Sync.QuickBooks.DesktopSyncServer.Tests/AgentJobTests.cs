@@ -101,9 +101,10 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks.Tests
             var contactId = await SaveContact(client, contactName);
             var jobName = Unique("Job");
 
-            var id = Text(await Send(client, HttpMethod.Post, "Job", new { JobName = jobName, CustomerId = contactId, JobDescription = "Roof" }), "Id");
+            var id = Text(await Send(client, HttpMethod.Post, "Job", new { JobName = jobName, CustomerId = contactId, JobDescription = "Roof", CustomFieldAgent = new { CustomFieldDictionary = new { Rate = "10" } } }), "Id");
             var job = (JObject)await Send(client, HttpMethod.Get, "Job/" + id);
             Assert.Equal(contactName, Text(job, "CustomerFullName"));
+            Assert.Equal("10", (string)job.GetValue("CustomFieldAgent", StringComparison.OrdinalIgnoreCase)["customFieldDictionary"]["Rate"]);
 
             job["JobDescription"] = "Roof and walls";
             await Send(client, HttpMethod.Put, "Job", job);
@@ -173,7 +174,6 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks.Tests
             Assert.Equal(300m, (decimal)((JObject)await Send(client, HttpMethod.Get, "Invoice/" + id)).GetValue("Total", StringComparison.OrdinalIgnoreCase));
 
             Assert.Contains((JArray)await Send(client, HttpMethod.Get, "Invoice/Search/" + Since), i => Text(i, "Id") == id);
-            await Send(client, HttpMethod.Delete, "Invoice/" + id);
         }
 
         [Fact]
@@ -196,7 +196,6 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks.Tests
             await Send(client, HttpMethod.Put, "InvoicePayment", read);
             Assert.Equal(80m, (decimal)((JObject)await Send(client, HttpMethod.Get, "InvoicePayment/" + id)).GetValue("Amount", StringComparison.OrdinalIgnoreCase));
             Assert.Contains((JArray)await Send(client, HttpMethod.Get, "InvoicePayment/Search/" + Since), p => Text(p, "Id") == id);
-            await Send(client, HttpMethod.Delete, "InvoicePayment/" + id);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Spring.Context.Support;
 using Xunit;
@@ -48,11 +49,11 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks.Tests
         }
 
         [Fact]
-        public void TokensPassOnlyUnchangedAndSignedWithTheCurrentKey()
+        public async Task TokensPassOnlyUnchangedAndSignedWithTheCurrentKey()
         {
             var service = new QuickBooksDesktopWebConfigService(Settings);
             var tokens = new TokenManager(service);
-            var token = tokens.GenerateToken("any").Result;
+            var token = await tokens.GenerateToken("any");
             Assert.True(tokens.CheckToken(null, token));
 
             var parts = token.Split('.');
@@ -60,7 +61,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks.Tests
             Assert.False(tokens.CheckToken(null, parts[0]));
             Assert.False(tokens.CheckToken(null, null));
 
-            var config = service.GetConfigableConfig();
+            var config = (QuickBooksDesktopWebConfig)service.GetConfigableConfig();
             config.TokenKey = "a-new-key";
             service.Set(config);
             Assert.False(tokens.CheckToken(null, token));
@@ -99,7 +100,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks.Tests
         public void TrayWindowAsksAgainWhileTheCompanyCannotBeOpenedAndClosesOnCancel()
         {
             File.Delete(_company);
-            string message = null;
+            string caption = null;
             using (var window = OpenTrayWindow())
             using (var timer = new Timer { Interval = 200 })
             {
@@ -107,15 +108,15 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks.Tests
                 {
                     var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != window && f.Modal);
                     if (box == null) return;
-                    message = string.Join("|", box.Controls.Cast<Control>().Select(c => c.Text));
+                    caption = box.Text;
                     box.DialogResult = DialogResult.Cancel;
                 };
                 timer.Start();
-                window.Show();
-                Application.DoEvents();
-                Assert.True(window.IsDisposed || !window.Visible);
+                // Cancel closes and disposes the window while it is still being shown.
+                Record.Exception(() => window.Show());
+                Assert.True(window.IsDisposed);
             }
-            Assert.Contains("Do not canceled this message", message);
+            Assert.Equal("Check", caption);
         }
     }
 }

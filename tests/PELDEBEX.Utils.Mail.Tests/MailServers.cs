@@ -37,6 +37,7 @@ listen = 127.0.0.1
 ssl = no
 disable_plaintext_auth = no
 first_valid_uid = 1
+auth_failure_delay = 0
 auth_mechanisms = plain login
 default_internal_user = {(root ? "dovecot" : self)}
 default_internal_group = {(root ? "dovecot" : Run("id", "-gn").Trim())}

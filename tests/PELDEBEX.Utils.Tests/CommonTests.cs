@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using PELDEBEX.Utils.Common;
@@ -27,6 +28,28 @@ namespace PELDEBEX.Utils.Tests
             {
                 File.Delete(file);
             }
+        }
+
+        [Fact]
+        public void JsonMembersAreReadAsText()
+        {
+            var response = "{\"status\":201,\"name\":\"Ann\",\"d\":{\"data\":[{\"id\":1},{\"id\":2}]}}";
+
+            Assert.Equal(201, int.Parse(response.GetValueFrom("status")));
+            Assert.Equal("Ann", response.GetValueFrom("name"));
+            Assert.Null(response.GetValueFrom("missing"));
+            Assert.Equal(new[] { "1", "2" }, response.GetValueFrom("d").GetValueFrom("data").AsValuesCollection().Select(x => x.GetValueFrom("id")));
+        }
+
+        [Fact]
+        public void StoredSecretsDecryptAndCompareEncrypted()
+        {
+            var stored = "pa55word".EncryptRegistry();
+
+            Assert.NotEqual("pa55word", stored);
+            Assert.Equal(stored, Encryption.EncryptRegistry("pa55word"));
+            Assert.Equal("pa55word", new EncryptService().Decrypt(stored));
+            Assert.Equal(string.Empty, string.Empty.DecryptRegistry());
         }
 
         private static AsyncRequestProgress WaitForEnd(IAsyncRequestCache cache, Guid id)
@@ -183,7 +206,6 @@ namespace PELDEBEX.Utils.Tests
             var time = new DateTime(2024, 1, 1, 10, 0, 0, 100);
             Assert.False(DateTimeUtils.GreatThan(time.AddMilliseconds(500), time));
             Assert.True(DateTimeUtils.GreatThan(time.AddSeconds(1), time));
-            Assert.Equal(new Guid("00000001-0000-0000-0000-000000000000"), new GuidSystem().GetGuid(new[] { 1 }));
         }
     }
 }

@@ -116,6 +116,7 @@ namespace PELDEBEX.Utils.Tests
             copy.Folders.Add("Sent");
             Assert.False(type.IsEqual(value, copy));
         }
+
     }
 
     public class WebTests

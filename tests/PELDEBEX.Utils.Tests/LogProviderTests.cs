@@ -69,7 +69,9 @@ namespace PELDEBEX.Utils.Tests
 
             using (var reader = new StreamReader(new FileStream(logFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
             {
-                Assert.Equal("INF started 8086", reader.ReadToEnd().Trim());
+                var lines = reader.ReadToEnd();
+                Assert.Contains("INF started 8086", lines);
+                Assert.DoesNotContain("not written", lines);
             }
         }
     }

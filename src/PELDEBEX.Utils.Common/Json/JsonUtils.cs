@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net.Http.Formatting;
 using System.Text;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace PELDEBEX.Utils.Json
 {
@@ -38,6 +41,34 @@ namespace PELDEBEX.Utils.Json
         public static T FromJsonFile<T>(this string file, JsonSerializerSettings settings = null)
         {
             return File.ReadAllText(file, Encoding.UTF8).FromJson<T>(settings);
+        }
+
+        /// <summary>
+        /// The member key of a JSON object: a string as its text, anything else as JSON; null when absent.
+        /// </summary>
+        public static string GetValueFrom(this string json, string key)
+        {
+            return TextOf(JObject.Parse(json)[key]);
+        }
+
+        /// <summary>
+        /// The items of a JSON array, or the member values of a JSON object, each as GetValueFrom gives it.
+        /// </summary>
+        public static IEnumerable<string> AsValuesCollection(this string json)
+        {
+            var token = JToken.Parse(json);
+            var values = token is JObject obj ? obj.Properties().Select(p => p.Value) : token.Children();
+            return values.Select(TextOf).ToList();
+        }
+
+        private static string TextOf(JToken token)
+        {
+            if (token == null || token.Type == JTokenType.Null)
+            {
+                return null;
+            }
+
+            return token.Type == JTokenType.String ? (string)token : token.ToString(Formatting.None);
         }
 
         /// <summary>

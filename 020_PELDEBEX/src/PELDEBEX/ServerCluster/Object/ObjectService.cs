@@ -33,6 +33,10 @@ namespace PELDEBEX.ServerCluster.Object
         /// The DAO is cast with "as", so a DAO not typed for T leaves m_objectDao null and fails on
         /// first use.
         /// </summary>
+        protected ObjectService(IObjectDao objectDao) : this(objectDao, new DateTimeSystem())
+        {
+        }
+
         protected ObjectService(IObjectDao objectDao, IDateTime dateTime)
         {
             logger = AppLogger.CreateLogger(System.Reflection.MethodBase.GetCurrentMethod()?.DeclaringType);

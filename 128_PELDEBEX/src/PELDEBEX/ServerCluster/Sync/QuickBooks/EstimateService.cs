@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Object;
 using QBFC13Lib;
 using System.Runtime.CompilerServices;
-using Sync.QuickBooks.Object;
-using Sync.QuickBooks.Response;
-using PELDEBEX.ServerCluster.Resource.Infor;
 
 namespace PELDEBEX.ServerCluster.Sync.QuickBooks
 {

@@ -4,8 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Threading.Tasks;
-using PELDEBEX.Utils.WebApi.Model;
-using PELDEBEX.Utils.WebApi.Validation.Controllers;
 
 namespace PELDEBEX.ServerCluster.Sync.QuickBooks
 {

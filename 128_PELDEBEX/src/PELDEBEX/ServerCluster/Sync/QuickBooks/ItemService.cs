@@ -181,7 +181,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
                 // of by id; it is cleared in the finally block so later id lookups are not
                 // affected, even when the query throws.
                 this.queryEmptyItem = true;
-                var qbBase = await this.GetQbBase();
+                var qbBase = await this.GetQbBase(null);
                 IORItemRet orItemRet = qbBase as IORItemRet;
                 // Only the service-item branch of the returned item is read, so an item named
                 // "EmptyItem" of another item type gives null, and the caller then creates a new

@@ -1,0 +1,14 @@
+namespace PELDEBEX.ServerCluster.Extension
+{
+    /// <summary>
+    /// Keys of the built-in values in an extension's field dictionary.
+    /// </summary>
+    public static class Extension
+    {
+        public const string KEY_ID = "Id";
+        public const string KEY_IS_REMOVED = "IsRemoved";
+        public const string KEY_VERSION = "Version";
+        public const string KEY_TIMESTAMP = "Timestamp";
+        public const string KEY_OBJECT_NAME = "ObjectName";
+    }
+}
