@@ -808,7 +808,7 @@ public class DataBroker
             {
                 // RepeatableRead keeps the existence check and the following insert or update
                 // consistent for this one record; each record gets its own transaction.
-                access.BeginTransaction(System.Data.IsolationLevel.RepeatableRead);
+                access.BeginTransaction(IsolationLevel.RepeatableRead);
 
                 // An Id that already exists on this server is applied as an update instead, so
                 // replaying the same record twice does not create a duplicate row.

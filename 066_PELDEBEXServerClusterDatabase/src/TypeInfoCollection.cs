@@ -1,5 +1,4 @@
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.Object.Request;
 using PELDEBEX.Utils.Common;
 using Microsoft.Extensions.Logging;
 using System;
