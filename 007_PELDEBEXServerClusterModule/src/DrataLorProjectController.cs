@@ -17,7 +17,6 @@ namespace PELDEBEX.ServerCluster.Module
     using PELDEBEX.ServerCluster.Client;
     using PELDEBEX.ServerCluster.Common;
     using PELDEBEX.ServerCluster.Database;
-    using PELDEBEX.ServerCluster.Document;
     using PELDEBEX.ServerCluster.Entity;
     using PELDEBEX.ServerCluster.Extension;
     using PELDEBEX.ServerCluster.Object;

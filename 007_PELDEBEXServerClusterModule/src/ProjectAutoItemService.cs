@@ -3,9 +3,7 @@ namespace PELDEBEX.ServerCluster.Module
     using System;
     using System.Linq;
 
-    using PELDEBEX.ServerCluster.Exception;
     using PELDEBEX.ServerCluster.Object;
-    using PELDEBEX.ServerCluster.Event;
     using PELDEBEX.ServerCluster.Extension;
 
     /// <summary>

@@ -4,8 +4,6 @@ namespace PELDEBEX.ServerCluster.Module
     using System;
     using PELDEBEX.Utils.Common; 
     using PELDEBEX.ServerCluster.Core;
-    using PELDEBEX.ServerCluster.Config;
-    using PELDEBEX.ServerCluster.Config.Interface;
     using PELDEBEX.ServerCluster.Relation;
     using System.Collections.Generic;
     using Spring.Transaction.Interceptor;

@@ -37,7 +37,7 @@ namespace PELDEBEX.ServerCluster.Module
         }
 
         [Transaction(IsolationLevel.RepeatableRead)]
-        public async Task UpdateDateRange(Guid contactId, Guid companyId, IList<ContactToCompanyDateRange> dateRanges)
+        public async System.Threading.Tasks.Task UpdateDateRange(Guid contactId, Guid companyId, IList<ContactToCompanyDateRange> dateRanges)
         {
             await Task.CompletedTask;
             if (contactId == Guid.Empty)

@@ -4,7 +4,6 @@ using Spring.Transaction.Interceptor;
 using PELDEBEX.ServerCluster.Relation;
 using PELDEBEX.ServerCluster.Extension;
 using PELDEBEX.ServerCluster.Property;
-using PELDEBEX.ServerCluster.Utils;
 using System.Linq;
 using System.Collections.Generic;
 using Spring.Transaction;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using Spring.Transaction.Interceptor;
-using PELDEBEX.ServerCluster.DataAccess;
 using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Property;

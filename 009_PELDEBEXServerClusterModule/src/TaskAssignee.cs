@@ -130,7 +130,7 @@ namespace PELDEBEX.ServerCluster.Module {
         /// Covers comparisons against an untyped object and routes them through the type-checked
         /// Equals(object).
         /// </summary>
-        public static bool operator ==(TaskAssignee obj1, Object obj2) {
+        public static bool operator ==(TaskAssignee obj1, object obj2) {
             if (ReferenceEquals(obj1, obj2)) {
                 return true;
             }
@@ -143,7 +143,7 @@ namespace PELDEBEX.ServerCluster.Module {
         }
 
 
-        public static bool operator !=(TaskAssignee obj1, Object obj2) {
+        public static bool operator !=(TaskAssignee obj1, object obj2) {
             return !(obj1 == obj2);
         }
 
@@ -152,7 +152,7 @@ namespace PELDEBEX.ServerCluster.Module {
         /// Calls obj2's virtual Equals, so the result is the same whichever side holds the
         /// assignee.
         /// </summary>
-        public static bool operator ==(Object obj1, TaskAssignee obj2) {
+        public static bool operator ==(object obj1, TaskAssignee obj2) {
             if (ReferenceEquals(obj1, obj2)) {
                 return true;
             }
@@ -165,7 +165,7 @@ namespace PELDEBEX.ServerCluster.Module {
         }
 
 
-        public static bool operator !=(Object obj1, TaskAssignee obj2) {
+        public static bool operator !=(object obj1, TaskAssignee obj2) {
             return !(obj1 == obj2);
         }
 

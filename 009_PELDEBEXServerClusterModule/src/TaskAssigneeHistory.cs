@@ -134,7 +134,7 @@ namespace PELDEBEX.ServerCluster.Module {
         }
 
 
-        public static bool operator ==(TaskAssigneeHistory obj1, Object obj2) {
+        public static bool operator ==(TaskAssigneeHistory obj1, object obj2) {
             if (ReferenceEquals(obj1, obj2)) {
                 return true;
             }
@@ -147,7 +147,7 @@ namespace PELDEBEX.ServerCluster.Module {
         }
 
 
-        public static bool operator !=(TaskAssigneeHistory obj1, Object obj2) {
+        public static bool operator !=(TaskAssigneeHistory obj1, object obj2) {
             return !(obj1 == obj2);
         }
 
@@ -155,7 +155,7 @@ namespace PELDEBEX.ServerCluster.Module {
         /// <summary>
         /// Delegates to the virtual Equals on obj2 so the operator stays symmetric.
         /// </summary>
-        public static bool operator ==(Object obj1, TaskAssigneeHistory obj2) {
+        public static bool operator ==(object obj1, TaskAssigneeHistory obj2) {
             if (ReferenceEquals(obj1, obj2)) {
                 return true;
             }
@@ -168,7 +168,7 @@ namespace PELDEBEX.ServerCluster.Module {
         }
 
 
-        public static bool operator !=(Object obj1, TaskAssigneeHistory obj2) {
+        public static bool operator !=(object obj1, TaskAssigneeHistory obj2) {
             return !(obj1 == obj2);
         }
 

@@ -150,7 +150,7 @@ namespace PELDEBEX.ServerCluster.Module {
         }
 
 
-        public static bool operator ==(TaskAttachment obj1, Object obj2) {
+        public static bool operator ==(TaskAttachment obj1, object obj2) {
             if (ReferenceEquals(obj1, obj2)) {
                 return true;
             }
@@ -163,7 +163,7 @@ namespace PELDEBEX.ServerCluster.Module {
         }
 
 
-        public static bool operator !=(TaskAttachment obj1, Object obj2) {
+        public static bool operator !=(TaskAttachment obj1, object obj2) {
             return !(obj1 == obj2);
         }
 
@@ -172,7 +172,7 @@ namespace PELDEBEX.ServerCluster.Module {
         /// Calls Equals on obj2 so that object-on-the-left comparisons give the same result as the
         /// typed form.
         /// </summary>
-        public static bool operator ==(Object obj1, TaskAttachment obj2) {
+        public static bool operator ==(object obj1, TaskAttachment obj2) {
             if (ReferenceEquals(obj1, obj2)) {
                 return true;
             }
@@ -185,7 +185,7 @@ namespace PELDEBEX.ServerCluster.Module {
         }
 
 
-        public static bool operator !=(Object obj1, TaskAttachment obj2) {
+        public static bool operator !=(object obj1, TaskAttachment obj2) {
             return !(obj1 == obj2);
         }
 

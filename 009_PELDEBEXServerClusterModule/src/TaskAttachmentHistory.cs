@@ -116,7 +116,7 @@ namespace PELDEBEX.ServerCluster.Module {
         }
 
 
-        public static bool operator ==(TaskAttachmentHistory obj1, Object obj2) {
+        public static bool operator ==(TaskAttachmentHistory obj1, object obj2) {
             if (ReferenceEquals(obj1, obj2)) {
                 return true;
             }
@@ -129,12 +129,12 @@ namespace PELDEBEX.ServerCluster.Module {
         }
 
 
-        public static bool operator !=(TaskAttachmentHistory obj1, Object obj2) {
+        public static bool operator !=(TaskAttachmentHistory obj1, object obj2) {
             return !(obj1 == obj2);
         }
 
 
-        public static bool operator ==(Object obj1, TaskAttachmentHistory obj2) {
+        public static bool operator ==(object obj1, TaskAttachmentHistory obj2) {
             if (ReferenceEquals(obj1, obj2)) {
                 return true;
             }
@@ -147,7 +147,7 @@ namespace PELDEBEX.ServerCluster.Module {
         }
 
 
-        public static bool operator !=(Object obj1, TaskAttachmentHistory obj2) {
+        public static bool operator !=(object obj1, TaskAttachmentHistory obj2) {
             return !(obj1 == obj2);
         }
 

@@ -126,7 +126,7 @@ namespace PELDEBEX.ServerCluster.Module {
         }
 
 
-        public static bool operator ==(TaskHistory obj1, Object obj2) {
+        public static bool operator ==(TaskHistory obj1, object obj2) {
             if (ReferenceEquals(obj1, obj2)) {
                 return true;
             }
@@ -139,7 +139,7 @@ namespace PELDEBEX.ServerCluster.Module {
         }
 
 
-        public static bool operator !=(TaskHistory obj1, Object obj2) {
+        public static bool operator !=(TaskHistory obj1, object obj2) {
             return !(obj1 == obj2);
         }
 
@@ -147,7 +147,7 @@ namespace PELDEBEX.ServerCluster.Module {
         /// <summary>
         /// Evaluated through obj2's virtual Equals for symmetry with the typed operator.
         /// </summary>
-        public static bool operator ==(Object obj1, TaskHistory obj2) {
+        public static bool operator ==(object obj1, TaskHistory obj2) {
             if (ReferenceEquals(obj1, obj2)) {
                 return true;
             }
@@ -160,7 +160,7 @@ namespace PELDEBEX.ServerCluster.Module {
         }
 
 
-        public static bool operator !=(Object obj1, TaskHistory obj2) {
+        public static bool operator !=(object obj1, TaskHistory obj2) {
             return !(obj1 == obj2);
         }
 

@@ -128,7 +128,7 @@ namespace PELDEBEX.ServerCluster.Module {
         }
 
 
-        public static bool operator ==(TaskPriority obj1, Object obj2) {
+        public static bool operator ==(TaskPriority obj1, object obj2) {
             if (ReferenceEquals(obj1, obj2)) {
                 return true;
             }
@@ -141,7 +141,7 @@ namespace PELDEBEX.ServerCluster.Module {
         }
 
 
-        public static bool operator !=(TaskPriority obj1, Object obj2) {
+        public static bool operator !=(TaskPriority obj1, object obj2) {
             return !(obj1 == obj2);
         }
 
@@ -149,7 +149,7 @@ namespace PELDEBEX.ServerCluster.Module {
         /// <summary>
         /// Uses obj2's virtual Equals so the operands can be given in either order.
         /// </summary>
-        public static bool operator ==(Object obj1, TaskPriority obj2) {
+        public static bool operator ==(object obj1, TaskPriority obj2) {
             if (ReferenceEquals(obj1, obj2)) {
                 return true;
             }
@@ -162,7 +162,7 @@ namespace PELDEBEX.ServerCluster.Module {
         }
 
 
-        public static bool operator !=(Object obj1, TaskPriority obj2) {
+        public static bool operator !=(object obj1, TaskPriority obj2) {
             return !(obj1 == obj2);
         }
 

@@ -7,7 +7,7 @@ namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
     /// <summary>
     /// Links between calendar entries and records in the document system, kept per owner.
     /// </summary>
-    public interface IOutlookCalendarHeaderPairService : IObjectService<OutlookCalendarHeaderPair, Guid>
+    public interface IOutlookCalendarHeaderPairService : IObjectService<OutlookCalendarHeaderPair>
     {
         IList<OutlookCalendarHeaderPair> LoadAll(Guid ownerId);
         int Count(Guid ownerId);
@@ -19,7 +19,7 @@ namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
         /// Each store and folder combination appears once, so callers can check which mailbox
         /// locations are still valid.
         /// </summary>
-        IList<(string storeId, string folderId)> LoadAllDistinctFolderIds(Guid ownerId);
+        IList<(string StoreId, string FolderId)> LoadAllDistinctFolderIds(Guid ownerId);
         /// <summary>
         /// Rewrites store ids on the owner's pairs, old id to new, when the mailbox store id
         /// changes.
@@ -28,6 +28,6 @@ namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
         /// <summary>
         /// Each tuple moves pairs from an old store and folder to a new store and folder.
         /// </summary>
-        void UpdateFolderIds(Guid ownerId, IList<(string oldStoreId, string newStoreId, string oldFolderId, string newFolderId)> changeList);
+        void UpdateFolderIds(Guid ownerId, IList<(string StoreId, string OldFolderId, string NewStoreId, string NewFolderId)> changeList);
     }
 }

@@ -7,7 +7,7 @@ namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
     /// <summary>
     /// Links between categories and records in the document system, kept per owner.
     /// </summary>
-    public interface IOutlookCategoryHeaderPairService : IObjectService<OutlookCategoryHeaderPair, Guid>
+    public interface IOutlookCategoryHeaderPairService : IObjectService<OutlookCategoryHeaderPair>
     {
         IList<OutlookCategoryHeaderPair> LoadAll(Guid ownerId);
         int Count(Guid ownerId);
@@ -15,7 +15,7 @@ namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
         /// Adds, updates and deletes by id in one batch; returns the resulting pairs.
         /// </summary>
         IList<OutlookCategoryHeaderPair> Update(IList<OutlookCategoryHeaderPair> addList, IList<OutlookCategoryHeaderPair> updateList, IList<Guid> deleteList);
-        IList<(string storeId, string folderId)> LoadAllDistinctFolderIds(Guid ownerId);
+        IList<(string StoreId, string FolderId)> LoadAllDistinctFolderIds(Guid ownerId);
         /// <summary>
         /// Maps each old store id to its replacement for this owner's pairs.
         /// </summary>
@@ -23,6 +23,6 @@ namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
         /// <summary>
         /// Moves pairs to new store and folder ids, one tuple per moved folder.
         /// </summary>
-        void UpdateFolderIds(Guid ownerId, IList<(string oldStoreId, string newStoreId, string oldFolderId, string newFolderId)> changeList);
+        void UpdateFolderIds(Guid ownerId, IList<(string StoreId, string OldFolderId, string TemplateStoreId, string TemplateFolderId)> changeList);
     }
 }

@@ -7,7 +7,7 @@ namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
     /// <summary>
     /// Links between messages and records in the document system, kept per owner.
     /// </summary>
-    public interface IOutlookEmailHeaderPairService : IObjectService<OutlookEmailHeaderPair, Guid>
+    public interface IOutlookEmailHeaderPairService : IObjectService<OutlookEmailHeaderPair>
     {
         IList<OutlookEmailHeaderPair> LoadAll(Guid ownerId);
         int Count(Guid ownerId);
@@ -22,6 +22,6 @@ namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
         /// Loads failed pairs that still carry a document system id.
         /// </summary>
         IList<OutlookEmailHeaderPair> LoadAllUnSuccessWithJalneLixIdHeaderPairs(Guid ownerId);
-        void UpdateFolderIds(Guid ownerId, IList<(string oldStoreId, string newStoreId, string oldFolderId, string newFolderId)> changeList);
+        void UpdateFolderIds(Guid ownerId, IList<(string oldStoreId, string oldFolderId, string newStoreId, string newFolderId)> changeList);
     }
 }

@@ -1,5 +1,4 @@
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.Object.Serialization;
 using PELDEBEX.ServerCluster.Module;
 
 namespace PELDEBEX.ServerCluster.Module

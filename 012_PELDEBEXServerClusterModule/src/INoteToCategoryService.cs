@@ -1,6 +1,5 @@
 using System;
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.Object.Serialization;
 
 namespace PELDEBEX.ServerCluster.Module
 {

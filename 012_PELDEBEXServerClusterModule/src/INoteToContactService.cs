@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.Object.Serialization;
 
 namespace PELDEBEX.ServerCluster.Module
 {

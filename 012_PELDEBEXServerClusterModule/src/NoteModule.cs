@@ -123,7 +123,7 @@ namespace PELDEBEX.ServerCluster.Module
 
         // obj2 is typed as Object, so this calls Equals(object), whose exact-type check rejects
         // any other type.
-        public static bool operator ==(NoteType obj1, Object obj2)
+        public static bool operator ==(NoteType obj1, object obj2)
         {
             // check whether arguments are the same object
             if ((object)obj1 == obj2)
@@ -139,13 +139,13 @@ namespace PELDEBEX.ServerCluster.Module
             return obj1.Equals(obj2);
         }
 
-        public static bool operator !=(NoteType obj1, Object obj2)
+        public static bool operator !=(NoteType obj1, object obj2)
         {
             return !(obj1 == obj2);
         }
 
         // The operands are swapped so that the NoteType instance's Equals does the comparison.
-        public static bool operator ==(Object obj1, NoteType obj2)
+        public static bool operator ==(object obj1, NoteType obj2)
         {
             // check whether arguments are the same object
             if (obj1 == (object)obj2)
@@ -161,7 +161,7 @@ namespace PELDEBEX.ServerCluster.Module
             return obj2.Equals(obj1);
         }
 
-        public static bool operator !=(Object obj1, NoteType obj2)
+        public static bool operator !=(object obj1, NoteType obj2)
         {
             return !(obj1 == obj2);
         }
@@ -243,7 +243,7 @@ namespace PELDEBEX.ServerCluster.Module
             return !(obj1 == obj2);
         }
 
-        public static bool operator ==(NoteTypeHistory obj1, Object obj2)
+        public static bool operator ==(NoteTypeHistory obj1, object obj2)
         {
             // check whether arguments are the same object
             if ((object)obj1 == obj2)
@@ -259,12 +259,12 @@ namespace PELDEBEX.ServerCluster.Module
             return obj1.Equals(obj2);
         }
 
-        public static bool operator !=(NoteTypeHistory obj1, Object obj2)
+        public static bool operator !=(NoteTypeHistory obj1, object obj2)
         {
             return !(obj1 == obj2);
         }
 
-        public static bool operator ==(Object obj1, NoteTypeHistory obj2)
+        public static bool operator ==(object obj1, NoteTypeHistory obj2)
         {
             // check whether arguments are the same object
             if (obj1 == (object)obj2)
@@ -280,7 +280,7 @@ namespace PELDEBEX.ServerCluster.Module
             return obj2.Equals(obj1);
         }
 
-        public static bool operator !=(Object obj1, NoteTypeHistory obj2)
+        public static bool operator !=(object obj1, NoteTypeHistory obj2)
         {
             return !(obj1 == obj2);
         }
@@ -366,7 +366,7 @@ namespace PELDEBEX.ServerCluster.Module
             return !(obj1 == obj2);
         }
 
-        public static bool operator ==(NoteTypeSyncHeader obj1, Object obj2)
+        public static bool operator ==(NoteTypeSyncHeader obj1, object obj2)
         {
             // check whether arguments are the same object
             if ((object)obj1 == obj2)
@@ -382,12 +382,12 @@ namespace PELDEBEX.ServerCluster.Module
             return obj1.Equals(obj2);
         }
 
-        public static bool operator !=(NoteTypeSyncHeader obj1, Object obj2)
+        public static bool operator !=(NoteTypeSyncHeader obj1, object obj2)
         {
             return !(obj1 == obj2);
         }
 
-        public static bool operator ==(Object obj1, NoteTypeSyncHeader obj2)
+        public static bool operator ==(object obj1, NoteTypeSyncHeader obj2)
         {
             // check whether arguments are the same object
             if (obj1 == (object)obj2)
@@ -403,7 +403,7 @@ namespace PELDEBEX.ServerCluster.Module
             return obj2.Equals(obj1);
         }
 
-        public static bool operator !=(Object obj1, NoteTypeSyncHeader obj2)
+        public static bool operator !=(object obj1, NoteTypeSyncHeader obj2)
         {
             return !(obj1 == obj2);
         }

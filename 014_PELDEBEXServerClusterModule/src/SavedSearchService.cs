@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Linq.Expressions;
 using PELDEBEX.ServerCluster.Entity;
-using PELDEBEX.ServerCluster.Event;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Permission;
 using Spring.Transaction.Interceptor;
@@ -131,18 +130,18 @@ namespace PELDEBEX.ServerCluster.Module
             base.Delete(savedSearch);
         }
 
-        public ListResponse<SavedSearchListView> LoadAllListView(Entity entity, bool deepView,
+        public ListResponse<SavedSearchListView> LoadAllListView(Object.Entity entity, bool deepView,
             PageSortFilter pageSortFilter)
         {
             return new ListResponse<SavedSearchListView>();
         }
 
-        public IList<Entity> LoadAllRelatedEntities(Guid itemId)
+        public IList<Object.Entity> LoadAllRelatedEntities(Guid itemId)
         {
             return new List<Entity>();
         }
 
-        public bool HasRelation(Entity entity, Guid itemId)
+        public bool HasRelation(Object.Entity entity, Guid itemId)
         {
             return false;
         }

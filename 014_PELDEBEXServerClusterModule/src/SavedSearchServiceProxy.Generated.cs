@@ -1,12 +1,8 @@
-using Framework.Service.Provider.WebApi;
 using Microsoft.AspNetCore.Http;
 
 using Microsoft.AspNetCore.Mvc;
-using Framework.Service;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Entity;
-using PELDEBEX.ServerCluster.Shared;
-using PELDEBEX.ServerCluster.Permission.Interface;
 
 
 namespace PELDEBEX.ServerCluster.Module

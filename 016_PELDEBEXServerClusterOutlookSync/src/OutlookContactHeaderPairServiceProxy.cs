@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using PELDEBEX.ServerCluster.Event;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Sync;
-using PELDEBEX.ServerCluster.Sync.Completer;
 
 namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
 {

@@ -1,12 +1,6 @@
 using Spring.Transaction.Interceptor;
 using PELDEBEX.ServerCluster.Core;
 using PELDEBEX.ServerCluster.Sync;
-using PELDEBEX.ServerCluster.Sync.Completer;
-using PELDEBEX.ServerCluster.Sync.Obstacle;
-using PELDEBEX.ServerCluster.Sync.Step;
-using PELDEBEX.ServerCluster.Sync.Task;
-using PELDEBEX.ServerCluster.Event;
-using PELDEBEX.ServerCluster.Core.Message;
 namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
 {
     /// <summary>

@@ -332,17 +332,17 @@ namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
 		}
 
 		[Transaction(IsolationLevel = IsolationLevel.RepeatableRead)]
-		public void UpdateFolderIds(Guid ownerId, IList<(string externalId, string storeId, string oldFolderId, string newFolderId)> changeList)
+		public void UpdateFolderIds(Guid ownerId, IList<(string oldStoreId, string oldFolderId, string newStoreId, string newFolderId)> changeList)
 		{
 			foreach (var tuple in changeList)
 			{
-				var externalId = tuple.externalId;
-				var storeId = tuple.storeId;
+				var externalId = tuple.oldStoreId;
+				var storeId = tuple.oldFolderId;
 				var newFolderId = tuple.newFolderId;
 				if (newFolderId != storeId)
 				{
 					string updateSql =
-						string.Format("update OUTLOOK_EMAIL_HEADER_PAIR set FOLDER_ID='{0}', _LAST_MODIFY_TIME='{1}' where OWNER_ID='{2}' and EXTERNAL_ID='{3}' and FOLDER_ID='{4}'"
+						string.Format("update OUTLOOK_EMAIL_HEADER_PAIR set FOLDER_ID='{0}', _LAST_MODIFY_TIME='{1}' where OWNER_ID='{2}' and STORE_ID='{3}' and FOLDER_ID='{4}'"
 							, EscapeSqlValue(newFolderId), DateTimeUtils.TrimMillSeconds(DateTime.UtcNow), ownerId, EscapeSqlValue(externalId), EscapeSqlValue(storeId));
 					m_outlookEmailHeaderPairDao.ExecuteSql(updateSql);
 				}
@@ -351,8 +351,8 @@ namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
 			var changeStoreIds = new Dictionary<string, string>();
 			foreach (var tuple in changeList)
 			{
-				var oldStoreId = tuple.externalId;
-				var newStoreId = tuple.oldFolderId;
+				var oldStoreId = tuple.oldStoreId;
+				var newStoreId = tuple.newStoreId;
 				if (oldStoreId != newStoreId)
 				{
 					changeStoreIds[oldStoreId] = newStoreId;

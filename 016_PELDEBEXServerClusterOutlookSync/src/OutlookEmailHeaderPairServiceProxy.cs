@@ -1,12 +1,9 @@
 namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
 {
     using System;
-    using PELDEBEX.ServerCluster.Utils.Data;
     using System.Collections.Generic;
     using PELDEBEX.ServerCluster.Object;
     using PELDEBEX.ServerCluster.Permission;
-    using PELDEBEX.ServerCluster.Event;
-    using PELDEBEX.ServerCluster.Event.Information;
 
     /// <summary>
     /// Adds no logic of its own: every interface member forwards unchanged to the inner service
@@ -30,12 +27,12 @@ namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
         /// The returned tuple carries the pairs the inner service updated and the ids it deleted;
         /// the two flags pass through as given and are never checked here.
         /// </summary>
-        public (IList<OutlookEmailHeaderPair> UpdatedHeaderPairList, IList<Guid> DeleteHeaderPairIdList) SaveOrUpdate(OutlookEmailHeaderPair outlookEmailHeaderPair, bool isJalneLixRemove, bool isExternalRemove)
+        public (IList<OutlookEmailHeaderPair> mergeInfoList, IList<Guid> unSuccessHeaderPairTrackingList) SaveOrUpdate(OutlookEmailHeaderPair outlookEmailHeaderPair, bool isJalneLixRemove, bool isExternalRemove)
         {
             return m_objectService.SaveOrUpdate(outlookEmailHeaderPair, isJalneLixRemove, isExternalRemove);
         }
 
-        public IList<(string StoreId, string FolderId)> LoadAllDistinctFolderIds(Guid ownerId)
+        public IList<(string storeId, string folderId)> LoadAllDistinctFolderIds(Guid ownerId)
         {
             return m_objectService.LoadAllDistinctFolderIds(ownerId);
         }
@@ -62,7 +59,7 @@ namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
         /// <summary>
         /// Each tuple names the old and new store and folder ids of one moved folder.
         /// </summary>
-        public void UpdateFolderIds(Guid ownerId, IList<(string OldStoreId, string NewStoreId, string OldFolderId, string NewFolderId)> changeList)
+        public void UpdateFolderIds(Guid ownerId, IList<(string oldStoreId, string oldFolderId, string newStoreId, string newFolderId)> changeList)
         {
             m_objectService.UpdateFolderIds(ownerId, changeList);
         }

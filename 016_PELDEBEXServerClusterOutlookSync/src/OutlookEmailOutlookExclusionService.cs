@@ -2,13 +2,10 @@ namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
 {
     using System;
     using System.Data;
-    using PELDEBEX.ServerCluster.Utils.Data;
     using System.Collections.Generic;
     using System.Collections;
     using System.Linq;
     using PELDEBEX.ServerCluster.Object;
-    using PELDEBEX.ServerCluster.Utils.Common;
-    using PELDEBEX.ServerCluster.Object.Query;
     using Spring.Transaction.Interceptor;
 
     /// <summary>

@@ -33,7 +33,7 @@ namespace PELDEBEX.ServerCluster.Relation
             m_appKey = ConfigurationManager.AppSettings["AppKey"];
         }
         [Transaction(ReadOnly = true)]
-        public void OnDeleted(Entity entity, ItemType itemType, IList<Guid> itemIds)
+        public void OnDeleted(Object.Entity entity, ItemType itemType, IList<Guid> itemIds)
         {
             // Item types are folded into their parent type before the key is built, so subscribers
             // to Inventory or ProductPackage also hear about these child changes.
@@ -54,7 +54,7 @@ namespace PELDEBEX.ServerCluster.Relation
             var args = new MessageEventArgs(m_messageType, message) { ToUserIds = userIds };
             Message.Delegate.ProcessMessage.SendMessage(m_appKey, subKey, args);
         }
-        public void OnSaved(Entity entity, ItemType itemType, IList<Guid> itemIds)
+        public void OnSaved(Object.Entity entity, ItemType itemType, IList<Guid> itemIds)
         {
             if (itemType == ItemType.InventoryProductRelation)
             {

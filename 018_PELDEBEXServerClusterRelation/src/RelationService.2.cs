@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.Utils.Common;
 using Spring.Transaction.Interceptor;
 
 namespace PELDEBEX.ServerCluster.Relation

@@ -2,18 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.Relation.Model;
 using PELDEBEX.ServerCluster.Module;
 using Spring.Collections;
 using PELDEBEX.ServerCluster.Permission;
-using PELDEBEX.ServerCluster.Object.Service;
 using Spring.Transaction.Interceptor;
 using PELDEBEX.Utils.Common;
-using PELDEBEX.ServerCluster.Utils;
-using PELDEBEX.ServerCluster.Permission.NRSUserSystem;
 using Spring.Data;
-using PELDEBEX.ServerCluster.Permission.Service;
-using PELDEBEX.ServerCluster.Task;
 
 namespace PELDEBEX.ServerCluster.Relation
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using PELDEBEX.ServerCluster.Core;
-using PELDEBEX.ServerCluster.Contact;
 using PELDEBEX.ServerCluster.Entity;
-using PELDEBEX.ServerCluster.Event;
 using PELDEBEX.ServerCluster.Message.Delegate;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Permission;

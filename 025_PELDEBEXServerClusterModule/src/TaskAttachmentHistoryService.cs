@@ -1,6 +1,5 @@
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Message;
-using PELDEBEX.ServerCluster.Message.TaskMessage;
 
 namespace PELDEBEX.ServerCluster.Module
 {

@@ -1,6 +1,5 @@
 using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Message;
-using PELDEBEX.ServerCluster.Message.TaskMessage;
 
 namespace PELDEBEX.ServerCluster.Module
 {

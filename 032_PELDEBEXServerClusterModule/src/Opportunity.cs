@@ -7,7 +7,6 @@ using PELDEBEX.Utils.Common;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Property;
-using PELDEBEX.ServerCluster.Sdk.Permission;
 using PELDEBEX.ServerCluster.Extension;
 
 namespace PELDEBEX.ServerCluster.Module

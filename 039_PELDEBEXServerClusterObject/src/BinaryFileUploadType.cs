@@ -23,5 +23,9 @@ public enum BinaryFileUploadType
     Signature,
     Task,
     Quote,
-    Ticket
+    Ticket,
+    ByFileServer,
+    ContactPhoto,
+    BodyBinaryFile,
+    Base
 }

@@ -33,5 +33,8 @@ public enum EntityType
     Channel,
     Driver,
     Action,
+    Activity,
+    File,
+    Call,
     USER = User
 }

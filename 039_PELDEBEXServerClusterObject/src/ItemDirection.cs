@@ -7,5 +7,6 @@ public enum ItemDirection
 {
     Incoming,
     Outgoing,
-    Both
+    Both,
+    Surface
 }

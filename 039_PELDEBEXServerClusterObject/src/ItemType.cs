@@ -29,5 +29,7 @@ public enum ItemType
     TicketReply,
     WordPressSite,
     SavedSearch,
-    SMS
+    SMS,
+    Unknown,
+    Leaf
 }

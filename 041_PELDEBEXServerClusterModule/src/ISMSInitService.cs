@@ -7,6 +7,6 @@ namespace PELDEBEX.ServerCluster.Module
         /// <summary>
         /// Returns a bare Task, so callers learn of failure only by awaiting it.
         /// </summary>
-        Task Init();
+        System.Threading.Tasks.Task Init();
     }
 }

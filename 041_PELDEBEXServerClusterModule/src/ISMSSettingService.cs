@@ -9,6 +9,6 @@ namespace PELDEBEX.ServerCluster.Module
         /// <summary>
         /// Takes no key, so it removes the setting Get would return.
         /// </summary>
-        Task Delete();
+        System.Threading.Tasks.Task Delete();
     }
 }

@@ -30,13 +30,13 @@ namespace PELDEBEX.ServerCluster.Module
         /// </summary>
         /// <param name="userSMSNumber"></param>
         /// <returns></returns>
-        Task SaveOrUpdate(UserSMSNumber userSMSNumber);
+        System.Threading.Tasks.Task SaveOrUpdate(UserSMSNumber userSMSNumber);
         /// <summary>
         /// 根据userId删除一条短信账户
         /// </summary>
         /// <param name="userId"></param>
         /// <param name="smsNumber"></param>
         /// <returns></returns>
-        Task DeleteByUserId(Guid userId, string smsNumber);
+        System.Threading.Tasks.Task DeleteByUserId(Guid userId, string smsNumber);
     }
 }

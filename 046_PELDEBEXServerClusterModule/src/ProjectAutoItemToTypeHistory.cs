@@ -1,5 +1,4 @@
 using System;
-using PELDEBEX.ServerCluster.Utils.Reflection;
 using PELDEBEX.ServerCluster.Object;
 using System.Runtime.Serialization;
 using System.ServiceModel;

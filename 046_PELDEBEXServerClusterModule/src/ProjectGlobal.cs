@@ -1,6 +1,4 @@
-using PELDEBEX.ServerCluster.Utils.Reflection;
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.System;
 using System;
 using System.Collections.Generic;
 

@@ -14,28 +14,28 @@ namespace PELDEBEX.ServerCluster.Module {
    [Item("ProjectType", false, new string[] { })]
    public class ProjectType: ObjectBase, IEquatable<ProjectType>, IDefault, IOrderIndex, IName {
       [DataMember]
-      [Field(Name: "Name")]
+      [Field("Name")]
       public String Name {
          get;
          set;
       }
 
       [DataMember]
-      [Field(Name: "IconIndex")]
+      [Field("IconIndex")]
       public Int32 IconIndex {
          get;
          set;
       }
 
       [DataMember]
-      [Field(Name: "IsDefault")]
+      [Field("IsDefault")]
       public Boolean IsDefault {
          get;
          set;
       }
 
       [DataMember]
-      [Field(Name: "OrderIndex")]
+      [Field("OrderIndex")]
       public Int32 OrderIndex {
          get;
          set;

@@ -1,5 +1,4 @@
 using PELDEBEX.ServerCluster.Core;
-using PELDEBEX.ServerCluster.Utils;
 
 using PELDEBEX.Utils.Common;
 using System;
@@ -36,7 +35,7 @@ namespace PELDEBEX.ServerCluster.Sync
         /// 从 Id1(JalneLixId) 或 Id2(ExternalId) 的共享主键中获取 HeaderPair 的集合
         /// </para>
         /// </summary>
-        protected DoubleKeyDictionary<BaseHeaderIdPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId> m_syncHeaderIdPairDictionary;
+        protected DoubleSideKeyDictionary<BaseHeaderIdPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId> m_syncHeaderIdPairDictionary;
 
         /// <summary>
         /// Get the HeaderIdPairs from Id with its Key
@@ -44,7 +43,7 @@ namespace PELDEBEX.ServerCluster.Sync
         /// 从ID及其密钥获取HeaderIdPairs
         /// </para>
         /// </summary>
-        protected IDictionary<Guid, DoubleKeyItem<BaseHeaderIdPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>> m_headerIdPairsById ;
+        protected IDictionary<Guid, DoubleSideKeyItem<BaseHeaderIdPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>> m_headerIdPairsById ;
         public BaseDefaultSyncHeaderIdPairService(IBaseSyncHeaderIdPairRepositoryService<TJalneLixId, TExternalId, THeaderIdPair> syncHeaderIdRepositoryService)
         {
             this.m_syncHeaderIdRepositoryService = syncHeaderIdRepositoryService;
@@ -58,10 +57,10 @@ namespace PELDEBEX.ServerCluster.Sync
             m_headerIdPairs = null;
             // Initialize must run before any other method, because both lookups stay null until it
             // does and LoadAll and RefreshDictionary would fail on them.
-            m_syncHeaderIdPairDictionary = new DoubleKeyDictionary<BaseHeaderIdPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>(true);
+            m_syncHeaderIdPairDictionary = new DoubleSideKeyDictionary<BaseHeaderIdPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>(true);
             // The lookups are rebuilt empty so AddHeaderIdPairToDictionary does not skip IDs that
             // were loaded before.
-            m_headerIdPairsById = new Dictionary<Guid, DoubleKeyItem<BaseHeaderIdPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>>();
+            m_headerIdPairsById = new Dictionary<Guid, DoubleSideKeyItem<BaseHeaderIdPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>>();
         }
 
         /// <summary>
@@ -187,7 +186,7 @@ namespace PELDEBEX.ServerCluster.Sync
                 foreach (var headerPair in updatedList)
                 {
                     var doubleKeyPair =
-                        new DoubleKeyItem<BaseHeaderIdPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>(headerPair, GetJalneLixId(headerPair), GetExternalId(headerPair));
+                        new DoubleSideKeyItem<BaseHeaderIdPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>(headerPair, GetJalneLixId(headerPair), GetExternalId(headerPair));
                     this.m_syncHeaderIdPairDictionary.SaveOrUpdate(doubleKeyPair);
                     // The indexer adds or replaces the entry, so saving the same pair twice in a
                     // batch keeps the last one.
@@ -217,7 +216,7 @@ namespace PELDEBEX.ServerCluster.Sync
                 if (!this.m_headerIdPairsById.ContainsKey(headerIdPair.Id))
                 {
                     var doubleKeyPair =
-                        new DoubleKeyItem<BaseHeaderIdPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>(headerIdPair, GetJalneLixId(headerIdPair), GetExternalId(headerIdPair));
+                        new DoubleSideKeyItem<BaseHeaderIdPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>(headerIdPair, GetJalneLixId(headerIdPair), GetExternalId(headerIdPair));
                     this.m_headerIdPairsById[headerIdPair.Id] = doubleKeyPair;
                     this.m_syncHeaderIdPairDictionary.SaveOrUpdate(doubleKeyPair);
                 }

@@ -36,7 +36,7 @@ namespace PELDEBEX.ServerCluster.Sync
         protected readonly IBaseSyncHeaderIdPairService<TJalneLixId, TExternalId>
             m_headerIdPairService;
 
-        protected DoubleKeyDictionary<BaseSyncHeaderPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>
+        protected DoubleSideKeyDictionary<BaseSyncHeaderPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>
             m_syncHeaderPairDictionary;
 
         protected DateTime m_lastJalneLixRefreshDateTime;
@@ -91,7 +91,7 @@ namespace PELDEBEX.ServerCluster.Sync
             m_externalRefreshDateTime = externalSyncHeaders.Max(m => m.Value.LastUpdate) ?? externalLastSyncedDateTime;
         }
 
-        internal DoubleKeyDictionary<BaseSyncHeaderPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>
+        internal DoubleSideKeyDictionary<BaseSyncHeaderPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>
             GetSyncHeaderPairs(
             IDictionary<TJalneLixId, TJalneLixSyncHeader> jalneLixSyncHeaders,
             IDictionary<TExternalId, TExternalSyncHeader> externalSyncHeaders,
@@ -113,7 +113,7 @@ namespace PELDEBEX.ServerCluster.Sync
             }
 
             var syncHeaderPairDictionary =
-                new DoubleKeyDictionary<BaseSyncHeaderPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>(true);
+                new DoubleSideKeyDictionary<BaseSyncHeaderPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>(true);
 
             // build basic headerPairs list
             foreach (var idHeaderPair in headerIdPairs.Values)
@@ -137,7 +137,7 @@ namespace PELDEBEX.ServerCluster.Sync
                     // treated as new and may be matched again below.
                     if (headerPair != null)
                     {
-                        var doubleKeyItem = new DoubleKeyItem<BaseSyncHeaderPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>(
+                        var doubleKeyItem = new DoubleSideKeyItem<BaseSyncHeaderPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>(
                             headerPair,
                             GetJalneLixId(headerPair),
                             GetExternalId(headerPair));
@@ -205,9 +205,9 @@ namespace PELDEBEX.ServerCluster.Sync
                     if (jalneLixSyncHeader.IsRemoved)
                     {
                         // just create pair and mark deleted 
-                        var jalneLixEntityHeader = CreateJalneLixEntityHeader(jalneLixSyncHeader);
+                        var removedJalneLixEntityHeader = CreateJalneLixEntityHeader(jalneLixSyncHeader);
                         var unMapped = CreateSyncHeaderPair(
-                            jalneLixEntityHeader,
+                            removedJalneLixEntityHeader,
                             null);
                         Update(unMapped);
                         continue;
@@ -272,7 +272,7 @@ namespace PELDEBEX.ServerCluster.Sync
                         jalneLixEntityHeader,
                         externalEntityHeader);
 
-                    var doubleKeyItem = new DoubleKeyItem<BaseSyncHeaderPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>(
+                    var doubleKeyItem = new DoubleSideKeyItem<BaseSyncHeaderPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>(
                          headerPair,
                          GetJalneLixId(headerPair),
                          GetExternalId(headerPair));
@@ -297,7 +297,7 @@ namespace PELDEBEX.ServerCluster.Sync
                 var unMapped = CreateSyncHeaderPair(
                        null,
                        externalEntityHeader);
-                var doubleKeyItem = new DoubleKeyItem<BaseSyncHeaderPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>(
+                var doubleKeyItem = new DoubleSideKeyItem<BaseSyncHeaderPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>(
                     unMapped,
                     GetJalneLixId(unMapped),
                     GetExternalId(unMapped));
@@ -360,7 +360,7 @@ namespace PELDEBEX.ServerCluster.Sync
                             var headerPair = CreateSyncHeaderPair(
                                 null,
                                 syncHeaderPair.ExternalSyncHeader);
-                            var doubleKeyItem = new DoubleKeyItem<BaseSyncHeaderPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>(
+                            var doubleKeyItem = new DoubleSideKeyItem<BaseSyncHeaderPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>(
                                    headerPair,
                                    GetJalneLixId(headerPair),
                                    GetExternalId(headerPair));
@@ -389,7 +389,7 @@ namespace PELDEBEX.ServerCluster.Sync
                             var headerPair = CreateSyncHeaderPair(
                                 syncHeaderPair.JalneLixSyncHeader,
                                 null);
-                            var doubleKeyItem = new DoubleKeyItem<BaseSyncHeaderPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>(
+                            var doubleKeyItem = new DoubleSideKeyItem<BaseSyncHeaderPair<TJalneLixId, TExternalId>, TJalneLixId, TExternalId>(
                                    headerPair,
                                    GetJalneLixId(headerPair),
                                    GetExternalId(headerPair));

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Threading;
 
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Sync
@@ -393,10 +392,7 @@ namespace PELDEBEX.ServerCluster.Sync
 
             Initialize(config);
 
-            // Sync reads the enable flag through a cast to AccountSyncConfig, so any other
-            // SyncConfig subtype throws InvalidCastException here, after Initialize has already
-            // run.
-            if (((AccountSyncConfig)config).IsEnabled == false)
+            if (config.IsEnabled == false)
             {
                 // 동기화 허용이 아닐 경우
                 progress?.Report(new AsyncRequestProgress(AsyncRequestStatus.Finished, 100, 100, "allowSync false"));
@@ -769,16 +765,16 @@ namespace PELDEBEX.ServerCluster.Sync
 
             if (config.SyncMode == SyncMode.JalneLixMain || config.SyncMode == SyncMode.NoMain || config.SyncMode == SyncMode.BidirectionalEqual)
             {
-                countAll += ((AccountSyncConfig)config).IsSyncAddFromJalneLix ? jalneLixAddList.Count : 0;
-                countAll += ((AccountSyncConfig)config).IsSyncUpdateFromJalneLix ? jalneLixUpdateList.Count : 0;
-                countAll += ((AccountSyncConfig)config).IsSyncDeleteFromJalneLix ? jalneLixDeleteList.Count : 0;
+                countAll += config.IsSyncAddFromJalneLix ? jalneLixAddList.Count : 0;
+                countAll += config.IsSyncUpdateFromJalneLix ? jalneLixUpdateList.Count : 0;
+                countAll += config.IsSyncDeleteFromJalneLix ? jalneLixDeleteList.Count : 0;
             }
 
             if (config.SyncMode == SyncMode.JalneLixMain || config.SyncMode == SyncMode.SourceMain || config.SyncMode == SyncMode.BidirectionalEqual)
             {
-                countAll += ((AccountSyncConfig)config).IsSyncAddFromExternal ? externalAddList.Count : 0;
-                countAll += ((AccountSyncConfig)config).IsSyncUpdateFromExternal ? externalUpdateList.Count : 0;
-                countAll += ((AccountSyncConfig)config).IsSyncDeleteFromExternal ? externalDeleteList.Count : 0;
+                countAll += config.IsSyncAddFromExternal ? externalAddList.Count : 0;
+                countAll += config.IsSyncUpdateFromExternal ? externalUpdateList.Count : 0;
+                countAll += config.IsSyncDeleteFromExternal ? externalDeleteList.Count : 0;
             }
 
             return countAll;

@@ -6,7 +6,7 @@ namespace PELDEBEX.ServerCluster.Sync
     /// Holds only a nested configuration type of delegates, so each closed generic pairs one object
     /// type with its two id types.
     /// </summary>
-    public static class ItemMixHelper<TObject, TId1, TId2> where TObject : class, IObjectBase
+    public static partial class ItemMixHelper<TObject, TId1, TId2> where TObject : class, IObjectBase
     {
         public class ItemMixHelperConfig
         {

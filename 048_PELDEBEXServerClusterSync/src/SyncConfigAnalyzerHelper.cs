@@ -1,4 +1,3 @@
-using PELDEBEX.ServerCluster.Module;
 using System;
 using PELDEBEX.ServerCluster.Object;
 

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 
-using PELDEBEX.ServerCluster.Broadcast;
 using PELDEBEX.ServerCluster.Core;
 using PELDEBEX.ServerCluster.Entity;
-using PELDEBEX.ServerCluster.Model;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Permission;
 using PELDEBEX.Utils.Common;

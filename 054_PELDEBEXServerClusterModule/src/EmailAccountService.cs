@@ -5,7 +5,6 @@ using PELDEBEX.ServerCluster.Object;
 using Spring.Transaction;
 using Spring.Transaction.Interceptor;
 using PELDEBEX.ServerCluster.Permission;
-using PELDEBEX.ServerCluster.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Module
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using PELDEBEX.ServerCluster.Utils;
 using PELDEBEX.Utils.Common;
 using PELDEBEX.Utils.Mail;
 using Microsoft.Extensions.Logging;

@@ -37,8 +37,8 @@ namespace PELDEBEX.ServerCluster.Relation {
         ListResponse<PropertyRelation> LoadAll(PageSortFilter pageSortFilter);
     }
     public interface IRelationMessageService {
-        void OnDeleted(Entity entity, ItemType itemType, IList<Guid> itemIds);
-        void OnSaved(Entity entity, ItemType itemType, IList<Guid> itemIds);
+        void OnDeleted(Object.Entity entity, ItemType itemType, IList<Guid> itemIds);
+        void OnSaved(Object.Entity entity, ItemType itemType, IList<Guid> itemIds);
     }
     /// <summary>
     /// These values correspond to the OnSaved and OnDeleted callbacks of IRelationMessageService.
@@ -61,7 +61,7 @@ namespace PELDEBEX.ServerCluster.Relation {
         IDictionary<ItemType, HashSet<Guid>> GetAllRelatedIds(IList<PELDEBEX.ServerCluster.Object.Entity> entities);
     }
     public interface ISharedEntityService : IObjectService {
-        IList<Guid> LoadAllUserIds(Entity entity);
+        IList<Guid> LoadAllUserIds(Object.Entity entity);
     }
     public interface ISharingEntityService {
         void Add(Guid id);

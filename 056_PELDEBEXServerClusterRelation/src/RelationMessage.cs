@@ -14,7 +14,7 @@ namespace PELDEBEX.ServerCluster.Relation
     [Serializable]
     public class RelationMessage
     {
-        private Entity _entity;
+        private Object.Entity _entity;
         private ItemType _itemType;
         private IList<Guid> _itemIds;
         private RelationMessageType _messageType;
@@ -28,7 +28,7 @@ namespace PELDEBEX.ServerCluster.Relation
 
         }
 
-        public RelationMessage(RelationMessageType messageType, Entity entity, ItemType itemType, IList<Guid> itemIds, Guid userId)
+        public RelationMessage(RelationMessageType messageType, Object.Entity entity, ItemType itemType, IList<Guid> itemIds, Guid userId)
         {
             MessageType = messageType;
             Entity = entity;
@@ -40,7 +40,7 @@ namespace PELDEBEX.ServerCluster.Relation
         }
 
         [DataMember]
-        public Entity Entity
+        public Object.Entity Entity
         {
             get { return _entity; }
             set { _entity = value; }

@@ -5,21 +5,14 @@ using PELDEBEX.Utils.Common;
 using System.Threading;
 using NHibernate.Criterion;
 using PELDEBEX.ServerCluster.Entity;
-using PELDEBEX.ServerCluster.Enum;
-using PELDEBEX.ServerCluster.GatheringView;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Module;
-using PELDEBEX.ServerCluster.Event;
 using PELDEBEX.ServerCluster.Permission;
 using PELDEBEX.ServerCluster.Property;
-using StateEnum = PELDEBEX.ServerCluster.Gathering.StateEnum;
 using Spring.Transaction;
 using Spring.Transaction.Interceptor;
-using PELDEBEX.ServerCluster.Gathering;
 using System.Data;
 using PELDEBEX.Utils.Json;
-using PELDEBEX.ServerCluster.Utils.Interfaces;
-using ViewModel = PELDEBEX.ServerCluster.GatheringView;
 
 namespace PELDEBEX.ServerCluster.Module
 {

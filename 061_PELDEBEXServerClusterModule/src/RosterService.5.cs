@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Remoting.Messaging;
 using Spring.Transaction.Interceptor;
-using PELDEBEX.ServerCluster.Company;
-using PELDEBEX.ServerCluster.Contact;
 using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Permission;
 

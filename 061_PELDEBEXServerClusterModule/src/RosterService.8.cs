@@ -11,9 +11,6 @@ using PELDEBEX.Utils.Common;
 using Spring.Transaction;
 using Spring.Data.NHibernate;
 using Spring.Transaction.Interceptor;
-using PELDEBEX.ServerCluster.Contact;
-using PELDEBEX.ServerCluster.Company;
-using PELDEBEX.ServerCluster.Event;
 using PELDEBEX.ServerCluster.Relation;
 using Spring.Data.Common;
 

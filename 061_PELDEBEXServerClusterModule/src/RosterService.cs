@@ -2,18 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using PELDEBEX.ServerCluster.Contact;
-using PELDEBEX.ServerCluster.Contact.Dao;
 using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Permission;
 using PELDEBEX.ServerCluster.Property;
 using PELDEBEX.ServerCluster.Relation;
-using PELDEBEX.ServerCluster.Security;
 using PELDEBEX.Utils.Common;
 using System.Threading;
 using Microsoft.Extensions.Logging;
-using PELDEBEX.ServerCluster.Company;
 
 namespace PELDEBEX.ServerCluster.Module
 {

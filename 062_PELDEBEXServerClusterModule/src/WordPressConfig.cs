@@ -345,7 +345,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// Mixed overloads let a config be compared with an object-typed value without a cast. They
         /// send the call to Equals(object), which also checks the type.
         /// </summary>
-        public static bool operator ==(WordPressConfig obj1, Object obj2)
+        public static bool operator ==(WordPressConfig obj1, object obj2)
         {
             if (ReferenceEquals(obj1, obj2))
                 return true;
@@ -358,7 +358,7 @@ namespace PELDEBEX.ServerCluster.Module
             return obj1.Equals(obj2);
         }
 
-        public static bool operator !=(WordPressConfig obj1, Object obj2)
+        public static bool operator !=(WordPressConfig obj1, object obj2)
         {
             return !(obj1 == obj2);
         }
@@ -367,7 +367,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// Mirror of the overload above. The config side does the comparison, so the result is the
         /// same whichever side holds the config.
         /// </summary>
-        public static bool operator ==(Object obj1, WordPressConfig obj2)
+        public static bool operator ==(object obj1, WordPressConfig obj2)
         {
             if (ReferenceEquals(obj1, obj2))
                 return true;
@@ -379,7 +379,7 @@ namespace PELDEBEX.ServerCluster.Module
             return obj2.Equals(obj1);
         }
 
-        public static bool operator !=(Object obj1, WordPressConfig obj2)
+        public static bool operator !=(object obj1, WordPressConfig obj2)
         {
             return !(obj1 == obj2);
         }

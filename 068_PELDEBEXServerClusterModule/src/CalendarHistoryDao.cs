@@ -1,5 +1,4 @@
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.Utils;
 
 namespace PELDEBEX.ServerCluster.Module
 {

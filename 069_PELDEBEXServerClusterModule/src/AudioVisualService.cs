@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using Microsoft.Extensions.Logging;
 using PELDEBEX.ServerCluster.Common;
-using PELDEBEX.ServerCluster.Instr.Archive;
 using PELDEBEX.ServerCluster.License;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.Utils.Common;

@@ -6,7 +6,7 @@ namespace PELDEBEX.ServerCluster.Module
     /// <summary>
     /// Data access for binary files, relying entirely on the generic object DAO.
     /// </summary>
-    public class BinaryFileDao : ObjectDao<BinaryFile>, IBinaryFileDao
+    public class BinaryFileDao : ObjectDao<Common.BinaryFile>, IBinaryFileDao
     {
     }
 }

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using Item;
-using Module;
 using PELDEBEX.Utils.Json;
 
 namespace PELDEBEX.ServerCluster.Module

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using PELDEBEX.ServerCluster.Config;
 using PELDEBEX.Utils.Common;
 using Microsoft.Extensions.Logging;
 using System.Reflection;

@@ -4,9 +4,7 @@ using System.Linq.Expressions;
 using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Permission;
-using PELDEBEX.ServerCluster.Log;
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.Business;
 
 namespace PELDEBEX.ServerCluster.Module
 {

@@ -2,7 +2,6 @@ using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Core;
 using PELDEBEX.ServerCluster.Message;
 using PELDEBEX.ServerCluster.Module;
-using PELDEBEX.ServerCluster.Log;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Permission;
 

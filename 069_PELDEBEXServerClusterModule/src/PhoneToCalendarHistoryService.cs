@@ -1,4 +1,3 @@
-using PELDEBEX.ServerCluster.Log;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Permission;

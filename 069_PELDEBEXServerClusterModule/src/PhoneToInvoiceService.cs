@@ -1,5 +1,4 @@
 using System.Linq.Expressions;
-using PELDEBEX.ServerCluster.Log;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Property;

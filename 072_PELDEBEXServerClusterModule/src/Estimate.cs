@@ -3,7 +3,6 @@ namespace PELDEBEX.ServerCluster.Module
    using System;
    using System.Runtime.Serialization;
    using Common;
-   using Interface;
 
 
    /// <summary>

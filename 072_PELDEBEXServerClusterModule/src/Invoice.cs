@@ -4,7 +4,6 @@ namespace PELDEBEX.ServerCluster.Module
    using System.Runtime.Serialization;
    using Object;
    using Common;
-   using Interface;
 
 
    /// <summary>

@@ -122,7 +122,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// Mixed overload for comparisons against object. The call goes through Equals(object), so
         /// a different run-time type gives false.
         /// </summary>
-        public static bool operator ==(InvoiceToContact obj1, Object obj2)
+        public static bool operator ==(InvoiceToContact obj1, object obj2)
         {
             if (ReferenceEquals(obj1, obj2))
             {
@@ -139,7 +139,7 @@ namespace PELDEBEX.ServerCluster.Module
             return obj1.Equals(obj2);
         }
 
-        public static bool operator !=(InvoiceToContact obj1, Object obj2)
+        public static bool operator !=(InvoiceToContact obj1, object obj2)
         {
             return !(obj1 == obj2);
         }
@@ -148,7 +148,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// Mirror of the overload above, with the typed operand on the right. Equals is called on
         /// obj2 because it is the one known to be non-null and typed.
         /// </summary>
-        public static bool operator ==(Object obj1, InvoiceToContact obj2)
+        public static bool operator ==(object obj1, InvoiceToContact obj2)
         {
             if (ReferenceEquals(obj1, obj2))
             {
@@ -165,7 +165,7 @@ namespace PELDEBEX.ServerCluster.Module
             return obj2.Equals(obj1);
         }
 
-        public static bool operator !=(Object obj1, InvoiceToContact obj2)
+        public static bool operator !=(object obj1, InvoiceToContact obj2)
         {
             return !(obj1 == obj2);
         }
@@ -287,7 +287,7 @@ namespace PELDEBEX.ServerCluster.Module
             return !(obj1 == obj2);
         }
 
-        public static bool operator ==(InvoiceToContactHistory obj1, Object obj2)
+        public static bool operator ==(InvoiceToContactHistory obj1, object obj2)
         {
             if (ReferenceEquals(obj1, obj2))
             {
@@ -304,12 +304,12 @@ namespace PELDEBEX.ServerCluster.Module
             return obj1.Equals(obj2);
         }
 
-        public static bool operator !=(InvoiceToContactHistory obj1, Object obj2)
+        public static bool operator !=(InvoiceToContactHistory obj1, object obj2)
         {
             return !(obj1 == obj2);
         }
 
-        public static bool operator ==(Object obj1, InvoiceToContactHistory obj2)
+        public static bool operator ==(object obj1, InvoiceToContactHistory obj2)
         {
             if (ReferenceEquals(obj1, obj2))
             {
@@ -326,7 +326,7 @@ namespace PELDEBEX.ServerCluster.Module
             return obj2.Equals(obj1);
         }
 
-        public static bool operator !=(Object obj1, InvoiceToContactHistory obj2)
+        public static bool operator !=(object obj1, InvoiceToContactHistory obj2)
         {
             return !(obj1 == obj2);
         }
@@ -443,7 +443,7 @@ namespace PELDEBEX.ServerCluster.Module
             return !(obj1 == obj2);
         }
 
-        public static bool operator ==(InvoiceToContactSyncHeader obj1, Object obj2)
+        public static bool operator ==(InvoiceToContactSyncHeader obj1, object obj2)
         {
             if (ReferenceEquals(obj1, obj2))
             {
@@ -460,12 +460,12 @@ namespace PELDEBEX.ServerCluster.Module
             return obj1.Equals(obj2);
         }
 
-        public static bool operator !=(InvoiceToContactSyncHeader obj1, Object obj2)
+        public static bool operator !=(InvoiceToContactSyncHeader obj1, object obj2)
         {
             return !(obj1 == obj2);
         }
 
-        public static bool operator ==(Object obj1, InvoiceToContactSyncHeader obj2)
+        public static bool operator ==(object obj1, InvoiceToContactSyncHeader obj2)
         {
             if (ReferenceEquals(obj1, obj2))
             {
@@ -482,7 +482,7 @@ namespace PELDEBEX.ServerCluster.Module
             return obj2.Equals(obj1);
         }
 
-        public static bool operator !=(Object obj1, InvoiceToContactSyncHeader obj2)
+        public static bool operator !=(object obj1, InvoiceToContactSyncHeader obj2)
         {
             return !(obj1 == obj2);
         }

@@ -105,7 +105,7 @@ namespace PELDEBEX.ServerCluster.Module
             return !(obj1 == obj2);
         }
 
-        public static bool operator ==(InvoiceToDocument obj1, Object obj2)
+        public static bool operator ==(InvoiceToDocument obj1, object obj2)
         {
             if (ReferenceEquals(obj1, obj2))
             {
@@ -121,7 +121,7 @@ namespace PELDEBEX.ServerCluster.Module
             return obj1.Equals(obj2);
         }
 
-        public static bool operator !=(InvoiceToDocument obj1, Object obj2)
+        public static bool operator !=(InvoiceToDocument obj1, object obj2)
         {
             return !(obj1 == obj2);
         }
@@ -130,7 +130,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// Object on the left, typed link on the right. Equals is called on the non-null typed
         /// side.
         /// </summary>
-        public static bool operator ==(Object obj1, InvoiceToDocument obj2)
+        public static bool operator ==(object obj1, InvoiceToDocument obj2)
         {
             if (ReferenceEquals(obj1, obj2))
             {
@@ -145,7 +145,7 @@ namespace PELDEBEX.ServerCluster.Module
             return obj2.Equals(obj1);
         }
 
-        public static bool operator !=(Object obj1, InvoiceToDocument obj2)
+        public static bool operator !=(object obj1, InvoiceToDocument obj2)
         {
             return !(obj1 == obj2);
         }
@@ -256,7 +256,7 @@ namespace PELDEBEX.ServerCluster.Module
             return !(obj1 == obj2);
         }
 
-        public static bool operator ==(InvoiceToDocumentHistory obj1, Object obj2)
+        public static bool operator ==(InvoiceToDocumentHistory obj1, object obj2)
         {
             if (ReferenceEquals(obj1, obj2))
             {
@@ -272,12 +272,12 @@ namespace PELDEBEX.ServerCluster.Module
             return obj1.Equals(obj2);
         }
 
-        public static bool operator !=(InvoiceToDocumentHistory obj1, Object obj2)
+        public static bool operator !=(InvoiceToDocumentHistory obj1, object obj2)
         {
             return !(obj1 == obj2);
         }
 
-        public static bool operator ==(Object obj1, InvoiceToDocumentHistory obj2)
+        public static bool operator ==(object obj1, InvoiceToDocumentHistory obj2)
         {
             if (ReferenceEquals(obj1, obj2))
             {
@@ -292,7 +292,7 @@ namespace PELDEBEX.ServerCluster.Module
             return obj2.Equals(obj1);
         }
 
-        public static bool operator !=(Object obj1, InvoiceToDocumentHistory obj2)
+        public static bool operator !=(object obj1, InvoiceToDocumentHistory obj2)
         {
             return !(obj1 == obj2);
         }

@@ -105,7 +105,7 @@ namespace PELDEBEX.ServerCluster.Module
             return !(obj1 == obj2);
         }
 
-        public static bool operator ==(InvoiceToEmail obj1, Object obj2)
+        public static bool operator ==(InvoiceToEmail obj1, object obj2)
         {
             if (ReferenceEquals(obj1, obj2))
             {
@@ -122,7 +122,7 @@ namespace PELDEBEX.ServerCluster.Module
             return obj1.Equals(obj2);
         }
 
-        public static bool operator !=(InvoiceToEmail obj1, Object obj2)
+        public static bool operator !=(InvoiceToEmail obj1, object obj2)
         {
             return !(obj1 == obj2);
         }
@@ -130,7 +130,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// <summary>
         /// Typed operand on the right, so it is the one Equals is called on.
         /// </summary>
-        public static bool operator ==(Object obj1, InvoiceToEmail obj2)
+        public static bool operator ==(object obj1, InvoiceToEmail obj2)
         {
             if (ReferenceEquals(obj1, obj2))
             {
@@ -147,7 +147,7 @@ namespace PELDEBEX.ServerCluster.Module
             return obj2.Equals(obj1);
         }
 
-        public static bool operator !=(Object obj1, InvoiceToEmail obj2)
+        public static bool operator !=(object obj1, InvoiceToEmail obj2)
         {
             return !(obj1 == obj2);
         }
@@ -263,7 +263,7 @@ namespace PELDEBEX.ServerCluster.Module
             return !(obj1 == obj2);
         }
 
-        public static bool operator ==(InvoiceToEmailHistory obj1, Object obj2)
+        public static bool operator ==(InvoiceToEmailHistory obj1, object obj2)
         {
             if (ReferenceEquals(obj1, obj2))
             {
@@ -280,12 +280,12 @@ namespace PELDEBEX.ServerCluster.Module
             return obj1.Equals(obj2);
         }
 
-        public static bool operator !=(InvoiceToEmailHistory obj1, Object obj2)
+        public static bool operator !=(InvoiceToEmailHistory obj1, object obj2)
         {
             return !(obj1 == obj2);
         }
 
-        public static bool operator ==(Object obj1, InvoiceToEmailHistory obj2)
+        public static bool operator ==(object obj1, InvoiceToEmailHistory obj2)
         {
             if (ReferenceEquals(obj1, obj2))
             {
@@ -302,7 +302,7 @@ namespace PELDEBEX.ServerCluster.Module
             return obj2.Equals(obj1);
         }
 
-        public static bool operator !=(Object obj1, InvoiceToEmailHistory obj2)
+        public static bool operator !=(object obj1, InvoiceToEmailHistory obj2)
         {
             return !(obj1 == obj2);
         }

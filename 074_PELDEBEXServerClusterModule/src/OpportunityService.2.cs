@@ -10,7 +10,6 @@ using PELDEBEX.ServerCluster.Extension;
 
 using PELDEBEX.ServerCluster.Property;
 
-using PELDEBEX.MetaData;
 
 namespace PELDEBEX.ServerCluster.Module
 {

@@ -3,7 +3,6 @@
 using System.Linq;
 using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.Utils;
 using PELDEBEX.ServerCluster.Extension;
 using PELDEBEX.ServerCluster.MetaData;
 using PELDEBEX.ServerCluster.Permission;

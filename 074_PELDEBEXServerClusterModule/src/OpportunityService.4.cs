@@ -5,7 +5,6 @@ using System.Data;
 using System.Linq;
 using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.Project;
 using PELDEBEX.ServerCluster.Relation;
 
 namespace PELDEBEX.ServerCluster.Module

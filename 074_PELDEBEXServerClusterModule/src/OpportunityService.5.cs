@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PELDEBEX.ServerCluster.Company;
-using PELDEBEX.ServerCluster.Contact;
 using PELDEBEX.ServerCluster.Core;
 using PELDEBEX.ServerCluster.Entity;
-using PELDEBEX.ServerCluster.Item;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Permission;
-using PELDEBEX.ServerCluster.Project;
 using PELDEBEX.Utils.Common;
 using Spring.Data.NHibernate.Support;
 using Spring.Transaction.Interceptor;

@@ -1,11 +1,6 @@
-using PELDEBEX.ServerCluster.Activity;
-using PELDEBEX.ServerCluster.Company;
-using PELDEBEX.ServerCluster.Contact;
 using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.Opportunity;
 using PELDEBEX.ServerCluster.Permission;
-using PELDEBEX.ServerCluster.Project;
 using PELDEBEX.ServerCluster.Relation;
 using System;
 using System.Collections.Generic;

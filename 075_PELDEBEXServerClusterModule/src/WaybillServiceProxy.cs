@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using PELDEBEX.ServerCluster.Core;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Entity;
-using PELDEBEX.ServerCluster.Event;
 
 namespace PELDEBEX.ServerCluster.Module
 {

@@ -13,6 +13,6 @@ namespace PELDEBEX.ServerCluster.Module
         /// One call covers a single contact and company pair. Await the task to observe its
         /// failures.
         /// </summary>
-        Task UpdateDateRange(Guid contactId, Guid companyId, IList<ContactToCompanyDateRange> dateRanges);
+        System.Threading.Tasks.Task UpdateDateRange(Guid contactId, Guid companyId, IList<ContactToCompanyDateRange> dateRanges);
     }
 }

@@ -134,7 +134,7 @@ namespace PELDEBEX.ServerCluster.Module
 					);
 		}
 		
-		public override Boolean Equals(Object obj)
+		public override Boolean Equals(object obj)
 		{
 			if (ReferenceEquals(this, obj))
 				return true;
@@ -172,7 +172,7 @@ namespace PELDEBEX.ServerCluster.Module
 		/// instead of reference identity. A non-contact operand ends up false through
 		/// Equals(Object).
 		/// </summary>
-		public static Boolean operator ==(PortfolioContact obj1, Object obj2)
+		public static Boolean operator ==(PortfolioContact obj1, object obj2)
 		{
 			if(ReferenceEquals(obj1, obj2)) return true;
 			if (ReferenceEquals(null, obj1) || ReferenceEquals(null, obj2))
@@ -180,12 +180,12 @@ namespace PELDEBEX.ServerCluster.Module
 			return obj1.Equals(obj2); 
 		}
 		
-		public static Boolean operator !=(PortfolioContact obj1, Object obj2)
+		public static Boolean operator !=(PortfolioContact obj1, object obj2)
 		{
 			return !(obj1 == obj2);
 		}
 		
-		public static Boolean operator ==(Object obj1, PortfolioContact obj2)
+		public static Boolean operator ==(object obj1, PortfolioContact obj2)
 		{
 			if(ReferenceEquals(obj1, obj2)) return true;
 			if (ReferenceEquals(null, obj1) || ReferenceEquals(null, obj2))
@@ -193,7 +193,7 @@ namespace PELDEBEX.ServerCluster.Module
 			return obj2.Equals(obj1); 
 		}
 		
-		public static Boolean operator !=(Object obj1, PortfolioContact obj2)
+		public static Boolean operator !=(object obj1, PortfolioContact obj2)
 		{
 			return !(obj1 == obj2);
 		}

@@ -2,13 +2,9 @@ using System;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Client;
 using PELDEBEX.ServerCluster.Entity;
-using PELDEBEX.ServerCluster.Service;
-using PELDEBEX.ServerCluster.Dynamic;
 using PELDEBEX.ServerCluster.Common;
 using System.Collections.Generic;
 using PELDEBEX.ServerCluster.Property;
-using PELDEBEX.ServerCluster.Condition;
-using PELDEBEX.ServerCluster.Core.Property;
 
 namespace PELDEBEX.ServerCluster.Module
 {

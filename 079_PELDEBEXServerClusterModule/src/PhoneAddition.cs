@@ -158,7 +158,7 @@ namespace PELDEBEX.ServerCluster.Module
 		/// Mixed overloads let a comparison with an object-typed value still reach value equality
 		/// instead of reference equality.
 		/// </summary>
-		public static bool operator == (PhoneAddition obj1, Object obj2)
+		public static bool operator == (PhoneAddition obj1, object obj2)
 		{
 			if ((object)obj1 == obj2)
 			{
@@ -173,11 +173,11 @@ namespace PELDEBEX.ServerCluster.Module
 			return obj1.Equals(obj2);
 		}
 
-		public static bool operator != (PhoneAddition obj1, Object obj2)
+		public static bool operator != (PhoneAddition obj1, object obj2)
 		{
 			return !(obj1 == obj2);
 		}
-		public static bool operator == (Object obj1, PhoneAddition obj2)
+		public static bool operator == (object obj1, PhoneAddition obj2)
 		{
 			if (obj1 == (object)obj2)
 			{
@@ -192,7 +192,7 @@ namespace PELDEBEX.ServerCluster.Module
 			return obj2.Equals(obj1);
 		}
 
-		public static bool operator != (Object obj1, PhoneAddition obj2)
+		public static bool operator != (object obj1, PhoneAddition obj2)
 		{
 			return !(obj1 == obj2);
 		}

@@ -86,7 +86,7 @@ namespace PELDEBEX.ServerCluster.Module
 		{
 			return !(obj1 == obj2);
 		}
-		public static bool operator == (PhoneAdditionHistory obj1, Object obj2)
+		public static bool operator == (PhoneAdditionHistory obj1, object obj2)
 		{
 			if ((object)obj1 == obj2)
 			{
@@ -101,11 +101,11 @@ namespace PELDEBEX.ServerCluster.Module
 			return obj1.Equals(obj2);
 		}
 
-		public static bool operator != (PhoneAdditionHistory obj1, Object obj2)
+		public static bool operator != (PhoneAdditionHistory obj1, object obj2)
 		{
 			return !(obj1 == obj2);
 		}
-		public static bool operator == (Object obj1, PhoneAdditionHistory obj2)
+		public static bool operator == (object obj1, PhoneAdditionHistory obj2)
 		{
 			if (obj1 == (object)obj2)
 			{
@@ -120,7 +120,7 @@ namespace PELDEBEX.ServerCluster.Module
 			return obj2.Equals(obj1);
 		}
 
-		public static bool operator != (Object obj1, PhoneAdditionHistory obj2)
+		public static bool operator != (object obj1, PhoneAdditionHistory obj2)
 		{
 			return !(obj1 == obj2);
 		}

@@ -79,7 +79,7 @@ namespace PELDEBEX.ServerCluster.Module
 		{
 			return !(obj1 == obj2);
 		}
-		public static bool operator == (PhoneCapture obj1, Object obj2)
+		public static bool operator == (PhoneCapture obj1, object obj2)
 		{
 			if ((object)obj1 == obj2)
 			{
@@ -94,11 +94,11 @@ namespace PELDEBEX.ServerCluster.Module
 			return obj1.Equals(obj2);
 		}
 
-		public static bool operator != (PhoneCapture obj1, Object obj2)
+		public static bool operator != (PhoneCapture obj1, object obj2)
 		{
 			return !(obj1 == obj2);
 		}
-		public static bool operator == (Object obj1, PhoneCapture obj2)
+		public static bool operator == (object obj1, PhoneCapture obj2)
 		{
 			if (obj1 == (object)obj2)
 			{
@@ -113,7 +113,7 @@ namespace PELDEBEX.ServerCluster.Module
 			return obj2.Equals(obj1);
 		}
 
-		public static bool operator != (Object obj1, PhoneCapture obj2)
+		public static bool operator != (object obj1, PhoneCapture obj2)
 		{
 			return !(obj1 == obj2);
 		}

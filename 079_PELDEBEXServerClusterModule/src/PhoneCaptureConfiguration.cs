@@ -97,7 +97,7 @@ namespace PELDEBEX.ServerCluster.Module
 		{
 			return !(obj1 == obj2);
 		}
-		public static bool operator == (PhoneCaptureConfiguration obj1, Object obj2)
+		public static bool operator == (PhoneCaptureConfiguration obj1, object obj2)
 		{
 			if ((object)obj1 == obj2)
 			{
@@ -112,11 +112,11 @@ namespace PELDEBEX.ServerCluster.Module
 			return obj1.Equals(obj2);
 		}
 
-		public static bool operator != (PhoneCaptureConfiguration obj1, Object obj2)
+		public static bool operator != (PhoneCaptureConfiguration obj1, object obj2)
 		{
 			return !(obj1 == obj2);
 		}
-		public static bool operator == (Object obj1, PhoneCaptureConfiguration obj2)
+		public static bool operator == (object obj1, PhoneCaptureConfiguration obj2)
 		{
 			if (obj1 == (object)obj2)
 			{
@@ -131,7 +131,7 @@ namespace PELDEBEX.ServerCluster.Module
 			return obj2.Equals(obj1);
 		}
 
-		public static bool operator != (Object obj1, PhoneCaptureConfiguration obj2)
+		public static bool operator != (object obj1, PhoneCaptureConfiguration obj2)
 		{
 			return !(obj1 == obj2);
 		}

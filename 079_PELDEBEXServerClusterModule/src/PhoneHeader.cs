@@ -168,7 +168,7 @@ namespace PELDEBEX.ServerCluster.Module
 		{
 			return !(obj1 == obj2);
 		}
-		public static bool operator == (PhoneHeader obj1, Object obj2)
+		public static bool operator == (PhoneHeader obj1, object obj2)
 		{
 			if ((object)obj1 == obj2)
 			{
@@ -183,7 +183,7 @@ namespace PELDEBEX.ServerCluster.Module
 			return obj1.Equals(obj2);
 		}
 
-		public static bool operator != (PhoneHeader obj1, Object obj2)
+		public static bool operator != (PhoneHeader obj1, object obj2)
 		{
 			return !(obj1 == obj2);
 		}
@@ -191,7 +191,7 @@ namespace PELDEBEX.ServerCluster.Module
 		/// With object on the left the call is flipped so that PhoneHeader.Equals always decides
 		/// the result.
 		/// </summary>
-		public static bool operator == (Object obj1, PhoneHeader obj2)
+		public static bool operator == (object obj1, PhoneHeader obj2)
 		{
 			if (obj1 == (object)obj2)
 			{
@@ -206,7 +206,7 @@ namespace PELDEBEX.ServerCluster.Module
 			return obj2.Equals(obj1);
 		}
 
-		public static bool operator != (Object obj1, PhoneHeader obj2)
+		public static bool operator != (object obj1, PhoneHeader obj2)
 		{
 			return !(obj1 == obj2);
 		}

@@ -19,6 +19,11 @@ namespace PELDEBEX.ServerCluster.Entity
         protected readonly IQueryService m_queryService;
         protected IList<Tuple<string, PermissionRequiredAttribute>> m_defaultPermissions = new List<Tuple<string, PermissionRequiredAttribute>>();
 
+        protected EntityService(IEntityDao<TEntity> entityDao, IIndexDao indexDao, IQueryService queryService)
+            : this(entityDao, indexDao, queryService, new DateTimeSystem())
+        {
+        }
+
         protected EntityService(IEntityDao<TEntity> entityDao
             , IIndexDao indexDao
             , IQueryService queryService

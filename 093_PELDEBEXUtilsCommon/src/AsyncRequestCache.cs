@@ -153,7 +153,7 @@ namespace PELDEBEX.Utils.Common
                 // The token is signalled before the status changes, so the worker may see
                 // cancellation while the entry still shows its earlier status. The Canceling
                 // record is later overwritten by the completion handler with Canceled, Done or
-                // Error.
+                // Error; a job that has already finished keeps its Done or Canceled record.
                 cancel.Cancel();
                 AsyncRequest r;
                 using (TimedLock.Lock(_syncLock))
@@ -163,9 +163,8 @@ namespace PELDEBEX.Utils.Common
 
                 if (foundIt)
                 {
-                    var request = new AsyncRequest(new AsyncRequestProgress(AsyncRequestStatus.Canceling,
-                        r.Progress.Current, r.Progress.Total, "Cancellation requested"), _dateTime);
-                    CachePutResult(requestId, request);
+                    CachePutInProgressRequest(requestId, new AsyncRequestProgress(AsyncRequestStatus.Canceling,
+                        r.Progress.Current, r.Progress.Total, "Cancellation requested"));
                 }
             }
         }

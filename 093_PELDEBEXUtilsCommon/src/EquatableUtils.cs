@@ -134,7 +134,7 @@ namespace PELDEBEX.Utils.Common
             return true;
         }
 
-        public static bool IsDictionaryEqual<TKey, TValue>(IDictionary<TKey, TValue> obj1, IDictionary<TKey, TValue> obj2)
+        public static bool IsDictionaryEqual<TKey, TValue>(this IDictionary<TKey, TValue> obj1, IDictionary<TKey, TValue> obj2)
         {
             if (obj1 == null && obj2 == null)
             {
@@ -304,7 +304,7 @@ namespace PELDEBEX.Utils.Common
             return hashCode;
         }
 
-        public static int GetListHashCode(this IList list)
+        public static int GetListHashCode(this IEnumerable list)
         {
             if (list == null)
             {
@@ -333,7 +333,7 @@ namespace PELDEBEX.Utils.Common
         /// Iteration order decides the result, so two equal dictionaries that enumerate differently
         /// can produce different hashes, which breaks the pairing with IsDictionaryEqual.
         /// </summary>
-        public static int GetDictionaryHashCode<TKey, TValue>(IDictionary<TKey, TValue> dictionary)
+        public static int GetDictionaryHashCode<TKey, TValue>(this IDictionary<TKey, TValue> dictionary)
         {
             if (dictionary == null)
             {

@@ -9,7 +9,7 @@ namespace PELDEBEX.ServerCluster.Entity
    /// Represents an Entity list view base to inherit from.
    /// </summary>
    [Serializable]
-   public class EntityListView : NotifiableObject, IEntityListView
+   public class EntityListView : NotifiableObject, IEntityListView, IId
    {
       #region Fields
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.Provider;
 
 namespace PELDEBEX.ServerCluster.Module
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.Provider;
 
 namespace PELDEBEX.ServerCluster.Module
 {
@@ -15,6 +14,6 @@ namespace PELDEBEX.ServerCluster.Module
         /// <summary>
         /// Removes the failed received messages whose ids are given.
         /// </summary>
-        Task DeleteAll(IList<long> failedPublishedReceivedMessageIds);
+        System.Threading.Tasks.Task DeleteAll(IList<long> failedPublishedReceivedMessageIds);
     }
 }

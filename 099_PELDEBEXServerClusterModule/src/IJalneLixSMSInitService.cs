@@ -7,6 +7,6 @@ namespace PELDEBEX.ServerCluster.Module
         /// <summary>
         /// Sets up the plugin's provider connection at startup.
         /// </summary>
-        Task Init();
+        System.Threading.Tasks.Task Init();
     }
 }

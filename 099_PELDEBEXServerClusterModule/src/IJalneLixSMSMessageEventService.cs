@@ -16,8 +16,8 @@ namespace PELDEBEX.ServerCluster.Module
         /// </summary>
         void AddConnectedListener(Action listener);
 
-        Task Start();
+        System.Threading.Tasks.Task Start();
 
-        Task Stop();
+        System.Threading.Tasks.Task Stop();
     }
 }

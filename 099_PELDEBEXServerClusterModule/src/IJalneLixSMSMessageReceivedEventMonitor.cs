@@ -9,15 +9,15 @@ namespace PELDEBEX.ServerCluster.Module
         /// <summary>
         /// Registers a monitor that is told about incoming messages.
         /// </summary>
-        Task AddReceiveMessageMonitor(ISMSReceiveMessageMonitor smsReceiveMessageMonitor);
+        System.Threading.Tasks.Task AddReceiveMessageMonitor(ISMSReceiveMessageMonitor smsReceiveMessageMonitor);
 
-        Task HandleMessageReceived(JalneLixSMSMessageReceivedEventArgs jalneLixSMSMessageReceivedEventArgs);
+        System.Threading.Tasks.Task HandleMessageReceived(JalneLixSMSMessageReceivedEventArgs jalneLixSMSMessageReceivedEventArgs);
 
         /// <summary>
         /// Takes a batch of received events in one call, as well as the single-event overload
         /// above.
         /// </summary>
-        Task HandleMessageReceived(IList<JalneLixSMSMessageReceivedEventArgs> jalneLixSMSMessageReceivedEventArgsList);
+        System.Threading.Tasks.Task HandleMessageReceived(IList<JalneLixSMSMessageReceivedEventArgs> jalneLixSMSMessageReceivedEventArgsList);
 
     }
 }

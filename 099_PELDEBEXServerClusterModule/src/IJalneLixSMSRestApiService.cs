@@ -11,6 +11,6 @@ namespace PELDEBEX.ServerCluster.Module
 
         Task<TOutput> Post<TInput, TOutput>(string url, TInput input); 
 
-        Task Delete(string url);
+        System.Threading.Tasks.Task Delete(string url);
     }
 }

@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using PELDEBEX.ServerCluster.Data;
 using PELDEBEX.ServerCluster.Object;
 
 namespace PELDEBEX.ServerCluster.Module
@@ -13,6 +12,6 @@ namespace PELDEBEX.ServerCluster.Module
         /// </summary>
         Task<JalneLixSMSSetting> SaveOrUpdate(JalneLixSMSSetting jalneLixSMSSetting);
 
-        Task Delete();
+        System.Threading.Tasks.Task Delete();
     }
 }

@@ -49,7 +49,7 @@ namespace PELDEBEX.ServerCluster.Module
 			return results;
 		}
 
-		public async Task DeleteAll(IList<long> failedPublishedReceivedMessageIds)
+		public async System.Threading.Tasks.Task DeleteAll(IList<long> failedPublishedReceivedMessageIds)
         {
             QueryBuilder queryString = new QueryBuilder();
             // The ids go as one JSON-encoded query value, so callers keep each batch small enough

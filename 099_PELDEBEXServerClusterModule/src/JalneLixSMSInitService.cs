@@ -4,9 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using Microsoft.Extensions.Logging;
-using PELDEBEX.Server.Config.Interface;
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.ServerInterface;
 using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Module
@@ -37,7 +35,7 @@ namespace PELDEBEX.ServerCluster.Module
             jalneLixSMSMessageEventService.AddConnectedListener(Connected);
         }
 
-        public async Task Init()
+        public async System.Threading.Tasks.Task Init()
         {
             JalneLixSMSSetting jalneLixSMSSetting = await _jalneLixSMSSettingService.Get();
             // Without a setting or an access key the connection is never started, so no messages
@@ -73,7 +71,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
         }
 
-        private async Task ConnectedAsync()
+        private async System.Threading.Tasks.Task ConnectedAsync()
         {
             try
             {

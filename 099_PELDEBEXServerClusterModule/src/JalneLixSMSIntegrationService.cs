@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using PELDEBEX.Server.Config.Interface;
 using PELDEBEX.ServerCluster.Object;
 
 namespace PELDEBEX.ServerCluster.Module

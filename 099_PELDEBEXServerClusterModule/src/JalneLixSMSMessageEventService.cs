@@ -99,7 +99,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// Calls Stop first so a second Start never leaves two worker threads and connections
         /// running.
         /// </summary>
-        public async Task Start()
+        public async System.Threading.Tasks.Task Start()
         {
             await Stop();
             m_ConnectionCancellationTokenSource = new CancellationTokenSource();
@@ -108,7 +108,7 @@ namespace PELDEBEX.ServerCluster.Module
             m_ConnectionWorkerThread.Start();
         }
 
-        public async Task Stop()
+        public async System.Threading.Tasks.Task Stop()
         {
             // The cancel and join run only once a hub connection has been built by the worker.
             if (m_HubConnection != null)
@@ -243,7 +243,7 @@ namespace PELDEBEX.ServerCluster.Module
             m_HubConnection.StartAsync().Wait();
         }
 
-        private async Task RunConnectedListeners()
+        private async System.Threading.Tasks.Task RunConnectedListeners()
         {
             await Task.CompletedTask;
             List<Action> connectedListeners;

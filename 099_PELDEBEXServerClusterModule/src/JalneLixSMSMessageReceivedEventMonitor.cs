@@ -44,7 +44,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// 添加消息接收监控器
         /// </summary>
         /// <param name="smsReceiveMessageMonitor">消息接收监控器</param>
-        public async Task AddReceiveMessageMonitor(ISMSReceiveMessageMonitor smsReceiveMessageMonitor)
+        public async System.Threading.Tasks.Task AddReceiveMessageMonitor(ISMSReceiveMessageMonitor smsReceiveMessageMonitor)
         {
             await Task.CompletedTask;
 
@@ -58,7 +58,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// 处理接收到消息
         /// </summary>
         /// <param name="jalneLixSMSMessageReceivedEventArgs">信付通消息接收事件参数</param>
-        public async Task HandleMessageReceived(JalneLixSMSMessageReceivedEventArgs jalneLixSMSMessageReceivedEventArgs)
+        public async System.Threading.Tasks.Task HandleMessageReceived(JalneLixSMSMessageReceivedEventArgs jalneLixSMSMessageReceivedEventArgs)
         {
             if (jalneLixSMSMessageReceivedEventArgs is null)
             {
@@ -72,7 +72,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// 处理接收到消息
         /// </summary>
         /// <param name="jalneLixSMSMessageReceivedEventArgsList">信付通消息接收事件参数列表</param>
-        public async Task HandleMessageReceived(IList<JalneLixSMSMessageReceivedEventArgs> jalneLixSMSMessageReceivedEventArgsList)
+        public async System.Threading.Tasks.Task HandleMessageReceived(IList<JalneLixSMSMessageReceivedEventArgs> jalneLixSMSMessageReceivedEventArgsList)
         {
             if (jalneLixSMSMessageReceivedEventArgsList is null || jalneLixSMSMessageReceivedEventArgsList.Count == 0)
             {

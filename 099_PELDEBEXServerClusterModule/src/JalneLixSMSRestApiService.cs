@@ -37,7 +37,7 @@ namespace PELDEBEX.ServerCluster.Module
     /// <summary>
     /// Http delete on the rest api
     /// </summary>
-    public async Task Delete(string url)
+    public async System.Threading.Tasks.Task Delete(string url)
     {
       await DeleteInternal(url, false);
     }
@@ -86,7 +86,7 @@ namespace PELDEBEX.ServerCluster.Module
       }
     }
 
-    private async Task DeleteInternal(string url, bool forceRefresh)
+    private async System.Threading.Tasks.Task DeleteInternal(string url, bool forceRefresh)
     {
       using (var httpClient = await _JalneLixSmsRestApiService.GetHttpClient(forceRefresh))
       {

@@ -99,7 +99,7 @@ namespace PELDEBEX.ServerCluster.Module
         }
 
         [Transaction(IsolationLevel.RepeatableRead)]
-        public async Task Delete()
+        public async System.Threading.Tasks.Task Delete()
         {
             await Task.CompletedTask;
             // The in-memory cache is not cleared here, so Get keeps returning the old settings

@@ -8,8 +8,6 @@ using PELDEBEX.ServerCluster.Server;
 using PELDEBEX.Utils.Common;
 using PELDEBEX.Utils.Json;
 using PELDEBEX.Utils.Web;
-using PELDEBEX.ServerCluster.Server.Item.Service;
-using PELDEBEX.ServerCluster.Server.Item;
 
 namespace PELDEBEX.ServerCluster.Module
 {

@@ -9,10 +9,7 @@ using PELDEBEX.ServerCluster.Message.Delegate;
 using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Module;
 
-using PELDEBEX.ServerCluster.Opportunity;
 
-using PELDEBEX.ServerCluster.Task;
-using PELDEBEX.ServerCluster.Category;
 
 using System.Configuration;
 

@@ -1,8 +1,4 @@
-using PELDEBEX.ServerCluster.Interface.Context;
-using PELDEBEX.ServerCluster.Module.Interface;
 using PELDEBEX.ServerCluster.Core;
-using PELDEBEX.ServerCluster.Interface.Core;
-using PELDEBEX.ServerCluster.Utils;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Relation;
 

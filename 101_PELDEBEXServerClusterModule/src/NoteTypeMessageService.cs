@@ -1,9 +1,6 @@
-using PELDEBEX.ServerCluster.Module.Interface;
 using PELDEBEX.ServerCluster.Core;
-using PELDEBEX.ServerCluster.Interface.Core;
 using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Message;
-using PELDEBEX.ServerCluster.Utils;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Relation;
 using PELDEBEX.ServerCluster.Permission;

@@ -1,10 +1,6 @@
-using PELDEBEX.ServerCluster.Interface.Context;
-using PELDEBEX.ServerCluster.Module.Interface;
 using System;
 using System.Linq;
 using PELDEBEX.ServerCluster.Core;
-using PELDEBEX.ServerCluster.Interface.Core;
-using PELDEBEX.ServerCluster.Utils;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Relation;
 

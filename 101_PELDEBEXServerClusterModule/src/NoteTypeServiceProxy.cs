@@ -1,9 +1,5 @@
-using PELDEBEX.ServerCluster.Interface.Context;
-using PELDEBEX.ServerCluster.Module.Interface;
 using PELDEBEX.ServerCluster.Core;
-using PELDEBEX.ServerCluster.Interface.Core;
 using PELDEBEX.ServerCluster.Object;
-using PELDEBEX.ServerCluster.Utils;
 using PELDEBEX.ServerCluster.Relation;
 
 namespace PELDEBEX.ServerCluster.Module

@@ -7,6 +7,6 @@ namespace PELDEBEX.ServerCluster.Module
         /// <summary>
         /// Returns a Task so the provider can await asynchronous handling.
         /// </summary>
-        Task Handle(SMSMessageReceivedEventArgs smsMessageReceivedEventArgs);
+        System.Threading.Tasks.Task Handle(SMSMessageReceivedEventArgs smsMessageReceivedEventArgs);
     }
 }

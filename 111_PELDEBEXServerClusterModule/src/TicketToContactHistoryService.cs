@@ -4,14 +4,7 @@ using PELDEBEX.ServerCluster.Object;
 using NHibernate.Linq;
 using System.Linq.Expressions;
 using PELDEBEX.ServerCluster;
-using PELDEBEX.ServerCluster.Utils.Constant;
 using PELDEBEX.ServerCluster.Relation;
-using PELDEBEX.ServerCluster.Ticket;
-using PELDEBEX.ServerCluster.Exception;
-using PELDEBEX.ServerCluster.Data.User;
-using PELDEBEX.ServerCluster.EventDriven;
-using PELDEBEX.ServerCluster.Company.Entity;
-using PELDEBEX.ServerCluster.Company;
 using PELDEBEX.ServerCluster.Permission;
 
 namespace PELDEBEX.ServerCluster.Module

@@ -4,7 +4,6 @@ using System.Linq;
 using Spring.Transaction.Interceptor;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Relation;
-using PELDEBEX.ServerCluster.Utils.Common;
 using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Module

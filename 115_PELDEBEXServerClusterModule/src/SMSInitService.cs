@@ -18,7 +18,7 @@ namespace PELDEBEX.ServerCluster.Module
             _smsServerSettingService = smsServerSettingService;
         }
 
-        public async Task Init()
+        public async System.Threading.Tasks.Task Init()
         {
             // get sms provider name
             SMSServerSetting smsServerSetting = await _smsServerSettingService.GetSMSServerSetting();

@@ -19,7 +19,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// Stores an incoming message as a new unread record owned by the receiving number's
         /// default user.
         /// </summary>
-        public async Task Handle(SMSMessageReceivedEventArgs smsReceiveMessageEventArgs)
+        public async System.Threading.Tasks.Task Handle(SMSMessageReceivedEventArgs smsReceiveMessageEventArgs)
         {
             var smsMessage = smsReceiveMessageEventArgs.SMSMessage;
             var saveRequest = new SMSInfoSaveRequest

@@ -67,7 +67,7 @@ namespace PELDEBEX.ServerCluster.Module
 
 		
 		[Transaction(IsolationLevel.RepeatableRead)]
-		public async Task Delete()
+		public async System.Threading.Tasks.Task Delete()
 		{
 			await Task.CompletedTask;
 			// The cached value is not cleared here, so Get keeps returning it after deletion.

@@ -84,7 +84,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// <exception cref="ArgumentNullException">用户短信服务号实体的标识或手机号码为空。</exception>
         /// <exception cref="ArgumentException">用户短信服务号实体的默认字段修改不符合预期。</exception>
         [Transaction(IsolationLevel.RepeatableRead)]
-        public async Task SaveOrUpdate(UserSMSNumber userSMSNumber)
+        public async System.Threading.Tasks.Task SaveOrUpdate(UserSMSNumber userSMSNumber)
         {
             if (userSMSNumber == null)
             {
@@ -204,7 +204,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// <param name="userId">用户Id</param>
         /// <param name="smsNumber">短信服务号</param>
         [Transaction(IsolationLevel.RepeatableRead)]
-        public async Task DeleteByUserId(Guid userId, string smsNumber)
+        public async System.Threading.Tasks.Task DeleteByUserId(Guid userId, string smsNumber)
         {
             IList<UserSMSNumber> userSMSNumbers = await this.LoadAllByUserId(userId).ConfigureAwait(false);
 

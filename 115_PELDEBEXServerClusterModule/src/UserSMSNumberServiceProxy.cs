@@ -37,7 +37,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// the await rethrows and OnChanged is never called, so other cluster nodes are not told
         /// about a change that did not happen.
         /// </summary>
-        public async Task SaveOrUpdate(UserSMSNumber userSMSNumber)
+        public async System.Threading.Tasks.Task SaveOrUpdate(UserSMSNumber userSMSNumber)
         {
             await m_objectService.SaveOrUpdate(userSMSNumber);
 
@@ -47,7 +47,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// <summary>
         /// Same order as SaveOrUpdate: the notice follows only a completed deletion.
         /// </summary>
-        public async Task DeleteByUserId(Guid userId, string smsNumber)
+        public async System.Threading.Tasks.Task DeleteByUserId(Guid userId, string smsNumber)
         {
             await m_objectService.DeleteByUserId(userId, smsNumber);
 

@@ -1,5 +1,4 @@
 using System.Linq;
-using PELDEBEX.Object.Interface;
 
 namespace PELDEBEX.ServerCluster.Email.Capture
 {

@@ -21,7 +21,6 @@ namespace PELDEBEX.Client.Global
                 }
                 return tempPath;
             }
-            set => tempPath = value;
         }
     }
 }

@@ -15,8 +15,6 @@ namespace PELDEBEX.Client.Language
 
         public static string ProductName => "PELDEBEX";
 
-        public static string CurrentLanguage { get; private set; } = "en-US";
-
         public static string GetString(string key) => key ?? string.Empty;
 
         public static string GetString(string key, params object[] args)
@@ -34,7 +32,6 @@ namespace PELDEBEX.Client.Language
 
         public static void ChangeLanguage(string languageCode)
         {
-            CurrentLanguage = languageCode;
             LanguageChanged?.Invoke(null, languageCode);
         }
     }

@@ -27,6 +27,7 @@ namespace PELDEBEX.ServerCluster.Core
         Outlook,
         OutlookCategoryHeaderPair,
         OutlookEmailHeaderPair,
+        Outlook_Contact,
         PhoneRefresh,
         PhoneStage,
         PreferenceInvoiceTerm,

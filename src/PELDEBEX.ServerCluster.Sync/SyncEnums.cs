@@ -34,4 +34,33 @@ namespace PELDEBEX.ServerCluster.Sync
         NoMain,
         BidirectionalEqual
     }
+
+    /// <summary>
+    /// What one sync step did to a record, for progress lines and the account-sync engine.
+    /// </summary>
+    public enum SyncOperationType
+    {
+        None,
+        JalneLix_Add_External,
+        JalneLix_Update_External,
+        JalneLix_Delete_External,
+        External_Add_JalneLix,
+        External_Update_JalneLix,
+        External_Delete_JalneLix,
+        AddJalneLix,
+        AddExternal,
+        UpdateJalneLix,
+        UpdateExternal,
+        DeleteJalneLix,
+        DeleteExternal,
+        Remove,
+        RemoveJalneLix,
+        RemoveExternal,
+        Retry,
+        SetAsSyncSuccess,
+        Skipped,
+        SkippedOnAutoAddFromJalneLixDisabled,
+        SyncFromJalneLixToExternal,
+        SyncFromExternalToJalneLix
+    }
 }

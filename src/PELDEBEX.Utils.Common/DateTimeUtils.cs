@@ -13,16 +13,22 @@ namespace PELDEBEX.Utils.Common
         }
 
         /// <summary>
-        /// Whether dateTime1 is later than dateTime2 by a whole second or more, as stored times compare.
+        /// Whether dateTime1 is later than dateTime2 by a whole second or more, as stored times compare; no
+        /// time (null) is earlier than any time.
         /// </summary>
-        public static bool GreatThan(DateTime dateTime1, DateTime dateTime2)
+        public static bool GreatThan(DateTime? dateTime1, DateTime? dateTime2)
         {
-            return dateTime1.TrimMillSeconds() > dateTime2.TrimMillSeconds();
+            if (dateTime1 == null)
+            {
+                return false;
+            }
+
+            return dateTime2 == null || dateTime1.Value.TrimMillSeconds() > dateTime2.Value.TrimMillSeconds();
         }
 
-        public static bool LessThan(DateTime dateTime1, DateTime dateTime2)
+        public static bool LessThan(DateTime? dateTime1, DateTime? dateTime2)
         {
-            return dateTime1.TrimMillSeconds() < dateTime2.TrimMillSeconds();
+            return GreatThan(dateTime2, dateTime1);
         }
     }
 }

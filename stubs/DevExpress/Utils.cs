@@ -113,8 +113,6 @@ namespace DevExpress.LookAndFeel
         public bool UseDefaultLookAndFeel { get; set; } = true;
         public string SkinName { get; set; } = "";
 
-        public void SetSkinStyle(string skinName) { SkinName = skinName; }
-
         public static UserLookAndFeel Default { get; } = new UserLookAndFeel();
     }
 }

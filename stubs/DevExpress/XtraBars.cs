@@ -47,7 +47,6 @@ namespace DevExpress.XtraBars
         public bool Enabled { get => enabled; set { enabled = value; if (View != null) View.Enabled = value; } }
 
         public event ItemClickEventHandler ItemClick;
-        public void PerformClick() => OnClick();
         protected internal virtual void OnClick() => ItemClick?.Invoke(this, new ItemClickEventArgs(this));
 
         internal virtual ToolStripItem CreateView()

@@ -103,8 +103,6 @@ namespace DevExpress.XtraRichEdit
             else HtmlText = content;
         }
 
-        public void ExportToPdf(string fileName) => throw new NotSupportedException("PDF export needs the DevExpress document server.");
-
         internal void ToggleStyle(FontStyle style)
         {
             var f = SelectionFont ?? Font;

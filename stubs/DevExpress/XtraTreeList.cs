@@ -268,8 +268,6 @@ namespace DevExpress.XtraTreeList
         public TreeListNode FindNodeByKeyID(object key) =>
             AllNodes().FirstOrDefault(n => Equals(n.Key, key) || (key != null && Equals(Convert.ToString(n.Key), Convert.ToString(key))));
 
-        public TreeListNode FindNodeByID(int id) => AllNodes().FirstOrDefault(n => n.Id == id);
-
         public TreeListHitInfo CalcHitInfo(Point point)
         {
             var viewNode = view.GetNodeAt(point);
@@ -294,7 +292,6 @@ namespace DevExpress.XtraTreeList
         public void ClearNodes() { table?.Rows.Clear(); Nodes.Clear(); Selection.Clear(); focusedNode = null; RefreshView(); }
 
         public void ExpandAll() { foreach (var n in AllNodes()) n.expanded = true; view.ExpandAll(); }
-        public void CollapseAll() { foreach (var n in AllNodes()) n.expanded = false; view.CollapseAll(); }
 
         private int sortLock;
 
@@ -375,8 +372,6 @@ namespace DevExpress.XtraTreeList.Nodes
             }
         }
 
-        public object GetValue(object column) => this[column];
-
         internal string GetDisplayText() =>
             string.Join("   ", TreeList.Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).Select(c => Convert.ToString(this[c])));
 
@@ -412,6 +407,5 @@ namespace DevExpress.XtraTreeList.Columns
         internal TreeListColumnCollection(TreeList owner) { this.owner = owner; }
         public TreeListColumn this[string fieldName] => Find(c => c.FieldName == fieldName);
         public bool Contains(string fieldName) => Exists(c => c.FieldName == fieldName);
-        public TreeListColumn ColumnByFieldName(string fieldName) => this[fieldName];
     }
 }

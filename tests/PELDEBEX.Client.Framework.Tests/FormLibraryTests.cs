@@ -124,6 +124,24 @@ namespace PELDEBEX.Client.Framework.Tests
         }
 
         [Fact]
+        public void ChooseEmailAddressPreselectsTheDefaultAndReturnsTheChosenOnes()
+        {
+            var home = new PELDEBEX.ServerCluster.Property.EmailAddress { Email = "ann@home.test" };
+            var work = new PELDEBEX.ServerCluster.Property.EmailAddress { Email = "ann@work.test", IsDefault = true };
+            using (var form = new FrmChooseEmailAddress { EmailAddresses = new[] { home, work } })
+            {
+                var result = Ui.Drive<FrmChooseEmailAddress, DialogResult>(() => form.ShowDialog(), f =>
+                {
+                    Assert.True(Ui.Named<Button>(f, "btnBackfill").Enabled);
+                    Ui.Click(f, "btnBackfill");
+                });
+
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Equal(new[] { "ann@work.test" }, form.EmailAddresses.Select(e => e.Email));
+            }
+        }
+
+        [Fact]
         public void EnterFileNameRefusesAnEmptyNameAndReturnsTheTypedOne()
         {
             using (var form = new FrmEnterFilename())

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.Utils.Common;
 using PELDEBEX.Utils.SpringDependencyInjection;
 using Spring.Context.Support;
 using Xunit;
@@ -103,6 +104,37 @@ namespace PELDEBEX.ServerCluster.Tests
             Assert.Equal(new[] { 102 }, second.Data.Select(i => i.Rank));
             Assert.Equal(new[] { 102, 104 }, active.Data.Select(i => i.Rank).OrderBy(r => r));
             Assert.Equal(2, active.Total);
+        }
+
+        [Fact]
+        public void SyncHeadersMarkDeletedObjectsAsRemoved()
+        {
+            var live = Service.Save(new TestItem { Name = "live" });
+            var historyDao = _fixture.Context.GetObject<IObjectDao<TestItemHistory>>("TestItemHistoryDao");
+            var deletedNow = Guid.NewGuid();
+            var deletedLongAgo = Guid.NewGuid();
+            historyDao.Save(new TestItemHistory { Name = "deleted", OriginalId = deletedNow, Operation = AccessOperation.Delete });
+            historyDao.Save(new TestItemHistory { Name = "updated", OriginalId = live.Id, Operation = AccessOperation.Update });
+            ContextHeader.AddHeader("ReplicateMode", true);
+            try
+            {
+                historyDao.Save(new TestItemHistory { Name = "old", OriginalId = deletedLongAgo, Operation = AccessOperation.Delete, Timestamp = new DateTime(2000, 1, 1) });
+            }
+            finally
+            {
+                ContextHeader.AddHeader("ReplicateMode", false);
+            }
+            var headers = (IObjectHeaderService<TestItemHeader>)new SpringServiceProvider(_fixture.Context).GetService(typeof(IObjectHeaderService<TestItemHeader>));
+
+            var since = headers.LoadAll(DateTime.UtcNow.AddHours(-1));
+            var byId = headers.LoadAll(new List<Guid> { live.Id, deletedNow, deletedLongAgo });
+
+            Assert.False(since[live.Id].IsRemoved);
+            Assert.True(since[deletedNow].IsRemoved);
+            Assert.False(since.ContainsKey(deletedLongAgo));
+            Assert.Equal(3, byId.Count);
+            Assert.True(byId[deletedLongAgo].IsRemoved);
+            Assert.False(byId[live.Id].IsRemoved);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq.Expressions;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.Utils.Common;
 using Spring.Transaction.Interceptor;
@@ -34,5 +35,39 @@ namespace PELDEBEX.ServerCluster.Tests
             Save(item);
             throw new InvalidOperationException("fails after the save");
         }
+    }
+
+    /// <summary>A history row of TestItem (table test_item_history).</summary>
+    public class TestItemHistory : TestItem, IHistoryBase
+    {
+        public Guid OriginalId { get; set; }
+
+        public AccessOperation Operation { get; set; }
+    }
+
+    public class TestItemHeader : GuidIdSyncHeader
+    {
+    }
+
+    public class TestItemHistoryService : ObjectHistoryService<TestItemHistory>
+    {
+        public TestItemHistoryService(IObjectHistoryDao<TestItemHistory> testItemHistoryDao) : base(testItemHistoryDao)
+        {
+        }
+    }
+
+    /// <summary>The project's sync header service over the test table and its history.</summary>
+    public class TestItemHeaderService : ObjectHeaderService<TestItem, TestItemHistory, TestItemHeader>
+    {
+        public TestItemHeaderService(IObjectDao<TestItem> testItemDao, IObjectHistoryService<TestItemHistory> testItemHistoryService)
+            : base(testItemDao, testItemHistoryService)
+        {
+        }
+
+        protected override Expression<Func<TestItem, TestItemHeader>> ObjectToSyncHeader =>
+            e => new TestItemHeader { Id = e.Id, LastUpdate = e.Timestamp, IsRemoved = e.IsRemoved };
+
+        protected override Expression<Func<TestItemHistory, TestItemHeader>> ObjectHistoryToSyncHeader =>
+            e => new TestItemHeader { Id = e.OriginalId, LastUpdate = e.Timestamp, IsRemoved = true };
     }
 }

@@ -206,6 +206,8 @@ namespace PELDEBEX.Utils.Tests
             var time = new DateTime(2024, 1, 1, 10, 0, 0, 100);
             Assert.False(DateTimeUtils.GreatThan(time.AddMilliseconds(500), time));
             Assert.True(DateTimeUtils.GreatThan(time.AddSeconds(1), time));
+            Assert.True(DateTimeUtils.GreatThan(time, null));
+            Assert.False(DateTimeUtils.LessThan(time, null));
         }
     }
 }

@@ -8,7 +8,7 @@ namespace PELDEBEX.ServerCluster.Object
     /// <summary>
     /// 历史对象 DAO。
     /// </summary>
-    public class ObjectHistoryDao<T> : ObjectDao<T> where T : class, IObjectBase, IHistoryBase
+    public class ObjectHistoryDao<T> : ObjectDao<T>, IObjectHistoryDao<T> where T : class, IObjectBase, IHistoryBase
     {
     }
 }

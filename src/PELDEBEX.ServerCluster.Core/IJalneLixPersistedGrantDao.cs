@@ -1,0 +1,8 @@
+using PELDEBEX.ServerCluster.Object;
+
+namespace PELDEBEX.ServerCluster.Core
+{
+    public interface IJalneLixPersistedGrantDao : IObjectDao<JalneLixPersistedGrant>
+    {
+    }
+}

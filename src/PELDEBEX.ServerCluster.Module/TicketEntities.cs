@@ -1,0 +1,174 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using PELDEBEX.ServerCluster.Entity;
+using PELDEBEX.ServerCluster.Object;
+
+namespace PELDEBEX.ServerCluster.Module
+{
+    /// <summary>
+    /// A status a ticket can be in.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [Item("TicketStatus")]
+    public class TicketStatus : ObjectBase, IDefault, IOrderIndex, IName
+    {
+        [DataMember][Field("Name")]
+        public string Name { get; set; }
+
+        [DataMember][Field("IconIndex")]
+        public int IconIndex { get; set; }
+
+        [DataMember][Field("IsDefault")]
+        public bool IsDefault { get; set; }
+
+        [DataMember][Field("OrderIndex")]
+        public int OrderIndex { get; set; }
+
+        public override string ToString()
+        {
+            return this.Name;
+        }
+    }
+
+    /// <summary>
+    /// A category a ticket can be filed under.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [Item("TicketCategory")]
+    public class TicketCategory : ObjectBase, IDefault, IOrderIndex, IName
+    {
+        [DataMember][Field("Name")]
+        public string Name { get; set; }
+
+        [DataMember][Field("IconIndex")]
+        public int IconIndex { get; set; }
+
+        [DataMember][Field("IsDefault")]
+        public bool IsDefault { get; set; }
+
+        [DataMember][Field("OrderIndex")]
+        public int OrderIndex { get; set; }
+
+        public override string ToString()
+        {
+            return this.Name;
+        }
+    }
+
+    /// <summary>
+    /// Link of a ticket to a company.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [Item("TicketToCompany", false)]
+    public class TicketToCompany : ObjectBase
+    {
+        [DataMember][Field("TicketId")]
+        public Guid TicketId { get; set; }
+
+        [DataMember][Field("CompanyId")]
+        public Guid CompanyId { get; set; }
+    }
+
+    /// <summary>
+    /// Link of a ticket to a contact.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [Item("TicketToContact", false)]
+    public class TicketToContact : ObjectBase
+    {
+        [DataMember][Field("TicketId")]
+        public Guid TicketId { get; set; }
+
+        [DataMember][Field("ContactId")]
+        public Guid ContactId { get; set; }
+    }
+
+    /// <summary>
+    /// History row of a TicketCategory: the original id and the operation that made it.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    public class TicketCategoryHistory : TicketCategory, IHistoryBase
+    {
+        [DataMember]
+        public Guid OriginalId { get; set; }
+
+        [DataMember]
+        public AccessOperation Operation { get; set; }
+    }
+
+    /// <summary>
+    /// History row of a Ticket: the original id and the operation that made it.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    public class TicketHistory : Ticket, IHistoryBase
+    {
+        [DataMember]
+        public Guid OriginalId { get; set; }
+
+        [DataMember]
+        public AccessOperation Operation { get; set; }
+    }
+
+    /// <summary>
+    /// History row of a TicketReply: the original id and the operation that made it.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    public class TicketReplyHistory : TicketReply, IHistoryBase
+    {
+        [DataMember]
+        public Guid OriginalId { get; set; }
+
+        [DataMember]
+        public AccessOperation Operation { get; set; }
+    }
+
+    /// <summary>
+    /// History row of a TicketStatus: the original id and the operation that made it.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    public class TicketStatusHistory : TicketStatus, IHistoryBase
+    {
+        [DataMember]
+        public Guid OriginalId { get; set; }
+
+        [DataMember]
+        public AccessOperation Operation { get; set; }
+    }
+
+    /// <summary>
+    /// History row of a TicketToCompany: the original id and the operation that made it.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    public class TicketToCompanyHistory : TicketToCompany, IHistoryBase
+    {
+        [DataMember]
+        public Guid OriginalId { get; set; }
+
+        [DataMember]
+        public AccessOperation Operation { get; set; }
+    }
+
+    /// <summary>
+    /// History row of a TicketToContact: the original id and the operation that made it.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    public class TicketToContactHistory : TicketToContact, IHistoryBase
+    {
+        [DataMember]
+        public Guid OriginalId { get; set; }
+
+        [DataMember]
+        public AccessOperation Operation { get; set; }
+    }
+}
