@@ -105,9 +105,9 @@ namespace PELDEBEX.ServerCluster.Module
             var (tempFullFilePath, fileName) = await GetFileFromUrl(viewModel.Url);
             var length = new FileInfo(tempFullFilePath).Length;
             var requesterId = ContextHeader.GetHeader<Guid>(HttpHeaderNames.RequesterId);
-            var entity = new Entity { EntityType = EntityType.project, Id = projectId };
+            var entity = new Entity { EntityType = EntityType.Project, Id = projectId };
             var folderId = GetFolder(entity, requesterId, viewModel.Folder);
-            var binaryFileId = UploadFile(tempFullFilePath, fileName, EntityType.project, BinaryFileUploadType.external);
+            var binaryFileId = UploadFile(tempFullFilePath, fileName, EntityType.Project, BinaryFileUploadType.external);
             InsertDocument(requesterId, entity, binaryFileId, folderId, fileName, length);
             return Ok();
         }
@@ -134,7 +134,7 @@ namespace PELDEBEX.ServerCluster.Module
                 }
 
                 contact = EmailAddressOps.LoadFirstContactByEmailAddress(access, requesterId, viewModel.EmailAddress);
-                if (contact != null && contact.EntityType == EntityType.contact)
+                if (contact != null && contact.EntityType == EntityType.Contact)
                 {
                     var contactItem = ContactOps.Read(access, contact.Id);
                     var entityGroup =
@@ -233,10 +233,10 @@ namespace PELDEBEX.ServerCluster.Module
                         ["BENEFIT_VERIFICATION_ERROR"] = viewModel.BenefitVerificationError
                     }
                 },
-                OwnerEntity = new Entity(EntityType.user, requesterId),
+                OwnerEntity = new Entity(EntityType.User, requesterId),
                 BusinessEntities = new List<Entity>
                 {
-                    new Entity { EntityType = EntityType.business, Id = new Guid("e042fd9e-e3d7-4f11-80ce-945dfdd1534b") }
+                    new Entity { EntityType = EntityType.Company, Id = new Guid("e042fd9e-e3d7-4f11-80ce-945dfdd1534b") }
                 }
             };
 
@@ -265,7 +265,7 @@ namespace PELDEBEX.ServerCluster.Module
         public async Task<IActionResult> UploadInsuranceCard([FromRoute]Guid projectId, IList<IFormFile> files)
         {
             var requesterId = ContextHeader.GetHeader<Guid>(HttpHeaderNames.RequesterId);
-            var entity = new Entity { EntityType = EntityType.project, Id = projectId };
+            var entity = new Entity { EntityType = EntityType.Project, Id = projectId };
             foreach (var postedFile in files)
             {
                 if (postedFile.Length > 0)
@@ -277,7 +277,7 @@ namespace PELDEBEX.ServerCluster.Module
                     }
 
                     var folderId = GetFolder(entity, requesterId,"Insurance Cards");
-                    var fileId = UploadFile(tempFile, postedFile.FileName, EntityType.project, BinaryFileUploadType.external);
+                    var fileId = UploadFile(tempFile, postedFile.FileName, EntityType.Project, BinaryFileUploadType.external);
                     InsertDocument(requesterId, entity, fileId, folderId, postedFile.FileName, postedFile.Length);
                 }
             }
@@ -289,7 +289,7 @@ namespace PELDEBEX.ServerCluster.Module
         public async Task<IActionResult> UploadRX([FromRoute]Guid projectId, IList<IFormFile> files)
         {
             var requesterId = ContextHeader.GetHeader<Guid>(HttpHeaderNames.RequesterId);
-            var entity = new Entity { EntityType = EntityType.project, Id = projectId };
+            var entity = new Entity { EntityType = EntityType.Project, Id = projectId };
             foreach (var postedFile in files)
             {
                 if (postedFile.Length > 0)
@@ -301,7 +301,7 @@ namespace PELDEBEX.ServerCluster.Module
                     }
 
                     var folderId = GetFolder(entity, requesterId, "Insurance Cards");
-                    var fileId = UploadFile(tempFile, postedFile.FileName, EntityType.project,
+                    var fileId = UploadFile(tempFile, postedFile.FileName, EntityType.Project,
                         BinaryFileUploadType.external);
                     InsertDocument(requesterId, entity, fileId, folderId, postedFile.FileName, postedFile.Length);
                 }
@@ -333,16 +333,16 @@ namespace PELDEBEX.ServerCluster.Module
             }
 
             var hasPermission = project.MemberEntities.Any(e =>
-                e.EntityType == EntityType.company && companyIds.Contains(e.Id));
+                e.EntityType == EntityType.Company && companyIds.Contains(e.Id));
             if (!hasPermission)
             {
                 foreach (var e in project.MemberEntities)
                 {
-                    if (e.EntityType == EntityType.contact)
+                    if (e.EntityType == EntityType.Contact)
                     {
                         foreach (var c in companyIds)
                         {
-                            hasPermission = _entityRelationService.Exists(EntityType.contact, e.Id, EntityType.company, c, EntityRelationType.role);
+                            hasPermission = _entityRelationService.Exists(EntityType.Contact, e.Id, EntityType.Company, c, EntityRelationType.role);
                             if (hasPermission)
                             {
                                 break;
@@ -372,7 +372,7 @@ namespace PELDEBEX.ServerCluster.Module
             var dt = new Dictionary<Guid, string>();
             using (var access = Access.NewAccess())
             {
-                var projectEntity = new Entity(EntityType.project, projectId);
+                var projectEntity = new Entity(EntityType.Project, projectId);
                 var allFolders = FolderOps.ReadAll(access, projectEntity);
                 var docs = FolderOps.DocumentsFromEntity(access, projectEntity);
 
@@ -466,7 +466,7 @@ WHERE	dfv.binary_file_id IN ({sb.ToString(0, sb.Length - 2)})";
             using (var access = Access.NewAccess())
             {
                 _entityRelationService.Insert(access,
-                    new EntityRelation(EntityType.project, projectId, EntityType.contact, contactId, EntityRelationType.member));
+                    new EntityRelation(EntityType.Project, projectId, EntityType.Contact, contactId, EntityRelationType.member));
             }
         }
 
@@ -487,13 +487,13 @@ WHERE	dfv.binary_file_id IN ({sb.ToString(0, sb.Length - 2)})";
                 },
                 ItemRelation = new List<ItemRelation>
                 {
-                    new ItemRelation(entity.EntityType, entity.Id, ItemType.document, Guid.Empty)
+                    new ItemRelation(entity.EntityType, entity.Id, ItemType.Document, Guid.Empty)
                 }
             };
 
             const string content = "<p>Uploaded from web</p>";
             var commentFile = MhtUtils.ConvertHtmlBodyToMhtFile(content, $"{Guid.NewGuid()}.html");
-            var commentFileId = UploadFile(commentFile, Path.GetFileName(commentFile), EntityType.project, BinaryFileUploadType.file);
+            var commentFileId = UploadFile(commentFile, Path.GetFileName(commentFile), EntityType.Project, BinaryFileUploadType.file);
             Disk.SafeDelete(commentFile);
             var versionRequest = new VersionRequest
             {

@@ -23,7 +23,7 @@ namespace PELDEBEX.ServerCluster.Module
         public async Task<IList<ContactToCompanyDateRange>> LoadAllByContactId(Guid contactId)
         {
             // The work is synchronous; this await only keeps the async signature.
-            await Task.CompletedTask;
+            await System.Threading.Tasks.Task.CompletedTask;
             return this._contactToCompanyDateRangeDao.GetQuery().Where(i => i.ContactId == contactId)
                 .OrderByDescending(i => i.StartDate).ToList();
         }
@@ -31,7 +31,7 @@ namespace PELDEBEX.ServerCluster.Module
         [Transaction(ReadOnly = true)]
         public async Task<IList<ContactToCompanyDateRange>> LoadAllByCompanyId(Guid companyId)
         {
-            await Task.CompletedTask;
+            await System.Threading.Tasks.Task.CompletedTask;
             return this._contactToCompanyDateRangeDao.GetQuery().Where(i => i.CompanyId == companyId)
                 .OrderByDescending(i => i.StartDate).ToList();
         }
@@ -39,7 +39,7 @@ namespace PELDEBEX.ServerCluster.Module
         [Transaction(IsolationLevel.RepeatableRead)]
         public async System.Threading.Tasks.Task UpdateDateRange(Guid contactId, Guid companyId, IList<ContactToCompanyDateRange> dateRanges)
         {
-            await Task.CompletedTask;
+            await System.Threading.Tasks.Task.CompletedTask;
             if (contactId == Guid.Empty)
             {
                 throw new ArgumentNullException(nameof(contactId));

@@ -234,7 +234,7 @@ namespace PELDEBEX.ServerCluster.Module
                             ["fwl"] = referringUrlList8
                         },
                     },
-                    OwnerEntity = new Object.Entity(EntityType.Person, accessKey),
+                    OwnerEntity = new Object.Entity(EntityType.Contact, accessKey),
                     BusinessEntities = new List<Object.Entity>
                     {
                         new Object.Entity {EntityType = EntityType.Manager, Id = new Guid("759b4562-7b11-48b3-a5c2-f43bd70265c7")}

@@ -443,7 +443,7 @@ namespace PELDEBEX.ServerCluster.Module
                 Status == other.Status &&
                 Priority == other.Priority &&
                 Type == other.Type &&
-                (ObjectExtension)Extension == (ObjectExtension)other.Extension &&
+                (PELDEBEX.ServerCluster.Extension.ObjectExtension)Extension == (PELDEBEX.ServerCluster.Extension.ObjectExtension)other.Extension &&
                 EquatableUtils.IsListEqual(Assignees, other.Assignees) &&
                 EquatableUtils.IsListEqual(Attachments, other.Attachments) &&
                 EquatableUtils.IsListEqual(Trackings, other.Trackings) &&

@@ -75,7 +75,7 @@ namespace PELDEBEX.ServerCluster.Relation
             {
                 // ToList runs the query for this batch before the ids are added, so each batch is
                 // one round trip per link table.
-                foreach (var id in NoteToCategory.GetQuery().Where(x => list.Contains(x.CategoryId)).Select(x => x.NoteId).ToList())
+                foreach (var id in _noteToCategoryDao.GetQuery().Where(x => list.Contains(x.CategoryId)).Select(x => x.NoteId).ToList())
                 {
                     NoteIds.Add(id);
                 }
@@ -84,49 +84,49 @@ namespace PELDEBEX.ServerCluster.Relation
             // queries.
             foreach (var list in companyIds.Split(2000))
             {
-                foreach (var id in NoteToCompany.GetQuery().Where(x => list.Contains(x.CompanyId)).Select(x => x.NoteId).ToList())
+                foreach (var id in _noteToCompanyDao.GetQuery().Where(x => list.Contains(x.CompanyId)).Select(x => x.NoteId).ToList())
                 {
                     NoteIds.Add(id);
                 }
 
 
-                foreach (var id in TaskToCompany.GetQuery().Where(x => list.Contains(x.CompanyId)).Select(x => x.TaskId).ToList())
+                foreach (var id in _taskToCompanyDao.GetQuery().Where(x => list.Contains(x.CompanyId)).Select(x => x.TaskId).ToList())
                 {
                     TaskIds.Add(id);
                 }
 
 
-                foreach (var id in OpportunityToCompany.GetQuery().Where(x => list.Contains(x.CompanyId)).Select(x => x.OpportunityId).ToList())
+                foreach (var id in _opportunityToCompanyDao.GetQuery().Where(x => list.Contains(x.CompanyId)).Select(x => x.OpportunityId).ToList())
                 {
                     OpportunityIds.Add(id);
                 }
 
 
-                foreach (var id in InvoiceToCompany.GetQuery().Where(x => list.Contains(x.CompanyId)).Select(x => x.InvoiceId).ToList())
+                foreach (var id in _invoiceToCompanyDao.GetQuery().Where(x => list.Contains(x.CompanyId)).Select(x => x.InvoiceId).ToList())
                 {
                     InvoiceIds.Add(id);
                 }
 
 
-                foreach (var id in PhoneToCompany.GetQuery().Where(x => list.Contains(x.CompanyId)).Select(x => x.PhoneId).ToList())
+                foreach (var id in _phoneToCompanyDao.GetQuery().Where(x => list.Contains(x.CompanyId)).Select(x => x.PhoneId).ToList())
                 {
                     PhoneIds.Add(id);
                 }
 
 
-                foreach (var id in WaybillToCompany.GetQuery().Where(x => list.Contains(x.CompanyId)).Select(x => x.WaybillId).ToList())
+                foreach (var id in _waybillToCompanyDao.GetQuery().Where(x => list.Contains(x.CompanyId)).Select(x => x.WaybillId).ToList())
                 {
                     WaybillIds.Add(id);
                 }
 
 
-                foreach (var id in TicketToCompany.GetQuery().Where(x => list.Contains(x.CompanyId)).Select(x => x.TicketId).ToList())
+                foreach (var id in _ticketToCompanyDao.GetQuery().Where(x => list.Contains(x.CompanyId)).Select(x => x.TicketId).ToList())
                 {
                     TicketIds.Add(id);
                 }
 
 
-                foreach (var id in SMSToCompany.GetQuery().Where(x => list.Contains(x.CompanyId)).Select(x => x.SMSId).ToList())
+                foreach (var id in _smsToCompanyDao.GetQuery().Where(x => list.Contains(x.CompanyId)).Select(x => x.SMSId).ToList())
                 {
                     SMSIds.Add(id);
                 }
@@ -135,49 +135,49 @@ namespace PELDEBEX.ServerCluster.Relation
             // Contacts are linked to the same eight kinds as companies.
             foreach (var list in contactIds.Split(2000))
             {
-                foreach (var id in NoteToContact.GetQuery().Where(x => list.Contains(x.ContactId)).Select(x => x.NoteId).ToList())
+                foreach (var id in _noteToContactDao.GetQuery().Where(x => list.Contains(x.ContactId)).Select(x => x.NoteId).ToList())
                 {
                     NoteIds.Add(id);
                 }
 
 
-                foreach (var id in TaskToContact.GetQuery().Where(x => list.Contains(x.ContactId)).Select(x => x.TaskId).ToList())
+                foreach (var id in _taskToContactDao.GetQuery().Where(x => list.Contains(x.ContactId)).Select(x => x.TaskId).ToList())
                 {
                     TaskIds.Add(id);
                 }
 
 
-                foreach (var id in OpportunityToContact.GetQuery().Where(x => list.Contains(x.ContactId)).Select(x => x.OpportunityId).ToList())
+                foreach (var id in _opportunityToContactDao.GetQuery().Where(x => list.Contains(x.ContactId)).Select(x => x.OpportunityId).ToList())
                 {
                     OpportunityIds.Add(id);
                 }
 
 
-                foreach (var id in InvoiceToContact.GetQuery().Where(x => list.Contains(x.ContactId)).Select(x => x.InvoiceId).ToList())
+                foreach (var id in _invoiceToContactDao.GetQuery().Where(x => list.Contains(x.ContactId)).Select(x => x.InvoiceId).ToList())
                 {
                     InvoiceIds.Add(id);
                 }
 
 
-                foreach (var id in PhoneToContact.GetQuery().Where(x => list.Contains(x.ContactId)).Select(x => x.PhoneId).ToList())
+                foreach (var id in _phoneToContactDao.GetQuery().Where(x => list.Contains(x.ContactId)).Select(x => x.PhoneId).ToList())
                 {
                     PhoneIds.Add(id);
                 }
 
 
-                foreach (var id in WaybillToContact.GetQuery().Where(x => list.Contains(x.ContactId)).Select(x => x.WaybillId).ToList())
+                foreach (var id in _waybillToContactDao.GetQuery().Where(x => list.Contains(x.ContactId)).Select(x => x.WaybillId).ToList())
                 {
                     WaybillIds.Add(id);
                 }
 
 
-                foreach (var id in TicketToContact.GetQuery().Where(x => list.Contains(x.ContactId)).Select(x => x.TicketId).ToList())
+                foreach (var id in _ticketToContactDao.GetQuery().Where(x => list.Contains(x.ContactId)).Select(x => x.TicketId).ToList())
                 {
                     TicketIds.Add(id);
                 }
 
 
-                foreach (var id in SMSToContact.GetQuery().Where(x => list.Contains(x.ContactId)).Select(x => x.SMSId).ToList())
+                foreach (var id in _smsToContactDao.GetQuery().Where(x => list.Contains(x.ContactId)).Select(x => x.SMSId).ToList())
                 {
                     SMSIds.Add(id);
                 }
@@ -187,19 +187,19 @@ namespace PELDEBEX.ServerCluster.Relation
             // invoices, phone calls, waybills, tickets or text messages.
             foreach (var list in projectIds.Split(2000))
             {
-                foreach (var id in NoteToProject.GetQuery().Where(x => list.Contains(x.ProjectId)).Select(x => x.NoteId).ToList())
+                foreach (var id in _noteToProjectDao.GetQuery().Where(x => list.Contains(x.ProjectId)).Select(x => x.NoteId).ToList())
                 {
                     NoteIds.Add(id);
                 }
 
 
-                foreach (var id in TaskToProject.GetQuery().Where(x => list.Contains(x.ProjectId)).Select(x => x.TaskId).ToList())
+                foreach (var id in _taskToProjectDao.GetQuery().Where(x => list.Contains(x.ProjectId)).Select(x => x.TaskId).ToList())
                 {
                     TaskIds.Add(id);
                 }
 
 
-                foreach (var id in OpportunityToProject.GetQuery().Where(x => list.Contains(x.ProjectId)).Select(x => x.OpportunityId).ToList())
+                foreach (var id in _opportunityToProjectDao.GetQuery().Where(x => list.Contains(x.ProjectId)).Select(x => x.OpportunityId).ToList())
                 {
                     OpportunityIds.Add(id);
                 }

@@ -720,7 +720,7 @@ namespace PELDEBEX.ServerCluster.Module
                     .Join(relatedContact, er => er.RightId, ic => ic.ContactId, (er, ic) => new { er, ic })
                     .Where(
                         @t =>
-                            @t.er.LeftType == (int)EntityType.Company && @t.er.RightType == (int)EntityType.Contact &&
+                            @t.er.LeftType == EntityType.Company && @t.er.RightType == EntityType.Contact &&
                             !@t.er.IsRemoved && @t.er.LeftId == companyId &&
                             @t.er.Type == (int)EntityRelationshipType.Related)
                     .Select(@t => @t.ic.InvoiceId);

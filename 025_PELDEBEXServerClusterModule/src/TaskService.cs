@@ -156,7 +156,7 @@ namespace PELDEBEX.ServerCluster.Module
                 // sets are passed together to the base loader.
                 var taskIdsViaCompanyContacts = m_entityRelationDao.GetQuery().Join(m_taskToContactDao.GetQuery(), er => er.RightId, ic => ic.ContactId, (er, ic) => new {er, ic})
                 .Where(
-                    x => x.er.LeftType == (int) EntityType.Company && x.er.RightType == (int) EntityType.Contact && !x.er.IsRemoved && x.er.LeftId == companyId && x.er.Type == (int) RelationType
+                    x => x.er.LeftType == EntityType.Company && x.er.RightType == EntityType.Contact && !x.er.IsRemoved && x.er.LeftId == companyId && x.er.Type == (int) RelationType
                         .CompanyIsRelatedToContact).Select(x => x.ic.TaskId);
 
                 var uuids = new List<IEnumerable<Guid>> {taskIds, taskIdsViaCompanyContacts};
@@ -574,7 +574,7 @@ namespace PELDEBEX.ServerCluster.Module
 
             var contacts = m_taskToContactDao.GetQuery().Where(x => x.TaskId == id).Select(x => x.ContactId).ToList();
 
-            foreach (var sharedEntity in m_sharedEntityDao.GetQuery().Where(x => !x.IsRemoved && x.EntityType == (int) EntityType.Contact && contacts.Contains(x.EntityId)).Select(x => x.UserId).ToList())
+            foreach (var sharedEntity in m_sharedEntityDao.GetQuery().Where(x => !x.IsRemoved && x.EntityType == EntityType.Contact && contacts.Contains(x.EntityId)).Select(x => x.UserId).ToList())
             {
                 userIds.Add(sharedEntity);
             }
@@ -586,7 +586,7 @@ namespace PELDEBEX.ServerCluster.Module
 
             var companies = m_taskToCompanyDao.GetQuery().Where(x => x.TaskId == id).Select(x => x.CompanyId).ToList();
 
-            foreach (var sharedEntity in m_sharedEntityDao.GetQuery().Where(x => !x.IsRemoved && x.EntityType == (int) EntityType.Company && companies.Contains(x.EntityId)).Select(x => x.UserId).ToList())
+            foreach (var sharedEntity in m_sharedEntityDao.GetQuery().Where(x => !x.IsRemoved && x.EntityType == EntityType.Company && companies.Contains(x.EntityId)).Select(x => x.UserId).ToList())
             {
                 userIds.Add(sharedEntity);
             }
@@ -598,7 +598,7 @@ namespace PELDEBEX.ServerCluster.Module
 
             var projects = m_taskToProjectDao.GetQuery().Where(x => x.TaskId == id).Select(x => x.ProjectId).ToList();
 
-            foreach (var sharedEntity in m_sharedEntityDao.GetQuery().Where(x => !x.IsRemoved && x.EntityType == (int) EntityType.Project && projects.Contains(x.EntityId)).Select(x => x.UserId).ToList())
+            foreach (var sharedEntity in m_sharedEntityDao.GetQuery().Where(x => !x.IsRemoved && x.EntityType == EntityType.Project && projects.Contains(x.EntityId)).Select(x => x.UserId).ToList())
             {
                 userIds.Add(sharedEntity);
             }

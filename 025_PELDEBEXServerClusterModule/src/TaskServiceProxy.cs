@@ -34,7 +34,7 @@ namespace PELDEBEX.ServerCluster.Module
 			this.m_relationMessageService.OnSaved(new Object.Entity(EntityType.Note, contactId), ItemType.Task, taskIds);
 
 			Guid companyId = newTask.PhoneId;
-			this.m_relationMessageService.OnSaved(new Object.Entity(EntityType.PhoneCall, companyId), ItemType.Task, taskIds);
+			this.m_relationMessageService.OnSaved(new Object.Entity(EntityType.Phone, companyId), ItemType.Task, taskIds);
 
 			return newTask;
 		}

@@ -212,22 +212,22 @@ namespace PELDEBEX.ServerCluster.Module
                     // Related entities of any other type are ignored.
                     foreach (var related in taskTemplate.RelatedEntities)
                     {
-                        if (related.Type == EntityType.COMPANY) task.Companies.Add(related);
-                        if (related.Type == EntityType.CONTACT) task.Contacts.Add(related);
-                        if (related.Type == EntityType.PROJECT) task.Projects.Add(related);
+                        if (related.Type == EntityType.Company) task.Companies.Add(related);
+                        if (related.Type == EntityType.Contact) task.Contacts.Add(related);
+                        if (related.Type == EntityType.Project) task.Projects.Add(related);
                     }
 
                     // The parent is added after the template's own related entities; a parent of
                     // another entity type is not linked at all.
-                    if (parentEntityType == EntityType.CONTACT)
+                    if (parentEntityType == EntityType.Contact)
                     {
                         task.Contacts.Add(new EntityView { Type = parentEntityType, Id = parentEntityId });
                     }
-                    else if (parentEntityType == EntityType.COMPANY)
+                    else if (parentEntityType == EntityType.Company)
                     {
                         task.Companies.Add(new EntityView { Type = parentEntityType, Id = parentEntityId });
                     }
-                    else if (parentEntityType == EntityType.PROJECT)
+                    else if (parentEntityType == EntityType.Project)
                     {
                         task.Projects.Add(new EntityView { Type = parentEntityType, Id = parentEntityId });
                     }

@@ -30,7 +30,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue( ref m_name, value, p => p.Name );
+                SetValue( ref m_name, value, () => Name );
             }
         }
 
@@ -49,7 +49,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue( ref m_comment, value, p => p.Comment );
+                SetValue( ref m_comment, value, () => Comment );
             }
         }
 
@@ -71,7 +71,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue( ref m_expiryDate, value, p => p.ExpiryDate );
+                SetValue( ref m_expiryDate, value, () => ExpiryDate );
             }
         }
 
@@ -90,7 +90,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue( ref m_followUpDate, value, p => p.FollowUpDate );
+                SetValue( ref m_followUpDate, value, () => FollowUpDate );
             }
         }
 
@@ -109,7 +109,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue( ref m_stage, value, p => p.Stage );
+                SetValue( ref m_stage, value, () => Stage );
             }
         }
 
@@ -128,7 +128,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue( ref m_type, value, p => p.Type );
+                SetValue( ref m_type, value, () => Type );
             }
         }
 
@@ -147,7 +147,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue( ref m_saleAmount, value, p => p.SaleAmount );
+                SetValue( ref m_saleAmount, value, () => SaleAmount );
             }
         }
 
@@ -166,7 +166,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue( ref m_currency, value, p => p.Currency );
+                SetValue( ref m_currency, value, () => Currency );
             }
         }
 
@@ -188,7 +188,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue( ref m_probability, value, p => p.Probability );
+                SetValue( ref m_probability, value, () => Probability );
             }
         }
 
@@ -207,7 +207,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue( ref m_invoice, value, p => p.Invoice );
+                SetValue( ref m_invoice, value, () => Invoice );
             }
         }
 
@@ -232,7 +232,7 @@ namespace PELDEBEX.ServerCluster.Module
             {
                 // The list is stored by reference, so changing its items does not go through
                 // SetValue.
-                SetValue( ref m_assignees, value, p => p.Assignees );
+                SetValue( ref m_assignees, value, () => Assignees );
             }
         }
 
@@ -251,7 +251,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue( ref m_customField1, value, p => p.CustomField1 );
+                SetValue( ref m_customField1, value, () => CustomField1 );
             }
         }
 
@@ -270,7 +270,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue( ref m_customField2, value, p => p.CustomField2 );
+                SetValue( ref m_customField2, value, () => CustomField2 );
             }
         }
 
@@ -289,7 +289,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue( ref m_customField3, value, p => p.CustomField3 );
+                SetValue( ref m_customField3, value, () => CustomField3 );
             }
         }
 
@@ -308,7 +308,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue( ref m_customField4, value, p => p.CustomField4 );
+                SetValue( ref m_customField4, value, () => CustomField4 );
             }
         }
 
@@ -327,7 +327,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue( ref m_customField5, value, p => p.CustomField5 );
+                SetValue( ref m_customField5, value, () => CustomField5 );
             }
         }
 
@@ -346,7 +346,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue( ref m_customField6, value, p => p.CustomField6 );
+                SetValue( ref m_customField6, value, () => CustomField6 );
             }
         }
 
@@ -365,7 +365,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue( ref m_customField7, value, p => p.CustomField7 );
+                SetValue( ref m_customField7, value, () => CustomField7 );
             }
         }
 
@@ -384,7 +384,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue( ref m_customField8, value, p => p.CustomField8 );
+                SetValue( ref m_customField8, value, () => CustomField8 );
             }
         }
 

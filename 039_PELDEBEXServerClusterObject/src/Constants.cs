@@ -4,6 +4,8 @@ namespace PELDEBEX.ServerCluster.Object
 	{
 		public const string ASC = "ASC";
 		public const string DESC = "DESC";
+		/// <summary>The administrators' role (Entity.Constants.AdminRoleId).</summary>
+		public static readonly System.Guid AdminRolerId = new System.Guid("9c4fe2c2-5962-4bcd-a488-86776aca912d");
 		public class Entity
 		{
 			/// <summary>

@@ -36,5 +36,6 @@ public enum EntityType
     Activity,
     File,
     Call,
-    USER = User
+    USER = User,
+    PARTNER = Contact
 }

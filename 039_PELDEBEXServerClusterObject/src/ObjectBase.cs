@@ -43,6 +43,9 @@ namespace PELDEBEX.ServerCluster.Object
         [Field("IsRemoved")]
         public virtual bool IsRemoved { get; set; }
 
+        /// <summary>A deep copy, typed as the record's own type (the type argument of self-typed records).</summary>
+        public TId Clone() => (TId)((ICloneable)this).Clone();
+
         /// <summary>A deep copy through BinaryFormatter, as CloneableObject makes it.</summary>
         object ICloneable.Clone()
         {

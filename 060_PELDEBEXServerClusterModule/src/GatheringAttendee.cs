@@ -47,7 +47,7 @@ namespace PELDEBEX.ServerCluster.Module
         {
             get
             {
-                if (EntityType == EntityType.Person)
+                if (EntityType == EntityType.Contact)
                 {
                     StringBuilder builder = new StringBuilder();
                     if (!string.IsNullOrWhiteSpace(Title))

@@ -157,7 +157,7 @@ namespace PELDEBEX.ServerCluster.Module
                         token.ThrowIfCancellationRequested();
                     }
 
-                    if (rosterMember.EntityType == EntityType.Person)
+                    if (rosterMember.EntityType == EntityType.Contact)
                     {
                         if (addedContactDisplayNames.Contains(rosterMember.EntityId))
                         {
@@ -229,7 +229,7 @@ namespace PELDEBEX.ServerCluster.Module
             var memberContactIds = new HashSet<Guid>();
             var memberContactInfo = new Dictionary<Guid, string>();
 
-            var memberContactsIds = roster.Members.Where(x => x.EntityType == EntityType.Person).Select(x => x.EntityId).ToList();
+            var memberContactsIds = roster.Members.Where(x => x.EntityType == EntityType.Contact).Select(x => x.EntityId).ToList();
 
             int i = 0;
             int n = roster.Members.Count;
@@ -304,7 +304,7 @@ namespace PELDEBEX.ServerCluster.Module
                     continue;
                 }
 
-                if (member.EntityType == EntityType.Person)
+                if (member.EntityType == EntityType.Contact)
                 {
                     // Members whose person is missing or removed are left unchanged.
                     if (!memberContactIds.Contains(member.EntityId))

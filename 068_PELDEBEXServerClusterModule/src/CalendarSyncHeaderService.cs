@@ -85,15 +85,15 @@ namespace PELDEBEX.ServerCluster.Module
 			var syncUpdateCalendarIds = calendarDao.GetQuery<Calendar>()
 				.Where(calendar => calendar.OwnerId == userId 
 					&& calendar.Timestamp >= lastSyncedDateTime
-					&& calendar.RecurrenceType != (int)RecurrenceType.Exception 
-					&& calendar.RecurrenceType != (int)RecurrenceType.Instance)
+					&& calendar.RecurrenceType != (int)RecurrenceType.ChangedOccurrence 
+					&& calendar.RecurrenceType != (int)RecurrenceType.Occurrence)
 					.Select(ObjectToSyncHeader)
 					.ToDictionary(calendar => calendar.Id);
 
 			var updatedOccurrences = calendarDao.GetQuery<Calendar>()
 				.Where(calendar => calendar.OwnerId == userId 
 					&& calendar.Timestamp >= lastSyncedDateTime
-					&& (calendar.RecurrenceType == (int)RecurrenceType.Exception || calendar.RecurrenceType == (int)RecurrenceType.Instance));
+					&& (calendar.RecurrenceType == (int)RecurrenceType.ChangedOccurrence || calendar.RecurrenceType == (int)RecurrenceType.Occurrence));
 
 			// This is a deferred query that is embedded as a subquery in the Contains below. It is
 			// not run on its own.
@@ -102,8 +102,8 @@ namespace PELDEBEX.ServerCluster.Module
 
 			var updatedExceptionCalendar = calendarDao.GetQuery<Calendar>()
 				.Where(calendar => calendar.OwnerId == userId
-						&& calendar.RecurrenceType != (int)RecurrenceType.Exception
-						&& calendar.RecurrenceType != (int)RecurrenceType.Instance
+						&& calendar.RecurrenceType != (int)RecurrenceType.ChangedOccurrence
+						&& calendar.RecurrenceType != (int)RecurrenceType.Occurrence
 						&& updatedCalendarForBackwardCompatibility.Contains(calendar.RecurrenceId))
 				.Select(calendar => new
 				{

@@ -18,7 +18,7 @@ namespace PELDEBEX.ServerCluster.Module
         public override void RecreateSharing(Guid id, bool reIndex = false)
         {
             // This check runs before the base rebuild; if it throws, sharing is not rebuilt.
-            CheckIsPositionAFace(id);
+            UpdateSharingByMembers(id);
             base.RecreateSharing(id, reIndex);
         }
 
@@ -28,10 +28,10 @@ namespace PELDEBEX.ServerCluster.Module
             // A missing record returns null straight away, before the extension or share queries
             // run.
             if (entity == null) return null;
-            entity.Extension = eyjglvxxY.OpportunityExtensionDao.Load(entity.Id);
+            entity.Extension = m_extensionFactory.OpportunityExtensionDao.Load(entity.Id);
             // SharedToUsers holds the principal ids of share rows with this entity id and type
             // "Opportunity". It is an empty list when none exist.
-            entity.SharedToUsers = Mo6xuChgd.GetQuery().Where(x => x.EntityId == id && x.EntityType == "Opportunity").Select(x => x.PrincipalId).ToList();
+            entity.SharedToUsers = m_principalObjectSharingDao.GetQuery().Where(x => x.EntityId == id && x.EntityType == "Opportunity").Select(x => x.PrincipalId).ToList();
             return entity;
         }
 
@@ -53,7 +53,7 @@ namespace PELDEBEX.ServerCluster.Module
             Opportunity saveEntity = base.Save(obj);
             // The extension takes the opportunity's Id, which is only final after base.Save. It
             // therefore has to be stamped here, not before the save.
-            if (saveEntity.Extension != null) { saveEntity.Extension.Id = saveEntity.Id; eyjglvxxY.OpportunityExtensionDao.SaveOrUpdate(saveEntity.Extension); }
+            if (saveEntity.Extension != null) { saveEntity.Extension.Id = saveEntity.Id; m_extensionFactory.OpportunityExtensionDao.SaveOrUpdate(saveEntity.Extension); }
             foreach (EntityView listcontact in saveEntity.Contacts)
             {
                 // Entries with an empty Guid get no link row. Any other id gets a new row with no
@@ -63,7 +63,7 @@ namespace PELDEBEX.ServerCluster.Module
                     OpportunityToContact opportunityToContact = new OpportunityToContact();
                     opportunityToContact.OpportunityId = saveEntity.Id;
                     opportunityToContact.ContactId = listcontact.Id;
-                    laEc5aHrA.Save(opportunityToContact);
+                    m_opportunityToContactDao.Save(opportunityToContact);
                 }
             }
             foreach (EntityView listcompany in saveEntity.Companies)
@@ -73,7 +73,7 @@ namespace PELDEBEX.ServerCluster.Module
                     OpportunityToCompany opportunityToCompany = new OpportunityToCompany();
                     opportunityToCompany.OpportunityId = saveEntity.Id;
                     opportunityToCompany.CompanyId = listcompany.Id;
-                    rcROjeVgr.Save(opportunityToCompany);
+                    m_opportunityToCompanyDao.Save(opportunityToCompany);
                 }
             }
             foreach (EntityView listproject in saveEntity.Projects)
@@ -83,7 +83,7 @@ namespace PELDEBEX.ServerCluster.Module
                     OpportunityToProject opportunityToProject = new OpportunityToProject();
                     opportunityToProject.OpportunityId = saveEntity.Id;
                     opportunityToProject.ProjectId = listproject.Id;
-                    H87Sijfcp.Save(opportunityToProject);
+                    m_opportunityToProjectDao.Save(opportunityToProject);
                 }
             }
             foreach (EntityView listnote in saveEntity.Notes)
@@ -93,7 +93,7 @@ namespace PELDEBEX.ServerCluster.Module
                     OpportunityToNote opportunityToNote = new OpportunityToNote();
                     opportunityToNote.OpportunityId = saveEntity.Id;
                     opportunityToNote.NoteId = listnote.Id;
-                    oOIe5YKbV.Save(opportunityToNote);
+                    m_opportunityToNoteDao.Save(opportunityToNote);
                 }
             }
             foreach (EntityView listtask in saveEntity.Tasks)
@@ -103,7 +103,7 @@ namespace PELDEBEX.ServerCluster.Module
                     OpportunityToTask opportunityToTask = new OpportunityToTask();
                     opportunityToTask.OpportunityId = saveEntity.Id;
                     opportunityToTask.TaskId = listtask.Id;
-                    fkp9ni26Z.Save(opportunityToTask);
+                    m_opportunityToTaskDao.Save(opportunityToTask);
                 }
             }
             foreach (EntityView listphone in saveEntity.Phones)
@@ -113,7 +113,7 @@ namespace PELDEBEX.ServerCluster.Module
                     OpportunityToPhone opportunityToPhone = new OpportunityToPhone();
                     opportunityToPhone.OpportunityId = saveEntity.Id;
                     opportunityToPhone.PhoneId = listphone.Id;
-                    mHfVB9fMk.Save(opportunityToPhone);
+                    m_opportunityToPhoneDao.Save(opportunityToPhone);
                 }
             }
 
@@ -123,7 +123,7 @@ namespace PELDEBEX.ServerCluster.Module
                 OpportunityToEmail opportunityToEmail = new OpportunityToEmail();
                 opportunityToEmail.OpportunityId = saveEntity.Id;
                 opportunityToEmail.EmailId = saveEntity.EmailId;
-                xGjG9Q2kh.Save(opportunityToEmail);
+                m_opportunityToEmailDao.Save(opportunityToEmail);
             }
 
             // single Note
@@ -134,7 +134,7 @@ namespace PELDEBEX.ServerCluster.Module
                 OpportunityToNote opportunityToNote = new OpportunityToNote();
                 opportunityToNote.OpportunityId = saveEntity.Id;
                 opportunityToNote.NoteId = saveEntity.NoteId;
-                oOIe5YKbV.Save(opportunityToNote);
+                m_opportunityToNoteDao.Save(opportunityToNote);
             }
 
             // single Task
@@ -143,7 +143,7 @@ namespace PELDEBEX.ServerCluster.Module
                 OpportunityToTask opportunityToTask = new OpportunityToTask();
                 opportunityToTask.OpportunityId = saveEntity.Id;
                 opportunityToTask.TaskId = saveEntity.TaskId;
-                fkp9ni26Z.Save(opportunityToTask);
+                m_opportunityToTaskDao.Save(opportunityToTask);
             }
 
             // single Phone
@@ -152,7 +152,7 @@ namespace PELDEBEX.ServerCluster.Module
                 OpportunityToPhone opportunityToPhone = new OpportunityToPhone();
                 opportunityToPhone.OpportunityId = saveEntity.Id;
                 opportunityToPhone.PhoneId = saveEntity.PhoneId;
-                mHfVB9fMk.Save(opportunityToPhone);
+                m_opportunityToPhoneDao.Save(opportunityToPhone);
             }
             // The share rows are written before RecreateSharing runs.
             SharedEntityToUsers(saveEntity.Id, saveEntity.SharedToUsers);
@@ -182,16 +182,16 @@ namespace PELDEBEX.ServerCluster.Module
             Opportunity saveEntity = base.Update(obj);
             // The same Id stamping as in Save, since the extension is keyed by the opportunity's
             // Id.
-            if (saveEntity.Extension != null) { saveEntity.Extension.Id = saveEntity.Id; eyjglvxxY.OpportunityExtensionDao.SaveOrUpdate(saveEntity.Extension); }
+            if (saveEntity.Extension != null) { saveEntity.Extension.Id = saveEntity.Id; m_extensionFactory.OpportunityExtensionDao.SaveOrUpdate(saveEntity.Extension); }
             // The current link rows are read once, before any deletes or adds, and both loops
             // below work from this snapshot.
-            List<OpportunityToContact> queryContact = laEc5aHrA.GetQuery().Where(x => x.OpportunityId == obj.Id).ToList();
+            List<OpportunityToContact> queryContact = m_opportunityToContactDao.GetQuery().Where(x => x.OpportunityId == obj.Id).ToList();
             foreach (OpportunityToContact opportunityToContact in queryContact)
             {
                 // Delete Contacts
                 if (saveEntity.Contacts.All(x => x.Id != opportunityToContact.Id))
                 {
-                    laEc5aHrA.Delete(opportunityToContact.Id);
+                    m_opportunityToContactDao.Delete(opportunityToContact.Id);
                 }
             }
             // Rows saved in this loop are not added to queryContact, so later items in the loop
@@ -204,16 +204,16 @@ namespace PELDEBEX.ServerCluster.Module
                     OpportunityToContact opportunityToContact = new OpportunityToContact();
                     opportunityToContact.OpportunityId = saveEntity.Id;
                     opportunityToContact.ContactId = addContact.Id;
-                    laEc5aHrA.Save(opportunityToContact);
+                    m_opportunityToContactDao.Save(opportunityToContact);
                 }
             }
-            List<OpportunityToCompany> queryCompany = rcROjeVgr.GetQuery().Where(x => x.OpportunityId == obj.Id).ToList();
+            List<OpportunityToCompany> queryCompany = m_opportunityToCompanyDao.GetQuery().Where(x => x.OpportunityId == obj.Id).ToList();
             foreach (OpportunityToCompany opportunityToCompany in queryCompany)
             {
                 // Delete Companies
                 if (saveEntity.Companies.All(x => x.Id != opportunityToCompany.Id))
                 {
-                    rcROjeVgr.Delete(opportunityToCompany.Id);
+                    m_opportunityToCompanyDao.Delete(opportunityToCompany.Id);
                 }
             }
             foreach (EntityView addCompany in saveEntity.Companies)
@@ -224,16 +224,16 @@ namespace PELDEBEX.ServerCluster.Module
                     OpportunityToCompany opportunityToCompany = new OpportunityToCompany();
                     opportunityToCompany.OpportunityId = saveEntity.Id;
                     opportunityToCompany.CompanyId = addCompany.Id;
-                    rcROjeVgr.Save(opportunityToCompany);
+                    m_opportunityToCompanyDao.Save(opportunityToCompany);
                 }
             }
-            List<OpportunityToProject> queryProject = H87Sijfcp.GetQuery().Where(x => x.OpportunityId == obj.Id).ToList();
+            List<OpportunityToProject> queryProject = m_opportunityToProjectDao.GetQuery().Where(x => x.OpportunityId == obj.Id).ToList();
             foreach (OpportunityToProject opportunityToProject in queryProject)
             {
                 // Delete Projects
                 if (saveEntity.Projects.All(x => x.Id != opportunityToProject.Id))
                 {
-                    H87Sijfcp.Delete(opportunityToProject.Id);
+                    m_opportunityToProjectDao.Delete(opportunityToProject.Id);
                 }
             }
             foreach (EntityView addProject in saveEntity.Projects)
@@ -244,7 +244,7 @@ namespace PELDEBEX.ServerCluster.Module
                     OpportunityToProject opportunityToProject = new OpportunityToProject();
                     opportunityToProject.OpportunityId = saveEntity.Id;
                     opportunityToProject.ProjectId = addProject.Id;
-                    H87Sijfcp.Save(opportunityToProject);
+                    m_opportunityToProjectDao.Save(opportunityToProject);
                 }
             }
             // Update syncs only contacts, companies and projects here. Links to notes, tasks,

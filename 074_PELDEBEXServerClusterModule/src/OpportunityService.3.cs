@@ -28,95 +28,95 @@ namespace PELDEBEX.ServerCluster.Module
             var id = obj.Id;
 
             // The extension row is removed by the opportunity's id, not by an id of its own.
-            OpportunityExtensionDao.Delete(id);
+            m_extensionFactory.OpportunityExtensionDao.Delete(id);
 
             // 删除OpportunityToContact对象
-            var deletedRelations0 = OpportunityToContactDao.GetQuery().Where(x => x.OpportunityId == id).Select(x => x.Id).ToList();
+            var deletedRelations0 = m_opportunityToContactDao.GetQuery().Where(x => x.OpportunityId == id).Select(x => x.Id).ToList();
             // Link ids are collected with ToList first, so the query has finished before any row
             // is removed; an opportunity with no links gives an empty list and nothing is deleted.
             foreach (var relation in deletedRelations0)
             {
-                OpportunityToContactDao.Delete(relation);
+                m_opportunityToContactDao.Delete(relation);
             }
 
             // 删除OpportunityToCompany对象
-            var deletedRelations1 = OpportunityToCompanyDao.GetQuery().Where(x => x.OpportunityId == id).Select(x => x.Id).ToList();
+            var deletedRelations1 = m_opportunityToCompanyDao.GetQuery().Where(x => x.OpportunityId == id).Select(x => x.Id).ToList();
             foreach (var relation in deletedRelations1)
             {
-                OpportunityToCompanyDao.Delete(relation);
+                m_opportunityToCompanyDao.Delete(relation);
             }
 
             // 删除OpportunityToProject对象
-            var deletedRelations2 = OpportunityToProjectDao.GetQuery().Where(x => x.OpportunityId == id).Select(x => x.Id).ToList();
+            var deletedRelations2 = m_opportunityToProjectDao.GetQuery().Where(x => x.OpportunityId == id).Select(x => x.Id).ToList();
             foreach (var relation in deletedRelations2)
             {
-                OpportunityToProjectDao.Delete(relation);
+                m_opportunityToProjectDao.Delete(relation);
             }
 
             // 删除OpportunityToCalendar对象
-            var deletedRelations3 = OpportunityToCalendarDao.GetQuery().Where(x => x.OpportunityId == id).Select(x => x.Id).ToList();
+            var deletedRelations3 = m_opportunityToCalendarDao.GetQuery().Where(x => x.OpportunityId == id).Select(x => x.Id).ToList();
             foreach (var relation in deletedRelations3)
             {
-                OpportunityToCalendarDao.Delete(relation);
+                m_opportunityToCalendarDao.Delete(relation);
             }
 
             // 删除OpportunityToDocument对象
-            var deletedRelations4 = OpportunityToDocumentDao.GetQuery().Where(x => x.OpportunityId == id).Select(x => x.Id).ToList();
+            var deletedRelations4 = m_opportunityToDocumentDao.GetQuery().Where(x => x.OpportunityId == id).Select(x => x.Id).ToList();
             foreach (var relation in deletedRelations4)
             {
-                OpportunityToDocumentDao.Delete(relation);
+                m_opportunityToDocumentDao.Delete(relation);
             }
 
             // 删除OpportunityToNote对象
-            var deletedRelations5 = OpportunityToNoteDao.GetQuery().Where(x => x.OpportunityId == id).Select(x => x.Id).ToList();
+            var deletedRelations5 = m_opportunityToNoteDao.GetQuery().Where(x => x.OpportunityId == id).Select(x => x.Id).ToList();
             foreach (var relation in deletedRelations5)
             {
-                OpportunityToNoteDao.Delete(relation);
+                m_opportunityToNoteDao.Delete(relation);
             }
 
             // 删除OpportunityToTask对象
-            var deletedRelations6 = OpportunityToTaskDao.GetQuery().Where(x => x.OpportunityId == id).Select(x => x.Id).ToList();
+            var deletedRelations6 = m_opportunityToTaskDao.GetQuery().Where(x => x.OpportunityId == id).Select(x => x.Id).ToList();
             foreach (var relation in deletedRelations6)
             {
-                OpportunityToTaskDao.Delete(relation);
+                m_opportunityToTaskDao.Delete(relation);
             }
 
             // 删除OpportunityToEmail对象
-            var deletedRelations7 = OpportunityToEmailDao.GetQuery().Where(x => x.OpportunityId == id).Select(x => x.Id).ToList();
+            var deletedRelations7 = m_opportunityToEmailDao.GetQuery().Where(x => x.OpportunityId == id).Select(x => x.Id).ToList();
             foreach (var relation in deletedRelations7)
             {
-                OpportunityToEmailDao.Delete(relation);
+                m_opportunityToEmailDao.Delete(relation);
             }
 
             // 删除OpportunityToInvoice对象
-            var deletedRelations8 = OpportunityToInvoiceDao.GetQuery().Where(x => x.OpportunityId == id).Select(x => x.Id).ToList();
+            var deletedRelations8 = m_opportunityToInvoiceDao.GetQuery().Where(x => x.OpportunityId == id).Select(x => x.Id).ToList();
             foreach (var relation in deletedRelations8)
             {
-                OpportunityToInvoiceDao.Delete(relation);
+                m_opportunityToInvoiceDao.Delete(relation);
             }
 
             // 删除OpportunityToPhone对象
-            var deletedRelations9 = OpportunityToPhoneDao.GetQuery().Where(x => x.OpportunityId == id).Select(x => x.Id).ToList();
+            var deletedRelations9 = m_opportunityToPhoneDao.GetQuery().Where(x => x.OpportunityId == id).Select(x => x.Id).ToList();
             foreach (var relation in deletedRelations9)
             {
-                OpportunityToPhoneDao.Delete(relation);
+                m_opportunityToPhoneDao.Delete(relation);
             }
 
             // 移除权限
-            var objectSharings0 = PrincipalObjectSharingDao.GetQuery().Where(x => x.EntityId == obj.Id && x.EntityType == "Module.Opportunity.Opportunity").ToList();
+            var objectSharings0 = m_principalObjectSharingDao.GetQuery().Where(x => x.EntityId == obj.Id && x.EntityType == "Module.Opportunity.Opportunity").ToList();
             // Sharing rows are matched on both id and entity-type string, since EntityId alone can
             // match rows of other entity types; the string must match the type name the sharing
             // rows were saved under, or nothing here is removed.
             foreach (var objectSharing in objectSharings0)
             {
-                PrincipalObjectSharingDao.Delete(objectSharing);
+                m_principalObjectSharingDao.Delete(objectSharing);
             }
             // Sharing-map rows are removed under the same id and type match, so no principal keeps
             // a map entry for the deleted opportunity.
-            var objectSharings1 = PrincipalSharingMapDao.GetQuery().Where(x => x.EntityId == obj.Id && x.EntityType == "Module.Opportunity.Opportunity").ToList();
+            var objectSharings1 = m_principalSharingMapDao.GetQuery().Where(x => x.EntityId == obj.Id && x.EntityType == "Module.Opportunity.Opportunity").ToList();
             foreach (var objectSharing in objectSharings1)
             {
-                PrincipalSharingMapDao.Delete(objectSharing);
+                m_principalSharingMapDao.Delete(objectSharing);
             }
         }
     }

@@ -69,22 +69,22 @@ namespace PELDEBEX.ServerCluster.Module
         private ListResponse<OpportunityListView> LoadAllOpportunitiesByProjectId(Guid projectId,
             PageSortFilter pageSortFilter)
         {
-            var opportunityIds = H87Sijfcp.GetQuery().Where(o => o.ProjectId == projectId).Select(o => o.OpportunityId);
+            var opportunityIds = m_opportunityToProjectDao.GetQuery().Where(o => o.ProjectId == projectId).Select(o => o.OpportunityId);
             return LoadAllListView(pageSortFilter, opportunityIds);
         }
 
         private ListResponse<OpportunityListView> LoadAllOpportunitiesByCompanyId(Guid companyId, bool deepView, PageSortFilter pageSortFilter)
         {
-            var opportunityIds = rcROjeVgr.GetQuery().Where(o => o.CompanyId == companyId).Select(o => o.OpportunityId);
+            var opportunityIds = m_opportunityToCompanyDao.GetQuery().Where(o => o.CompanyId == companyId).Select(o => o.OpportunityId);
             // Without deepView only opportunities linked directly to the company are listed.
             if (deepView)
             {
                 // Contacts are matched through company-to-contact relations of type ProjectManager
                 // only, and relations flagged IsRemoved are skipped, so other contact links never
                 // widen the deep view.
-                var contactIds = CcII6ljQp.GetQuery()
+                var contactIds = m_entityRelationDao.GetQuery()
                                                     .Join(
-                                                        laEc5aHrA.GetQuery(),
+                                                        m_opportunityToContactDao.GetQuery(),
                                                         er => er.RightId,
                                                         ctoo => ctoo.ContactId,
                                                         (er, ic) => new { er, ic })
@@ -101,7 +101,7 @@ namespace PELDEBEX.ServerCluster.Module
 
         private ListResponse<OpportunityListView> LoadAllOpportunitiesByContactId(Guid contactId, PageSortFilter pageSortFilter)
         {
-            var opportunityIds = laEc5aHrA.GetQuery().Where(o => o.ContactId == contactId).Select(o => o.OpportunityId);
+            var opportunityIds = m_opportunityToContactDao.GetQuery().Where(o => o.ContactId == contactId).Select(o => o.OpportunityId);
             return LoadAllListView(pageSortFilter, opportunityIds);
         }
 
@@ -115,9 +115,9 @@ namespace PELDEBEX.ServerCluster.Module
             IList<PELDEBEX.ServerCluster.Object.Entity> result = new List<PELDEBEX.ServerCluster.Object.Entity>();
 
             // These queries are deferred and only run when enumerated in the loops below.
-            var contactIds = laEc5aHrA.GetQuery().Where(o => o.OpportunityId == itemId).Select(o => o.ContactId);
-            var companyIds = rcROjeVgr.GetQuery().Where(o => o.OpportunityId == itemId).Select(o => o.CompanyId);
-            var projectIds = H87Sijfcp.GetQuery().Where(o => o.OpportunityId == itemId).Select(o => o.ProjectId);
+            var contactIds = m_opportunityToContactDao.GetQuery().Where(o => o.OpportunityId == itemId).Select(o => o.ContactId);
+            var companyIds = m_opportunityToCompanyDao.GetQuery().Where(o => o.OpportunityId == itemId).Select(o => o.CompanyId);
+            var projectIds = m_opportunityToProjectDao.GetQuery().Where(o => o.OpportunityId == itemId).Select(o => o.ProjectId);
 
             // Results are ordered contacts first, then companies, then projects, and within each
             // group by the order the link query returns.

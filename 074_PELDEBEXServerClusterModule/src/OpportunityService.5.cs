@@ -52,7 +52,7 @@ namespace PELDEBEX.ServerCluster.Module
         [Transaction(IsolationLevel.RepeatableRead)]
         public void RemoveReminder(OpportunityReminder opportunityReminder)
         {
-            BpTMWKl3e.Delete(opportunityReminder);
+            m_opportunityReminderDao.Delete(opportunityReminder);
         }
 
         [Transaction(IsolationLevel.RepeatableRead)]
@@ -83,7 +83,7 @@ namespace PELDEBEX.ServerCluster.Module
             IEnumerable<Guid> list = new List<Guid>();
             foreach (var ids in allList)
             {
-                var queryable = laEc5aHrA.GetQuery().Where(a => ids.Contains(a.OpportunityId)).Select(a => a.ContactId);
+                var queryable = m_opportunityToContactDao.GetQuery().Where(a => ids.Contains(a.OpportunityId)).Select(a => a.ContactId);
                 // Each batch's contact ids are placed in front of the earlier results; duplicates
                 // across opportunities are kept, not merged.
                 list = queryable.ToList().Concat(list);

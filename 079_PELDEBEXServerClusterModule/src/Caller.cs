@@ -82,7 +82,7 @@ namespace PELDEBEX.ServerCluster.Module
 
         public override bool Equals(object obj)
         {
-            if (Object.ReferenceEquals(obj, this)) return true;
+            if (object.ReferenceEquals(obj, this)) return true;
             if ((object)obj == null) return false;
             // Exact type match required, so a derived type never equals a base Caller through this
             // overload.
@@ -114,7 +114,7 @@ namespace PELDEBEX.ServerCluster.Module
         public static bool operator ==(Caller obj1, Caller obj2)
         {
             // Covers both null, returning true without dereferencing.
-            if (Object.ReferenceEquals(obj1, obj2))
+            if (object.ReferenceEquals(obj1, obj2))
             {
                 return true;
             }
@@ -139,7 +139,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// </summary>
         public static bool operator ==(Caller obj1, object obj2)
         {
-            if (Object.ReferenceEquals(obj1, obj2))
+            if (object.ReferenceEquals(obj1, obj2))
             {
                 return true;
             }
@@ -166,7 +166,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// </summary>
         public static bool operator ==(object obj1, Caller obj2)
         {
-            if (Object.ReferenceEquals(obj1, obj2))
+            if (object.ReferenceEquals(obj1, obj2))
             {
                 return true;
             }

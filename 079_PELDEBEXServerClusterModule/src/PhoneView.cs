@@ -25,12 +25,12 @@ namespace PELDEBEX.ServerCluster.Module
             {
                 // An outbound call shows the caller's name and number, for example "Ann (555
                 // 0100)".
-                if (this.Direction == ItemDirection.Outbound)
+                if (this.Direction == ItemDirection.Outgoing)
                     return this.CallerName + " (" + this.CallerNumber + ")";
 
                 // An inbound call shows the callee, so the name and number used are the reverse of
                 // the outbound case.
-                if (this.Direction == ItemDirection.Inbound)
+                if (this.Direction == ItemDirection.Incoming)
                     return this.CalleeName + " (" + this.CalleeNumber + ")";
 
                 // Any other direction value gives no name at all, not an empty string.

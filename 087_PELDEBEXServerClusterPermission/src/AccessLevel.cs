@@ -12,5 +12,8 @@ namespace PELDEBEX.ServerCluster.Permission
         Global = 8,
         Owner = 16,
         Disabled = 32,
+        Cancelled = 64,
+        CanEdit = 128,
+        AllEnableVisibleGranted = 256,
     }
 }

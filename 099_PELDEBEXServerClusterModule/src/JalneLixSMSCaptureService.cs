@@ -19,7 +19,7 @@ namespace PELDEBEX.ServerCluster.Module
         public async Task<IList<JalneLixSMSCapture>> LoadAll(IEnumerable<string> smsIds)
         {
             // Completes synchronously; the await only satisfies the async signature.
-            await Task.CompletedTask;
+            await System.Threading.Tasks.Task.CompletedTask;
             // Returns the captures whose RealId is in smsIds; an empty smsIds gives an empty list.
             return m_objectDao.GetQuery().Where(t => smsIds.Contains(t.RealId)).ToList();
         }

@@ -30,7 +30,7 @@ namespace PELDEBEX.ServerCluster.Module
             get { return @"JalneLixSMS"; }
         }
 
-        public Task Init()
+        public System.Threading.Tasks.Task Init()
         {
             // Does nothing when no access key is configured.
             return _jalneLixSMSInitService.Init();
@@ -50,7 +50,7 @@ namespace PELDEBEX.ServerCluster.Module
             return GetSMSSendResponse(jalneLixSMSSendResponse);
         }
 
-        public Task AddReceiveMessageMonitor(ISMSReceiveMessageMonitor smsReceiveMessageMonitor)
+        public System.Threading.Tasks.Task AddReceiveMessageMonitor(ISMSReceiveMessageMonitor smsReceiveMessageMonitor)
         {
             // Monitors receive both live messages and replayed failed ones, so they may see a
             // message that was handled before.

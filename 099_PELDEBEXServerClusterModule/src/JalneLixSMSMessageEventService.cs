@@ -245,7 +245,7 @@ namespace PELDEBEX.ServerCluster.Module
 
         private async System.Threading.Tasks.Task RunConnectedListeners()
         {
-            await Task.CompletedTask;
+            await System.Threading.Tasks.Task.CompletedTask;
             List<Action> connectedListeners;
             using (TimedLock.Lock(m_ConnectedListenerList))
             {

@@ -46,7 +46,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// <param name="smsReceiveMessageMonitor">消息接收监控器</param>
         public async System.Threading.Tasks.Task AddReceiveMessageMonitor(ISMSReceiveMessageMonitor smsReceiveMessageMonitor)
         {
-            await Task.CompletedTask;
+            await System.Threading.Tasks.Task.CompletedTask;
 
             lock (_locker)
             {

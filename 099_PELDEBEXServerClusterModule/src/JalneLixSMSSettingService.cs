@@ -35,7 +35,7 @@ namespace PELDEBEX.ServerCluster.Module
         [Transaction(ReadOnly = true)]
         public async Task<JalneLixSMSSetting> Get()
         {
-            await Task.CompletedTask;
+            await System.Threading.Tasks.Task.CompletedTask;
             // Unlocked fast path; the check is repeated under the lock so only one thread loads
             // from the store.
             if (_serverSetting != null)
@@ -73,7 +73,7 @@ namespace PELDEBEX.ServerCluster.Module
         [Transaction(IsolationLevel.RepeatableRead)]
         public async Task<JalneLixSMSSetting> SaveOrUpdate(JalneLixSMSSetting jalneLixSMSSetting)
         {
-            await Task.CompletedTask;
+            await System.Threading.Tasks.Task.CompletedTask;
             if (jalneLixSMSSetting == null)
             {
                 throw new ArgumentNullException(nameof(jalneLixSMSSetting));
@@ -101,7 +101,7 @@ namespace PELDEBEX.ServerCluster.Module
         [Transaction(IsolationLevel.RepeatableRead)]
         public async System.Threading.Tasks.Task Delete()
         {
-            await Task.CompletedTask;
+            await System.Threading.Tasks.Task.CompletedTask;
             // The in-memory cache is not cleared here, so Get keeps returning the old settings
             // until a save resets it.
             _serverSettingDao.Delete(_key);

@@ -9,13 +9,13 @@ namespace PELDEBEX.ServerCluster.Module
     public interface ISMSIntegrationService
     {
         string ProviderName { get; }
-        Task Init();//初始化
+        System.Threading.Tasks.Task Init();//初始化
 
         Task<SMSLoadAllPhoneNumbersResponse> LoadAllPhoneNumbers();
         Task<SMSSendResponse> Send(SMSSendRequest smsSendRequest);//发送短信
         /// <summary>
         /// Registers a handler that the provider invokes for incoming messages.
         /// </summary>
-        Task AddReceiveMessageMonitor(ISMSReceiveMessageMonitor smsReceiveMessageMonitor);
+        System.Threading.Tasks.Task AddReceiveMessageMonitor(ISMSReceiveMessageMonitor smsReceiveMessageMonitor);
     }
 }

@@ -1,4 +1,3 @@
-using Utils.Common.DaoSupport.Interface;
 
 namespace PELDEBEX.ServerCluster.Permission
 {

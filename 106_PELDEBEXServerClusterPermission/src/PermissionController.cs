@@ -1,5 +1,6 @@
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
+using System.Security.Authentication;
 using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Permission

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Security.Authentication;
 using System.Reflection;
 using System.ServiceModel;
 using Microsoft.Extensions.Logging;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.Utils.Common;
-using PELDEBEX.Utils.WebApi.Interface;
 using Spring.Transaction.Interceptor;
 
 namespace PELDEBEX.ServerCluster.Permission

@@ -58,7 +58,7 @@ namespace PELDEBEX.ServerCluster.Module
                 c.OwnerId == userId
                 && c.Timestamp >= lastSyncedDateTime).Select(c => c.Id);
 
-            var lookup = GetEmailAddressLookup(EntityType.COMPANY, ids);
+            var lookup = GetEmailAddressLookup(EntityType.Company, ids);
             foreach (Guid id in result.Keys)
             {
                 result[id].EmailAddresses = lookup[id].Select(e => e.Email).ToList();
@@ -83,7 +83,7 @@ namespace PELDEBEX.ServerCluster.Module
                 // may hold entries for companies the header query drops; those are simply never
                 // read.
                 var entityIds = tempIdList.AsQueryable();
-                var lookup = GetEmailAddressLookup(EntityType.COMPANY, entityIds);
+                var lookup = GetEmailAddressLookup(EntityType.Company, entityIds);
                 foreach (var header in headers)
                 {
                     // Indexing an ILookup with an absent key yields an empty sequence, so a
@@ -111,7 +111,7 @@ namespace PELDEBEX.ServerCluster.Module
                 c.OwnerId != Guid.Empty
                 && c.Timestamp >= lastSyncedDateTime).Select(c => c.Id);
 
-            var lookup = GetEmailAddressLookup(EntityType.COMPANY, ids);
+            var lookup = GetEmailAddressLookup(EntityType.Company, ids);
             foreach (Guid id in result.Keys)
             {
                 result[id].EmailAddresses = lookup[id].Select(e => e.Email).ToList();
@@ -130,7 +130,7 @@ namespace PELDEBEX.ServerCluster.Module
                         && tempIdList.Contains(c.Id))
                     .Select(ObjectToSyncHeader);
 
-                var lookup = GetEmailAddressLookupByList(EntityType.COMPANY, tempIdList);
+                var lookup = GetEmailAddressLookupByList(EntityType.Company, tempIdList);
                 foreach (var header in headers)
                 {
                     header.EmailAddresses = lookup[header.Id].Select(e => e.Email).ToList();

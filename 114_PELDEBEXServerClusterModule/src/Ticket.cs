@@ -43,7 +43,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue(ref m_ticketId, value, null);
+                SetValue(ref m_ticketId, value, (string)null);
             }
         }
 
@@ -57,7 +57,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue(ref m_companyName, value, null);
+                SetValue(ref m_companyName, value, (string)null);
             }
         }
 
@@ -71,7 +71,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue(ref m_firstName, value, null);
+                SetValue(ref m_firstName, value, (string)null);
             }
         }
 
@@ -85,7 +85,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue(ref m_lastName, value, null);
+                SetValue(ref m_lastName, value, (string)null);
             }
         }
 
@@ -99,7 +99,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue(ref m_emailAddress, value, null);
+                SetValue(ref m_emailAddress, value, (string)null);
             }
         }
 
@@ -113,7 +113,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue(ref m_phoneNumber, value, null);
+                SetValue(ref m_phoneNumber, value, (string)null);
             }
         }
 
@@ -129,7 +129,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue(ref m_status, value, null);
+                SetValue(ref m_status, value, (string)null);
             }
         }
 
@@ -145,7 +145,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue(ref m_category, value, null);
+                SetValue(ref m_category, value, (string)null);
             }
         }
 
@@ -159,7 +159,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue(ref m_subject, value, null);
+                SetValue(ref m_subject, value, (string)null);
             }
         }
 
@@ -173,7 +173,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             set
             {
-                SetValue(ref m_comment, value, null);
+                SetValue(ref m_comment, value, (string)null);
             }
         }
 

@@ -66,7 +66,7 @@ namespace PELDEBEX.ServerCluster.Module
             IList<Guid> smsIds = smses.Keys.ToList();
             // The save covers every matched SMS, including ones that were already linked and not
             // updated above.
-            _relationService.Save(new Entity(EntityType.Contact, contactId), ItemType.SMSMain, smsIds);
+            _relationService.Save(new Entity(EntityType.Contact, contactId), ItemType.SMS, smsIds);
 
             return smses.Values.ToList();
         }
@@ -88,7 +88,7 @@ namespace PELDEBEX.ServerCluster.Module
 
             // link all the SMS to the company
             IList<Guid> smsIds = smses.Keys.ToList();
-            _relationService.Save(new Entity(EntityType.Company, companyId), ItemType.SMSMain, smsIds);
+            _relationService.Save(new Entity(EntityType.Company, companyId), ItemType.SMS, smsIds);
 
             return smses.Values.ToList();
         }

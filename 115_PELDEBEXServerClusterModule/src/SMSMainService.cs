@@ -122,7 +122,7 @@ namespace PELDEBEX.ServerCluster.Module
             // SharedToUsers holds only the explicit shares of this conversation, not the users
             // derived in RecreateSharingMap.
             smsMain.SharedToUsers = m_principalObjectSharingDao.GetQuery()
-                .Where(e => e.EntityId == id && e.EntityType == PELDEBEX.ServerCluster.Object.EntityType.SMSMain.ToString())
+                .Where(e => e.EntityId == id && e.EntityType == PELDEBEX.ServerCluster.Object.EntityType.SMS.ToString())
                 .Select(e => e.PrincipalId).ToList();
             return smsMain;
         }
@@ -219,14 +219,14 @@ namespace PELDEBEX.ServerCluster.Module
             // read from the query while rows are being removed.
             foreach (PrincipalObjectSharing sharing in m_principalObjectSharingDao.GetQuery().Where(e =>
                          e.EntityId == smsMain.Id
-                         && e.EntityType == PELDEBEX.ServerCluster.Object.EntityType.SMSMain.ToString()).ToList())
+                         && e.EntityType == PELDEBEX.ServerCluster.Object.EntityType.SMS.ToString()).ToList())
             {
                 m_principalObjectSharingDao.Delete(sharing);
             }
 
             foreach (PrincipalSharingMap sharingMap in m_principalSharingMapDao.GetQuery().Where(e =>
                          e.EntityId == smsMain.Id
-                         && e.EntityType == PELDEBEX.ServerCluster.Object.EntityType.SMSMain.ToString()).ToList())
+                         && e.EntityType == PELDEBEX.ServerCluster.Object.EntityType.SMS.ToString()).ToList())
             {
                 m_principalSharingMapDao.Delete(sharingMap);
             }
@@ -380,7 +380,7 @@ namespace PELDEBEX.ServerCluster.Module
         public async Task<SMSMain> GetByCustomerNumber(string smsNumber, string customerNumber)
         {
             // Nothing is awaited, so the method runs synchronously and returns a completed task.
-            await Task.CompletedTask;
+            await System.Threading.Tasks.Task.CompletedTask;
 
             // Only the first conversation matching both numbers is used. It is reloaded through
             // Get so its link and share lists are filled.
@@ -397,7 +397,7 @@ namespace PELDEBEX.ServerCluster.Module
         [Transaction(ReadOnly = true)]
         public async Task<IList<SMSMain>> GetByCustomerNumber(Guid ownerId, string customerNumber)
         {
-            await Task.CompletedTask;
+            await System.Threading.Tasks.Task.CompletedTask;
 
             // Each match is reloaded through Get, which costs three extra queries per
             // conversation.
@@ -429,7 +429,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
 
             List<PrincipalObjectSharing> sharings = m_principalObjectSharingDao.GetQuery()
-                .Where(e => e.EntityId == smsId && e.EntityType == PELDEBEX.ServerCluster.Object.EntityType.SMSMain.ToString())
+                .Where(e => e.EntityId == smsId && e.EntityType == PELDEBEX.ServerCluster.Object.EntityType.SMS.ToString())
                 .ToList();
             IList<Guid> sharedUserIds = sharings.Select(e => e.PrincipalId).ToList();
             // Except also drops duplicates within userIds, so each user gets at most one new
@@ -438,7 +438,7 @@ namespace PELDEBEX.ServerCluster.Module
             {
                 PrincipalObjectSharing principalObjectSharing = new PrincipalObjectSharing(
                     PELDEBEX.ServerCluster.Object.EntityType.User.ToString(), userId,
-                    PELDEBEX.ServerCluster.Object.EntityType.SMSMain.ToString(), smsId,
+                    PELDEBEX.ServerCluster.Object.EntityType.SMS.ToString(), smsId,
                     AccessRight.CanDelete);
                 m_principalObjectSharingDao.Save(principalObjectSharing);
             }
@@ -505,7 +505,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
 
             List<Guid> onlyadduserIds = m_principalObjectSharingDao.GetQuery()
-                .Where(e => e.EntityId == smsId && e.EntityType == PELDEBEX.ServerCluster.Object.EntityType.SMSMain.ToString())
+                .Where(e => e.EntityId == smsId && e.EntityType == PELDEBEX.ServerCluster.Object.EntityType.SMS.ToString())
                 .Select(e => e.PrincipalId).ToList();
             foreach (Guid userId in onlyadduserIds)
             {
@@ -531,13 +531,13 @@ namespace PELDEBEX.ServerCluster.Module
             // The map is diffed against the computed set, so rows that are already correct are
             // neither deleted nor re-saved.
             IList<PrincipalSharingMap> sharingMaps = m_principalSharingMapDao.GetQuery().Where(e =>
-                    e.EntityId == smsId && e.EntityType == PELDEBEX.ServerCluster.Object.EntityType.SMSMain.ToString())
+                    e.EntityId == smsId && e.EntityType == PELDEBEX.ServerCluster.Object.EntityType.SMS.ToString())
                 .ToList();
             IList<Guid> mappedUserIds = sharingMaps.Select(e => e.UserId).ToList();
             foreach (Guid userId in userIds.Except(mappedUserIds))
             {
                 PrincipalSharingMap principalSharingMap = new PrincipalSharingMap(userId,
-                    PELDEBEX.ServerCluster.Object.EntityType.SMSMain.ToString(), smsId, AccessRight.CanDelete);
+                    PELDEBEX.ServerCluster.Object.EntityType.SMS.ToString(), smsId, AccessRight.CanDelete);
                 m_principalSharingMapDao.Save(principalSharingMap);
             }
 

@@ -89,11 +89,11 @@ namespace PELDEBEX.ServerCluster.Module
         /// Throws on null arguments or a blank body; an empty body is rejected the same as a
         /// missing one.
         /// </summary>
-        private Task ValidateData(SMSSendDetailArgs e)
+        private System.Threading.Tasks.Task ValidateData(SMSSendDetailArgs e)
         {
             if (e == null) throw new ArgumentNullException("e");
             if (string.IsNullOrWhiteSpace(e.Body)) throw new ArgumentNullException("e.Text");
-            return Task.CompletedTask;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
     }
 }

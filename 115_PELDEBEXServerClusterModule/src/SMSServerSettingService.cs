@@ -9,7 +9,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// </summary>
         public Task<SMSServerSetting> GetSMSServerSetting()
         {
-            return Task.FromResult(new SMSServerSetting() { SMSProviderName = "Twilio" });
+            return System.Threading.Tasks.Task.FromResult(new SMSServerSetting() { SMSProviderName = "Twilio" });
         }
     }
 }

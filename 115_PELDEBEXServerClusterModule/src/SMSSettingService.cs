@@ -26,7 +26,7 @@ namespace PELDEBEX.ServerCluster.Module
 		
 		public async Task<SMSSetting> Get()
 		{
-			await Task.CompletedTask;
+			await System.Threading.Tasks.Task.CompletedTask;
 			// Cache check outside the lock; a cached null value is returned as is once the row was
 			// found.
 			if (_serverSetting != null)
@@ -69,7 +69,7 @@ namespace PELDEBEX.ServerCluster.Module
 		[Transaction(IsolationLevel.RepeatableRead)]
 		public async System.Threading.Tasks.Task Delete()
 		{
-			await Task.CompletedTask;
+			await System.Threading.Tasks.Task.CompletedTask;
 			// The cached value is not cleared here, so Get keeps returning it after deletion.
 			_serverSettingDao.Delete(_key);
 		}

@@ -38,7 +38,7 @@ namespace PELDEBEX.ServerCluster.Module
         {
             // Gives the method an await; the query itself runs synchronously on the calling
             // thread.
-            await Task.CompletedTask;
+            await System.Threading.Tasks.Task.CompletedTask;
 
             IList<UserSMSNumber> userSMSNumbers = this.m_objectDao.GetQuery().Where(m => m.UserId == userId).ToList();
 
@@ -53,7 +53,7 @@ namespace PELDEBEX.ServerCluster.Module
         [Transaction(ReadOnly = true)]
         public async Task<IList<UserSMSNumber>> LoadAllByPhoneNumber(string phoneNumber)
         {
-            await Task.CompletedTask;
+            await System.Threading.Tasks.Task.CompletedTask;
 
             IList<UserSMSNumber> userSMSNumbers = this.m_objectDao.GetQuery().Where(m => m.SMSNumber == phoneNumber).ToList();
 
@@ -67,7 +67,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// <returns>用户默认id</returns>
         public async Task<Guid> GetDefaultUserIdByPhoneNumber(string phoneNumber)
         {
-            await Task.CompletedTask;
+            await System.Threading.Tasks.Task.CompletedTask;
 
             // SingleOrDefault throws if more than one default row exists and returns Guid.Empty
             // when the number has none.

@@ -59,4 +59,54 @@ namespace PELDEBEX.ServerCluster.Module
         [DataMember]
         public AccessOperation Operation { get; set; }
     }
+
+    /// <summary>
+    /// A template that invoices are laid out from.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [Item("InvoiceTemplate")]
+    public class InvoiceTemplate : ObjectBase, IDefault, IOrderIndex, IName
+    {
+        [DataMember][Field("Name")]
+        public string Name { get; set; }
+
+        [DataMember][Field("Layout")]
+        public string Layout { get; set; }
+
+        [DataMember][Field("IsDefault")]
+        public bool IsDefault { get; set; }
+
+        [DataMember][Field("OrderIndex")]
+        public int OrderIndex { get; set; }
+    }
+
+    /// <summary>
+    /// A tax applied to invoices.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [Item("InvoiceTax")]
+    public class InvoiceTax : ObjectBase
+    {
+        [DataMember][Field("Name")]
+        public string Name { get; set; }
+
+        [DataMember][Field("Rate")]
+        public decimal Rate { get; set; }
+    }
+
+    /// <summary>
+    /// What a sync compares of an invoice.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    public class InvoiceSyncHeader : GuidIdSyncHeader
+    {
+        [DataMember]
+        public string InvoiceNumber { get; set; }
+
+        [DataMember]
+        public InvoiceType InvoiceType { get; set; }
+    }
 }

@@ -17,10 +17,10 @@ namespace PELDEBEX.ServerCluster.Module
 
     public interface IJalneLixSMSIntegrationService : ISMSIntegrationService
     {
-        Task Init();
+        System.Threading.Tasks.Task Init();
         Task<SMSLoadAllPhoneNumbersResponse> LoadAllPhoneNumbers();
         Task<SMSSendResponse> Send(SMSSendRequest smsSendRequest);
-        Task AddReceiveMessageMonitor(ISMSReceiveMessageMonitor smsReceiveMessageMonitor);
+        System.Threading.Tasks.Task AddReceiveMessageMonitor(ISMSReceiveMessageMonitor smsReceiveMessageMonitor);
     }
 
     public interface IJalneLixSMSMessageReceivedEventService

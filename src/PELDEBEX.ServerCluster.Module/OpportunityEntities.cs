@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Permission;
 
 namespace PELDEBEX.ServerCluster.Module
 {
@@ -147,5 +148,66 @@ namespace PELDEBEX.ServerCluster.Module
 
         [DataMember]
         public AccessOperation Operation { get; set; }
+    }
+
+    /// <summary>
+    /// A user assigned to an opportunity.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [Item("OpportunityAssignee")]
+    public class OpportunityAssignee : ObjectBase, IAssignee
+    {
+        [DataMember]
+        public UserView User { get; set; }
+    }
+
+    /// <summary>
+    /// A file attached to an opportunity.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [Item("OpportunityAttachment")]
+    public class OpportunityAttachment : ObjectBase, IAttachment
+    {
+        [DataMember][Field("BinaryFileId")]
+        public Guid BinaryFileId { get; set; }
+
+        [DataMember][Field("AttachmentName")]
+        public string AttachmentName { get; set; }
+
+        public string TempLoc { get; set; }
+    }
+
+    /// <summary>
+    /// A reminder of an opportunity: popup or e-mail, the given minutes before its follow-up date.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [Item("OpportunityReminder")]
+    public class OpportunityReminder : ObjectBase
+    {
+        [DataMember][Field("Type")]
+        public ReminderType Type { get; set; }
+
+        [DataMember][Field("TimeBeforeStart")]
+        public int TimeBeforeStart { get; set; }
+    }
+
+    public class OpportunityIndex : Index
+    {
+    }
+
+    [Serializable]
+    [DataContract]
+    public class OpportunityMessage : BaseMessage<OpportunityListView>
+    {
+        public OpportunityMessage()
+        {
+        }
+
+        public OpportunityMessage(OpportunityListView listView, EntityMessageType messageType) : base(listView, messageType)
+        {
+        }
     }
 }

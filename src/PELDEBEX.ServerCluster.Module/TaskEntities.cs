@@ -14,6 +14,9 @@ namespace PELDEBEX.ServerCluster.Module
     [Item("TaskStatus")]
     public class TaskStatus : ObjectBase, IDefault, IOrderIndex, IName
     {
+        [DataMember][Field("IsCompleted")]
+        public bool IsCompleted { get; set; }
+
         [DataMember][Field("Name")]
         public string Name { get; set; }
 
@@ -318,5 +321,20 @@ namespace PELDEBEX.ServerCluster.Module
 
         [DataMember]
         public AccessOperation Operation { get; set; }
+    }
+
+    /// <summary>
+    /// A reminder of a task: popup or e-mail, the given minutes before its start.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [Item("TaskReminder")]
+    public class TaskReminder : ObjectBase
+    {
+        [DataMember][Field("Type")]
+        public ReminderType Type { get; set; }
+
+        [DataMember][Field("TimeBeforeStart")]
+        public int TimeBeforeStart { get; set; }
     }
 }

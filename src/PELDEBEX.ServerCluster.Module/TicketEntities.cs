@@ -171,4 +171,42 @@ namespace PELDEBEX.ServerCluster.Module
         [DataMember]
         public AccessOperation Operation { get; set; }
     }
+
+    /// <summary>
+    /// A reply written on a ticket.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [Item("TicketReply")]
+    public class TicketReply : ObjectBase
+    {
+        [DataMember][Field("TicketId")]
+        public Guid TicketId { get; set; }
+
+        [DataMember][Field("Date")]
+        public DateTime Date { get; set; }
+
+        [DataMember][Field("UserId")]
+        public Guid UserId { get; set; }
+
+        [DataMember][Field("Content")]
+        public string Content { get; set; }
+    }
+
+    public class TicketIndex : Index
+    {
+    }
+
+    [Serializable]
+    [DataContract]
+    public class TicketMessage : BaseMessage<TicketListView>
+    {
+        public TicketMessage()
+        {
+        }
+
+        public TicketMessage(TicketListView listView, EntityMessageType messageType) : base(listView, messageType)
+        {
+        }
+    }
 }

@@ -105,4 +105,91 @@ namespace PELDEBEX.ServerCluster.Module
         [DataMember]
         public AccessOperation Operation { get; set; }
     }
+
+    /// <summary>
+    /// A discount that can be given on a waybill.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [Item("WaybillDiscount")]
+    public class WaybillDiscount : ObjectBase, IDefault, IOrderIndex, IName
+    {
+        [DataMember][Field("Name")]
+        public string Name { get; set; }
+
+        [DataMember][Field("Type")]
+        public InvoiceDiscountType Type { get; set; }
+
+        [DataMember][Field("Value")]
+        public decimal Value { get; set; }
+
+        [DataMember][Field("IsDefault")]
+        public bool IsDefault { get; set; }
+
+        [DataMember][Field("OrderIndex")]
+        public int OrderIndex { get; set; }
+    }
+
+    /// <summary>
+    /// A print layout of waybills.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [Item("WaybillLayout")]
+    public class WaybillLayout : ObjectBase
+    {
+        [DataMember][Field("Name")]
+        public string Name { get; set; }
+
+        [DataMember][Field("Layout")]
+        public string Layout { get; set; }
+    }
+
+    /// <summary>
+    /// A step in the delivery of a waybill.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [Item("WaybillTracking")]
+    public class WaybillTracking : ObjectBase
+    {
+        [DataMember][Field("Status")]
+        public WaybillTrackingStatus Status { get; set; }
+
+        [DataMember][Field("Comment")]
+        public string Comment { get; set; }
+
+        [DataMember][Field("UserId")]
+        public Guid UserId { get; set; }
+
+        [DataMember][Field("ModifiedOn")]
+        public DateTime ModifiedOn { get; set; }
+    }
+
+    /// <summary>
+    /// The list row of a waybill.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    public class WaybillListView : EntityListView
+    {
+        [DataMember]
+        public int WaybillNumber { get; set; }
+
+        [DataMember]
+        public WaybillStatus Status { get; set; }
+
+        [DataMember]
+        public DateTime DeliverToTime { get; set; }
+
+        [DataMember]
+        public string PickupAtStreet { get; set; }
+
+        [DataMember]
+        public string DeliverToStreet { get; set; }
+    }
+
+    public class WaybillIndex : Index
+    {
+    }
 }

@@ -11,8 +11,6 @@ namespace PELDEBEX.ServerCluster.Permission
 	public enum PrincipalType
 	{
 		User,
-		Team,
-		UserGroup,
 		USER = User
 	}
 
@@ -34,9 +32,6 @@ namespace PELDEBEX.ServerCluster.Permission
 	[DataContract]
 	public class Team : ObjectBase
 	{
-		[DataMember]
-		public string Name { get; set; }
-
 		[DataMember]
 		public bool IsSystem { get; set; }
 	}
@@ -95,14 +90,6 @@ namespace PELDEBEX.ServerCluster.Permission
 	[DataContract]
 	public class SystemUserPrincipal : ObjectBase
 	{
-		[DataMember]
-		public Guid SystemUserId { get; set; }
-
-		[DataMember]
-		public string PrincipalType { get; set; }
-
-		[DataMember]
-		public Guid PrincipalId { get; set; }
 	}
 
 	/// <summary>
@@ -112,9 +99,6 @@ namespace PELDEBEX.ServerCluster.Permission
 	[DataContract]
 	public class SystemUserRole : ObjectBase
 	{
-		[DataMember]
-		public Guid SystemUserId { get; set; }
-
 		[DataMember]
 		public Role Role { get; set; }
 	}
@@ -126,6 +110,8 @@ namespace PELDEBEX.ServerCluster.Permission
 	[DataContract]
 	public class SystemUserConfig : ObjectBase
 	{
+		[DataMember]
+		public Guid LanguageId { get; set; }
 	}
 
 	/// <summary>
@@ -152,12 +138,6 @@ namespace PELDEBEX.ServerCluster.Permission
 			: this(principalType.ToString(), principalId, entityType, entityId, accessRight)
 		{
 		}
-
-		[DataMember]
-		public Guid OwnerId { get; set; }
-
-		[DataMember]
-		public Guid RelationInfoId { get; set; }
 
 		[DataMember]
 		public string PrincipalType { get; set; }
@@ -220,12 +200,6 @@ namespace PELDEBEX.ServerCluster.Permission
 	[AttributeUsage(AttributeTargets.Method | AttributeTargets.Class, AllowMultiple = true)]
 	public class PermissionRequiredAttribute : Attribute
 	{
-		public PermissionRequiredAttribute(AccessRight accessRight)
-		{
-			AccessRight = accessRight;
-		}
-
-		public AccessRight AccessRight { get; }
 	}
 
 	/// <summary>
@@ -235,20 +209,6 @@ namespace PELDEBEX.ServerCluster.Permission
 	[DataContract]
 	public class PrincipalRelationSharing : ObjectBase
 	{
-		[DataMember]
-		public string PrincipalType { get; set; }
-
-		[DataMember]
-		public Guid PrincipalId { get; set; }
-
-		[DataMember]
-		public string EntityType { get; set; }
-
-		[DataMember]
-		public Guid EntityId { get; set; }
-
-		[DataMember]
-		public AccessRight AccessRight { get; set; }
 	}
 
 	/// <summary>
@@ -258,17 +218,6 @@ namespace PELDEBEX.ServerCluster.Permission
 	[DataContract]
 	public class PrincipalSharingListView
 	{
-		[DataMember]
-		public string PrincipalType { get; set; }
-
-		[DataMember]
-		public Guid PrincipalId { get; set; }
-
-		[DataMember]
-		public string PrincipalName { get; set; }
-
-		[DataMember]
-		public AccessRight AccessRight { get; set; }
 	}
 
 	/// <summary>
@@ -278,27 +227,14 @@ namespace PELDEBEX.ServerCluster.Permission
 	[DataContract]
 	public class PrincipalSharingRequest
 	{
-		[DataMember]
-		public string EntityType { get; set; }
-
-		[DataMember]
-		public Guid EntityId { get; set; }
-
-		[DataMember]
-		public IList<PrincipalSharingListView> Sharings { get; set; }
 	}
 
 	/// <summary>
 	/// The user name and password of a login.
 	/// </summary>
 	[DataContract]
-	public class LoginCredential
+	public class LoginCredential : Credential
 	{
-		[DataMember]
-		public string Username { get; set; }
-
-		[DataMember]
-		public string Password { get; set; }
 	}
 
 	/// <summary>

@@ -7,11 +7,7 @@ using DevExpress.Utils.Drawing;
 
 namespace DevExpress.Utils
 {
-    public enum DefaultBoolean { True, False, Default }
     public enum FormatType { None, Numeric, DateTime, Custom }
-    public enum HorzAlignment { Default, Near, Center, Far }
-    public enum VertAlignment { Default, Top, Center, Bottom }
-    public enum WordWrap { Default, Wrap, NoWrap }
 
     public class FormatInfo
     {
@@ -26,16 +22,6 @@ namespace DevExpress.Utils
     {
         public bool UseFont { get; set; }
         public bool UseBackColor { get; set; }
-        public bool UseForeColor { get; set; }
-        public bool UseTextOptions { get; set; }
-        public bool UseImage { get; set; }
-    }
-
-    public class TextOptions
-    {
-        public HorzAlignment HAlignment { get; set; }
-        public VertAlignment VAlignment { get; set; }
-        public WordWrap WordWrap { get; set; }
     }
 
     /// <summary>Font and colours of a control; a value set here is applied to the owner control at once.</summary>
@@ -49,7 +35,6 @@ namespace DevExpress.Utils
         internal AppearanceObject(Control owner) { Owner = owner; }
 
         public AppearanceOptions Options { get; } = new AppearanceOptions();
-        public TextOptions TextOptions { get; } = new TextOptions();
 
         public Font Font
         {
@@ -105,14 +90,5 @@ namespace DevExpress.Utils.Localization
 
 namespace DevExpress.LookAndFeel
 {
-    public enum LookAndFeelStyle { Flat, UltraFlat, Style3D, Office2003, Skin }
-
-    public class UserLookAndFeel
-    {
-        public LookAndFeelStyle Style { get; set; } = LookAndFeelStyle.Skin;
-        public bool UseDefaultLookAndFeel { get; set; } = true;
-        public string SkinName { get; set; } = "";
-
-        public static UserLookAndFeel Default { get; } = new UserLookAndFeel();
-    }
+    public class UserLookAndFeel { }
 }

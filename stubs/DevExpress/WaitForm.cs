@@ -24,10 +24,7 @@ namespace DevExpress.XtraWaitForm
         public AppearanceObject AppearanceDescription => appearanceDescription ??= new AppearanceObject(description);
         public string Caption { get => caption.Text; set => caption.Text = value; }
         public string Description { get => description.Text; set => description.Text = value; }
-        public bool ShowCaption { get => caption.Visible; set => caption.Visible = value; }
-        public bool ShowDescription { get => description.Visible; set => description.Visible = value; }
         public int BarAnimationElementThickness { get; set; }
-        public ContentAlignment ContentAlignment { get; set; }
     }
 }
 

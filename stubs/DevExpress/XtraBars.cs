@@ -10,9 +10,6 @@ using DevExpress.XtraEditors.Repository;
 namespace DevExpress.XtraBars
 {
     public enum BarDockStyle { None, Left, Top, Right, Bottom, Standalone }
-    public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
-    public enum BarItemPaintStyle { Standard, Caption, CaptionGlyph, CaptionInMenu }
-    public enum BarButtonStyle { Default, DropDown, Check }
 
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
@@ -36,12 +33,7 @@ namespace DevExpress.XtraBars
 
         public string Name { get; set; }
         public int Id { get; set; }
-        public string Hint { get; set; }
         public object Tag { get; set; }
-        public int ImageIndex { get; set; } = -1;
-        public Guid CategoryGuid { get; set; }
-        public BarItemVisibility Visibility { get; set; }
-        public BarItemPaintStyle PaintStyle { get; set; }
         public BarItemImageOptions ImageOptions { get; } = new BarItemImageOptions();
         public string Caption { get => caption; set { caption = value; if (View != null) View.Text = value; } }
         public bool Enabled { get => enabled; set { enabled = value; if (View != null) View.Enabled = value; } }
@@ -51,17 +43,13 @@ namespace DevExpress.XtraBars
 
         internal virtual ToolStripItem CreateView()
         {
-            View = new ToolStripButton(caption, ImageOptions.Image) { Enabled = enabled, ToolTipText = Hint, Visible = Visibility != BarItemVisibility.Never };
+            View = new ToolStripButton(caption, ImageOptions.Image) { Enabled = enabled };
             View.Click += (s, e) => OnClick();
             return View;
         }
     }
 
-    public class BarButtonItem : BarItem
-    {
-        public bool Down { get; set; }
-        public BarButtonStyle ButtonStyle { get; set; }
-    }
+    public class BarButtonItem : BarItem { }
 
     public class BarCheckItem : BarItem
     {
@@ -80,7 +68,6 @@ namespace DevExpress.XtraBars
     {
         public RepositoryItem Edit { get; set; }
         public object EditValue { get; set; }
-        public int EditWidth { get; set; }
     }
 
     public class LinkPersistInfo
@@ -104,7 +91,6 @@ namespace DevExpress.XtraBars
         public bool DisableCustomization { get; set; }
         public bool DrawDragBorder { get; set; } = true;
         public bool MultiLine { get; set; }
-        public bool RotateWhenVertical { get; set; } = true;
     }
 
     public class Bar
@@ -160,10 +146,6 @@ namespace DevExpress.XtraBars
         public List<RepositoryItem> RepositoryItems { get; } = new List<RepositoryItem>();
         public int MaxItemId { get; set; }
         public object Images { get; set; }
-        public Bar MainMenu { get; set; }
-        public Bar StatusBar { get; set; }
-        public bool AllowCustomization { get; set; }
-        public bool AllowQuickCustomization { get; set; }
 
         public Control Form
         {

@@ -19,20 +19,17 @@ namespace DevExpress.XtraEditors
     public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
     public enum LabelLineOrientation { Default, Horizontal, Vertical }
     public enum ImageLocation { Default, MiddleCenter, MiddleLeft, MiddleRight, TopCenter }
-    public enum ProgressViewStyle { Broken, Solid }
 
     public delegate void ChangingEventHandler(object sender, ChangingEventArgs e);
 
     public class XtraForm : Form
     {
-        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
         private AppearanceObject appearance;
     }
 
     public class XtraUserControl : UserControl
     {
-        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
         private AppearanceObject appearance;
     }
@@ -41,7 +38,6 @@ namespace DevExpress.XtraEditors
     {
         public XtraScrollableControl() { AutoScroll = true; }
         public bool AlwaysScrollActiveControlIntoView { get; set; } = true;
-        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
         private AppearanceObject appearance;
     }
@@ -50,8 +46,6 @@ namespace DevExpress.XtraEditors
     {
         private AppearanceObject appearance;
         public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
-        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
-        public string ToolTip { get; set; }
     }
 
     public class PanelControl : Panel, ISupportInitialize
@@ -60,8 +54,6 @@ namespace DevExpress.XtraEditors
         public void EndInit() { }
         private AppearanceObject appearance;
         public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
-        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
-        public new DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
     }
 
     public class XtraPanel : Panel { }
@@ -70,7 +62,6 @@ namespace DevExpress.XtraEditors
     {
         private AppearanceObject appearance;
         public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
-        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
     }
 
     public class LabelControl : Label
@@ -83,7 +74,6 @@ namespace DevExpress.XtraEditors
             set => AutoSize = value == LabelAutoSizeMode.Horizontal || value == LabelAutoSizeMode.Default;
         }
         public LabelLineOrientation LineOrientation { get; set; }
-        public new BorderStyles BorderStyle { get; set; }
     }
 
     public class SimpleButton : Button
@@ -93,8 +83,6 @@ namespace DevExpress.XtraEditors
         public SimpleButtonImageOptions ImageOptions => imageOptions ??= new SimpleButtonImageOptions(this);
         private SimpleButtonImageOptions imageOptions;
         public ImageLocation ImageLocation { get; set; }
-        public BorderStyles ButtonStyle { get; set; }
-        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
     }
 
     public class SimpleButtonImageOptions
@@ -440,7 +428,6 @@ namespace DevExpress.XtraEditors
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
     public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
     public enum ButtonPredefines { Glyph, Combo, Ellipsis, Delete, OK, Close, DropDown, Search, Clear }
 
@@ -473,7 +460,6 @@ namespace DevExpress.XtraEditors.Controls
         public EditorButton(ButtonPredefines kind) { Kind = kind; }
         public ButtonPredefines Kind { get; set; }
         public Image Image { get; set; }
-        public string ToolTip { get; set; }
     }
 
     public class EditorButtonCollection : List<EditorButton> { }
@@ -542,30 +528,14 @@ namespace DevExpress.XtraEditors.Repository
         public string Name { get; set; }
         public bool AutoHeight { get; set; } = true;
         public bool ReadOnly { get => readOnly; set { readOnly = value; Apply(); } }
-        public bool AllowFocused { get; set; } = true;
-        public string NullText { get; set; } = "";
         public AppearanceObject Appearance => appearance ??= new AppearanceObject(OwnerEdit);
         private AppearanceObject appearance;
-        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
-        public BorderStyles BorderStyle { get; set; }
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public void BeginInit() { }
         public void EndInit() { }
     }
 
-    public class MaskProperties
-    {
-        public string EditMask { get; set; } = "";
-        public DevExpress.XtraEditors.Mask.MaskType MaskType { get; set; }
-        public bool UseMaskAsDisplayFormat { get; set; }
-    }
-
-    public class RepositoryItemTextEdit : RepositoryItem
-    {
-        public MaskProperties Mask { get; } = new MaskProperties();
-        public bool ShowNullValuePromptWhenFocused { get; set; }
-        public string NullValuePrompt { get; set; }
-    }
+    public class RepositoryItemTextEdit : RepositoryItem { }
 
     public class RepositoryItemMemoEdit : RepositoryItemTextEdit
     {
@@ -596,7 +566,6 @@ namespace DevExpress.XtraEditors.Repository
         private bool autoWidth;
         public string Caption { get => caption; set { caption = value; Apply(); } }
         public bool AutoWidth { get => autoWidth; set { autoWidth = value; Apply(); } }
-        public bool AllowGrayed { get; set; }
     }
 
     public class RepositoryItemProgressBar : RepositoryItem
@@ -606,16 +575,7 @@ namespace DevExpress.XtraEditors.Repository
         public int Maximum { get => maximum; set { maximum = value; Apply(); } }
         public int Step { get => step; set { step = value; Apply(); } }
         public bool ShowTitle { get; set; }
-        public Color StartColor { get; set; }
-        public Color EndColor { get; set; }
-        public ProgressViewStyle ProgressViewStyle { get; set; }
-        public Padding ProgressPadding { get; set; }
     }
-}
-
-namespace DevExpress.XtraEditors.Mask
-{
-    public enum MaskType { None, Simple, Regular, RegEx, Numeric, DateTime, DateTimeAdvancingCaret, Custom }
 }
 
 namespace DevExpress.XtraEditors.DXErrorProvider
@@ -623,7 +583,6 @@ namespace DevExpress.XtraEditors.DXErrorProvider
     /// <summary>Base rule: a value is valid when it is not empty.</summary>
     public class ValidationRule
     {
-        public string ErrorText { get; set; } = "";
         public virtual bool Validate(Control control, object value) => value != null && Convert.ToString(value).Length > 0;
     }
 }

@@ -75,8 +75,8 @@ namespace DevExpress.XtraGrid.Views.Base
             return row?.Index ?? listSourceIndex;
         }
 
-        public object GetRow(int rowHandle) => rowHandle >= 0 && rowHandle < Grid.Rows.Count ? Grid.Rows[rowHandle].DataBoundItem : null;
-        public int[] GetSelectedRows() => Grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).OrderBy(i => i).ToArray();
+        internal object GetRow(int rowHandle) => rowHandle >= 0 && rowHandle < Grid.Rows.Count ? Grid.Rows[rowHandle].DataBoundItem : null;
+        internal int[] GetSelectedRows() => Grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).OrderBy(i => i).ToArray();
         public void ClearSelection() => Grid.ClearSelection();
         public void SelectRow(int rowHandle) { if (rowHandle >= 0 && rowHandle < Grid.Rows.Count) Grid.Rows[rowHandle].Selected = true; }
 

@@ -85,7 +85,6 @@ namespace DevExpress.XtraTreeList
         public void Add(TreeListNode node) { if (node != null && !nodes.Contains(node)) { nodes.Add(node); owner.OnSelectionChanged(); } }
         public void Clear() { if (nodes.Count == 0) return; nodes.Clear(); owner.OnSelectionChanged(); }
         internal void Set(IEnumerable<TreeListNode> value) { nodes.Clear(); nodes.AddRange(value.Where(n => n != null)); owner.OnSelectionChanged(); }
-        internal void RemoveGone() => nodes.RemoveAll(n => n.Row == null);
         public IEnumerator<TreeListNode> GetEnumerator() => nodes.ToList().GetEnumerator();
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }
@@ -183,9 +182,9 @@ namespace DevExpress.XtraTreeList
         /// <summary>Rebuilds the nodes from the rows, keeping focus, selection and expansion of the rows still there.</summary>
         private void ReloadNodes()
         {
-            var focusedKey = focusedNode?.Key;
-            var selectedKeys = Selection.Select(n => n.Key).ToList();
-            var expanded = new HashSet<object>(AllNodes().Where(n => n.Expanded).Select(n => n.Key));
+            var focusedKey = LiveKey(focusedNode);
+            var selectedKeys = Selection.Select(LiveKey).Where(k => k != null).ToList();
+            var expanded = new HashSet<object>(AllNodes().Where(n => n.Expanded).Select(LiveKey).Where(k => k != null));
             Nodes.Clear();
             if (table == null) { RefreshView(); return; }
             var byKey = new Dictionary<object, TreeListNode>();
@@ -211,6 +210,10 @@ namespace DevExpress.XtraTreeList
             focusedNode = focusedKey != null && byKey.TryGetValue(focusedKey, out var f) ? f : null;
             ApplyFilter();
         }
+
+        /// <summary>The key of a node whose row is still in the table, else null.</summary>
+        private static object LiveKey(TreeListNode node) =>
+            node == null || node.Row.RowState == DataRowState.Deleted || node.Row.RowState == DataRowState.Detached ? null : node.Key;
 
         public IEnumerable<TreeListNode> AllNodes() => Nodes.SelectMany(n => n.WithDescendants());
 

@@ -22,6 +22,11 @@ namespace PELDEBEX.Client.Framework.Tests
     {
     }
 
+    [Module("Tests.Modules.Dialog")]
+    public class DialogModule : BaseForm
+    {
+    }
+
     /// <summary>The module host started the way the client starts it: Init, then RegisterPlugins reading plugins.config.</summary>
     public class ModuleHostTests : IDisposable
     {
@@ -92,6 +97,22 @@ namespace PELDEBEX.Client.Framework.Tests
 
             parent.Dispose();
             Assert.Equal(0, ModuleInfoCollection.CountAllModules());
+        }
+
+        [Fact]
+        public void FormModuleShownAsADialogIsDisposedAndUnregisteredWhenClosed()
+        {
+            PELDEBEX.Client.Global.Global.FrmMain = new System.Windows.Forms.Form();
+            var info = ModuleInfoCollection.InstanceOf()["Tests.Modules.Dialog"];
+            var module = info.CreateModule();
+
+            var result = Ui.Drive<DialogModule, System.Windows.Forms.DialogResult>(
+                () => module.ShowUI(true, null),
+                form => form.DialogResult = System.Windows.Forms.DialogResult.OK);
+
+            Assert.Equal(System.Windows.Forms.DialogResult.OK, result);
+            Assert.True(module.IsModuleDisposed);
+            Assert.Equal(0, info.NumItems);
         }
 
         [Fact]

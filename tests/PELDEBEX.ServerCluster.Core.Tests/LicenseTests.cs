@@ -3,6 +3,7 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Security.Cryptography.Xml;
 using System.Xml;
+using Moq;
 using PELDEBEX.ServerCluster.License;
 using Xunit;
 
@@ -59,6 +60,19 @@ namespace PELDEBEX.ServerCluster.Core.Tests
                 Assert.False(Verify.VerifySignature(signed.Replace(">5<", ">500<"), key.ToXmlString(false)));
                 Assert.False(Verify.VerifySignature(LicenseXml, key.ToXmlString(false)));
             }
+        }
+
+        [Fact]
+        public void ServerJobsGetOnlyTheFeaturesTheLicenceLists()
+        {
+            var license = new Mock<ILicense>();
+            Assert.False(new LicenseProxy(license.Object).HasFullLicense(ClientFeatureType.CallRecord));
+
+            var item = new LicenseFileItem();
+            item.ClientFeatureTypes.Add(ClientFeatureType.WordPressSync);
+            license.Setup(l => l.LicenseFileItem).Returns(item);
+            Assert.False(new LicenseProxy(license.Object).HasFullLicense(ClientFeatureType.CallRecord));
+            Assert.True(new LicenseProxy(license.Object).HasFullLicense(ClientFeatureType.WordPressSync));
         }
     }
 }
