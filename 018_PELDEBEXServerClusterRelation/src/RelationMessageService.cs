@@ -47,11 +47,11 @@ namespace PELDEBEX.ServerCluster.Relation
             }
             var userIds = m_permissionService.LoadAllUserIds();
             var userId = ContextHeader.GetHeader<Guid>("UserId");
-            var message = new RelationMessage(RelationMessageType.RelationDeleted, entity, itemType, itemIds, userId);
+            var message = new RelationMessage(RelationMessageType.Deleted, entity, itemType, itemIds, userId);
             // Key reads MessageType_EntityType_Id_ItemType, e.g. Relation_X_{id}_Inventory; it
             // must differ from the saved key so delete and save subscriptions stay apart.
             var subKey = string.Format("{0}_{1}_", m_messageType, entity.EntityType) + string.Format("{0}_{1}", entity.Id, itemType);
-            var args = new MessageEventArgs(m_messageType, message) { ToUserIds = userIds };
+            var args = new Message.Delegate.MessageEventArgs(m_messageType, message) { ToUserIds = userIds };
             Message.Delegate.ProcessMessage.SendMessage(m_appKey, subKey, args);
         }
         public void OnSaved(Object.Entity entity, ItemType itemType, IList<Guid> itemIds)
@@ -68,11 +68,11 @@ namespace PELDEBEX.ServerCluster.Relation
             // The sending user comes from the call context header; every user id from the
             // permission service is a recipient, including the sender.
             var userId = ContextHeader.GetHeader<Guid>("UserId");
-            var message = new RelationMessage(RelationMessageType.RelationSaved, entity, itemType, itemIds, userId);
+            var message = new RelationMessage(RelationMessageType.Saved, entity, itemType, itemIds, userId);
             // "_Saved" sits directly before the entity Id with no separator, so the saved key
             // reads Relation_X_Saved{id}_ItemType.
             var subKey = string.Format("{0}_{1}_Saved", m_messageType, entity.EntityType) + string.Format("{0}_{1}", entity.Id, itemType);
-            var args = new MessageEventArgs(m_messageType, message) { ToUserIds = userIds };
+            var args = new Message.Delegate.MessageEventArgs(m_messageType, message) { ToUserIds = userIds };
             Message.Delegate.ProcessMessage.SendMessage(m_appKey, subKey, args);
         }
     }

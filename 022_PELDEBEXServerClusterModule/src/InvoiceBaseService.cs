@@ -619,7 +619,7 @@ namespace PELDEBEX.ServerCluster.Module
 
             userIds.UnionWith(m_sharedEntityDao.GetQuery()
                 .Where(
-                    s => s.IsRemoved == false && s.EntityType == RelationType.Contact && contactIds.Contains(s.EntityId))
+                    s => s.IsRemoved == false && s.EntityType == EntityType.Contact && contactIds.Contains(s.EntityId))
                 .Select(s => s.UserId));
 
             userIds.UnionWith(m_contactDao.GetQuery()
@@ -632,7 +632,7 @@ namespace PELDEBEX.ServerCluster.Module
 
             userIds.UnionWith(m_sharedEntityDao.GetQuery()
                 .Where(
-                    s => s.IsRemoved == false && s.EntityType == RelationType.Company && companyIds.Contains(s.EntityId))
+                    s => s.IsRemoved == false && s.EntityType == EntityType.Company && companyIds.Contains(s.EntityId))
                 .Select(s => s.UserId));
 
             userIds.UnionWith(m_companyDao.GetQuery()

@@ -48,7 +48,7 @@ namespace PELDEBEX.ServerCluster.Module
             message.ListView = taskListView;
             message.PreviousStatus = previousStatus;
             string serverName = "NotifyClients";
-            PELDEBEX.ServerCluster.Core.MessageEventArgs messageEventArgs = new PELDEBEX.ServerCluster.Core.MessageEventArgs(messageType, message);
+            PELDEBEX.ServerCluster.Message.Delegate.MessageEventArgs messageEventArgs = new PELDEBEX.ServerCluster.Message.Delegate.MessageEventArgs(messageType, message);
             // ToUserIds starts empty here. Who receives the message is left to the "NotifyClients"
             // handler on the message queue.
             messageEventArgs.ToUserIds = new System.Collections.Generic.List<System.Guid>();

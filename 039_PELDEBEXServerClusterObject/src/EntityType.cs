@@ -36,6 +36,11 @@ public enum EntityType
     Activity,
     File,
     Call,
+    NoteType,
+    OpportunityCompletedWon,
+    RosterMember,
+    PostAddress,
+    Manager,
     USER = User,
     PARTNER = Contact
 }

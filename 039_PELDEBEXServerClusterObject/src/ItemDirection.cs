@@ -8,5 +8,7 @@ public enum ItemDirection
     Incoming,
     Outgoing,
     Both,
-    Surface
+    Surface,
+    Inbound = Incoming,
+    Outbound = Outgoing
 }

@@ -31,5 +31,10 @@ public enum ItemType
     SavedSearch,
     SMS,
     Unknown,
-    Leaf
+    Leaf,
+    Accounting,
+    Inventory,
+    InventoryProductRelation,
+    ProductPackage,
+    ProductPackageDetail
 }

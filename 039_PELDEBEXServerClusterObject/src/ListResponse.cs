@@ -15,6 +15,14 @@ namespace PELDEBEX.ServerCluster.Object
     {
         private IList<T> _data;
 
+        public ListResponse() : this(new List<T>(), 0)
+        {
+        }
+
+        public ListResponse(T item) : this(new List<T> { item }, 1)
+        {
+        }
+
         public ListResponse(IList<T> data, int length)
         {
             Data = data;

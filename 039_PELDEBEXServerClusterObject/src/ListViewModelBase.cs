@@ -17,6 +17,10 @@ namespace PELDEBEX.ServerCluster.Object
 		private bool m_showFooter;
 		private readonly WaitingViewModel m_waitingViewModel;
 
+		protected ListViewModelBase(ListResponse<T> listViews) : this(listViews, ObjectGlobal.DefaultPageSize)
+		{
+		}
+
 		protected ListViewModelBase(ListResponse<T> listViews, int pageSize)
 		{
 			m_waitingViewModel = new WaitingViewModel();

@@ -43,6 +43,15 @@ namespace PELDEBEX.ServerCluster.Object
         [Field("IsRemoved")]
         public virtual bool IsRemoved { get; set; }
 
+        /// <summary>Sets the record's own members to a new record's values; safe to repeat.</summary>
+        protected virtual void InitialMembers()
+        {
+            Id = Guid.Empty;
+            Version = 0;
+            Timestamp = default(DateTime);
+            IsRemoved = false;
+        }
+
         /// <summary>A deep copy, typed as the record's own type (the type argument of self-typed records).</summary>
         public TId Clone() => (TId)((ICloneable)this).Clone();
 

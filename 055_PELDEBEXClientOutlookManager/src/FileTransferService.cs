@@ -9,12 +9,14 @@ using PELDEBEX.Utils.Web;
 
 namespace PELDEBEX.Client.Outlook.Manager;
 
+using Global = PELDEBEX.Client.Global; // the desktop shell's, not the agent's PELDEBEX.Client.Outlook.Global
+
 public class FileTransferService : IFileTransferService
 {
     //下载文件
     public async Task<string> DownloadFile(string baseUrl, string fileId, string path = null)
     {
-        const string getMethod = "api/FileTransfer/GetFile?fileId=";
+        const string getMethod = "api/File/download?fileId=";
         var url = getMethod + fileId;
         if (string.IsNullOrWhiteSpace(path))
         {
@@ -60,7 +62,7 @@ public class FileTransferService : IFileTransferService
 
     public async Task<string> UploadFile(string baseUrl, string fullFileName)
     {
-        const string getMethod = "api/FileTransfer/Upload";
+        const string getMethod = "api/File/upload";
         using (var client = new HttpClient { BaseAddress = new Uri(baseUrl) })
         {
             client.Timeout = TimeSpan.FromSeconds(100);

@@ -14,12 +14,15 @@ using PELDEBEX.Utils.Win32;
 
 namespace PELDEBEX.Client.Outlook.Manager
 {
+    using Global = PELDEBEX.Client.Global; // the desktop shell's, not the agent's PELDEBEX.Client.Outlook.Global
+
     /// <summary>
     /// 操作Outlook管理器的服务
     /// </summary>
     public class OutlookAgentManageService : IOutlookAgentManageService
     {
         private readonly ILogger _logger;
+        private readonly ILoggerFactory _loggerFactory;
         private readonly IOutlookAgentAddressService _outlookAgentAddressService;
         private readonly IPortUtilities _portUtilities;
         private bool _isPortSelected = false;
@@ -37,6 +40,7 @@ namespace PELDEBEX.Client.Outlook.Manager
             _portUtilities = new PortUtilities();
             _outlookAgentAddressService = outlookAgentAddressService;
             _logger = loggerFactory.CreateLogger<OutlookAgentManageService>();
+            _loggerFactory = loggerFactory;
         }
 
         /// <summary>
@@ -57,9 +61,9 @@ namespace PELDEBEX.Client.Outlook.Manager
                     _isPortSelected = true;
                 }
 
-                _outlookAgentAddressService.SetOutlookAgentUrlAddress(BasePath.OutlookManagerUrlPrefix,
+                _outlookAgentAddressService.SetOutlookAgentUrlAddress(OutlookSyncConstants.Host,
                     _outlookAgentUrlPort);
-                var officeUtils = new OfficeUtils();
+                var officeUtils = new OfficeUtils(_loggerFactory, new RegistrySystem());
                 // Nothing is started when no mail client is installed; the exception is logged and
                 // rethrown below.
                 if (!officeUtils.IsOutlookInstalled())
@@ -128,7 +132,7 @@ namespace PELDEBEX.Client.Outlook.Manager
         /// <param name="url"></param>
         public async Task CloseSession(string url)
         {
-            var relativeUrl = "api/OutlookAgent/CloseSession";
+            var relativeUrl = "api/Manage/closesession";
             IDictionary<string, string> parameters = new Dictionary<string, string>();
             using var httpClient = new HttpClient();
             httpClient.BaseAddress = new Uri(url);
@@ -146,7 +150,7 @@ namespace PELDEBEX.Client.Outlook.Manager
         /// <returns></returns>
         public async Task<bool> IsAgentRunning(string url)
         {
-            var relativeUrl = "api/OutlookAgent/GetBitVersion";
+            var relativeUrl = "api/Manage/bitversion";
             IDictionary<string, string> parameters = new Dictionary<string, string>();
             try
             {
@@ -172,7 +176,7 @@ namespace PELDEBEX.Client.Outlook.Manager
         /// <returns></returns>
         public async Task<int> GetAgentVersion(string url)
         {
-            var relativeUrl = "api/OutlookAgent/GetBitVersion";
+            var relativeUrl = "api/Manage/bitversion";
             IDictionary<string, string> parameters = new Dictionary<string, string>();
             using var httpClient = new HttpClient();
             httpClient.BaseAddress = new Uri(url);
@@ -220,7 +224,7 @@ namespace PELDEBEX.Client.Outlook.Manager
 
             // Process.Start returns as soon as the process is launched, so the agent may not be
             // listening yet when this method returns.
-            await Task.Run(()=> Process.Start(fullName, $"--urls http://localhost:{port} --WithVersion {allowMultipleOutlookAgent}"));
+            await Task.Run(()=> Process.Start(fullName, $"-p {port} -debug {allowMultipleOutlookAgent}"));
             return bitVersion;
         }
 
@@ -231,7 +235,7 @@ namespace PELDEBEX.Client.Outlook.Manager
         {
             IDictionary<string, string> parameters = new Dictionary<string, string>();
 
-            var relativeUrl = "/api/OutlookAgent/Stop";
+            var relativeUrl = "/api/Manage/closeprocess";
             using var httpClient = new HttpClient();
             httpClient.BaseAddress = new Uri(url);
             var fullUrl = QueryHelpers.AddQueryString(relativeUrl, parameters);
@@ -263,7 +267,7 @@ namespace PELDEBEX.Client.Outlook.Manager
         /// </summary>
         public async Task InitProfile(string url, string profile, string passWord)
         {
-            var relativeUrl = "api/OutlookAgent/InitProfile";
+            var relativeUrl = "api/Manage/initprofile";
             IDictionary<string, string> parameters = new Dictionary<string, string>();
             using var httpClient = new HttpClient();
             httpClient.BaseAddress = new Uri(url);
@@ -271,8 +275,8 @@ namespace PELDEBEX.Client.Outlook.Manager
             // Profile and password are sent in the JSON body, not in the query string.
             var responseMsg = await httpClient.PutAsJsonAsync(fullUrl, new Dictionary<string,string>()
             {
-                {"profile", profile},
-                {"password", passWord}
+                {"path", profile},
+                {"name", passWord}
             });
             responseMsg.EnsureSuccessResponse();
         }

@@ -7,7 +7,7 @@ namespace PELDEBEX.Client.Outlook.Manager
     /// </summary>
     public class OutlookCalendarService : OutlookEntityService<OutlookCalendar, OutlookCalendarHeader>, IOutlookCalendarService
     {
-        protected override string Route => "v1/OutlookCalendar";
+        protected override string Route => "Calendar";
 
         public OutlookCalendarService(IRestApiService restApiService) : base(restApiService) { }
     }

@@ -7,7 +7,7 @@ namespace PELDEBEX.Client.Outlook.Manager
     /// </summary>
     public class OutlookCategoryService : OutlookEntityService<OutlookCategory, OutlookCategoryHeader>, IOutlookCategoryService
     {
-        protected override string Route => "v1/OutlookCategory";
+        protected override string Route => "Category";
 
         public OutlookCategoryService(IRestApiService restApiService) : base(restApiService) { }
     }

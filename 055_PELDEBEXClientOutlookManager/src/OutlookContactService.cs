@@ -7,7 +7,7 @@ namespace PELDEBEX.Client.Outlook.Manager
     /// </summary>
     public class OutlookContactService : OutlookEntityService<OutlookContact, OutlookContactHeader>, IOutlookContactService
     {
-        protected override string Route => "v1/OutlookContact";
+        protected override string Route => "Contact";
 
         public OutlookContactService(IRestApiService restApiService) : base(restApiService) { }
     }

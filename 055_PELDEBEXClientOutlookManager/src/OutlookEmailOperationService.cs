@@ -17,20 +17,20 @@ namespace PELDEBEX.Client.Outlook.Manager
 
         public OutlookEmailOperationService(IRestApiService restApiService, IFileTransferService fileTransferService)
         {
-            _baseApiUrl = "api/Outlook".AppendSlash();
+            _baseApiUrl = "api/EmailOperation".AppendSlash();
             _restApiService = restApiService;
             _fileTransferService = fileTransferService;
         }
 
         public async Task OpenEmail(string url, string profile, string emlFile)
         {
-            var relativeUrl = _baseApiUrl + "OpenEmail";
+            var relativeUrl = _baseApiUrl + "open";
 
             var request = new Dictionary<string, string>();
             request["profile"] = profile;
             // The upload must finish before the post, because the helper can only open a file name
             // it has already received.
-            request["fileName"] = await _fileTransferService.UploadFile(url, emlFile);
+            request["fileId"] = await _fileTransferService.UploadFile(url, emlFile);
 
             await _restApiService.PostAsJson(url, relativeUrl, request);
         }
@@ -40,11 +40,11 @@ namespace PELDEBEX.Client.Outlook.Manager
         /// </summary>
         public async Task EditEmail(string url, string profile, string emlFile)
         {
-            var relativeUrl = _baseApiUrl + "EditEmail";
+            var relativeUrl = _baseApiUrl + "edit";
 
             var request = new Dictionary<string, string>();
             request["profile"] = profile;
-            request["fileName"] = await _fileTransferService.UploadFile(url, emlFile);
+            request["fileId"] = await _fileTransferService.UploadFile(url, emlFile);
 
             await _restApiService.PostAsJson(url, relativeUrl, request);
         }

@@ -7,7 +7,7 @@ namespace PELDEBEX.Client.Outlook.Manager
     /// </summary>
     public class OutlookEmailService : OutlookEntityService<OutlookEmail, OutlookEmailHeader>, IOutlookEmailService
     {
-        protected override string Route => "v1/OutlookEmail";
+        protected override string Route => "Email";
 
         public OutlookEmailService(IRestApiService restApiService) : base(restApiService) { }
     }

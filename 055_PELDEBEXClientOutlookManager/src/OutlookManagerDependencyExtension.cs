@@ -1,6 +1,5 @@
 using Autofac;
 using PELDEBEX.Client.Outlook.Manager;
-using PELDEBEX.Client.Outlook.Service;
 using PELDEBEX.Client.Outlook.Sync;
 
 namespace PELDEBEX.Client.Outlook.Manager

@@ -25,7 +25,7 @@ namespace PELDEBEX.Client.Outlook.Manager
         /// Returns, per resolved store ID, the searched store IDs that led to it, plus old-to-new
         /// folder IDs for folders whose ID changed. Null or empty input gives two empty maps.
         /// </summary>
-        public async Task<(IDictionary<string, IList<string>> RelatedStoreIds, IDictionary<OutlookFolderId, OutlookFolderId> NewOutlookFolderIds)>
+        public async Task<(IDictionary<string, IList<string>> RelatedStoreIds, IDictionary<OutlookFolderId, OutlookFolderId> newFolderIdByOldFolderIdDictionary)>
             GetRelatedStoreIdsByNewStoreId(string profile, string url, IList<OutlookFolderId> outlookFolderIds)
         {
             if (outlookFolderIds == null || outlookFolderIds.Count == 0)

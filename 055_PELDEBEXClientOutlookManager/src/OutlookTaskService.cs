@@ -9,7 +9,7 @@ namespace PELDEBEX.Client.Outlook.Manager
         /// <summary>
         /// The base entity service reaches the server's task records under this route.
         /// </summary>
-        protected override string Route { get { return "/outlook/tasks"; } }
+        protected override string Route { get { return "Task"; } }
 
         /// <summary>
         /// All HTTP traffic goes through the injected service, which Autofac supplies.

@@ -37,7 +37,7 @@ namespace PELDEBEX.ServerCluster.Module
                 .ToList();
 
             // Sharers of linked contacts count only while their relation row is not removed.
-            m_relationDao.GetQuery().Where(t => !t.IsRemoved && t.EntityType == (int)CrossEntityType.Contact && contactIds.Contains(t.EntityId))
+            m_relationDao.GetQuery().Where(t => !t.IsRemoved && t.EntityType == EntityType.Contact && contactIds.Contains(t.EntityId))
                 .Select(t => t.UserId)
                 .ToList()
                 .ForEach(t => userIds.Add(t));
@@ -52,7 +52,7 @@ namespace PELDEBEX.ServerCluster.Module
                 .Select(t => t.CompanyId)
                 .ToList();
 
-            m_relationDao.GetQuery().Where(t => !t.IsRemoved && t.EntityType == (int)CrossEntityType.Company && companyIds.Contains(t.EntityId))
+            m_relationDao.GetQuery().Where(t => !t.IsRemoved && t.EntityType == EntityType.Company && companyIds.Contains(t.EntityId))
                 .Select(t => t.UserId)
                 .ToList()
                 .ForEach(t => userIds.Add(t));
@@ -67,7 +67,7 @@ namespace PELDEBEX.ServerCluster.Module
                 .Select(t => t.ProjectId)
                 .ToList();
 
-            m_relationDao.GetQuery().Where(t => !t.IsRemoved && t.EntityType == (int)CrossEntityType.Project && projectIds.Contains(t.EntityId))
+            m_relationDao.GetQuery().Where(t => !t.IsRemoved && t.EntityType == EntityType.Project && projectIds.Contains(t.EntityId))
                 .Select(t => t.UserId)
                 .ToList()
                 .ForEach(t => userIds.Add(t));

@@ -18,5 +18,11 @@ namespace PELDEBEX.ServerCluster.Permission
         Append = 64,
         AppendTo = 128,
         Assign = 256,
+        Write = Edit,
+        Update = Edit,
+        Writable = Edit,
+        ReadWrite = Read | Edit,
+        CanDelete = Delete,
+        RWXD = Read | Edit | Create | Delete,
     }
 }

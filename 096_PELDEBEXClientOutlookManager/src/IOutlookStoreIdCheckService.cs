@@ -9,7 +9,7 @@ namespace PELDEBEX.Client.Outlook.Manager
         /// <summary>
         /// Returns folders that reuse new stores, plus a map from old to updated folder ids.
         /// </summary>
-        Task<(IDictionary<string, IList<string>> foldersReuseNewStores, IDictionary<OutlookFolderId, OutlookFolderId> updatedOutlookFolderIds)>
+        Task<(IDictionary<string, IList<string>> RelatedStoreIds, IDictionary<OutlookFolderId, OutlookFolderId> newFolderIdByOldFolderIdDictionary)>
             GetRelatedStoreIdsByNewStoreId(string profile, string url, IList<OutlookFolderId> outlookFolderIds);
     }
 }

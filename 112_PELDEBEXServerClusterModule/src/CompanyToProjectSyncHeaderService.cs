@@ -28,8 +28,8 @@ namespace PELDEBEX.ServerCluster.Module
             // lastSyncedDateTime is returned again on the next pull.
             var relationList = _entityRelationDao.GetQuery()
                 .Where(e => e.Timestamp >= lastSyncedDateTime &&
-                            e.LeftType == (int) EntityTypeConst.Project &&
-                            e.RightType == (int) EntityTypeConst.Company &&
+                            e.LeftType == EntityType.Project &&
+                            e.RightType == EntityType.Company &&
                             e.Type == (int) EntityRelationTypeConst.ProjectCompany);
             // ToDictionary throws if the query yields a duplicate Id.
             return relationList.ToDictionary(e => e.Id,
@@ -54,8 +54,8 @@ namespace PELDEBEX.ServerCluster.Module
             {
                 var relationList = _entityRelationDao.GetQuery()
                     .Where(e => tempIdList.Contains(e.Id) &&
-                                e.LeftType == (int) EntityTypeConst.Project &&
-                                e.RightType == (int) EntityTypeConst.Company &&
+                                e.LeftType == EntityType.Project &&
+                                e.RightType == EntityType.Company &&
                                 e.Type == (int) EntityRelationTypeConst.ProjectCompany);
                 foreach (var e in relationList)
                     dic[e.Id] = new CompanyToProjectSyncHeader

@@ -337,4 +337,18 @@ namespace PELDEBEX.ServerCluster.Module
         [DataMember][Field("TimeBeforeStart")]
         public int TimeBeforeStart { get; set; }
     }
+
+    /// <summary>
+    /// The message that a task changed its status, with the status it had before.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    public class TaskStatusChangedMessage
+    {
+        [DataMember]
+        public TaskListView ListView { get; set; }
+
+        [DataMember]
+        public TaskStatus PreviousStatus { get; set; }
+    }
 }

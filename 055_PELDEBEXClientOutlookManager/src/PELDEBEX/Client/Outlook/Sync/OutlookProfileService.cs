@@ -20,14 +20,14 @@ namespace PELDEBEX.Client.Outlook.Sync
         {
             // Every route in this class is built from this prefix, so changing it moves all six
             // calls at once.
-            _baseRoute   = "v1/Outlook";
+            _baseRoute   = "api/OutlookStatus";
             _restApiService = restApiService;
         }
 
 
         public async Task<OutlookProfiles> LoadAllOutlookProfiles(string url)
         {
-            var route = $"{_baseRoute}/GetKnownUsers";
+            var route = $"{_baseRoute}/profiles";
 
             // An empty parameter set is still passed because Get takes a dictionary; this call
             // sends no parameters.
@@ -38,7 +38,7 @@ namespace PELDEBEX.Client.Outlook.Sync
 
         public async Task<IList<OutlookFolder>> LoadAllFolders(string url, string profile)
         {
-            var route = $"{_baseRoute}/GetFolders";
+            var route = $"{_baseRoute}/folders";
 
             IDictionary<string, string> parameters = new Dictionary<string, string>();
 
@@ -53,7 +53,7 @@ namespace PELDEBEX.Client.Outlook.Sync
 
         public async Task<OutlookFolder> GetFolder(string url, string profile, string storeId, string folderId)
         {
-            var route = $"{_baseRoute}/GetFolder";
+            var route = $"{_baseRoute}/folder";
 
             IDictionary<string, string> parameters = new Dictionary<string, string>();
 
@@ -72,7 +72,7 @@ namespace PELDEBEX.Client.Outlook.Sync
         /// </summary>
         public async Task<IList<OutlookFolder>> LoadAllChildFolders(string url, string profile, string storeId, string folderId)
         {
-            var route = $"{_baseRoute}/GetChildFolders";
+            var route = $"{_baseRoute}/childfolders";
 
             IDictionary<string, string> parameters = new Dictionary<string, string>();
 
@@ -85,7 +85,7 @@ namespace PELDEBEX.Client.Outlook.Sync
 
         public async Task<IList<OutlookFolder>> LoadAllRootFolders(string url, string profile)
         {
-            var route = $"{_baseRoute}/GetRootFolders";
+            var route = $"{_baseRoute}/rootfolders";
 
             IDictionary<string, string> parameters = new Dictionary<string, string>();
 
@@ -96,7 +96,7 @@ namespace PELDEBEX.Client.Outlook.Sync
 
         public async Task<IList<OutlookFolder>> LoadAllDefaultFolders(string url, string profile)
         {
-            var route = $"{_baseRoute}/GetDefaultFolders";
+            var route = $"{_baseRoute}/defaultfolders";
 
             IDictionary<string, string> parameters = new Dictionary<string, string>();
 
