@@ -26,7 +26,7 @@ namespace PELDEBEX.ServerCluster.Module
         {
             // The lower bound is inclusive, so a relation stamped exactly at the last sync time is
             // sent again rather than missed.
-            return _entityRelationDao.GetQuery().Where(e => e.Timestamp >= lastSyncedDateTime && e.LeftType == EntityType.Company && e.RightType == EntityType.Contact && e.Type == (int)RelationshipType.Contact).ToDictionary(e => e.Id, e => new ContactToCompanySyncHeader
+            return _entityRelationDao.GetQuery().Where(e => e.Timestamp >= lastSyncedDateTime && e.LeftType == EntityType.Company && e.RightType == EntityType.Contact && e.Type == EntityRelationType.Member).ToDictionary(e => e.Id, e => new ContactToCompanySyncHeader
             {
                 Id = e.Id,
                 ContactId = e.RightId,
@@ -44,7 +44,7 @@ namespace PELDEBEX.ServerCluster.Module
             // empty list issues no query and returns an empty dictionary.
             foreach (var tempIdList in idList.Split(2000))
             {
-                foreach (var item in _entityRelationDao.GetQuery().Where(e => tempIdList.Contains(e.Id) && e.LeftType == EntityType.Company && e.RightType == EntityType.Contact && e.Type == (int)RelationshipType.Contact))
+                foreach (var item in _entityRelationDao.GetQuery().Where(e => tempIdList.Contains(e.Id) && e.LeftType == EntityType.Company && e.RightType == EntityType.Contact && e.Type == EntityRelationType.Member))
                 {
                     // Assigning by key keeps one header per id when the list has duplicates; ids
                     // with no matching relation are simply absent.

@@ -26,7 +26,7 @@ namespace PELDEBEX.ServerCluster.Module
         {
             // Inclusive lower bound: relations stamped exactly at the last sync time are returned
             // again. Removed relations are included, flagged by IsRemoved.
-            return _entityRelationDao.GetQuery().Where(e => e.Timestamp >= lastSyncedDateTime && e.LeftType == EntityType.Project && e.RightType == EntityType.Contact && e.Type == (int)RelationshipType.ProjectContact).ToDictionary(e => e.Id, e => new ContactToProjectSyncHeader
+            return _entityRelationDao.GetQuery().Where(e => e.Timestamp >= lastSyncedDateTime && e.LeftType == EntityType.Project && e.RightType == EntityType.Contact && e.Type == EntityRelationType.Member).ToDictionary(e => e.Id, e => new ContactToProjectSyncHeader
             {
                 Id = e.Id,
                 ContactId = e.RightId,
@@ -44,7 +44,7 @@ namespace PELDEBEX.ServerCluster.Module
             // empty dictionary without querying.
             foreach (var tempIdList in idList.Split(2000))
             {
-                foreach (var item in _entityRelationDao.GetQuery().Where(e => tempIdList.Contains(e.Id) && e.LeftType == EntityType.Project && e.RightType == EntityType.Contact && e.Type == (int)RelationshipType.ProjectContact))
+                foreach (var item in _entityRelationDao.GetQuery().Where(e => tempIdList.Contains(e.Id) && e.LeftType == EntityType.Project && e.RightType == EntityType.Contact && e.Type == EntityRelationType.Member))
                 {
                     // Indexer assignment tolerates duplicate ids across or within batches.
                     temp[item.Id] = new ContactToProjectSyncHeader

@@ -73,7 +73,7 @@ namespace PELDEBEX.ServerCluster.Relation
                         {
                             // Ids whose record no longer exists are dropped without a rebuild.
                             if (entityService.Exists(id))
-                                entityService.RecreateSharing(id, throwIfSharingExists: true);
+                                entityService.RecreateSharing(id, reIndex: true);
                         }
                         catch (Exception ex)
                         {

@@ -722,7 +722,7 @@ namespace PELDEBEX.ServerCluster.Module
                         @t =>
                             @t.er.LeftType == EntityType.Company && @t.er.RightType == EntityType.Contact &&
                             !@t.er.IsRemoved && @t.er.LeftId == companyId &&
-                            @t.er.Type == (int)EntityRelationshipType.Related)
+                            @t.er.Type == EntityRelationType.Member)
                     .Select(@t => @t.ic.InvoiceId);
 
                 // Both id sources are passed together so the list holds invoices found through

@@ -40,7 +40,7 @@ namespace PELDEBEX.ServerCluster.Module
             // Every user id is a recipient, so every user gets the notice whatever their rights.
             IList<Guid> userIds = m_permissionService.LoadAllUserIds();
             string message = String.Format("InvoiceProduct_{0}", m_msgType);
-            MessageEventArgs messageEventArgs = new MessageEventArgs(m_msgType, null);
+            Message.Delegate.MessageEventArgs messageEventArgs = new Message.Delegate.MessageEventArgs(m_msgType, null);
             messageEventArgs.ToUserIds = userIds;
 
             PELDEBEX.ServerCluster.Message.Delegate.ProcessMessage.SendMessage(m_subject, message, messageEventArgs);

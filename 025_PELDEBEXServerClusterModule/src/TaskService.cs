@@ -156,8 +156,7 @@ namespace PELDEBEX.ServerCluster.Module
                 // sets are passed together to the base loader.
                 var taskIdsViaCompanyContacts = m_entityRelationDao.GetQuery().Join(m_taskToContactDao.GetQuery(), er => er.RightId, ic => ic.ContactId, (er, ic) => new {er, ic})
                 .Where(
-                    x => x.er.LeftType == EntityType.Company && x.er.RightType == EntityType.Contact && !x.er.IsRemoved && x.er.LeftId == companyId && x.er.Type == (int) RelationType
-                        .CompanyIsRelatedToContact).Select(x => x.ic.TaskId);
+                    x => x.er.LeftType == EntityType.Company && x.er.RightType == EntityType.Contact && !x.er.IsRemoved && x.er.LeftId == companyId && x.er.Type == EntityRelationType.Member).Select(x => x.ic.TaskId);
 
                 var uuids = new List<IEnumerable<Guid>> {taskIds, taskIdsViaCompanyContacts};
 

@@ -239,8 +239,16 @@ namespace PELDEBEX.Client.Outlook.Manager
             using var httpClient = new HttpClient();
             httpClient.BaseAddress = new Uri(url);
             var fullUrl = QueryHelpers.AddQueryString(relativeUrl, parameters);
-            var responseMsg = await httpClient.PutAsJsonAsync(fullUrl, new {});
-            responseMsg.EnsureSuccessResponse();
+            HttpResponseMessage responseMsg = null;
+            try
+            {
+                responseMsg = await httpClient.PutAsJsonAsync(fullUrl, new {});
+            }
+            catch (HttpRequestException)
+            {
+                // The agent may end before its answer (202) is sent; the polling below tells whether it stopped.
+            }
+            responseMsg?.EnsureSuccessResponse();
             var i = 0;
             var running = true;
 

@@ -88,7 +88,7 @@ namespace PELDEBEX.ServerCluster.Module
                                                         er => er.RightId,
                                                         ctoo => ctoo.ContactId,
                                                         (er, ic) => new { er, ic })
-                                                    .Where(@t => @t.er.LeftType == EntityType.Company && @t.er.RightType == EntityType.Contact && !@t.er.IsRemoved && @t.er.LeftId == companyId && @t.er.Type == EntityRelationType.ProjectManager)
+                                                    .Where(@t => @t.er.LeftType == EntityType.Company && @t.er.RightType == EntityType.Contact && !@t.er.IsRemoved && @t.er.LeftId == companyId && @t.er.Type == EntityRelationType.Member)
                                                     .Select(@t => @t.ic.OpportunityId);
                 // The direct company links and the contact-derived links are passed as two
                 // separate id sources, so an opportunity reached both ways may appear in both

@@ -102,7 +102,7 @@ namespace PELDEBEX.ServerCluster.Module
                 // Only a capture with status Processed is skipped. Messages with no capture, or
                 // with HandleFail, are handled again, so failed messages are retried on later
                 // calls.
-                if (jalneLixSMSCapture is not null && jalneLixSMSCapture.Status == JalneLixSMSCaptureStatus.Processed)
+                if (jalneLixSMSCapture is not null && jalneLixSMSCapture.Status == JalneLixSMSCaptureStatus.Success)
                 {
                     continue;
                 }
@@ -142,7 +142,7 @@ namespace PELDEBEX.ServerCluster.Module
                     // Example: with three monitors, if one throws the status is HandleFail and
                     // Data holds the message JSON. If none throw, the status is Processed and Data
                     // is cleared.
-                    jalneLixSMSCapture.Status = handled ? JalneLixSMSCaptureStatus.HandleFail : JalneLixSMSCaptureStatus.Processed;
+                    jalneLixSMSCapture.Status = handled ? JalneLixSMSCaptureStatus.Failed : JalneLixSMSCaptureStatus.Success;
                     jalneLixSMSCapture.Data = handled ? jalneLixSMSMessageReceivedEventArgs.ToJson() : null;
                     // A capture that is not yet stored (Id still at its default) is saved. One
                     // that was loaded is updated.

@@ -313,7 +313,7 @@ namespace PELDEBEX.ServerCluster.Module
                 // Deep view also takes in notes on contacts that are linked to this company
                 // through active company–contact relations. The two id sources are passed
                 // separately and are not deduplicated here.
-                var contactIdsQueryable = from er in m_entityRelationDao.GetQuery() join ic in m_noteToContactDao.GetQuery() on er.RightId equals ic.ContactId where (int) er.LeftType == (int) EntityType.Company && (int) er.RightType == (int) EntityType.Contact && !er.IsRemoved && er.LeftId == companyId && (int) er.Type == (int) EntityRelationType.ContactCompany select ic.NoteId;
+                var contactIdsQueryable = from er in m_entityRelationDao.GetQuery() join ic in m_noteToContactDao.GetQuery() on er.RightId equals ic.ContactId where (int) er.LeftType == (int) EntityType.Company && (int) er.RightType == (int) EntityType.Contact && !er.IsRemoved && er.LeftId == companyId && (int) er.Type == (int) EntityRelationType.Member select ic.NoteId;
                 var ids = new List<IEnumerable<Guid>>{nids, contactIdsQueryable};
                 
                 return LoadAllListView(pageSortFilter, ids);

@@ -373,7 +373,7 @@ namespace PELDEBEX.ServerCluster.Module
                     this.m_entityRelationDao.GetQuery()
                         .Join(this.m_ticketToContactDao.GetQuery(), er => er.RightId, ic => ic.ContactId, (er, ic) => new { er, ic })
                         .Where(t => t.er.LeftType == EntityType.Company && t.er.RightType == EntityType.Contact
-                                    && !t.er.IsRemoved && t.er.LeftId == companyId && t.er.Type == EntityRelationType.Contact)
+                                    && !t.er.IsRemoved && t.er.LeftId == companyId && t.er.Type == EntityRelationType.Member)
                         .Select(t => t.ic.TicketId);
                 var idlist = new List<IEnumerable<Guid>> { ids, ticketContactRelationIds };
                 return this.LoadAllListView(pageSortFilter, idlist);
@@ -526,7 +526,7 @@ namespace PELDEBEX.ServerCluster.Module
                        tc => tc.ContactId).ToList();
             var relationIds =
                    this.m_sharedEntityDao.GetQuery().Where(
-                       er => !er.IsRemoved && er.EntityType == EntityRelationType.Contact
+                       er => !er.IsRemoved && er.EntityType == EntityType.Contact
                              && contactIds.Contains(er.EntityId)).Select(er => er.UserId).ToList();
             foreach (var relationId in relationIds)
             {
@@ -549,7 +549,7 @@ namespace PELDEBEX.ServerCluster.Module
                     .ToList();
             var relationCompanyIds =
                 this.m_sharedEntityDao.GetQuery().Where(
-                    er => !er.IsRemoved && er.EntityType == EntityRelationType.Company
+                    er => !er.IsRemoved && er.EntityType == EntityType.Company
                           && companyIds.Contains(er.EntityId)).Select(er => er.UserId).ToList();
             foreach (var relationId in relationCompanyIds)
             {

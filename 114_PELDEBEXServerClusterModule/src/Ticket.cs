@@ -12,6 +12,8 @@ namespace PELDEBEX.ServerCluster.Module
     [Item("Ticket")]
     public class Ticket : EntityBase, IEquatable<Ticket>, IRelatedEntities, IAssignees<TicketAssignee>, ISharedToUsers, IIndex
     {
+        public const string STR_ClassName = nameof(Ticket);
+
         private int m_ticketId;
 
         private string m_companyName;

@@ -48,6 +48,14 @@ namespace PELDEBEX.Client.Outlook.Manager.Tests
         }
 
         [Fact]
+        public void AgentCheckRefusesToStartWithoutAnOutlookInstalled()
+        {
+            // No Outlook's App Paths key in this machine's registry: nothing is started.
+            var error = Assert.Throws<ApplicationException>(() => _fixture.Resolve<IOutlookAgentManageService>().CheckAgent().GetAwaiter().GetResult());
+            Assert.Equal("未找到Outlook客户端！", error.Message);
+        }
+
+        [Fact]
         public void ProfilesAndFoldersAreReadFromTheAgent()
         {
             var profiles = _fixture.Resolve<IOutlookProfileService>();

@@ -3,6 +3,10 @@ using PELDEBEX.ServerCluster.Database;
 using PELDEBEX.ServerCluster.Object;
 using Xunit;
 
+// TypeInfoCollection.Init loads every assembly of the folder with LoadFrom, which must not run
+// while another test class is loading the same assemblies.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace PELDEBEX.ServerCluster.Tests
 {
     /// <summary>A row of the ADO layer: a table without an IsRemoved column, one field left out.</summary>
