@@ -73,7 +73,7 @@ namespace PELDEBEX.ServerCluster.Module
 
             // Shared data
             IQueryable<System.Guid> sharedProjectIds = sharedEntityDao.GetQuery()
-                                                               .Where(se => se.EntityType == EntityType.Project && se.UserId == userId && !se.IsRemoved)
+                                                               .Where(se => se.EntityType == Object.EntityType.Project && se.UserId == userId && !se.IsRemoved)
                                                                .Select(se => se.EntityId);
             // The shared id query stays an IQueryable, so the Contains filter runs in the database
             // as one query rather than loading the ids first.
@@ -101,7 +101,7 @@ namespace PELDEBEX.ServerCluster.Module
                                  .Select(expression); ;
 
             IQueryable<System.Guid> sharedProjectIds = sharedEntityDao.GetQuery()
-                                                              .Where(se => se.EntityType == EntityType.Project && se.UserId == userId && !se.IsRemoved)
+                                                              .Where(se => se.EntityType == Object.EntityType.Project && se.UserId == userId && !se.IsRemoved)
                                                               .Select(se => se.EntityId);
                 var result2 =
                 projectDao.GetQuery()

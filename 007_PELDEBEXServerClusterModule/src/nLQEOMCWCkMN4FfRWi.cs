@@ -27,9 +27,9 @@ namespace PELDEBEX.ServerCluster.Module
             return  m_entityRelationDao.GetQuery()
                     .Where(e =>
                     e.Timestamp >= lastSyncedDateTime &&
-                    e.LeftType == EntityType.Category &&
-                    e.RightType == EntityType.Project &&
-                    e.Type == RelationType.Assignment)
+                    e.LeftType == Object.EntityType.Category &&
+                    e.RightType == Object.EntityType.Project &&
+                    e.Type == Object.EntityRelationType.Link)
                     .ToDictionary(e=>e.Id, e=>new ProjectToCategorySyncHeader { 
                                                                     Id = e.Id,
                                                                     ProjectId = e.RightId,
@@ -54,9 +54,9 @@ namespace PELDEBEX.ServerCluster.Module
                 // any error.
                 foreach (PELDEBEX.ServerCluster.Relation.EntityRelation e in m_entityRelationDao.GetQuery().Where(r =>
                 tempIdList.Contains(r.Id) &&
-                r.LeftType == EntityType.Category &&
-                r.RightType == EntityType.Project &&
-                r.Type == RelationType.Assignment))
+                r.LeftType == Object.EntityType.Category &&
+                r.RightType == Object.EntityType.Project &&
+                r.Type == Object.EntityRelationType.Link))
                 {
                     // The indexer is used instead of Add, so an id that appears more than once in
                     // the input list overwrites its earlier entry rather than throwing.

@@ -11,6 +11,8 @@ namespace PELDEBEX.ServerCluster.Module
 {
     public class SavedSearchService : EntityService<SavedSearch, SavedSearchListView, SavedSearchIndex>, ISavedSearchService
     {
+        private const string Name = nameof(SavedSearch);
+
         private readonly IPrincipalSharingMapDao m_principalSharingMapDao;
         private readonly IPrincipalObjectSharingDao m_principalObjectSharingDao;
         public SavedSearchService(ISavedSearchDao savedSearchDao, IIndexDao indexDao, IQueryService queryService
@@ -138,7 +140,7 @@ namespace PELDEBEX.ServerCluster.Module
 
         public IList<Object.Entity> LoadAllRelatedEntities(Guid itemId)
         {
-            return new List<Entity>();
+            return new List<Object.Entity>();
         }
 
         public bool HasRelation(Object.Entity entity, Guid itemId)

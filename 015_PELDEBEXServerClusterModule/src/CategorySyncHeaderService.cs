@@ -98,7 +98,7 @@ namespace PELDEBEX.ServerCluster.Module
             // Removed shares are skipped, so a category whose share was removed no longer comes
             // back through this path.
             IQueryable<Guid> sharedEntityIdList = _sharedEntityDao.GetQuery()
-                .Where(e => ((int)e.EntityType == (int)EntityTypeEnum.Category) && (e.UserId == userId) && !e.IsRemoved)
+                .Where(e => ((int)e.EntityType == (int)EntityType.Category) && (e.UserId == userId) && !e.IsRemoved)
                 .Select(e => e.EntityId);
 
             // sharedEntityIdList stays an IQueryable, so it is composed into this query as a
@@ -117,7 +117,7 @@ namespace PELDEBEX.ServerCluster.Module
             IDictionary<Guid, CategorySyncHeader> resultList = LoadAll(userId, idList);
 
             IQueryable<Guid> sharedEntityIdList = _sharedEntityDao.GetQuery()
-                .Where(e => ((int)e.EntityType == (int)EntityTypeEnum.Category) && (e.UserId == userId) && !e.IsRemoved)
+                .Where(e => ((int)e.EntityType == (int)EntityType.Category) && (e.UserId == userId) && !e.IsRemoved)
                 .Select(e => e.EntityId);
 
             foreach (IList<Guid> subList in idList.Split(2000))

@@ -68,13 +68,13 @@ namespace PELDEBEX.ServerCluster.Module
                 foreach (var parentEntityId in parentEntityIds)
                 {
                     DateTime startDate;
-                    if (taskTemplate.StartDateType == TaskTemplateDateType.TODAY)
+                    if (taskTemplate.StartDateType == TaskTemplateDateType.Immediately)
                     {
                         // Relative dates use UTC now at the moment each task is built, so tasks in
                         // one call may differ by a fraction of a second.
                         startDate = DateTime.UtcNow;
                     }
-                    else if (taskTemplate.StartDateType == TaskTemplateDateType.DAYS_AFTER_TODAY)
+                    else if (taskTemplate.StartDateType == TaskTemplateDateType.DaysAfter)
                     {
                         startDate = DateTime.UtcNow.AddDays(taskTemplate.StartDateDaysAfter);
                     }
@@ -86,11 +86,11 @@ namespace PELDEBEX.ServerCluster.Module
                     }
 
                     DateTime endDate;
-                    if (taskTemplate.EndDateType == TaskTemplateDateType.TODAY)
+                    if (taskTemplate.EndDateType == TaskTemplateDateType.Immediately)
                     {
                         endDate = DateTime.UtcNow;
                     }
-                    else if (taskTemplate.EndDateType == TaskTemplateDateType.DAYS_AFTER_TODAY)
+                    else if (taskTemplate.EndDateType == TaskTemplateDateType.DaysAfter)
                     {
                         endDate = DateTime.UtcNow.AddDays(taskTemplate.EndDateDaysAfter);
                     }
@@ -188,7 +188,7 @@ namespace PELDEBEX.ServerCluster.Module
                         task.Reminders.Add(new TaskReminder
                         {
                             TimeBeforeStart = taskTemplate.EmailReminder.TimeBeforeStart,
-                            Type = ReminderType.EMAIL
+                            Type = ReminderType.Email
                         });
                     }
 
@@ -197,7 +197,7 @@ namespace PELDEBEX.ServerCluster.Module
                         task.Reminders.Add(new TaskReminder
                         {
                             TimeBeforeStart = taskTemplate.PopupReminder.TimeBeforeStart,
-                            Type = ReminderType.POPUP
+                            Type = ReminderType.Popup
                         });
                     }
 

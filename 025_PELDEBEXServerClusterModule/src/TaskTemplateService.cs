@@ -51,13 +51,13 @@ namespace PELDEBEX.ServerCluster.Module
             .Where(p => (p.MetaTypes.Any(m => m.Id == projectTypeId)
                 || p.MetaTypes.Any(m => m.Id == emptyProjectTypeId)
                 || p.MetaTypes.Count == 0)
-                && (int)p.ItemType == (int)ProjectAppType.TaskTemplate)
+                && (int)p.ItemType == (int)ItemType.Task)
             .Select(p => p.ItemId);
             }
             else
             {
                 taskTemplateIds = ProjectAutoItemDao.GetQuery()
-            .Where(p => (int)p.ItemType == (int)ProjectAppType.TaskTemplate
+            .Where(p => (int)p.ItemType == (int)ItemType.Task
                 && p.MetaTypes.Count == 0
                 )
             .Select(p => p.ItemId);

@@ -50,7 +50,7 @@ namespace PELDEBEX.ServerCluster.Module
 
             // The user comes from the message header, not from the bag, so the header must carry
             // UserId.
-            Guid userId = ContextHeader.GetHeader<Guid>(MessageContractHeaderName.UserId);
+            Guid userId = ContextHeader.GetHeader<Guid>(ContextHeader.UserIdHeaderName);
             // Disabled accounts are included so the client sees every account it may have just
             // disabled.
             return new UpdateBag<AccountBase>(m_accountService.LoadAll(userId, true));

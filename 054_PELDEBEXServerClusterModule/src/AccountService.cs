@@ -23,6 +23,17 @@ namespace PELDEBEX.ServerCluster.Module
         private IAccountValidatorFactory m_accountValidatorFactory;
         private IMicrosoft365TokenDao m_microsoft365TokenDao;
 
+        public AccountService(IAccountDao accountDao, IGoogleTokenDao googleTokenDao, IQuickBooksOnlineTokenDao quickBooksOnlineTokenDao,
+            IAccountValidatorFactory accountValidatorFactory, IMicrosoft365TokenDao microsoft365TokenDao)
+            : base(accountDao)
+        {
+            m_accountDao = accountDao;
+            m_googleTokenDao = googleTokenDao;
+            m_quickBooksOnlineTokenDao = quickBooksOnlineTokenDao;
+            m_accountValidatorFactory = accountValidatorFactory;
+            m_microsoft365TokenDao = microsoft365TokenDao;
+        }
+
         private void CheckValidation(Guid companyId, AccountBase account)
         {
             if (account == null)

@@ -27,12 +27,12 @@ namespace PELDEBEX.ServerCluster.Module
             var result = new TestResult();
             try
             {
-                if (account.IncomingServer.Protocol == MailProtocol.IMAP)
+                if (account.IncomingServer.Protocol == MailProtocol.Imap4)
                 {
                     return TestImapReceive(account, emailIMAPFolder);
                 }
 
-                if (account.IncomingServer.Protocol == MailProtocol.POP)
+                if (account.IncomingServer.Protocol == MailProtocol.Pop3)
                 {
                     return TestPopReceive(account);
                 }
@@ -47,7 +47,7 @@ namespace PELDEBEX.ServerCluster.Module
                 _logger.LogError(ex, "TestReceive");
 
                 result.Successful = false;
-                result.ErrorType = VerifyErrorType.ConnectFailed;
+                result.ErrorType = VerifyErrorType.ConnectError;
                 result.Message = ex.Message;
 
                 return result;
@@ -57,7 +57,7 @@ namespace PELDEBEX.ServerCluster.Module
                 _logger.LogError(ex, "TestReceive");
 
                 result.Successful = false;
-                result.ErrorType = VerifyErrorType.LoginFailed;
+                result.ErrorType = VerifyErrorType.LoginError;
                 result.Message = ex.Message;
 
                 return result;
@@ -67,7 +67,7 @@ namespace PELDEBEX.ServerCluster.Module
                 _logger.LogError(ex, "TestReceive");
 
                 result.Successful = false;
-                result.ErrorType = VerifyErrorType.Other;
+                result.ErrorType = VerifyErrorType.Unknown;
                 result.Message = ex.Message;
 
                 return result;
@@ -125,7 +125,7 @@ namespace PELDEBEX.ServerCluster.Module
             catch (Exception ex)
             {
                 result.Successful = false;
-                result.ErrorType = VerifyErrorType.Other;
+                result.ErrorType = VerifyErrorType.Unknown;
                 result.Message = ex.Message;
                 return result;
             }

@@ -12,6 +12,11 @@ namespace PELDEBEX.ServerCluster.Module
     {
         private IMicrosoft365TokenDao _microsoft365TokenDao;
 
+        public Microsoft365TokenService(IMicrosoft365TokenDao microsoft365TokenDao) : base(microsoft365TokenDao)
+        {
+            _microsoft365TokenDao = microsoft365TokenDao;
+        }
+
         public override Microsoft365Token Update(Microsoft365Token microsoft365Token)
         {
             return _microsoft365TokenDao.Update(microsoft365Token);

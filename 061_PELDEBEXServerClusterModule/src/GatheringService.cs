@@ -183,7 +183,7 @@ namespace PELDEBEX.ServerCluster.Module
             var roster = this.m_rosterDao.Get(gatheringListView.RosterId.Value);
             if (roster is null)
             {
-                throw new ArgumentOutOfRangeException(nameof(gatheringListView), Resource.NOT_FOUND);
+                throw new ArgumentOutOfRangeException(nameof(gatheringListView), ServiceResource.NOT_FOUND);
             }
 
             progress?.Report(new AsyncRequestProgress(AsyncRequestStatus.Loading, 0, 100, ServiceResource.CREATING_RECORDS));
@@ -291,7 +291,7 @@ namespace PELDEBEX.ServerCluster.Module
             var gatheringIndex = new GatheringIndex
             {
                 Id = gatheringAttendees[0].GatheringId,
-                IndexStatus = IndexStatus.PendingUpdate
+                IndexStatus = IndexStatus.Pending
             };
             this.m_indexDao.Update(gatheringIndex);
 
@@ -502,7 +502,7 @@ namespace PELDEBEX.ServerCluster.Module
             var gatheringIndex = new GatheringIndex
             {
                 Id = gatheringId,
-                IndexStatus = IndexStatus.PendingUpdate
+                IndexStatus = IndexStatus.Pending
             };
             this.m_indexDao.Update(gatheringIndex);
         }

@@ -18,6 +18,7 @@ namespace PELDEBEX.ServerCluster.Module
         QuickBooksOnline,
         QuickBooksDesktop,
         WordPress,
-        Microsoft365
+        Microsoft365,
+        Exchange
     }
 }

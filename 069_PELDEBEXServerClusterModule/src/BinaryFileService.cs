@@ -60,7 +60,7 @@ namespace PELDEBEX.ServerCluster.Module
             var entity = new Common.BinaryFile
                          {
                              ObjectPath = objectPath,
-                             ConversionFlag = ConversionFlag.NotApplicable,
+                             ConversionFlag = ConversionFlag.Data,
                              Type = type,
                              Size = fileSize,
                              DepotId = depotId

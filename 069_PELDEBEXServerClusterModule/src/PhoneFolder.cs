@@ -32,7 +32,7 @@ namespace PELDEBEX.ServerCluster.Module
         #region construction
 
         public PhoneFolder()
-            : this(null)
+            : this(null, new DirectoryProxy(new FileProxy()))
         {
         }
 

@@ -12,6 +12,6 @@ namespace PELDEBEX.ServerCluster.Module
     /// </summary>
     public enum PhoneStatus
     {
-        Unknown, Answered, NoAnswer, Failed, Busy
+        Unknown, Answered, NoAnswer, Failed, Busy, Canceled
     }
 }

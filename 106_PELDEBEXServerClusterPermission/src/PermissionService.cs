@@ -266,8 +266,9 @@ namespace PELDEBEX.ServerCluster.Permission
             }
 
             var token = mSecretService.GetToken();
-            var tokenSignature = mSecretService.GetSignature(token);
-            ContextHeader.AddHeader("userId", token);
+            var tokenSignature = mSecretService.GetSignature(systemUser.Id.ToString());
+            ContextHeader.AddHeader("userId", systemUser.Id);
+            ContextHeader.AddHeader(HttpHeaderKeys.Token, token);
             ContextHeader.AddHeader("tokenSignature", tokenSignature);
             ContextHeader.AddHeader("systemUserId", systemUser.Id);
             return systemUser;

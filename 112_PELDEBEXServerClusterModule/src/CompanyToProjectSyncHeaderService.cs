@@ -30,7 +30,7 @@ namespace PELDEBEX.ServerCluster.Module
                 .Where(e => e.Timestamp >= lastSyncedDateTime &&
                             e.LeftType == EntityType.Project &&
                             e.RightType == EntityType.Company &&
-                            e.Type == (int) EntityRelationTypeConst.ProjectCompany);
+                            e.Type == EntityRelationType.Member);
             // ToDictionary throws if the query yields a duplicate Id.
             return relationList.ToDictionary(e => e.Id,
                 e => new CompanyToProjectSyncHeader
@@ -56,7 +56,7 @@ namespace PELDEBEX.ServerCluster.Module
                     .Where(e => tempIdList.Contains(e.Id) &&
                                 e.LeftType == EntityType.Project &&
                                 e.RightType == EntityType.Company &&
-                                e.Type == (int) EntityRelationTypeConst.ProjectCompany);
+                                e.Type == EntityRelationType.Member);
                 foreach (var e in relationList)
                     dic[e.Id] = new CompanyToProjectSyncHeader
                     {

@@ -100,14 +100,14 @@ namespace PELDEBEX.ServerCluster.Module
         {
             if (smsInfoSaveRequest.IsIncoming)
             {
-                return MainSMSStatus.Incoming;
+                return MainSMSStatus.Received;
             }
-            else if (smsInfoSaveRequest.Status != SMSStatus.Sent)
+            else if (smsInfoSaveRequest.Status != SMSStatus.Delivered)
             {
-                return MainSMSStatus.Failed;
+                return MainSMSStatus.Undelivered;
             }
 
-            return MainSMSStatus.Normal;
+            return MainSMSStatus.Sent;
         }
 
         /// <summary>
@@ -183,7 +183,7 @@ namespace PELDEBEX.ServerCluster.Module
                 var (countryCode, areaCode, number, ext) = PhoneNumberUtil.Parse(smsInfoSaveRequest.CustomerNumber, smsSetting.CurrentCountryCode);
                 PhoneNumber phoneNumber = new PhoneNumber(countryCode, areaCode, number, ext);
 
-                IList<Entity> entities = _phoneNumberService.FindEntities(userSMSNumbers.Select(m => m.UserId), phoneNumber);
+                IList<Object.Entity> entities = _phoneNumberService.FindEntities(userSMSNumbers.Select(m => m.UserId), phoneNumber);
                 // An unmatched number yields an unknown conversation with an empty name, not a
                 // null one.
                 if (entities.Count == 0)

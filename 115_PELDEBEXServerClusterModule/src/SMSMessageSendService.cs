@@ -78,7 +78,7 @@ namespace PELDEBEX.ServerCluster.Module
                 Body = request.Body,
                 IsRead = true,
                 IsDraft = false,
-                Status = success ? SMSStatus.Sending : SMSStatus.Failed,
+                Status = success ? SMSStatus.Delivered : SMSStatus.Failed,
                 SendOn = success ? response.SMSMessage.ReceivedAt : DateTime.UtcNow,
                 FailedReason = failedReason,
             };

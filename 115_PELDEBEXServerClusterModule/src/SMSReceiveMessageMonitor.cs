@@ -27,12 +27,12 @@ namespace PELDEBEX.ServerCluster.Module
                 SMSMainId = null,
                 SMSNumber = smsMessage.ToNumber,
                 CustomerNumber = smsMessage.FromNumber,
-                Type = SMSType.Normal,
+                Type = SMSType.SMS,
                 IsIncoming = true,
                 Body = smsMessage.Text,
                 IsRead = false,
                 IsDraft = false,
-                Status = SMSStatus.Sending,
+                Status = SMSStatus.Delivered,
                 SendOn = smsMessage.ReceivedAt,
             };
             var userId = await m_userSMSNumberService.GetDefaultUserIdByPhoneNumber(saveRequest.SMSNumber);

@@ -20,4 +20,22 @@ namespace PELDEBEX.ServerCluster.Module
             internal const string Read = "Read";
         }
     }
+
+    /// <summary>
+    /// The messages and progress texts of the gathering and roster services.
+    /// </summary>
+    internal static class ServiceResource
+    {
+        internal const string COMPLETED = "Completed.";
+        internal const string CREATING_RECORDS = "Creating records...";
+        internal const string GATHERING_DATE_IS_INVALID = "The gathering date is not valid.";
+        internal const string GATHERING_ROSTER_REQUIRED = "A roster is required for the gathering.";
+        internal const string ID_IS_INVALID = "The id is not valid.";
+        internal const string LOADED = "Loaded.";
+        internal const string LOADING_DATABASE_RECORDS = "Loading database records...";
+        internal const string NAME_IS_REQUIRED = "A name is required.";
+        internal const string NOT_FOUND = "Not found.";
+        internal const string ROSTERID_IS_REQUIRED = "A roster id is required.";
+        internal const string SELECTED_RECORD_REQUIRED = "A selected record is required.";
+    }
 }

@@ -62,3 +62,14 @@ namespace PELDEBEX.ServerCluster.Server.Config
         }
     }
 }
+
+namespace PELDEBEX.ServerCluster.Server
+{
+    /// <summary>
+    /// The keys that server settings are stored under.
+    /// </summary>
+    public static class ServerSettingKeys
+    {
+        public const string SMSSetting = "SMSSetting";
+    }
+}

@@ -49,6 +49,8 @@ namespace PELDEBEX.ServerCluster.Core
         UserGroup,
         UserSMSNumber,
         Waybill,
+        Waybill_Status,
+        Waybill_ServiceType,
         WaybillDiscount,
         WaybillPackageType
     }

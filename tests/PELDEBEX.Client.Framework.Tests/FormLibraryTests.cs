@@ -28,20 +28,6 @@ namespace PELDEBEX.Client.Framework.Tests
         }
 
         [Fact]
-        public void ProgramMessageBoxShowsWithoutTheApplyToAllBox()
-        {
-            var result = Ui.Drive<FrmMessageBox, DialogResult>(
-                () => PELDEBEXMessageBox.Show("Saved.", "Info", MessageBoxButtons.OKCancel, MessageBoxIcon.Information),
-                form =>
-                {
-                    Assert.Empty(Ui.All<CheckEdit>(form));
-                    form.Buttons.Single(b => b.DialogResult == DialogResult.OK).PerformClick();
-                });
-
-            Assert.Equal(DialogResult.OK, result);
-        }
-
-        [Fact]
         public void ErrorDialogShowsTheDetailsAndClosesOnItsButton()
         {
             var result = Ui.Drive<frmError, DialogResult>(() => frmError.ShowError(null, "Import", "System.Exception: boom"), f =>

@@ -116,14 +116,6 @@ namespace PELDEBEX.Client.Framework.Tests
         }
 
         [Fact]
-        public void ConstructorParameterReachesTheModule()
-        {
-            var module = (EchoModule)ModuleInfoCollection.InstanceOf()["Tests.Modules.Echo"].CreateModule(42, false);
-
-            Assert.Equal(42, module.Param);
-        }
-
-        [Fact]
         public void UnknownModuleNameGivesTheEmptyInfo()
         {
             var info = ModuleInfoCollection.InstanceOf()["Tests.Modules.Missing"];

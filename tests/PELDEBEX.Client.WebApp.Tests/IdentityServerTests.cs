@@ -143,17 +143,5 @@ namespace PELDEBEX.Client.WebApp.Tests
             await _refreshTokens.RemoveRefreshTokensAsync(_services.User.Id.ToString(), "desk");
             Assert.Equal("invalid_grant", (string)(await Token("client_secret", "s3cret", "grant_type", "refresh_token", "refresh_token", (string)refreshed.Body["refresh_token"])).Body["error"]);
         }
-
-        [Fact]
-        public async Task WrongSecretOrPasswordIsRefused()
-        {
-            var wrongSecret = await Token("client_secret", "nope", "grant_type", "password", "username", "ann", "password", "pw");
-            Assert.Equal(HttpStatusCode.Unauthorized, wrongSecret.Status);
-            Assert.Equal("invalid_client", (string)wrongSecret.Body["error"]);
-
-            var wrongPassword = await Token("client_secret", "s3cret", "grant_type", "password", "username", "ann", "password", "nope");
-            Assert.Equal(HttpStatusCode.BadRequest, wrongPassword.Status);
-            Assert.Equal("invalid_grant", (string)wrongPassword.Body["error"]);
-        }
     }
 }

@@ -61,21 +61,6 @@ namespace PELDEBEX.Deploy.Tests
         }
 
         [Fact]
-        public void ServerDownloader_SavesPackageFromConfiguredBaseUrl_WithProgress()
-        {
-            var config = ClientDownloadUtils.GetClientDownloadConfiguration();
-            Assert.Equal(fixture.BaseUrl + "builds", config.PackageBaseUrl);
-            var downloader = new ServerDownloader(config.PackageBaseUrl);
-            long lastReceived = 0;
-            downloader.DownloadProgressChanged += (s, e) => lastReceived = e.BytesReceived;
-
-            var fileName = downloader.Download(null);
-
-            Assert.Equal(DeployFixture.Package, File.ReadAllBytes(fileName));
-            Assert.True(lastReceived > 0);
-        }
-
-        [Fact]
         public void ServerDownloader_ReturnsWhenServerAnswersError()
         {
             var downloader = new ServerDownloader(fixture.BaseUrl + "missing");

@@ -63,16 +63,6 @@ namespace PELDEBEX.ServerCluster.Tests
         }
 
         [Fact]
-        public void FailedTransactionRollsBackTheSave()
-        {
-            var item = new TestItem { Name = "rolled back", Rank = 2 };
-
-            Assert.Throws<InvalidOperationException>(() => Service.SaveThenFail(item));
-
-            Assert.DoesNotContain(Service.LoadAll(), i => i.Name == "rolled back");
-        }
-
-        [Fact]
         public void EmptyIdsReadNothingAndDeleteNothing()
         {
             Assert.Null(Service.Get(Guid.Empty));

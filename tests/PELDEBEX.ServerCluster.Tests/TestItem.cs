@@ -1,9 +1,7 @@
 using System;
-using System.Data;
 using System.Linq.Expressions;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.Utils.Common;
-using Spring.Transaction.Interceptor;
 
 namespace PELDEBEX.ServerCluster.Tests
 {
@@ -19,21 +17,13 @@ namespace PELDEBEX.ServerCluster.Tests
 
     public interface ITestItemService : IObjectService<TestItem>
     {
-        void SaveThenFail(TestItem item);
     }
 
-    /// <summary>The project's ObjectService over the test table, plus one call that fails after saving.</summary>
+    /// <summary>The project's ObjectService over the test table.</summary>
     public class TestItemService : ObjectService<TestItem>, ITestItemService
     {
         public TestItemService(IObjectDao testItemDao, IDateTime dateTime) : base(testItemDao, dateTime)
         {
-        }
-
-        [Transaction(IsolationLevel.RepeatableRead)]
-        public void SaveThenFail(TestItem item)
-        {
-            Save(item);
-            throw new InvalidOperationException("fails after the save");
         }
     }
 

@@ -1,0 +1,68 @@
+using System;
+using System.Linq;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.ApplicationModels;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging;
+using PELDEBEX.Utils.WebApi;
+using PELDEBEX.Utils.WebApi.Hubs;
+using PELDEBEX.Utils.WebApi.IdentityServer;
+
+namespace PELDEBEX.ServerCluster.Server
+{
+    /// <summary>
+    /// The web API's Startup with the server's named authorization policies, its token server (connect/token), and the route api/&lt;name&gt; for
+    /// the controllers that carry no route attribute.
+    /// </summary>
+    public class ServerStartup
+    {
+        private readonly Utils.WebApi.Startup _startup;
+        private readonly IAuthorizationConfigureService _authorization;
+        private readonly IIdentityServerConfigureService _identityServer;
+
+        public ServerStartup(IConfiguration configuration, IServiceProviderExt serviceProviderExt)
+        {
+            _startup = new Utils.WebApi.Startup(configuration, serviceProviderExt);
+            _authorization = serviceProviderExt.GetService<IAuthorizationConfigureService>();
+            _identityServer = serviceProviderExt.GetService<IIdentityServerConfigureService>();
+        }
+
+        public IServiceProvider ConfigureServices(IServiceCollection services)
+        {
+            _authorization.ServiceCollectionAction(services);
+            _identityServer.ServiceCollectionAction(services);
+            services.Configure<MvcOptions>(options => options.Conventions.Add(new ApiRouteConvention()));
+            return _startup.ConfigureServices(services);
+        }
+
+        /// <summary>
+        /// The pipeline of Startup.Configure, with the token server after authentication.
+        /// </summary>
+        public void Configure(IApplicationBuilder app, IHostingEnvironment env, ILoggerFactory loggerFactory)
+        {
+            app.UseErrorHandlingMiddleware();
+            app.UseHeaderAuthentication();
+            _identityServer.ApplicationConfigureAction(app);
+            app.UseNotificationHub();
+            app.UseMvc();
+        }
+
+        /// <summary>Gives a controller with no route of its own the route of the others, api/[controller].</summary>
+        private class ApiRouteConvention : IControllerModelConvention
+        {
+            public void Apply(ControllerModel controller)
+            {
+                if (controller.Selectors.All(selector => selector.AttributeRouteModel == null))
+                {
+                    foreach (var selector in controller.Selectors)
+                    {
+                        selector.AttributeRouteModel = new AttributeRouteModel(new RouteAttribute("api/[controller]"));
+                    }
+                }
+            }
+        }
+    }
+}
