@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Database.Access.Attributes;
 using PELDEBEX.ServerCluster.Core;
-using PELDEBEX.ServerCluster.Core.Security;
-using Utils.Common.Types;
 
 namespace PELDEBEX.ServerCluster.Personal
 {

@@ -4,12 +4,8 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using PELDEBEX.ServerCluster.Database;
-using PELDEBEX.ServerCluster.Database.Extensions;
-using PELDEBEX.ServerCluster.Legacy;
 using PELDEBEX.Utils.Common;
-using PELDEBEX.Utils.Json.Extensions;
 using Microsoft.Extensions.Logging;
-using static PELDEBEX.ServerCluster.Personal.GlobalServices;
 
 namespace PELDEBEX.ServerCluster.Personal
 {

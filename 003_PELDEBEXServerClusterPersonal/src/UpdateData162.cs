@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text;
-using PELDEBEX.ServerCluster.Applications;
 using PELDEBEX.ServerCluster.Database;
 using PELDEBEX.Utils.Common;
 using PELDEBEX.Utils.Json;
-using PELDEBEX.Utils.Log;
 
 namespace PELDEBEX.ServerCluster.Personal
 {

@@ -4,11 +4,9 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text;
-using PELDEBEX.ServerCluster.Applications;
 using PELDEBEX.ServerCluster.Database;
 using PELDEBEX.Utils.Common;
 using PELDEBEX.Utils.Json;
-using PELDEBEX.Utils.Log;
 
 namespace PELDEBEX.ServerCluster.Personal
 {

@@ -1,6 +1,6 @@
 using System.IO;
 using System.Text.RegularExpressions;
-using MailBee.Mime;
+using MailMessage = MailBee.Mime.MailMessage;
 using PELDEBEX.ServerCluster.BinaryFile;
 using PELDEBEX.ServerCluster.Database;
 using PELDEBEX.Utils.Common;

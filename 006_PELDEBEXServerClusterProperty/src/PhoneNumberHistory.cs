@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 using PELDEBEX.ServerCluster.Object;
 namespace PELDEBEX.ServerCluster.Property
 {
+	using Object = System.Object;
 	/// <summary>
 	/// Change-history record of a phone number: the number's own fields plus the original item's
 	/// id, the operation and the owning entity id.
@@ -63,7 +64,7 @@ namespace PELDEBEX.ServerCluster.Property
 		/// The mixed overloads let a history record be compared with a plain object; equality still
 		/// needs the exact same runtime type.
 		/// </summary>
-		public static bool operator ==(PhoneNumberHistory obj1, object obj2)
+		public static bool operator ==(PhoneNumberHistory obj1, Object obj2)
 		{
 			if (ReferenceEquals(obj1, obj2))
 				return true;
@@ -72,12 +73,12 @@ namespace PELDEBEX.ServerCluster.Property
 			return obj1.Equals(obj2);
 		}
 
-		public static bool operator !=(PhoneNumberHistory obj1, object obj2)
+		public static bool operator !=(PhoneNumberHistory obj1, Object obj2)
 		{
 			return !(obj1 == obj2);
 		}
 
-		public static bool operator ==(object obj1, PhoneNumberHistory obj2)
+		public static bool operator ==(Object obj1, PhoneNumberHistory obj2)
 		{
 			if (ReferenceEquals(obj1, obj2))
 				return true;
@@ -86,7 +87,7 @@ namespace PELDEBEX.ServerCluster.Property
 			return obj2.Equals(obj1);
 		}
 
-		public static bool operator !=(object obj1, PhoneNumberHistory obj2)
+		public static bool operator !=(Object obj1, PhoneNumberHistory obj2)
 		{
 			return !(obj1 == obj2);
 		}

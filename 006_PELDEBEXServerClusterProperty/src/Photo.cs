@@ -4,6 +4,7 @@ using PELDEBEX.ServerCluster.Object;
 
 namespace PELDEBEX.ServerCluster.Property
 {
+	using Object = System.Object;
 	/// <summary>
 	///     Photo 
 	/// </summary>
@@ -71,7 +72,7 @@ namespace PELDEBEX.ServerCluster.Property
         }
 
         // Comparing against an object still goes through the exact-type check in Equals(object).
-        public static bool operator ==(Photo obj1, object obj2)
+        public static bool operator ==(Photo obj1, Object obj2)
         {
             if (ReferenceEquals(obj1, obj2))
                 return true;
@@ -80,12 +81,12 @@ namespace PELDEBEX.ServerCluster.Property
             return obj1.Equals(obj2);
         }
 
-        public static bool operator !=(Photo obj1, object obj2)
+        public static bool operator !=(Photo obj1, Object obj2)
         {
             return !(obj1 == obj2);
         }
 
-        public static bool operator ==(object obj1, Photo obj2)
+        public static bool operator ==(Object obj1, Photo obj2)
         {
             if (ReferenceEquals(obj1, obj2))
                 return true;
@@ -96,7 +97,7 @@ namespace PELDEBEX.ServerCluster.Property
             return obj2.Equals(obj1);
         }
 
-        public static bool operator !=(object obj1, Photo obj2)
+        public static bool operator !=(Object obj1, Photo obj2)
         {
             return !(obj1 == obj2);
         }

@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 using PELDEBEX.ServerCluster.Object;
 namespace PELDEBEX.ServerCluster.Property
 {
+	using Object = System.Object;
 	/// <summary>
 	/// Change-history record of a photo, carrying the original photo id, the operation and the
 	/// owning entity id.
@@ -96,7 +97,7 @@ namespace PELDEBEX.ServerCluster.Property
 			return !(obj1 == obj2);
 		}
 
-		public static bool operator ==(PhotoHistory obj1, object obj2)
+		public static bool operator ==(PhotoHistory obj1, Object obj2)
 		{
 			if (ReferenceEquals(obj1, obj2))
 				return true;
@@ -105,12 +106,12 @@ namespace PELDEBEX.ServerCluster.Property
 			return obj1.Equals(obj2);
 		}
 
-		public static bool operator !=(PhotoHistory obj1, object obj2)
+		public static bool operator !=(PhotoHistory obj1, Object obj2)
 		{
 			return !(obj1 == obj2);
 		}
 
-		public static bool operator ==(object obj1, PhotoHistory obj2)
+		public static bool operator ==(Object obj1, PhotoHistory obj2)
 		{
 			if (ReferenceEquals(obj1, obj2))
 				return true;
@@ -119,7 +120,7 @@ namespace PELDEBEX.ServerCluster.Property
 			return obj2.Equals(obj1);
 		}
 
-		public static bool operator !=(object obj1, PhotoHistory obj2)
+		public static bool operator !=(Object obj1, PhotoHistory obj2)
 		{
 			return !(obj1 == obj2);
 		}

@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 using PELDEBEX.ServerCluster.Object;
 namespace PELDEBEX.ServerCluster.Property
 {
+	using Object = System.Object;
 	/// <summary>
 	/// Change-history record of a postal address, carrying the original address id, the operation
 	/// and the owning entity id.
@@ -97,7 +98,7 @@ namespace PELDEBEX.ServerCluster.Property
 			return !(obj1 == obj2);
 		}
 
-		public static bool operator ==(PostAddressHistory obj1, object obj2)
+		public static bool operator ==(PostAddressHistory obj1, Object obj2)
 		{
 			if (ReferenceEquals(obj1, obj2))
 				return true;
@@ -108,12 +109,12 @@ namespace PELDEBEX.ServerCluster.Property
 			return obj1.Equals(obj2);
 		}
 
-		public static bool operator !=(PostAddressHistory obj1, object obj2)
+		public static bool operator !=(PostAddressHistory obj1, Object obj2)
 		{
 			return !(obj1 == obj2);
 		}
 
-		public static bool operator ==(object obj1, PostAddressHistory obj2)
+		public static bool operator ==(Object obj1, PostAddressHistory obj2)
 		{
 			if (ReferenceEquals(obj1, obj2))
 				return true;
@@ -122,7 +123,7 @@ namespace PELDEBEX.ServerCluster.Property
 			return obj2.Equals(obj1);
 		}
 
-		public static bool operator !=(object obj1, PostAddressHistory obj2)
+		public static bool operator !=(Object obj1, PostAddressHistory obj2)
 		{
 			return !(obj1 == obj2);
 		}

@@ -5,6 +5,7 @@ using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Property
 {
+	using Object = System.Object;
 	/// <summary>
 	///     SocialNetwork 
 	/// </summary>
@@ -79,7 +80,7 @@ namespace PELDEBEX.ServerCluster.Property
 			return !(obj1 == obj2);
 		}
 
-		public static bool operator ==(SocialNetwork obj1, object obj2)
+		public static bool operator ==(SocialNetwork obj1, Object obj2)
 		{
 			if (ReferenceEquals(obj1, obj2))
 				return true;
@@ -88,12 +89,12 @@ namespace PELDEBEX.ServerCluster.Property
 			return obj1.Equals(obj2);
 		}
 
-		public static bool operator !=(SocialNetwork obj1, object obj2)
+		public static bool operator !=(SocialNetwork obj1, Object obj2)
 		{
 			return !(obj1 == obj2);
 		}
 
-		public static bool operator ==(object obj1, SocialNetwork obj2)
+		public static bool operator ==(Object obj1, SocialNetwork obj2)
 		{
 			if (ReferenceEquals(obj1, obj2))
 				return true;
@@ -104,7 +105,7 @@ namespace PELDEBEX.ServerCluster.Property
 			return obj2.Equals(obj1);
 		}
 
-		public static bool operator !=(object obj1, SocialNetwork obj2)
+		public static bool operator !=(Object obj1, SocialNetwork obj2)
 		{
 			return !(obj1 == obj2);
 		}

@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 using PELDEBEX.ServerCluster.Object;
 namespace PELDEBEX.ServerCluster.Property
 {
+	using Object = System.Object;
 	/// <summary>
 	/// Change-history record of a social network link, carrying the original link id, the operation
 	/// and the owning entity id.
@@ -95,7 +96,7 @@ namespace PELDEBEX.ServerCluster.Property
 			return !(obj1 == obj2);
 		}
 
-		public static bool operator ==(SocialNetworkHistory obj1, object obj2)
+		public static bool operator ==(SocialNetworkHistory obj1, Object obj2)
 		{
 			if (ReferenceEquals(obj1, obj2))
 				return true;
@@ -104,12 +105,12 @@ namespace PELDEBEX.ServerCluster.Property
 			return obj1.Equals(obj2);
 		}
 
-		public static bool operator !=(SocialNetworkHistory obj1, object obj2)
+		public static bool operator !=(SocialNetworkHistory obj1, Object obj2)
 		{
 			return !(obj1 == obj2);
 		}
 
-		public static bool operator ==(object obj1, SocialNetworkHistory obj2)
+		public static bool operator ==(Object obj1, SocialNetworkHistory obj2)
 		{
 			if (ReferenceEquals(obj1, obj2))
 				return true;
@@ -118,7 +119,7 @@ namespace PELDEBEX.ServerCluster.Property
 			return obj2.Equals(obj1);
 		}
 
-		public static bool operator !=(object obj1, SocialNetworkHistory obj2)
+		public static bool operator !=(Object obj1, SocialNetworkHistory obj2)
 		{
 			return !(obj1 == obj2);
 		}

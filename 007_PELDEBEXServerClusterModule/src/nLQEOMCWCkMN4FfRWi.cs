@@ -27,9 +27,9 @@ namespace PELDEBEX.ServerCluster.Module
             return  m_entityRelationDao.GetQuery()
                     .Where(e =>
                     e.Timestamp >= lastSyncedDateTime &&
-                    e.LeftType == Object.EntityType.Category &&
-                    e.RightType == Object.EntityType.Project &&
-                    e.Type == Object.EntityRelationType.Link)
+                    e.LeftType == PELDEBEX.ServerCluster.Object.EntityType.Category &&
+                    e.RightType == PELDEBEX.ServerCluster.Object.EntityType.Project &&
+                    e.Type == PELDEBEX.ServerCluster.Object.EntityRelationType.Link)
                     .ToDictionary(e=>e.Id, e=>new ProjectToCategorySyncHeader { 
                                                                     Id = e.Id,
                                                                     ProjectId = e.RightId,
@@ -54,9 +54,9 @@ namespace PELDEBEX.ServerCluster.Module
                 // any error.
                 foreach (PELDEBEX.ServerCluster.Relation.EntityRelation e in m_entityRelationDao.GetQuery().Where(r =>
                 tempIdList.Contains(r.Id) &&
-                r.LeftType == Object.EntityType.Category &&
-                r.RightType == Object.EntityType.Project &&
-                r.Type == Object.EntityRelationType.Link))
+                r.LeftType == PELDEBEX.ServerCluster.Object.EntityType.Category &&
+                r.RightType == PELDEBEX.ServerCluster.Object.EntityType.Project &&
+                r.Type == PELDEBEX.ServerCluster.Object.EntityRelationType.Link))
                 {
                     // The indexer is used instead of Add, so an id that appears more than once in
                     // the input list overwrites its earlier entry rather than throwing.

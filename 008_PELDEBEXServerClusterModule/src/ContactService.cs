@@ -70,7 +70,7 @@ namespace PELDEBEX.ServerCluster.Module
             if (pageSortFilter.Filters.All(m => m.Property != "IsRemoved"))
             {
                 // The value is the string form of false, as the filter system takes string values.
-                pageSortFilter.Filters.Add(new Filter("IsRemoved", false.ToString(), FilterOperation.Equals));
+                pageSortFilter.Filters.Add(new Filter("IsRemoved", false.ToString(), FilterOperation.Equal));
             }
 
             var response = base.LoadAll(pageSortFilter);
@@ -113,7 +113,7 @@ namespace PELDEBEX.ServerCluster.Module
             // Contacts are joined to relations on the relation's right side; the filters below
             // keep only live portfolio links from the given category to live contacts.
             var q1 = rqC.Join(rqEr, c => c.Id, er => er.RightId, (c, er) => new { c, er });
-            var q2 = q1.Where(@t => @t.er.Type == RelationType.Portfolio
+            var q2 = q1.Where(@t => @t.er.Type == EntityRelationType.Link
                  && @t.er.LeftType == EntityType.Category
                  && @t.er.LeftId == categoryId
                  && @t.er.RightType == EntityType.Contact
@@ -248,6 +248,23 @@ namespace PELDEBEX.ServerCluster.Module
         /// Groups live e-mail addresses by the id of the owning entity; entities without a live
         /// address get no entry.
         /// </summary>
+        /// <summary>
+        /// The live post addresses of the contacts in the category's portfolio, by contact id.
+        /// </summary>
+        private ILookup<Guid, PostAddress> LoadAllEntityPostAddress(Guid categoryId)
+        {
+            var contactIds = m_entityRelationDao.GetQuery()
+                .Where(er => er.Type == EntityRelationType.Link && er.LeftType == EntityType.Category && er.LeftId == categoryId
+                    && er.RightType == EntityType.Contact && !er.IsRemoved)
+                .Select(er => er.RightId);
+            return m_propertyRelationDao.GetQuery()
+                .Join(m_postAddressDao.GetQuery(), pr => pr.RightId, p => p.Id, (pr, p) => new { pr, p })
+                .Where(t => t.pr.LeftType == EntityType.Contact && t.pr.RightType == PropertyType.PostAddress
+                    && !t.pr.IsRemoved && !t.p.IsRemoved && contactIds.Contains(t.pr.LeftId))
+                .ToList()
+                .ToLookup(t => t.pr.LeftId, t => t.p);
+        }
+
         internal IDictionary<Guid, IList<EmailAddress>> LoadEntityEmailAddressDict(EntityType type, IEnumerable<Guid> entityIds)
         {
             var rqPr = m_propertyRelationDao.GetQuery();

@@ -43,7 +43,7 @@ namespace PELDEBEX.ServerCluster.Module
 							where contact.OwnerId == userId && !contact.IsRemoved
 							select contact);
 			var sharedContactIds = from relation in sharedEntityDao.GetQuery()
-							where relation.EntityType == (int)EntityType.PARTNER 
+							where relation.EntityType == EntityType.PARTNER 
 							&& relation.UserId == userId && !relation.IsRemoved
 							select relation.EntityId;
 			var sharedContacts = from contact in contactDao.GetQuery() 
@@ -67,7 +67,7 @@ namespace PELDEBEX.ServerCluster.Module
 							select contact);
 			var sharedEntityQuery = sharedEntityDao.GetQuery();
 			var unOwnedContactIdQuery = from sharedEntity in sharedEntityQuery
-							where sharedEntity.EntityType == (int) EntityType.PARTNER
+							where sharedEntity.EntityType == EntityType.PARTNER
 							&& sharedEntity.UserId == userId && !sharedEntity.IsRemoved
 							select sharedEntity.EntityId;
 			var sharedContacts = from contact in 
@@ -84,7 +84,7 @@ namespace PELDEBEX.ServerCluster.Module
 			var partnerCryncPartnerJoinLogQuery = from sharedEntity in sharedEntityQuery
 												  join contact in contactDao.GetQuery()
 												  on sharedEntity.EntityId equals contact.Id
-												  where sharedEntity.EntityType == (int)EntityType.PARTNER
+												  where sharedEntity.EntityType == EntityType.PARTNER
 												  && sharedEntity.UserId == userId
 												  && sharedEntity.Timestamp > lastSyncedDateTime
 												  select new { s = sharedEntity, c = contact };
@@ -148,10 +148,10 @@ namespace PELDEBEX.ServerCluster.Module
 			// linked to any of the given categories through a live property relation.
 			var contactRelationQuery = entityRelationDao.GetQuery()
 							  .Where(relation =>
-							    (relation.Type == (int)RelationType.PROPERTY)
+							    (relation.Type == EntityRelationType.Link)
 							    &&
-							    (relation.LeftType == (int)EntityType.PARTY_CATEGORY
-							     && relation.RightType == (int)EntityType.PARTNER)
+							    (relation.LeftType == EntityType.Category
+							     && relation.RightType == EntityType.PARTNER)
 							    && categoryIds.Contains(relation.LeftId)
 							    && !relation.IsRemoved);
 			var contactIdQuery = from relation in contactRelationQuery select relation.RightId;
@@ -217,8 +217,8 @@ namespace PELDEBEX.ServerCluster.Module
 			var contactEmailAddressLookup = from propertyRelation in propertyRelationDao.GetQuery()
 										 join emailAddress in emailAddressDao.GetQuery()
 										 on propertyRelation.RightId equals emailAddress.Id
-										 where propertyRelation.LeftType == (int)type &&
-										 propertyRelation.RightType == (int)PropertyType.EMAIL_ADDRESS &&
+										 where propertyRelation.LeftType == type &&
+										 propertyRelation.RightType == PropertyType.EmailAddress &&
 										 !propertyRelation.IsRemoved &&
 										 entityIds.Contains(propertyRelation.LeftId)
 										 select new { pr = propertyRelation, p = emailAddress };

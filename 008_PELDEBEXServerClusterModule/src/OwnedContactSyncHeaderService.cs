@@ -149,7 +149,7 @@ namespace PELDEBEX.ServerCluster.Module
 			// removes duplicate IDs.
 			var systemContactDtoQuery =
 				query.Where(rel => (int) rel.LeftType == (int) EntityType.Contact && (int) rel.RightType == (int) EntityType.Contact &&
-				                   (int) rel.Type == (int) EntityRelationType.BasicPartner).Select(bp => bp.RightId);
+				                   (int) rel.Type == (int) EntityRelationType.Business).Select(bp => bp.RightId);
 
 			return new HashSet<Guid>(systemContactDtoQuery.ToList());
 		}
@@ -168,7 +168,7 @@ namespace PELDEBEX.ServerCluster.Module
 				propertyRelationQuery.Join(emailAddressQuery, pr => pr.RightId, p => p.Id,
 						(ppr, p) => new {pr = ppr, p = p})
 					.Where(rel => (int) rel.pr.LeftType == (int) type
-					              && (int) rel.pr.RightType == (int) PropertyBaseType.EmailAddress &&
+					              && (int) rel.pr.RightType == (int) PropertyType.EmailAddress &&
 					              !rel.pr.IsRemoved && entityIds.Contains(rel.pr.LeftId))
 					.Select(m => new {ContactId = m.pr.LeftId, EmailAddress = m.p});
 
@@ -188,7 +188,7 @@ namespace PELDEBEX.ServerCluster.Module
 				propertyRelationQuery.Join(emailAddressQuery, pr => pr.RightId, p => p.Id,
 						(ppr, p) => new {pr = ppr, p = p})
 					.Where(rel => (int) rel.pr.LeftType == (int) type
-					              && (int) rel.pr.RightType == (int) PropertyBaseType.EmailAddress &&
+					              && (int) rel.pr.RightType == (int) PropertyType.EmailAddress &&
 					              !rel.pr.IsRemoved && entityIds.Contains(rel.pr.LeftId))
 					.Select(m => new {ContactId = m.pr.LeftId, EmailAddress = m.p});
 

@@ -518,9 +518,9 @@ namespace PELDEBEX.ServerCluster.Sync.Import
                                 // than its allowed age, the prerequisite is forced and this
                                 // component is skipped for this pass. The component is checked
                                 // again on a later pass, once the prerequisite has run and updated
-                                // its LastRunDateTime. Example: with Time of 5 minutes, a
+                                // its LastRunDateTime. Example: with an interval of 5 minutes, a
                                 // prerequisite last run 6 minutes ago holds this component back.
-                                if (preSyncComponent.Value.IsStart && now - preComponentInfo.LastRunDateTime > preSyncComponent.Value.Time)
+                                if (preSyncComponent.Value.autoSync && now - preComponentInfo.LastRunDateTime > preSyncComponent.Value.interval)
                                 {
                                     // The forced prerequisite is picked up when the loop reaches
                                     // it. If its Index is higher, that happens later in this same

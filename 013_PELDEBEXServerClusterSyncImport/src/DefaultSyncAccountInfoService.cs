@@ -1,4 +1,3 @@
-using PELDEBEX.ServerCluster.Account;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.Utils.Common;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
+using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Sync.Integration;
 using PELDEBEX.Utils.Common;
@@ -168,7 +169,7 @@ namespace PELDEBEX.ServerCluster.Sync.Import
 
         public override TSyncEntityState CloneSyncEntityState(TSyncEntityState syncEntityState)
         {
-            return syncEntityState.Clone();
+            return (TSyncEntityState)((ICloneable)syncEntityState).Clone();
         }
 
         #endregion

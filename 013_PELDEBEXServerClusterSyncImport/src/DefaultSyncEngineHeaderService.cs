@@ -23,6 +23,16 @@ namespace PELDEBEX.ServerCluster.Sync.Import
         private readonly ISyncExternalHeaderService<TExternalId, TExternalHeader, TExternalSyncHeaderInfo>
             _syncExternalHeaderService;
 
+        protected DefaultSyncEngineHeaderService(
+            ISyncJalneLixHeaderService<TJalneLixId, TJalneLixHeader, TJalneLixSyncHeaderInfo> syncJalneLixHeaderService,
+            ISyncExternalHeaderService<TExternalId, TExternalHeader, TExternalSyncHeaderInfo> syncExternalHeaderService,
+            IDefaultSyncEngineEntityStateService<TJalneLixId, TExternalId, TSyncEntityState, TSyncInfo> syncEngineEntityStateService)
+            : base(syncJalneLixHeaderService, syncExternalHeaderService, syncEngineEntityStateService)
+        {
+            _syncJalneLixHeaderService = syncJalneLixHeaderService;
+            _syncExternalHeaderService = syncExternalHeaderService;
+            _defaultSyncEngineEntityStateService = syncEngineEntityStateService;
+        }
 
         /// <summary>
         /// 配对

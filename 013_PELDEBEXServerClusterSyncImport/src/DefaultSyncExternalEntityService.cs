@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using PELDEBEX.ServerCluster.Account;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.Utils.Common;
 using PELDEBEX.ServerCluster.Object;

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using PELDEBEX.ServerCluster.Account;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.Utils.Json;

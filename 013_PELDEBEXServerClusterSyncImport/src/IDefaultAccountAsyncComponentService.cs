@@ -11,7 +11,7 @@ namespace PELDEBEX.ServerCluster.Sync.Import
         /// <summary>
         /// Keyed by name; each value pairs a flag with a time span.
         /// </summary>
-        IReadOnlyDictionary<string, (bool, TimeSpan)> PreSyncComponents { get; }
+        IReadOnlyDictionary<string, (bool autoSync, TimeSpan interval)> PreSyncComponents { get; }
 
         event Action<AsyncComponentFinishEventArgs> AsyncComponentFinishEvent;
 

@@ -35,8 +35,8 @@ namespace PELDEBEX.ServerCluster.Sync.Import {
         protected TSyncInfo SyncInfo { get; private set; }
 
         // this dictionary is cached entity state in memory, can be used quicly.
-        protected IDictionary<Guid, DoubleKeyItem<TSyncEntityState, TJalneLixId, TExternalId>>        SyncEntityStateByIdDictionary { get; private set; }
-        private   DoubleKeyDictionary<TSyncEntityState, TJalneLixId, TExternalId> syncEntityStateDictionay { get; set; }
+        protected IDictionary<Guid, DoubleSideKeyItem<TSyncEntityState, TJalneLixId, TExternalId>>        SyncEntityStateByIdDictionary { get; private set; }
+        private   DoubleSideKeyDictionary<TSyncEntityState, TJalneLixId, TExternalId> syncEntityStateDictionay { get; set; }
 
         /// <summary>
         ///     initialize the sync entity state service.
@@ -45,10 +45,10 @@ namespace PELDEBEX.ServerCluster.Sync.Import {
             await Task.CompletedTask;
             Account                       = account;
             SyncInfo                      = syncInfo;
-            SyncEntityStateByIdDictionary = new Dictionary<Guid, DoubleKeyItem<TSyncEntityState, TJalneLixId, TExternalId>>();
+            SyncEntityStateByIdDictionary = new Dictionary<Guid, DoubleSideKeyItem<TSyncEntityState, TJalneLixId, TExternalId>>();
             // Both key indexes and the real-id map are rebuilt here, so Init also discards any
             // earlier cache and pending changes.
-            syncEntityStateDictionay      = new DoubleKeyDictionary<TSyncEntityState, TJalneLixId, TExternalId>(true);
+            syncEntityStateDictionay      = new DoubleSideKeyDictionary<TSyncEntityState, TJalneLixId, TExternalId>(true);
             _needSaveOrUpdateStates       = new Dictionary<Guid, TSyncEntityState>();
             _deletedRealIds               = new HashSet<Guid>();
         }
@@ -362,7 +362,7 @@ namespace PELDEBEX.ServerCluster.Sync.Import {
         private void AddState(TSyncEntityState state) {
             TJalneLixId jalneLixId = GetJalneLixId(state);
             TExternalId externalId = GetExternalId(state);
-            var item = new DoubleKeyItem<TSyncEntityState, TJalneLixId, TExternalId>(state, jalneLixId, externalId);
+            var item = new DoubleSideKeyItem<TSyncEntityState, TJalneLixId, TExternalId>(state, jalneLixId, externalId);
             syncEntityStateDictionay.SaveOrUpdate(item);
             SyncEntityStateByIdDictionary[GetRealId(state)] = item;
         }
@@ -371,7 +371,7 @@ namespace PELDEBEX.ServerCluster.Sync.Import {
             // Explicit deletions and updated records are both taken out of the indexes; the
             // updated ones are then re-added with their current ids in the loop below.
             foreach (var realId in deleteRealIds.Concat(updateStates.Select(GetRealId))) {
-                if (SyncEntityStateByIdDictionary.TryGetValue(realId, out DoubleKeyItem<TSyncEntityState, TJalneLixId, TExternalId> state)) {
+                if (SyncEntityStateByIdDictionary.TryGetValue(realId, out DoubleSideKeyItem<TSyncEntityState, TJalneLixId, TExternalId> state)) {
                     // remove from dictionary.
                     TJalneLixId jalneLixId = state.Id1;
                     // Default ids were never indexed, so only non-default keys are removed.

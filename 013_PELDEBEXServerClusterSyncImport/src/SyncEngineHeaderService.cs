@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using PELDEBEX.Utils.Common;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Sync.Integration;
-using PELDEBEX.ServerCluster.Sync.Interface;
 using Microsoft.Extensions.Logging;
 
 namespace PELDEBEX.ServerCluster.Sync.Import

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 
-using PELDEBEX.ServerCluster.Sync.Interface.Services;
 
 namespace PELDEBEX.ServerCluster.Sync.Import
 {

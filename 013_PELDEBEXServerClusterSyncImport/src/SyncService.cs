@@ -7,7 +7,6 @@ using Microsoft.Extensions.Logging;
 
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Sync.Integration;
-using PELDEBEX.ServerCluster.Sync.Interface.Services;
 using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Sync.Import

@@ -19,9 +19,9 @@ namespace PELDEBEX.ServerCluster.Sync.Integration
 		{
 			await Task.CompletedTask;
 
-			// Insert runs synchronously on the calling thread; the awaited completed task only
+			// Save runs synchronously on the calling thread; the awaited completed task only
 			// satisfies the async signature and never yields.
-			return _entityRelationService.Insert(entityRelation);
+			return _entityRelationService.Save(entityRelation);
 		}
 	}
 }

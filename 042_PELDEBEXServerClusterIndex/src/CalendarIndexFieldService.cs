@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using static PELDEBEX.ServerCluster.Search.FieldNames;
 
 namespace PELDEBEX.ServerCluster.Index
 {

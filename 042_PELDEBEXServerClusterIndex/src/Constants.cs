@@ -5,7 +5,7 @@ namespace PELDEBEX.ServerCluster.Index
     /// <summary>
     /// Process-wide flags and names shared by the indexing service.
     /// </summary>
-    public class Constants
+    public partial class Constants
     {
         public const string TempFolder = "Temp";
         /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using System.Collections.Generic;
-using PELDEBEX.ServerCluster.Email;
+using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Database;
 using Microsoft.Extensions.Logging;
 using PELDEBEX.Utils.Common;

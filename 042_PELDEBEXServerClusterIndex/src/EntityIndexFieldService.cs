@@ -7,7 +7,7 @@ namespace PELDEBEX.ServerCluster.Index
     /// Combines fixed index fields with one field per metadata entry, choosing Lucene analysis from
     /// the entry's data type.
     /// </summary>
-    public abstract class EntityIndexFieldService<TMeta>:IIndexFieldService where TMeta : PELDEBEX.ServerCluster.MetaData.EntityMeta
+    public abstract class EntityIndexFieldService<TMeta>:IIndexFieldService where TMeta : PELDEBEX.ServerCluster.MetaData.IEntityMeta
     {
         protected abstract IReadOnlyDictionary<string, IndexFieldInfo> GetStaticIndexFieldInfos();
 

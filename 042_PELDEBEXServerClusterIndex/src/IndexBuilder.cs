@@ -42,9 +42,9 @@ namespace PELDEBEX.ServerCluster.Index
         /// </summary>
         private static IndexWriter InitIndexWriter(string indexPath, bool createNew)
         {
-            Lucene.Net.Store.Directory directory = FSDirectory.Open(new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory + indexPath));
-            var analyzer = new StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30);
-            return new IndexWriter(directory, analyzer, createNew, IndexWriter.MaxFieldLength.LIMITED);
+            Lucene.Net.Store.Directory directory = FSDirectory.Open(new DirectoryInfo(DirectoryConstants.IndexRootDirectory + @"\" + indexPath));
+            var analyzer = new StandardAnalyzer(LuceneVersion.LUCENE_48);
+            return new IndexWriter(directory, new IndexWriterConfig(LuceneVersion.LUCENE_48, analyzer) { OpenMode = createNew ? OpenMode.CREATE : OpenMode.CREATE_OR_APPEND });
         }
 
         /// <summary>
@@ -56,9 +56,7 @@ namespace PELDEBEX.ServerCluster.Index
             try
             {
                 IIndexService indexService = mIndexServiceFactory.GetIndexDao(resultType);
-                // This path is relative to the process working directory, while the writer opens a
-                // folder under the base directory, so the two can point at different places.
-                var isCreateNew = !File.Exists(string.Format(@"Index\{0}", resultType));
+                var isCreateNew = !System.IO.Directory.Exists(string.Format(@"Index\{0}", resultType));
                 IndexObject(resultType.ToString(), indexService, isCreateNew);
             }
             catch (Exception ex)
@@ -109,7 +107,7 @@ namespace PELDEBEX.ServerCluster.Index
                         var newdoc = new Document();
                         foreach (IndexField field in indexInfo.Fields)
                         {
-                            AbstractField f = CreateField(field);
+                            Field f = CreateField(field);
                             newdoc.Add(f);
                         }
 
@@ -125,7 +123,7 @@ namespace PELDEBEX.ServerCluster.Index
                         var newdoc = new Document();
                         foreach (IndexField field in indexInfo.Fields)
                         {
-                            AbstractField f = CreateField(field);
+                            Field f = CreateField(field);
                             newdoc.Add(f);
                         }
 
@@ -153,30 +151,28 @@ namespace PELDEBEX.ServerCluster.Index
         /// </summary>
         private static void DeleteToUpdate(string resultType, IEnumerable<IndexInfo> updateIndexInfos)
         {
-            if (!File.Exists(AppDomain.CurrentDomain.BaseDirectory + resultType + @"\write.lock"))
+            if (!File.Exists(DirectoryConstants.IndexRootDirectory + @"\" + resultType + @"\write.lock"))
                 return;
 
-            using (IndexReader reader =
-                IndexReader.Open(FSDirectory.Open(new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory + resultType)), false))
+            using (IndexWriter writer = InitIndexWriter(resultType, false))
             {
                 foreach (IndexInfo indexInfo in updateIndexInfos)
-                    reader.DeleteDocuments(new Term("index_id", indexInfo.Id.ToString()));
+                    writer.DeleteDocuments(new Term(FieldNames.IndexFields.Id, indexInfo.Id.ToString()));
             }
         }
 
         private static void DeleteDocuments(string resultType, IList<Guid> deleteIds)
         {
-            if (!File.Exists(AppDomain.CurrentDomain.BaseDirectory + resultType + @"\write.lock"))
+            if (!File.Exists(DirectoryConstants.IndexRootDirectory + @"\" + resultType + @"\write.lock"))
                 return;
 
             // An empty or null list returns before the index is opened.
             if (deleteIds == null || deleteIds.Count == 0) return;
 
-            using (IndexReader reader =
-                IndexReader.Open(FSDirectory.Open(new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory + resultType)), false))
+            using (IndexWriter writer = InitIndexWriter(resultType, false))
             {
                 foreach (Guid deleteId in deleteIds)
-                    reader.DeleteDocuments(new Term("index_id", deleteId.ToString()));
+                    writer.DeleteDocuments(new Term(FieldNames.IndexFields.Id, deleteId.ToString()));
             }
         }
 
@@ -217,7 +213,7 @@ namespace PELDEBEX.ServerCluster.Index
                 case IndexFieldType.Date:
                 case IndexFieldType.Time:
                 case IndexFieldType.DateTime:
-                    return DateTools.DateToString((DateTime)fieldValue, DateTools.Resolution.MILLISECOND);
+                    return DateTools.DateToString((DateTime)fieldValue, DateResolution.MILLISECOND);
                 case IndexFieldType.String:
                     return fieldValue.ToString();
                 case IndexFieldType.Combo:
@@ -227,30 +223,27 @@ namespace PELDEBEX.ServerCluster.Index
             }
         }
 
-        private AbstractField CreateField(IndexField indexField)
+        private Field CreateField(IndexField indexField)
         {
-            AbstractField f;
+            Field f;
 
             Field.Store store = ToVStore(indexField.IndexFieldInfo.Store);
             Field.Index index = ToIndex(indexField.IndexFieldInfo.IndexType);
-            // For numeric fields "tokenized" means searchable at all: any index type other than No
-            // turns it on.
-            bool tokenized = index != Field.Index.NO;
 
             switch (indexField.IndexFieldInfo.FieldType)
             {
                 case IndexFieldType.Int:
-                    f = new NumericField(indexField.IndexFieldInfo.FieldName, store, tokenized).SetIntValue((int)indexField.Value);
+                    f = new Int32Field(indexField.IndexFieldInfo.FieldName, (int)indexField.Value, store);
                     break;
                 case IndexFieldType.Long:
-                    f = new NumericField(indexField.IndexFieldInfo.FieldName, store, tokenized).SetLongValue((long)indexField.Value);
+                    f = new Int64Field(indexField.IndexFieldInfo.FieldName, (long)indexField.Value, store);
                     break;
                 case IndexFieldType.Float:
-                    f = new NumericField(indexField.IndexFieldInfo.FieldName, store, tokenized).SetFloatValue((float)indexField.Value);
+                    f = new SingleField(indexField.IndexFieldInfo.FieldName, (float)indexField.Value, store);
                     break;
                 case IndexFieldType.Double:
-                    f = new NumericField(indexField.IndexFieldInfo.FieldName, store, tokenized).SetDoubleValue(
-                        System.Convert.ToDouble(indexField.Value));
+                    f = new DoubleField(indexField.IndexFieldInfo.FieldName,
+                        System.Convert.ToDouble(indexField.Value), store);
                     break;
                 default:
                     string str = Convert(indexField.IndexFieldInfo.FieldType, indexField.Value);
@@ -314,11 +307,11 @@ namespace PELDEBEX.ServerCluster.Index
             {
                 using (new MeasureExecutionTime($"Index optimize for {resultType}"))
                 {
-                    if (File.Exists(string.Format(@"Index\{0}", resultType)))
+                    if (System.IO.Directory.Exists(string.Format(@"Index\{0}", resultType)))
                     {
                         using (IndexWriter writer = InitIndexWriter(resultType.ToString(), false))
                         {
-                            writer.Optimize();
+                            writer.ForceMerge(1);
                         }
                     }
                 }

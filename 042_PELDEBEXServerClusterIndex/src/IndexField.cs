@@ -19,7 +19,7 @@ namespace PELDEBEX.ServerCluster.Index
 		/// </summary>
 		/// <param name="indexFieldInfo">索引字段信息</param>
 		/// <param name="value">索引值</param>
-		public IndexField(IndexFieldInfo indexFieldInfo, Object value)
+		public IndexField(IndexFieldInfo indexFieldInfo, object value)
 		{
 			// Both values are kept as given with no null check, and the value is not checked
 			// against the field's declared kind.
@@ -45,7 +45,7 @@ namespace PELDEBEX.ServerCluster.Index
 		/// <summary>
 		/// 获取索引字段值
 		/// </summary>
-		public Object Value
+		public object Value
 		{
 			get
 			{
@@ -61,7 +61,7 @@ namespace PELDEBEX.ServerCluster.Index
 		/// value.
 		/// </summary>
 		private readonly IndexFieldInfo indexFieldInfo;
-		private readonly Object value;
+		private readonly object value;
 		#endregion
 	}
 

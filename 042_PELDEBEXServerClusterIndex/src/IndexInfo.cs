@@ -32,23 +32,23 @@ namespace PELDEBEX.ServerCluster.Index
 		}
 
 		/// <summary>
-		/// The first field named "_Id" wins, so any later duplicates are ignored.
+		/// The first id field wins, so any later duplicates are ignored.
 		/// </summary>
 		public Guid Id
 		{
 			get
 			{
 				// This is a linear scan on every read, so the cost grows with the field count.
-				foreach (IndexField field in this.Fields)
+				foreach (IndexField @field in this.Fields)
 				{
-					if (PELDEBEX.Utils.Common.StringUtils.EqualsInvariant(field.IndexFieldInfo.FieldName, "_Id"))
+					if (PELDEBEX.Utils.Common.StringUtils.EqualsInvariant(@field.IndexFieldInfo.FieldName, Search.FieldNames.IndexFields.Id))
 					{
 						// Unboxing throws if the value is null or not a Guid.
-						return (Guid)field.Value;
+						return (Guid)@field.Value;
 					}
 				}
 
-				// An empty list, or one without "_Id", always ends here.
+				// An empty list, or one without the id field, always ends here.
 				throw new ApplicationException("can not get _Id field");
 			}
 		}

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using C2;
 using Lucene.Net.Index;
 using Lucene.Net.Store;
 using PELDEBEX.ServerCluster.Entity;
@@ -51,7 +50,7 @@ namespace PELDEBEX.ServerCluster.Index
                 if (System.IO.Directory.Exists(directory))
                 {
                     var t = FSDirectory.Open(new DirectoryInfo(directory));
-                    using (var reader = IndexReader.Open(t, true))
+                    using (var reader = DirectoryReader.Open(t))
                     {
                         var maxDoc = reader.MaxDoc;
                         for (var i = 0; i < maxDoc; ++i)
@@ -83,7 +82,7 @@ namespace PELDEBEX.ServerCluster.Index
 
     public abstract partial class IndexService<TIDao, TIndex, THistoryIndex>
         : IIndexService
-        where TIDao : IObjectDao, IExists
+        where TIDao : IObjectDao, IExists<Guid>
         where TIndex : Entity.Index, new()
         where THistoryIndex : Entity.Index, new()
     {

@@ -22,7 +22,7 @@ namespace PELDEBEX.ServerCluster.Index
     /// Static helpers that build access-restricted Lucene queries from keywords, filter conditions
     /// and date ranges, and flatten related data into newline-separated text for indexing.
     /// </summary>
-    public static class IndexUtils
+    public static partial class IndexUtils
     {
         /// <summary>
         /// Data types not listed here are indexed as strings.
@@ -31,10 +31,10 @@ namespace PELDEBEX.ServerCluster.Index
         {
             switch (dataType)
             {
-                case DataType.Byte:
-                case DataType.Int:
+                case DataType.Int16:
+                case DataType.Int32:
                     return IndexFieldType.Int;
-                case DataType.Long:
+                case DataType.Int64:
                     return IndexFieldType.Long;
                 case DataType.Single:
                     return IndexFieldType.Float;
@@ -45,8 +45,8 @@ namespace PELDEBEX.ServerCluster.Index
                     return IndexFieldType.Date;
                 case DataType.Time:
                     return IndexFieldType.Time;
-                case DataType.DateAndTime:
-                case DataType.DateAndTimeSec:
+                case DataType.DateTime:
+                case DataType.UtcDateTime:
                     return IndexFieldType.DateTime;
                 case DataType.Combo:
                     return IndexFieldType.Combo;
@@ -57,9 +57,9 @@ namespace PELDEBEX.ServerCluster.Index
 
         public static IndexType GetIndexType(DataType dataType)
         {
-            // Only String and LongString go through the analyzer. All other types are indexed as
+            // Only String and AnsiString go through the analyzer. All other types are indexed as
             // single untokenized terms.
-            if (dataType == DataType.String || dataType == DataType.LongString)
+            if (dataType == DataType.String || dataType == DataType.AnsiString)
                 return IndexType.Analyzed;
             else
                 return IndexType.NotAnalyzed;
@@ -362,15 +362,15 @@ namespace PELDEBEX.ServerCluster.Index
             {
                 // A missing bound is replaced by the type's extreme value, which makes the range
                 // open on that side. For example, Less 10 becomes [int.MinValue, 10).
-                query = NumericRangeQuery.NewIntRange(field, from == null ? int.MinValue : (int) from, to == null ? int.MaxValue : (int) to, includeLower, includeUpper);
+                query = NumericRangeQuery.NewInt32Range(field, from == null ? int.MinValue : (int) from, to == null ? int.MaxValue : (int) to, includeLower, includeUpper);
             }
             else if (type == typeof(long))
             {
-                query = NumericRangeQuery.NewLongRange(field, from == null ? long.MinValue : (long) from, to == null ? long.MaxValue : (long) to, includeLower, includeUpper);
+                query = NumericRangeQuery.NewInt64Range(field, from == null ? long.MinValue : (long) from, to == null ? long.MaxValue : (long) to, includeLower, includeUpper);
             }
             else if (type == typeof(float))
             {
-                query = NumericRangeQuery.NewFloatRange(field, from == null ? float.MinValue : (float) from, to == null ? float.MaxValue : (float) to, includeLower, includeUpper);
+                query = NumericRangeQuery.NewSingleRange(field, from == null ? float.MinValue : (float) from, to == null ? float.MaxValue : (float) to, includeLower, includeUpper);
             }
             else if (type == typeof(double))
             {
@@ -381,15 +381,15 @@ namespace PELDEBEX.ServerCluster.Index
                 // DateTools strings at millisecond resolution sort lexically in time order, which
                 // lets a plain TermRangeQuery act as a date range. A missing bound becomes
                 // DateTime.MinValue or DateTime.MaxValue.
-                var fromDateString = DateTools.DateToString(from == null ? DateTime.MinValue : (DateTime)from, DateTools.Resolution.MILLISECOND);
-                var toDateString = DateTools.DateToString(to == null ? DateTime.MaxValue : (DateTime)to, DateTools.Resolution.MILLISECOND);
-                query = new TermRangeQuery(field, fromDateString, toDateString, includeLower, includeUpper);
+                var fromDateString = DateTools.DateToString(from == null ? DateTime.MinValue : (DateTime)from, DateResolution.MILLISECOND);
+                var toDateString = DateTools.DateToString(to == null ? DateTime.MaxValue : (DateTime)to, DateResolution.MILLISECOND);
+                query = TermRangeQuery.NewStringRange(field, fromDateString, toDateString, includeLower, includeUpper);
             }
             else
             {
                 // Any other value type is compared as lowercased text, and a null bound leaves
                 // that side of the TermRangeQuery open.
-                query = new TermRangeQuery(field, from == null ? null : from.ToString().ToLower(), to == null ? null : to.ToString().ToLower(), includeLower, includeUpper);
+                query = TermRangeQuery.NewStringRange(field, from == null ? null : from.ToString().ToLower(), to == null ? null : to.ToString().ToLower(), includeLower, includeUpper);
             }
 
             return query;
@@ -403,23 +403,23 @@ namespace PELDEBEX.ServerCluster.Index
             {
                 // Prefix coding at shift 0 gives the full-precision term that a numeric field
                 // stores. This lets an exact match be written as a TermQuery.
-                s = NumericUtils.IntToPrefixCoded((int) value);
+                s = IntToPrefixCoded((int) value);
             }
             else if (type == typeof(long))
             {
-                s = NumericUtils.LongToPrefixCoded((long) value);
+                s = LongToPrefixCoded((long) value);
             }
             else if (type == typeof(float))
             {
-                s = NumericUtils.FloatToPrefixCoded((float) value);
+                s = FloatToPrefixCoded((float) value);
             }
             else if (type == typeof(double))
             {
-                s = NumericUtils.DoubleToPrefixCoded((double) value);
+                s = DoubleToPrefixCoded((double) value);
             }
             else if (type == typeof(DateTime))
             {
-                s = DateTools.DateToString((DateTime) value, DateTools.Resolution.MILLISECOND);
+                s = DateTools.DateToString((DateTime) value, DateResolution.MILLISECOND);
             }
             else
             {
@@ -457,23 +457,23 @@ namespace PELDEBEX.ServerCluster.Index
             string s;
             if (type == typeof(int))
             {
-                s = NumericUtils.IntToPrefixCoded((int)value);
+                s = IntToPrefixCoded((int)value);
             }
             else if (type == typeof(long))
             {
-                s = NumericUtils.LongToPrefixCoded((long)value);
+                s = LongToPrefixCoded((long)value);
             }
             else if (type == typeof(float))
             {
-                s = NumericUtils.FloatToPrefixCoded((float)value);
+                s = FloatToPrefixCoded((float)value);
             }
             else if (type == typeof(double))
             {
-                s = NumericUtils.DoubleToPrefixCoded((double)value);
+                s = DoubleToPrefixCoded((double)value);
             }
             else if (type == typeof(DateTime))
             {
-                s = DateTools.DateToString((DateTime)value, DateTools.Resolution.MILLISECOND);
+                s = DateTools.DateToString((DateTime)value, DateResolution.MILLISECOND);
             }
             else
             {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Spring.Data.Common;
-using PELDEBEX.ServerCluster.Item;
 
 namespace PELDEBEX.ServerCluster.Index
 {

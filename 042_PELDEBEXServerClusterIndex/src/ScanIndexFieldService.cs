@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using PELDEBEX.ServerCluster.Entity;
-using PELDEBEX.ServerCluster.Item;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Search;
 

@@ -10,7 +10,8 @@ using Lucene.Net.Search;
 using Lucene.Net.Store;
 using Microsoft.Extensions.Logging;
 using PELDEBEX.ServerCluster.Calendar;
-using PELDEBEX.ServerCluster.Email;
+using Document = Lucene.Net.Documents.Document;
+using PELDEBEX.Utils.Mail;
 using PELDEBEX.ServerCluster.Library.ChannelLibrary;
 using PELDEBEX.ServerCluster.MetaData;
 using PELDEBEX.ServerCluster.Module;
@@ -175,7 +176,7 @@ namespace PELDEBEX.ServerCluster.Index
                     DocumentToResult generator = GenerateCustomerResult;
                     // STRING sort compares terms as text, so each sort field must be indexed as a
                     // single untokenized term for the order to be meaningful.
-                    var customerSort = new Sort(new SortField("fTitle", SortField.STRING));
+                    var customerSort = new Sort(new SortField("fTitle", SortFieldType.STRING));
                     searchResult = SearchIndex(queryInfo.Query, queryInfo.SearchOptions, ResultType.Customer, customerSort, generator);
                     if (searchResult.Results.Count > 0)
                     {
@@ -187,7 +188,7 @@ namespace PELDEBEX.ServerCluster.Index
                 if ((queryInfo.Type & ResultType.Contact) == ResultType.Contact)
                 {
                     DocumentToResult generator = GenerateContactResult;
-                    var contactSort = new Sort(new SortField("fLastName", SortField.STRING));
+                    var contactSort = new Sort(new SortField("fLastName", SortFieldType.STRING));
                     searchResult = SearchIndex(queryInfo.Query, queryInfo.SearchOptions, ResultType.Contact, contactSort, generator);
                     if (searchResult.Results.Count > 0)
                     {
@@ -199,7 +200,7 @@ namespace PELDEBEX.ServerCluster.Index
                 if ((queryInfo.Type & ResultType.Company) == ResultType.Company)
                 {
                     DocumentToResult generator = GenerateCompanyResult;
-                    var companySort = new Sort(new SortField("fTitle", SortField.STRING));
+                    var companySort = new Sort(new SortField("fTitle", SortFieldType.STRING));
                     searchResult = SearchIndex(queryInfo.Query, queryInfo.SearchOptions, ResultType.Company, companySort, generator);
                     if (searchResult.Results.Count > 0)
                     {
@@ -211,7 +212,7 @@ namespace PELDEBEX.ServerCluster.Index
                 if ((queryInfo.Type & ResultType.Project) == ResultType.Project)
                 {
                     DocumentToResult generator = GenerateProjectResult;
-                    var projectSort = new Sort(new SortField("fTitle", SortField.STRING));
+                    var projectSort = new Sort(new SortField("fTitle", SortFieldType.STRING));
                     searchResult = SearchIndex(queryInfo.Query, queryInfo.SearchOptions, ResultType.Project, projectSort, generator);
                     if (searchResult.Results.Count > 0)
                     {
@@ -226,7 +227,7 @@ namespace PELDEBEX.ServerCluster.Index
                     // The final true sorts descending, so the newest entries come first. This
                     // assumes dates are stored as DateTools strings, whose text order matches
                     // chronological order.
-                    var emailSort = new Sort(new SortField("fDate", SortField.STRING, true));
+                    var emailSort = new Sort(new SortField("fDate", SortFieldType.STRING, true));
                     searchResult = SearchIndex(queryInfo.Query, queryInfo.SearchOptions, ResultType.Email, emailSort, generator);
                     if (searchResult.Results.Count > 0)
                     {
@@ -237,7 +238,7 @@ namespace PELDEBEX.ServerCluster.Index
                 //meeting
                 if ((queryInfo.Type & ResultType.Calendar) == ResultType.Calendar)
                 {
-                    var meetingSort = new Sort(new SortField("fTime", SortField.STRING, true));
+                    var meetingSort = new Sort(new SortField("fTime", SortFieldType.STRING, true));
                     DocumentToResult generator = GenerateMeetingResult;
                     searchResult = SearchIndex(queryInfo.Query, queryInfo.SearchOptions, ResultType.Calendar, meetingSort, generator);
                     if (searchResult.Results.Count > 0)
@@ -250,7 +251,7 @@ namespace PELDEBEX.ServerCluster.Index
                 if ((queryInfo.Type & ResultType.Note) == ResultType.Note)
                 {
                     DocumentToResult generator = GenerateNoteResult;
-                    var noteSort = new Sort(new SortField("fDateTime", SortField.STRING, true));
+                    var noteSort = new Sort(new SortField("fDateTime", SortFieldType.STRING, true));
                     searchResult = SearchIndex(queryInfo.Query, queryInfo.SearchOptions, ResultType.Note, noteSort, generator);
                     if (searchResult.Results.Count > 0)
                     {
@@ -262,7 +263,7 @@ namespace PELDEBEX.ServerCluster.Index
                 if ((queryInfo.Type & ResultType.Attachment) == ResultType.Attachment)
                 {
                     DocumentToResult generator = GenerateAttachmentResult;
-                    var attachmentSort = new Sort(new SortField("fLastModified", SortField.STRING, true));
+                    var attachmentSort = new Sort(new SortField("fLastModified", SortFieldType.STRING, true));
                     searchResult = SearchIndex(queryInfo.Query, queryInfo.SearchOptions, ResultType.Attachment, attachmentSort, generator);
                     if (searchResult.Results.Count > 0)
                     {
@@ -274,7 +275,7 @@ namespace PELDEBEX.ServerCluster.Index
                 if ((queryInfo.Type & ResultType.Scan) == ResultType.Scan)
                 {
                     DocumentToResult generator = GenerateScanResult;
-                    var scanSort = new Sort(new SortField("fTime", SortField.STRING, true));
+                    var scanSort = new Sort(new SortField("fTime", SortFieldType.STRING, true));
                     searchResult = SearchIndex(queryInfo.Query, queryInfo.SearchOptions, ResultType.Scan, scanSort, generator);
                     if (searchResult.Results.Count > 0)
                     {
@@ -286,7 +287,7 @@ namespace PELDEBEX.ServerCluster.Index
                 if ((queryInfo.Type & ResultType.Phone) == ResultType.Phone)
                 {
                     DocumentToResult generator = GeneratePhoneResult;
-                    var phoneSort = new Sort(new SortField("fStartDate", SortField.STRING, true));
+                    var phoneSort = new Sort(new SortField("fStartDate", SortFieldType.STRING, true));
                     searchResult = SearchIndex(queryInfo.Query, queryInfo.SearchOptions, ResultType.Phone, phoneSort, generator);
                     if (searchResult.Results.Count > 0)
                     {
@@ -301,8 +302,8 @@ namespace PELDEBEX.ServerCluster.Index
                     // The local setting switches task ordering between newest due date first and
                     // ascending owner name.
                     var taskSort = !_localAppSettingsDao.TaskSortByLastName
-                                       ? new Sort(new SortField("fDueDate", SortField.STRING, true))
-                                       : new Sort(new SortField("fOwnerName", SortField.STRING, false));
+                                       ? new Sort(new SortField("fDueDate", SortFieldType.STRING, true))
+                                       : new Sort(new SortField("fOwnerName", SortFieldType.STRING, false));
                     searchResult = SearchIndex(queryInfo.Query, queryInfo.SearchOptions, ResultType.Task, taskSort, generator);
                     if (searchResult.Results.Count > 0)
                     {
@@ -314,7 +315,7 @@ namespace PELDEBEX.ServerCluster.Index
                 if ((queryInfo.Type & ResultType.Ticket) == ResultType.Ticket)
                 {
                     DocumentToResult generator = GenerateTicketResult;
-                    var ticketSort = new Sort(new SortField("fNumber", SortField.STRING));
+                    var ticketSort = new Sort(new SortField("fNumber", SortFieldType.STRING));
                     searchResult = SearchIndex(queryInfo.Query, queryInfo.SearchOptions, ResultType.Ticket, ticketSort, generator);
                     if (searchResult.Results.Count > 0)
                     {
@@ -326,7 +327,7 @@ namespace PELDEBEX.ServerCluster.Index
                 if ((queryInfo.Type & ResultType.Opportunity) == ResultType.Opportunity)
                 {
                     DocumentToResult generator = GenerateOpportunityResult;
-                    var opportunitySort = new Sort(new SortField("fTitle", SortField.STRING));
+                    var opportunitySort = new Sort(new SortField("fTitle", SortFieldType.STRING));
                     searchResult = SearchIndex(queryInfo.Query, queryInfo.SearchOptions, ResultType.Opportunity, opportunitySort, generator);
                     if (searchResult.Results.Count > 0)
                     {
@@ -338,7 +339,7 @@ namespace PELDEBEX.ServerCluster.Index
                 if ((queryInfo.Type & ResultType.Waybill) == ResultType.Waybill)
                 {
                     DocumentToResult generator = GenerateWaybillResult;
-                    var wwSort = new Sort(new SortField("fTitle", SortField.STRING));
+                    var wwSort = new Sort(new SortField("fTitle", SortFieldType.STRING));
                     searchResult = SearchIndex(queryInfo.Query, queryInfo.SearchOptions, ResultType.Waybill, wwSort, generator);
                     if (searchResult.Results.Count > 0)
                     {
@@ -350,7 +351,7 @@ namespace PELDEBEX.ServerCluster.Index
                 if ((queryInfo.Type & ResultType.Proposal) == ResultType.Proposal)
                 {
                     DocumentToResult generator = GenerateProposalResult;
-                    var documentSort = new Sort(new SortField("fOwnerName", SortField.STRING));
+                    var documentSort = new Sort(new SortField("fOwnerName", SortFieldType.STRING));
                     searchResult = SearchIndex(queryInfo.Query, queryInfo.SearchOptions, ResultType.Proposal, documentSort, generator);
                     if (searchResult.Results.Count > 0)
                     {
@@ -362,7 +363,7 @@ namespace PELDEBEX.ServerCluster.Index
                 if ((queryInfo.Type & ResultType.XeroInvoiceItem) == ResultType.XeroInvoiceItem)
                 {
                     DocumentToResult generator = GenerateXeroInvoiceItemResult;
-                    var xeroInvoicItemSort = new Sort(new SortField("fTitle", SortField.STRING));
+                    var xeroInvoicItemSort = new Sort(new SortField("fTitle", SortFieldType.STRING));
                     searchResult = SearchIndex(queryInfo.Query, queryInfo.SearchOptions, ResultType.XeroInvoiceItem, xeroInvoicItemSort,
                                                generator);
                     if (searchResult.Results.Count > 0)
@@ -375,7 +376,7 @@ namespace PELDEBEX.ServerCluster.Index
                 if ((queryInfo.Type & ResultType.Invoice) == ResultType.Invoice)
                 {
                     DocumentToResult generator = GenerateInvoiceResult;
-                    var invoiceSort = new Sort(new SortField("fInvoiceNumber", SortField.STRING));
+                    var invoiceSort = new Sort(new SortField("fInvoiceNumber", SortFieldType.STRING));
                     searchResult = SearchIndex(queryInfo.Query, queryInfo.SearchOptions, ResultType.Invoice, invoiceSort, generator);
                     if (searchResult.Results.Count > 0)
                     {
@@ -387,7 +388,7 @@ namespace PELDEBEX.ServerCluster.Index
                 if ((queryInfo.Type & ResultType.Expense) == ResultType.Expense)
                 {
                     DocumentToResult generator = GenerateExpenseResult;
-                    var expenseSort = new Sort(new SortField("fExpenseDate", SortField.STRING));
+                    var expenseSort = new Sort(new SortField("fExpenseDate", SortFieldType.STRING));
                     searchResult = SearchIndex(queryInfo.Query, queryInfo.SearchOptions, ResultType.Expense, expenseSort, generator);
                     if (searchResult.Results.Count > 0)
                     {
@@ -399,7 +400,7 @@ namespace PELDEBEX.ServerCluster.Index
                 if ((queryInfo.Type & ResultType.Form) == ResultType.Form)
                 {
                     DocumentToResult generator = GenerateFormResult;
-                    var documentSort = new Sort(new SortField("fFormName", SortField.STRING));
+                    var documentSort = new Sort(new SortField("fFormName", SortFieldType.STRING));
                     searchResult = SearchIndex(queryInfo.Query, queryInfo.SearchOptions, ResultType.Form, documentSort, generator);
                     if (searchResult.Results.Count > 0)
                     {
@@ -411,7 +412,7 @@ namespace PELDEBEX.ServerCluster.Index
                 if ((queryInfo.Type & ResultType.Charge) == ResultType.Charge)
                 {
                     DocumentToResult generator = GenerateChargeResult;
-                    var chargeSort = new Sort(new SortField("fChargeDate", SortField.STRING));
+                    var chargeSort = new Sort(new SortField("fChargeDate", SortFieldType.STRING));
                     searchResult = SearchIndex(queryInfo.Query, queryInfo.SearchOptions, ResultType.Charge, chargeSort, generator);
                     if (searchResult.Results.Count > 0)
                     {
@@ -436,9 +437,9 @@ namespace PELDEBEX.ServerCluster.Index
                 // The index path is relative, "Index\" followed by the category's enum name. The
                 // second argument opens the reader read-only, so searches never lock or change the
                 // index.
-                using (var indexReader = IndexReader.Open(FSDirectory.Open(new DirectoryInfo(string.Format(@"Index\{0}", typeOfCategory))), true))
+                using (var indexReader = DirectoryReader.Open(FSDirectory.Open(new DirectoryInfo(string.Format(@"Index\{0}", typeOfCategory)))))
                 {
-                    using (Searcher searcher = new IndexSearcher(indexReader))
+                    IndexSearcher searcher = new IndexSearcher(indexReader);
                     {
                         var dateRangeQuery = IndexUtils.GetDateRangeQuery(typeOfCategory, options);
                         var booleanQuery = new BooleanQuery();

@@ -17,7 +17,7 @@ namespace PELDEBEX.ServerCluster.Module
     {
         public override void RecreateSharing(Guid id, bool reIndex = false)
         {
-            // This check runs before the base rebuild; if it throws, sharing is not rebuilt.
+            // The members' sharing maps are brought up to date before the base rebuild.
             UpdateSharingByMembers(id);
             base.RecreateSharing(id, reIndex);
         }

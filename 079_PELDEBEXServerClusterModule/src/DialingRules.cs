@@ -38,7 +38,7 @@ namespace PELDEBEX.ServerCluster.Module
             get
             {
                 // look up the country name in the dictionary and return the code
-                return Constants.CountryCodeDictionary[this.Country];
+                return Property.Constants.CountryCodeDictionary[this.Country];
             }
         }
 

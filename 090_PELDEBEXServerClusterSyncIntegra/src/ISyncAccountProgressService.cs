@@ -9,7 +9,7 @@ namespace PELDEBEX.ServerCluster.Sync.Integration
 	/// </summary>
 	public interface ISyncAccountProgressService:IExtendProgress<AsyncRequestProgress>,IProgress<AsyncRequestProgress>
 	{
-		(long, IList<AsyncRequestProgress>) GetProgressList(long startId); // method
+		(long LastSyncProgressId, IList<AsyncRequestProgress> ProgressList) GetProgressList(long startId); // method
 		void ClearProgressList(); // method
 	}
 }

@@ -7,12 +7,12 @@ namespace PELDEBEX.ServerCluster.Sync.Integration
 	/// </summary>
 	public interface ISyncPersistentService
 	{
-		Task<(string, int)> GetPersistentData(string key); // method
+		Task<(string Value, int Version)> GetPersistentData(string key); // method
 		/// <summary>
 		/// With checkVersion true, the given version is checked against the stored one; returns the
 		/// stored value and version.
 		/// </summary>
-		Task<(string, int)> UpdatePersistentData(string key, string value, int version, bool checkVersion= true); // method
+		Task<(string Value, int Version)> UpdatePersistentData(string key, string value, int version, bool checkVersion= true); // method
 		Task DeletePersistentData(string key); // method
 	}
 }

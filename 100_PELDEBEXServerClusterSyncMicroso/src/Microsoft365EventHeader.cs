@@ -6,6 +6,7 @@ using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 {
+    using Object = System.Object;
     /// <summary>
     /// Header for a remote event with a String key. UId is part of equality and of the hash.
     /// </summary>

@@ -5,6 +5,7 @@ using System.Diagnostics;
 
 namespace PELDEBEX.ServerCluster.Common
 {
+    using Object = System.Object;
     [Item]
     [BinaryClass]
     [Serializable]
@@ -47,7 +48,7 @@ namespace PELDEBEX.ServerCluster.Common
                 && this.ValueId == other.ValueId;
         }
 
-        public override bool Equals(object obj)
+        public override bool Equals(Object obj)
         {
             if ((System.Object)obj == (System.Object)this)
             {
@@ -164,19 +165,19 @@ namespace PELDEBEX.ServerCluster.Common
     public class ClipadSyncEntity : IClipadSyncEntity
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private object _clipadItem;
+        private Object _clipadItem;
         /// <summary>
         /// ClipadItem and Item are untyped, so callers must cast them to whatever type they stored.
         /// </summary>
-        public virtual object ClipadItem
+        public virtual Object ClipadItem
         {
             get { return this._clipadItem; }
             set { this._clipadItem = value; }
         }
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private object _item;
-        public virtual object Item
+        private Object _item;
+        public virtual Object Item
         {
             get { return this._item; }
             set { this._item = value; }

@@ -6,6 +6,7 @@ using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Entity
 {
+	using Object = System.Object;
 	#region Partial Class
 	[Serializable]
 	[Item("Contact", true, new string[] { })]
@@ -233,7 +234,7 @@ namespace PELDEBEX.ServerCluster.Entity
                 return true;
             }
             
-            if ((object)obj1 == null || (object)obj2 == null)
+            if ((object)obj1 == null || (Object)obj2 == null)
             {
                 return false;
             }
@@ -253,7 +254,7 @@ namespace PELDEBEX.ServerCluster.Entity
                 return true;
             }
             
-            if (obj1 == null || (object)obj2 == null)
+            if (obj1 == null || (Object)obj2 == null)
             {
                 return false;
             }

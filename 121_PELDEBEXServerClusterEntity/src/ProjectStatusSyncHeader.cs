@@ -7,6 +7,7 @@ using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Entity
 {
+    using Object = System.Object;
     /// <summary>
     /// Status header compared during synchronisation; adds Name to the comparison done by
     /// GuidIdSyncHeader.
@@ -51,7 +52,7 @@ namespace PELDEBEX.ServerCluster.Entity
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override Boolean Equals(object obj)
+        public override Boolean Equals(Object obj)
         {
             if (ReferenceEquals(this, obj))
                 return true;
@@ -87,7 +88,7 @@ namespace PELDEBEX.ServerCluster.Entity
         /// reference equality.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Boolean operator ==(ProjectStatusSyncHeader obj1, object obj2)
+        public static Boolean operator ==(ProjectStatusSyncHeader obj1, Object obj2)
         {
             if (ReferenceEquals(obj1, obj2))
                 return true;
@@ -97,13 +98,13 @@ namespace PELDEBEX.ServerCluster.Entity
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Boolean operator !=(ProjectStatusSyncHeader obj1, object obj2)
+        public static Boolean operator !=(ProjectStatusSyncHeader obj1, Object obj2)
         {
             return !(obj1 == obj2);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Boolean operator ==(object obj1, ProjectStatusSyncHeader obj2)
+        public static Boolean operator ==(Object obj1, ProjectStatusSyncHeader obj2)
         {
             if (ReferenceEquals(obj1, obj2))
                 return true;
@@ -115,7 +116,7 @@ namespace PELDEBEX.ServerCluster.Entity
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Boolean operator !=(object obj1, ProjectStatusSyncHeader obj2)
+        public static Boolean operator !=(Object obj1, ProjectStatusSyncHeader obj2)
         {
             return !(obj1 == obj2);
         }

@@ -4,6 +4,7 @@ using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Entity
 {
+    using Object = System.Object;
     [ItemAttribute("UserCV", true)]
     [Serializable()]
     public class User : ObjectBase<User>
@@ -274,7 +275,7 @@ namespace PELDEBEX.ServerCluster.Entity
         /// </summary>
         public override bool Equals(object obj)
         {
-            if (object.ReferenceEquals(obj, this))
+            if (Object.ReferenceEquals(obj, this))
             {
                 return true;
             }
@@ -292,10 +293,10 @@ namespace PELDEBEX.ServerCluster.Entity
         /// </summary>
         public static bool operator ==(UserSignature obj1, UserSignature obj2)
         {
-            if (object.ReferenceEquals(obj1, obj2))
+            if (Object.ReferenceEquals(obj1, obj2))
                 return true;
-            else if (object.ReferenceEquals(obj1, null) ||
-                object.ReferenceEquals(obj2, null))
+            else if (Object.ReferenceEquals(obj1, null) ||
+                Object.ReferenceEquals(obj2, null))
                 return false;
             else
                 return obj1.Equals(obj2);

@@ -210,4 +210,8 @@ namespace PELDEBEX.ServerCluster.Module
         {
         }
     }
+
+    public class OpportunityIndexHistory : Index
+    {
+    }
 }

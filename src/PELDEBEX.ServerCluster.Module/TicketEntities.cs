@@ -209,4 +209,8 @@ namespace PELDEBEX.ServerCluster.Module
         {
         }
     }
+
+    public class TicketIndexHistory : Index
+    {
+    }
 }

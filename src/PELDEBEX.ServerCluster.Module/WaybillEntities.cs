@@ -192,4 +192,8 @@ namespace PELDEBEX.ServerCluster.Module
     public class WaybillIndex : Index
     {
     }
+
+    public class WaybillIndexHistory : Index
+    {
+    }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.Serialization;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Object;
 
@@ -23,23 +22,16 @@ namespace PELDEBEX.ServerCluster.Module.Tests
         }
 
         /// <summary>
-        /// The service without its constructor, with the given fields set.
+        /// The class built through its constructor, each parameter given the first of the parts
+        /// that fits it, or null.
         /// </summary>
-        internal static T Service<T>(params (string Field, object Value)[] fields)
+        internal static T Create<T>(params object[] parts)
         {
-            var service = (T)FormatterServices.GetUninitializedObject(typeof(T));
-            foreach (var (name, value) in fields)
-            {
-                var type = typeof(T);
-                System.Reflection.FieldInfo field = null;
-                while (field == null && type != null)
-                {
-                    field = type.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
-                    type = type.BaseType;
-                }
-                field.SetValue(service, value);
-            }
-            return service;
+            var constructor = typeof(T).GetConstructors().Single();
+            var arguments = constructor.GetParameters()
+                .Select(p => parts.FirstOrDefault(part => p.ParameterType.IsInstanceOfType(part)))
+                .ToArray();
+            return (T)constructor.Invoke(arguments);
         }
     }
 
@@ -63,5 +55,21 @@ namespace PELDEBEX.ServerCluster.Module.Tests
     {
         public readonly List<Opportunity> Rows = new List<Opportunity>();
         public override IQueryable<Opportunity> GetQuery() => Rows.AsQueryable();
+    }
+}
+
+namespace PELDEBEX.ServerCluster.Module.Tests
+{
+    internal class MemoryInvoiceBaseDao : InvoiceBaseDao
+    {
+        public readonly System.Collections.Generic.List<InvoiceBase> Rows = new System.Collections.Generic.List<InvoiceBase>();
+        public override System.Linq.IQueryable<InvoiceBase> GetQuery() => System.Linq.Queryable.AsQueryable(Rows);
+    }
+
+    internal class FixedClock : PELDEBEX.Utils.Common.IDateTime
+    {
+        public System.DateTime UtcNow => new System.DateTime(2026, 12, 15, 10, 0, 0, System.DateTimeKind.Utc);
+        public System.DateTime Now => UtcNow;
+        public System.DateTime UtcNowTrimed => UtcNow;
     }
 }

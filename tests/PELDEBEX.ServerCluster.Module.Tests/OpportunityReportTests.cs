@@ -1,20 +1,12 @@
 using System;
 using System.Collections.Generic;
 using PELDEBEX.ServerCluster.Entity;
-using PELDEBEX.Utils.Common;
 using Xunit;
 
 namespace PELDEBEX.ServerCluster.Module.Tests
 {
     public class OpportunityReportTests
     {
-        private class FixedClock : IDateTime
-        {
-            public DateTime UtcNow => new DateTime(2026, 12, 15, 10, 0, 0, DateTimeKind.Utc);
-            public DateTime Now => UtcNow;
-            public DateTime UtcNowTrimed => UtcNow;
-        }
-
         [Fact]
         public void SalesByTypeSumTheOwnersOpportunitiesExpiringInTheRange()
         {
@@ -32,7 +24,7 @@ namespace PELDEBEX.ServerCluster.Module.Tests
                 new Opportunity { OwnerId = Guid.NewGuid(), Type = goods, SaleAmount = 1000m, ExpiryDate = new DateTime(2026, 12, 2) },
                 new Opportunity { OwnerId = owner, Type = goods, SaleAmount = 1000m, ExpiryDate = new DateTime(2026, 12, 2), IsRemoved = true },
             });
-            var opportunities = Memory.Service<OpportunityService>(("m_objectDao", dao), ("m_dateTime", new FixedClock()));
+            var opportunities = new OpportunityServiceProxy(Memory.Create<OpportunityService>(dao, new FixedClock()), null, null);
 
             var byType = opportunities.LoadTotalSalesByType(new List<Guid> { owner }, DateRange.CurrentMonth);
 

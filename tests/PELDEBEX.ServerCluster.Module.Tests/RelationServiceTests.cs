@@ -1,5 +1,5 @@
 using System;
-using System.Linq;
+using System.Collections.Generic;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Relation;
 using Xunit;
@@ -10,11 +10,22 @@ namespace PELDEBEX.ServerCluster.Module.Tests
     {
         private readonly MemoryTaskToContactDao _taskToContact = new MemoryTaskToContactDao();
         private readonly MemoryInvoiceToCompanyDao _invoiceToCompany = new MemoryInvoiceToCompanyDao();
-        private readonly RelationService _service;
+        private readonly Notices _notices = new Notices();
+        private readonly RelationServiceProxy _service;
+
+        /// <summary>
+        /// What the relation service proxy announces after each change.
+        /// </summary>
+        private class Notices : IRelationMessageService
+        {
+            public readonly List<string> Sent = new List<string>();
+            public void OnDeleted(Object.Entity entity, ItemType itemType, IList<Guid> itemIds) => Sent.Add("deleted " + itemType);
+            public void OnSaved(Object.Entity entity, ItemType itemType, IList<Guid> itemIds) => Sent.Add("saved " + itemType);
+        }
 
         public RelationServiceTests()
         {
-            _service = Memory.Service<RelationService>(("_taskToContactDao", _taskToContact), ("_invoiceToCompanyDao", _invoiceToCompany));
+            _service = new RelationServiceProxy(Memory.Create<RelationService>(_taskToContact, _invoiceToCompany), _notices);
         }
 
         [Fact]
@@ -32,6 +43,7 @@ namespace PELDEBEX.ServerCluster.Module.Tests
 
             _service.Delete(contact, ItemType.Task, new[] { task });
             Assert.Empty(_taskToContact.Rows);
+            Assert.Equal(new[] { "saved Task", "saved Task", "deleted Task" }, _notices.Sent);
         }
 
         [Fact]
@@ -51,6 +63,7 @@ namespace PELDEBEX.ServerCluster.Module.Tests
         public void PairWithoutLinkTableIsRefused()
         {
             Assert.Throws<NotSupportedException>(() => _service.Save(new Object.Entity(EntityType.User, Guid.NewGuid()), ItemType.Task, new[] { Guid.NewGuid() }));
+            Assert.Empty(_notices.Sent);
         }
     }
 }

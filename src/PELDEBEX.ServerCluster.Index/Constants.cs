@@ -1,0 +1,50 @@
+using PELDEBEX.ServerCluster.Search;
+
+namespace PELDEBEX.ServerCluster.Index
+{
+    /// <summary>
+    /// The index's field names and settings that 042 reads; the gathering fields are those that
+    /// GatheringIndexFieldService declares.
+    /// </summary>
+    public partial class Constants
+    {
+        public const string IdIndexField = FieldNames.IndexFields.Id;
+        public const string ENTITYID = FieldNames.IndexFields.Id;
+        public const string DEFAULT_CONNECTION = "Default";
+        public const string Seperator = " ";
+        public const string EmailExtension = ".eml";
+        public const string FIELD_NAME = "subject";
+        public const string NAME_SORTABLE = "subjectSort";
+        public const string FIELD_DATE = "expectedDate";
+        public const string FIELD_VENUE = "venue";
+        public const string FIELD_CREATEDON = "createdOn";
+        public const string FIELD_OWNER = "createdBy";
+        public const string FIELD_PERMISSION = "permission";
+        public const string FIELD_TEXT = "contentForFullText";
+    }
+
+    /// <summary>
+    /// The folder, under the program's working folder, that holds one index folder per category.
+    /// </summary>
+    public static class DirectoryConstants
+    {
+        public const string IndexRootDirectory = "Index";
+    }
+
+    /// <summary>
+    /// The gathering attendance figures written to the gathering index.
+    /// </summary>
+    public static class AppConstants
+    {
+        public const string AttendeesRSVPReceived = "attendeesRSVPReceived";
+        public const string AttendeesNoRSVPReceived = "attendeesNoRSVPReceived";
+        public const string AdultsInvited = "adultsInvited";
+        public const string AdultsConfirmed = "adultsConfirmed";
+        public const string AdultsAttended = "adultsAttended";
+        public const string ChildrenInvited = "childrenInvited";
+        public const string ChildrenConfirmed = "childrenConfirmed";
+        public const string ChildrenAttended = "childrenAttended";
+        public const string PledgedAmount = "pledgedAmount";
+        public const string PaidAmount = "paidAmount";
+    }
+}

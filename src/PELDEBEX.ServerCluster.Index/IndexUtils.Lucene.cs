@@ -1,0 +1,33 @@
+using System;
+using Lucene.Net.Util;
+
+namespace PELDEBEX.ServerCluster.Index
+{
+    public static partial class IndexUtils
+    {
+        // The full-precision term of a numeric value as Int32Field, Int64Field, SingleField and
+        // DoubleField index it; its bytes are 7-bit, so they pass through a string unchanged.
+        private static string IntToPrefixCoded(int value)
+        {
+            var bytes = new BytesRef(NumericUtils.BUF_SIZE_INT32);
+            NumericUtils.Int32ToPrefixCoded(value, 0, bytes);
+            return bytes.Utf8ToString();
+        }
+
+        private static string LongToPrefixCoded(long value)
+        {
+            var bytes = new BytesRef(NumericUtils.BUF_SIZE_INT64);
+            NumericUtils.Int64ToPrefixCoded(value, 0, bytes);
+            return bytes.Utf8ToString();
+        }
+
+        private static string FloatToPrefixCoded(float value) => IntToPrefixCoded(NumericUtils.SingleToSortableInt32(value));
+
+        /// <summary>
+        /// A user id as the access fields hold it and the queries match it.
+        /// </summary>
+        public static string QualifyUserId(Guid userId) => userId.ToString();
+
+        private static string DoubleToPrefixCoded(double value) => LongToPrefixCoded(NumericUtils.DoubleToSortableInt64(value));
+    }
+}

@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using Newtonsoft.Json.Linq;
+using PELDEBEX.ServerCluster.Permission;
+using PELDEBEX.Utils.Common;
+using Xunit;
+
+namespace PELDEBEX.ServerCluster.Server.Tests
+{
+    public class ServerJobTests : IClassFixture<ServerFixture>
+    {
+        private readonly ServerFixture _server;
+        private readonly string _name = "ann" + Guid.NewGuid().ToString("N");
+
+        public ServerJobTests(ServerFixture server)
+        {
+            _server = server;
+        }
+
+        [Fact]
+        public void ACallWithoutValidHeadersIsRefused()
+        {
+            Assert.Equal(HttpStatusCode.Unauthorized, _server.Client.GetAsync("api/Permission/KeepAlive").Result.StatusCode);
+        }
+
+        [Fact]
+        public void LoginKeepAliveLogout()
+        {
+            var login = Login();
+            Assert.NotEqual(HttpStatusCode.OK, _server.Client.PostAsync("api/Permission/Login", Json($"{{\"Username\":\"{_name}\",\"Password\":\"no\"}}")).Result.StatusCode);
+
+            Assert.Equal(HttpStatusCode.OK, Signed(HttpMethod.Get, "api/Permission/KeepAlive", login).StatusCode);
+            Assert.Equal(HttpStatusCode.OK, Signed(HttpMethod.Post, "api/Permission/Logout", login).StatusCode);
+        }
+
+        [Fact]
+        public void ATokenFromConnectToken()
+        {
+            Login();
+            var form = new FormUrlEncodedContent(new Dictionary<string, string>
+            {
+                ["grant_type"] = "password", ["username"] = _name, ["password"] = "pw", ["scope"] = "FloApi",
+                ["client_id"] = "C862F5DC-6032-1048-B693-82A3BC4132B4", ["client_secret"] = ServerFixture.PostmanSecret
+            });
+            var response = _server.Client.PostAsync("connect/token", form).Result;
+            var body = response.Content.ReadAsStringAsync().Result;
+            Assert.True(HttpStatusCode.OK == response.StatusCode, body);
+            Assert.Equal(3, ((string)JObject.Parse(body)["access_token"]).Split('.').Length);
+        }
+
+        [Fact]
+        public void GatheringCategoryLinkCreateGetUpdateDelete()
+        {
+            var login = Login();
+            var created = Signed(HttpMethod.Post, "api/GatheringToCategory", login, $"{{\"GatheringId\":\"{Guid.NewGuid()}\",\"CategoryId\":\"{Guid.NewGuid()}\"}}");
+            Assert.True(HttpStatusCode.OK == created.StatusCode, created.Content.ReadAsStringAsync().Result);
+            var link = JObject.Parse(created.Content.ReadAsStringAsync().Result);
+            var uri = "api/GatheringToCategory/" + link["Id"];
+
+            var category = Guid.NewGuid().ToString();
+            link["CategoryId"] = category;
+            Assert.Equal(HttpStatusCode.OK, Signed(HttpMethod.Put, uri, login, link.ToString()).StatusCode);
+            Assert.Equal(category, (string)JObject.Parse(Signed(HttpMethod.Get, uri, login).Content.ReadAsStringAsync().Result)["CategoryId"]);
+
+            Assert.Equal(HttpStatusCode.OK, Signed(HttpMethod.Delete, uri, login).StatusCode);
+            Assert.Equal(HttpStatusCode.NotFound, Signed(HttpMethod.Get, uri, login).StatusCode);
+        }
+
+        /// <summary>A new user of a new role, in the server's cache, logged in.</summary>
+        private HttpResponseMessage Login()
+        {
+            var role = _server.Host.Context.GetObject<IRoleDao>().Save(new Role("Sales"));
+            _server.Host.Context.GetObject<ISystemUserDao>().Save(new SystemUser
+            {
+                Username = _name, Password = "pw".EncryptRegistry(), FullName = "Ann", RoleId = role.Id, IsEnabled = true,
+                Roles = { new SystemUserRole { Role = role } }
+            });
+            _server.Host.Context.GetObject<IPermissionService>().InitCache();
+
+            var login = _server.Client.PostAsync("api/Permission/Login", Json($"{{\"Username\":\"{_name}\",\"Password\":\"pw\"}}")).Result;
+            Assert.True(HttpStatusCode.OK == login.StatusCode, login.Content.ReadAsStringAsync().Result);
+            return login;
+        }
+
+        private static StringContent Json(string json) => new StringContent(json, Encoding.UTF8, "application/json");
+
+        /// <summary>The call with the headers that the login handed back.</summary>
+        private HttpResponseMessage Signed(HttpMethod method, string uri, HttpResponseMessage login, string json = null)
+        {
+            var request = new HttpRequestMessage(method, uri) { Content = json == null ? null : Json(json) };
+            foreach (var name in new[] { ContextHeader.COOKIE_USER, ContextHeader.COOKIE_CLIENT, ContextHeader.COOKIE_SESSION })
+            {
+                request.Headers.Add(name, login.Headers.GetValues(name).Single());
+            }
+            return _server.Client.SendAsync(request).Result;
+        }
+    }
+}
