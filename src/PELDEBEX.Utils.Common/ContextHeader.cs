@@ -17,9 +17,9 @@ namespace PELDEBEX.Utils.Common
         public const string TrackHeaderName = "TrackId";
         public const string LoginClientIdHeaderName = "LoginClientId";
         public const string COOKIE_AUTH = "Auth";
-        public const string COOKIE_SESSION = "Session";
-        public const string COOKIE_CLIENT = "Client";
-        public const string COOKIE_USER = "User";
+        public const string COOKIE_SESSION = "tokenSignature";
+        public const string COOKIE_CLIENT = TokenHeaderName;
+        public const string COOKIE_USER = UserIdHeaderName;
 
         private static readonly AsyncLocal<IDictionary<string, object>> Headers = new AsyncLocal<IDictionary<string, object>>();
 
