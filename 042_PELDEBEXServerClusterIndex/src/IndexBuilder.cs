@@ -42,7 +42,7 @@ namespace PELDEBEX.ServerCluster.Index
         /// </summary>
         private static IndexWriter InitIndexWriter(string indexPath, bool createNew)
         {
-            Lucene.Net.Store.Directory directory = FSDirectory.Open(new DirectoryInfo(DirectoryConstants.IndexRootDirectory + @"\" + indexPath));
+            Lucene.Net.Store.Directory directory = FSDirectory.Open(new DirectoryInfo(Path.Combine(DirectoryConstants.IndexRootDirectory, indexPath)));
             var analyzer = new StandardAnalyzer(LuceneVersion.LUCENE_48);
             return new IndexWriter(directory, new IndexWriterConfig(LuceneVersion.LUCENE_48, analyzer) { OpenMode = createNew ? OpenMode.CREATE : OpenMode.CREATE_OR_APPEND });
         }
@@ -56,7 +56,7 @@ namespace PELDEBEX.ServerCluster.Index
             try
             {
                 IIndexService indexService = mIndexServiceFactory.GetIndexDao(resultType);
-                var isCreateNew = !System.IO.Directory.Exists(string.Format(@"Index\{0}", resultType));
+                var isCreateNew = !System.IO.Directory.Exists(Path.Combine(DirectoryConstants.IndexRootDirectory, resultType.ToString()));
                 IndexObject(resultType.ToString(), indexService, isCreateNew);
             }
             catch (Exception ex)
@@ -147,11 +147,11 @@ namespace PELDEBEX.ServerCluster.Index
         }
 
         /// <summary>
-        /// Nothing is removed unless a write.lock file exists in the index folder.
+        /// Nothing is removed while the category has no index folder yet.
         /// </summary>
         private static void DeleteToUpdate(string resultType, IEnumerable<IndexInfo> updateIndexInfos)
         {
-            if (!File.Exists(DirectoryConstants.IndexRootDirectory + @"\" + resultType + @"\write.lock"))
+            if (!System.IO.Directory.Exists(Path.Combine(DirectoryConstants.IndexRootDirectory, resultType)))
                 return;
 
             using (IndexWriter writer = InitIndexWriter(resultType, false))
@@ -163,7 +163,7 @@ namespace PELDEBEX.ServerCluster.Index
 
         private static void DeleteDocuments(string resultType, IList<Guid> deleteIds)
         {
-            if (!File.Exists(DirectoryConstants.IndexRootDirectory + @"\" + resultType + @"\write.lock"))
+            if (!System.IO.Directory.Exists(Path.Combine(DirectoryConstants.IndexRootDirectory, resultType)))
                 return;
 
             // An empty or null list returns before the index is opened.
@@ -307,7 +307,7 @@ namespace PELDEBEX.ServerCluster.Index
             {
                 using (new MeasureExecutionTime($"Index optimize for {resultType}"))
                 {
-                    if (System.IO.Directory.Exists(string.Format(@"Index\{0}", resultType)))
+                    if (System.IO.Directory.Exists(Path.Combine(DirectoryConstants.IndexRootDirectory, resultType.ToString())))
                     {
                         using (IndexWriter writer = InitIndexWriter(resultType.ToString(), false))
                         {

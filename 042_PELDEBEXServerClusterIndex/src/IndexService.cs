@@ -43,7 +43,7 @@ namespace PELDEBEX.ServerCluster.Index
             using (new MeasureExecutionTime($"Execute 'LoadAllIds -> Result type:{Type}'"))
                 ids = new HashSet<Guid>(GetAllRequireIndexIds());
 
-            var directory = $"{DirectoryConstants.IndexRootDirectory}\\{Type}";
+            var directory = Path.Combine(DirectoryConstants.IndexRootDirectory, Type.ToString());
 
             using (new MeasureExecutionTime($"Execute 'GetDeleteIds -> Result type:{Type}'"))
             {
@@ -82,7 +82,7 @@ namespace PELDEBEX.ServerCluster.Index
 
     public abstract partial class IndexService<TIDao, TIndex, THistoryIndex>
         : IIndexService
-        where TIDao : IObjectDao, IExists<Guid>
+        where TIDao : IObjectDao, IExists
         where TIndex : Entity.Index, new()
         where THistoryIndex : Entity.Index, new()
     {

@@ -74,7 +74,7 @@ namespace PELDEBEX.ServerCluster.Index
                         info.Fields.Add(new IndexField(allFieldInfos[RosterIndexFields.NameForSort], q.Name?.ToLower()));
                         info.Fields.Add(new IndexField(allFieldInfos[RosterIndexFields.CreatedOn], q.CreatedOn));
                         info.Fields.Add(new IndexField(allFieldInfos[RosterIndexFields.ModifiedOn], q.ModifiedOn));
-                        info.Fields.Add(new IndexField(allFieldInfos[RosterIndexFields.Owner], IndexUtils.NS(q.OwnerId)));
+                        info.Fields.Add(new IndexField(allFieldInfos[RosterIndexFields.Owner], IndexUtils.QualifyUserId(q.OwnerId)));
                         info.Fields.Add(new IndexField(allFieldInfos[RosterIndexFields.Permission], permission));
                         // The Keyword field holds the name plus created and modified times in
                         // invariant format, not the linked records.

@@ -38,7 +38,7 @@ namespace PELDEBEX.ServerCluster.Index
             // The update method is mapped onto IndexStatus by name, so both enums must keep
             // matching member names for this parse to succeed.
             IndexStatus indexStatus = EquatableUtils.ParseEnum<IndexStatus>(indexUpdate.ToString(), false);
-            var newQuery = from entity in m_objectDao.GetQuery() where entity.IndexStatus == (int)indexStatus select entity;
+            var newQuery = from entity in m_objectDao.GetQuery() where entity.IndexStatus == indexStatus select entity;
             // At most 100 members are taken per call; remaining members with the same status are
             // left for later calls.
             var es = newQuery.Take(100).ToList();

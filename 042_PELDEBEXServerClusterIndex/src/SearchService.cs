@@ -434,10 +434,9 @@ namespace PELDEBEX.ServerCluster.Index
         {
             try
             {
-                // The index path is relative, "Index\" followed by the category's enum name. The
-                // second argument opens the reader read-only, so searches never lock or change the
-                // index.
-                using (var indexReader = DirectoryReader.Open(FSDirectory.Open(new DirectoryInfo(string.Format(@"Index\{0}", typeOfCategory)))))
+                // The index path is relative: the index folder and the category's enum name. The
+                // reader is read-only, so searches never lock or change the index.
+                using (var indexReader = DirectoryReader.Open(FSDirectory.Open(new DirectoryInfo(Path.Combine(DirectoryConstants.IndexRootDirectory, typeOfCategory.ToString())))))
                 {
                     IndexSearcher searcher = new IndexSearcher(indexReader);
                     {

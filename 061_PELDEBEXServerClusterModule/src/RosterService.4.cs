@@ -54,9 +54,9 @@ namespace PELDEBEX.ServerCluster.Module
             foreach (var missingUserId in userIds.Except(rosterSharingUserIds))
             {
                 var rosterSahring = new PrincipalObjectSharing(PrincipalType.User, missingUserId,
-                    EntityType: GetType().FullName,
-                    EntityId: rosterId,
-                    rights: AccessRight.Writable);
+                    entityType: GetType().FullName,
+                    entityId: rosterId,
+                    accessRight: AccessRight.Writable);
                 _principalObjectSharingDao.Save(rosterSahring);
             }
 
@@ -120,7 +120,7 @@ namespace PELDEBEX.ServerCluster.Module
 
             // Rosters are merged oldest first, so when a person or company appears in several
             // rosters, the copy taken is the one from the earliest-created roster.
-            var sortedRosters = rosterListViews.OrderBy(x => x.CreateTime);
+            var sortedRosters = rosterListViews.OrderBy(x => x.CreatedOn);
 
             var addedContactDisplayNames = new HashSet<Guid>();
             var addedCompanyNames = new HashSet<Guid>();
@@ -186,7 +186,7 @@ namespace PELDEBEX.ServerCluster.Module
                     rosterMember.Version = 0;
                     // Addresses are cloned so the new member owns its own address objects instead
                     // of sharing the collection of the member it was copied from.
-                    IList<PostAddress> postAddresses = new List<PostAddress>(rosterMember.PostAddresses.Select(x => (PostAddress)x.Clone()));
+                    IList<PostAddress> postAddresses = new List<PostAddress>(rosterMember.PostAddresses.Select(x => (PostAddress)((ICloneable)x).Clone()));
                     rosterMember.PostAddresses = postAddresses;
                     _rosterMemberDao.Save(rosterMember);
 

@@ -19,12 +19,12 @@ namespace PELDEBEX.ServerCluster.Module
             var entityRelations = S7sQrnM4m.GetQuery();
             var query = from er in entityRelations
                         join c in FNRT0PHZW.GetQuery() on er.LeftId equals c.Id
-                        where (int)er.LeftType == (int)ContactType.Default &&
+                        where (int)er.LeftType == (int)EntityType.Company &&
                             !er.IsRemoved &&
                             !c.IsRemoved &&
-                            (int)er.RightType == (int)ContactType.Person &&
+                            (int)er.RightType == (int)EntityType.Contact &&
                             contactIds.Contains(er.RightId) &&
-                            (int)er.Type == (int)EntityRelationType.Company // 只取工作单位
+                            (int)er.Type == (int)EntityRelationType.Member // 只取工作单位
                         select new
                         {
                             ContactId = er.RightId,
@@ -66,12 +66,12 @@ namespace PELDEBEX.ServerCluster.Module
             var entityRelations = S7sQrnM4m.GetQuery();
             var query = from er in entityRelations
                         join c in FNRT0PHZW.GetQuery() on er.LeftId equals c.Id
-                        where (int)er.LeftType == (int)ContactType.Default &&
+                        where (int)er.LeftType == (int)EntityType.Company &&
                             !er.IsRemoved &&
                             !c.IsRemoved &&
-                            (int)er.RightType == (int)ContactType.Person &&
+                            (int)er.RightType == (int)EntityType.Contact &&
                             contactId == er.RightId &&
-                            (int)er.Type == (int)EntityRelationType.Company // 只取工作单位
+                            (int)er.Type == (int)EntityRelationType.Member // 只取工作单位
                         select c.Name;
 
             // Takes the first matching employer, or null when there is none, mirroring

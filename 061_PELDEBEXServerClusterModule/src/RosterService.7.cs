@@ -39,7 +39,7 @@ namespace PELDEBEX.ServerCluster.Module
                             pr,
                             p
                         })
-                    .Where(a => a.pr.LeftType == type && a.pr.RightType == EntityType.PostAddress 
+                    .Where(a => a.pr.LeftType == type && a.pr.RightType == PropertyType.PostAddress 
                                  && !a.pr.IsRemoved && currentEntityIds.Contains(a.pr.LeftId))
                     .Select(a => new
                     {
@@ -74,7 +74,7 @@ namespace PELDEBEX.ServerCluster.Module
                         pr,
                         p
                     })
-                .Where(a => a.pr.LeftType == type && a.pr.RightType == EntityType.PostAddress 
+                .Where(a => a.pr.LeftType == type && a.pr.RightType == PropertyType.PostAddress 
                             && !a.pr.IsRemoved && a.pr.LeftId == entityId)
                 .Select(a => a.p);
 

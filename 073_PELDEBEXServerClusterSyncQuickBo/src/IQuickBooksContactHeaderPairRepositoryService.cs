@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PELDEBEX.ServerCluster.RealTime;
 
 namespace PELDEBEX.ServerCluster.Sync.QuickBooks
 {

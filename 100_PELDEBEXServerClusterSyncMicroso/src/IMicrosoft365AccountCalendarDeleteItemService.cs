@@ -5,9 +5,14 @@ using System.Linq;
 namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 {
     /// <summary>
-    /// Collects Microsoft 365 ids of deleted events until the next header load picks them up
-    /// (its interface stands in MicrosoftTokenIssue.cs).
+    /// Collects Microsoft 365 ids of deleted events until the next header load picks them up.
     /// </summary>
+    public interface IMicrosoft365AccountCalendarDeleteItemService
+    {
+        void AddDeletedItem(string microsoft365Id);
+        IList<string> LoadAllDeletedItemsAndClearList();
+    }
+
     [System.Serializable]
     public class Microsoft365AccountCalendarDeleteItemService : IMicrosoft365AccountCalendarDeleteItemService
     {

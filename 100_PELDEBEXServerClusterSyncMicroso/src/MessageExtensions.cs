@@ -4,7 +4,6 @@ using Microsoft.Graph.Models;
 
 namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 {
-    using Message = Microsoft.Graph.Models.Message;
     /// <summary>
     /// Helpers that turn Graph messages into change records.
     /// </summary>

@@ -10,8 +10,6 @@ using Microsoft.Graph.Me.Contacts.Delta;
 using Microsoft.Graph.Me.MailFolders;
 using Microsoft.Graph.Me.MailFolders.Item.ChildFolders;
 using Microsoft.Graph.Models;
-using Contact = Microsoft.Graph.Models.Contact;
-using Calendar = Microsoft.Graph.Models.Calendar;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.Utils.Common;
 using ILogger = Microsoft.Extensions.Logging.ILogger;

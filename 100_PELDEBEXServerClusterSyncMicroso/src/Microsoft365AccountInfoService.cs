@@ -1,6 +1,5 @@
 using Microsoft.Extensions.Logging;
 using Microsoft.Graph.Models;
-using Calendar = Microsoft.Graph.Models.Calendar;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -7,7 +7,6 @@ using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 {
-    using Object = System.Object;
     /// <summary>
     /// Per-user sync state. On top of the base equality it compares UserName, so states for
     /// different users never compare equal.

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using PELDEBEX.ServerCluster.Client;
 using PELDEBEX.ServerCluster.Entity;
+using PELDEBEX.ServerCluster.Gateway;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Property;
 using PELDEBEX.ServerCluster.Sync.Import;

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Threading.Tasks;
 using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.Persistance;
 using PELDEBEX.ServerCluster.Sync.Import;
 using PELDEBEX.ServerCluster.Sync.Integration;
 using PELDEBEX.Utils.Json;

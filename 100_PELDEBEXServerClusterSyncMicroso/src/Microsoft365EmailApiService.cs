@@ -13,7 +13,6 @@ using System.Threading.Tasks;
 
 namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 {
-    using Message = Microsoft.Graph.Models.Message;
     public class Microsoft365EmailApiService : Microsoft365ApiService, IMicrosoft365EmailApiService
     {
         #region Konstruktoren

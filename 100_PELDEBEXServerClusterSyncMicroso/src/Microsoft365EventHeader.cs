@@ -6,7 +6,6 @@ using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 {
-    using Object = System.Object;
     /// <summary>
     /// Header for a remote event with a String key. UId is part of equality and of the hash.
     /// </summary>

@@ -1,3 +1,4 @@
+using PELDEBEX.ServerCluster.Sync.Interface;
 
 namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 {

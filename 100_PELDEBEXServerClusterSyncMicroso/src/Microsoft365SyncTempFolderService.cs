@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using PELDEBEX.ServerCluster.Sync.Microsoft365.Interface;
 using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Sync.Microsoft365;

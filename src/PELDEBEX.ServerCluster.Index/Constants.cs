@@ -10,9 +10,6 @@ namespace PELDEBEX.ServerCluster.Index
     {
         public const string IdIndexField = FieldNames.IndexFields.Id;
         public const string ENTITYID = FieldNames.IndexFields.Id;
-        public const string DEFAULT_CONNECTION = "Default";
-        public const string Seperator = " ";
-        public const string EmailExtension = ".eml";
         public const string FIELD_NAME = "subject";
         public const string NAME_SORTABLE = "subjectSort";
         public const string FIELD_DATE = "expectedDate";

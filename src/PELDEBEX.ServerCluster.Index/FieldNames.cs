@@ -2,8 +2,8 @@ namespace PELDEBEX.ServerCluster.Search
 {
     /// <summary>
     /// The Lucene field names the index services write and SearchService reads: "f" and the
-    /// field's name, except for the user access list, the full-text content, the relations and the
-    /// modification time, which the queries name as written here.
+    /// field's name, except for the user access list and the full-text content, which the queries
+    /// name as written here.
     /// </summary>
     public static class FieldNames
     {
@@ -12,8 +12,6 @@ namespace PELDEBEX.ServerCluster.Search
             public const string Id = "fId";
             public const string Permission = "allowed_users";
             public const string SearchText = "search_content";
-            public const string Relations = "relation";
-            public const string LastModified = "last_modified_time";
             public const string AllDay = "fAllDay";
             public const string BulkEmailEntityId = "fBulkEmailEntityId";
             public const string BulkEmailEntityType = "fBulkEmailEntityType";
@@ -21,15 +19,11 @@ namespace PELDEBEX.ServerCluster.Search
             public const string CalendarType = "fCalendarType";
             public const string Categories = "fCategories";
             public const string Comment = "fComment";
-            public const string Content = "fContent";
             public const string CreatedOn = "fCreatedOn";
-            public const string Date = "fDate";
-            public const string DateCreated = "fDateCreated";
             public const string EmailId = "fEmailId";
             public const string EndTime = "fEndTime";
             public const string EntityId = "fEntityId";
             public const string EntityType = "fEntityType";
-            public const string Extension = "fExtension";
             public const string Figures = "fFigures";
             public const string IsRead = "fIsRead";
             public const string IsReply = "fIsReply";
@@ -37,29 +31,14 @@ namespace PELDEBEX.ServerCluster.Search
             public const string Location = "fLocation";
             public const string MeetingStatus = "fMeetingStatus";
             public const string ModifiedOn = "fModifiedOn";
-            public const string Name = "fName";
             public const string Organizer = "fOrganizer";
             public const string OwnerId = "fOwnerId";
             public const string Participants = "fParticipants";
-            public const string Size = "fSize";
             public const string StartTime = "fStartTime";
             public const string Subject = "fSubject";
             public const string SubjectSort = "fSubjectSort";
-            public const string SuggestionField = "fSuggestionField";
             public const string Timestamp = "fTimestamp";
-            public const string VersionLabel = "fVersionLabel";
             public const string VisualLabelId = "fVisualLabelId";
-        }
-
-        public static class MailFields
-        {
-            public const string EmailFrom = "fEmailFrom";
-            public const string EmailTo = "fEmailTo";
-            public const string EmailCc = "fEmailCc";
-            public const string EmailBcc = "fEmailBcc";
-            public const string EmailSubject = "fEmailSubject";
-            public const string Message = "fMessage";
-            public const string MessageDiff = "fMessageDiff";
         }
 
         public static class DocumentFields

@@ -4,42 +4,30 @@ using PELDEBEX.ServerCluster.Object;
 namespace PELDEBEX.ServerCluster.MetaData
 {
     /// <summary>
-    /// The custom field definitions of contact records; LoadAll(false) leaves out the removed ones.
+    /// The custom field definitions of one record type; LoadAll(false) leaves out the removed ones.
     /// </summary>
-    public interface IContactMetaService : IObjectService<ContactMeta>
+    public interface IMetaService<TMeta>
     {
-        IList<ContactMeta> LoadAll(bool includeRemoved);
+        IList<TMeta> LoadAll(bool includeRemoved);
     }
 
-    /// <summary>
-    /// The custom field definitions of company records; LoadAll(false) leaves out the removed ones.
-    /// </summary>
-    public interface ICompanyMetaService : IObjectService<CompanyMeta>
+    public interface IContactMetaService : IObjectService<ContactMeta>, IMetaService<ContactMeta>
     {
-        IList<CompanyMeta> LoadAll(bool includeRemoved);
     }
 
-    /// <summary>
-    /// The custom field definitions of project records; LoadAll(false) leaves out the removed ones.
-    /// </summary>
-    public interface IProjectMetaService : IObjectService<ProjectMeta>
+    public interface ICompanyMetaService : IObjectService<CompanyMeta>, IMetaService<CompanyMeta>
     {
-        IList<ProjectMeta> LoadAll(bool includeRemoved);
     }
 
-    /// <summary>
-    /// The custom field definitions of opportunity records; LoadAll(false) leaves out the removed ones.
-    /// </summary>
-    public interface IOpportunityMetaService : IObjectService<OpportunityMeta>
+    public interface IProjectMetaService : IObjectService<ProjectMeta>, IMetaService<ProjectMeta>
     {
-        IList<OpportunityMeta> LoadAll(bool includeRemoved);
     }
 
-    /// <summary>
-    /// The custom field definitions of task records; LoadAll(false) leaves out the removed ones.
-    /// </summary>
-    public interface ITaskMetaService : IObjectService<TaskMeta>
+    public interface IOpportunityMetaService : IObjectService<OpportunityMeta>, IMetaService<OpportunityMeta>
     {
-        IList<TaskMeta> LoadAll(bool includeRemoved);
+    }
+
+    public interface ITaskMetaService : IObjectService<TaskMeta>, IMetaService<TaskMeta>
+    {
     }
 }

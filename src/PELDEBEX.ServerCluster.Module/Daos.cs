@@ -136,32 +136,11 @@ namespace PELDEBEX.ServerCluster.Module
     {
     }
 
-    /// <summary>
-    /// Data access for PhoneVoicemailCaptureHistory rows, with all behaviour inherited from ObjectHistoryDao.
-    /// </summary>
-    public class PhoneVoicemailCaptureHistoryDao : ObjectHistoryDao<PhoneVoicemailCaptureHistory>, IPhoneVoicemailCaptureHistoryDao
-    {
-    }
-
     public interface IPhoneVoicemailCaptureHistoryDao : IObjectHistoryDao<PhoneVoicemailCaptureHistory>
     {
     }
 
-    /// <summary>
-    /// Data access for UserExtension rows, with all behaviour inherited from ObjectDao.
-    /// </summary>
-    public class UserExtensionDao : ObjectDao<UserExtension>, IUserExtensionDao
-    {
-    }
-
     public interface IUserExtensionDao : IObjectDao<UserExtension>
-    {
-    }
-
-    /// <summary>
-    /// Data access for Category rows, with all behaviour inherited from ObjectDao.
-    /// </summary>
-    public class CategoryDao : ObjectDao<Category>, ICategoryDao
     {
     }
 
@@ -172,13 +151,6 @@ namespace PELDEBEX.ServerCluster.Module
 
 namespace PELDEBEX.ServerCluster.Relation
 {
-    /// <summary>
-    /// Data access for ItemNew rows, with all behaviour inherited from ObjectDao.
-    /// </summary>
-    public class ItemNewDao : ObjectDao<ItemNew>, IItemNewDao
-    {
-    }
-
     public interface IItemNewDao : IObjectDao<ItemNew>
     {
     }

@@ -13,6 +13,11 @@ namespace PELDEBEX.ServerCluster.Module
 
     internal static class Resources
     {
+        internal static class Common
+        {
+            internal const string ParameterNullOrEmpty = "The parameter is null or empty.";
+        }
+
         internal static class Shared
         {
             internal const string NoteId = "The note id is empty.";

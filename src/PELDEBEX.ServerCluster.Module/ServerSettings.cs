@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Runtime.Serialization;
 using PELDEBEX.ServerCluster.Object;
 
@@ -29,37 +28,6 @@ namespace PELDEBEX.ServerCluster.Server.Config
         ServerSetting Get(string key);
 
         void Delete(string key);
-    }
-
-    /// <summary>
-    /// Server settings by key: saving a key that is already stored updates that row.
-    /// </summary>
-    public class ServerSettingDao : ObjectDao<ServerSetting>, IServerSettingDao
-    {
-        public ServerSetting Get(string key)
-        {
-            return GetQuery().FirstOrDefault(setting => setting.Key == key);
-        }
-
-        public void Delete(string key)
-        {
-            var setting = Get(key);
-            if (setting != null)
-            {
-                Delete(setting);
-            }
-        }
-
-        public override ServerSetting SaveOrUpdate(ServerSetting setting)
-        {
-            var stored = Get(setting.Key);
-            if (stored != null && stored.Id != setting.Id)
-            {
-                stored.Value = setting.Value;
-                return base.SaveOrUpdate(stored);
-            }
-            return base.SaveOrUpdate(setting);
-        }
     }
 }
 

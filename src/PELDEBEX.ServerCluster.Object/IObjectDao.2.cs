@@ -12,7 +12,7 @@ public interface IObjectDao : IObjectBaseDao
 /// <summary>
 /// Guid-keyed typed data access, as ObjectDao&lt;T&gt; gives it.
 /// </summary>
-public interface IObjectDao<T> : IObjectDao<T, Guid> where T : IObjectBase
+public interface IObjectDao<T> : IObjectDao<T, Guid>, IExists where T : IObjectBase
 {
     T SaveOrUpdate(T obj);
 }

@@ -4,7 +4,7 @@ using System.Linq.Expressions;
 namespace PELDEBEX.ServerCluster.Object
 {
     /// <summary>
-    /// Builds query predicates piece by piece: True/False to start from, And/Or to join. The
+    /// Builds query predicates piece by piece: True/False to start from, And/Or to join, Not to negate. The
     /// joined predicate uses one parameter, so LINQ providers (NHibernate) can translate it.
     /// </summary>
     public static class PredicateBuilder
@@ -14,6 +14,11 @@ namespace PELDEBEX.ServerCluster.Object
         public static Expression<Func<T, bool>> False<T>() => item => false;
 
         public static Expression<Func<T, bool>> Create<T>(Expression<Func<T, bool>> predicate) => predicate;
+
+        public static Expression<Func<T, bool>> Not<T>(this Expression<Func<T, bool>> predicate)
+        {
+            return Expression.Lambda<Func<T, bool>>(Expression.Not(predicate.Body), predicate.Parameters);
+        }
 
         public static Expression<Func<T, bool>> Or<T>(this Expression<Func<T, bool>> left, Expression<Func<T, bool>> right)
         {

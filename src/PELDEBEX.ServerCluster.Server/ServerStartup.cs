@@ -1,5 +1,8 @@
 using System;
 using System.Linq;
+using System.Security.Claims;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc;
@@ -35,6 +38,7 @@ namespace PELDEBEX.ServerCluster.Server
             _authorization.ServiceCollectionAction(services);
             _identityServer.ServiceCollectionAction(services);
             services.Configure<MvcOptions>(options => options.Conventions.Add(new ApiRouteConvention()));
+            services.AddSingleton<IClaimsTransformation, ListedIdentity>();
             return _startup.ConfigureServices(services);
         }
 
@@ -48,6 +52,22 @@ namespace PELDEBEX.ServerCluster.Server
             _identityServer.ApplicationConfigureAction(app);
             app.UseNotificationHub();
             app.UseMvc();
+        }
+
+        /// <summary>
+        /// Under Mono the GenericPrincipal that AuthenticationService signs the caller in with lists no Identities,
+        /// which authorization reads; this lists its Identity there.
+        /// </summary>
+        private class ListedIdentity : IClaimsTransformation
+        {
+            public Task<ClaimsPrincipal> TransformAsync(ClaimsPrincipal principal)
+            {
+                if (!principal.Identities.Any() && principal.Identity is ClaimsIdentity identity)
+                {
+                    principal.AddIdentity(identity);
+                }
+                return Task.FromResult(principal);
+            }
         }
 
         /// <summary>Gives a controller with no route of its own the route of the others, api/[controller].</summary>

@@ -20,7 +20,7 @@ namespace PELDEBEX.ServerCluster.Sync.Import
             public Action<TObject> ClearId2Func { get; set; }
             public Func<TObject> CreateNewObjFunc { get; set; }
             public Func<TObject, TObject> CloneFunc { get; set; }
-            /// <summary>(old, new): copies the new values onto old; true when old changed.</summary>
+            /// <summary>(source, target): copies the source's values onto the target; true when the target changed.</summary>
             public Func<TObject, TObject, bool> RefreshObjFunc { get; set; }
         }
 
@@ -49,7 +49,7 @@ namespace PELDEBEX.ServerCluster.Sync.Import
 
             var old = oldById1 ?? oldById2;
             var target = old == null ? config.CreateNewObjFunc() : config.CloneFunc(old);
-            var isChanged = config.RefreshObjFunc(target, newObj) || old == null;
+            var isChanged = config.RefreshObjFunc(newObj, target) || old == null;
             if (isId1Removed && !config.GetId1Func(target).IsDefault())
             {
                 config.ClearId1Func(target);

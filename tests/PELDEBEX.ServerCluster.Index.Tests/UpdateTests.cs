@@ -24,7 +24,7 @@ namespace PELDEBEX.ServerCluster.Index.Tests
 
             var batches = new SqlParser().GetSql(script);
 
-            Assert.Equal(new[] { "CREATE TABLE A (X INT)", "INSERT INTO A VALUES (1) -- GO\r\nGO;".Replace("\r\n", System.Environment.NewLine) }, batches);
+            Assert.Equal(new[] { "CREATE TABLE A (X INT)", "INSERT INTO A VALUES (1) -- GO" + System.Environment.NewLine + "GO;" }, batches);
         }
     }
 }

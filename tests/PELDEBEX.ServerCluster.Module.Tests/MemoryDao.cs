@@ -73,3 +73,29 @@ namespace PELDEBEX.ServerCluster.Module.Tests
         public System.DateTime UtcNowTrimed => UtcNow;
     }
 }
+
+namespace PELDEBEX.ServerCluster.Module.Tests
+{
+    internal class MemoryRosterToCategoryDao : RosterToCategoryDao
+    {
+        public readonly System.Collections.Generic.List<RosterToCategory> Rows = new System.Collections.Generic.List<RosterToCategory>();
+        public override System.Linq.IQueryable<RosterToCategory> GetQuery() => System.Linq.Queryable.AsQueryable(Rows);
+        public override RosterToCategory Save(RosterToCategory obj) => Memory.Save(Rows, obj);
+        public override void Delete(RosterToCategory obj) => Rows.Remove(obj);
+    }
+}
+
+namespace PELDEBEX.ServerCluster.Module.Tests
+{
+    internal class MemoryPhoneDao : PhoneDao
+    {
+        public readonly System.Collections.Generic.List<Phone> Rows = new System.Collections.Generic.List<Phone>();
+        public override System.Linq.IQueryable<Phone> GetQuery() => System.Linq.Queryable.AsQueryable(Rows);
+    }
+
+    internal class MemoryPhoneAdditionDao : PhoneAdditionDao
+    {
+        public readonly System.Collections.Generic.List<PhoneAddition> Rows = new System.Collections.Generic.List<PhoneAddition>();
+        public override System.Linq.IQueryable<PhoneAddition> GetQuery() => System.Linq.Queryable.AsQueryable(Rows);
+    }
+}

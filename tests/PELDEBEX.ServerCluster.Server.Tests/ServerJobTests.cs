@@ -53,18 +53,24 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         [Fact]
-        public void GatheringCategoryLinkCreateGetUpdateDelete()
+        public void GatheringAndRosterCategoryLinksCreateGetUpdateDelete()
         {
             var login = Login();
-            var created = Signed(HttpMethod.Post, "api/GatheringToCategory", login, $"{{\"GatheringId\":\"{Guid.NewGuid()}\",\"CategoryId\":\"{Guid.NewGuid()}\"}}");
+            CategoryLinkCreateGetUpdateDelete(login, "GatheringToCategory", "GatheringId");
+            CategoryLinkCreateGetUpdateDelete(login, "RosterToCategory", "RosterId");
+        }
+
+        private void CategoryLinkCreateGetUpdateDelete(HttpResponseMessage login, string controller, string owner)
+        {
+            var created = Signed(HttpMethod.Post, "api/" + controller, login, $"{{\"{owner}\":\"{Guid.NewGuid()}\",\"CategoryId\":\"{Guid.NewGuid()}\"}}");
             Assert.True(HttpStatusCode.OK == created.StatusCode, created.Content.ReadAsStringAsync().Result);
             var link = JObject.Parse(created.Content.ReadAsStringAsync().Result);
-            var uri = "api/GatheringToCategory/" + link["Id"];
+            var uri = $"api/{controller}/{link["id"]}";
 
             var category = Guid.NewGuid().ToString();
-            link["CategoryId"] = category;
+            link["categoryId"] = category;
             Assert.Equal(HttpStatusCode.OK, Signed(HttpMethod.Put, uri, login, link.ToString()).StatusCode);
-            Assert.Equal(category, (string)JObject.Parse(Signed(HttpMethod.Get, uri, login).Content.ReadAsStringAsync().Result)["CategoryId"]);
+            Assert.Equal(category, (string)JObject.Parse(Signed(HttpMethod.Get, uri, login).Content.ReadAsStringAsync().Result)["categoryId"]);
 
             Assert.Equal(HttpStatusCode.OK, Signed(HttpMethod.Delete, uri, login).StatusCode);
             Assert.Equal(HttpStatusCode.NotFound, Signed(HttpMethod.Get, uri, login).StatusCode);

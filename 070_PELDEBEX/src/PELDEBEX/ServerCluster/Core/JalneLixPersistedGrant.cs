@@ -6,6 +6,8 @@ using IdentityServer4.Models;
 
 namespace PELDEBEX.ServerCluster.Core
 {
+    using Object = System.Object;
+
     /// <summary>
     /// 授权码对象
     /// </summary>
@@ -123,7 +125,7 @@ namespace PELDEBEX.ServerCluster.Core
         /// <summary>
         ///  重载==运算符
         /// </summary>
-        public static bool operator == (JalneLixPersistedGrant obj1, object obj2)
+        public static bool operator == (JalneLixPersistedGrant obj1, Object obj2)
         {
             if (ReferenceEquals(obj1, obj2))
                 return true;
@@ -139,7 +141,7 @@ namespace PELDEBEX.ServerCluster.Core
         /// <summary>
         ///  重载!=运算符
         /// </summary>
-        public static bool operator != (JalneLixPersistedGrant obj1, object obj2)
+        public static bool operator != (JalneLixPersistedGrant obj1, Object obj2)
         {
             return !(obj1 == obj2);
         }
@@ -147,7 +149,7 @@ namespace PELDEBEX.ServerCluster.Core
         /// <summary>
         ///  重载==运算符
         /// </summary>
-        public static bool operator == (object obj1, JalneLixPersistedGrant obj2)
+        public static bool operator == (Object obj1, JalneLixPersistedGrant obj2)
         {
             if (ReferenceEquals(obj1, obj2))
                 return true;
@@ -163,7 +165,7 @@ namespace PELDEBEX.ServerCluster.Core
         /// <summary>
         ///  重载!=运算符
         /// </summary>
-        public static bool operator != (object obj1, JalneLixPersistedGrant obj2)
+        public static bool operator != (Object obj1, JalneLixPersistedGrant obj2)
         {
             return !(obj1 == obj2);
         }
