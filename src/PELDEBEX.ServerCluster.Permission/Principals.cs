@@ -140,6 +140,12 @@ namespace PELDEBEX.ServerCluster.Permission
 		}
 
 		[DataMember]
+		public Guid OwnerId { get; set; }
+
+		[DataMember]
+		public Guid RelationInfoId { get; set; }
+
+		[DataMember]
 		public string PrincipalType { get; set; }
 
 		[DataMember]
