@@ -10,9 +10,9 @@ namespace PELDEBEX.ServerCluster.Object
 	[AttributeUsage( AttributeTargets.Property | AttributeTargets.Field )]
 	public class FieldAttribute : Attribute
 	{
-		public FieldAttribute( string columnName )
+		public FieldAttribute( string fieldName )
 		{
-			ColumnName = columnName;
+			ColumnName = fieldName;
 		}
 
 		public FieldAttribute( string columnName, SqlDbType sqlDbType )

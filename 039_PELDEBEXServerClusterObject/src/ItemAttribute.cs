@@ -11,8 +11,10 @@ namespace PELDEBEX.ServerCluster.Object
 		/// </summary>
 		public ItemAttribute() => IsReadOnly = true;
 
-		public ItemAttribute( string tableName, bool hasIsRemoved = true, string[] excludedFields = null )
+		public ItemAttribute( string tableName, bool hasIsRemoved = true, string[] excludedFields = null, bool isGenericParent = false, string[] externalFolderNames = null )
 		{
+			IsGenericParent = isGenericParent;
+			ExternalFolderNames = externalFolderNames ?? [];
 			// A null exclusion list becomes an empty array, so readers can enumerate
 			// ExcludedFields without a null check.
 			ExcludedFields = excludedFields ?? [];
@@ -27,5 +29,11 @@ namespace PELDEBEX.ServerCluster.Object
 		public bool IsReadOnly { get; set; }
 
 		public string[] ExcludedFields { get; set; }
+
+		public bool IsGenericParent { get; }
+
+		public string[] ExternalFolderNames { get; }
+
+		public bool IsSystem { get; set; }
 	}
 }

@@ -4,6 +4,7 @@ using PELDEBEX.ServerCluster.Object;
 
 namespace PELDEBEX.ServerCluster.Sync.WordPress
 {
+	using Object = System.Object;
 	/// <summary>
 	/// <para> This class will contain WordPress Opportunity. </para>
 	/// </summary>

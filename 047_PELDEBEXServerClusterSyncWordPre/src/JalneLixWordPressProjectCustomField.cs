@@ -5,6 +5,7 @@ using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Sync.WordPress
 {
+	using Object = System.Object;
 	/// <summary>
 	/// <para> This class will contain WordPress project custom field. </para>
 	/// </summary>

@@ -133,7 +133,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         {
             // The cast selects the base pair's equality rather than this overload, which would
             // recurse.
-            if (!base.Equals((PELDEBEX.ServerCluster.Object.BaseHeaderIdPair<System.Guid, System.Int64>)other)) return false;
+            if (!base.Equals((PELDEBEX.ServerCluster.Sync.BaseHeaderIdPair<System.Guid, System.Int64>)other)) return false;
 
             if (OriginalId != other.OriginalId) return false;
             if (Operation != other.Operation) return false;

@@ -380,7 +380,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     /// </summary>
     [Serializable]
     [DataContract]
-    [Object.Item("WordPressContactHeaderPair", false)]
+    [Item("WordPressContactHeaderPair", false)]
     public class WordPressContactHeaderPair : HeaderIdPair<long>
     {
     }

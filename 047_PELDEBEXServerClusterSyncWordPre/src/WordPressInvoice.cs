@@ -6,6 +6,7 @@ using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Sync.WordPress
 {
+    using Object = System.Object;
     /// <summary>
     /// Invoice record exchanged with the publishing site. Equality and the hash code are built from
     /// property values, and every property is settable. An instance used as a dictionary key or set

@@ -5,6 +5,7 @@ using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Sync.WordPress
 {
+	using Object = System.Object;
 	/// <summary>
 	/// <para> The WordPress Opportunity Type Id Name class. </para>
 	/// </summary>

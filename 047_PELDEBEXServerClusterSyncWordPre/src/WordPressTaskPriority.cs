@@ -136,7 +136,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         {
             // The explicit cast picks the base pair's equality instead of recursing into this
             // overload.
-            if (!base.Equals((PELDEBEX.ServerCluster.Object.BaseHeaderIdPair<System.Guid, System.Int64>)other)) return false;
+            if (!base.Equals((PELDEBEX.ServerCluster.Sync.BaseHeaderIdPair<System.Guid, System.Int64>)other)) return false;
 
             if (OriginalId != other.OriginalId) return false;
             if (Operation != other.Operation) return false;

@@ -31,7 +31,7 @@ namespace PELDEBEX.ServerCluster.Module
 
         public override bool Equals(object obj)
         {
-            if (obj == this) return true;
+            if (ReferenceEquals(obj, this)) return true;
             if (obj == null) return false;
             // An exact type match keeps a history entry from ever equalling a plain link or
             // another subclass with the same base fields, so equality stays symmetric.

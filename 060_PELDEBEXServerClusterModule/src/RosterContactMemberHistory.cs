@@ -35,7 +35,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// </summary>
         public override bool Equals(object obj)
         {
-            if (obj == this) return true;
+            if (ReferenceEquals(obj, this)) return true;
             if (obj == null) return false;
             if (obj.GetType() != GetType()) return false;
 

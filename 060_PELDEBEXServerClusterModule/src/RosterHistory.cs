@@ -31,7 +31,7 @@ namespace PELDEBEX.ServerCluster.Module
 
         public override bool Equals(object obj)
         {
-            if (obj == this) return true;
+            if (ReferenceEquals(obj, this)) return true;
             if (obj == null) return false;
             if (obj.GetType() != GetType()) return false;
 

@@ -50,7 +50,7 @@ namespace PELDEBEX.ServerCluster.Module
 
         public override bool Equals(object obj)
         {
-            if (obj == this) return true;
+            if (ReferenceEquals(obj, this)) return true;
             if (obj == null) return false;
             // An exact type match is required, so a subclass instance never equals a
             // Microsoft365Folder even with the same fields.

@@ -108,7 +108,7 @@ namespace PELDEBEX.ServerCluster.Module
 
         public override bool Equals(object obj)
         {
-            if (obj == this) return true;
+            if (ReferenceEquals(obj, this)) return true;
             if (obj == null) return false;
             // Exact type match keeps a Microsoft365TokenHistory from equalling a plain token with
             // the same fields.

@@ -57,7 +57,7 @@ namespace PELDEBEX.ServerCluster.Module
 
         public override bool Equals(object obj)
         {
-            if (obj == this) return true;
+            if (ReferenceEquals(obj, this)) return true;
             if (obj == null) return false;
             // The check on the runtime type keeps equality symmetric with the base token class.
             if (obj.GetType() != GetType()) return false;

@@ -54,7 +54,7 @@ namespace PELDEBEX.ServerCluster.Module
 
         public override bool Equals(object obj)
         {
-            if (obj == this) return true;
+            if (ReferenceEquals(obj, this)) return true;
             if (obj == null) return false;
             // Exact type match, so a subclass with the same name and email is not equal.
             if (obj.GetType() != GetType()) return false;

@@ -158,7 +158,7 @@ namespace PELDEBEX.ServerCluster.Module
 
         public override bool Equals(object obj)
         {
-            if (obj == this) return true;
+            if (ReferenceEquals(obj, this)) return true;
             if (obj == null) return false;
             // Exact type check keeps an OutlookAccountHistory from equalling a plain account.
             if (obj.GetType() != GetType()) return false;

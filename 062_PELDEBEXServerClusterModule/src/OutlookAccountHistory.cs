@@ -57,7 +57,7 @@ namespace PELDEBEX.ServerCluster.Module
 
         public override bool Equals(object obj)
         {
-            if (obj == this) return true;
+            if (ReferenceEquals(obj, this)) return true;
             if (obj == null) return false;
             // Exact type match keeps equality symmetric with OutlookAccount.
             if (obj.GetType() != GetType()) return false;

@@ -39,7 +39,7 @@ namespace PELDEBEX.ServerCluster.Module {
 
 		#region Overide bool Equal object obj
 		public override bool Equals(object obj) {
-			if ( obj == this ) return true;
+			if (ReferenceEquals(obj, this)) return true;
 
 			if ( obj == null ) return false;
 

@@ -1,3 +1,4 @@
+using PELDEBEX.ServerCluster.Object;
 namespace PELDEBEX.ServerCluster.Sync.WordPress {
     /// <summary>
     /// Implementation of a data access object for <code>WordPressUser</code> type.

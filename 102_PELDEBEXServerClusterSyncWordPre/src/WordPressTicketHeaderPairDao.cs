@@ -1,3 +1,4 @@
+using PELDEBEX.ServerCluster.Object;
 namespace PELDEBEX.ServerCluster.Sync.WordPress {
     /// <summary>
     /// Adds no members; all storage behaviour comes from ObjectDao.

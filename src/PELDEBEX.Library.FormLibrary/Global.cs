@@ -10,6 +10,12 @@ namespace PELDEBEX.Client.Global
 
         public static Form FrmMain { get; set; }
 
+        /// <summary>Subfolder (under TempPath unless another folder is given) for files fetched from the Outlook agent.</summary>
+        public static string FileSet { get; } = "FileSet";
+
+        /// <summary>Whether each client starts its own Outlook agent on its own port (default: one shared agent on 8086).</summary>
+        public static bool AllowMultipleOutlookAgent { get; set; }
+
         public static string TempPath
         {
             get

@@ -62,3 +62,108 @@ CREATE TABLE IF NOT EXISTS Role (
     Name VARCHAR(255),
     primary key (Id)
 ) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS Gathering (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    CreatedBy BINARY(16),
+    CreatedOn DATETIME,
+    ModifiedOn DATETIME,
+    ModifiedBy BINARY(16),
+    OwnerId BINARY(16),
+    Name VARCHAR(255),
+    Date DATETIME,
+    Venue VARCHAR(255),
+    Description TEXT,
+    IndexStatus INTEGER,
+    RosterId BINARY(16),
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS GatheringAttendee (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    CreatedBy BINARY(16),
+    CreatedOn DATETIME,
+    ModifiedOn DATETIME,
+    ModifiedBy BINARY(16),
+    OwnerId BINARY(16),
+    Title VARCHAR(255),
+    FirstName VARCHAR(255),
+    MiddleName VARCHAR(255),
+    LastName VARCHAR(255),
+    CompanyName VARCHAR(255),
+    EntityType INTEGER,
+    EntityId BINARY(16),
+    RSVPReceived TINYINT(1),
+    AdultsInvited INTEGER,
+    AdultsConfirmed INTEGER,
+    AdultsAttended INTEGER,
+    ChildrenInvited INTEGER,
+    ChildrenConfirmed INTEGER,
+    ChildrenAttended INTEGER,
+    PledgedAmount DECIMAL(19,5),
+    PaidAmount DECIMAL(19,5),
+    CheckNumber VARCHAR(255),
+    GatheringId BINARY(16),
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS Roster (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    CreatedBy BINARY(16),
+    CreatedOn DATETIME,
+    ModifiedOn DATETIME,
+    ModifiedBy BINARY(16),
+    OwnerId BINARY(16),
+    Name VARCHAR(255),
+    IndexStatus INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS RosterMember (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    CreatedBy BINARY(16),
+    CreatedOn DATETIME,
+    ModifiedOn DATETIME,
+    ModifiedBy BINARY(16),
+    OwnerId BINARY(16),
+    Title VARCHAR(255),
+    FirstName VARCHAR(255),
+    MiddleName VARCHAR(255),
+    LastName VARCHAR(255),
+    CompanyName VARCHAR(255),
+    CompanyDisplayName VARCHAR(255),
+    Comments TEXT,
+    EntityId BINARY(16),
+    RosterId BINARY(16),
+    ShowCompanyInPrintLabel TINYINT(1),
+    IndexStatus INTEGER,
+    EntityType VARCHAR(255),
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS PrincipalObjectSharing (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    OwnerId BINARY(16),
+    RelationInfoId BINARY(16),
+    PrincipalType VARCHAR(255),
+    PrincipalId BINARY(16),
+    EntityType VARCHAR(255),
+    EntityId BINARY(16),
+    AccessRight INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;

@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Http;
 using System.Text;
 using Newtonsoft.Json.Linq;
+using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Permission;
 using PELDEBEX.Utils.Common;
 using Xunit;
@@ -74,6 +75,22 @@ namespace PELDEBEX.ServerCluster.Server.Tests
 
             Assert.Equal(HttpStatusCode.OK, Signed(HttpMethod.Delete, uri, login).StatusCode);
             Assert.Equal(HttpStatusCode.NotFound, Signed(HttpMethod.Get, uri, login).StatusCode);
+        }
+
+        [Fact]
+        public void AGatheringWithItsAttendeesFromGet()
+        {
+            var login = Login();
+            var gathering = _server.Host.Context.GetObject<IGatheringDao>("GatheringDao").Save(new Gathering { Name = "Gala " + _name, Date = DateTime.Today });
+            _server.Host.Context.GetObject<IGatheringAttendeeDao>("GatheringAttendeeDao").Save(new GatheringAttendee { LastName = "Lee", GatheringId = gathering.Id });
+
+            var response = Signed(HttpMethod.Get, "api/Gathering/" + gathering.Id, login);
+            var body = response.Content.ReadAsStringAsync().Result;
+            Assert.True(HttpStatusCode.OK == response.StatusCode, body);
+            Assert.Equal("Gala " + _name, (string)JObject.Parse(body)["name"]);
+            Assert.Equal("Lee", (string)JObject.Parse(body)["attendees"][0]["lastName"]);
+            Assert.Equal(HttpStatusCode.NotFound, Signed(HttpMethod.Get, "api/Gathering/" + Guid.NewGuid(), login).StatusCode);
+
         }
 
         /// <summary>A new user of a new role, in the server's cache, logged in.</summary>

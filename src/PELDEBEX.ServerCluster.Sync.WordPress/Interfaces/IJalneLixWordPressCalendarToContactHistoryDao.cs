@@ -1,0 +1,12 @@
+using System;
+using PELDEBEX.ServerCluster.Object;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of JalneLixWordPressCalendarToContactHistoryDao (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IJalneLixWordPressCalendarToContactHistoryDao : IObjectHistoryDao<JalneLixWordPressCalendarToContactHistory>
+    {
+    }
+}

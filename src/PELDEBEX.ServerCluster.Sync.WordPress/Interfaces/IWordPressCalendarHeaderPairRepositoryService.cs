@@ -1,0 +1,12 @@
+using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Sync;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressCalendarHeaderPairRepositoryService (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressCalendarHeaderPairRepositoryService : IWordPressEntityHeaderPairRepositoryService<WordPressCalendarHeaderPair>
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using PELDEBEX.ServerCluster.Client;
+using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Sync;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressContactToProjectHeaderPairRepositoryService (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressContactToProjectHeaderPairRepositoryService : IWordPressEntityHeaderPairRepositoryService<WordPressContactToProjectHeaderPair>
+    {
+    }
+}

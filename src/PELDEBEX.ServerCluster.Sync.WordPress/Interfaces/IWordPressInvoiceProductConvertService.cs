@@ -1,0 +1,13 @@
+using System;
+using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.Utils.Common;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressInvoiceProductConvertService (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressInvoiceProductConvertService : ISyncEntityConvertService<long, InvoiceProduct, WordPressProduct>
+    {
+    }
+}

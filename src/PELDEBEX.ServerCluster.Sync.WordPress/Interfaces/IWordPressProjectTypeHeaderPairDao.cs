@@ -1,0 +1,12 @@
+using PELDEBEX.ServerCluster.Object;
+using Spring.Transaction.Interceptor;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressProjectTypeHeaderPairDao (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressProjectTypeHeaderPairDao : IObjectDao<WordPressProjectTypeHeaderPair>
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using PELDEBEX.ServerCluster.Sync;
+using PELDEBEX.ServerCluster.Module;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressSyncJalneLixProjectHeaderService (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressSyncJalneLixProjectHeaderService : ISyncEntityHeaderService<Guid, ProjectSyncHeader>
+    {
+    }
+}

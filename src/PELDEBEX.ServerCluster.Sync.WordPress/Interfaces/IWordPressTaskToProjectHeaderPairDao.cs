@@ -1,0 +1,12 @@
+using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Module;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressTaskToProjectHeaderPairDao (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressTaskToProjectHeaderPairDao : IObjectDao<WordPressTaskToProjectHeaderPair>
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using Spring.Expressions;
+using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Sync;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressWaybillDiscountHeaderPairDao (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressWaybillDiscountHeaderPairDao : IObjectDao<WordPressWaybillDiscountHeaderPair>
+    {
+    }
+}
