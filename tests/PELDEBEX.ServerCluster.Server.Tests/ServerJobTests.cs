@@ -78,7 +78,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         [Fact]
-        public void AGatheringWithItsAttendeesFromGet()
+        public void AGatheringAndARosterWithTheirMembersFromGet()
         {
             var login = Login();
             var gathering = _server.Host.Context.GetObject<IGatheringDao>("GatheringDao").Save(new Gathering { Name = "Gala " + _name, Date = DateTime.Today });
@@ -91,6 +91,12 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.Equal("Lee", (string)JObject.Parse(body)["attendees"][0]["lastName"]);
             Assert.Equal(HttpStatusCode.NotFound, Signed(HttpMethod.Get, "api/Gathering/" + Guid.NewGuid(), login).StatusCode);
 
+            var roster = _server.Host.Context.GetObject<IRosterDao>("RosterDao").Save(new Roster { Name = "List " + _name });
+            _server.Host.Context.GetObject<IRosterMemberDao>("RosterMemberDao").Save(new RosterMember { LastName = "Kim", RosterId = roster.Id });
+            response = Signed(HttpMethod.Get, "api/Roster/" + roster.Id, login);
+            body = response.Content.ReadAsStringAsync().Result;
+            Assert.True(HttpStatusCode.OK == response.StatusCode, body);
+            Assert.Equal("Kim", (string)JObject.Parse(body)["members"][0]["lastName"]);
         }
 
         /// <summary>A new user of a new role, in the server's cache, logged in.</summary>
