@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Microsoft.Extensions.Configuration;
 using MySql.Data.MySqlClient;
 using PELDEBEX.Utils.SpringDependencyInjection;
@@ -10,9 +11,9 @@ using Spring.Context.Support;
 namespace PELDEBEX.ServerCluster.Server
 {
     /// <summary>
-    /// The server after the licence: the schema (Schema.sql) on the connection string "PELDEBEX" of the program's
-    /// config, the object graph of objects.xml (its startup jobs as init-methods), and the web API at
-    /// the setting "Port".
+    /// The server after the licence: the schema (Schema.sql, then Schema/*.sql) on the connection string "PELDEBEX"
+    /// of the program's config, the object graph of objects.xml and Objects/*.xml (its startup jobs as
+    /// init-methods), and the web API at the setting "Port".
     /// </summary>
     public sealed class ServerHost : IDisposable
     {
@@ -22,20 +23,35 @@ namespace PELDEBEX.ServerCluster.Server
         private ServerHost(IConfiguration configuration)
         {
             CreateSchema();
-            _context = new XmlApplicationContext("assembly://PELDEBEX.ServerCluster.Server/PELDEBEX.ServerCluster.Server/objects.xml");
+            _context = new XmlApplicationContext(Resources("objects.xml", "Objects.", ".xml")
+                .Select(name => "assembly://PELDEBEX.ServerCluster.Server/PELDEBEX.ServerCluster.Server/" + name).ToArray());
             _webApp = new WebApp(new SpringServiceProvider(_context), "http://*:" + configuration["Port"]);
             _webApp.Start<ServerStartup>();
         }
 
-        /// <summary>Creates the tables of Schema.sql that the database lacks.</summary>
+        /// <summary>The embedded file <paramref name="first"/>, then those of one folder, by name.</summary>
+        private static string[] Resources(string first, string folder, string extension)
+        {
+            const string prefix = "PELDEBEX.ServerCluster.Server.";
+            return new[] { first }.Concat(typeof(ServerHost).Assembly.GetManifestResourceNames()
+                .Where(name => name.StartsWith(prefix + folder) && name.EndsWith(extension))
+                .Select(name => name.Substring(prefix.Length)).OrderBy(name => name, StringComparer.Ordinal)).ToArray();
+        }
+
+        /// <summary>Creates the tables of Schema.sql and Schema/*.sql that the database lacks.</summary>
         private static void CreateSchema()
         {
-            using (var reader = new StreamReader(typeof(ServerHost).Assembly.GetManifestResourceStream("PELDEBEX.ServerCluster.Server.Schema.sql")))
             using (var connection = new MySqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["PELDEBEX"].ConnectionString))
-            using (var command = new MySqlCommand(reader.ReadToEnd(), connection))
             {
                 connection.Open();
-                command.ExecuteNonQuery();
+                foreach (var name in Resources("Schema.sql", "Schema.", ".sql").Distinct())
+                {
+                    using (var reader = new StreamReader(typeof(ServerHost).Assembly.GetManifestResourceStream("PELDEBEX.ServerCluster.Server." + name)))
+                    using (var command = new MySqlCommand(reader.ReadToEnd(), connection))
+                    {
+                        command.ExecuteNonQuery();
+                    }
+                }
             }
         }
 
