@@ -5,6 +5,10 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
+using System.Linq;
+using System.Text;
+using PELDEBEX.ServerCluster.Permission;
+using Xunit;
 using Microsoft.Extensions.Configuration;
 using PELDEBEX.Utils.Common;
 
@@ -70,5 +74,40 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Client.Dispose();
             Host.Dispose();
         }
+
+        /// <summary>A new user of a new role, in the server's cache, logged in.</summary>
+        public HttpResponseMessage Login(string name)
+        {
+            var role = Host.Context.GetObject<IRoleDao>().Save(new Role("Sales"));
+            Host.Context.GetObject<ISystemUserDao>().Save(new SystemUser
+            {
+                Username = name, Password = "pw".EncryptRegistry(), FullName = "Ann", RoleId = role.Id, IsEnabled = true,
+                Roles = { new SystemUserRole { Role = role } }
+            });
+            Host.Context.GetObject<IPermissionService>().InitCache();
+
+            var login = Client.PostAsync("api/Permission/Login", Json($"{{\"Username\":\"{name}\",\"Password\":\"pw\"}}")).Result;
+            Assert.True(HttpStatusCode.OK == login.StatusCode, login.Content.ReadAsStringAsync().Result);
+            return login;
+        }
+
+        public static StringContent Json(string json) => new StringContent(json, Encoding.UTF8, "application/json");
+
+        /// <summary>The call with the headers that the login handed back.</summary>
+        public HttpResponseMessage Signed(HttpMethod method, string uri, HttpResponseMessage login, string json = null)
+        {
+            var request = new HttpRequestMessage(method, uri) { Content = json == null ? null : Json(json) };
+            foreach (var name in new[] { ContextHeader.COOKIE_USER, ContextHeader.COOKIE_CLIENT, ContextHeader.COOKIE_SESSION })
+            {
+                request.Headers.Add(name, login.Headers.GetValues(name).Single());
+            }
+            return Client.SendAsync(request).Result;
+        }
+    }
+
+    /// <summary>The test classes that share one server.</summary>
+    [CollectionDefinition("Server")]
+    public class ServerCollection : ICollectionFixture<ServerFixture>
+    {
     }
 }

@@ -12,7 +12,8 @@ using Xunit;
 
 namespace PELDEBEX.ServerCluster.Server.Tests
 {
-    public class ServerJobTests : IClassFixture<ServerFixture>
+    [Collection("Server")]
+    public class ServerJobTests
     {
         private readonly ServerFixture _server;
         private readonly string _name = "ann" + Guid.NewGuid().ToString("N");
@@ -31,17 +32,17 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         [Fact]
         public void LoginKeepAliveLogout()
         {
-            var login = Login();
-            Assert.NotEqual(HttpStatusCode.OK, _server.Client.PostAsync("api/Permission/Login", Json($"{{\"Username\":\"{_name}\",\"Password\":\"no\"}}")).Result.StatusCode);
+            var login = _server.Login(_name);
+            Assert.NotEqual(HttpStatusCode.OK, _server.Client.PostAsync("api/Permission/Login", ServerFixture.Json($"{{\"Username\":\"{_name}\",\"Password\":\"no\"}}")).Result.StatusCode);
 
-            Assert.Equal(HttpStatusCode.OK, Signed(HttpMethod.Get, "api/Permission/KeepAlive", login).StatusCode);
-            Assert.Equal(HttpStatusCode.OK, Signed(HttpMethod.Post, "api/Permission/Logout", login).StatusCode);
+            Assert.Equal(HttpStatusCode.OK, _server.Signed(HttpMethod.Get, "api/Permission/KeepAlive", login).StatusCode);
+            Assert.Equal(HttpStatusCode.OK, _server.Signed(HttpMethod.Post, "api/Permission/Logout", login).StatusCode);
         }
 
         [Fact]
         public void ATokenFromConnectToken()
         {
-            Login();
+            _server.Login(_name);
             var form = new FormUrlEncodedContent(new Dictionary<string, string>
             {
                 ["grant_type"] = "password", ["username"] = _name, ["password"] = "pw", ["scope"] = "FloApi",
@@ -56,76 +57,47 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         [Fact]
         public void GatheringAndRosterCategoryLinksCreateGetUpdateDelete()
         {
-            var login = Login();
+            var login = _server.Login(_name);
             CategoryLinkCreateGetUpdateDelete(login, "GatheringToCategory", "GatheringId");
             CategoryLinkCreateGetUpdateDelete(login, "RosterToCategory", "RosterId");
         }
 
         private void CategoryLinkCreateGetUpdateDelete(HttpResponseMessage login, string controller, string owner)
         {
-            var created = Signed(HttpMethod.Post, "api/" + controller, login, $"{{\"{owner}\":\"{Guid.NewGuid()}\",\"CategoryId\":\"{Guid.NewGuid()}\"}}");
+            var created = _server.Signed(HttpMethod.Post, "api/" + controller, login, $"{{\"{owner}\":\"{Guid.NewGuid()}\",\"CategoryId\":\"{Guid.NewGuid()}\"}}");
             Assert.True(HttpStatusCode.OK == created.StatusCode, created.Content.ReadAsStringAsync().Result);
             var link = JObject.Parse(created.Content.ReadAsStringAsync().Result);
             var uri = $"api/{controller}/{link["id"]}";
 
             var category = Guid.NewGuid().ToString();
             link["categoryId"] = category;
-            Assert.Equal(HttpStatusCode.OK, Signed(HttpMethod.Put, uri, login, link.ToString()).StatusCode);
-            Assert.Equal(category, (string)JObject.Parse(Signed(HttpMethod.Get, uri, login).Content.ReadAsStringAsync().Result)["categoryId"]);
+            Assert.Equal(HttpStatusCode.OK, _server.Signed(HttpMethod.Put, uri, login, link.ToString()).StatusCode);
+            Assert.Equal(category, (string)JObject.Parse(_server.Signed(HttpMethod.Get, uri, login).Content.ReadAsStringAsync().Result)["categoryId"]);
 
-            Assert.Equal(HttpStatusCode.OK, Signed(HttpMethod.Delete, uri, login).StatusCode);
-            Assert.Equal(HttpStatusCode.NotFound, Signed(HttpMethod.Get, uri, login).StatusCode);
+            Assert.Equal(HttpStatusCode.OK, _server.Signed(HttpMethod.Delete, uri, login).StatusCode);
+            Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, uri, login).StatusCode);
         }
 
         [Fact]
         public void AGatheringAndARosterWithTheirMembersFromGet()
         {
-            var login = Login();
+            var login = _server.Login(_name);
             var gathering = _server.Host.Context.GetObject<IGatheringDao>("GatheringDao").Save(new Gathering { Name = "Gala " + _name, Date = DateTime.Today });
             _server.Host.Context.GetObject<IGatheringAttendeeDao>("GatheringAttendeeDao").Save(new GatheringAttendee { LastName = "Lee", GatheringId = gathering.Id });
 
-            var response = Signed(HttpMethod.Get, "api/Gathering/" + gathering.Id, login);
+            var response = _server.Signed(HttpMethod.Get, "api/Gathering/" + gathering.Id, login);
             var body = response.Content.ReadAsStringAsync().Result;
             Assert.True(HttpStatusCode.OK == response.StatusCode, body);
             Assert.Equal("Gala " + _name, (string)JObject.Parse(body)["name"]);
             Assert.Equal("Lee", (string)JObject.Parse(body)["attendees"][0]["lastName"]);
-            Assert.Equal(HttpStatusCode.NotFound, Signed(HttpMethod.Get, "api/Gathering/" + Guid.NewGuid(), login).StatusCode);
+            Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, "api/Gathering/" + Guid.NewGuid(), login).StatusCode);
 
             var roster = _server.Host.Context.GetObject<IRosterDao>("RosterDao").Save(new Roster { Name = "List " + _name });
             _server.Host.Context.GetObject<IRosterMemberDao>("RosterMemberDao").Save(new RosterMember { LastName = "Kim", RosterId = roster.Id });
-            response = Signed(HttpMethod.Get, "api/Roster/" + roster.Id, login);
+            response = _server.Signed(HttpMethod.Get, "api/Roster/" + roster.Id, login);
             body = response.Content.ReadAsStringAsync().Result;
             Assert.True(HttpStatusCode.OK == response.StatusCode, body);
             Assert.Equal("Kim", (string)JObject.Parse(body)["members"][0]["lastName"]);
-        }
-
-        /// <summary>A new user of a new role, in the server's cache, logged in.</summary>
-        private HttpResponseMessage Login()
-        {
-            var role = _server.Host.Context.GetObject<IRoleDao>().Save(new Role("Sales"));
-            _server.Host.Context.GetObject<ISystemUserDao>().Save(new SystemUser
-            {
-                Username = _name, Password = "pw".EncryptRegistry(), FullName = "Ann", RoleId = role.Id, IsEnabled = true,
-                Roles = { new SystemUserRole { Role = role } }
-            });
-            _server.Host.Context.GetObject<IPermissionService>().InitCache();
-
-            var login = _server.Client.PostAsync("api/Permission/Login", Json($"{{\"Username\":\"{_name}\",\"Password\":\"pw\"}}")).Result;
-            Assert.True(HttpStatusCode.OK == login.StatusCode, login.Content.ReadAsStringAsync().Result);
-            return login;
-        }
-
-        private static StringContent Json(string json) => new StringContent(json, Encoding.UTF8, "application/json");
-
-        /// <summary>The call with the headers that the login handed back.</summary>
-        private HttpResponseMessage Signed(HttpMethod method, string uri, HttpResponseMessage login, string json = null)
-        {
-            var request = new HttpRequestMessage(method, uri) { Content = json == null ? null : Json(json) };
-            foreach (var name in new[] { ContextHeader.COOKIE_USER, ContextHeader.COOKIE_CLIENT, ContextHeader.COOKIE_SESSION })
-            {
-                request.Headers.Add(name, login.Headers.GetValues(name).Single());
-            }
-            return _server.Client.SendAsync(request).Result;
         }
     }
 }
