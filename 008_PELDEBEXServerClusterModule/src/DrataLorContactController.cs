@@ -20,13 +20,13 @@ namespace PELDEBEX.ServerCluster.Module
     [Route("api/[controller]")]
     public class DrataLorContactController : Controller
     {
-        readonly IContactService _contactService;
+        readonly Client.IContactService _contactService;
         readonly ICompanyService _companyService;
         readonly IDictionary<string, string> _referrerBusinessLocationMap;
         readonly IDictionary<string, string> _referrerToTrackingPrefixMap;
 
         public DrataLorContactController(
-            IContactService contactService, ICompanyService companyService, IServerSettingDao serverSettingDao)
+            Client.IContactService contactService, ICompanyService companyService, IServerSettingDao serverSettingDao)
         {
             _referrerBusinessLocationMap = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             _referrerToTrackingPrefixMap = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);

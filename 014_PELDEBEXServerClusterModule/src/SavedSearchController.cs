@@ -22,6 +22,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// verb.
         /// </summary>
         [ActionName("Default")]
+        [HttpPost]
         public ListResponse<SavedSearch> Post([FromBody]SavedSearch value)
         {
             // The saved entity is wrapped in a list response so callers get the same shape as list
@@ -30,12 +31,14 @@ namespace PELDEBEX.ServerCluster.Module
         }
 
         [ActionName("Default")]
+        [HttpPut]
         public ListResponse<SavedSearch> Put([FromBody]SavedSearch value)
         {
             return new ListResponse<SavedSearch>(_savedSearchService.Update(value));
         }
 
         [ActionName("Default")]
+        [HttpDelete]
         public void Delete(Guid id)
         {
             _savedSearchService.Delete(id);

@@ -102,8 +102,8 @@ namespace PELDEBEX.ServerCluster.Database
         /// </summary>
         private void ColdQueryParamsPrep(string command, Parameters commandParams, int commandTimeout = 30)
         {
-            // Only SqlClient connections are prepared; any other provider leaves the command text
-            // and parameters untouched.
+            // Only SqlClient and MySql connections are prepared; any other provider leaves the
+            // command text and parameters untouched.
             switch (Connection.DataProviderType)
             {
                 case DataProviderType.Sql:
@@ -141,7 +141,19 @@ namespace PELDEBEX.ServerCluster.Database
                     }
 
                     break;
-                
+                case DataProviderType.MySql:
+                    var dbCommand = Connection.ADOCommand;
+                    dbCommand.CommandTimeout = commandTimeout;
+                    dbCommand.Parameters.Clear();
+                    dbCommand.CommandText = command;
+                    for (var i = 0; commandParams != null && i < commandParams.Total; i++)
+                    {
+                        var param = dbCommand.CreateParameter();
+                        param.ParameterName = commandParams.GetParamName(i);
+                        param.Value = commandParams.GetParamValue(i) ?? DBNull.Value;
+                        dbCommand.Parameters.Add(param);
+                    }
+                    break;
             }
         }
 

@@ -94,9 +94,15 @@ namespace PELDEBEX.ServerCluster.Database
                 throw new ApplicationException ($"Can not find ConnectionSetting:{connectionStringName}");
             }
             var connection = new Connection ();
-            // Only providers whose name contains "SqlClient" get a command; any other provider
-            // leaves ADOCommand null and the next assignment throws.
-            if (ConnectionSetting.ProviderName.IndexOf ("SqlClient", StringComparison.OrdinalIgnoreCase) != -1)
+            // Only providers whose name contains "MySql" or "SqlClient" get a command; any other
+            // provider leaves ADOCommand null and the next assignment throws.
+            if (ConnectionSetting.ProviderName.IndexOf ("MySql", StringComparison.OrdinalIgnoreCase) != -1)
+            {
+                connection.DataProviderType = DataProviderType.MySql;
+                connection.ADOConnection = new MySql.Data.MySqlClient.MySqlConnection (ConnectionSetting.ConnectionString);
+                connection.ADOCommand = new MySql.Data.MySqlClient.MySqlCommand ();
+            }
+            else if (ConnectionSetting.ProviderName.IndexOf ("SqlClient", StringComparison.OrdinalIgnoreCase) != -1)
             {
                 var builder = new SqlConnectionStringBuilder(ConnectionSetting.ConnectionString);
                 // LocalDB is detected from the data source text so ShutDown knows it may stop the

@@ -7,5 +7,6 @@ public enum DataProviderType
 {
     Sql,
     OleDb,
-    SqlCe
+    SqlCe,
+    MySql
 }

@@ -66,7 +66,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// <summary>
         /// Retrieve PBX's BaseUrl if haven't.
         /// </summary>
-        private string BaseUrl => _baseUrl ?? (_baseUrl = "https://pbx.example/");
+        private string BaseUrl => _baseUrl ?? (_baseUrl = GlobalConfiguration.Configuration?["AudioVisual:PBXBaseUrl"] ?? "https://pbx.example/");
 
         /// <summary>
         /// Gets the delete recording flag.

@@ -7,7 +7,7 @@ namespace PELDEBEX.ServerCluster.Module
     /// Class to store the Audio and Visual configurations
     /// </summary>
     [Serializable, DataContract]
-    public class AudioVisualConfiguration
+    public partial class AudioVisualConfiguration
     {
         #region Fields
 

@@ -97,6 +97,9 @@ namespace PELDEBEX.ServerCluster.Entity
                         query = query.Where(p => p.OwnerId != userId);
                     }
                     break;
+                case AccessLevel.CanEdit:
+                case AccessLevel.AllEnableVisibleGranted:
+                    break;
                 default:
                     throw new ArgumentOutOfRangeException("accessLevel", accessLevel, null);
             }
@@ -262,12 +265,11 @@ namespace PELDEBEX.ServerCluster.Entity
         private static Expression<Func<TValue, bool>> GetPropertyContains<TValue>(string propertyName, string val)
         {
             var prop = typeof(TValue).GetProperty(propertyName);
-            var getProp = prop.GetGetMethod();
 
-            var contains = typeof(string).GetMethod("Contains");
+            var contains = typeof(string).GetMethod("Contains", new[] { typeof(string) });
 
             var element = Expression.Parameter(typeof(TValue), "p");
-            return Expression.Lambda<Func<TValue, bool>>(Expression.Call(Expression.Property(element, getProp), contains, new Expression[] { Expression.Constant(val, typeof(string)) }), element);
+            return Expression.Lambda<Func<TValue, bool>>(Expression.Call(Expression.Property(element, prop), contains, new Expression[] { Expression.Constant(val, typeof(string)) }), element);
         }
 
 

@@ -171,8 +171,8 @@ namespace PELDEBEX.ServerCluster.Entity
       {
          // Same reference is equal without a field comparison; a different runtime type is never
          // equal, even when the fields match.
-         if (obj == this) return true;
-         if (obj == null) return false;
+         if (ReferenceEquals(obj, this)) return true;
+         if (ReferenceEquals(obj, null)) return false;
          if (obj.GetType() != this.GetType()) return false;
 
          // The exact type check above makes this cast always succeed.

@@ -55,6 +55,7 @@ namespace PELDEBEX.ServerCluster.Module
         private readonly IList<Action> m_ConnectedListenerList;
 
         private HubConnection m_HubConnection = null;
+        private volatile bool m_IsConnected = false;
         private Thread m_ConnectionWorkerThread = null;
         private CancellationTokenSource m_ConnectionCancellationTokenSource = null;
 
@@ -157,6 +158,7 @@ namespace PELDEBEX.ServerCluster.Module
                                                                                  return token.AccessToken;
                                                                              })
                 .Build();
+            //m_HubConnection.Closed += e => System.Threading.Tasks.Task.FromResult(m_IsConnected = false);
 
             // Each event type gets one hub handler, which loops over that type's listener list.
             foreach (var eventType in m_ActionListDictionary)
@@ -190,10 +192,9 @@ namespace PELDEBEX.ServerCluster.Module
                 bool hasError = false;
                 try
                 {
-                    var state = m_HubConnection.State;
                     // Connected listeners run only on a pass that just started the connection; a
                     // pass that finds it already connected skips to the 10-second sleep.
-                    if (state != HubConnectionState.Connected)
+                    if (!m_IsConnected)
                     {
                         StartConnection();
                         isOk = true;
@@ -241,6 +242,7 @@ namespace PELDEBEX.ServerCluster.Module
             // Blocks the worker thread so a failed start surfaces as an exception in the state
             // check.
             m_HubConnection.StartAsync().Wait();
+            m_IsConnected = true;
         }
 
         private async System.Threading.Tasks.Task RunConnectedListeners()

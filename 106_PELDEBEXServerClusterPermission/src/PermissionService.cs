@@ -18,14 +18,16 @@ namespace PELDEBEX.ServerCluster.Permission
         private readonly ISecretService mSecretService;
         private readonly ISystemUserDao mSystemUserDao;
         private readonly IRoleDao mRoleDao;
+        private readonly IPrivilegeDao mPrivilegeDao;
         private readonly IDateTime mDateTime;
         private readonly object mSystemUserLock;
         private IDictionary<Guid, SystemUser> mSystemUsers;
         private IDictionary<Guid, SystemUser> mDisabledSystemUsers;
 
         public PermissionService(ISecretService secretService, ISystemUserDao systemUserDao, IRoleDao roleDao,
-            IDateTime dateTime)
+            IPrivilegeDao privilegeDao, IDateTime dateTime)
         {
+            mPrivilegeDao = privilegeDao;
             mSystemUserLock = new object();
             mSecretService = secretService;
             mSystemUserDao = systemUserDao;
@@ -189,9 +191,10 @@ namespace PELDEBEX.ServerCluster.Permission
             sLogger.LogInformation("加载系统成员和角色缓存完成");
         }
 
+        [Transaction(ReadOnly = true)]
         public Guid LoadPrivilegeId(string entityType, AccessRight accessRight)
         {
-            return new Guid("00000000-0000-0000-0000-000000000000");
+            return mPrivilegeDao.GetQuery().Where(e => e.Name == entityType && !e.IsRemoved).Select(e => e.Id).FirstOrDefault();
         }
 
         [Transaction(ReadOnly = true)]

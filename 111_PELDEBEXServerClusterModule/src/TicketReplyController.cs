@@ -49,9 +49,7 @@ namespace PELDEBEX.ServerCluster.Module
             // keys bind to the lists, which stay null when absent.
             var pageSortFilter = new PageSortFilter(scope, filters, sorters, pageSize, pageNumber);
             pageSortFilter.AddKeywords(keyword);
-            // The response is built here without calling the reply service, so this listing
-            // returns an empty ListResponse.
-            return new ListResponse<TicketReply>();
+            return _ticketReplyService.LoadAll(pageSortFilter);
         }
 
         /// <summary>

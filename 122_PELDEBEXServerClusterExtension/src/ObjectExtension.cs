@@ -56,7 +56,7 @@ namespace PELDEBEX.ServerCluster.Extension
             get
             {
                 object value;
-                return Extensions.TryGetValue(Extension.KEY_VERSION, out value) ? (int) value : default;
+                return Extensions.TryGetValue(Extension.KEY_VERSION, out value) ? Convert.ToInt32(value) : default;
             }
             set
             {
@@ -94,7 +94,7 @@ namespace PELDEBEX.ServerCluster.Extension
             get
             {
                 object value;
-                return Extensions.TryGetValue(Extension.KEY_ID, out value) ? (Guid) value : Guid.Empty;
+                return Extensions.TryGetValue(Extension.KEY_ID, out value) ? (value as Guid? ?? Guid.Parse(value.ToString())) : Guid.Empty;
             }
             set
             {

@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Generic;
-using PELDEBEX.ServerCluster.Database;
+using System.IO;
 using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Depot
 {
@@ -48,16 +49,17 @@ namespace PELDEBEX.ServerCluster.Depot
     }
 
     /// <summary>
-    /// Reads the depots from the Depot table.
+    /// The depots of this server: one active depot, the folder that the setting "Depot" names (relative to the
+    /// program's folder; "Depot" when it is not set), where the local and the UNC path are the same folder.
     /// </summary>
     public static class DepotManager
     {
+        private static readonly Guid DepotId = new Guid("5d1f6a52-3c1e-4b0e-9a51-7f2b8e0c4d10");
+
         public static IList<Depot> ListDepots()
         {
-            using (Access db = Access.NewAccess("Depot"))
-            {
-                return EntityDao<Depot>.LoadAll(db);
-            }
+            var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, GlobalConfiguration.Configuration["Depot"] ?? "Depot");
+            return new List<Depot> { new Depot { Id = DepotId, Status = DepotStatus.Active, PrimaryPath = path, SecondaryPath = path } };
         }
 
         public static string GetPrimaryPath(Depot depot)

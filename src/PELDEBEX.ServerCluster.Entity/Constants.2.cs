@@ -24,7 +24,8 @@ namespace PELDEBEX.ServerCluster.Entity
         public static class ContextHeaders
         {
             public const string ForceMode = nameof(ForceMode);
-            public const string ModifyBy = nameof(ModifyBy);
+            /// <summary>The caller that the request signed in (AuthenticationService sets it).</summary>
+            public const string ModifyBy = PELDEBEX.Utils.Common.ContextHeader.UserIdHeaderName;
             public const string ModifyByPELDEBEX = nameof(ModifyByPELDEBEX);
         }
     }

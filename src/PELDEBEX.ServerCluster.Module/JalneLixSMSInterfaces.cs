@@ -23,7 +23,7 @@ namespace PELDEBEX.ServerCluster.Module
         System.Threading.Tasks.Task AddReceiveMessageMonitor(ISMSReceiveMessageMonitor smsReceiveMessageMonitor);
     }
 
-    public interface IJalneLixSMSMessageReceivedEventService
+    public interface IJalneLixSMSMessageReceivedEventService : IJalneLixSMSCommonMessageEventService<JalneLixSMSMessageReceivedEventArgs>
     {
     }
 }

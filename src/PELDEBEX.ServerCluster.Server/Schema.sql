@@ -1,4 +1,12 @@
--- The server's schema, as NHibernate's SchemaExport makes it from Mappings/*.hbm.xml, kept on each start.
+-- The server's schema, as NHibernate's SchemaExport makes it from Mappings/*.hbm.xml, kept on each start, at the
+-- schema version that Personal.Update aims at (UpdateDataFactory.TargetDatabaseVersion).
+
+CREATE TABLE IF NOT EXISTS SCHEMAVERSION (
+    VERSION INTEGER not null,
+    DETAIL VARCHAR(4000)
+) ENGINE=InnoDB;
+
+INSERT INTO SCHEMAVERSION (VERSION, DETAIL) SELECT 208, '208' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM SCHEMAVERSION);
 
 CREATE TABLE IF NOT EXISTS JalneLixPersistedGrant (
     Id BINARY(16) not null,
@@ -12,6 +20,24 @@ CREATE TABLE IF NOT EXISTS JalneLixPersistedGrant (
     CreationTime DATETIME,
     Expiration DATETIME,
     Data MEDIUMTEXT,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS Category (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    CreatedBy BINARY(16),
+    CreatedOn DATETIME,
+    ModifiedOn DATETIME,
+    ModifiedBy BINARY(16),
+    OwnerId BINARY(16),
+    Path VARCHAR(255),
+    Name VARCHAR(255),
+    Comment VARCHAR(255),
+    ParentId BINARY(16),
+    IndexUpdate INTEGER,
     primary key (Id)
 ) ENGINE=InnoDB;
 
@@ -73,6 +99,7 @@ CREATE TABLE IF NOT EXISTS Gathering (
     ModifiedOn DATETIME,
     ModifiedBy BINARY(16),
     OwnerId BINARY(16),
+    DisplayName VARCHAR(255),
     Name VARCHAR(255),
     Date DATETIME,
     Venue VARCHAR(255),
@@ -92,6 +119,7 @@ CREATE TABLE IF NOT EXISTS GatheringAttendee (
     ModifiedOn DATETIME,
     ModifiedBy BINARY(16),
     OwnerId BINARY(16),
+    DisplayName VARCHAR(255),
     Title VARCHAR(255),
     FirstName VARCHAR(255),
     MiddleName VARCHAR(255),
@@ -123,6 +151,7 @@ CREATE TABLE IF NOT EXISTS Roster (
     ModifiedOn DATETIME,
     ModifiedBy BINARY(16),
     OwnerId BINARY(16),
+    DisplayName VARCHAR(255),
     Name VARCHAR(255),
     IndexStatus INTEGER,
     primary key (Id)
@@ -138,6 +167,7 @@ CREATE TABLE IF NOT EXISTS RosterMember (
     ModifiedOn DATETIME,
     ModifiedBy BINARY(16),
     OwnerId BINARY(16),
+    DisplayName VARCHAR(255),
     Title VARCHAR(255),
     FirstName VARCHAR(255),
     MiddleName VARCHAR(255),
@@ -167,3 +197,32 @@ CREATE TABLE IF NOT EXISTS PrincipalObjectSharing (
     AccessRight INTEGER,
     primary key (Id)
 ) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS Privilege (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    Name VARCHAR(255),
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS PrincipalSharingMap (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    UserId BINARY(16),
+    EntityType VARCHAR(255),
+    EntityId BINARY(16),
+    AccessRight INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+-- One privilege for each type of record whose lists and rights go through the query service (EntityService).
+INSERT IGNORE INTO Privilege (Id, Version, IsRemoved, Name)
+SELECT UNHEX(MD5(Name)), 1, 0, Name FROM (SELECT 'Company' AS Name UNION ALL SELECT 'Contact' UNION ALL SELECT 'Document'
+    UNION ALL SELECT 'Email' UNION ALL SELECT 'Gathering' UNION ALL SELECT 'InvoiceBase' UNION ALL SELECT 'Opportunity'
+    UNION ALL SELECT 'Phone' UNION ALL SELECT 'Project' UNION ALL SELECT 'Roster' UNION ALL SELECT 'SavedSearch'
+    UNION ALL SELECT 'Task' UNION ALL SELECT 'Waybill' UNION ALL SELECT 'SMSMain' UNION ALL SELECT 'Ticket'
+    UNION ALL SELECT 'Note') AS Types;

@@ -3,6 +3,8 @@ using System.IO;
 using System.Linq;
 using Microsoft.Extensions.Configuration;
 using MySql.Data.MySqlClient;
+using PELDEBEX.ServerCluster.Database;
+using PELDEBEX.ServerCluster.Personal;
 using PELDEBEX.Utils.SpringDependencyInjection;
 using PELDEBEX.Utils.WebApi;
 using Spring.Context;
@@ -12,7 +14,7 @@ namespace PELDEBEX.ServerCluster.Server
 {
     /// <summary>
     /// The server after the licence: the schema (Schema.sql, then Schema/*.sql) on the connection string "PELDEBEX"
-    /// of the program's config, the object graph of objects.xml and Objects/*.xml (its startup jobs as
+    /// of the program's config, the schema upgrades after its SCHEMAVERSION (Personal.Update), the object graph of objects.xml and Objects/*.xml (its startup jobs as
     /// init-methods), and the web API at the setting "Port".
     /// </summary>
     public sealed class ServerHost : IDisposable
@@ -23,6 +25,9 @@ namespace PELDEBEX.ServerCluster.Server
         private ServerHost(IConfiguration configuration)
         {
             CreateSchema();
+            var connectionString = System.Configuration.ConfigurationManager.ConnectionStrings["PELDEBEX"];
+            Connect.InstanceOf().Config(AppDomain.CurrentDomain.BaseDirectory, "", connectionString.ConnectionString, connectionString.ProviderName);
+            new Update(new DBAccess(true), new UpdateDataFactory()).Run();
             _context = new XmlApplicationContext(Resources("objects.xml", "Objects.", ".xml")
                 .Select(name => "assembly://PELDEBEX.ServerCluster.Server/PELDEBEX.ServerCluster.Server/" + name).ToArray());
             _webApp = new WebApp(new SpringServiceProvider(_context), "http://*:" + configuration["Port"]);

@@ -10,6 +10,7 @@ using Microsoft.AspNetCore.Mvc.ApplicationModels;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
+using PELDEBEX.Utils.Common;
 using PELDEBEX.Utils.WebApi;
 using PELDEBEX.Utils.WebApi.Hubs;
 using PELDEBEX.Utils.WebApi.IdentityServer;
@@ -17,36 +18,49 @@ using PELDEBEX.Utils.WebApi.IdentityServer;
 namespace PELDEBEX.ServerCluster.Server
 {
     /// <summary>
-    /// The web API's Startup with the server's named authorization policies, its token server (connect/token), and the route api/&lt;name&gt; for
-    /// the controllers that carry no route attribute.
+    /// The web API's Startup with the server's named authorization policies, its token server (connect/token), the
+    /// model binders of the object graph (query values such as filter and sort given as JSON), and the route
+    /// api/&lt;name&gt; for the controllers that carry no route attribute.
     /// </summary>
     public class ServerStartup
     {
         private readonly Utils.WebApi.Startup _startup;
         private readonly IAuthorizationConfigureService _authorization;
         private readonly IIdentityServerConfigureService _identityServer;
+        private readonly IModelBinderConfigurationFactory _modelBinders;
 
         public ServerStartup(IConfiguration configuration, IServiceProviderExt serviceProviderExt)
         {
             _startup = new Utils.WebApi.Startup(configuration, serviceProviderExt);
             _authorization = serviceProviderExt.GetService<IAuthorizationConfigureService>();
             _identityServer = serviceProviderExt.GetService<IIdentityServerConfigureService>();
+            _modelBinders = serviceProviderExt.GetService<IModelBinderConfigurationFactory>();
         }
 
         public IServiceProvider ConfigureServices(IServiceCollection services)
         {
             _authorization.ServiceCollectionAction(services);
             _identityServer.ServiceCollectionAction(services);
-            services.Configure<MvcOptions>(options => options.Conventions.Add(new ApiRouteConvention()));
+            services.Configure<MvcOptions>(options =>
+            {
+                options.Conventions.Add(new ApiRouteConvention());
+                options.ModelBinderProviders.Insert(0, new DefaultModelBinderProvider(_modelBinders.LoadAllModelBinderConfigurations().ToList()));
+            });
             services.AddSingleton<IClaimsTransformation, ListedIdentity>();
             return _startup.ConfigureServices(services);
         }
 
         /// <summary>
-        /// The pipeline of Startup.Configure, with the token server after authentication.
+        /// The pipeline of Startup.Configure, each request with headers of its own (ContextHeader), and the token
+        /// server after authentication.
         /// </summary>
         public void Configure(IApplicationBuilder app, IHostingEnvironment env, ILoggerFactory loggerFactory)
         {
+            app.Use(async (context, next) =>
+            {
+                ContextHeader.Begin();
+                await next();
+            });
             app.UseErrorHandlingMiddleware();
             app.UseHeaderAuthentication();
             _identityServer.ApplicationConfigureAction(app);

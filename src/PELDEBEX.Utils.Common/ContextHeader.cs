@@ -23,9 +23,23 @@ namespace PELDEBEX.Utils.Common
 
         private static readonly AsyncLocal<IDictionary<string, object>> Headers = new AsyncLocal<IDictionary<string, object>>();
 
+        /// <summary>
+        /// Starts the headers of one call (a web request): a header added anywhere in its flow, even inside an
+        /// async call it awaits (such as the authentication handler), is seen by the rest of the call.
+        /// </summary>
+        public static void Begin()
+        {
+            Headers.Value = new CallHeaders();
+        }
+
         public static void AddHeader(string name, object value)
         {
-            // A new dictionary on each write, so a flow never changes the one its parent sees.
+            if (Headers.Value is CallHeaders call)
+            {
+                call[name] = value;
+                return;
+            }
+            // Outside a call, a new dictionary on each write, so a flow never changes the one its parent sees.
             var headers = Headers.Value == null
                 ? new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
                 : new Dictionary<string, object>(Headers.Value, StringComparer.OrdinalIgnoreCase);
@@ -56,6 +70,14 @@ namespace PELDEBEX.Utils.Common
             }
 
             return (T)TypeDescriptor.GetConverter(typeof(T)).ConvertFromInvariantString(value.ToString());
+        }
+    
+        /// <summary>The headers of one call, shared by every flow of it.</summary>
+        private sealed class CallHeaders : System.Collections.Concurrent.ConcurrentDictionary<string, object>
+        {
+            public CallHeaders() : base(StringComparer.OrdinalIgnoreCase)
+            {
+            }
         }
     }
 }

@@ -260,7 +260,44 @@ namespace Spring.Data.Common
             {
                 result["connection.driver_class"] = "NHibernate.Driver.MySqlDataDriver";
             }
+            if (!result.ContainsKey("query.linq_provider_class"))
+            {
+                result["query.linq_provider_class"] = typeof(SessionHoldingQueryProvider).AssemblyQualifiedName;
+            }
             return result;
+        }
+    }
+
+    /// <summary>
+    /// NHibernate's LINQ provider, holding its session strongly: a DAO's session outside a transaction has no
+    /// other owner, and NHibernate's own provider keeps only a weak reference to it.
+    /// </summary>
+    public class SessionHoldingQueryProvider : global::NHibernate.Linq.DefaultQueryProvider
+    {
+        private readonly global::NHibernate.Engine.ISessionImplementor _session;
+
+        public SessionHoldingQueryProvider(global::NHibernate.Engine.ISessionImplementor session)
+            : this(session, null)
+        {
+        }
+
+        public SessionHoldingQueryProvider(global::NHibernate.Engine.ISessionImplementor session, object collection)
+            : base(session, collection)
+        {
+            _session = session;
+        }
+
+        protected SessionHoldingQueryProvider(global::NHibernate.Engine.ISessionImplementor session, object collection, global::NHibernate.Linq.NhQueryableOptions options)
+            : base(session, collection, options)
+        {
+            _session = session;
+        }
+
+        public override global::NHibernate.Engine.ISessionImplementor Session => _session;
+
+        protected override System.Linq.IQueryProvider CreateWithOptions(global::NHibernate.Linq.NhQueryableOptions options)
+        {
+            return new SessionHoldingQueryProvider(_session, Collection, options);
         }
     }
 }

@@ -51,7 +51,11 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var response = _server.Client.PostAsync("connect/token", form).Result;
             var body = response.Content.ReadAsStringAsync().Result;
             Assert.True(HttpStatusCode.OK == response.StatusCode, body);
-            Assert.Equal(3, ((string)JObject.Parse(body)["access_token"]).Split('.').Length);
+            var parts = ((string)JObject.Parse(body)["access_token"]).Split('.');
+            Assert.Equal(3, parts.Length);
+            var payload = parts[1].Replace('-', '+').Replace('_', '/');
+            payload = payload.PadRight(payload.Length + (4 - payload.Length % 4) % 4, '=');
+            Assert.Equal("Sales", (string)JObject.Parse(Encoding.UTF8.GetString(Convert.FromBase64String(payload)))["RoleName"]);
         }
 
         [Fact]
@@ -98,6 +102,36 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             body = response.Content.ReadAsStringAsync().Result;
             Assert.True(HttpStatusCode.OK == response.StatusCode, body);
             Assert.Equal("Kim", (string)JObject.Parse(body)["members"][0]["lastName"]);
+        }
+
+        [Fact]
+        public void GatheringsListedByPageAndFilter()
+        {
+            var login = _server.Login(_name);
+            var userId = Guid.Parse(login.Headers.GetValues(ContextHeader.UserIdHeaderName).Single());
+            foreach (var owner in new[] { userId, Guid.Empty, Guid.Empty })
+            {
+                _server.Host.Context.GetObject<IGatheringDao>("GatheringDao").Save(new Gathering { Name = _name, Date = DateTime.Today, OwnerId = owner });
+            }
+            var filter = Uri.EscapeDataString($"[{{\"Property\":\"Name\",\"Value\":\"{_name}\",\"Operation\":\"Equal\"}}]");
+
+            var response = _server.Signed(HttpMethod.Get, $"api/Gathering?scope=All&pageSize=2&pageNumber=2&filter={filter}", login);
+            var body = response.Content.ReadAsStringAsync().Result;
+            Assert.True(HttpStatusCode.OK == response.StatusCode, body);
+            Assert.Equal(3, (int)JObject.Parse(body)["total"]);
+            Assert.Single(JObject.Parse(body)["data"]);
+
+            // The caller's own records only: the user that the request's headers signed in.
+            body = _server.Signed(HttpMethod.Get, $"api/Gathering?scope=Self&filter={filter}", login).Content.ReadAsStringAsync().Result;
+            Assert.Equal(userId.ToString(), (string)JObject.Parse(body)["data"].Single()["ownerId"]);
+            body = _server.Signed(HttpMethod.Get, "api/Gathering?scope=All&keyword=" + _name, login).Content.ReadAsStringAsync().Result;
+            Assert.True(JObject.Parse(body)["total"] != null, body);
+            Assert.Equal(3, (int)JObject.Parse(body)["total"]);
+        }
+        [Fact]
+        public void TheSchemaUpgradeStartsFromTheRecordedVersion()
+        {
+            Assert.Equal(new PELDEBEX.ServerCluster.Personal.UpdateDataFactory().TargetDatabaseVersion, new PELDEBEX.ServerCluster.Personal.DBAccess().GetDatabaseVersion());
         }
     }
 }

@@ -1,0 +1,190 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Threading;
+using JalneLixSMS.Gateway;
+using Newtonsoft.Json.Linq;
+using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Property;
+using PELDEBEX.ServerCluster.Relation;
+using PELDEBEX.Utils.Common;
+using Xunit;
+
+namespace PELDEBEX.ServerCluster.Server.Tests
+{
+    [Collection("Server")]
+    public class SmsTests
+    {
+        private readonly ServerFixture _server;
+        private readonly string _name = "sms" + Guid.NewGuid().ToString("N");
+
+        public SmsTests(ServerFixture server)
+        {
+            _server = server;
+        }
+
+        private JObject Call(HttpResponseMessage login, HttpMethod method, string uri, string json = null)
+        {
+            var response = _server.Signed(method, uri, login, json);
+            var body = response.Content.ReadAsStringAsync().Result;
+            Assert.True(HttpStatusCode.OK == response.StatusCode, uri + ": " + body);
+            return body.StartsWith("{") ? JObject.Parse(body) : null;
+        }
+
+        /// <summary>
+        /// Two items made, the first read, listed by a filter on one of its fields, changed, read again and deleted; an
+        /// unknown id is not found.
+        /// </summary>
+        private void CreateGetUpdateDelete(string controller, string first, string second, string field, string value, string listedBy = "Id")
+        {
+            var login = _server.Login(_name);
+            var item = Call(login, HttpMethod.Post, "api/" + controller, first);
+            Assert.NotEqual((string)item["id"], (string)Call(login, HttpMethod.Post, "api/" + controller, second)["id"]);
+            var uri = $"api/{controller}/{item["id"]}";
+
+            var read = Call(login, HttpMethod.Get, uri);
+            var list = Call(login, HttpMethod.Get, $"api/{controller}?filter=" + Uri.EscapeDataString($"[{{\"Property\":\"{listedBy}\",\"Value\":\"{item.GetValue(listedBy, StringComparison.OrdinalIgnoreCase)}\",\"Operation\":\"Equal\"}}]"));
+            Assert.Equal((string)item["id"], (string)list["data"].Single()["id"]);
+            read[field] = value;
+            Call(login, HttpMethod.Put, uri, read.ToString());
+            Assert.Equal(value, (string)Call(login, HttpMethod.Get, uri)[field]);
+            Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, $"api/{controller}/{Guid.NewGuid()}", login).StatusCode);
+
+            Call(login, HttpMethod.Delete, uri);
+            Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, uri, login).StatusCode);
+        }
+
+        [Fact]
+        public void MessageTemplates() =>
+            CreateGetUpdateDelete("MessageTemplate", "{\"name\":\"Hello\",\"body\":\"Hi {Name}\"}", "{\"name\":\"Bye\",\"orderIndex\":1}", "body", "Hello {Name}");
+
+        [Fact]
+        public void UsersSendingNumbers() =>
+            CreateGetUpdateDelete("UserSMSNumber", $"{{\"userId\":\"{Guid.NewGuid()}\",\"smsNumber\":\"+15550100\"}}", $"{{\"userId\":\"{Guid.NewGuid()}\",\"smsNumber\":\"+15550101\"}}", "smsNumber", "+15550102");
+
+        [Fact]
+        public void ConversationLinksToCompaniesAndContacts()
+        {
+            CreateGetUpdateDelete("SMSToCompany", $"{{\"smsId\":\"{Guid.NewGuid()}\",\"companyId\":\"{Guid.NewGuid()}\"}}", $"{{\"smsId\":\"{Guid.NewGuid()}\",\"companyId\":\"{Guid.NewGuid()}\"}}", "companyId", Guid.NewGuid().ToString());
+            CreateGetUpdateDelete("SMSToContact", $"{{\"smsId\":\"{Guid.NewGuid()}\",\"contactId\":\"{Guid.NewGuid()}\"}}", $"{{\"smsId\":\"{Guid.NewGuid()}\",\"contactId\":\"{Guid.NewGuid()}\"}}", "contactId", Guid.NewGuid().ToString());
+        }
+
+        [Fact]
+        public void ConversationTexts() =>
+            CreateGetUpdateDelete("SMSDetail", $"{{\"smsMainId\":\"{Guid.NewGuid()}\",\"body\":\"Hi\",\"isIncoming\":true}}", $"{{\"smsMainId\":\"{Guid.NewGuid()}\",\"body\":\"Yo\"}}", "body", "Hi again", "SMSMainId");
+
+        [Fact]
+        public void AConversationWithItsLinksSharesAndTexts()
+        {
+            var login = _server.Login(_name);
+            string contact = Guid.NewGuid().ToString(), company = Guid.NewGuid().ToString(), user = Guid.NewGuid().ToString();
+            var id = (string)Call(login, HttpMethod.Post, "api/SMSMain", $"{{\"smsNumber\":\"+15550100\",\"customerNumber\":\"{_name}\"," +
+                $"\"contactIds\":[\"{contact}\"],\"companyIds\":[\"{company}\"],\"sharedToUsers\":[\"{user}\"]}}")["id"];
+            var text = (string)Call(login, HttpMethod.Post, "api/SMSDetail", $"{{\"smsMainId\":\"{id}\",\"body\":\"Hi\",\"isIncoming\":true}}")["id"];
+            var uri = "api/SMSMain/" + id;
+
+            var list = Call(login, HttpMethod.Get, "api/SMSMain?filter=" + Uri.EscapeDataString($"[{{\"Property\":\"CustomerNumber\",\"Value\":\"{_name}\",\"Operation\":\"Equal\"}}]"));
+            Assert.Equal(id, (string)list["data"].Single()["id"]);
+            var read = Call(login, HttpMethod.Get, uri);
+            Assert.Equal(new[] { contact, company, user }, new[] { read["contactIds"][0], read["companyIds"][0], read["sharedToUsers"][0] }.Select(m => (string)m));
+            read["sharedToUsers"] = new JArray();
+            read["lastMessageSummary"] = "Hi";
+            Call(login, HttpMethod.Put, uri, read.ToString());
+            read = Call(login, HttpMethod.Get, uri);
+            Assert.Empty(read["sharedToUsers"]);
+            Assert.Equal("Hi", (string)read["lastMessageSummary"]);
+
+            Call(login, HttpMethod.Delete, uri);
+            Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, uri, login).StatusCode);
+            Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, "api/SMSDetail/" + text, login).StatusCode);
+            Assert.False(_server.Host.Context.GetObject<ISMSToContactDao>("SMSToContactDao").GetQuery().Any(m => m.SMSId == Guid.Parse(id)));
+        }
+
+        [Fact]
+        public void TextsThatArriveAtAUsersNumberBecomeItsConversations()
+        {
+            var login = _server.Login(_name);
+            var user = Guid.Parse(login.Headers.GetValues(ContextHeader.COOKIE_USER).Single());
+            string number = "+1555" + new Random().Next(1000000, 9999999), customer = "+1555" + new Random().Next(1000000, 9999999);
+            var context = _server.Host.Context;
+            var contact = context.GetObject<IContactDao>("ContactDao").Save(new Contact { FirstName = "Kim", LastName = "Lee", OwnerId = user });
+            var (countryCode, areaCode, localNumber, extension) = PhoneNumberUtil.Parse(customer, "1");
+            var phoneNumber = context.GetObject<IPhoneNumberDao>("PhoneNumberDao").Save(new PhoneNumber(countryCode, areaCode, localNumber, extension));
+            context.GetObject<IPropertyRelationDao>("PropertyRelationDao").Save(new PropertyRelation(EntityType.Contact, contact.Id, PropertyType.PhoneNumber, phoneNumber.Id));
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            using (var gateway = new Gateway("acct", "secret", number, "+15550000"))
+            {
+                GlobalConfiguration.Configuration["JalneLixSMS:BaseUrl"] = gateway.Start(port);
+                gateway.Receive(customer, number, "Are you open?");
+                var unbound = gateway.Receive(customer, "+15550000", "To nobody's number");
+                context.GetObject<IUserSMSNumberService>("UserSMSNumberServiceImpl").SaveOrUpdate(new UserSMSNumber { UserId = user, SMSNumber = number }).Wait();
+                context.GetObject<ISMSSettingService>().SaveOrUpdate(new SMSSetting { CurrentCountryCode = "1" }).Wait();
+                var settings = context.GetObject<IJalneLixSMSSettingService>();
+                settings.SaveOrUpdate(new JalneLixSMSSetting { AccessKey = "acct", AccessSecret = "secret" }).Wait();
+                try
+                {
+                    context.GetObject<IJalneLixSMSInitService>().Init().Wait();
+                    var conversations = context.GetObject<ISMSMainService>("SMSMainServiceImpl");
+                    var conversation = Until(() => conversations.GetByCustomerNumber(number, customer).Result);
+                    Assert.Equal(user, conversation.OwnerId);
+                    Assert.False(conversation.IsRead);
+                    Assert.Equal("Kim Lee", conversation.CustomerName);
+                    Assert.Equal(contact.Id, conversation.ContactIds.Single());
+
+                    gateway.Receive(customer, number, "Hello?");
+                    Until(() => (string)Call(login, HttpMethod.Get, "api/SMSMain/" + conversation.Id)["lastMessageSummary"] == "Hello?" ? "" : null);
+                    gateway.Start(port);
+                    gateway.Receive(customer, number, "Still there?");
+                    Until(() => (string)Call(login, HttpMethod.Get, "api/SMSMain/" + conversation.Id)["lastMessageSummary"] == "Still there?" ? "" : null);
+                    Assert.Equal(3, context.GetObject<ISMSDetailDao>("SMSDetailDao").GetQuery().Count(m => m.SMSMainId == conversation.Id));
+                    var capture = context.GetObject<IJalneLixSMSCaptureDao>("JalneLixSMSCaptureDao").GetQuery().Single(m => m.RealId == unbound);
+                    Assert.Equal(JalneLixSMSCaptureStatus.Failed, capture.Status);
+                    Assert.Contains("To nobody's number", capture.Data);
+                }
+                finally
+                {
+                    settings.Delete().Wait();
+                    context.GetObject<IJalneLixSMSMessageEventService>().Stop().Wait();
+                }
+            }
+        }
+
+        [Fact]
+        public void ANumbersDefaultUserChangesOnlyWhenAnotherIsSavedAsItsDefault()
+        {
+            var numbers = _server.Host.Context.GetObject<IUserSMSNumberService>("UserSMSNumberServiceImpl");
+            var number = "+1555" + new Random().Next(1000000, 9999999);
+            Guid first = Guid.NewGuid(), second = Guid.NewGuid();
+            numbers.SaveOrUpdate(new UserSMSNumber { UserId = first, SMSNumber = number }).Wait();
+            numbers.SaveOrUpdate(new UserSMSNumber { UserId = second, SMSNumber = number }).Wait();
+            Assert.Equal(first, numbers.GetDefaultUserIdByPhoneNumber(number).Result);
+
+            var error = Assert.Throws<AggregateException>(() => numbers.SaveOrUpdate(new UserSMSNumber { UserId = first, SMSNumber = number, IsDefaultForUser = true }).Wait());
+            Assert.IsType<ArgumentException>(error.InnerException);
+            Assert.Throws<AggregateException>(() => numbers.DeleteByUserId(first, number).Wait());
+
+            numbers.SaveOrUpdate(new UserSMSNumber { UserId = second, SMSNumber = number, IsDefaultForUser = true, IsDefaultForSMSNumber = true }).Wait();
+            Assert.Equal(second, numbers.GetDefaultUserIdByPhoneNumber(number).Result);
+            numbers.DeleteByUserId(first, number).Wait();
+            Assert.Equal(second, numbers.LoadAllByPhoneNumber(number).Result.Single().UserId);
+        }
+
+        private static T Until<T>(Func<T> value) where T : class
+        {
+            var watch = Stopwatch.StartNew();
+            T result;
+            while ((result = value()) == null && watch.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                Thread.Sleep(200);
+            }
+            return result ?? throw new TimeoutException();
+        }
+    }
+}
