@@ -41,6 +41,7 @@ public enum EntityType
     RosterMember,
     PostAddress,
     Manager,
+    BulkEmail,
     USER = User,
     PARTNER = Contact
 }

@@ -43,6 +43,13 @@ namespace PELDEBEX.ServerCluster.Index
             // any single one.
             indexFields.Add(new IndexFieldInfo("permission", IndexType.Analyzed, IndexFieldType.String,false));
             indexFields.Add(new IndexFieldInfo("contentForFullText", IndexType.Analyzed, IndexFieldType.String, false));
+            indexFields.Add(new IndexFieldInfo(Constants.FIELD_VENUE, IndexType.Analyzed, IndexFieldType.String, true));
+            indexFields.Add(new IndexFieldInfo(Constants.NAME_SORTABLE, IndexType.NotAnalyzed, IndexFieldType.String, true));
+            foreach (var count in new[] { AppConstants.AttendeesRSVPReceived, AppConstants.AttendeesNoRSVPReceived, AppConstants.AdultsInvited, AppConstants.AdultsConfirmed,
+                AppConstants.AdultsAttended, AppConstants.ChildrenInvited, AppConstants.ChildrenConfirmed, AppConstants.ChildrenAttended })
+                indexFields.Add(new IndexFieldInfo(count, IndexType.NotAnalyzed, IndexFieldType.Int, true));
+            indexFields.Add(new IndexFieldInfo(AppConstants.PledgedAmount, IndexType.NotAnalyzed, IndexFieldType.Double, true));
+            indexFields.Add(new IndexFieldInfo(AppConstants.PaidAmount, IndexType.NotAnalyzed, IndexFieldType.Double, true));
          
             // Copying with the indexer means a repeated field name keeps its last definition
             // instead of throwing.

@@ -77,8 +77,8 @@ namespace PELDEBEX.ServerCluster.Index
         private void IndexObject(string resultType, IIndexService indexService, bool createNew)
         {
             IList<IndexInfo> newIndexInfos;
-            using (new MeasureExecutionTime($"loadAll {resultType} with method {DBIndexUpdateMethod.New}"))
-                newIndexInfos = indexService.LoadAll(DBIndexUpdateMethod.New);
+            using (new MeasureExecutionTime($"loadAll {resultType} with method {DBIndexUpdateMethod.Add}"))
+                newIndexInfos = indexService.LoadAll(DBIndexUpdateMethod.Add);
 
             // The deletion key is the "index_id" term, so a record's fields are expected to carry
             // an "index_id" holding its Id as text, or stale copies stay in the index.

@@ -22,14 +22,14 @@ namespace PELDEBEX.ServerCluster.Module
     public class DrataLorOpportunityController : Controller
     {
         private readonly IOpportunityService _opportunityService;
-        private readonly IProjectService _projectService;
+        private readonly Client.IProjectService _projectService;
         private readonly IOpportunityStageService _opportunityStageService;
         private readonly IOpportunityTypeService _opportunityTypeService;
         private readonly ICurrencyService _currencyService;
         private readonly IExtensionFactory _extensionFactory;
 
         public DrataLorOpportunityController(IOpportunityService opportunityService,
-            IProjectService projectService, IOpportunityStageService opportunityStageService,
+            Client.IProjectService projectService, IOpportunityStageService opportunityStageService,
             IOpportunityTypeService opportunityTypeService, ICurrencyService currencyService,
             IExtensionFactory extensionFactory)
         {

@@ -158,7 +158,7 @@ namespace PELDEBEX.ServerCluster.Module
                                                                                  return token.AccessToken;
                                                                              })
                 .Build();
-            //m_HubConnection.Closed += e => System.Threading.Tasks.Task.FromResult(m_IsConnected = false);
+            m_HubConnection.Closed += e => System.Threading.Tasks.Task.FromResult(m_IsConnected = false);
 
             // Each event type gets one hub handler, which loops over that type's listener list.
             foreach (var eventType in m_ActionListDictionary)

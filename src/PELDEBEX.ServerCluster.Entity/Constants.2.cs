@@ -24,8 +24,7 @@ namespace PELDEBEX.ServerCluster.Entity
         public static class ContextHeaders
         {
             public const string ForceMode = nameof(ForceMode);
-            /// <summary>The caller that the request signed in (AuthenticationService sets it).</summary>
-            public const string ModifyBy = PELDEBEX.Utils.Common.ContextHeader.UserIdHeaderName;
+            public const string ModifyBy = nameof(ModifyBy);
             public const string ModifyByPELDEBEX = nameof(ModifyByPELDEBEX);
         }
     }

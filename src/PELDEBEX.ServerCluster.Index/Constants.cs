@@ -18,6 +18,8 @@ namespace PELDEBEX.ServerCluster.Index
         public const string FIELD_OWNER = "createdBy";
         public const string FIELD_PERMISSION = "permission";
         public const string FIELD_TEXT = "contentForFullText";
+        /// <summary>Between the user ids of an access field.</summary>
+        public const char Seperator = ' ';
     }
 
     /// <summary>
@@ -29,19 +31,19 @@ namespace PELDEBEX.ServerCluster.Index
     }
 
     /// <summary>
-    /// The gathering attendance figures written to the gathering index.
+    /// The gathering attendance figures written to the gathering index, as GatheringIndexService names them.
     /// </summary>
     public static class AppConstants
     {
-        public const string AttendeesRSVPReceived = "attendeesRSVPReceived";
-        public const string AttendeesNoRSVPReceived = "attendeesNoRSVPReceived";
-        public const string AdultsInvited = "adultsInvited";
-        public const string AdultsConfirmed = "adultsConfirmed";
-        public const string AdultsAttended = "adultsAttended";
-        public const string ChildrenInvited = "childrenInvited";
-        public const string ChildrenConfirmed = "childrenConfirmed";
-        public const string ChildrenAttended = "childrenAttended";
-        public const string PledgedAmount = "pledgedAmount";
-        public const string PaidAmount = "paidAmount";
+        public const string AttendeesRSVPReceived = "AttendeesRSVPReceived";
+        public const string AttendeesNoRSVPReceived = "AttendeesNoRSVPReceived";
+        public const string AdultsInvited = "AdultsInvited";
+        public const string AdultsConfirmed = "AdultsConfirmed";
+        public const string AdultsAttended = "AdultsAttended";
+        public const string ChildrenInvited = "ChildrenInvited";
+        public const string ChildrenConfirmed = "ChildrenConfirmed";
+        public const string ChildrenAttended = "ChildrenAttended";
+        public const string PledgedAmount = "PledgedAmount";
+        public const string PaidAmount = "PaidAmount";
     }
 }

@@ -24,6 +24,14 @@ namespace PELDEBEX.ServerCluster.Common
             parameters.Add("@RightId", itemId);
             return EntityDao<ItemRelation>.LoadAll(access, "SELECT * FROM ItemRelation WHERE RightType = @RightType AND RightId = @RightId", parameters);
         }
+
+        /// <summary>
+        /// The users the item is shared with.
+        /// </summary>
+        public static IList<Guid> LoadAllUserIds(Access access, ItemType itemType, Guid itemId)
+        {
+            return Client.SharingOps.SharedUsers(access, itemType.ToString(), itemId);
+        }
     }
 }
 
@@ -50,6 +58,65 @@ namespace PELDEBEX.ServerCluster.Entity
                 return new SystemUser { Id = userId, FirstName = reader["FirstName"] as string, LastName = reader["LastName"] as string };
             }
         }
+
+        /// <summary>
+        /// The enabled users of the administrators' role, who see every item.
+        /// </summary>
+        public static IList<Guid> LoadAllAdminUserIds(Access access)
+        {
+            var parameters = new Parameters();
+            parameters.Add("@RoleId", Object.Constants.AdminRolerId);
+            return Client.SharingOps.Ids(access, "SELECT Id FROM SystemUser WHERE RoleId = @RoleId AND IsEnabled = 1 AND IsRemoved = 0", parameters);
+        }
+    }
+}
+
+namespace PELDEBEX.ServerCluster.Client
+{
+    /// <summary>
+    /// The users an entity is shared with, from the sharing map that the permission service keeps.
+    /// </summary>
+    public static class SharingOps
+    {
+        public static IList<Guid> SharedUsers(Access access, string entityType, Guid entityId)
+        {
+            var parameters = new Parameters();
+            parameters.Add("@EntityType", entityType);
+            parameters.Add("@EntityId", entityId);
+            return Ids(access, "SELECT UserId FROM PrincipalSharingMap WHERE EntityType = @EntityType AND EntityId = @EntityId AND IsRemoved = 0", parameters);
+        }
+
+        internal static IList<Guid> Ids(Access access, string sql, Parameters parameters)
+        {
+            var ids = new List<Guid>();
+            access.Query(sql, parameters);
+            using (var reader = access.Connection.ADOReader)
+            {
+                while (reader.Read())
+                    ids.Add(reader.GetGuid(0));
+            }
+            return ids;
+        }
+    }
+
+    public static class ContactSharingOps
+    {
+        public static IList<Guid> GetContactSharedUsers(Access access, Guid contactId) => SharingOps.SharedUsers(access, "Contact", contactId);
+    }
+
+    public static class CompanySharingOps
+    {
+        public static IList<Guid> GetCompanySharedUsers(Access access, Guid companyId) => SharingOps.SharedUsers(access, "Company", companyId);
+    }
+
+    public static class CategorySharingOps
+    {
+        public static IList<Guid> GetCategorySharedUsers(Access access, Guid categoryId) => SharingOps.SharedUsers(access, "Category", categoryId);
+    }
+
+    public static class ProjectSharingOps
+    {
+        public static IList<Guid> GetProjectSharedToUsers(Access access, Guid projectId) => SharingOps.SharedUsers(access, "Project", projectId);
     }
 }
 

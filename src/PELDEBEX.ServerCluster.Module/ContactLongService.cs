@@ -137,7 +137,7 @@ namespace PELDEBEX.ServerCluster.Module
         }
 
         /// <summary>
-        /// New addresses and numbers are stored and linked, the ones no longer listed lose their link; business
+        /// New addresses and numbers are stored and linked, listed ones updated, the ones no longer listed lose their link; business
         /// entities are linked and unlinked the same way; the extra fields are stored under the contact's id.
         /// </summary>
         private void SaveParts(ContactLong contactLong)
@@ -191,9 +191,16 @@ namespace PELDEBEX.ServerCluster.Module
             {
                 _propertyRelationDao.Delete(relation);
             }
-            foreach (var property in properties.Where(e => e.Id == Guid.Empty))
+            foreach (var property in properties)
             {
-                _propertyRelationDao.Save(new PropertyRelation(EntityType.Contact, id, type, dao.Save(property).Id));
+                if (property.Id == Guid.Empty)
+                {
+                    _propertyRelationDao.Save(new PropertyRelation(EntityType.Contact, id, type, dao.Save(property).Id));
+                }
+                else
+                {
+                    dao.Update(property);
+                }
             }
         }
 

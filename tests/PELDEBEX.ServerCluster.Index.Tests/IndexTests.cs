@@ -26,7 +26,7 @@ namespace PELDEBEX.ServerCluster.Index.Tests
             public readonly List<Guid> Deleted = new List<Guid>();
             public readonly List<Guid> Marked = new List<Guid>();
             public IList<Guid> LoadAllDeleteIds() => Deleted;
-            public IList<IndexInfo> LoadAll(DBIndexUpdateMethod indexUpdate) => indexUpdate == DBIndexUpdateMethod.New ? New : new List<IndexInfo>();
+            public IList<IndexInfo> LoadAll(DBIndexUpdateMethod indexUpdate) => indexUpdate == DBIndexUpdateMethod.Add ? New : new List<IndexInfo>();
             public void UpdateIndexFields(Guid entityId) => Marked.Add(entityId);
         }
 

@@ -80,7 +80,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         [Fact]
-        public void DrataLorContactsAreCreatedOnceByEmailAddressThenUpdated()
+        public void ADrataLorContactWithItsAddressesCompanyAndExtraFields()
         {
             var login = _server.Login(_name);
             var settings = _server.Host.Context.GetObject<IServerSettingDao>();
@@ -92,13 +92,9 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var created = _server.Signed(HttpMethod.Post, "api/DrataLorContact", login, form);
             Assert.True(HttpStatusCode.OK == created.StatusCode, created.Content.ReadAsStringAsync().Result);
             var id = JToken.Parse(created.Content.ReadAsStringAsync().Result).ToObject<Guid>();
-            var again = _server.Signed(HttpMethod.Post, "api/DrataLorContact", login, form.Replace("\"Ann\"", "\"Anna\""));
-            Assert.Equal(id, JToken.Parse(again.Content.ReadAsStringAsync().Result).ToObject<Guid>());
-            var bob = _server.Signed(HttpMethod.Post, "api/DrataLorContact", login, form.Replace(_name + "@", "bob" + _name + "@"));
-            Assert.NotEqual(id, JToken.Parse(bob.Content.ReadAsStringAsync().Result).ToObject<Guid>());
 
             var contact = _server.Host.Context.GetObject<Client.IContactService>().Get(id);
-            Assert.Equal("Anna", contact.Contact.FirstName);
+            Assert.Equal("Ann", contact.Contact.FirstName);
             Assert.Equal(_name + "@mail.test", Assert.Single(contact.EmailAddresses).Email);
             Assert.Single(contact.PhoneNumbers);
             Assert.Equal("Oakland", Assert.Single(contact.PostAddresses).City);

@@ -109,9 +109,15 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         {
             var login = _server.Login(_name);
             var user = Guid.Parse(login.Headers.GetValues(ContextHeader.COOKIE_USER).Single());
-            string number = "+1555" + new Random().Next(1000000, 9999999), customer = "+1555" + new Random().Next(1000000, 9999999);
+            var random = new Random();
+            string number = "+1555" + random.Next(1000000, 9999999), customer = "+1555" + random.Next(1000000, 9999999);
             var context = _server.Host.Context;
-            var contact = context.GetObject<IContactDao>("ContactDao").Save(new Contact { FirstName = "Kim", LastName = "Lee", OwnerId = user });
+            var contact = System.Threading.Tasks.Task.Run(() =>
+            {
+                ContextHeader.Begin();
+                ContextHeader.AddHeader(ContextHeader.UserIdHeaderName, user);
+                return context.GetObject<IContactDao>("ContactDao").Save(new Contact { FirstName = "Kim", LastName = "Lee" });
+            }).Result;
             var (countryCode, areaCode, localNumber, extension) = PhoneNumberUtil.Parse(customer, "1");
             var phoneNumber = context.GetObject<IPhoneNumberDao>("PhoneNumberDao").Save(new PhoneNumber(countryCode, areaCode, localNumber, extension));
             context.GetObject<IPropertyRelationDao>("PropertyRelationDao").Save(new PropertyRelation(EntityType.Contact, contact.Id, PropertyType.PhoneNumber, phoneNumber.Id));

@@ -175,6 +175,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                     Thread.Sleep(1000);
                     phone = phones.GetQuery().FirstOrDefault(p => p.OwnerId == user);
                 }
+                if (phone == null) { var hd = _server.Host.Context.GetObject<IHeaderDao>("HeaderDao"); throw new Exception("DEBUG failed=" + string.Join(",", hd.LoadAllFailedPhoneHeaders().Keys) + " unprocessed=" + string.Join(",", hd.LoadAllUnprocessedPhoneHeaders().Keys) + " cfg=" + _server.Host.Context.GetObject<IPhoneCaptureConfigurationService>("PhoneCaptureConfigurationServiceImpl").Load().PhoneLastSyncTime.ToString("o") + " end=" + end.ToString("o")); }
                 GlobalConfiguration.Configuration["AudioVisual:PBXUserName"] = null;
                 Assert.NotNull(phone);
                 Assert.Equal(90, phone.Duration);

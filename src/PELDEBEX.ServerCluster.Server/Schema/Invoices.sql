@@ -10,6 +10,7 @@ CREATE TABLE IF NOT EXISTS Invoice (
     ModifiedOn DATETIME,
     ModifiedBy BINARY(16),
     OwnerId BINARY(16),
+    DisplayName VARCHAR(255),
     Discriminator VARCHAR(255),
     InvoiceNumber VARCHAR(255),
     PurchaseOrderNumber VARCHAR(255),

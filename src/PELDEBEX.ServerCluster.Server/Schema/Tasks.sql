@@ -373,15 +373,15 @@ CREATE TABLE IF NOT EXISTS ObjectExtension (
 ) ENGINE=InnoDB;
 
 -- The statuses, priorities and types that a new task or note picks from (a task's status is read on each update).
-INSERT IGNORE INTO TaskStatus (Id, Version, IsRemoved, IsCompleted, Name, IconIndex, IsDefault, OrderIndex) VALUES
-    (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4A01'), 1, 0, 0, 'Not Started', 0, 1, 0),
-    (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4A02'), 1, 0, 0, 'In Progress', 1, 0, 1),
-    (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4A03'), 1, 0, 1, 'Completed', 2, 0, 2);
-INSERT IGNORE INTO TaskPriority (Id, Version, IsRemoved, Name, IconIndex, IsDefault, OrderIndex) VALUES
-    (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4B01'), 1, 0, 'Low', 0, 0, 0),
-    (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4B02'), 1, 0, 'Normal', 1, 1, 1),
-    (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4B03'), 1, 0, 'High', 2, 0, 2);
-INSERT IGNORE INTO TaskType (Id, Version, IsRemoved, Name, IsDefault, OrderIndex) VALUES
-    (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4C01'), 1, 0, 'General', 1, 0);
-INSERT IGNORE INTO NoteType (Id, Version, IsRemoved, Name, IsDefault, OrderIndex, Color) VALUES
-    (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4D01'), 1, 0, 'General', 1, 0, NULL);
+INSERT IGNORE INTO TaskStatus (Id, Version, Timestamp, IsRemoved, IsCompleted, Name, IconIndex, IsDefault, OrderIndex) VALUES
+    (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4A01'), 1, '2000-01-01', 0, 0, 'Not Started', 0, 1, 0),
+    (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4A02'), 1, '2000-01-01', 0, 0, 'In Progress', 1, 0, 1),
+    (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4A03'), 1, '2000-01-01', 0, 1, 'Completed', 2, 0, 2);
+INSERT IGNORE INTO TaskPriority (Id, Version, Timestamp, IsRemoved, Name, IconIndex, IsDefault, OrderIndex) VALUES
+    (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4B01'), 1, '2000-01-01', 0, 'Low', 0, 0, 0),
+    (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4B02'), 1, '2000-01-01', 0, 'Normal', 1, 1, 1),
+    (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4B03'), 1, '2000-01-01', 0, 'High', 2, 0, 2);
+INSERT IGNORE INTO TaskType (Id, Version, Timestamp, IsRemoved, Name, IsDefault, OrderIndex) VALUES
+    (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4C01'), 1, '2000-01-01', 0, 'General', 1, 0);
+INSERT IGNORE INTO NoteType (Id, Version, Timestamp, IsRemoved, Name, IsDefault, OrderIndex, Color) VALUES
+    (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4D01'), 1, '2000-01-01', 0, 'General', 1, 0, NULL);

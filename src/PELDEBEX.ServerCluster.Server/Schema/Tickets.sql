@@ -421,6 +421,20 @@ CREATE TABLE IF NOT EXISTS UserExtension (
     primary key (Id)
 ) ENGINE=InnoDB;
 
+CREATE TABLE IF NOT EXISTS BinaryFile (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ObjectPath VARCHAR(255),
+    DepotId BINARY(16),
+    PdfDepotId BINARY(16),
+    ConversionFlag INTEGER,
+    Type INTEGER,
+    Size BIGINT,
+    primary key (Id)
+) ENGINE=InnoDB;
+
 -- The phone system monitor's one configuration row (PhoneCaptureConfigurationService.Load: id 00000001-0000-0000-0000-000000000000), no call taken in yet.
 INSERT IGNORE INTO PhoneCaptureConfiguration (Id, Version, IsRemoved, PhoneLastSyncTime, RecordingLastSyncTime, VoicemailLastSyncTime)
 VALUES (UNHEX('01000000000000000000000000000000'), 1, 0, '0001-01-01', '0001-01-01', '0001-01-01');

@@ -1,0 +1,27 @@
+-- The deleted items whose index documents the indexer still has to remove (IndexStatus 2 = Delete).
+CREATE TABLE IF NOT EXISTS GatheringIndexHistory (
+    Id BINARY(16) not null,
+    IndexStatus INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS RosterIndexHistory (
+    Id BINARY(16) not null,
+    IndexStatus INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS RosterMemberIndexHistory (
+    Id BINARY(16) not null,
+    IndexStatus INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TRIGGER IF NOT EXISTS GatheringIndexDelete AFTER DELETE ON Gathering FOR EACH ROW
+    INSERT IGNORE INTO GatheringIndexHistory (Id, IndexStatus) VALUES (OLD.Id, 2);
+
+CREATE TRIGGER IF NOT EXISTS RosterIndexDelete AFTER DELETE ON Roster FOR EACH ROW
+    INSERT IGNORE INTO RosterIndexHistory (Id, IndexStatus) VALUES (OLD.Id, 2);
+
+CREATE TRIGGER IF NOT EXISTS RosterMemberIndexDelete AFTER DELETE ON RosterMember FOR EACH ROW
+    INSERT IGNORE INTO RosterMemberIndexHistory (Id, IndexStatus) VALUES (OLD.Id, 2);
