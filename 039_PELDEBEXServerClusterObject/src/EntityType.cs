@@ -41,7 +41,6 @@ public enum EntityType
     RosterMember,
     PostAddress,
     Manager,
-    BulkEmail,
     USER = User,
     PARTNER = Contact
 }

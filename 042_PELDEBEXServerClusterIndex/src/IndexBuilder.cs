@@ -43,7 +43,10 @@ namespace PELDEBEX.ServerCluster.Index
         private static IndexWriter InitIndexWriter(string indexPath, bool createNew)
         {
             Lucene.Net.Store.Directory directory = FSDirectory.Open(new DirectoryInfo(Path.Combine(DirectoryConstants.IndexRootDirectory, indexPath)));
-            var analyzer = new StandardAnalyzer(LuceneVersion.LUCENE_48);
+            // The access field lists user ids apart by spaces: each id stays one term, as the
+            // queries match it whole.
+            var analyzer = new Lucene.Net.Analysis.Miscellaneous.PerFieldAnalyzerWrapper(new StandardAnalyzer(LuceneVersion.LUCENE_48),
+                new Dictionary<string, Lucene.Net.Analysis.Analyzer> { [FieldNames.IndexFields.Permission] = new Lucene.Net.Analysis.Core.WhitespaceAnalyzer(LuceneVersion.LUCENE_48) });
             return new IndexWriter(directory, new IndexWriterConfig(LuceneVersion.LUCENE_48, analyzer) { OpenMode = createNew ? OpenMode.CREATE : OpenMode.CREATE_OR_APPEND });
         }
 

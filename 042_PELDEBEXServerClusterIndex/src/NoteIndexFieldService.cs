@@ -1,12 +1,26 @@
 using System;
 using System.Collections.Generic;
-using Spring.Data.Common;
+using PELDEBEX.ServerCluster.Search;
 
 namespace PELDEBEX.ServerCluster.Index
 {
     public class NoteIndexFieldService : IIndexFieldService
     {
-
+        // The note fields besides those FieldNames names, as the search reads them.
+        public const string Type = "fType";
+        public const string Body = "fBody";
+        public const string BinaryContent = "fBinaryContent";
+        public const string ContactFirstName = "fContactFirstName";
+        public const string ContactLastName = "fContactLastName";
+        public const string ContactPhones = "fContactPhones";
+        public const string ContactEmails = "fContactEmails";
+        public const string ContactPostAddresses = "fContactPostAddresses";
+        public const string ContactCompanyName = "fContactCompanyName";
+        public const string CreatedBy = "fCreatedBy";
+        public const string ModifiedBy = "fModifiedBy";
+        public const string DateTime = "fDateTime";
+        public const string LastModified = "fLastModified";
+        public const string Relation = "fRelation";
 
         static readonly IReadOnlyDictionary<string, IndexFieldInfo> indexFields;
 
@@ -16,121 +30,30 @@ namespace PELDEBEX.ServerCluster.Index
         /// </summary>
         static NoteIndexFieldService()
         {
-            // Each entry gives the field name, whether its text is analysed, the value type and a
-            // flag; the flag is false only for _UpdateBy and _CreateBy. The two date/time fields
-            // are not analysed, so they are stored whole rather than split into terms.
+            // Each entry gives the field name, whether its text is analysed, the value type and
+            // whether it is stored. The two date/time fields are not analysed, so they are stored
+            // whole rather than split into terms.
             List<IndexFieldInfo> fieldList = new List<IndexFieldInfo>()
-   {
-
-         new IndexFieldInfo(
-            "hour",
-            IndexType.NotAnalyzed,
-            IndexFieldType.String,
-            true
-         ),
-         new IndexFieldInfo(
-            "uid",
-            IndexType.NotAnalyzed,
-            IndexFieldType.String,
-            true
-         ),
-         new IndexFieldInfo(
-            "My_Time_Of_7b2764473a1a4677bf2bc910143da740_TemplateID",
-            IndexType.Analyzed,
-            IndexFieldType.String,
-            true
-         ),
-         new IndexFieldInfo(
-            "fHLxIiKWUTPaxyRsCSEr_EasyUISelect_4c533a3356d4427ab27805c6eab91616_loginname",
-            IndexType.Analyzed,
-            IndexFieldType.String,
-            true
-         ),
-         new IndexFieldInfo(
-            "fHLxIiKWUTPaxyRsCSEr_EasyUISelect_169125fc1d2a4cf6b24c233ac72e0f70_loginname",
-            IndexType.Analyzed,
-            IndexFieldType.String,
-            true
-         ),
-         new IndexFieldInfo(
-            "fHLxIiKWUTPaxyRsCSEr_EasyUISelect_4c533a3356d4427ab27805c6eab91616_PersonName",
-            IndexType.Analyzed,
-            IndexFieldType.String,
-            true
-         ),
-         new IndexFieldInfo(
-            "fHLxIiKWUTPaxyRsCSEr_EasyUICombotree_4c533a3356d4427ab27805c6eab91616_text",
-            IndexType.Analyzed,
-            IndexFieldType.String,
-            true
-         ),
-         new IndexFieldInfo(
-            "fHLxIiKWUTPaxyRsCSEr_EasyUICombotree_4c533a3356d4427ab27805c6eab91616_value",
-            IndexType.Analyzed,
-            IndexFieldType.String,
-            true
-         ),
-         new IndexFieldInfo(
-            "fHLxIiKWUTPaxyRsCSEr_EasyUILabel_4c533a3356d4427ab27805c6eab91616_Label",
-            IndexType.Analyzed,
-            IndexFieldType.String,
-            true
-         ),
-         new IndexFieldInfo(
-            "Menu_BMenuTitle",
-            IndexType.Analyzed,
-            IndexFieldType.String,
-            true
-         ),
-         new IndexFieldInfo(
-            "Menu_BMenuName",
-            IndexType.Analyzed,
-            IndexFieldType.String,
-            true
-         ),
-         new IndexFieldInfo(
-            "Menu_BMenuImage",
-            IndexType.Analyzed,
-            IndexFieldType.String,
-            true
-         ),
-         new IndexFieldInfo(
-            "Menu_BMenuGroup",
-            IndexType.Analyzed,
-            IndexFieldType.String,
-            true
-         ),
-         new IndexFieldInfo(
-            "_UpdateTime",
-            IndexType.NotAnalyzed,
-            IndexFieldType.DateTime,
-            true
-         ),
-         new IndexFieldInfo(
-            "_CreateTime",
-            IndexType.NotAnalyzed,
-            IndexFieldType.DateTime,
-            true
-         ),
-         new IndexFieldInfo(
-            "_UpdateBy",
-            IndexType.Analyzed,
-            IndexFieldType.String,
-            false
-         ),
-         new IndexFieldInfo(
-            "_CreateBy",
-            IndexType.Analyzed,
-            IndexFieldType.String,
-            false
-         ),
-         new IndexFieldInfo(
-            "_Title",
-            IndexType.Analyzed,
-            IndexFieldType.String,
-            true
-         )
-   };
+            {
+                new IndexFieldInfo(FieldNames.IndexFields.Id, IndexType.NotAnalyzed, IndexFieldType.String),
+                new IndexFieldInfo(Type, IndexType.NotAnalyzed, IndexFieldType.String),
+                new IndexFieldInfo(FieldNames.IndexFields.Subject, IndexType.Analyzed, IndexFieldType.String),
+                new IndexFieldInfo(Body, IndexType.Analyzed, IndexFieldType.String),
+                new IndexFieldInfo(BinaryContent, IndexType.Analyzed, IndexFieldType.String, false),
+                new IndexFieldInfo(ContactFirstName, IndexType.Analyzed, IndexFieldType.String),
+                new IndexFieldInfo(ContactLastName, IndexType.Analyzed, IndexFieldType.String),
+                new IndexFieldInfo(ContactPhones, IndexType.Analyzed, IndexFieldType.String),
+                new IndexFieldInfo(ContactEmails, IndexType.Analyzed, IndexFieldType.String),
+                new IndexFieldInfo(ContactPostAddresses, IndexType.Analyzed, IndexFieldType.String),
+                new IndexFieldInfo(ContactCompanyName, IndexType.Analyzed, IndexFieldType.String),
+                new IndexFieldInfo(CreatedBy, IndexType.Analyzed, IndexFieldType.String, false),
+                new IndexFieldInfo(ModifiedBy, IndexType.Analyzed, IndexFieldType.String, false),
+                new IndexFieldInfo(DateTime, IndexType.NotAnalyzed, IndexFieldType.DateTime),
+                new IndexFieldInfo(LastModified, IndexType.NotAnalyzed, IndexFieldType.DateTime),
+                new IndexFieldInfo(Relation, IndexType.Analyzed, IndexFieldType.String),
+                new IndexFieldInfo(FieldNames.IndexFields.Permission, IndexType.Analyzed, IndexFieldType.String, false),
+                new IndexFieldInfo(FieldNames.IndexFields.SearchText, IndexType.Analyzed, IndexFieldType.String, false)
+            };
 
             Dictionary<string, IndexFieldInfo> fieldMap = new Dictionary<string, IndexFieldInfo>();
             foreach (IndexFieldInfo fieldInfo in fieldList)

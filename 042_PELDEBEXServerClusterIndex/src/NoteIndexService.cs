@@ -167,7 +167,7 @@ namespace PELDEBEX.ServerCluster.Index
 								// used.
 								foreach (var companyId in noteToCompanys[item.Id])
 								{
-									var company = Database.EntityDao<Company>.Read(access, companyId);
+									var company = Database.EntityDao<Entity.Company>.Read(access, companyId);
 									if (company != null)
 									{
 										contactCompanyName = company.CompanyName;
@@ -176,21 +176,21 @@ namespace PELDEBEX.ServerCluster.Index
 								}
 							}
 
-							indexInfo.Fields.Add(new IndexField(@fields["ContentId"], item.Id));
-							indexInfo.Fields.Add(new IndexField(@fields["TypeId"], item.Type?.Id));
-							indexInfo.Fields.Add(new IndexField(@fields["Summary"], item.Subject));
-							indexInfo.Fields.Add(new IndexField(@fields["CommentContent"], commentContent));
-							indexInfo.Fields.Add(new IndexField(@fields["BinaryContent"], binaryContent));
-							indexInfo.Fields.Add(new IndexField(@fields["ContactFirstName"], contactFirstName));
-							indexInfo.Fields.Add(new IndexField(@fields["ContactLastName"], contactLastName));
-							indexInfo.Fields.Add(new IndexField(@fields["ContactPhones"], contactPhones));
-							indexInfo.Fields.Add(new IndexField(@fields["ContactEmails"], contactEmails));
-							indexInfo.Fields.Add(new IndexField(@fields["ContactPostAddresses"], contactPostAddresses));
-							indexInfo.Fields.Add(new IndexField(@fields["ContactCompanyName"], contactCompanyName));
-							indexInfo.Fields.Add(new IndexField(@fields["CreatedBy"], IndexUtils.GetUserName(item.CreatedBy)));
-							indexInfo.Fields.Add(new IndexField(@fields["ModifiedBy"], IndexUtils.GetUserName(item.ModifiedBy)));
-							indexInfo.Fields.Add(new IndexField(@fields["CreatedOn"], item.CreatedOn));
-							indexInfo.Fields.Add(new IndexField(@fields["ModifiedOn"], item.ModifiedOn));
+							indexInfo.Fields.Add(new IndexField(@fields[FieldNames.IndexFields.Id], item.Id));
+							indexInfo.Fields.Add(new IndexField(@fields[NoteIndexFieldService.Type], item.Type?.Id));
+							indexInfo.Fields.Add(new IndexField(@fields[FieldNames.IndexFields.Subject], item.Subject));
+							indexInfo.Fields.Add(new IndexField(@fields[NoteIndexFieldService.Body], commentContent));
+							indexInfo.Fields.Add(new IndexField(@fields[NoteIndexFieldService.BinaryContent], binaryContent));
+							indexInfo.Fields.Add(new IndexField(@fields[NoteIndexFieldService.ContactFirstName], contactFirstName));
+							indexInfo.Fields.Add(new IndexField(@fields[NoteIndexFieldService.ContactLastName], contactLastName));
+							indexInfo.Fields.Add(new IndexField(@fields[NoteIndexFieldService.ContactPhones], contactPhones));
+							indexInfo.Fields.Add(new IndexField(@fields[NoteIndexFieldService.ContactEmails], contactEmails));
+							indexInfo.Fields.Add(new IndexField(@fields[NoteIndexFieldService.ContactPostAddresses], contactPostAddresses));
+							indexInfo.Fields.Add(new IndexField(@fields[NoteIndexFieldService.ContactCompanyName], contactCompanyName));
+							indexInfo.Fields.Add(new IndexField(@fields[NoteIndexFieldService.CreatedBy], IndexUtils.GetUserName(item.CreatedBy)));
+							indexInfo.Fields.Add(new IndexField(@fields[NoteIndexFieldService.ModifiedBy], IndexUtils.GetUserName(item.ModifiedBy)));
+							indexInfo.Fields.Add(new IndexField(@fields[NoteIndexFieldService.DateTime], item.CreatedOn));
+							indexInfo.Fields.Add(new IndexField(@fields[NoteIndexFieldService.LastModified], item.ModifiedOn));
 
 							var sbRelation = new StringBuilder();
 							// Every linked id is listed here, one "Type:id" line per link,
@@ -204,9 +204,9 @@ namespace PELDEBEX.ServerCluster.Index
 							foreach (var relation in noteToProjects[item.Id])
 								sbRelation.AppendLine(string.Format("{0}:{1}", EntityType.Project, relation));
 
-							indexInfo.Fields.Add(new IndexField(@fields["Relation"], sbRelation));
-							indexInfo.Fields.Add(new IndexField(@fields["Permission"], permission));
-							indexInfo.Fields.Add(new IndexField(@fields["ObjectKey"], fullText));
+							indexInfo.Fields.Add(new IndexField(@fields[NoteIndexFieldService.Relation], sbRelation));
+							indexInfo.Fields.Add(new IndexField(@fields[FieldNames.IndexFields.Permission], permission));
+							indexInfo.Fields.Add(new IndexField(@fields[FieldNames.IndexFields.SearchText], fullText));
 
 							indexInfoList.Add(indexInfo);
 						}
@@ -243,7 +243,7 @@ namespace PELDEBEX.ServerCluster.Index
 
 			using (var access = Database.Access.NewAccess("index"))
 			{
-				var file = Database.EntityDao<BinaryFile>.Read(access, model.CommentId);
+				var file = Database.EntityDao<Common.BinaryFile>.Read(access, model.CommentId);
 				if (file == null)
 					return string.Empty;
 
@@ -275,7 +275,7 @@ namespace PELDEBEX.ServerCluster.Index
 
 			using (var access = Database.Access.NewAccess("index"))
 			{
-				var file = Database.EntityDao<BinaryFile>.Read(access, model.BinaryFileId);
+				var file = Database.EntityDao<Common.BinaryFile>.Read(access, model.BinaryFileId);
 				if (file == null)
 					return string.Empty;
 

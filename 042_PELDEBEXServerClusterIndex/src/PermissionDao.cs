@@ -183,8 +183,9 @@ namespace PELDEBEX.ServerCluster.Index
             using (PELDEBEX.ServerCluster.Database.Access access = PELDEBEX.ServerCluster.Database.Access.NewAccess("53"))
             {
                 // For a BulkEmail source the entity id itself is written as the single permission
-                // id.
-                if (bulkEmailSentIndex.BulkEmailEntityType == PELDEBEX.ServerCluster.Object.EntityType.BulkEmail)
+                // id. EntityType holds no BulkEmail member (a new member would change the names
+                // Mono gives its aliased members), so the type is matched by its name.
+                if (bulkEmailSentIndex.BulkEmailEntityType.ToString() == nameof(PELDEBEX.ServerCluster.Object.ItemType.BulkEmail))
                 {
                     userIds.Add(bulkEmailSentIndex.BulkEmailEntityId);
                 }

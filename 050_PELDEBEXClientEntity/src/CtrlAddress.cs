@@ -183,7 +183,7 @@ namespace PELDEBEX.Client.Entity
         /// </summary>
         private void MeInput_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Return)
+            if (e.KeyCode == System.Windows.Forms.Keys.Return)
             {
                 KeyIn_Leave(this,null);
             }

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using PELDEBEX.Client.Global;
-using PELDEBEX.Client.HelperClasses;
 using PELDEBEX.Client.Language;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Property;

@@ -104,7 +104,7 @@ public class CtrlBusinessCard : UIElement<BusinessCardLong>
 			// Only a card that already has an id is marked as a modified picture.
 			if (data.BusinessCard.Id != Guid.Empty)
 			{
-				data.PictureChangeType = ChangeType.Modified;
+				data.PictureChangeType = ChangeType.Update;
 			}
 		}
 	}

@@ -42,7 +42,7 @@ namespace PELDEBEX.Client.Entity {
             CtrlBusinessCard child = this.AddChild();
             child.Data = new BusinessCardLong() {
                 BusinessCard = new BusinessCard(),
-                PictureChangeType = ChangeType.Added
+                PictureChangeType = ChangeType.New
             };
 
             ReportDesiredHeight();
@@ -85,7 +85,7 @@ namespace PELDEBEX.Client.Entity {
 
             // Only alter state to deleted if it was in the DB.
             if(data.BusinessCard.Id != Guid.Empty) {
-                data.PictureChangeType = ChangeType.Deleted;
+                data.PictureChangeType = ChangeType.Remove;
                 deletedCards.Add(oldChild);
             }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using PELDEBEX.Client.Language;
-using PELDEBEX.Client.Property;
 using PELDEBEX.ServerCluster.Property;
 
 namespace PELDEBEX.Client.Entity

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using PELDEBEX.Library.FormLibrary;
 using PELDEBEX.Client.Entity.Properties;
 using PELDEBEX.Library.ClientLibrary;
-using PELDEBEX.ServerCluster.Communication;
 using PELDEBEX.Client.Language;
 namespace PELDEBEX.Client.Entity
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using PELDEBEX.Library.ClientLibrary;
-using PELDEBEX.ServerCluster.Base;
 using PELDEBEX.ServerCluster.Property;
 using PELDEBEX.Client.Language;
 

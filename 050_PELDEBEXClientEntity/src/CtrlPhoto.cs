@@ -73,7 +73,7 @@ namespace PELDEBEX.Client.Entity
 
                 // A photo that was never stored stays New, so it is not reported as removed.
                 if (_PhotoLong.PictureChangeType != ChangeType.New)
-                    _PhotoLong.PictureChangeType = ChangeType.Removed;
+                    _PhotoLong.PictureChangeType = ChangeType.Remove;
             }
         }
 
@@ -93,7 +93,7 @@ namespace PELDEBEX.Client.Entity
             // A photo with a non-empty Id is already stored, so a new image marks it Updated.
             // Otherwise it stays New.
             if (_PhotoLong.Photo.Id != Guid.Empty)
-                _PhotoLong.PictureChangeType = ChangeType.Updated;
+                _PhotoLong.PictureChangeType = ChangeType.Update;
 
 
         }

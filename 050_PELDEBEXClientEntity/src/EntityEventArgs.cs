@@ -1,4 +1,3 @@
-using Global;
 
 namespace PELDEBEX.Client.Entity
 {

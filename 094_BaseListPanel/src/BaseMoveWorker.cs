@@ -136,7 +136,7 @@ namespace Base.ListPanel
                     // FrmMessageBox is passed the count of items still to come after this one and
                     // may set m_ifApplyAll by ref; once set, the stored answer decides every later
                     // item without asking again.
-                    m_multipleResult = FrmMessageBox.Show(message, result, MessageBoxButtons.YesNo, MessageBoxIcon.Question, m_remainingItems - 1, ref m_ifApplyAll);
+                    m_multipleResult = FrmMessageBox.Show(message, result, MessageBoxButtons.YesNo, MessageBoxIcon.Question, m_remainingItems - 1, out m_ifApplyAll);
                     if (m_multipleResult != DialogResult.Yes) return;
                 }
             }

@@ -32,7 +32,7 @@ namespace PELDEBEX.Client.Framework.DragDrop
     }
 
     /// <summary>What a list drags: the rows, the entity they come from, what dropping them does, and their item type.</summary>
-    public class DragItem<T>
+    public class DragItem<T> : IDragItem
     {
         public DragItem(IList<T> items, PELDEBEX.ServerCluster.Object.Entity entity, DragDropAction action, PELDEBEX.ServerCluster.Object.ItemType itemType)
         {

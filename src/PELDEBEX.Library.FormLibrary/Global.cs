@@ -16,6 +16,12 @@ namespace PELDEBEX.Client.Global
         /// <summary>Whether each client starts its own Outlook agent on its own port (default: one shared agent on 8086).</summary>
         public static bool AllowMultipleOutlookAgent { get; set; }
 
+        /// <summary>Whether address forms list states and provinces by their abbreviations.</summary>
+        public static bool PostAddressStateUseAbbreviation { get; set; }
+
+        /// <summary>Country that a new address starts with.</summary>
+        public static string DefaultCountry { get; set; }
+
         public static string TempPath
         {
             get

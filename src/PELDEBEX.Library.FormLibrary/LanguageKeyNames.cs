@@ -26,6 +26,8 @@ namespace PELDEBEX.Client.Language
 
     public static class LanguageConstants
     {
+        public const string ADD_CAPTION = nameof(ADD_CAPTION);
+        public const string ADDRESSES = nameof(ADDRESSES);
         public const string CANCEL = nameof(CANCEL);
         public const string PLAY_READING = nameof(PLAY_READING);
         public const string PLEASE_WAIT = nameof(PLEASE_WAIT);

@@ -28,6 +28,18 @@ namespace PELDEBEX.ServerCluster.Index
         /// </summary>
         public static string QualifyUserId(Guid userId) => userId.ToString();
 
+        /// <summary>
+        /// The user's first and last name, or an empty string for an unknown user.
+        /// </summary>
+        public static string GetUserName(Guid userId)
+        {
+            using (var access = PELDEBEX.ServerCluster.Database.Access.NewAccess("index"))
+            {
+                var user = PELDEBEX.ServerCluster.Entity.UserOps.UserFromUserId(access, userId, true);
+                return user == null ? string.Empty : (user.FirstName + " " + user.LastName).Trim();
+            }
+        }
+
         private static string DoubleToPrefixCoded(double value) => LongToPrefixCoded(NumericUtils.DoubleToSortableInt64(value));
     }
 }

@@ -71,6 +71,64 @@ namespace PELDEBEX.ServerCluster.Entity
     }
 }
 
+namespace PELDEBEX.ServerCluster.Entity
+{
+    /// <summary>
+    /// Contacts read through the raw database access.
+    /// </summary>
+    public static class ContactOps
+    {
+        /// <summary>
+        /// The contact with its e-mail, phone and post addresses, or null when no contact has that id.
+        /// </summary>
+        public static Client.ContactLong Read(Access access, Guid contactId)
+        {
+            var contact = Database.EntityDao<Contact>.Read(access, contactId);
+            if (contact == null)
+                return null;
+            return new Client.ContactLong
+            {
+                Contact = contact,
+                EmailAddresses = Properties<Property.EmailAddress>(access, contactId, PropertyType.EmailAddress),
+                PhoneNumbers = Properties<Property.PhoneNumber>(access, contactId, PropertyType.PhoneNumber),
+                PostAddresses = Properties<Property.PostAddress>(access, contactId, PropertyType.PostAddress)
+            };
+        }
+
+        // The contact's properties of one type, through its property relations.
+        private static IList<T> Properties<T>(Access access, Guid contactId, PropertyType type) where T : class, IObjectBase
+        {
+            var parameters = new Parameters();
+            parameters.Add("@LeftType", (int)EntityType.Contact);
+            parameters.Add("@LeftId", contactId);
+            parameters.Add("@RightType", (int)type);
+            return Database.EntityDao<T>.LoadAll(access, "SELECT p.* FROM " + type + " p INNER JOIN PropertyRelation r ON r.RightId = p.Id"
+                + " WHERE r.LeftType = @LeftType AND r.LeftId = @LeftId AND r.RightType = @RightType AND r.IsRemoved = 0", parameters);
+        }
+    }
+
+    /// <summary>
+    /// Companies read through the raw database access.
+    /// </summary>
+    public static class CompanyOps
+    {
+        /// <summary>
+        /// The name of the first company the contact works for, or an empty string.
+        /// </summary>
+        public static string ReadCompanyNameFromContactId(Access access, Guid contactId)
+        {
+            var parameters = new Parameters();
+            parameters.Add("@LeftType", (int)EntityType.Contact);
+            parameters.Add("@LeftId", contactId);
+            parameters.Add("@RightType", (int)EntityType.Company);
+            parameters.Add("@Type", (int)EntityRelationType.Business);
+            var company = Database.EntityDao<Company>.Load(access, "SELECT c.* FROM Company c INNER JOIN EntityRelation r ON r.RightId = c.Id"
+                + " WHERE r.LeftType = @LeftType AND r.LeftId = @LeftId AND r.RightType = @RightType AND r.Type = @Type AND r.IsRemoved = 0 LIMIT 1", parameters);
+            return company?.CompanyName ?? string.Empty;
+        }
+    }
+}
+
 namespace PELDEBEX.ServerCluster.Client
 {
     /// <summary>

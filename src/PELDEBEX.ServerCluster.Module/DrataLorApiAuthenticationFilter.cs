@@ -1,8 +1,10 @@
 using System;
 using System.IdentityModel.Tokens.Jwt;
-using System.Linq;
 using System.Security.Claims;
+using Microsoft.AspNetCore.Authentication.JwtBearer;
+using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.IdentityModel.Tokens;
 using PELDEBEX.ServerCluster.Core;
 using PELDEBEX.ServerCluster.Server.Config;
@@ -12,22 +14,15 @@ using PELDEBEX.Utils.WebApi;
 namespace PELDEBEX.ServerCluster.Module
 {
     /// <summary>
-    /// The handler of the "DrataLorApiPolicy" policy: the call carries a bearer access token of the server's own token
-    /// server (connect/token, signed with the certificate of ICertificateService, not expired) with the FloApi scope.
-    /// The token's user and client become the call's context (UserId, ClientId, and X-AccessKey, which the DrataLor
-    /// controllers read as the requesting user).
+    /// The handler of the "DrataLorApiPolicy" policy: the caller was signed in with a bearer access token of the
+    /// server's own token server (DrataLorApiAuthenticationConfigureService) that holds the FloApi scope. The token's
+    /// user and client become the call's context (UserId, ClientId, and X-AccessKey, which the DrataLor controllers
+    /// read as the requesting user).
     /// </summary>
     public class ApiAuthenticationFilter : IAuthorizationPolicyHandler
     {
         public const string PolicyName = "DrataLorApiPolicy";
         public const string DrataLorApiSettingName = PluginGroups.DrataLorApi;
-
-        private readonly ICertificateService _certificateService;
-
-        public ApiAuthenticationFilter(ICertificateService certificateService)
-        {
-            _certificateService = certificateService;
-        }
 
         public bool CanHandle(string policyName)
         {
@@ -36,29 +31,9 @@ namespace PELDEBEX.ServerCluster.Module
 
         public bool Authorize(HttpContext httpContext, ClaimsPrincipal user, string policyName)
         {
-            string authorization = httpContext.Request.Headers["Authorization"];
-            if (authorization == null || !authorization.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase))
-            {
-                return false;
-            }
-
-            ClaimsPrincipal principal;
-            try
-            {
-                var handler = new JwtSecurityTokenHandler();
-                handler.InboundClaimTypeMap.Clear();
-                principal = handler.ValidateToken(authorization.Substring(7).Trim(),
-                    new TokenValidationParameters { IssuerSigningKey = _certificateService.GetSecurityKey(), ValidateIssuer = false, ValidateAudience = false },
-                    out _);
-            }
-            catch (Exception)
-            {
-                return false;
-            }
-
-            if (!principal.HasClaim("scope", IdentityServerConfig.Scopes.FloApi.Name)
-                || !Guid.TryParse(principal.FindFirst("sub")?.Value, out var userId)
-                || !Guid.TryParse(principal.FindFirst("client_id")?.Value, out var clientId))
+            if (!user.HasClaim("scope", IdentityServerConfig.Scopes.FloApi.Name)
+                || !Guid.TryParse(user.FindFirst("sub")?.Value, out var userId)
+                || !Guid.TryParse(user.FindFirst("client_id")?.Value, out var clientId))
             {
                 return false;
             }
@@ -68,5 +43,41 @@ namespace PELDEBEX.ServerCluster.Module
             ContextHeader.AddHeader("X-AccessKey", userId);
             return true;
         }
+    }
+
+    /// <summary>
+    /// Signs in the calls that carry a bearer access token of connect/token (JwtBearer, checked with the key of the
+    /// token server's certificate); the header authentication hands such calls on to it. The token's claims keep
+    /// their names (sub, scope, client_id).
+    /// </summary>
+    public class DrataLorApiAuthenticationConfigureService : IAuthenticationConfigureService
+    {
+        private readonly ICertificateService _certificateService;
+
+        public DrataLorApiAuthenticationConfigureService(ICertificateService certificateService)
+        {
+            _certificateService = certificateService;
+        }
+
+        public Action<IServiceCollection> ServiceCollectionAction => services =>
+        {
+            services.AddAuthentication().AddJwtBearer(options =>
+            {
+                var handler = new JwtSecurityTokenHandler();
+                handler.InboundClaimTypeMap.Clear();
+                options.SecurityTokenValidators.Clear();
+                options.SecurityTokenValidators.Add(handler);
+                options.TokenValidationParameters = new TokenValidationParameters
+                {
+                    IssuerSigningKey = _certificateService.GetSecurityKey(), ValidateIssuer = false, ValidateAudience = false
+                };
+            });
+            services.PostConfigureAll<HeaderAuthenticationOptions>(options => options.ForwardDefaultSelector = context =>
+                ((string)context.Request.Headers["Authorization"])?.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase) == true
+                    ? JwtBearerDefaults.AuthenticationScheme
+                    : null);
+        };
+
+        public Action<IApplicationBuilder> ApplicationConfigureAction => app => { };
     }
 }

@@ -18,7 +18,7 @@ using PELDEBEX.Utils.WebApi.IdentityServer;
 namespace PELDEBEX.ServerCluster.Server
 {
     /// <summary>
-    /// The web API's Startup with the server's named authorization policies, its token server (connect/token), the
+    /// The web API's Startup with the server's named authorization policies and their authentication, its token server (connect/token), the
     /// model binders of the object graph (query values such as filter and sort given as JSON), and the route
     /// api/&lt;name&gt; for the controllers that carry no route attribute.
     /// </summary>
@@ -26,6 +26,7 @@ namespace PELDEBEX.ServerCluster.Server
     {
         private readonly Utils.WebApi.Startup _startup;
         private readonly IAuthorizationConfigureService _authorization;
+        private readonly IAuthenticationConfigureService _authentication;
         private readonly IIdentityServerConfigureService _identityServer;
         private readonly IModelBinderConfigurationFactory _modelBinders;
 
@@ -33,6 +34,7 @@ namespace PELDEBEX.ServerCluster.Server
         {
             _startup = new Utils.WebApi.Startup(configuration, serviceProviderExt);
             _authorization = serviceProviderExt.GetService<IAuthorizationConfigureService>();
+            _authentication = serviceProviderExt.GetService<IAuthenticationConfigureService>();
             _identityServer = serviceProviderExt.GetService<IIdentityServerConfigureService>();
             _modelBinders = serviceProviderExt.GetService<IModelBinderConfigurationFactory>();
         }
@@ -40,6 +42,7 @@ namespace PELDEBEX.ServerCluster.Server
         public IServiceProvider ConfigureServices(IServiceCollection services)
         {
             _authorization.ServiceCollectionAction(services);
+            _authentication.ServiceCollectionAction(services);
             _identityServer.ServiceCollectionAction(services);
             services.Configure<MvcOptions>(options =>
             {

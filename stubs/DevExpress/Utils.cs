@@ -8,6 +8,14 @@ using DevExpress.Utils.Drawing;
 namespace DevExpress.Utils
 {
     public enum FormatType { None, Numeric, DateTime, Custom }
+    public enum HorzAlignment { Default, Near, Center, Far }
+    public enum VertAlignment { Default, Top, Center, Bottom }
+
+    public class TextOptions
+    {
+        public HorzAlignment HAlignment { get; set; }
+        public VertAlignment VAlignment { get; set; }
+    }
 
     public class FormatInfo
     {
@@ -35,6 +43,8 @@ namespace DevExpress.Utils
         internal AppearanceObject(Control owner) { Owner = owner; }
 
         public AppearanceOptions Options { get; } = new AppearanceOptions();
+        public TextOptions TextOptions { get; } = new TextOptions();
+        public static Font DefaultFont => Control.DefaultFont;
 
         public Font Font
         {
@@ -45,7 +55,13 @@ namespace DevExpress.Utils
         public Color BackColor
         {
             get => backColor;
-            set { backColor = value; if (Owner != null && !value.IsEmpty) Owner.BackColor = value; }
+            set
+            {
+                backColor = value;
+                // DevExpress paints a transparent background itself; a control that cannot take one keeps its own.
+                if (Owner != null && !value.IsEmpty && (value.A == 255 || Owner is ContainerControl || Owner is Label || Owner is ButtonBase))
+                    Owner.BackColor = value;
+            }
         }
 
         public Color ForeColor

@@ -18,7 +18,7 @@ namespace DevExpress.XtraEditors
 {
     public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
     public enum LabelLineOrientation { Default, Horizontal, Vertical }
-    public enum ImageLocation { Default, MiddleCenter, MiddleLeft, MiddleRight, TopCenter }
+    public enum ImageLocation { Default, MiddleCenter, MiddleLeft, MiddleRight, TopCenter, TopLeft }
 
     public delegate void ChangingEventHandler(object sender, ChangingEventArgs e);
 
@@ -50,6 +50,11 @@ namespace DevExpress.XtraEditors
 
     public class PanelControl : Panel, ISupportInitialize
     {
+        public new BorderStyles BorderStyle
+        {
+            get => base.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Simple;
+            set => base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
+        }
         public void BeginInit() { }
         public void EndInit() { }
         private AppearanceObject appearance;
@@ -74,6 +79,11 @@ namespace DevExpress.XtraEditors
             set => AutoSize = value == LabelAutoSizeMode.Horizontal || value == LabelAutoSizeMode.Default;
         }
         public LabelLineOrientation LineOrientation { get; set; }
+        public new BorderStyles BorderStyle
+        {
+            get => base.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Simple;
+            set => base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
+        }
     }
 
     public class SimpleButton : Button
@@ -83,6 +93,11 @@ namespace DevExpress.XtraEditors
         public SimpleButtonImageOptions ImageOptions => imageOptions ??= new SimpleButtonImageOptions(this);
         private SimpleButtonImageOptions imageOptions;
         public ImageLocation ImageLocation { get; set; }
+        public BorderStyles ButtonStyle
+        {
+            get => FlatStyle == FlatStyle.Flat ? BorderStyles.HotFlat : BorderStyles.Default;
+            set => FlatStyle = value == BorderStyles.HotFlat || value == BorderStyles.NoBorder || value == BorderStyles.Flat ? FlatStyle.Flat : FlatStyle.Standard;
+        }
     }
 
     public class SimpleButtonImageOptions
@@ -169,6 +184,18 @@ namespace DevExpress.XtraEditors
         internal override void ApplyProperties() { box.ReadOnly = Properties.ReadOnly; }
     }
 
+    /// <summary>Shows the image held in EditValue.</summary>
+    public class PictureEdit : BaseEdit
+    {
+        private readonly PictureBox picture = new PictureBox { Dock = DockStyle.Fill, SizeMode = PictureBoxSizeMode.Zoom };
+
+        public PictureEdit() { Controls.Add(picture); }
+
+        protected override RepositoryItem CreateProperties() => new RepositoryItemPictureEdit();
+        public new RepositoryItemPictureEdit Properties => (RepositoryItemPictureEdit)base.Properties;
+        protected override void OnEditValueChanged() => picture.Image = EditValue as Image;
+    }
+
     public class MemoEdit : TextEdit
     {
         public MemoEdit() { box.Multiline = true; box.AcceptsReturn = true; }
@@ -214,7 +241,8 @@ namespace DevExpress.XtraEditors
         public event EventHandler SelectedIndexChanged;
         public event EventHandler SelectedValueChanged;
 
-        public int SelectedIndex { get => combo.SelectedIndex; set => combo.SelectedIndex = value; }
+        /// <summary>An index outside the items selects nothing, as in DevExpress (no exception).</summary>
+        public int SelectedIndex { get => combo.SelectedIndex; set => combo.SelectedIndex = value >= 0 && value < combo.Items.Count ? value : -1; }
         public object SelectedItem { get => combo.SelectedItem; set => combo.SelectedItem = value; }
         public override string Text { get => combo.Text; set => combo.Text = value ?? ""; }
 
@@ -429,6 +457,7 @@ namespace DevExpress.XtraEditors
 namespace DevExpress.XtraEditors.Controls
 {
     public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
+    public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
     public enum ButtonPredefines { Glyph, Combo, Ellipsis, Delete, OK, Close, DropDown, Search, Clear }
 
 
@@ -465,7 +494,11 @@ namespace DevExpress.XtraEditors.Controls
     public class EditorButtonCollection : List<EditorButton> { }
 
     /// <summary>Items of a combo box editor; changes are mirrored into the owner's drop-down list.</summary>
-    public class ComboBoxItemCollection : MirroredCollection<object> { }
+    public class ComboBoxItemCollection : MirroredCollection<object>
+    {
+        /// <summary>Adds the item and returns its index.</summary>
+        public new int Add(object item) { base.Add(item); return Count - 1; }
+    }
 
     /// <summary>Strings shown by the editors; Active can be replaced by a localizer of the program.</summary>
     public class Localizer : DevExpress.Utils.Localization.XtraLocalizer<StringId>
@@ -531,11 +564,18 @@ namespace DevExpress.XtraEditors.Repository
         public AppearanceObject Appearance => appearance ??= new AppearanceObject(OwnerEdit);
         private AppearanceObject appearance;
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
+        public BorderStyles BorderStyle { get; set; }
         public void BeginInit() { }
         public void EndInit() { }
     }
 
     public class RepositoryItemTextEdit : RepositoryItem { }
+
+    public class RepositoryItemPictureEdit : RepositoryItem
+    {
+        public bool ShowMenu { get; set; } = true;
+        public double ZoomAccelerationFactor { get; set; } = 1;
+    }
 
     public class RepositoryItemMemoEdit : RepositoryItemTextEdit
     {
@@ -580,6 +620,35 @@ namespace DevExpress.XtraEditors.Repository
 
 namespace DevExpress.XtraEditors.DXErrorProvider
 {
+    public enum ErrorType { None, Default, Information, Warning, Critical }
+
+    /// <summary>Shows an error icon and text beside a control, handing on to the Windows Forms ErrorProvider.</summary>
+    public class DXErrorProvider : Component, ISupportInitialize
+    {
+        private readonly ErrorProvider provider = new ErrorProvider();
+        private readonly List<Control> controls = new List<Control>();
+
+        public DXErrorProvider() { }
+        public DXErrorProvider(IContainer container) { container?.Add(this); }
+
+        public ContainerControl ContainerControl { get => provider.ContainerControl; set => provider.ContainerControl = value; }
+
+        public void SetError(Control control, string text, ErrorType errorType)
+        {
+            provider.SetError(control, errorType == ErrorType.None ? "" : text ?? "");
+            if (!controls.Contains(control)) controls.Add(control);
+        }
+
+        public void ClearErrors()
+        {
+            foreach (var control in controls) provider.SetError(control, "");
+            controls.Clear();
+        }
+
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
     /// <summary>Base rule: a value is valid when it is not empty.</summary>
     public class ValidationRule
     {

@@ -80,21 +80,23 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         [Fact]
-        public void ADrataLorContactWithItsAddressesCompanyAndExtraFields()
+        public void ADrataLorContactIsCreatedOnceByEmailAddressThenUpdated()
         {
-            var login = _server.Login(_name);
+            var token = (string)DrataLorTests.Login(_server, _name)["accessToken"];
             var settings = _server.Host.Context.GetObject<IServerSettingDao>();
             settings.Delete(PluginGroups.DrataLorApi);
             settings.Save(new ServerSetting { Key = PluginGroups.DrataLorApi, Value = "[{\"ReferringUrl\":\"https://forms.test/a\",\"ReferringLocation\":\"ocdl-north\",\"TrackingIdPrefix\":\"A-\"}]" });
             var company = _server.Host.Context.GetObject<ICompanyDao>().Save(new Company { Name = "Acme " + _name });
             var form = $"{{\"firstName\":\"Ann\",\"lastName\":\"Lee\",\"emailAddress\":\"{_name}@mail.test\",\"mobilePhone\":\"+1 415 555 0100\",\"referralPage\":\"https://forms.test/a\",\"trackingId\":\"77\",\"company\":\"Acme {_name}\",\"dueDate\":\"2027-01-02\",\"shippingAddress\":{{\"street1\":\"1 Main St\",\"city\":\"Oakland\"}}}}";
 
-            var created = _server.Signed(HttpMethod.Post, "api/DrataLorContact", login, form);
+            var created = DrataLorTests.Bearer(_server, HttpMethod.Post, "api/DrataLorContact", token, form);
             Assert.True(HttpStatusCode.OK == created.StatusCode, created.Content.ReadAsStringAsync().Result);
             var id = JToken.Parse(created.Content.ReadAsStringAsync().Result).ToObject<Guid>();
+            var again = DrataLorTests.Bearer(_server, HttpMethod.Post, "api/DrataLorContact", token, form.Replace("\"Ann\"", "\"Anna\""));
+            Assert.Equal(id, JToken.Parse(again.Content.ReadAsStringAsync().Result).ToObject<Guid>());
 
             var contact = _server.Host.Context.GetObject<Client.IContactService>().Get(id);
-            Assert.Equal("Ann", contact.Contact.FirstName);
+            Assert.Equal("Anna", contact.Contact.FirstName);
             Assert.Equal(_name + "@mail.test", Assert.Single(contact.EmailAddresses).Email);
             Assert.Single(contact.PhoneNumbers);
             Assert.Equal("Oakland", Assert.Single(contact.PostAddresses).City);
@@ -102,7 +104,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.Equal("A-77", contact.Extension.Extensions["TrackingId"].ToString());
             Assert.Contains("ocdl-north", contact.Extension.Extensions["ocdl"].ToString());
 
-            Assert.Equal(HttpStatusCode.BadRequest, _server.Signed(HttpMethod.Post, "api/DrataLorContact", login, form.Replace("\"lastName\":\"Lee\",", "")).StatusCode);
+            Assert.Equal(HttpStatusCode.BadRequest, DrataLorTests.Bearer(_server, HttpMethod.Post, "api/DrataLorContact", token, form.Replace("\"lastName\":\"Lee\",", "")).StatusCode);
         }
     }
 }

@@ -18,11 +18,6 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         public DrataLorTests(ServerFixture server)
         {
             _server = server;
-            // TEMPORARY PROBE (until objects.xml lists the handler)
-            var conf = _server.Host.Context.GetObject<object>("AuthorizationConfigureService");
-            var fac = conf.GetType().GetField("_authorizationPolicyHandlerFactory", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(conf);
-            var list = (System.Collections.Generic.IList<PELDEBEX.Utils.WebApi.IAuthorizationPolicyHandler>)fac.GetType().GetField("_authorizationPolicyHandlers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(fac);
-            if (list.Count == 0) list.Add(_server.Host.Context.GetObject<PELDEBEX.Utils.WebApi.IAuthorizationPolicyHandler>("ApiAuthenticationFilter"));
         }
 
         /// <summary>The tokens of a DrataLor login of a new user.</summary>
@@ -63,16 +58,20 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         {
             var token = (string)Login(_server, _name)["accessToken"];
             var project = _server.Host.Context.GetObject<IProjectDao>().Save(new Project { Name = "Pump " + _name });
-            var won = _server.Host.Context.GetObject<IOpportunityStageService>("OpportunityStageServiceImpl").Save(new OpportunityStage { Name = "Won " + _name });
+            var stages = _server.Host.Context.GetObject<IOpportunityStageService>("OpportunityStageServiceImpl");
+            var lead = stages.Save(new OpportunityStage { Name = "Lead " + _name });
+            var won = stages.Save(new OpportunityStage { Name = "Won " + _name });
+            var form = $"{{\"ProjectId\":\"{project.Id}\",\"SalesAmount\":12.5,\"TaxAmount\":1,\"Stage\":\"{lead.Name}\"}}";
 
-            var created = Bearer(_server, HttpMethod.Post, "api/DrataLorOpportunity", token, $"{{\"ProjectId\":\"{project.Id}\",\"SalesAmount\":12.5}}");
+            var created = Bearer(_server, HttpMethod.Post, "api/DrataLorOpportunity", token, form);
             Assert.True(HttpStatusCode.OK == created.StatusCode, created.Content.ReadAsStringAsync().Result);
             var id = JToken.Parse(created.Content.ReadAsStringAsync().Result).ToObject<Guid>();
             var opportunity = _server.Host.Context.GetObject<IOpportunityService>("OpportunityServiceImpl").Get(id);
             Assert.Equal("Pump " + _name + " 销售机会", opportunity.Name);
             Assert.Equal(12.5m, opportunity.SaleAmount);
+            Assert.Equal(lead.Id, opportunity.Stage.Id);
 
-            Assert.Equal(HttpStatusCode.BadRequest, Bearer(_server, HttpMethod.Post, "api/DrataLorOpportunity", token, $"{{\"ProjectId\":\"{Guid.NewGuid()}\"}}").StatusCode);
+            Assert.Equal(HttpStatusCode.BadRequest, Bearer(_server, HttpMethod.Post, "api/DrataLorOpportunity", token, form.Replace(project.Id.ToString(), Guid.NewGuid().ToString())).StatusCode);
             Assert.Equal(HttpStatusCode.BadRequest, Bearer(_server, new HttpMethod("PATCH"), "api/DrataLorOpportunity/" + id, token, "{\"Stage\":\"no such stage\"}").StatusCode);
             Assert.Equal(HttpStatusCode.OK, Bearer(_server, new HttpMethod("PATCH"), "api/DrataLorOpportunity/" + id, token, $"{{\"Stage\":\"{won.Name}\"}}").StatusCode);
             Assert.Equal(won.Id, _server.Host.Context.GetObject<IOpportunityService>("OpportunityServiceImpl").Get(id).Stage.Id);

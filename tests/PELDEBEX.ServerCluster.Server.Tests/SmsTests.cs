@@ -116,7 +116,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             {
                 ContextHeader.Begin();
                 ContextHeader.AddHeader(ContextHeader.UserIdHeaderName, user);
-                return context.GetObject<IContactDao>("ContactDao").Save(new Contact { FirstName = "Kim", LastName = "Lee" });
+                return context.GetObject<IContactDao>("ContactDao").Save(new Contact { FirstName = "Kim", LastName = "Lee", OwnerId = user });
             }).Result;
             var (countryCode, areaCode, localNumber, extension) = PhoneNumberUtil.Parse(customer, "1");
             var phoneNumber = context.GetObject<IPhoneNumberDao>("PhoneNumberDao").Save(new PhoneNumber(countryCode, areaCode, localNumber, extension));

@@ -151,7 +151,8 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         [Fact]
         public void ThePhoneMonitorTakesInTheCallsOfThePhoneSystem()
         {
-            var user = Guid.Parse(_server.Login(_name).Headers.GetValues(ContextHeader.COOKIE_USER).Single());
+            var login = _server.Login(_name);
+            var user = Guid.Parse(login.Headers.GetValues(ContextHeader.COOKIE_USER).Single());
             var extension = new Random().Next(200000, 999999).ToString();
             _server.Host.Context.GetObject<IUserExtensionDao>("UserExtensionDao").Save(new UserExtension(user, extension));
             var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -168,20 +169,19 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 GlobalConfiguration.Configuration["AudioVisual:PBXPassword"] = "secret".EncryptRegistry();
 
                 // The monitor that the server started takes the calls in on its next round (every 15 s).
-                var phones = _server.Host.Context.GetObject<IPhoneDao>("PhoneDao");
-                Phone phone = null;
+                JToken phone = null;
                 for (var second = 0; second < 60 && phone == null; second++)
                 {
                     Thread.Sleep(1000);
-                    phone = phones.GetQuery().FirstOrDefault(p => p.OwnerId == user);
+                    phone = Call(login, HttpMethod.Get, "api/Phone?filter=" + Filter("SourceNumber", extension))["data"].FirstOrDefault();
                 }
-                if (phone == null) { var hd = _server.Host.Context.GetObject<IHeaderDao>("HeaderDao"); throw new Exception("DEBUG failed=" + string.Join(",", hd.LoadAllFailedPhoneHeaders().Keys) + " unprocessed=" + string.Join(",", hd.LoadAllUnprocessedPhoneHeaders().Keys) + " cfg=" + _server.Host.Context.GetObject<IPhoneCaptureConfigurationService>("PhoneCaptureConfigurationServiceImpl").Load().PhoneLastSyncTime.ToString("o") + " end=" + end.ToString("o")); }
                 GlobalConfiguration.Configuration["AudioVisual:PBXUserName"] = null;
                 Assert.NotNull(phone);
-                Assert.Equal(90, phone.Duration);
-                Assert.Equal(ItemDirection.Outgoing, phone.Direction);
-                Assert.Equal(PhoneStatus.Answered, phone.Status);
-                Assert.Equal("5551234", phone.DestinationNumber);
+                Assert.Equal(user, (Guid)phone["ownerId"]);
+                Assert.Equal(90, (int)phone["duration"]);
+                Assert.Equal(ItemDirection.Outgoing, phone["direction"].ToObject<ItemDirection>());
+                Assert.Equal(PhoneStatus.Answered, phone["status"].ToObject<PhoneStatus>());
+                Assert.Equal("5551234", (string)phone["destinationNumber"]);
                 Assert.Contains(_server.Host.Context.GetObject<IPhoneCaptureService>("PhoneCaptureServiceImpl").LoadAll(), c => c.PhoneId == "skip" + _name);
             }
         }

@@ -1,4 +1,5 @@
--- The deleted items whose index documents the indexer still has to remove (IndexStatus 2 = Delete).
+-- The deleted items whose index documents the indexer still has to remove (IndexStatus 2 = Delete), written by
+-- the triggers below (the note's trigger stands in Schema/Tasks.sql, after its table).
 CREATE TABLE IF NOT EXISTS GatheringIndexHistory (
     Id BINARY(16) not null,
     IndexStatus INTEGER,
@@ -12,6 +13,12 @@ CREATE TABLE IF NOT EXISTS RosterIndexHistory (
 ) ENGINE=InnoDB;
 
 CREATE TABLE IF NOT EXISTS RosterMemberIndexHistory (
+    Id BINARY(16) not null,
+    IndexStatus INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS NoteIndexHistory (
     Id BINARY(16) not null,
     IndexStatus INTEGER,
     primary key (Id)

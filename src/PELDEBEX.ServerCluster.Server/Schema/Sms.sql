@@ -123,3 +123,7 @@ CREATE TABLE IF NOT EXISTS PhoneNumber (
 -- The setting that IndexBuilder.Start reads: which e-mails the index shows ("%owner%": only those of their owner).
 INSERT INTO ServerSetting (Id, Version, IsRemoved, `Key`, `Value`)
 SELECT UNHEX(MD5('indexEmail')), 1, 0, 'indexEmail', '' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM ServerSetting WHERE `Key` = 'indexEmail');
+
+-- The setting that the search reads: the separator of multi-valued fields (";" when it has no value).
+INSERT INTO ServerSetting (Id, Version, IsRemoved, `Key`, `Value`)
+SELECT UNHEX(MD5('IndexMulStSep')), 1, 0, 'IndexMulStSep', NULL FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM ServerSetting WHERE `Key` = 'IndexMulStSep');

@@ -385,3 +385,7 @@ INSERT IGNORE INTO TaskType (Id, Version, Timestamp, IsRemoved, Name, IsDefault,
     (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4C01'), 1, '2000-01-01', 0, 'General', 1, 0);
 INSERT IGNORE INTO NoteType (Id, Version, Timestamp, IsRemoved, Name, IsDefault, OrderIndex, Color) VALUES
     (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4D01'), 1, '2000-01-01', 0, 'General', 1, 0, NULL);
+
+-- A deleted note's id waits in NoteIndexHistory until the indexer removes its document (index helper's Schema/Index.sql).
+CREATE TRIGGER IF NOT EXISTS NoteIndexDelete AFTER DELETE ON Note FOR EACH ROW
+    INSERT IGNORE INTO NoteIndexHistory (Id, IndexStatus) VALUES (OLD.Id, 2);

@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Net;
+using System.Net.Http;
+using System.Threading;
+using Newtonsoft.Json.Linq;
+using PELDEBEX.ServerCluster.Search;
+using PELDEBEX.Utils.Common;
+using Xunit;
+
+namespace PELDEBEX.ServerCluster.Server.Tests
+{
+    [Collection("Server")]
+    public class ServerIndexTests
+    {
+        private readonly ServerFixture _server;
+
+        public ServerIndexTests(ServerFixture server)
+        {
+            _server = server;
+        }
+
+        private SearchResult Search(Guid user, string words)
+        {
+            var search = _server.Host.Context.GetObject<ISearchService>("SearchServiceImpl");
+            var request = new SearchRequest { SimpleSearch = { SearchString = words } };
+            request.SearchOptions.UserId = user;
+            request.SearchOptions.Type = ResultType.Note;
+            request.SearchOptions.PageSize = 10;
+            request.SearchOptions.FieldNames[ResultType.Note] = new List<string> { FieldNames.IndexFields.Subject };
+            var id = search.BeginSearch(request);
+            while (search.GetProgress(id).Status != AsyncRequestStatus.Done)
+                Thread.Sleep(50);
+            return search.EndSearch(id).SearchResults.TryGetValue(ResultType.Note, out var found) ? found : null;
+        }
+
+        // The started indexer's passes come round every few seconds.
+        private static T Eventually<T>(Func<T> read, Func<T, bool> done)
+        {
+            var watch = Stopwatch.StartNew();
+            var value = read();
+            while (!done(value) && watch.Elapsed < TimeSpan.FromSeconds(150))
+            {
+                Thread.Sleep(500);
+                value = read();
+            }
+            return value;
+        }
+
+        [Fact]
+        public void ANoteSavedOverHttpIsFoundByItsOwnersSearchUntilDeleted()
+        {
+            var login = _server.Login("ann" + Guid.NewGuid().ToString("N"));
+            var word = "w" + Guid.NewGuid().ToString("N");
+            var created = _server.Signed(HttpMethod.Post, "api/Note", login, $"{{\"Subject\":\"Budget {word}\"}}");
+            var note = JObject.Parse(created.Content.ReadAsStringAsync().Result);
+            _server.Signed(HttpMethod.Post, "api/Note", login, "{\"Subject\":\"Team lunch\"}");
+            var owner = (Guid)note["ownerId"];
+
+            var found = Eventually(() => Search(owner, word), r => r != null);
+            Assert.Equal((Guid)note["id"], Assert.Single(found.Results).Id);
+            Assert.Equal("Budget " + word, Assert.Single(found.Results[0].Fields).Value);
+            Assert.Null(Search(Guid.NewGuid(), word));
+
+            Assert.Equal(HttpStatusCode.OK, _server.Signed(HttpMethod.Delete, "api/Note/" + note["id"], login).StatusCode);
+            Assert.Null(Eventually(() => Search(owner, word), r => r == null));
+        }
+    }
+}
