@@ -48,6 +48,8 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             tokens = JObject.Parse(refreshed.Content.ReadAsStringAsync().Result);
 
             Assert.Equal(HttpStatusCode.Unauthorized, Bearer(_server, HttpMethod.Post, "api/DrataLorUserAccount/logout", tokens["accessToken"] + "x").StatusCode);
+            // A caller signed in by headers, without the API's token, is refused by the policy.
+            Assert.Equal(HttpStatusCode.Forbidden, _server.Signed(HttpMethod.Post, "api/DrataLorUserAccount/logout", _server.Login(_name + "h")).StatusCode);
             Assert.Equal(HttpStatusCode.OK, Bearer(_server, HttpMethod.Post, "api/DrataLorUserAccount/logout", (string)tokens["accessToken"]).StatusCode);
             // Logout revokes the refresh tokens.
             Assert.Equal(HttpStatusCode.Unauthorized, _server.Client.PostAsync("api/DrataLorUserAccount/RefreshToken", ServerFixture.Json($"\"{tokens["refreshToken"]}\"")).Result.StatusCode);

@@ -35,17 +35,19 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             return search.EndSearch(id).SearchResults.TryGetValue(ResultType.Note, out var found) ? found : null;
         }
 
-        // The started indexer's passes come round every few seconds.
-        private static T Eventually<T>(Func<T> read, Func<T, bool> done)
+        // The started indexer's pass over the notes, run at once (each test server on this database indexes too,
+        // and may take the note's turn first), until the search sees what is asked.
+        private SearchResult Indexed(Guid user, string words, Func<SearchResult, bool> done)
         {
             var watch = Stopwatch.StartNew();
-            var value = read();
-            while (!done(value) && watch.Elapsed < TimeSpan.FromSeconds(150))
+            SearchResult found;
+            do
             {
-                Thread.Sleep(500);
-                value = read();
+                _server.Host.Context.GetObject<Index.IndexBuilder>("IndexBuilder").Index(ResultType.Note);
+                found = Search(user, words);
             }
-            return value;
+            while (!done(found) && watch.Elapsed < TimeSpan.FromSeconds(60));
+            return found;
         }
 
         [Fact]
@@ -58,13 +60,13 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             _server.Signed(HttpMethod.Post, "api/Note", login, "{\"Subject\":\"Team lunch\"}");
             var owner = (Guid)note["ownerId"];
 
-            var found = Eventually(() => Search(owner, word), r => r != null);
+            var found = Indexed(owner, word, r => r != null);
             Assert.Equal((Guid)note["id"], Assert.Single(found.Results).Id);
             Assert.Equal("Budget " + word, Assert.Single(found.Results[0].Fields).Value);
             Assert.Null(Search(Guid.NewGuid(), word));
 
             Assert.Equal(HttpStatusCode.OK, _server.Signed(HttpMethod.Delete, "api/Note/" + note["id"], login).StatusCode);
-            Assert.Null(Eventually(() => Search(owner, word), r => r == null));
+            Assert.Null(Indexed(owner, word, r => r == null));
         }
     }
 }
