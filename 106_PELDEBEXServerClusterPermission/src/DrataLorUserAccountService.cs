@@ -42,7 +42,7 @@ namespace PELDEBEX.ServerCluster.Permission
         {
             // A fresh list is returned each call, so callers may change it without affecting later
             // requests.
-            return new List<string> { "FloApi" };
+            return new List<string> { "healthbabytemperature.example" };
         }
     }
 }

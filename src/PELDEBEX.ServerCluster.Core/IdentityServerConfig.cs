@@ -10,8 +10,9 @@ namespace PELDEBEX.ServerCluster.Core
     {
         public static class Scopes
         {
-            public static readonly Scope FloApi = new Scope("FloApi");
-            public static readonly Scope Fantasy = new Scope("Fantasy");
+            // The names that the account services ask for (DrataLorUserAccountService, JalneLixUserAccountService).
+            public static readonly Scope FloApi = new Scope("healthbabytemperature.example");
+            public static readonly Scope Fantasy = new Scope("jalnelix.ticket.service");
             public static readonly Scope BasicUserProfile = new Scope(new IdentityResources.Profile().Name);
         }
     }

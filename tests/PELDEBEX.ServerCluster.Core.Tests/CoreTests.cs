@@ -30,7 +30,7 @@ namespace PELDEBEX.ServerCluster.Core.Tests
             var client = store.FindClientByIdAsync(PostmanClientId.ToUpperInvariant()).Result;
             Assert.Equal(PostmanClientId, client.ClientId);
             Assert.Equal("postman-secret".Sha256(), client.ClientSecrets.Single().Value);
-            Assert.Equal(new[] { "FloApi", "profile" }, client.AllowedScopes);
+            Assert.Equal(new[] { "healthbabytemperature.example", "profile" }, client.AllowedScopes);
             Assert.Null(store.FindClientByIdAsync(" ").Result);
             Assert.Null(store.FindClientByIdAsync(Guid.NewGuid().ToString()).Result);
             Assert.IsType<ArgumentOutOfRangeException>(Record.Exception(() => { store.FindClientByIdAsync("postman"); }));
@@ -41,9 +41,9 @@ namespace PELDEBEX.ServerCluster.Core.Tests
         {
             var store = new JalneLixResourceStore();
 
-            var apis = store.FindApiResourcesByScopeAsync(new[] { "FloApi", "openid" }).Result;
-            Assert.Equal("FloApi", apis.Single().Name);
-            var identities = store.FindIdentityResourcesByScopeAsync(new[] { "OPENID", "FloApi" }).Result;
+            var apis = store.FindApiResourcesByScopeAsync(new[] { "healthbabytemperature.example", "openid" }).Result;
+            Assert.Equal("healthbabytemperature.example", apis.Single().Name);
+            var identities = store.FindIdentityResourcesByScopeAsync(new[] { "OPENID", "healthbabytemperature.example" }).Result;
             Assert.Equal("openid", identities.Single().Name);
         }
 

@@ -30,7 +30,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             request.SearchOptions.PageSize = 10;
             request.SearchOptions.FieldNames[ResultType.Note] = new List<string> { FieldNames.IndexFields.Subject };
             var id = search.BeginSearch(request);
-            while (search.GetProgress(id).Status != AsyncRequestStatus.Done)
+            while (search.GetProgress(id).Status < AsyncRequestStatus.Done)
                 Thread.Sleep(50);
             return search.EndSearch(id).SearchResults.TryGetValue(ResultType.Note, out var found) ? found : null;
         }

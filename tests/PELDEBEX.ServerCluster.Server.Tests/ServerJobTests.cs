@@ -40,12 +40,25 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         [Fact]
+        public void UserAccountLoginAndRefreshWithTokens()
+        {
+            _server.Login(_name);
+            Assert.Equal(HttpStatusCode.Unauthorized, _server.Client.PostAsync("api/UserAccount/login", ServerFixture.Json($"{{\"Username\":\"{_name}\",\"Password\":\"no\"}}")).Result.StatusCode);
+            var login = _server.Client.PostAsync("api/UserAccount/login", ServerFixture.Json($"{{\"Username\":\"{_name}\",\"Password\":\"pw\"}}")).Result;
+            var body = login.Content.ReadAsStringAsync().Result;
+            Assert.True(HttpStatusCode.OK == login.StatusCode, body);
+
+            var refreshed = _server.Client.PostAsync("api/UserAccount/RefreshToken", ServerFixture.Json($"\"{JObject.Parse(body)["refreshToken"]}\"")).Result;
+            Assert.True(HttpStatusCode.OK == refreshed.StatusCode, refreshed.Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
         public void ATokenFromConnectToken()
         {
             _server.Login(_name);
             var form = new FormUrlEncodedContent(new Dictionary<string, string>
             {
-                ["grant_type"] = "password", ["username"] = _name, ["password"] = "pw", ["scope"] = "FloApi",
+                ["grant_type"] = "password", ["username"] = _name, ["password"] = "pw", ["scope"] = "healthbabytemperature.example",
                 ["client_id"] = "C862F5DC-6032-1048-B693-82A3BC4132B4", ["client_secret"] = ServerFixture.PostmanSecret
             });
             var response = _server.Client.PostAsync("connect/token", form).Result;
