@@ -20,31 +20,23 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             _server = server;
         }
 
-        private JObject Call(HttpResponseMessage login, HttpMethod method, string uri, string json = null)
-        {
-            var response = _server.Signed(method, uri, login, json);
-            var body = response.Content.ReadAsStringAsync().Result;
-            Assert.True(HttpStatusCode.OK == response.StatusCode, body);
-            return body.StartsWith("{") ? JObject.Parse(body) : null;
-        }
-
         [Theory]
         [InlineData("Contact", "firstName")]
         [InlineData("Company", "name")]
         public void ContactsAndCompaniesCreateGetUpdateDelete(string controller, string field)
         {
             var login = _server.Login(_name);
-            var ann = Call(login, HttpMethod.Post, "api/" + controller, $"{{\"{field}\":\"Ann {_name}\"}}");
-            var bob = Call(login, HttpMethod.Post, "api/" + controller, $"{{\"{field}\":\"Bob {_name}\"}}");
+            var ann = _server.Call(login, HttpMethod.Post, "api/" + controller, $"{{\"{field}\":\"Ann {_name}\"}}");
+            var bob = _server.Call(login, HttpMethod.Post, "api/" + controller, $"{{\"{field}\":\"Bob {_name}\"}}");
             Assert.NotEqual((string)ann["id"], (string)bob["id"]);
 
             var uri = $"api/{controller}/{ann["id"]}";
             ann[field] = "Anna " + _name;
-            Call(login, HttpMethod.Put, uri, ann.ToString());
-            Assert.Equal("Anna " + _name, (string)Call(login, HttpMethod.Get, uri)[field]);
-            Assert.Equal("Bob " + _name, (string)Call(login, HttpMethod.Get, $"api/{controller}/{bob["id"]}")[field]);
+            _server.Call(login, HttpMethod.Put, uri, ann.ToString());
+            Assert.Equal("Anna " + _name, (string)_server.Call(login, HttpMethod.Get, uri)[field]);
+            Assert.Equal("Bob " + _name, (string)_server.Call(login, HttpMethod.Get, $"api/{controller}/{bob["id"]}")[field]);
 
-            Call(login, HttpMethod.Delete, uri);
+            _server.Call(login, HttpMethod.Delete, uri);
             Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, uri, login).StatusCode);
             bob["id"] = Guid.Empty;
             Assert.NotEqual(HttpStatusCode.OK, _server.Signed(HttpMethod.Put, $"api/{controller}/{Guid.Empty}", login, bob.ToString()).StatusCode);
@@ -58,24 +50,24 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var order = types.Save(new ProjectType { Name = "Order " + _name });
             var repair = types.Save(new ProjectType { Name = "Repair " + _name });
 
-            var item = Call(login, HttpMethod.Post, "api/ProjectAutoItem", $"{{\"itemName\":\"Call {_name}\",\"metaTypes\":[{{\"id\":\"{order.Id}\",\"name\":\"{order.Name}\"}}]}}");
-            Call(login, HttpMethod.Post, "api/ProjectAutoItem", $"{{\"itemName\":\"Visit {_name}\"}}");
+            var item = _server.Call(login, HttpMethod.Post, "api/ProjectAutoItem", $"{{\"itemName\":\"Call {_name}\",\"metaTypes\":[{{\"id\":\"{order.Id}\",\"name\":\"{order.Name}\"}}]}}");
+            _server.Call(login, HttpMethod.Post, "api/ProjectAutoItem", $"{{\"itemName\":\"Visit {_name}\"}}");
             var unknownType = _server.Signed(HttpMethod.Post, "api/ProjectAutoItem", login, $"{{\"itemName\":\"Bad {_name}\",\"metaTypes\":[{{\"id\":\"{Guid.NewGuid()}\",\"name\":\"x\"}}]}}");
             Assert.Equal(HttpStatusCode.NoContent, unknownType.StatusCode);
 
             var uri = "api/ProjectAutoItem/" + item["id"];
-            Assert.Equal(order.Id, (Guid)Call(login, HttpMethod.Get, uri)["metaTypes"][0]["id"]);
+            Assert.Equal(order.Id, (Guid)_server.Call(login, HttpMethod.Get, uri)["metaTypes"][0]["id"]);
             item["metaTypes"] = new JArray(new JObject { ["id"] = repair.Id, ["name"] = repair.Name });
-            Call(login, HttpMethod.Put, uri, item.ToString());
-            var updated = Call(login, HttpMethod.Get, uri);
+            _server.Call(login, HttpMethod.Put, uri, item.ToString());
+            var updated = _server.Call(login, HttpMethod.Get, uri);
             Assert.Single(updated["metaTypes"]);
             Assert.Equal(repair.Id, (Guid)updated["metaTypes"][0]["id"]);
 
-            var page = Call(login, HttpMethod.Get, "api/ProjectAutoItem?pageSize=1&filter=" + Uri.EscapeDataString($"[{{\"property\":\"ItemName\",\"value\":\"Visit {_name}\"}}]"));
+            var page = _server.Call(login, HttpMethod.Get, "api/ProjectAutoItem?pageSize=1&filter=" + Uri.EscapeDataString($"[{{\"property\":\"ItemName\",\"value\":\"Visit {_name}\"}}]"));
             Assert.Equal(1, (int)page["total"]);
             Assert.Equal("Visit " + _name, (string)page["data"][0]["itemName"]);
 
-            Call(login, HttpMethod.Delete, uri);
+            _server.Call(login, HttpMethod.Delete, uri);
             Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, uri, login).StatusCode);
         }
 

@@ -25,29 +25,21 @@ namespace PELDEBEX.ServerCluster.Server.Tests
 
         private T Get<T>(string id) => _server.Host.Context.GetObject<T>(id);
 
-        private JObject Call(HttpMethod method, string uri, HttpResponseMessage login, string json = null)
-        {
-            var response = _server.Signed(method, uri, login, json);
-            var body = response.Content.ReadAsStringAsync().Result;
-            Assert.True(HttpStatusCode.OK == response.StatusCode, uri + ": " + body);
-            return body.StartsWith("{") ? JObject.Parse(body) : null;
-        }
-
         [Fact]
         public void StatusTemplateAndLayoutCreateGetUpdateDelete()
         {
             var login = _server.Login(_name);
             foreach (var controller in new[] { "InvoiceStatus", "InvoiceTemplate", "InvoiceLayout" })
             {
-                Call(HttpMethod.Post, "api/" + controller, login, $"{{\"Name\":\"{_name}-1\"}}");
-                var item = (JObject)Call(HttpMethod.Post, "api/" + controller, login, $"{{\"Name\":\"{_name}-2\"}}")["data"][0];
+                _server.Call(login, HttpMethod.Post, "api/" + controller, $"{{\"Name\":\"{_name}-1\"}}");
+                var item = (JObject)_server.Call(login, HttpMethod.Post, "api/" + controller, $"{{\"Name\":\"{_name}-2\"}}")["data"][0];
                 var uri = $"api/{controller}/{item["id"]}";
 
                 item["name"] = _name + "-3";
-                Call(HttpMethod.Put, uri, login, item.ToString());
-                Assert.Equal(_name + "-3", (string)Call(HttpMethod.Get, uri, login)["name"]);
+                _server.Call(login, HttpMethod.Put, uri, item.ToString());
+                Assert.Equal(_name + "-3", (string)_server.Call(login, HttpMethod.Get, uri)["name"]);
 
-                Call(HttpMethod.Delete, uri, login);
+                _server.Call(login, HttpMethod.Delete, uri);
                 Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, uri, login).StatusCode);
             }
         }
@@ -66,10 +58,10 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             }
             foreach (var controller in new[] { "InvoiceProduct", "InvoiceDiscount", "InvoicePaymentMethod", "InvoiceTerm" })
             {
-                var list = Call(HttpMethod.Get, $"api/{controller}?pageSize=100&filter=[{{\"Property\":\"Name\",\"Value\":\"{_name}\"}}]", login);
+                var list = _server.Call(login, HttpMethod.Get, $"api/{controller}?pageSize=100&filter=[{{\"Property\":\"Name\",\"Value\":\"{_name}\"}}]");
                 Assert.Equal(_name, (string)Assert.Single(list["data"])["name"]);
             }
-            var currencies = Call(HttpMethod.Get, $"api/Currency?filter=[{{\"Property\":\"CurrencyName\",\"Value\":\"{_name}\"}}]", login);
+            var currencies = _server.Call(login, HttpMethod.Get, $"api/Currency?filter=[{{\"Property\":\"CurrencyName\",\"Value\":\"{_name}\"}}]");
             Assert.Equal("EUR", (string)Assert.Single(currencies["data"])["code"]);
         }
 
@@ -86,33 +78,33 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 Items = new[] { new { Name = "Desk", UnitPrice = 50m, Quantity = 2m, Taxes = new object[0] } },
                 Payments = new[] { new { Date = DateTime.Today, Amount = 40m } }, ContactId = Guid.NewGuid()
             });
-            var saved = (JObject)Call(HttpMethod.Post, "api/Invoice", login, invoice.ToString())["data"][0];
+            var saved = (JObject)_server.Call(login, HttpMethod.Post, "api/Invoice", invoice.ToString())["data"][0];
             Assert.Equal(60m, (decimal)saved["balance"]);
             Assert.Equal(InvoiceConstants.InvoicePartialId, (Guid)saved["status"]["id"]);
             Assert.NotEqual(HttpStatusCode.OK, _server.Signed(HttpMethod.Post, "api/Invoice", login, invoice.ToString()).StatusCode);
             invoice["InvoiceNumber"] = _name + "b";
-            Call(HttpMethod.Post, "api/Invoice", login, invoice.ToString());
+            _server.Call(login, HttpMethod.Post, "api/Invoice", invoice.ToString());
             invoice["InvoiceNumber"] = _name + "c";
             invoice.Remove("Term");
             Assert.NotEqual(HttpStatusCode.OK, _server.Signed(HttpMethod.Post, "api/Invoice", login, invoice.ToString()).StatusCode);
-            var list = Call(HttpMethod.Get, $"api/Invoice?filter=[{{\"Property\":\"InvoiceNumber\",\"Value\":\"{_name}\"}}]", login);
+            var list = _server.Call(login, HttpMethod.Get, $"api/Invoice?filter=[{{\"Property\":\"InvoiceNumber\",\"Value\":\"{_name}\"}}]");
             Assert.Equal(saved["id"], Assert.Single(list["data"])["id"]);
-            Assert.Equal(2, Call(HttpMethod.Get, "api/Invoice?keyword=" + _name, login)["data"].Count());
+            Assert.Equal(2, _server.Call(login, HttpMethod.Get, "api/Invoice?keyword=" + _name)["data"].Count());
 
             var uri = "api/Invoice/" + saved["id"];
-            var loaded = Call(HttpMethod.Get, uri, login);
+            var loaded = _server.Call(login, HttpMethod.Get, uri);
             Assert.Equal("Desk", (string)loaded["items"][0]["name"]);
             Assert.Equal(invoice["ContactId"], loaded["contactId"]);
             loaded["invoiceNumber"] = _name + "b";
             Assert.NotEqual(HttpStatusCode.OK, _server.Signed(HttpMethod.Put, uri, login, loaded.ToString()).StatusCode);
             loaded["invoiceNumber"] = _name;
             ((JArray)loaded["payments"]).Add(JObject.FromObject(new { Date = DateTime.Today, Amount = 80m }));
-            var paid = (JObject)Call(HttpMethod.Put, uri, login, loaded.ToString())["data"][0];
+            var paid = (JObject)_server.Call(login, HttpMethod.Put, uri, loaded.ToString())["data"][0];
             Assert.Equal(InvoiceConstants.InvoicePaidId, (Guid)paid["status"]["id"]);
             Assert.Equal(0m, (decimal)paid["balance"]);
-            Assert.Equal(2, Call(HttpMethod.Get, uri, login)["payments"].Count());
+            Assert.Equal(2, _server.Call(login, HttpMethod.Get, uri)["payments"].Count());
 
-            Call(HttpMethod.Delete, uri, login);
+            _server.Call(login, HttpMethod.Delete, uri);
             Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, uri, login).StatusCode);
         }
 

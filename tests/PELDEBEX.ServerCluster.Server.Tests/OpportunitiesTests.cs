@@ -20,18 +20,10 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             _server = server;
         }
 
-        private JObject Call(HttpResponseMessage login, HttpMethod method, string uri, string json = null)
-        {
-            var response = _server.Signed(method, uri, login, json);
-            var body = response.Content.ReadAsStringAsync().Result;
-            Assert.True(HttpStatusCode.OK == response.StatusCode, body);
-            return body.StartsWith("{") ? JObject.Parse(body) : null;
-        }
-
         /// <summary>The written item: the document controller answers a write with a list of one.</summary>
         private JObject Write(HttpResponseMessage login, HttpMethod method, string uri, string json)
         {
-            var value = Call(login, method, uri, json);
+            var value = _server.Call(login, method, uri, json);
             return value["data"] is JArray data ? (JObject)data[0] : value;
         }
 
@@ -52,20 +44,20 @@ namespace PELDEBEX.ServerCluster.Server.Tests
 
             var uri = $"api/{controller}/{ann["id"]}";
             ann[field] = "Anna " + _name;
-            Call(login, HttpMethod.Put, uri, ann.ToString());
-            var stored = Call(login, HttpMethod.Get, uri);
+            _server.Call(login, HttpMethod.Put, uri, ann.ToString());
+            var stored = _server.Call(login, HttpMethod.Get, uri);
             Assert.Equal("Anna " + _name, (string)stored[field]);
             Assert.Equal(12, (long)stored["size"]);
-            Assert.Equal("Bob " + _name, (string)Call(login, HttpMethod.Get, $"api/{controller}/{bob["id"]}")[field]);
+            Assert.Equal("Bob " + _name, (string)_server.Call(login, HttpMethod.Get, $"api/{controller}/{bob["id"]}")[field]);
 
             if (controller == "Email")
             {
-                var page = Call(login, HttpMethod.Get, "api/Email?filter=" + Filter("Subject", "Bob " + _name));
+                var page = _server.Call(login, HttpMethod.Get, "api/Email?filter=" + Filter("Subject", "Bob " + _name));
                 Assert.Equal(1, (int)page["total"]);
                 Assert.Equal((Guid)bob["id"], (Guid)page["data"][0]["id"]);
             }
 
-            Call(login, HttpMethod.Delete, uri);
+            _server.Call(login, HttpMethod.Delete, uri);
             Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, uri, login).StatusCode);
             bob["id"] = Guid.Empty;
             Assert.NotEqual(HttpStatusCode.OK, _server.Signed(HttpMethod.Put, $"api/{controller}/{Guid.Empty}", login, bob.ToString()).StatusCode);
@@ -77,21 +69,21 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var login = _server.Login(_name);
             var document = Write(login, HttpMethod.Post, "api/Document", $"{{\"name\":\"Offer {_name}\"}}");
             var first = Guid.NewGuid();
-            var link = Call(login, HttpMethod.Post, "api/OpportunityToDocument", $"{{\"opportunityId\":\"{first}\",\"documentId\":\"{document["id"]}\"}}");
-            Call(login, HttpMethod.Post, "api/OpportunityToDocument", $"{{\"opportunityId\":\"{Guid.NewGuid()}\",\"documentId\":\"{document["id"]}\"}}");
-            Assert.Equal(2, Call(login, HttpMethod.Get, "api/Document/" + document["id"])["opportunities"].Count());
-            Assert.Equal(2, (int)Call(login, HttpMethod.Get, "api/OpportunityToDocument?filter=" + Filter("DocumentId", document["id"]))["total"]);
+            var link = _server.Call(login, HttpMethod.Post, "api/OpportunityToDocument", $"{{\"opportunityId\":\"{first}\",\"documentId\":\"{document["id"]}\"}}");
+            _server.Call(login, HttpMethod.Post, "api/OpportunityToDocument", $"{{\"opportunityId\":\"{Guid.NewGuid()}\",\"documentId\":\"{document["id"]}\"}}");
+            Assert.Equal(2, _server.Call(login, HttpMethod.Get, "api/Document/" + document["id"])["opportunities"].Count());
+            Assert.Equal(2, (int)_server.Call(login, HttpMethod.Get, "api/OpportunityToDocument?filter=" + Filter("DocumentId", document["id"]))["total"]);
 
             var uri = "api/OpportunityToDocument/" + link["id"];
-            Assert.Equal(first, (Guid)Call(login, HttpMethod.Get, uri)["opportunityId"]);
+            Assert.Equal(first, (Guid)_server.Call(login, HttpMethod.Get, uri)["opportunityId"]);
             var second = Guid.NewGuid();
             link["opportunityId"] = second;
-            Call(login, HttpMethod.Put, uri, link.ToString());
-            Assert.Equal(second, (Guid)Call(login, HttpMethod.Get, uri)["opportunityId"]);
+            _server.Call(login, HttpMethod.Put, uri, link.ToString());
+            Assert.Equal(second, (Guid)_server.Call(login, HttpMethod.Get, uri)["opportunityId"]);
 
-            Call(login, HttpMethod.Delete, uri);
+            _server.Call(login, HttpMethod.Delete, uri);
             Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, uri, login).StatusCode);
-            Assert.Single(Call(login, HttpMethod.Get, "api/Document/" + document["id"])["opportunities"]);
+            Assert.Single(_server.Call(login, HttpMethod.Get, "api/Document/" + document["id"])["opportunities"]);
         }
 
         [Fact]

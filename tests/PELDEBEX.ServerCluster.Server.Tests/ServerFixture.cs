@@ -10,6 +10,7 @@ using System.Text;
 using PELDEBEX.ServerCluster.Permission;
 using Xunit;
 using Microsoft.Extensions.Configuration;
+using Newtonsoft.Json.Linq;
 using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Server.Tests
@@ -89,6 +90,15 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var login = Client.PostAsync("api/Permission/Login", Json($"{{\"Username\":\"{name}\",\"Password\":\"pw\"}}")).Result;
             Assert.True(HttpStatusCode.OK == login.StatusCode, login.Content.ReadAsStringAsync().Result);
             return login;
+        }
+
+        /// <summary>The signed call, which must answer 200; its JSON object, if it answers one.</summary>
+        public JObject Call(HttpResponseMessage login, HttpMethod method, string uri, string json = null)
+        {
+            var response = Signed(method, uri, login, json);
+            var body = response.Content.ReadAsStringAsync().Result;
+            Assert.True(HttpStatusCode.OK == response.StatusCode, uri + ": " + body);
+            return body.StartsWith("{") ? JObject.Parse(body) : null;
         }
 
         public static StringContent Json(string json) => new StringContent(json, Encoding.UTF8, "application/json");

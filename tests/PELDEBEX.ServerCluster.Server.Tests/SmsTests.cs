@@ -27,14 +27,6 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             _server = server;
         }
 
-        private JObject Call(HttpResponseMessage login, HttpMethod method, string uri, string json = null)
-        {
-            var response = _server.Signed(method, uri, login, json);
-            var body = response.Content.ReadAsStringAsync().Result;
-            Assert.True(HttpStatusCode.OK == response.StatusCode, uri + ": " + body);
-            return body.StartsWith("{") ? JObject.Parse(body) : null;
-        }
-
         /// <summary>
         /// Two items made, the first read, listed by a filter on one of its fields, changed, read again and deleted; an
         /// unknown id is not found.
@@ -42,19 +34,19 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         private void CreateGetUpdateDelete(string controller, string first, string second, string field, string value, string listedBy = "Id")
         {
             var login = _server.Login(_name);
-            var item = Call(login, HttpMethod.Post, "api/" + controller, first);
-            Assert.NotEqual((string)item["id"], (string)Call(login, HttpMethod.Post, "api/" + controller, second)["id"]);
+            var item = _server.Call(login, HttpMethod.Post, "api/" + controller, first);
+            Assert.NotEqual((string)item["id"], (string)_server.Call(login, HttpMethod.Post, "api/" + controller, second)["id"]);
             var uri = $"api/{controller}/{item["id"]}";
 
-            var read = Call(login, HttpMethod.Get, uri);
-            var list = Call(login, HttpMethod.Get, $"api/{controller}?filter=" + Uri.EscapeDataString($"[{{\"Property\":\"{listedBy}\",\"Value\":\"{item.GetValue(listedBy, StringComparison.OrdinalIgnoreCase)}\",\"Operation\":\"Equal\"}}]"));
+            var read = _server.Call(login, HttpMethod.Get, uri);
+            var list = _server.Call(login, HttpMethod.Get, $"api/{controller}?filter=" + Uri.EscapeDataString($"[{{\"Property\":\"{listedBy}\",\"Value\":\"{item.GetValue(listedBy, StringComparison.OrdinalIgnoreCase)}\",\"Operation\":\"Equal\"}}]"));
             Assert.Equal((string)item["id"], (string)list["data"].Single()["id"]);
             read[field] = value;
-            Call(login, HttpMethod.Put, uri, read.ToString());
-            Assert.Equal(value, (string)Call(login, HttpMethod.Get, uri)[field]);
+            _server.Call(login, HttpMethod.Put, uri, read.ToString());
+            Assert.Equal(value, (string)_server.Call(login, HttpMethod.Get, uri)[field]);
             Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, $"api/{controller}/{Guid.NewGuid()}", login).StatusCode);
 
-            Call(login, HttpMethod.Delete, uri);
+            _server.Call(login, HttpMethod.Delete, uri);
             Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, uri, login).StatusCode);
         }
 
@@ -82,23 +74,23 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         {
             var login = _server.Login(_name);
             string contact = Guid.NewGuid().ToString(), company = Guid.NewGuid().ToString(), user = Guid.NewGuid().ToString();
-            var id = (string)Call(login, HttpMethod.Post, "api/SMSMain", $"{{\"smsNumber\":\"+15550100\",\"customerNumber\":\"{_name}\"," +
+            var id = (string)_server.Call(login, HttpMethod.Post, "api/SMSMain", $"{{\"smsNumber\":\"+15550100\",\"customerNumber\":\"{_name}\"," +
                 $"\"contactIds\":[\"{contact}\"],\"companyIds\":[\"{company}\"],\"sharedToUsers\":[\"{user}\"]}}")["id"];
-            var text = (string)Call(login, HttpMethod.Post, "api/SMSDetail", $"{{\"smsMainId\":\"{id}\",\"body\":\"Hi\",\"isIncoming\":true}}")["id"];
+            var text = (string)_server.Call(login, HttpMethod.Post, "api/SMSDetail", $"{{\"smsMainId\":\"{id}\",\"body\":\"Hi\",\"isIncoming\":true}}")["id"];
             var uri = "api/SMSMain/" + id;
 
-            var list = Call(login, HttpMethod.Get, "api/SMSMain?filter=" + Uri.EscapeDataString($"[{{\"Property\":\"CustomerNumber\",\"Value\":\"{_name}\",\"Operation\":\"Equal\"}}]"));
+            var list = _server.Call(login, HttpMethod.Get, "api/SMSMain?filter=" + Uri.EscapeDataString($"[{{\"Property\":\"CustomerNumber\",\"Value\":\"{_name}\",\"Operation\":\"Equal\"}}]"));
             Assert.Equal(id, (string)list["data"].Single()["id"]);
-            var read = Call(login, HttpMethod.Get, uri);
+            var read = _server.Call(login, HttpMethod.Get, uri);
             Assert.Equal(new[] { contact, company, user }, new[] { read["contactIds"][0], read["companyIds"][0], read["sharedToUsers"][0] }.Select(m => (string)m));
             read["sharedToUsers"] = new JArray();
             read["lastMessageSummary"] = "Hi";
-            Call(login, HttpMethod.Put, uri, read.ToString());
-            read = Call(login, HttpMethod.Get, uri);
+            _server.Call(login, HttpMethod.Put, uri, read.ToString());
+            read = _server.Call(login, HttpMethod.Get, uri);
             Assert.Empty(read["sharedToUsers"]);
             Assert.Equal("Hi", (string)read["lastMessageSummary"]);
 
-            Call(login, HttpMethod.Delete, uri);
+            _server.Call(login, HttpMethod.Delete, uri);
             Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, uri, login).StatusCode);
             Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, "api/SMSDetail/" + text, login).StatusCode);
             Assert.False(_server.Host.Context.GetObject<ISMSToContactDao>("SMSToContactDao").GetQuery().Any(m => m.SMSId == Guid.Parse(id)));
@@ -145,10 +137,10 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                     Assert.Equal(contact.Id, conversation.ContactIds.Single());
 
                     gateway.Receive(customer, number, "Hello?");
-                    Until(() => (string)Call(login, HttpMethod.Get, "api/SMSMain/" + conversation.Id)["lastMessageSummary"] == "Hello?" ? "" : null);
+                    Until(() => (string)_server.Call(login, HttpMethod.Get, "api/SMSMain/" + conversation.Id)["lastMessageSummary"] == "Hello?" ? "" : null);
                     gateway.Start(port);
                     gateway.Receive(customer, number, "Still there?");
-                    Until(() => (string)Call(login, HttpMethod.Get, "api/SMSMain/" + conversation.Id)["lastMessageSummary"] == "Still there?" ? "" : null);
+                    Until(() => (string)_server.Call(login, HttpMethod.Get, "api/SMSMain/" + conversation.Id)["lastMessageSummary"] == "Still there?" ? "" : null);
                     Assert.Equal(3, context.GetObject<ISMSDetailDao>("SMSDetailDao").GetQuery().Count(m => m.SMSMainId == conversation.Id));
                     var capture = context.GetObject<IJalneLixSMSCaptureDao>("JalneLixSMSCaptureDao").GetQuery().Single(m => m.RealId == unbound);
                     Assert.Equal(JalneLixSMSCaptureStatus.Failed, capture.Status);

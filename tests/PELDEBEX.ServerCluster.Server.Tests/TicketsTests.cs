@@ -26,14 +26,6 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             _server = server;
         }
 
-        private JObject Call(HttpResponseMessage login, HttpMethod method, string uri, string json = null)
-        {
-            var response = _server.Signed(method, uri, login, json);
-            var body = response.Content.ReadAsStringAsync().Result;
-            Assert.True(HttpStatusCode.OK == response.StatusCode, body);
-            return body.StartsWith("{") ? JObject.Parse(body) : null;
-        }
-
         private static string Filter(string property, string value) => Uri.EscapeDataString($"[{{\"Property\":\"{property}\",\"Value\":\"{value}\",\"Operation\":\"Equal\"}}]");
 
         [Fact]
@@ -44,28 +36,28 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var category = _server.Host.Context.GetObject<ITicketCategoryDao>("TicketCategoryDao").Save(new TicketCategory { Name = "Bug " + _name });
             var user = login.Headers.GetValues(ContextHeader.COOKIE_USER).Single();
 
-            var ticket = Call(login, HttpMethod.Post, "api/Ticket", $"{{\"subject\":\"Printer {_name}\",\"status\":{{\"id\":\"{status.Id}\"}},\"category\":{{\"id\":\"{category.Id}\"}}," +
-                $"\"assignees\":[{{\"user\":{{\"id\":\"{user}\"}}}}],\"replies\":[{{\"content\":\"On it\"}}]}}");
-            var screen = Call(login, HttpMethod.Post, "api/Ticket", $"{{\"subject\":\"Screen {_name}\"}}");
+            var ticket = _server.Call(login, HttpMethod.Post, "api/Ticket", $"{{\"subject\":\"Printer {_name}\",\"status\":{{\"id\":\"{status.Id}\"}},\"category\":{{\"id\":\"{category.Id}\"}}," +
+                $"\"assignees\":[{{\"user\":{{\"id\":\"{user}\"}}}}],\"replies\":[{{\"message\":\"On it\"}}]}}");
+            var screen = _server.Call(login, HttpMethod.Post, "api/Ticket", $"{{\"subject\":\"Screen {_name}\"}}");
             var uri = "api/Ticket/" + ticket["id"];
 
-            var read = Call(login, HttpMethod.Get, uri);
+            var read = _server.Call(login, HttpMethod.Get, uri);
             Assert.Equal("Open " + _name, (string)read["status"]["name"]);
             Assert.Equal("Ann", (string)read["assignees"][0]["user"]["name"]);
-            Assert.Equal("On it", (string)read["replies"][0]["content"]);
+            Assert.Equal("On it", (string)read["replies"][0]["message"]);
             Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, "api/Ticket/" + Guid.NewGuid(), login).StatusCode);
 
             read["subject"] = "Printer fixed";
-            Call(login, HttpMethod.Put, uri, read.ToString());
-            Assert.Equal("Printer fixed", (string)Call(login, HttpMethod.Get, uri)["subject"]);
+            _server.Call(login, HttpMethod.Put, uri, read.ToString());
+            Assert.Equal("Printer fixed", (string)_server.Call(login, HttpMethod.Get, uri)["subject"]);
 
-            Assert.Equal(user, (string)Call(login, HttpMethod.Get, "api/TicketAssignee/" + read["assignees"][0]["id"])["user"]["id"]);
-            Call(login, HttpMethod.Post, "api/TicketReply", $"{{\"ticketId\":\"{ticket["id"]}\",\"content\":\"Done\"}}");
-            Assert.Equal(2, Call(login, HttpMethod.Get, "api/TicketReply?filter=" + Filter("TicketId", (string)ticket["id"]))["data"].Count());
-            Assert.Equal(category.Id, (Guid)Call(login, HttpMethod.Get, "api/TicketCategory?filter=" + Filter("Name", "Bug " + _name))["data"].Single()["id"]);
-            Assert.Equal(status.Id, (Guid)Call(login, HttpMethod.Get, "api/TicketStatus?filter=" + Filter("Name", "Open " + _name))["data"].Single()["id"]);
-            Assert.Equal((string)screen["id"], (string)Call(login, HttpMethod.Get, "api/Ticket?pageSize=5&filter=" + Filter("Subject", "Screen " + _name))["data"].Single()["id"]);
-            Call(login, HttpMethod.Delete, uri);
+            Assert.Equal(user, (string)_server.Call(login, HttpMethod.Get, "api/TicketAssignee/" + read["assignees"][0]["id"])["user"]["id"]);
+            _server.Call(login, HttpMethod.Post, "api/TicketReply", $"{{\"ticketId\":\"{ticket["id"]}\",\"message\":\"Done\"}}");
+            Assert.Equal(2, _server.Call(login, HttpMethod.Get, "api/TicketReply?filter=" + Filter("TicketId", (string)ticket["id"]))["data"].Count());
+            Assert.Equal(category.Id, (Guid)_server.Call(login, HttpMethod.Get, "api/TicketCategory?filter=" + Filter("Name", "Bug " + _name))["data"].Single()["id"]);
+            Assert.Equal(status.Id, (Guid)_server.Call(login, HttpMethod.Get, "api/TicketStatus?filter=" + Filter("Name", "Open " + _name))["data"].Single()["id"]);
+            Assert.Equal((string)screen["id"], (string)_server.Call(login, HttpMethod.Get, "api/Ticket?pageSize=5&filter=" + Filter("Subject", "Screen " + _name))["data"].Single()["id"]);
+            _server.Call(login, HttpMethod.Delete, uri);
             Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, uri, login).StatusCode);
         }
 
@@ -75,18 +67,18 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var login = _server.Login(_name);
             Guid User(string name) => Guid.Parse(_server.Login(name + _name).Headers.GetValues(ContextHeader.COOKIE_USER).Single());
             Guid assignee = User("a"), shared = User("s"), a = Guid.NewGuid(), b = Guid.NewGuid(), c = Guid.NewGuid();
-            var ticket = Call(login, HttpMethod.Post, "api/Ticket", $"{{\"subject\":\"Links\",\"contacts\":[{{\"id\":\"{a}\"}},{{\"id\":\"{b}\"}}]," +
+            var ticket = _server.Call(login, HttpMethod.Post, "api/Ticket", $"{{\"subject\":\"Links\",\"contacts\":[{{\"id\":\"{a}\"}},{{\"id\":\"{b}\"}}]," +
                 $"\"assignees\":[{{\"user\":{{\"id\":\"{assignee}\"}}}}],\"sharedToUsers\":[\"{shared}\"]}}");
             var maps = _server.Host.Context.GetObject<IPrincipalSharingMapDao>("PrincipalSharingMapDao");
             Guid[] Shared() => maps.GetQuery().Where(m => m.EntityId == (Guid)ticket["id"]).Select(m => m.UserId).ToList().OrderBy(u => u).ToArray();
             Assert.Equal(new[] { assignee, shared }.OrderBy(u => u), Shared());
 
-            var read = Call(login, HttpMethod.Get, "api/Ticket/" + ticket["id"]);
+            var read = _server.Call(login, HttpMethod.Get, "api/Ticket/" + ticket["id"]);
             read["contacts"] = JArray.Parse($"[{{\"id\":\"{b}\"}},{{\"id\":\"{c}\"}}]");
             read["sharedToUsers"] = new JArray();
-            Call(login, HttpMethod.Put, "api/Ticket/" + ticket["id"], read.ToString());
+            _server.Call(login, HttpMethod.Put, "api/Ticket/" + ticket["id"], read.ToString());
 
-            var contacts = Call(login, HttpMethod.Get, "api/Ticket/" + ticket["id"])["contacts"].Select(e => (Guid)e["id"]).OrderBy(u => u);
+            var contacts = _server.Call(login, HttpMethod.Get, "api/Ticket/" + ticket["id"])["contacts"].Select(e => (Guid)e["id"]).OrderBy(u => u);
             Assert.Equal(new[] { b, c }.OrderBy(u => u), contacts);
             Assert.Equal(new[] { assignee }, Shared());
         }
@@ -97,12 +89,12 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var login = _server.Login(_name);
             var status = _server.Host.Context.GetObject<IWaybillStatusDao>("WaybillStatusDao").Save(new WaybillStatus { Name = "Picked " + _name });
             var shared = Guid.Parse(_server.Login("s" + _name).Headers.GetValues(ContextHeader.COOKIE_USER).Single());
-            var waybill = Call(login, HttpMethod.Post, "api/Waybill", $"{{\"waybillNumber\":7,\"status\":{{\"id\":\"{status.Id}\"}},\"pickupAtAddress\":{{\"street1\":\"1 Dock Rd\"}}," +
+            var waybill = _server.Call(login, HttpMethod.Post, "api/Waybill", $"{{\"waybillNumber\":7,\"status\":{{\"id\":\"{status.Id}\"}},\"pickupAtAddress\":{{\"street1\":\"1 Dock Rd\"}}," +
                 "\"discount\":{\"name\":\"Ten\",\"value\":10},\"trackings\":[{\"comment\":\"Left depot\"}],\"taxes\":[{\"tax\":{\"name\":\"GST\",\"rate\":5}}],\"sharedToUsers\":[\"" + shared + "\"]}");
-            Call(login, HttpMethod.Post, "api/Waybill", "{\"waybillNumber\":8,\"sharedToUsers\":[]}");
+            _server.Call(login, HttpMethod.Post, "api/Waybill", "{\"waybillNumber\":8,\"sharedToUsers\":[]}");
             var uri = "api/Waybill/" + waybill["id"];
 
-            var read = Call(login, HttpMethod.Get, uri);
+            var read = _server.Call(login, HttpMethod.Get, uri);
             Assert.Equal("Picked " + _name, (string)read["status"]["name"]);
             Assert.Equal("1 Dock Rd", (string)read["pickupAtAddress"]["street1"]);
             Assert.Equal("Left depot", (string)read["trackings"][0]["comment"]);
@@ -114,11 +106,11 @@ namespace PELDEBEX.ServerCluster.Server.Tests
 
             read["total"] = 99;
             read["sharedToUsers"] = new JArray();
-            Call(login, HttpMethod.Put, uri, read.ToString());
-            Assert.Equal(99m, (decimal)Call(login, HttpMethod.Get, uri)["total"]);
+            _server.Call(login, HttpMethod.Put, uri, read.ToString());
+            Assert.Equal(99m, (decimal)_server.Call(login, HttpMethod.Get, uri)["total"]);
             Assert.False(maps.GetQuery().Any(m => m.EntityId == (Guid)waybill["id"]));
 
-            Call(login, HttpMethod.Delete, uri);
+            _server.Call(login, HttpMethod.Delete, uri);
             Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, uri, login).StatusCode);
         }
 
@@ -126,25 +118,25 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         public void PhoneCallsAndTheirLinks()
         {
             var login = _server.Login(_name);
-            var phone = Call(login, HttpMethod.Post, "api/Phone", $"{{\"callerName\":\"Kim {_name}\",\"callerNumber\":\"555\",\"duration\":60,\"comment\":\"Call back\"}}");
-            Call(login, HttpMethod.Post, "api/Phone", "{\"callerNumber\":\"556\"}");
+            var phone = _server.Call(login, HttpMethod.Post, "api/Phone", $"{{\"callerName\":\"Kim {_name}\",\"callerNumber\":\"555\",\"duration\":60,\"comment\":\"Call back\"}}");
+            _server.Call(login, HttpMethod.Post, "api/Phone", "{\"callerNumber\":\"556\"}");
             var uri = "api/Phone/" + phone["id"];
             Assert.Equal("Call back", _server.Host.Context.GetObject<IPhoneService>("PhoneServiceImpl").GetPhoneAddition((Guid)phone["id"]).Comment);
 
             var contact = Guid.NewGuid();
             foreach (var link in new[] { "Calendar", "Company", "Contact", "Email", "Invoice", "Project" })
             {
-                var created = Call(login, HttpMethod.Post, "api/PhoneTo" + link, $"{{\"phoneId\":\"{phone["id"]}\",\"{link.ToLower()}Id\":\"{contact}\"}}");
-                Assert.Equal((string)phone["id"], (string)Call(login, HttpMethod.Get, $"api/PhoneTo{link}/{created["id"]}")["phoneId"]);
+                var created = _server.Call(login, HttpMethod.Post, "api/PhoneTo" + link, $"{{\"phoneId\":\"{phone["id"]}\",\"{link.ToLower()}Id\":\"{contact}\"}}");
+                Assert.Equal((string)phone["id"], (string)_server.Call(login, HttpMethod.Get, $"api/PhoneTo{link}/{created["id"]}")["phoneId"]);
             }
-            var read = Call(login, HttpMethod.Get, uri);
+            var read = _server.Call(login, HttpMethod.Get, uri);
             Assert.Equal(contact, (Guid)read["contacts"][0]["id"]);
             Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, "api/Phone/" + Guid.NewGuid(), login).StatusCode);
 
             read["duration"] = 61;
-            Call(login, HttpMethod.Put, uri, read.ToString());
-            Assert.Equal(61, (int)Call(login, HttpMethod.Get, uri)["duration"]);
-            Call(login, HttpMethod.Delete, uri);
+            _server.Call(login, HttpMethod.Put, uri, read.ToString());
+            Assert.Equal(61, (int)_server.Call(login, HttpMethod.Get, uri)["duration"]);
+            _server.Call(login, HttpMethod.Delete, uri);
             Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, uri, login).StatusCode);
         }
 
@@ -173,7 +165,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 for (var second = 0; second < 60 && phone == null; second++)
                 {
                     Thread.Sleep(1000);
-                    phone = Call(login, HttpMethod.Get, "api/Phone?filter=" + Filter("SourceNumber", extension))["data"].FirstOrDefault();
+                    phone = _server.Call(login, HttpMethod.Get, "api/Phone?filter=" + Filter("SourceNumber", extension))["data"].FirstOrDefault();
                 }
                 GlobalConfiguration.Configuration["AudioVisual:PBXUserName"] = null;
                 Assert.NotNull(phone);
