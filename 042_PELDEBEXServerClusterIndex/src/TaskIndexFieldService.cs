@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using PELDEBEX.ServerCluster.MetaData;
+using PELDEBEX.ServerCluster.Search;
 
 namespace PELDEBEX.ServerCluster.Index
 {
@@ -15,58 +16,40 @@ namespace PELDEBEX.ServerCluster.Index
         private static readonly IReadOnlyDictionary<string, IndexFieldInfo> _indexFields;
         static TaskIndexFieldService()
         {
-            List<IndexFieldInfo> fieldList = new List<IndexFieldInfo>();
-            // NotAnalyzed fields such as taskid and ownerid are indexed as a single whole term, so
-            // they match only on the exact value.
-            fieldList.Add(new IndexFieldInfo("taskid", IndexType.NotAnalyzed, IndexFieldType.String, true));
-            fieldList.Add(new IndexFieldInfo("title", IndexType.Analyzed, IndexFieldType.String, true));
-            fieldList.Add(new IndexFieldInfo("begintime", IndexType.NotAnalyzed, IndexFieldType.DateTime, true));
-            fieldList.Add(new IndexFieldInfo("endtime", IndexType.NotAnalyzed, IndexFieldType.DateTime, true));
-            // cost is a Double yet marked Analyzed, unlike the DateTime fields, which are all
-            // NotAnalyzed.
-            fieldList.Add(new IndexFieldInfo("cost", IndexType.Analyzed, IndexFieldType.Double, true));
-            fieldList.Add(new IndexFieldInfo("address", IndexType.Analyzed, IndexFieldType.String, true));
-            fieldList.Add(new IndexFieldInfo("ownerid", IndexType.NotAnalyzed, IndexFieldType.String, true));
-
-            fieldList.Add(new IndexFieldInfo("reminderbeforeterm", IndexType.NotAnalyzed, IndexFieldType.String, true));
-            fieldList.Add(new IndexFieldInfo("status", IndexType.NotAnalyzed, IndexFieldType.String, true));
-            // classification is the only Combo-typed field; dates use DateTime, cost uses Double,
-            // the rest String.
-            fieldList.Add(new IndexFieldInfo("classification", IndexType.NotAnalyzed, IndexFieldType.Combo, true));
-
-            fieldList.Add(new IndexFieldInfo("attachmentid", IndexType.Analyzed, IndexFieldType.String, true));
-            fieldList.Add(new IndexFieldInfo("attachmentname", IndexType.Analyzed, IndexFieldType.String, true));
-            fieldList.Add(new IndexFieldInfo("content", IndexType.Analyzed, IndexFieldType.String, true));
-
-            // batchid and createrusername/createruseremail are the only entries whose last flag is
-            // false.
-            fieldList.Add(new IndexFieldInfo("batchid", IndexType.NotAnalyzed, IndexFieldType.String, false));
-
-            fieldList.Add(new IndexFieldInfo("createruserid", IndexType.Analyzed, IndexFieldType.String, true));
-            fieldList.Add(new IndexFieldInfo("lastupdateuserid", IndexType.Analyzed, IndexFieldType.String, true));
-
-            fieldList.Add(new IndexFieldInfo("roles", IndexType.Analyzed, IndexFieldType.String, true));
-            fieldList.Add(new IndexFieldInfo("taskfield1", IndexType.Analyzed, IndexFieldType.String, true));
-            fieldList.Add(new IndexFieldInfo("taskfield2", IndexType.Analyzed, IndexFieldType.String, true));
-
-            fieldList.Add(new IndexFieldInfo("lastupdatetime", IndexType.NotAnalyzed, IndexFieldType.DateTime, true));
-            fieldList.Add(new IndexFieldInfo("createtime", IndexType.NotAnalyzed, IndexFieldType.DateTime, true));
-
-            fieldList.Add(new IndexFieldInfo("lastupdateusername", IndexType.Analyzed, IndexFieldType.String, true));
-            fieldList.Add(new IndexFieldInfo("lastupdateuseremail", IndexType.Analyzed, IndexFieldType.String, true));
-            fieldList.Add(new IndexFieldInfo("lastupdateuserphone", IndexType.Analyzed, IndexFieldType.String, true));
-
-            fieldList.Add(new IndexFieldInfo("createrusername", IndexType.Analyzed, IndexFieldType.String, false));
-            fieldList.Add(new IndexFieldInfo("createruseremail", IndexType.Analyzed, IndexFieldType.String, false));
-            fieldList.Add(new IndexFieldInfo("createruserphone", IndexType.Analyzed, IndexFieldType.String, true));
-
-            // Built keyed by FieldName with the indexer, so a repeated name would keep only the
-            // entry added last instead of throwing as Add would.
-            Dictionary<string, IndexFieldInfo> fieldDict = new Dictionary<string, IndexFieldInfo>();
-            foreach (var field in fieldList)
+            // Keyed by the names TaskIndexService writes; each field carries the name the search reads: "f" and
+            // the name, except the id, the access list and the full-text content (FieldNames). NotAnalyzed fields
+            // such as the id are indexed as a single whole term, so they match only on the exact value.
+            var fieldDict = new Dictionary<string, IndexFieldInfo>
             {
-                fieldDict[field.FieldName] = field;
-            }
+                ["ID"] = new IndexFieldInfo(FieldNames.IndexFields.Id, IndexType.NotAnalyzed, IndexFieldType.String),
+                ["Subject"] = new IndexFieldInfo(FieldNames.IndexFields.Subject, IndexType.Analyzed, IndexFieldType.String),
+                ["StartDate"] = new IndexFieldInfo("fDateTime", IndexType.NotAnalyzed, IndexFieldType.DateTime),
+                ["EndDate"] = new IndexFieldInfo("fDueDate", IndexType.NotAnalyzed, IndexFieldType.DateTime),
+                ["PercentComplete"] = new IndexFieldInfo("fPercentComplete", IndexType.Analyzed, IndexFieldType.Double),
+                ["Description"] = new IndexFieldInfo("fDescription", IndexType.Analyzed, IndexFieldType.String),
+                ["Status"] = new IndexFieldInfo("fStatus", IndexType.NotAnalyzed, IndexFieldType.String),
+                ["Priority"] = new IndexFieldInfo("fPriority", IndexType.NotAnalyzed, IndexFieldType.String),
+                ["TaskType"] = new IndexFieldInfo("fType", IndexType.NotAnalyzed, IndexFieldType.String),
+                ["Assignee"] = new IndexFieldInfo("fAssigneeIds", IndexType.NotAnalyzed, IndexFieldType.String),
+                ["Content"] = new IndexFieldInfo(FieldNames.IndexFields.SearchText, IndexType.Analyzed, IndexFieldType.String, false),
+                ["ContactFirstName"] = new IndexFieldInfo("fContactFirstName", IndexType.Analyzed, IndexFieldType.String),
+                ["ContactLastName"] = new IndexFieldInfo("fContactLastName", IndexType.Analyzed, IndexFieldType.String),
+                ["ContactComment"] = new IndexFieldInfo("fContactComment", IndexType.Analyzed, IndexFieldType.String),
+                ["ContactLastNameWord"] = new IndexFieldInfo("fContactLastNameWord", IndexType.NotAnalyzed, IndexFieldType.String),
+                ["ContactEMail"] = new IndexFieldInfo("fContactEMail", IndexType.Analyzed, IndexFieldType.String),
+                ["ContactPost"] = new IndexFieldInfo("fContactPost", IndexType.Analyzed, IndexFieldType.String),
+                ["ContactCompany"] = new IndexFieldInfo("fContactCompany", IndexType.Analyzed, IndexFieldType.String),
+                // The creator and modifier are the only entries besides the content that are not stored.
+                ["Created"] = new IndexFieldInfo("fCreatedBy", IndexType.Analyzed, IndexFieldType.String, false),
+                ["Modifier"] = new IndexFieldInfo("fModifiedBy", IndexType.Analyzed, IndexFieldType.String, false),
+                ["CreateDateTime"] = new IndexFieldInfo(FieldNames.IndexFields.CreatedOn, IndexType.NotAnalyzed, IndexFieldType.DateTime),
+                ["ModifiedDateTime"] = new IndexFieldInfo("fLastModified", IndexType.NotAnalyzed, IndexFieldType.DateTime),
+                ["CustomField1"] = new IndexFieldInfo("fCustomField1", IndexType.Analyzed, IndexFieldType.String),
+                ["CustomField2"] = new IndexFieldInfo("fCustomField2", IndexType.Analyzed, IndexFieldType.String),
+                ["CustomField3"] = new IndexFieldInfo("fCustomField3", IndexType.Analyzed, IndexFieldType.String),
+                ["Dependency"] = new IndexFieldInfo("fRelation", IndexType.Analyzed, IndexFieldType.String),
+                ["Permission"] = new IndexFieldInfo(FieldNames.IndexFields.Permission, IndexType.Analyzed, IndexFieldType.String, false)
+            };
 
             // Assigned only after every field is added, so readers never see a half-filled map.
             _indexFields = fieldDict;

@@ -57,7 +57,7 @@ public class TaskIndexService : IndexService<ITaskDao, TaskIndex, TaskIndexHisto
         // ordering is applied, so which 100 are taken is up to the query.
         var o_Tasks = m_objectDao
             .GetQuery()
-            .Where(x => x.IndexStatus == (int)o_IndexStatus)
+            .Where(x => (int)x.IndexStatus == (int)o_IndexStatus)
             .Take(100)
             .ToList();
         var o_TaskIds = o_Tasks.Select(x => x.Id).ToList();
@@ -143,7 +143,7 @@ public class TaskIndexService : IndexService<ITaskDao, TaskIndex, TaskIndexHisto
                         // taken from the contact. The loop stops at the first one found.
                         foreach (var o_CompanyId in o_Task2Companies[o_Task.Id])
                         {
-                            var o_Company = Company.Read(o_DbAccess, o_CompanyId);
+                            var o_Company = Database.EntityDao<Entity.Company>.Read(o_DbAccess, o_CompanyId);
                             if (o_Company != null)
                             {
                                 o_ContactCompanyName = o_Company.CompanyName;

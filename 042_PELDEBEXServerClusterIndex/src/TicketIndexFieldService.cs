@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using PELDEBEX.ServerCluster.Search;
 
 namespace PELDEBEX.ServerCluster.Index
 {
@@ -49,6 +50,11 @@ namespace PELDEBEX.ServerCluster.Index
             {
                 dictionary[info.FieldName] = info;
             }
+
+            // The id, the access list and the full-text content under the names the indexer and the search read.
+            dictionary["ids"] = new IndexFieldInfo(FieldNames.IndexFields.Id, IndexType.NotAnalyzed, IndexFieldType.String);
+            dictionary["perms"] = new IndexFieldInfo(FieldNames.IndexFields.Permission, IndexType.Analyzed, IndexFieldType.String, false);
+            dictionary["search"] = new IndexFieldInfo(FieldNames.IndexFields.SearchText, IndexType.Analyzed, IndexFieldType.String, false);
 
             // Built once per process and shared by every caller, so the returned dictionary must
             // not be cast back and modified.

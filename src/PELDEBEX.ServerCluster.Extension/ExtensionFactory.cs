@@ -22,6 +22,7 @@ namespace PELDEBEX.ServerCluster.Extension
             CompanyExtensionDao = new CompanyExtensionDao { SessionFactory = sessionFactory };
             OpportunityExtensionDao = new OpportunityExtensionDao { SessionFactory = sessionFactory };
             TaskExtensionDao = new TaskExtensionDao { SessionFactory = sessionFactory };
+            ExtensionDaoFactory.Factory = this;
         }
 
         public IContactExtensionDao ContactExtensionDao { get; }

@@ -40,6 +40,11 @@ namespace PELDEBEX.ServerCluster.Index
             }
         }
 
+        /// <summary>
+        /// The user id's text as UTF-8 bytes.
+        /// </summary>
+        public static byte[] GetUtf8_Bytes(Guid userId) => System.Text.Encoding.UTF8.GetBytes(userId.ToString());
+
         private static string DoubleToPrefixCoded(double value) => LongToPrefixCoded(NumericUtils.DoubleToSortableInt64(value));
     }
 }

@@ -190,7 +190,10 @@ namespace PELDEBEX.ServerCluster.Module
         public Guid UserId { get; set; }
 
         [DataMember][Field("Content")]
-        public string Content { get; set; }
+        public string Message { get; set; }
+
+        [DataMember][Field("PostBy")]
+        public string PostBy { get; set; }
     }
 
     public class TicketIndex : Index

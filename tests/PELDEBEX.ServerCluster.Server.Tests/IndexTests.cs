@@ -21,30 +21,30 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             _server = server;
         }
 
-        private SearchResult Search(Guid user, string words)
+        private SearchResult Search(Guid user, string words, ResultType type = ResultType.Note)
         {
             var search = _server.Host.Context.GetObject<ISearchService>("SearchServiceImpl");
             var request = new SearchRequest { SimpleSearch = { SearchString = words } };
             request.SearchOptions.UserId = user;
-            request.SearchOptions.Type = ResultType.Note;
+            request.SearchOptions.Type = type;
             request.SearchOptions.PageSize = 10;
-            request.SearchOptions.FieldNames[ResultType.Note] = new List<string> { FieldNames.IndexFields.Subject };
+            request.SearchOptions.FieldNames[type] = new List<string> { FieldNames.IndexFields.Subject };
             var id = search.BeginSearch(request);
             while (search.GetProgress(id).Status < AsyncRequestStatus.Done)
                 Thread.Sleep(50);
-            return search.EndSearch(id).SearchResults.TryGetValue(ResultType.Note, out var found) ? found : null;
+            return search.EndSearch(id).SearchResults.TryGetValue(type, out var found) ? found : null;
         }
 
         // The started indexer's pass over the notes, run at once (each test server on this database indexes too,
         // and may take the note's turn first), until the search sees what is asked.
-        private SearchResult Indexed(Guid user, string words, Func<SearchResult, bool> done)
+        private SearchResult Indexed(Guid user, string words, Func<SearchResult, bool> done, ResultType type = ResultType.Note)
         {
             var watch = Stopwatch.StartNew();
             SearchResult found;
             do
             {
-                _server.Host.Context.GetObject<Index.IndexBuilder>("IndexBuilder").Index(ResultType.Note);
-                found = Search(user, words);
+                _server.Host.Context.GetObject<Index.IndexBuilder>("IndexBuilder").Index(type);
+                found = Search(user, words, type);
             }
             while (!done(found) && watch.Elapsed < TimeSpan.FromSeconds(60));
             return found;
@@ -67,6 +67,42 @@ namespace PELDEBEX.ServerCluster.Server.Tests
 
             Assert.Equal(HttpStatusCode.OK, _server.Signed(HttpMethod.Delete, "api/Note/" + note["id"], login).StatusCode);
             Assert.Null(Indexed(owner, word, r => r == null));
+        }
+
+        [Fact]
+        public void ATaskSavedOverHttpIsFoundByItsOwnersSearchUntilDeleted()
+        {
+            var login = _server.Login("tom" + Guid.NewGuid().ToString("N"));
+            var word = "w" + Guid.NewGuid().ToString("N");
+            JToken First(string list) => JObject.Parse(_server.Signed(HttpMethod.Get, "api/" + list + "?pageSize=10", login).Content.ReadAsStringAsync().Result)["data"][0];
+            var body = new JObject { ["Subject"] = "Call " + word, ["Status"] = First("TaskStatus"), ["Priority"] = First("TaskPriority"), ["Type"] = First("TaskType") };
+            var task = JObject.Parse(_server.Signed(HttpMethod.Post, "api/Task", login, body.ToString()).Content.ReadAsStringAsync().Result);
+            body["Subject"] = "Write up";
+            _server.Signed(HttpMethod.Post, "api/Task", login, body.ToString());
+
+            var found = Indexed((Guid)task["ownerId"], word, r => r != null, ResultType.Task);
+            Assert.Equal((Guid)task["id"], Assert.Single(found.Results).Id);
+            Assert.Equal("Call " + word, Assert.Single(found.Results[0].Fields).Value);
+            Assert.Null(Search(Guid.NewGuid(), word, ResultType.Task));
+
+            _server.Signed(HttpMethod.Delete, "api/Task/" + task["id"], login);
+            Assert.Null(Indexed((Guid)task["ownerId"], word, r => r == null, ResultType.Task));
+        }
+
+        [Fact]
+        public void ATicketIsFoundByTheWordsOfItsReplies()
+        {
+            var login = _server.Login("kim" + Guid.NewGuid().ToString("N"));
+            var word = "w" + Guid.NewGuid().ToString("N");
+            var status = _server.Host.Context.GetObject<Module.ITicketStatusDao>("TicketStatusDao").Save(new Module.TicketStatus { Name = "Open" });
+            var category = _server.Host.Context.GetObject<Module.ITicketCategoryDao>("TicketCategoryDao").Save(new Module.TicketCategory { Name = "Bug" });
+            var body = $"\"status\":{{\"id\":\"{status.Id}\"}},\"category\":{{\"id\":\"{category.Id}\"}}";
+            var ticket = JObject.Parse(_server.Signed(HttpMethod.Post, "api/Ticket", login, $"{{\"subject\":\"Printer\",{body},\"replies\":[{{\"message\":\"Toner {word}\"}}]}}").Content.ReadAsStringAsync().Result);
+            _server.Signed(HttpMethod.Post, "api/Ticket", login, $"{{\"subject\":\"Screen\",{body}}}");
+
+            var found = Indexed((Guid)ticket["ownerId"], word, r => r != null, ResultType.Ticket);
+            Assert.Equal((Guid)ticket["id"], Assert.Single(found.Results).Id);
+            Assert.Null(Search(Guid.NewGuid(), word, ResultType.Ticket));
         }
     }
 }

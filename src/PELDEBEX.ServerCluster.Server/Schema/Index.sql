@@ -1,5 +1,5 @@
 -- The deleted items whose index documents the indexer still has to remove (IndexStatus 2 = Delete), written by
--- the triggers below (the note's trigger stands in Schema/Tasks.sql, after its table).
+-- the triggers below (the note's and the task's triggers stand in Schema/Tasks.sql, the ticket's in Schema/Tickets.sql, after their tables).
 CREATE TABLE IF NOT EXISTS GatheringIndexHistory (
     Id BINARY(16) not null,
     IndexStatus INTEGER,
@@ -19,6 +19,18 @@ CREATE TABLE IF NOT EXISTS RosterMemberIndexHistory (
 ) ENGINE=InnoDB;
 
 CREATE TABLE IF NOT EXISTS NoteIndexHistory (
+    Id BINARY(16) not null,
+    IndexStatus INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS TaskIndexHistory (
+    Id BINARY(16) not null,
+    IndexStatus INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS TicketIndexHistory (
     Id BINARY(16) not null,
     IndexStatus INTEGER,
     primary key (Id)

@@ -389,3 +389,26 @@ INSERT IGNORE INTO NoteType (Id, Version, Timestamp, IsRemoved, Name, IsDefault,
 -- A deleted note's id waits in NoteIndexHistory until the indexer removes its document (index helper's Schema/Index.sql).
 CREATE TRIGGER IF NOT EXISTS NoteIndexDelete AFTER DELETE ON Note FOR EACH ROW
     INSERT IGNORE INTO NoteIndexHistory (Id, IndexStatus) VALUES (OLD.Id, 2);
+
+CREATE TABLE IF NOT EXISTS TaskMeta (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    Name VARCHAR(255),
+    ColumnName VARCHAR(255),
+    Description VARCHAR(255),
+    DataType INTEGER,
+    ColumnLength INTEGER,
+    IsDeleted TINYINT(1),
+    Printable TINYINT(1),
+    DataValues TEXT,
+    AllowMultipleSelect TINYINT(1),
+    SectionName VARCHAR(255),
+    OrderIndex INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+-- A deleted task's id waits in TaskIndexHistory until the indexer removes its document (Schema/Index.sql).
+CREATE TRIGGER IF NOT EXISTS TaskIndexDelete AFTER DELETE ON Task FOR EACH ROW
+    INSERT IGNORE INTO TaskIndexHistory (Id, IndexStatus) VALUES (OLD.Id, 2);

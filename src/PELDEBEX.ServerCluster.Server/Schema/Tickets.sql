@@ -72,6 +72,7 @@ CREATE TABLE IF NOT EXISTS TicketReply (
     Date DATETIME,
     UserId BINARY(16),
     Content TEXT,
+    PostBy VARCHAR(255),
     primary key (Id)
 ) ENGINE=InnoDB;
 
@@ -438,3 +439,7 @@ CREATE TABLE IF NOT EXISTS BinaryFile (
 -- The phone system monitor's one configuration row (PhoneCaptureConfigurationService.Load: id 00000001-0000-0000-0000-000000000000), no call taken in yet.
 INSERT IGNORE INTO PhoneCaptureConfiguration (Id, Version, IsRemoved, PhoneLastSyncTime, RecordingLastSyncTime, VoicemailLastSyncTime)
 VALUES (UNHEX('01000000000000000000000000000000'), 1, 0, '0001-01-01', '0001-01-01', '0001-01-01');
+
+-- A deleted ticket's id waits in TicketIndexHistory until the indexer removes its document (Schema/Index.sql).
+CREATE TRIGGER IF NOT EXISTS TicketIndexDelete AFTER DELETE ON Ticket FOR EACH ROW
+    INSERT IGNORE INTO TicketIndexHistory (Id, IndexStatus) VALUES (OLD.Id, 2);
