@@ -6,7 +6,7 @@ using PELDEBEX.ServerCluster.Client;
 
 namespace PELDEBEX.ServerCluster.Sync.WordPress
 {
-    public class WordPressCustomFieldSyncService<TJalneLixMeta> : SyncService<long, TJalneLixMeta, WordPressCustomField> where TJalneLixMeta : EntityMeta
+    public class WordPressCustomFieldSyncService<TJalneLixMeta> : SyncService<long, TJalneLixMeta, WordPressCustomField> where TJalneLixMeta : EntityMeta<TJalneLixMeta>
     {
         private readonly IWordPressCustomFieldService _entityService;
 

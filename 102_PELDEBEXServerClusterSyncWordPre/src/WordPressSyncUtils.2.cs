@@ -15,7 +15,7 @@ public static partial class WordPressSyncUtils
     /// not used.
     /// </summary>
     internal static string TrimDescription<TMeta>(string description)
-        where TMeta : EntityMeta, new()
+        where TMeta : EntityMeta<TMeta>, new()
     {
         StringBuilder finalMetaName = new StringBuilder();
 
@@ -35,7 +35,7 @@ public static partial class WordPressSyncUtils
     /// Name!" gives "col_FirstName". An all-symbol input yields just "col_".
     /// </summary>
     internal static string AddColumnPrefix<TMeta>(string description)
-        where TMeta : EntityMeta, new()
+        where TMeta : EntityMeta<TMeta>, new()
     {
         StringBuilder columnName = new StringBuilder();
 

@@ -304,7 +304,7 @@ public static partial class WordPressSyncUtils
     /// <typeparam name="TEntity"></typeparam>
     /// <returns></returns>
     public static WordPressCustomField ConvertEntityMetaToWordPressCustomField<TEntity>(TEntity contactMeta, WordPressCustomField externalEntity = null)
-        where TEntity : EntityMeta
+        where TEntity : EntityMeta<TEntity>
     {
         // The null check comes first because the rest of the method dereferences contactMeta.
         if (contactMeta == null)
@@ -387,7 +387,7 @@ public static partial class WordPressSyncUtils
     /// <typeparam name="TMeta"></typeparam>
     /// <returns></returns>
     public static TMeta ConvertWordPressCustomFieldToEntityMeta<TMeta>(WordPressCustomField externalEntity, TMeta entityMeta = default)
-        where TMeta : EntityMeta, new()
+        where TMeta : EntityMeta<TMeta>, new()
     {
         if (externalEntity == null)
         {
@@ -470,7 +470,7 @@ public static partial class WordPressSyncUtils
             case WordPressCustomFieldType.Select:
                 entityMeta.DataType = DataType.SingleSelect;
 
-                ((EntityMeta) entityMeta).DataValues = String.IsNullOrWhiteSpace(externalEntity.DataValues) ? new List<String>() : externalEntity.DataValues.FromJson<IList<String>>();
+                ((EntityMeta<TMeta>) entityMeta).DataValues = String.IsNullOrWhiteSpace(externalEntity.DataValues) ? new List<String>() : externalEntity.DataValues.FromJson<IList<String>>();
                 break;
 
                 

@@ -2,3 +2,20 @@
 // held now stand in PELDEBEX.ServerCluster.Object and PELDEBEX.ServerCluster.Sync.
 namespace PELDEBEX.ServerCluster.Interface { }
 namespace PELDEBEX.ServerCluster.Sync.Interface { }
+// Further namespaces that 102 files import and the first commit never declares; the types they use
+// stand in the namespaces already imported beside them.
+namespace PELDEBEX.ServerCluster.Utils { }
+namespace PELDEBEX.ServerCluster.Utils.Common { }
+namespace PELDEBEX.ServerCluster.Utils.Mail { }
+namespace PELDEBEX.ServerCluster.Util { }
+namespace PELDEBEX.ServerCluster.Sync.Impl { }
+namespace PELDEBEX.ServerCluster.SyncImpl { }
+namespace PELDEBEX.ServerCluster.Database.Access { }
+namespace PELDEBEX.ServerCluster.DatabaseAccess { }
+namespace PELDEBEX.ServerCluster.Infrastructure { }
+namespace PELDEBEX.ServerCluster.Sync.WordPress.Interface { }
+namespace PELDEBEX.ServerCluster.Sync.WordPress.Properties { }
+namespace PELDEBEX.ServerCluster.Object.Stereotype { }
+namespace PELDEBEX.Utils.Exceptions { }
+namespace PELDEBEX.Utils.Common.Exceptions { }
+namespace PELDEBEX.ServerCluster.Sync.Interface.SyncConfigs { }

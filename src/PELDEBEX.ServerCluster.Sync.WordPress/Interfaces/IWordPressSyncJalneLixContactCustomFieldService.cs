@@ -8,7 +8,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     /// <summary>
     /// Contract of WordPressSyncJalneLixContactCustomFieldService (interface list written on the class, plus its public methods).
     /// </summary>
-    public interface IWordPressSyncJalneLixContactCustomFieldService
+    public interface IWordPressSyncJalneLixContactCustomFieldService : ISyncEntityService<Guid, ContactMeta>
     {
         void Initialize(SyncConfig syncConfig);
         ContactMeta Get(Guid id);

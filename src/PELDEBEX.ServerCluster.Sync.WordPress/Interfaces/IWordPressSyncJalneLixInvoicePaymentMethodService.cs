@@ -7,7 +7,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     /// <summary>
     /// Contract of WordPressSyncJalneLixInvoicePaymentMethodService (interface list written on the class, plus its public methods).
     /// </summary>
-    public interface IWordPressSyncJalneLixInvoicePaymentMethodService
+    public interface IWordPressSyncJalneLixInvoicePaymentMethodService : ISyncEntityService<Guid, InvoicePaymentMethod>
     {
         void Initialize(SyncConfig syncConfig);
         InvoicePaymentMethod Get(Guid id);

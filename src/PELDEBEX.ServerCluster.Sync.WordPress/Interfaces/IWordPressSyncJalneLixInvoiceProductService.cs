@@ -7,7 +7,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     /// <summary>
     /// Contract of WordPressSyncJalneLixInvoiceProductService (interface list written on the class, plus its public methods).
     /// </summary>
-    public interface IWordPressSyncJalneLixInvoiceProductService
+    public interface IWordPressSyncJalneLixInvoiceProductService : ISyncEntityService<Guid, InvoiceProduct>
     {
         void Initialize(SyncConfig syncConfig);
         InvoiceProduct Get(Guid id);

@@ -7,7 +7,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     /// <summary>
     /// Contract of WordPressSyncJalneLixInvoiceStatusService (interface list written on the class, plus its public methods).
     /// </summary>
-    public interface IWordPressSyncJalneLixInvoiceStatusService
+    public interface IWordPressSyncJalneLixInvoiceStatusService : ISyncEntityService<Guid, InvoiceStatus>
     {
         void Initialize(SyncConfig syncConfig);
         InvoiceStatus Get(Guid id);

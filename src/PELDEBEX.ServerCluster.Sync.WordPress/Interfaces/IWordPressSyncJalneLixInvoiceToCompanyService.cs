@@ -7,7 +7,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     /// <summary>
     /// Contract of WordPressSyncJalneLixInvoiceToCompanyService (interface list written on the class, plus its public methods).
     /// </summary>
-    public interface IWordPressSyncJalneLixInvoiceToCompanyService
+    public interface IWordPressSyncJalneLixInvoiceToCompanyService : ISyncEntityService<Guid, InvoiceToCompany>
     {
         void Initialize(SyncConfig syncConfig);
         InvoiceToCompany Get(Guid id);

@@ -7,7 +7,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     /// <summary>
     /// Contract of WordPressSyncJalneLixNoteToCompanyService (interface list written on the class, plus its public methods).
     /// </summary>
-    public interface IWordPressSyncJalneLixNoteToCompanyService
+    public interface IWordPressSyncJalneLixNoteToCompanyService : ISyncEntityService<Guid, NoteToCompany>
     {
         void Initialize(SyncConfig syncConfig);
         NoteToCompany Get(Guid id);

@@ -7,7 +7,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     /// <summary>
     /// Contract of WordPressSyncJalneLixNoteToContactService (interface list written on the class, plus its public methods).
     /// </summary>
-    public interface IWordPressSyncJalneLixNoteToContactService
+    public interface IWordPressSyncJalneLixNoteToContactService : ISyncEntityService<Guid, NoteToContact>
     {
         void Initialize(SyncConfig syncConfig);
         NoteToContact Get(Guid id);

@@ -7,7 +7,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     /// <summary>
     /// Contract of WordPressSyncJalneLixNoteToProjectService (interface list written on the class, plus its public methods).
     /// </summary>
-    public interface IWordPressSyncJalneLixNoteToProjectService
+    public interface IWordPressSyncJalneLixNoteToProjectService : ISyncEntityService<Guid, NoteToProject>
     {
         void Initialize(SyncConfig syncConfig);
         NoteToProject Get(Guid id);

@@ -7,7 +7,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     /// <summary>
     /// Contract of WordPressSyncJalneLixOpportunityCustomFieldService (interface list written on the class, plus its public methods).
     /// </summary>
-    public interface IWordPressSyncJalneLixOpportunityCustomFieldService
+    public interface IWordPressSyncJalneLixOpportunityCustomFieldService : ISyncEntityService<System.Guid, OpportunityMeta>
     {
         void Initialize(SyncConfig syncConfig);
         OpportunityMeta Get(System.Guid id);

@@ -8,7 +8,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     /// <summary>
     /// Contract of WordPressSyncJalneLixOpportunityToCompanyService (interface list written on the class, plus its public methods).
     /// </summary>
-    public interface IWordPressSyncJalneLixOpportunityToCompanyService
+    public interface IWordPressSyncJalneLixOpportunityToCompanyService : ISyncEntityService<Guid, OpportunityToCompany>
     {
         void Initialize(SyncConfig syncConfig);
         OpportunityToCompany Get(Guid id);

@@ -8,7 +8,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     /// <summary>
     /// Contract of WordPressSyncJalneLixOpportunityToContactService (interface list written on the class, plus its public methods).
     /// </summary>
-    public interface IWordPressSyncJalneLixOpportunityToContactService
+    public interface IWordPressSyncJalneLixOpportunityToContactService : ISyncEntityService<Guid, OpportunityToContact>
     {
         void Initialize(SyncConfig syncConfig);
         OpportunityToContact Get(Guid id);

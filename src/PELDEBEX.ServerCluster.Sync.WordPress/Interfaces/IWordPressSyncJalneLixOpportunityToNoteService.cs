@@ -8,7 +8,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     /// <summary>
     /// Contract of WordPressSyncJalneLixOpportunityToNoteService (interface list written on the class, plus its public methods).
     /// </summary>
-    public interface IWordPressSyncJalneLixOpportunityToNoteService
+    public interface IWordPressSyncJalneLixOpportunityToNoteService : ISyncEntityService<Guid, OpportunityToNote>
     {
         void Initialize(SyncConfig syncConfig);
         OpportunityToNote Get(Guid id);

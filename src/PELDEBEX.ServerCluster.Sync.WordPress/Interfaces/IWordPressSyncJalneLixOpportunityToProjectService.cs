@@ -8,7 +8,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     /// <summary>
     /// Contract of WordPressSyncJalneLixOpportunityToProjectService (interface list written on the class, plus its public methods).
     /// </summary>
-    public interface IWordPressSyncJalneLixOpportunityToProjectService
+    public interface IWordPressSyncJalneLixOpportunityToProjectService : ISyncEntityService<Guid, OpportunityToProject>
     {
         void Initialize(SyncConfig syncConfig);
         OpportunityToProject Get(Guid id);

@@ -8,7 +8,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     /// <summary>
     /// Contract of WordPressSyncJalneLixOpportunityToTaskService (interface list written on the class, plus its public methods).
     /// </summary>
-    public interface IWordPressSyncJalneLixOpportunityToTaskService
+    public interface IWordPressSyncJalneLixOpportunityToTaskService : ISyncEntityService<Guid, OpportunityToTask>
     {
         void Initialize(SyncConfig syncConfig);
         OpportunityToTask Get(Guid id);

@@ -8,7 +8,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     /// <summary>
     /// Contract of WordPressSyncJalneLixProjectTypeService (interface list written on the class, plus its public methods).
     /// </summary>
-    public interface IWordPressSyncJalneLixProjectTypeService
+    public interface IWordPressSyncJalneLixProjectTypeService : ISyncEntityService<Guid, ProjectType>
     {
         void Initialize(SyncConfig syncConfig);
         ProjectType Get(Guid id);

@@ -6,7 +6,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     /// <summary>
     /// Contract of WordPressSyncJalneLixTaskCustomFieldService (interface list written on the class, plus its public methods).
     /// </summary>
-    public interface IWordPressSyncJalneLixTaskCustomFieldService
+    public interface IWordPressSyncJalneLixTaskCustomFieldService : ISyncEntityService<Guid, MetaData.TaskMeta>
     {
         void Initialize(SyncConfig syncConfig);
         MetaData.TaskMeta Get(Guid id);

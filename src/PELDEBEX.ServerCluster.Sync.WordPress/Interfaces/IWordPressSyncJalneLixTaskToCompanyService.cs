@@ -7,7 +7,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     /// <summary>
     /// Contract of WordPressSyncJalneLixTaskToCompanyService (interface list written on the class, plus its public methods).
     /// </summary>
-    public interface IWordPressSyncJalneLixTaskToCompanyService
+    public interface IWordPressSyncJalneLixTaskToCompanyService : ISyncEntityService<Guid, TaskToCompany>
     {
         void Initialize(SyncConfig syncConfig);
         TaskToCompany Get(Guid id);

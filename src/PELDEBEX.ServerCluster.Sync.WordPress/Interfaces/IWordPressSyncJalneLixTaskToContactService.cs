@@ -6,7 +6,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     /// <summary>
     /// Contract of WordPressSyncJalneLixTaskToContactService (interface list written on the class, plus its public methods).
     /// </summary>
-    public interface IWordPressSyncJalneLixTaskToContactService
+    public interface IWordPressSyncJalneLixTaskToContactService : ISyncEntityService<Guid, TaskToContact>
     {
         void Initialize(SyncConfig syncConfig);
         TaskToContact Get(Guid id);

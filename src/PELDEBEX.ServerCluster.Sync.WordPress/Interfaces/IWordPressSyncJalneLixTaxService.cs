@@ -8,7 +8,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     /// <summary>
     /// Contract of WordPressSyncJalneLixTaxService (interface list written on the class, plus its public methods).
     /// </summary>
-    public interface IWordPressSyncJalneLixTaxService
+    public interface IWordPressSyncJalneLixTaxService : ISyncEntityService<Guid, Tax>
     {
         void Initialize(SyncConfig syncConfig);
         Tax Get(Guid id);

@@ -8,7 +8,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     /// <summary>
     /// Contract of WordPressSyncJalneLixTicketToContactService (interface list written on the class, plus its public methods).
     /// </summary>
-    public interface IWordPressSyncJalneLixTicketToContactService
+    public interface IWordPressSyncJalneLixTicketToContactService : ISyncEntityService<Guid, TicketToContact>
     {
         void Initialize(SyncConfig syncConfig);
         TicketToContact Get(Guid id);

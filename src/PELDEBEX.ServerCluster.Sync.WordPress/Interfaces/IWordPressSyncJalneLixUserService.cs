@@ -10,7 +10,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     /// <summary>
     /// Contract of WordPressSyncJalneLixUserService (interface list written on the class, plus its public methods).
     /// </summary>
-    public interface IWordPressSyncJalneLixUserService
+    public interface IWordPressSyncJalneLixUserService : ISyncEntityService<Guid, SystemUser>
     {
         void Initialize(SyncConfig syncConfig);
         SystemUser Get(Guid id);

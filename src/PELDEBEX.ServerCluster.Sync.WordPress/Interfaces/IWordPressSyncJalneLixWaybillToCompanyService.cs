@@ -8,7 +8,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     /// <summary>
     /// Contract of WordPressSyncJalneLixWaybillToCompanyService (interface list written on the class, plus its public methods).
     /// </summary>
-    public interface IWordPressSyncJalneLixWaybillToCompanyService
+    public interface IWordPressSyncJalneLixWaybillToCompanyService : ISyncEntityService<Guid, WaybillToCompany>
     {
         void Initialize(SyncConfig syncConfig);
         WaybillToCompany Get(Guid id);

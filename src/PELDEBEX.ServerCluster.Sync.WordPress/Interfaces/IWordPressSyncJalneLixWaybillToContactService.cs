@@ -7,7 +7,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     /// <summary>
     /// Contract of WordPressSyncJalneLixWaybillToContactService (interface list written on the class, plus its public methods).
     /// </summary>
-    public interface IWordPressSyncJalneLixWaybillToContactService
+    public interface IWordPressSyncJalneLixWaybillToContactService : ISyncEntityService<Guid, WaybillToContact>
     {
         void Initialize(SyncConfig syncConfig);
         WaybillToContact Get(Guid id);

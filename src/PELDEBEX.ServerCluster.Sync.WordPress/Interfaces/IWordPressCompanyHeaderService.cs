@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressCompanyHeaderService (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressCompanyHeaderService : IWordPressEntitySyncHeaderService<WordPressCompanySyncHeader>
+    {
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.ComponentModel.Design;
+using System.Reflection;
+using Microsoft.Extensions.Logging;
+using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Relation;
+using PELDEBEX.ServerCluster.Sync;
+using PELDEBEX.Utils.Common;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressCompanyToCategoryConvertService (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressCompanyToCategoryConvertService : ISyncEntityConvertService<long, EntityRelation, WordPressCompanyToCategory>
+    {
+    }
+}

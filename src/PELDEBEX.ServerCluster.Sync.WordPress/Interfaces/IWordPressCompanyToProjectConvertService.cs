@@ -1,0 +1,17 @@
+using System;
+using System.Reflection;
+using Microsoft.Extensions.Logging;
+using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Relation;
+using PELDEBEX.ServerCluster.Sync;
+using PELDEBEX.Utils.Common;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressCompanyToProjectConvertService (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressCompanyToProjectConvertService : ISyncEntityConvertService<long, EntityRelation, WordPressCompanyToProject>
+    {
+    }
+}

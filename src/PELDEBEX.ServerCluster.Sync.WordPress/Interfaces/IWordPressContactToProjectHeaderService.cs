@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Sync;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressContactToProjectHeaderService (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressContactToProjectHeaderService : IWordPressEntitySyncHeaderService<WordPressContactToProjectSyncHeader>
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using PELDEBEX.ServerCluster.Sync;
+using PELDEBEX.Utils.Common;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressCurrencyService (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressCurrencyService : IWordPressEntityService<WordPressCurrency>
+    {
+    }
+}

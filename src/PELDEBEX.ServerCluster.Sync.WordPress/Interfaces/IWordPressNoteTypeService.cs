@@ -1,0 +1,15 @@
+using System;
+using Newtonsoft.Json.Linq;
+using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Sync;
+using PELDEBEX.ServerCluster.Module;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressNoteTypeService (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressNoteTypeService : IWordPressEntityService<WordPressNoteType>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.Sync;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressOpportunityToNoteSyncService (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressOpportunityToNoteSyncService : ISyncService
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using PELDEBEX.ServerCluster.Client;
+using PELDEBEX.ServerCluster.Relation;
+using PELDEBEX.ServerCluster.Sync;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressSyncJalneLixContactToCompanyService (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressSyncJalneLixContactToCompanyService : ISyncEntityService<Guid, EntityRelation>
+    {
+        IList<string> GetDistinction(EntityRelation entity);
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.Sync;
+using PELDEBEX.Utils.Common;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressSyncJalneLixInvoiceService (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressSyncJalneLixInvoiceService : ISyncEntityService<Guid,InvoiceBase>
+    {
+    }
+}

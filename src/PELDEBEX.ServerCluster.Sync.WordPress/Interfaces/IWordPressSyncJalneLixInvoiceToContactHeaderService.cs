@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+using PELDEBEX.ServerCluster.Entity;
+using Spring.Stereotype;
+using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Sync;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressSyncJalneLixInvoiceToContactHeaderService (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressSyncJalneLixInvoiceToContactHeaderService : ISyncEntityHeaderService<Guid, InvoiceToContactSyncHeader>
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.Sync;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressSyncJalneLixTicketService (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressSyncJalneLixTicketService : ISyncEntityService<Guid,Ticket>
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using PELDEBEX.ServerCluster.Module;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressSyncJalneLixTicketToCompanyService (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressSyncJalneLixTicketToCompanyService : ISyncEntityService<Guid, TicketToCompany>
+    {
+        IList<string> GetDistinction(TicketToCompany entity);
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using PELDEBEX.ServerCluster.Core;
+using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.Object;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressSyncJalneLixWaybillServiceTypeHeaderService (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressSyncJalneLixWaybillServiceTypeHeaderService : ISyncEntityHeaderService<Guid, WaybillServiceTypeSyncHeader>
+    {
+    }
+}

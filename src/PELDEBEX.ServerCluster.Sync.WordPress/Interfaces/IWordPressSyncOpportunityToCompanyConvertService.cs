@@ -1,0 +1,16 @@
+using System;
+using System.Reflection;
+using Microsoft.Extensions.Logging;
+using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.Sync;
+using PELDEBEX.Utils.Common;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressOpportunityToCompanyConvertService (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressSyncOpportunityToCompanyConvertService : ISyncEntityConvertService<long, global::PELDEBEX.ServerCluster.Module.OpportunityToCompany, WordPressOpportunityToCompany>
+    {
+    }
+}

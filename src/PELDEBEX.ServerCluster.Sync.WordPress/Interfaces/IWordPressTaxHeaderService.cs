@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.Utils.Common;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressTaxHeaderService (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressTaxHeaderService : IWordPressEntitySyncHeaderService<WordPressTaxSyncHeader>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.Utils.Common;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressTaxService (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressTaxService : IWordPressEntityService<WordPressTax>
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.MetaData;
+using PELDEBEX.ServerCluster.Sync;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressWaybillHeaderService (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressWaybillHeaderService : IWordPressEntitySyncHeaderService<WordPressWaybillSyncHeader>
+    {
+    }
+}

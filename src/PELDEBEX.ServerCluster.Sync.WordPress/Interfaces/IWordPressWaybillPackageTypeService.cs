@@ -1,0 +1,13 @@
+using System;
+using PELDEBEX.ServerCluster.Core;
+using PELDEBEX.ServerCluster.Module;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressWaybillPackageTypeService (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressWaybillPackageTypeService : IWordPressEntityService<WordPressWaybillPackageType>
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using PELDEBEX.ServerCluster.Core;
+
+namespace PELDEBEX.ServerCluster.Sync.WordPress
+{
+    /// <summary>
+    /// Contract of WordPressWaybillPackageTypeHeaderService (interface list written on the class, plus its public methods).
+    /// </summary>
+    public interface IWordPressWaybillPackageTypeSyncHeaderService : IWordPressEntitySyncHeaderService<WordPressWaybillPackageTypeSyncHeader>
+    {
+    }
+}
