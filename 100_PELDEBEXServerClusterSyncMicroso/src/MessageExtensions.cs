@@ -13,7 +13,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
         /// Always reports the message as present; with no LastModifiedDateTime the current UTC time
         /// is used.
         /// </summary>
-        public static Microsoft365EmailHeader ToEmailHeader(this Message message)
+        public static Microsoft365EmailHeader ToEmailHeader(this Microsoft.Graph.Models.Message message)
         {
             return new Microsoft365EmailHeader
             {

@@ -16,6 +16,12 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 
         #endregion
 
+        public Microsoft365AccountCalendarRefreshService(Microsoft365Account microsoft365Account, IMicrosoft365CalendarSyncService microsoft365CalendarSyncService) : base(microsoft365Account)
+        {
+            m_microsoft365Account = microsoft365Account;
+            m_microsoft365CalendarSyncService = microsoft365CalendarSyncService;
+        }
+
         #region [ IMicrosoft365AccountCalendarRefreshService ]
 
         /// <summary>

@@ -7,7 +7,6 @@ using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Sync.Import;
 using PELDEBEX.ServerCluster.Sync.Integration;
 using PELDEBEX.Utils.Common;
-using PELDEBEX.Utils.Common.Extension;
 using PELDEBEX.Utils.Json;
 using Microsoft.Extensions.Logging;
 using Exception = System.Exception;

@@ -15,6 +15,12 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
     {
         private readonly Microsoft365Account m_microsoft365Account;
         private readonly IMicrosoft365ContactSyncService m_contactSyncService;
+
+        public Microsoft365AccountContactRefreshService(Microsoft365Account microsoft365Account, IMicrosoft365ContactSyncService contactSyncService) : base(microsoft365Account)
+        {
+            m_microsoft365Account = microsoft365Account;
+            m_contactSyncService = contactSyncService;
+        }
         
         
         /// <summary>

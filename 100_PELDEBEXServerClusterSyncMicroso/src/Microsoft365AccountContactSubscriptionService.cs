@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Sync.Import;
 using PELDEBEX.ServerCluster.Sync.Integration;
-using PELDEBEX.Utils.Common.Extension;
 using Microsoft.Graph.Models;
 
 namespace PELDEBEX.ServerCluster.Sync.Microsoft365

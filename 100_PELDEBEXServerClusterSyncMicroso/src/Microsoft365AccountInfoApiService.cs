@@ -13,6 +13,8 @@ using Microsoft.Graph.Models;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.Utils.Common;
 using ILogger = Microsoft.Extensions.Logging.ILogger;
+using Calendar = Microsoft.Graph.Models.Calendar;
+using Contact = Microsoft.Graph.Models.Contact;
 
 namespace PELDEBEX.ServerCluster.Sync.Microsoft365;
 
@@ -58,7 +60,7 @@ public class Microsoft365AccountInfoApiService : Microsoft365BaseApiService, IMi
 
         // LoadAll follows the paging from this first response, so the Top value of 500 only sets
         // the page size.
-        return (await graphServiceClient.LoadAll(calendarCollectionResponse!)).Data!;
+        return (await graphServiceClient.LoadAll<Calendar, CalendarCollectionResponse>(calendarCollectionResponse!)).Data!;
     }
 
     public async Task<IList<MailFolder>> LoadAllMailFolders(Microsoft365Token microsoft365Token)
@@ -78,7 +80,7 @@ public class Microsoft365AccountInfoApiService : Microsoft365BaseApiService, IMi
             requestConfiguration.QueryParameters.Top = 500;
             requestConfiguration.QueryParameters.Expand = ["childFolders"];
         });
-        var mailFolders = (await graphServiceClient.LoadAll(mailFolderCollectionResponse!)).Data!;
+        var mailFolders = (await graphServiceClient.LoadAll<MailFolder, MailFolderCollectionResponse>(mailFolderCollectionResponse!)).Data!;
         IList<MailFolder> result = new List<MailFolder>();
         Stack<string> stack = new Stack<string>();
         foreach (var mailFolder in mailFolders)
@@ -149,7 +151,7 @@ public class Microsoft365AccountInfoApiService : Microsoft365BaseApiService, IMi
                     requestConfiguration.QueryParameters.Top = 500;
                     requestConfiguration.QueryParameters.Expand = ["childFolders"];
                 });
-        return (await graphServiceClient.LoadAll(mailFolderCollectionResponse!)).Data!;
+        return (await graphServiceClient.LoadAll<MailFolder, MailFolderCollectionResponse>(mailFolderCollectionResponse!)).Data!;
     }
 
     /// <summary>

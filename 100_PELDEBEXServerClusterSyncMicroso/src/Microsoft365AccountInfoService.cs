@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Threading.Tasks;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.Utils.Common;
+using Calendar = Microsoft.Graph.Models.Calendar;
 
 namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 {

@@ -19,7 +19,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
     /// through m_semaphoreSlim so Initialize, Run and the delete handler never overlap.
     /// </summary>
     public abstract class Microsoft365AccountSubscriptionBaseService<T> : IMicrosoft365AccountSubscriptionBaseService
-    where T : Subscription
+    where T : class
     {
         #region  Constructor And Protected Field 
         private readonly ISyncPersistentService m_syncPersistentService;

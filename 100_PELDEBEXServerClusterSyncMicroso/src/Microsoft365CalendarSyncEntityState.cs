@@ -81,7 +81,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
                 return true;
             }
 
-            if (((Object)obj1 == null) || ((Object)obj2 == null))
+            if (((object)obj1 == null) || ((object)obj2 == null))
             {
                 return false;
             }
@@ -98,14 +98,14 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
         /// The mixed Object overloads let a comparison with an untyped value use Equals and not
         /// reference identity.
         /// </summary>
-        public static bool operator ==(Microsoft365CalendarSyncEntityState obj1, Object obj2)
+        public static bool operator ==(Microsoft365CalendarSyncEntityState obj1, object obj2)
         {
             if (ReferenceEquals(obj1, obj2))
             {
                 return true;
             }
 
-            if (((Object)obj1 == null) || (Object)obj2 == null)
+            if (((object)obj1 == null) || (object)obj2 == null)
             {
                 return false;
             }
@@ -113,19 +113,19 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
             return obj1.Equals(obj2);
         }
 
-        public static bool operator !=(Microsoft365CalendarSyncEntityState obj1, Object obj2)
+        public static bool operator !=(Microsoft365CalendarSyncEntityState obj1, object obj2)
         {
             return !(obj1 == obj2);
         }
 
-        public static bool operator ==(Object obj1, Microsoft365CalendarSyncEntityState obj2)
+        public static bool operator ==(object obj1, Microsoft365CalendarSyncEntityState obj2)
         {
             if (ReferenceEquals(obj1, obj2))
             {
                 return true;
             }
 
-            if (((Object)obj1 == null) || ((Object)obj2) == null)
+            if (((object)obj1 == null) || ((object)obj2) == null)
             {
                 return false;
             }
@@ -134,7 +134,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
             return obj2.Equals(obj1);
         }
 
-        public static bool operator !=(Object obj1, Microsoft365CalendarSyncEntityState obj2)
+        public static bool operator !=(object obj1, Microsoft365CalendarSyncEntityState obj2)
         {
             return !(obj1 == obj2);
         }

@@ -71,10 +71,10 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
         /// The whole sync info, including the updated AccountVersion, is written back under the
         /// same key that GetBaseSyncInfo reads.
         /// </summary>
-        protected override async Task UpdateSyncInfo(AccountBase account, Microsoft365CalendarSyncInfo syncInfo)
+        protected override async System.Threading.Tasks.Task UpdateSyncInfo(AccountBase account, Microsoft365CalendarSyncInfo syncInfo)
         {
             string syncInfoJson = JsonUtils.ToJson(syncInfo);
-            await _syncPersistentService.UpdatePersistentData(GetKey((Microsoft365Account)account), syncInfoJson);
+            await _syncPersistentService.UpdatePersistentData(GetKey((Microsoft365Account)account), syncInfoJson, 0, false);
         }
         protected override string GetEntityTypeName() => "calendar appointment";
         /// <summary>

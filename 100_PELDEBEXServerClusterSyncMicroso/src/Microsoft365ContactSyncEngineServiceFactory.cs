@@ -18,6 +18,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
         private readonly IMicrosoft365ContactSyncJalneLixEntityService _microsoft365ContactSyncJalneLixEntityService;
         private readonly IMicrosoft365ContactSyncEntityStateService _microsoft365ContactSyncEntityStateService;
         private readonly IMicrosoft365AccountContactDeleteItemService _microsoft365AccountContactDeleteItemService;
+        private readonly PELDEBEX.Utils.Common.IDateTime _dateTime;
 
         public Microsoft365ContactSyncEngineServiceFactory(
             IMicrosoft365ContactSyncAccountInfoService microsoft365ContactSyncAccountInfoService,
@@ -26,8 +27,10 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
             IMicrosoft365ContactSyncJalneLixHeaderService microsoft365ContactSyncJalneLixHeaderService,
             IMicrosoft365ContactSyncJalneLixEntityService microsoft365ContactSyncJalneLixEntityService,
             IMicrosoft365ContactSyncEntityStateService microsoft365ContactSyncEntityStateService,
-            IMicrosoft365AccountContactDeleteItemService microsoft365AccountContactDeleteItemService)
+            IMicrosoft365AccountContactDeleteItemService microsoft365AccountContactDeleteItemService,
+            PELDEBEX.Utils.Common.IDateTime dateTime)
         {
+            _dateTime = dateTime;
             _microsoft365ContactSyncAccountInfoService = microsoft365ContactSyncAccountInfoService;
             _microsoft365ContactSyncExternalHeaderService = microsoft365ContactSyncExternalHeaderService;
             _microsoft365ContactSyncExternalEntityService = microsoft365ContactSyncExternalEntityService;
@@ -47,10 +50,8 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
             await Task.CompletedTask;
 
             var syncEngineEntityStateService = new Microsoft365ContactSyncEngineEntityStateService(_microsoft365ContactSyncEntityStateService);
-            // This call passes four arguments, while the header service constructor shown takes
-            // five, the last being the date time source used to stamp merged deletions.
             var syncEngineHeaderService = new Microsoft365ContactSyncEngineHeaderService(_microsoft365ContactSyncJalneLixHeaderService,
-                _microsoft365ContactSyncExternalHeaderService, syncEngineEntityStateService, _microsoft365AccountContactDeleteItemService);
+                _microsoft365ContactSyncExternalHeaderService, syncEngineEntityStateService, _microsoft365AccountContactDeleteItemService, _dateTime);
             // The convert service is created directly rather than injected, so every engine gets
             // its own instance.
             var syncEngineConvertService = new Microsoft365ContactSyncEngineConvertService();

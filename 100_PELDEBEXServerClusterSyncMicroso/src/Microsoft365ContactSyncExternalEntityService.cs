@@ -22,6 +22,11 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
         private IMicrosoft365ContactApiService m_api;
         private static readonly ILogger _logger = AppLogger.CreateLogger(System.Reflection.MethodBase.GetCurrentMethod()?.DeclaringType);
 
+        public Microsoft365ContactSyncExternalEntityService(IDateTime dateTime, IMicrosoft365ContactApiService api) : base(dateTime)
+        {
+            m_api = api;
+        }
+
         public override async Task<Microsoft365Contact> Get(PELDEBEX.ServerCluster.Module.AccountBase account, string id)
         {
             // The cast throws InvalidCastException if the account is not a Microsoft365Account.

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Threading.Tasks;
 using PELDEBEX.ServerCluster.Module;
-using PELDEBEX.ServerCluster.Persistance;
 using PELDEBEX.ServerCluster.Sync.Import;
 using PELDEBEX.ServerCluster.Sync.Integration;
 using PELDEBEX.Utils.Json;
@@ -70,7 +69,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
         protected override async Task UpdateSyncInfo(AccountBase account, Microsoft365ContactSyncInfo syncInfo)
         {
             string filename = GetSyncInfoFilename((Microsoft365Account)account);
-            await _syncPersistentService.UpdatePersistentData(filename, syncInfo.ToJson());
+            await _syncPersistentService.UpdatePersistentData(filename, syncInfo.ToJson(), 0, false);
         }
 
         protected override string GetEntityTypeName()

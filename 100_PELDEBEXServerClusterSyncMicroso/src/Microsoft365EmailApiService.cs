@@ -30,13 +30,13 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
         /// Loads the selected metadata first, then the raw message content as a separate request;
         /// both use the same id.
         /// </summary>
-        public async Task<Message> Get(Guid tokenId, string id)
+        public async Task<Microsoft.Graph.Models.Message> Get(Guid tokenId, string id)
         {
             // GraphServiceClient laden
             GraphServiceClient graphClient = await this.CreateGraphServiceClient(tokenId);
 
             // Metadaten der E-Mail holen
-            Message message = await graphClient
+            Microsoft.Graph.Models.Message message = await graphClient
                 .Me
                 .Messages[id]
                 .GetAsync(configuration => configuration.QueryParameters.Select = new[] { "id", "lastModifiedDateTime", "publicationFacet", "file" });
@@ -62,7 +62,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
         /// <summary>
         /// Alle E-Mail-Kopfdaten anhand des angegebenen Ordners laden.
         /// </summary>
-        public async Task<Microsoft365SyncApiResult<Message>> LoadAllHeaders(Guid tokenId, string? folderId, DateTime syncAfter)
+        public async Task<Microsoft365SyncApiResult<Microsoft.Graph.Models.Message>> LoadAllHeaders(Guid tokenId, string? folderId, DateTime syncAfter)
         {
             // GraphServiceClient laden
             GraphServiceClient graphClient = await this.CreateGraphServiceClient(tokenId);
@@ -99,14 +99,14 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
             // Pages through every result starting from the first page; the response is assumed to
             // be non-null.
             return await graphClient
-                .LoadAll<Message, DeltaGetResponse>(responseFirstPage!);
+                .LoadAll<Microsoft.Graph.Models.Message, DeltaGetResponse>(responseFirstPage!);
 
         }
 
         /// <summary>
         /// Alle E-Mails anhand der hinterlegten DeltaLink holen.
         /// </summary>
-        public async Task<Microsoft365SyncApiResult<Message>> LoadAllChangedHeaders(Guid tokenId, string deltaLink)
+        public async Task<Microsoft365SyncApiResult<Microsoft.Graph.Models.Message>> LoadAllChangedHeaders(Guid tokenId, string deltaLink)
         {
             // GraphServiceClient laden
             GraphServiceClient graphClient = await this.CreateGraphServiceClient(tokenId);
@@ -117,13 +117,13 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
                 .GetAsDeltaGetResponseAsync();
 
             return await graphClient
-                .LoadAll<Message, DeltaGetResponse>(responseFirstPage!);
+                .LoadAll<Microsoft.Graph.Models.Message, DeltaGetResponse>(responseFirstPage!);
         }
 
         /// <summary>
         /// E-Mail über das Microsoft365-Konto versenden.
         /// </summary>
-        public async Task SendEmail(Guid microsoft365TokenId, Message message)
+        public async Task SendEmail(Guid microsoft365TokenId, Microsoft.Graph.Models.Message message)
         {
             GraphServiceClient graphClient = await this.CreateGraphServiceClient(microsoft365TokenId);
 

@@ -18,6 +18,12 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
         private readonly IMicrosoft365EmailApiService _microsoft365EmailApiService;
         private readonly IMicrosoft365SyncTempFolderService _microsoft365SyncTempFolderService;
 
+        public Microsoft365EmailSyncExternalEntityService(IDateTime dateTime, IMicrosoft365EmailApiService microsoft365EmailApiService, IMicrosoft365SyncTempFolderService microsoft365SyncTempFolderService) : base(dateTime)
+        {
+            _microsoft365EmailApiService = microsoft365EmailApiService;
+            _microsoft365SyncTempFolderService = microsoft365SyncTempFolderService;
+        }
+
         /// <summary>
         /// Downloads the raw message into a new temp file per call; the file path travels with the
         /// returned entity.

@@ -25,11 +25,11 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 		protected override async Task<Microsoft365EmailSyncInfo> GetBaseSyncInfo(AccountBase account)
 		{
 			var data = await this._syncPersistentService.GetPersistentData(this.SyncPersistentKey((Microsoft365Account)account));			
-			if(data.PersistedData == null)
+			if(data.Value == null)
             {
 				return new Microsoft365EmailSyncInfo() { JalneLixSyncHeaderInfo = new JalneLixEmailSyncHeaderInfo(), ExternalSyncHeaderInfo = new Microsoft365EmailSyncHeaderInfo(), AccountVersion = account.Version, IsAccountChanged = true };
             }			
-			var syncInfo = JsonUtils.FromJson<Microsoft365EmailSyncInfo>(data.PersistedData);
+			var syncInfo = JsonUtils.FromJson<Microsoft365EmailSyncInfo>(data.Value);
 
 			// A version mismatch marks the account as changed and records the new version, so the
 			// next save stops the flag from repeating.
@@ -51,7 +51,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 			var persistedData = JsonUtils.ToJson<Microsoft365EmailSyncInfo>(syncInfo);
 			// Progress is stored as JSON under the same key that GetBaseSyncInfo reads; the two
 			// must stay in step.
-			await this._syncPersistentService.UpdatePersistentData(this.SyncPersistentKey((Microsoft365Account)account), persistedData, 0);
+			await this._syncPersistentService.UpdatePersistentData(this.SyncPersistentKey((Microsoft365Account)account), persistedData, 0, false);
 		}
 		protected override string GetEntityTypeName()
 		{

@@ -68,7 +68,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 
             // Casting to Object forces a reference null check and avoids calling this overload
             // again.
-            if (((Object)obj1 == null) || ((Object)obj2 == null))
+            if (((object)obj1 == null) || ((object)obj2 == null))
             {
                 return false;
             }
@@ -81,14 +81,14 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
             return !(obj1 == obj2);
         }
 
-        public static bool operator ==(Microsoft365EventHeader obj1, Object obj2)
+        public static bool operator ==(Microsoft365EventHeader obj1, object obj2)
         {
             if (ReferenceEquals(obj1, obj2))
             {
                 return true;
             }
 
-            if (((Object)obj1 == null) || (Object)obj2 == null)
+            if (((object)obj1 == null) || (object)obj2 == null)
             {
                 return false;
             }
@@ -96,19 +96,19 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
             return obj1.Equals(obj2);
         }
 
-        public static bool operator !=(Microsoft365EventHeader obj1, Object obj2)
+        public static bool operator !=(Microsoft365EventHeader obj1, object obj2)
         {
             return !(obj1 == obj2);
         }
 
-        public static bool operator ==(Object obj1, Microsoft365EventHeader obj2)
+        public static bool operator ==(object obj1, Microsoft365EventHeader obj2)
         {
             if (ReferenceEquals(obj1, obj2))
             {
                 return true;
             }
 
-            if (((Object)obj1 == null) || ((Object)obj2) == null)
+            if (((object)obj1 == null) || ((object)obj2) == null)
             {
                 return false;
             }
@@ -117,7 +117,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
             return obj2.Equals(obj1);
         }
 
-        public static bool operator !=(Object obj1, Microsoft365EventHeader obj2)
+        public static bool operator !=(object obj1, Microsoft365EventHeader obj2)
         {
             return !(obj1 == obj2);
         }

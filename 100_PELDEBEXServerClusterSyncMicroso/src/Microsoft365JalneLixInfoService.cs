@@ -1,4 +1,3 @@
-using PELDEBEX.ServerCluster.Sync.Interface;
 
 namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 {

@@ -18,6 +18,10 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
         private readonly ILocalAppSettingsDao _localAppSettingsDao;
         private readonly ILogger _logger;
 
+        // The SignalR client here has no HubConnection.State: a connection counts as connected from a
+        // finished StartAsync until its Closed event.
+        private readonly System.Collections.Concurrent.ConcurrentDictionary<HubConnection, bool> _connectedHubConnections = new System.Collections.Concurrent.ConcurrentDictionary<HubConnection, bool>();
+
         public Microsoft365JalneLixSubscriptionService(
             IMicrosoft365JalneLixInfoService microsoft365JalneLixInfoService,
             ILocalAppSettingsDao localAppSettingsDao)
@@ -96,6 +100,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
                                 };
                             })
                             .Build();
+            hubConnection.Closed += e => Task.FromResult(_connectedHubConnections.TryRemove(hubConnection, out _));
 
             foreach (var keyValuePair in callBacks)
             {
@@ -125,6 +130,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
         private async Task ConnectHub(HubConnection hubConnection)
         {
             await hubConnection.StartAsync();
+            _connectedHubConnections[hubConnection] = true;
         }
 
 
@@ -134,7 +140,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
         /// </summary>
         private bool IsHubConnectionConnected(HubConnection hubConnection)
         {
-            return hubConnection.State == HubConnectionState.Connected;
+            return _connectedHubConnections.ContainsKey(hubConnection);
         }
 
     }

@@ -5,7 +5,6 @@ using System.IO;
 using System.Threading.Tasks;
 using Microsoft.Graph.Models;
 using PELDEBEX.ServerCluster.Module;
-using PELDEBEX.ServerCluster.Sync.Microsoft365.Interface;
 using PELDEBEX.Utils.Common;
 
 #endregion

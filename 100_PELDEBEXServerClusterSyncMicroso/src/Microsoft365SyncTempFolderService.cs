@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using PELDEBEX.ServerCluster.Sync.Microsoft365.Interface;
 using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Sync.Microsoft365;

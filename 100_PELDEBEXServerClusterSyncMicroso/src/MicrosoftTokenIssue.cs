@@ -81,17 +81,6 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 
         Task DeleteSubscription(PELDEBEX.ServerCluster.Module.Microsoft365Token microsoft365Token, string subscriptionId);
     }
-    public interface IMicrosoft365AccountCalendarDeleteItemService
-    {
-        void AddDeletedItem(string microsoft365Id);
-
-        /// <summary>
-        /// Returns the collected ids and empties the list in the same call, so each deleted id is
-        /// handed out once; a second call with no new deletions returns an empty list.
-        /// </summary>
-        IList<string> LoadAllDeletedItemsAndClearList();
-    }
-
     public interface IMicrosoft365AccountCalendarJalneLixSubscriptionService : global::PELDEBEX.ServerCluster.Sync.Import.IDefaultAccountComponentService
     {
         event Action ReconnectEvent;
