@@ -4,6 +4,7 @@ using System.Data;
 using System.Text;
 using PELDEBEX.ServerCluster.Database;
 using PELDEBEX.Utils.Common;
+using Microsoft.Extensions.Logging;
 
 namespace PELDEBEX.ServerCluster.Personal
 {

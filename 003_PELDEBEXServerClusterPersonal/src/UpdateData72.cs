@@ -4,8 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using PELDEBEX.ServerCluster.Database;
-using PELDEBEX.ServerCluster.Database.Attribute;
-using PELDEBEX.ServerCluster.Work;
 
 namespace PELDEBEX.ServerCluster.Personal
 {
