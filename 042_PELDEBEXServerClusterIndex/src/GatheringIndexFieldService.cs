@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using AppConstants = PELDEBEX.ServerCluster.Index.GatheringIndexService.AppConstants;
 
 namespace PELDEBEX.ServerCluster.Index
 {

@@ -123,7 +123,7 @@ namespace PELDEBEX.ServerCluster.Index
 
             return txt.ToString();
         }
-        static class AppConstants
+        public static class AppConstants
         {
             public const string AttendeesRSVPReceived = "AttendeesRSVPReceived";
             public const string AttendeesNoRSVPReceived = "AttendeesNoRSVPReceived";

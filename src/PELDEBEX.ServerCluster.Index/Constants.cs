@@ -29,21 +29,4 @@ namespace PELDEBEX.ServerCluster.Index
     {
         public const string IndexRootDirectory = "Index";
     }
-
-    /// <summary>
-    /// The gathering attendance figures written to the gathering index, as GatheringIndexService names them.
-    /// </summary>
-    public static class AppConstants
-    {
-        public const string AttendeesRSVPReceived = "AttendeesRSVPReceived";
-        public const string AttendeesNoRSVPReceived = "AttendeesNoRSVPReceived";
-        public const string AdultsInvited = "AdultsInvited";
-        public const string AdultsConfirmed = "AdultsConfirmed";
-        public const string AdultsAttended = "AdultsAttended";
-        public const string ChildrenInvited = "ChildrenInvited";
-        public const string ChildrenConfirmed = "ChildrenConfirmed";
-        public const string ChildrenAttended = "ChildrenAttended";
-        public const string PledgedAmount = "PledgedAmount";
-        public const string PaidAmount = "PaidAmount";
-    }
 }

@@ -7,6 +7,7 @@ using PELDEBEX.ServerCluster.MetaData;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Object;
 using Xunit;
+using AppConstants = PELDEBEX.ServerCluster.Index.GatheringIndexService.AppConstants;
 
 namespace PELDEBEX.ServerCluster.Index.Tests
 {
