@@ -33,6 +33,8 @@ namespace PELDEBEX.ServerCluster.Client
         ContactLong Save(ContactLong contactLong, bool replicateMode);
 
         ContactLong Update(ContactLong contactLong);
+
+        void Delete(Guid id);
     }
 }
 
@@ -134,6 +136,12 @@ namespace PELDEBEX.ServerCluster.Module
             _contactDao.Update(contact);
             SaveParts(contactLong);
             return contactLong;
+        }
+
+        [Transaction]
+        public void Delete(Guid id)
+        {
+            _contactDao.Delete(id);
         }
 
         /// <summary>
