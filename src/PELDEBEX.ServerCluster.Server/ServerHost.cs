@@ -24,8 +24,8 @@ namespace PELDEBEX.ServerCluster.Server
 
         private ServerHost(IConfiguration configuration)
         {
-            CreateSchema();
             var connectionString = System.Configuration.ConfigurationManager.ConnectionStrings["PELDEBEX"];
+            CreateSchema(connectionString.ConnectionString);
             Connect.InstanceOf().Config(AppDomain.CurrentDomain.BaseDirectory, "", connectionString.ConnectionString, connectionString.ProviderName);
             new Update(new DBAccess(true), new UpdateDataFactory()).Run();
             _context = new XmlApplicationContext(Resources("objects.xml", "Objects.", ".xml")
@@ -39,17 +39,17 @@ namespace PELDEBEX.ServerCluster.Server
         {
             const string prefix = "PELDEBEX.ServerCluster.Server.";
             return new[] { first }.Concat(typeof(ServerHost).Assembly.GetManifestResourceNames()
-                .Where(name => name.StartsWith(prefix + folder) && name.EndsWith(extension))
+                .Where(name => name.StartsWith(prefix + folder) && name.EndsWith(extension) && name != prefix + first)
                 .Select(name => name.Substring(prefix.Length)).OrderBy(name => name, StringComparer.Ordinal)).ToArray();
         }
 
         /// <summary>Creates the tables of Schema.sql and Schema/*.sql that the database lacks.</summary>
-        private static void CreateSchema()
+        private static void CreateSchema(string connectionString)
         {
-            using (var connection = new MySqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["PELDEBEX"].ConnectionString))
+            using (var connection = new MySqlConnection(connectionString))
             {
                 connection.Open();
-                foreach (var name in Resources("Schema.sql", "Schema.", ".sql").Distinct())
+                foreach (var name in Resources("Schema.sql", "Schema.", ".sql"))
                 {
                     using (var reader = new StreamReader(typeof(ServerHost).Assembly.GetManifestResourceStream("PELDEBEX.ServerCluster.Server." + name)))
                     using (var command = new MySqlCommand(reader.ReadToEnd(), connection))

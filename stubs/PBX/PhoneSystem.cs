@@ -103,7 +103,8 @@ namespace PBX.StandIn
                 body = reader.ReadToEnd();
             }
             var credential = string.IsNullOrEmpty(body) ? new JObject() : JObject.Parse(body);
-            if (Value(credential, "Username") != _userName || Value(credential, "Password") != _password)
+            if ((string)credential.GetValue("Username", StringComparison.OrdinalIgnoreCase) != _userName
+                || (string)credential.GetValue("Password", StringComparison.OrdinalIgnoreCase) != _password)
             {
                 Write(context.Response, 401, Encoding.UTF8.GetBytes("Wrong user name or password"));
                 return;
@@ -157,9 +158,6 @@ namespace PBX.StandIn
             }
             WriteJson(context.Response, list.Groups[1].Value, headers.Skip((page - 1) * size).Take(size).ToList(), headers.Count);
         }
-
-        private static string Value(JObject credential, string name) =>
-            (string)credential.Properties().FirstOrDefault(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase))?.Value;
 
         private static void WriteJson(HttpListenerResponse response, string type, IList<JObject> data, int total)
         {

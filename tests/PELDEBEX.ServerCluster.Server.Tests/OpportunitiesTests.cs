@@ -27,11 +27,6 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             return value["data"] is JArray data ? (JObject)data[0] : value;
         }
 
-        private static string Filter(string property, object value)
-        {
-            return Uri.EscapeDataString($"[{{\"Property\":\"{property}\",\"Value\":\"{value}\",\"Operation\":\"Equal\"}}]");
-        }
-
         [Theory]
         [InlineData("Email", "subject")]
         [InlineData("Document", "name")]
@@ -52,7 +47,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
 
             if (controller == "Email")
             {
-                var page = _server.Call(login, HttpMethod.Get, "api/Email?filter=" + Filter("Subject", "Bob " + _name));
+                var page = _server.Call(login, HttpMethod.Get, "api/Email?filter=" + ServerFixture.Filter("Subject", "Bob " + _name));
                 Assert.Equal(1, (int)page["total"]);
                 Assert.Equal((Guid)bob["id"], (Guid)page["data"][0]["id"]);
             }
@@ -72,7 +67,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var link = _server.Call(login, HttpMethod.Post, "api/OpportunityToDocument", $"{{\"opportunityId\":\"{first}\",\"documentId\":\"{document["id"]}\"}}");
             _server.Call(login, HttpMethod.Post, "api/OpportunityToDocument", $"{{\"opportunityId\":\"{Guid.NewGuid()}\",\"documentId\":\"{document["id"]}\"}}");
             Assert.Equal(2, _server.Call(login, HttpMethod.Get, "api/Document/" + document["id"])["opportunities"].Count());
-            Assert.Equal(2, (int)_server.Call(login, HttpMethod.Get, "api/OpportunityToDocument?filter=" + Filter("DocumentId", document["id"]))["total"]);
+            Assert.Equal(2, (int)_server.Call(login, HttpMethod.Get, "api/OpportunityToDocument?filter=" + ServerFixture.Filter("DocumentId", document["id"]))["total"]);
 
             var uri = "api/OpportunityToDocument/" + link["id"];
             Assert.Equal(first, (Guid)_server.Call(login, HttpMethod.Get, uri)["opportunityId"]);

@@ -23,10 +23,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
     {
         public ServerFixture()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            var port = FreePort();
 
             GlobalConfiguration.Configuration = new ConfigurationBuilder()
                 .AddInMemoryCollection(new Dictionary<string, string>
@@ -100,6 +97,20 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.True(HttpStatusCode.OK == response.StatusCode, uri + ": " + body);
             return body.StartsWith("{") ? JObject.Parse(body) : null;
         }
+
+        /// <summary>A loopback port that no one listens on.</summary>
+        public static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        /// <summary>The query-string filter that lists the items whose property equals the value.</summary>
+        public static string Filter(string property, object value) =>
+            Uri.EscapeDataString($"[{{\"Property\":\"{property}\",\"Value\":\"{value}\",\"Operation\":\"Equal\"}}]");
 
         public static StringContent Json(string json) => new StringContent(json, Encoding.UTF8, "application/json");
 

@@ -126,7 +126,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             {
                 _server.Host.Context.GetObject<IGatheringDao>("GatheringDao").Save(new Gathering { Name = _name, Date = DateTime.Today, OwnerId = owner });
             }
-            var filter = Uri.EscapeDataString($"[{{\"Property\":\"Name\",\"Value\":\"{_name}\",\"Operation\":\"Equal\"}}]");
+            var filter = ServerFixture.Filter("Name", _name);
 
             var response = _server.Signed(HttpMethod.Get, $"api/Gathering?scope=All&pageSize=2&pageNumber=2&filter={filter}", login);
             var body = response.Content.ReadAsStringAsync().Result;

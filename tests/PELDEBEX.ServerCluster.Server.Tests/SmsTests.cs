@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using System.Threading;
 using JalneLixSMS.Gateway;
 using Newtonsoft.Json.Linq;
@@ -39,7 +38,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var uri = $"api/{controller}/{item["id"]}";
 
             var read = _server.Call(login, HttpMethod.Get, uri);
-            var list = _server.Call(login, HttpMethod.Get, $"api/{controller}?filter=" + Uri.EscapeDataString($"[{{\"Property\":\"{listedBy}\",\"Value\":\"{item.GetValue(listedBy, StringComparison.OrdinalIgnoreCase)}\",\"Operation\":\"Equal\"}}]"));
+            var list = _server.Call(login, HttpMethod.Get, $"api/{controller}?filter=" + ServerFixture.Filter(listedBy, item.GetValue(listedBy, StringComparison.OrdinalIgnoreCase)));
             Assert.Equal((string)item["id"], (string)list["data"].Single()["id"]);
             read[field] = value;
             _server.Call(login, HttpMethod.Put, uri, read.ToString());
@@ -79,7 +78,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var text = (string)_server.Call(login, HttpMethod.Post, "api/SMSDetail", $"{{\"smsMainId\":\"{id}\",\"body\":\"Hi\",\"isIncoming\":true}}")["id"];
             var uri = "api/SMSMain/" + id;
 
-            var list = _server.Call(login, HttpMethod.Get, "api/SMSMain?filter=" + Uri.EscapeDataString($"[{{\"Property\":\"CustomerNumber\",\"Value\":\"{_name}\",\"Operation\":\"Equal\"}}]"));
+            var list = _server.Call(login, HttpMethod.Get, "api/SMSMain?filter=" + ServerFixture.Filter("CustomerNumber", _name));
             Assert.Equal(id, (string)list["data"].Single()["id"]);
             var read = _server.Call(login, HttpMethod.Get, uri);
             Assert.Equal(new[] { contact, company, user }, new[] { read["contactIds"][0], read["companyIds"][0], read["sharedToUsers"][0] }.Select(m => (string)m));
@@ -113,10 +112,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var (countryCode, areaCode, localNumber, extension) = PhoneNumberUtil.Parse(customer, "1");
             var phoneNumber = context.GetObject<IPhoneNumberDao>("PhoneNumberDao").Save(new PhoneNumber(countryCode, areaCode, localNumber, extension));
             context.GetObject<IPropertyRelationDao>("PropertyRelationDao").Save(new PropertyRelation(EntityType.Contact, contact.Id, PropertyType.PhoneNumber, phoneNumber.Id));
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            var port = ServerFixture.FreePort();
             using (var gateway = new Gateway("acct", "secret", number, "+15550000"))
             {
                 GlobalConfiguration.Configuration["JalneLixSMS:BaseUrl"] = gateway.Start(port);

@@ -29,7 +29,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
 
         private int Count(string controller, string property, JToken value)
         {
-            return (int)Call(HttpMethod.Get, $"api/{controller}?filter=" + Uri.EscapeDataString($"[{{\"Property\":\"{property}\",\"Value\":\"{value}\",\"Operation\":\"Equal\"}}]"))["total"];
+            return (int)Call(HttpMethod.Get, $"api/{controller}?filter=" + ServerFixture.Filter(property, value))["total"];
         }
 
         /// <summary>Creates an item, changes one field, reads it back, deletes it and finds it gone.</summary>

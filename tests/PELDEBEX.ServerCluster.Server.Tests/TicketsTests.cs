@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using System.Threading;
 using Newtonsoft.Json.Linq;
 using PBX.StandIn;
@@ -25,8 +24,6 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         {
             _server = server;
         }
-
-        private static string Filter(string property, string value) => Uri.EscapeDataString($"[{{\"Property\":\"{property}\",\"Value\":\"{value}\",\"Operation\":\"Equal\"}}]");
 
         [Fact]
         public void TicketsWithStatusCategoryAssigneesAndReplies()
@@ -53,10 +50,10 @@ namespace PELDEBEX.ServerCluster.Server.Tests
 
             Assert.Equal(user, (string)_server.Call(login, HttpMethod.Get, "api/TicketAssignee/" + read["assignees"][0]["id"])["user"]["id"]);
             _server.Call(login, HttpMethod.Post, "api/TicketReply", $"{{\"ticketId\":\"{ticket["id"]}\",\"message\":\"Done\"}}");
-            Assert.Equal(2, _server.Call(login, HttpMethod.Get, "api/TicketReply?filter=" + Filter("TicketId", (string)ticket["id"]))["data"].Count());
-            Assert.Equal(category.Id, (Guid)_server.Call(login, HttpMethod.Get, "api/TicketCategory?filter=" + Filter("Name", "Bug " + _name))["data"].Single()["id"]);
-            Assert.Equal(status.Id, (Guid)_server.Call(login, HttpMethod.Get, "api/TicketStatus?filter=" + Filter("Name", "Open " + _name))["data"].Single()["id"]);
-            Assert.Equal((string)screen["id"], (string)_server.Call(login, HttpMethod.Get, "api/Ticket?pageSize=5&filter=" + Filter("Subject", "Screen " + _name))["data"].Single()["id"]);
+            Assert.Equal(2, _server.Call(login, HttpMethod.Get, "api/TicketReply?filter=" + ServerFixture.Filter("TicketId", (string)ticket["id"]))["data"].Count());
+            Assert.Equal(category.Id, (Guid)_server.Call(login, HttpMethod.Get, "api/TicketCategory?filter=" + ServerFixture.Filter("Name", "Bug " + _name))["data"].Single()["id"]);
+            Assert.Equal(status.Id, (Guid)_server.Call(login, HttpMethod.Get, "api/TicketStatus?filter=" + ServerFixture.Filter("Name", "Open " + _name))["data"].Single()["id"]);
+            Assert.Equal((string)screen["id"], (string)_server.Call(login, HttpMethod.Get, "api/Ticket?pageSize=5&filter=" + ServerFixture.Filter("Subject", "Screen " + _name))["data"].Single()["id"]);
             _server.Call(login, HttpMethod.Delete, uri);
             Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, uri, login).StatusCode);
         }
@@ -147,10 +144,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var user = Guid.Parse(login.Headers.GetValues(ContextHeader.COOKIE_USER).Single());
             var extension = new Random().Next(200000, 999999).ToString();
             _server.Host.Context.GetObject<IUserExtensionDao>("UserExtensionDao").Save(new UserExtension(user, extension));
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            var port = ServerFixture.FreePort();
             using (var phoneSystem = new PhoneSystem(port, "pbx", "secret"))
             {
                 var end = DateTime.UtcNow.AddMinutes(-1).AddTicks(-(DateTime.UtcNow.Ticks % TimeSpan.TicksPerSecond));
@@ -165,7 +159,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 for (var second = 0; second < 60 && phone == null; second++)
                 {
                     Thread.Sleep(1000);
-                    phone = _server.Call(login, HttpMethod.Get, "api/Phone?filter=" + Filter("SourceNumber", extension))["data"].FirstOrDefault();
+                    phone = _server.Call(login, HttpMethod.Get, "api/Phone?filter=" + ServerFixture.Filter("SourceNumber", extension))["data"].FirstOrDefault();
                 }
                 GlobalConfiguration.Configuration["AudioVisual:PBXUserName"] = null;
                 Assert.NotNull(phone);
