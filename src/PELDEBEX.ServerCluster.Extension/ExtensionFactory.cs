@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using NHibernate;
 using PELDEBEX.ServerCluster.MetaData;
 using PELDEBEX.Utils.Json;
 using Spring.Data.NHibernate.Generic.Support;
@@ -74,8 +75,9 @@ namespace PELDEBEX.ServerCluster.Extension
 
         public IList<T> LoadAll()
         {
-            return Session.CreateSQLQuery("SELECT Data FROM ObjectExtension WHERE ObjectName = :name")
-                .SetParameter("name", _objectName).List<string>().Select(Read).ToList();
+            return Session.CreateSQLQuery("SELECT Id, Data FROM ObjectExtension WHERE ObjectName = :name")
+                .AddScalar("Id", NHibernateUtil.Guid).AddScalar("Data", NHibernateUtil.String)
+                .SetParameter("name", _objectName).List<object[]>().Select(row => Read((Guid)row[0], (string)row[1])).ToList();
         }
 
         /// <summary>The stored extension of the record, or an empty one with its id when none is stored.</summary>
@@ -83,7 +85,7 @@ namespace PELDEBEX.ServerCluster.Extension
         {
             var data = Session.CreateSQLQuery("SELECT Data FROM ObjectExtension WHERE ObjectName = :name AND Id = :id")
                 .SetParameter("name", _objectName).SetParameter("id", id).List<string>().FirstOrDefault();
-            return data == null ? new T { Id = id } : Read(data);
+            return data == null ? new T { Id = id } : Read(id, data);
         }
 
         public Guid Save(T objectExtension)
@@ -111,9 +113,9 @@ namespace PELDEBEX.ServerCluster.Extension
                 .SetParameter("data", objectExtension.Extensions.ToJson()).ExecuteUpdate();
         }
 
-        private static T Read(string data)
+        private static T Read(Guid id, string data)
         {
-            var extension = new T();
+            var extension = new T { Id = id };
             foreach (var pair in data.FromJson<Dictionary<string, object>>())
             {
                 extension.Extensions[pair.Key] = pair.Value;
