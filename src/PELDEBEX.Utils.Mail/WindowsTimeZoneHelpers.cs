@@ -12,8 +12,9 @@ namespace PELDEBEX.Utils.Mail.Extensions
     public static class WindowsTimeZoneHelpers
     {
         public static readonly IDictionary<string, string> OlsonToWindows = TZConvert.KnownIanaTimeZoneNames
-            .Where(olson => TZConvert.TryIanaToWindows(olson, out _))
-            .ToDictionary(olson => olson, olson => TZConvert.IanaToWindows(olson), StringComparer.OrdinalIgnoreCase);
+            .Select(olson => TZConvert.TryIanaToWindows(olson, out var windows) ? new KeyValuePair<string, string>(olson, windows) : default)
+            .Where(zone => zone.Key != null)
+            .ToDictionary(zone => zone.Key, zone => zone.Value, StringComparer.OrdinalIgnoreCase);
 
         public static readonly IDictionary<string, IList<string>> WindowsToOlson = OlsonToWindows
             .GroupBy(zone => zone.Value, StringComparer.OrdinalIgnoreCase)

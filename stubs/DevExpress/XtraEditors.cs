@@ -626,7 +626,6 @@ namespace DevExpress.XtraEditors.DXErrorProvider
     public class DXErrorProvider : Component, ISupportInitialize
     {
         private readonly ErrorProvider provider = new ErrorProvider();
-        private readonly List<Control> controls = new List<Control>();
 
         public DXErrorProvider() { }
         public DXErrorProvider(IContainer container) { container?.Add(this); }
@@ -636,14 +635,9 @@ namespace DevExpress.XtraEditors.DXErrorProvider
         public void SetError(Control control, string text, ErrorType errorType)
         {
             provider.SetError(control, errorType == ErrorType.None ? "" : text ?? "");
-            if (!controls.Contains(control)) controls.Add(control);
         }
 
-        public void ClearErrors()
-        {
-            foreach (var control in controls) provider.SetError(control, "");
-            controls.Clear();
-        }
+        public void ClearErrors() => provider.Clear();
 
         public void BeginInit() { }
         public void EndInit() { }
