@@ -109,7 +109,7 @@ namespace PELDEBEX.ServerCluster.Personal
     {
       // This can touch many outbox rows, so it gets a 300 second timeout instead of the default.
       var m = $@"delete from outbox where type = 'us.nect.personal.call.v1.*'";
-      e.ExecuteCommand(m, parameters: null, commandTimeout: 300);
+      e.ExecuteCommand(m, commandParams: null, commandTimeout: 300);
     }
 
     private void OptimizeTables( Access e )
@@ -117,7 +117,7 @@ namespace PELDEBEX.ServerCluster.Personal
       // Optimizing the three new tables after the bulk inserts and deletes can take long, hence
       // the 300 second timeout.
       var m = $@"optimize table v2_personal_call_history, v2_personal_call, v2_personal_relation";
-      e.ExecuteCommand(m, parameters: null, commandTimeout: 300);
+      e.ExecuteCommand(m, commandParams: null, commandTimeout: 300);
     }
 
     private void DropCallHistoryTable( Access e )
@@ -640,7 +640,7 @@ HAS_RECORDING, USER_ID from personal_call_history where revision in (select min(
 
       // Loading runs with a 30 second timeout. On a large history table this can end the upgrade
       // before any migration starts.
-      e.Query(m, timeout: 30);
+      e.Query(m, commandTimeout: 30);
 
       IList<Phone> phones = new List<Phone>();
 
@@ -685,7 +685,7 @@ HAS_RECORDING, USER_ID from personal_call_history where revision in (select min(
       // each call's full list of entries is known.
       var m = $@"select ID, REF_ID, ITEM_ID, DIRECTION, VERSION, TIMESTAMP, REMOVED from personal_call_history";
 
-      e.Query(m, timeout: 30);
+      e.Query(m, commandTimeout: 30);
 
       IDictionary<Guid, IList<CallHistory>> histories = new Dictionary<Guid, IList<CallHistory>>();
 
@@ -724,7 +724,7 @@ HAS_RECORDING, USER_ID from personal_call_history where revision in (select min(
     {
       var m = $@"select ID, LEFT_ID, LEFT_TYPE, RIGHT_ID, RIGHT_TYPE, DIRECTION, REMOVED, VERSION, TIMESTAMP from personal_relation";
 
-      e.Query(m, timeout: 30);
+      e.Query(m, commandTimeout: 30);
 
       IDictionary<Guid, IList<Relation>> relations = new Dictionary<Guid, IList<Relation>>();
 
@@ -767,7 +767,7 @@ HAS_RECORDING, USER_ID from personal_call_history where revision in (select min(
       // comment body.
       var m = $@"select id, object_path from ref_binaries where tag = 'comment'";
 
-      e.Query(m, timeout: 30);
+      e.Query(m, commandTimeout: 30);
 
       IDictionary<Guid, Comment> comments = new Dictionary<Guid, Comment>();
 

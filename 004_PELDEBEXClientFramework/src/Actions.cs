@@ -11,7 +11,7 @@ namespace PELDEBEX.Client.Framework
     /// Per-module table of published actions keyed by name, plus static helpers that route a call
     /// to one module, one named instance, or every loaded instance of a module.
     /// </summary>
-    public class Actions
+    public partial class Actions
     {
         private readonly IDictionary<string, Action> _lookup;
         private static readonly Microsoft.Extensions.Logging.ILogger _msLogger = AppLogger.CreateLogger(MethodBase.GetCurrentMethod()?.DeclaringType);

@@ -11,7 +11,7 @@ namespace PELDEBEX.Client.Framework
     /// <summary>
     /// 事件処理程序类
     /// </summary>
-    public class Event
+    public partial class Event
     {
         private static readonly ILogger _logger = AppLogger.CreateLogger(MethodBase.GetCurrentMethod()?.DeclaringType);
 

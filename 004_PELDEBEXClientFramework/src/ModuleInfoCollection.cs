@@ -16,7 +16,7 @@
   /// Static registry of plugin modules keyed by module name; Init must run before any other member,
   /// since the dictionary, default module and startup path are only set there.
   /// </summary>
-  public class ModuleInfoCollection
+  public partial class ModuleInfoCollection
   {
       private static readonly ILogger Logger = AppLogger.CreateLogger(System.Reflection.MethodBase.GetCurrentMethod()?.DeclaringType);
       private static string _startupPath;

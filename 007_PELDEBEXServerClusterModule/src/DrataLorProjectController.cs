@@ -17,6 +17,7 @@ namespace PELDEBEX.ServerCluster.Module
     using PELDEBEX.ServerCluster.Client;
     using PELDEBEX.ServerCluster.Common;
     using PELDEBEX.ServerCluster.Database;
+    using PELDEBEX.ServerCluster.Document;
     using PELDEBEX.ServerCluster.Entity;
     using PELDEBEX.ServerCluster.Extension;
     using PELDEBEX.ServerCluster.Object;
@@ -34,14 +35,14 @@ namespace PELDEBEX.ServerCluster.Module
     [Authorize(Policy = "DrataLorApiPolicy")]
     public class DrataLorProjectController : Controller
     {
-        private readonly IProjectService _projectService;
+        private readonly Client.IProjectService _projectService;
         private readonly ICompanyService _companyService;
         private readonly IEntityRelationService _entityRelationService;
         private readonly IProjectTypeService _projectTypeService;
         private readonly IZipService _zipService;
         private readonly IDictionary<string, string> _projectTypeNameMap;
 
-        public DrataLorProjectController(IProjectService projectService, ICompanyService companyService,
+        public DrataLorProjectController(Client.IProjectService projectService, ICompanyService companyService,
             IEntityRelationService entityRelationService, IServerSettingDao serverSettingDao,
             IProjectTypeService projectTypeService, IZipService zipService)
         {
@@ -72,7 +73,7 @@ namespace PELDEBEX.ServerCluster.Module
             Guid status;
             using (var access = Access.NewAccess())
             {
-                status = EntityDao<ProjectProperty>.LoadAll(access, 120).Where(p => p.PropertyType == ProjectPropertyType.flag && p.Name == viewModel.OrderStatus).Select(p => p.Id)
+                status = Database.EntityDao<ProjectProperty>.LoadAll(access, 120).Where(p => p.PropertyType == ProjectPropertyType.Status && p.Name == viewModel.OrderStatus).Select(p => p.Id)
                     .SingleOrDefault();
             }
 
@@ -121,15 +122,15 @@ namespace PELDEBEX.ServerCluster.Module
             var requesterId = ContextHeader.GetHeader<Guid>(HttpHeaderNames.RequesterId);
             using (var access = Access.NewAccess())
             {
-                var properties = EntityDao<ProjectProperty>.LoadAll(access, 120);
+                var properties = Database.EntityDao<ProjectProperty>.LoadAll(access, 120);
                 if (string.IsNullOrWhiteSpace(viewModel.AuthorizeErrorMessage))
                 {
-                    status = properties.Where(p => p.PropertyType == ProjectPropertyType.flag && p.Name == viewModel.OrderStatus).Select(p => p.Id)
+                    status = properties.Where(p => p.PropertyType == ProjectPropertyType.Status && p.Name == viewModel.OrderStatus).Select(p => p.Id)
                         .SingleOrDefault();
                 }
                 else
                 {
-                    status = properties.Where(p => p.PropertyType == ProjectPropertyType.flag && p.Name == "Authorize Error").Select(p => p.Id)
+                    status = properties.Where(p => p.PropertyType == ProjectPropertyType.Status && p.Name == "Authorize Error").Select(p => p.Id)
                         .SingleOrDefault();
                 }
 
@@ -205,7 +206,7 @@ namespace PELDEBEX.ServerCluster.Module
 
             var newProject = new ProjectLong
             {
-                Project = new Project
+                Project = new ServerCluster.Entity.Project
                 {
                     Name = viewModel.Name,
                     Status = status,
@@ -215,8 +216,8 @@ namespace PELDEBEX.ServerCluster.Module
                     AllowEditStatus = true,
                     AllowEditPercentComplete = true,
                     AllowEditAll = true,
-                    AllowItemPanels = ItemPanel.Document | ItemPanel.Relationship | ItemPanel.ToDoList |
-                                      ItemPanel.Event | ItemPanel.Touchpoint
+                    AllowItemPanels = ServerCluster.Entity.ItemPanel.Document | ServerCluster.Entity.ItemPanel.Relationship | ServerCluster.Entity.ItemPanel.ToDoList |
+                                      ServerCluster.Entity.ItemPanel.Event | ServerCluster.Entity.ItemPanel.Touchpoint
                 },
                 Extension = new ProjectExtension
                 {
@@ -342,7 +343,7 @@ namespace PELDEBEX.ServerCluster.Module
                     {
                         foreach (var c in companyIds)
                         {
-                            hasPermission = _entityRelationService.Exists(EntityType.Contact, e.Id, EntityType.Company, c, EntityRelationType.role);
+                            hasPermission = _entityRelationService.Exists(EntityType.Contact, e.Id, EntityType.Company, c, EntityRelationType.Business);
                             if (hasPermission)
                             {
                                 break;
@@ -466,7 +467,7 @@ WHERE	dfv.binary_file_id IN ({sb.ToString(0, sb.Length - 2)})";
             using (var access = Access.NewAccess())
             {
                 _entityRelationService.Insert(access,
-                    new EntityRelation(EntityType.Project, projectId, EntityType.Contact, contactId, EntityRelationType.member));
+                    new EntityRelation(EntityType.Project, projectId, EntityType.Contact, contactId, EntityRelationType.Member));
             }
         }
 
@@ -539,7 +540,7 @@ WHERE	dfv.binary_file_id IN ({sb.ToString(0, sb.Length - 2)})";
 
             using (var access = Access.NewAccess())
             {
-                return EntityDao<BinaryFile>.Insert(access, binaryFile);
+                return Database.EntityDao<BinaryFile>.Insert(access, binaryFile);
             }
         }
 

@@ -245,10 +245,6 @@ namespace PELDEBEX.ServerCluster.Module
         }
 
         /// <summary>
-        /// Groups live e-mail addresses by the id of the owning entity; entities without a live
-        /// address get no entry.
-        /// </summary>
-        /// <summary>
         /// The live post addresses of the contacts in the category's portfolio, by contact id.
         /// </summary>
         private ILookup<Guid, PostAddress> LoadAllEntityPostAddress(Guid categoryId)
@@ -265,6 +261,10 @@ namespace PELDEBEX.ServerCluster.Module
                 .ToLookup(t => t.pr.LeftId, t => t.p);
         }
 
+        /// <summary>
+        /// Groups live e-mail addresses by the id of the owning entity; entities without a live
+        /// address get no entry.
+        /// </summary>
         internal IDictionary<Guid, IList<EmailAddress>> LoadEntityEmailAddressDict(EntityType type, IEnumerable<Guid> entityIds)
         {
             var rqPr = m_propertyRelationDao.GetQuery();

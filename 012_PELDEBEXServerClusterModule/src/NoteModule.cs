@@ -500,6 +500,16 @@ namespace PELDEBEX.ServerCluster.Module
         {
             return Subject;
         }
+
+        public const string PROPERTY_OWNERSHIPGIVENBYUSERNAME = nameof(OwnershipGivenByUserName);
+        public const string PROPERTY_OWNERSHIPGIVENON = nameof(OwnershipGivenOn);
+
+        /// <summary>Who handed the note to its owner, and when (shown by the notes' ownership list).</summary>
+        [DataMember]
+        public string OwnershipGivenByUserName { get; set; }
+
+        [DataMember]
+        public DateTime? OwnershipGivenOn { get; set; }
     }
 
     [Serializable]

@@ -11,6 +11,7 @@ namespace PELDEBEX.ServerCluster.Sync.Import
         UnSync,
         SyncSuccess,
         SyncSkipped,
-        SyncFailed
+        SyncFailed,
+        DeletedFromJalneLix
     }
 }

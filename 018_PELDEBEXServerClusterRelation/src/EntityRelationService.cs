@@ -31,5 +31,34 @@ namespace PELDEBEX.ServerCluster.Relation
             // loaded at once; a null expression is not guarded here.
             return m_objectDao.GetQuery().Where(searchExpression).ToList();
         }
+
+        /// <summary>
+        /// Stores a new relation.
+        /// </summary>
+        [Transaction]
+        public EntityRelation Insert(EntityRelation entityRelation)
+        {
+            return m_objectDao.Save(entityRelation);
+        }
+
+        /// <summary>
+        /// Stores a new relation for a caller that works on the raw database access; the relation goes through the
+        /// service's own DAO, which keeps its types as numbers as all relation readers do.
+        /// </summary>
+        [Transaction]
+        public Guid Insert(Database.Access access, EntityRelation entityRelation)
+        {
+            return m_objectDao.Save(entityRelation).Id;
+        }
+
+        /// <summary>
+        /// Whether a live relation of this type joins the two entities, from left to right.
+        /// </summary>
+        [Transaction(ReadOnly = true)]
+        public bool Exists(EntityType leftType, Guid leftId, EntityType rightType, Guid rightId, EntityRelationType type)
+        {
+            return m_objectDao.GetQuery().Any(e => e.LeftType == leftType && e.LeftId == leftId && e.RightType == rightType
+                && e.RightId == rightId && e.Type == type && !e.IsRemoved);
+        }
     }
 }

@@ -8,6 +8,7 @@ using PELDEBEX.Client.Framework.Default.EventArgs;
 using PELDEBEX.Client.Language;
 using PELDEBEX.Client.Access.Cache;
 using PELDEBEX.ServerCluster.Entity;
+using AccessRight = PELDEBEX.Client.Access.Cache.Shared.AccessRight;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.Client.Config;
 using PELDEBEX.Library.FormLibrary;

@@ -22,6 +22,8 @@ namespace PELDEBEX.Client.Panel
 		protected BindingSource m_bdsEntity;
 		#endregion
 
+		protected TViewModel ViewModel => m_bdsViewModel.DataSource as TViewModel;
+
 		#region Constructor
 		public CtrlBindable()
 		{

@@ -10,6 +10,7 @@ namespace PELDEBEX.Client.Panel
     using PELDEBEX.Client.Access.Cache.Shared;
     using PELDEBEX.Client.Language;
     using PELDEBEX.ServerCluster.Entity;
+using Constants = PELDEBEX.ServerCluster.Entity.Constants;
     using PELDEBEX.ServerCluster.Object;
 
     using CheckState = System.Windows.Forms.CheckState;

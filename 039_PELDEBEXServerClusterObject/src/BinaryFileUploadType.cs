@@ -27,5 +27,8 @@ public enum BinaryFileUploadType
     ByFileServer,
     ContactPhoto,
     BodyBinaryFile,
-    Base
+    Base,
+    external,
+    file,
+    CalendarBody
 }

@@ -8,5 +8,10 @@ public enum EntityRelationType
     Admin,
     Business,
     Member,
-    Link
+    Link,
+    Reference,
+    ContactCompany,
+    OpportunityCompany,
+    GeneralRelation,
+    CategoryOf
 }

@@ -41,6 +41,13 @@ public enum EntityType
     RosterMember,
     PostAddress,
     Manager,
+    WebUser,
     USER = User,
-    PARTNER = Contact
+    PARTNER = Contact,
+    Appointment = WebUser + 1,
+    Case,
+    Group,
+    KnowledgeBaseCategory,
+    KnowledgeBaseItem,
+    ClientContact
 }

@@ -36,5 +36,17 @@ public enum ItemType
     Inventory,
     InventoryProductRelation,
     ProductPackage,
-    ProductPackageDetail
+    ProductPackageDetail,
+    Account,
+    Appointment,
+    Call,
+    Case,
+    Company,
+    Contact,
+    Entity,
+    KnowledgeBaseCategory,
+    KnowledgeBaseItem,
+    Lead,
+    Project,
+    User
 }

@@ -11,5 +11,6 @@ public enum LinkedItemType
     Task,
     Estimate,
     Invoice,
-    Opportunity
+    Opportunity,
+    Appointment
 }

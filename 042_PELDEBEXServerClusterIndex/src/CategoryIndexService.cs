@@ -64,8 +64,8 @@ namespace PELDEBEX.ServerCluster.Index
 							indexInfo.Fields.Add(new IndexField(indexFieldInfos["CateComment"], entity.Comment?.Trim()));
 							indexInfo.Fields.Add(new IndexField(indexFieldInfos["CreatedOn"], entity.CreatedOn));
 							indexInfo.Fields.Add(new IndexField(indexFieldInfos["ModifiedOn"], entity.ModifiedOn));
-							indexInfo.Fields.Add(new IndexField(indexFieldInfos["CreatorName"], IndexUtils.GetOperatorName(entity.OwnerId)));
-							indexInfo.Fields.Add(new IndexField(indexFieldInfos["LastModifierName"], IndexUtils.GetOperatorName(entity.ModifiedBy)));
+							indexInfo.Fields.Add(new IndexField(indexFieldInfos["CreatorName"], IndexUtils.GetUserName(entity.OwnerId)));
+							indexInfo.Fields.Add(new IndexField(indexFieldInfos["LastModifierName"], IndexUtils.GetUserName(entity.ModifiedBy)));
 							indexInfo.Fields.Add(new IndexField(indexFieldInfos["Permission"], permission));
 							indexInfo.Fields.Add(new IndexField(indexFieldInfos["Accessors"], collectFields));
 							list.Add(indexInfo);

@@ -79,8 +79,8 @@ namespace PELDEBEX.ServerCluster.Index
 				IReadOnlyDictionary<string, IndexFieldInfo> crmIndexFieldInfos = _indexFieldService.GetIndexFieldInfos();
                 foreach(Guid id in ids) {
                     try {
-                        CompanyLong longEntity = Client.CompanyOps.Read(access, id);
-                        IList<string> contactNames = Client.CompanyOps.ReadRelatedContactNames(access, id);
+                        CompanyLong longEntity = Entity.CompanyOps.Read(access, id);
+                        IList<string> contactNames = Entity.CompanyOps.ReadRelatedContactNames(access, id);
 
                         // An empty or null permission means the company gets no index entry in
                         // this pass; the else branch only calls UpdateIndexFields for that id.

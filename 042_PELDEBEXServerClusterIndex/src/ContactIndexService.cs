@@ -83,8 +83,8 @@ namespace PELDEBEX.ServerCluster.Index
                 {
                     try
                     {
-                        var contact = Client.ContactOps.Read(access, contactId);
-                        var companyNames = Client.ContactOps.ReadRelatedCompanyNames(access, contactId);
+                        var contact = Entity.ContactOps.Read(access, contactId);
+                        var companyNames = Entity.ContactOps.ReadRelatedCompanyNames(access, contactId);
 
                         // Field lookups below use the dictionary indexer, so a field name missing
                         // from this layout throws KeyNotFoundException and the contact is skipped
@@ -120,7 +120,7 @@ namespace PELDEBEX.ServerCluster.Index
                             // Company names are loaded once and used twice: converted here for
                             // their own field, and added raw to the combined content by
                             // BuildContent.
-                            var companies = IndexUtils.vyJZAyu4E(companyNames);
+                            var companies = IndexUtils.GetRelatedContactNames(companyNames);
                             
                             indexInfo.Fields.Add(new IndexField(fieldInfos[POLtLv7LIkpnmjBbW5.MqOuE5parcvDnHcb4u.oyS2pJv6fu(600)], contactId));
                             indexInfo.Fields.Add(new IndexField(fieldInfos[POLtLv7LIkpnmjBbW5.MqOuE5parcvDnHcb4u.oyS2pJv6fu(4442)], contact.Contact.Prefix));
@@ -161,8 +161,8 @@ namespace PELDEBEX.ServerCluster.Index
                             indexInfo.Fields.Add(new IndexField(fieldInfos[POLtLv7LIkpnmjBbW5.MqOuE5parcvDnHcb4u.oyS2pJv6fu(980)], contact.Contact.ModifiedOn));
                             // Owner and modifier ids go through the same conversion so both fields
                             // share one format.
-                            indexInfo.Fields.Add(new IndexField(fieldInfos[POLtLv7LIkpnmjBbW5.MqOuE5parcvDnHcb4u.oyS2pJv6fu(3562)], IndexUtils.GlVe5Xuu1(contact.Contact.OwnerId)));
-                            indexInfo.Fields.Add(new IndexField(fieldInfos[POLtLv7LIkpnmjBbW5.MqOuE5parcvDnHcb4u.oyS2pJv6fu(3752)], IndexUtils.GlVe5Xuu1(contact.Contact.ModifiedBy)));
+                            indexInfo.Fields.Add(new IndexField(fieldInfos[POLtLv7LIkpnmjBbW5.MqOuE5parcvDnHcb4u.oyS2pJv6fu(3562)], IndexUtils.GetUserName(contact.Contact.OwnerId)));
+                            indexInfo.Fields.Add(new IndexField(fieldInfos[POLtLv7LIkpnmjBbW5.MqOuE5parcvDnHcb4u.oyS2pJv6fu(3752)], IndexUtils.GetUserName(contact.Contact.ModifiedBy)));
                             indexInfo.Fields.Add(new IndexField(fieldInfos[POLtLv7LIkpnmjBbW5.MqOuE5parcvDnHcb4u.oyS2pJv6fu(958)], relations));
                             indexInfo.Fields.Add(new IndexField(fieldInfos[POLtLv7LIkpnmjBbW5.MqOuE5parcvDnHcb4u.oyS2pJv6fu(916)], permission));
                             indexInfo.Fields.Add(new IndexField(fieldInfos[POLtLv7LIkpnmjBbW5.MqOuE5parcvDnHcb4u.oyS2pJv6fu(940)], content));

@@ -10,7 +10,7 @@ namespace PELDEBEX.ServerCluster.Index
 	/// </summary>
 	[Serializable]
 	[DataContract]
-	public class IndexField
+	public partial class IndexField
 	{
 		#region IndexField 构造函数
 

@@ -121,7 +121,7 @@ namespace PELDEBEX.ServerCluster.Index
 
                         documentIndex.Fields.Add(new IndexField(fields[IndexFieldName.CreatedOn], e.CreatedOn));
                         documentIndex.Fields.Add(new IndexField(fields[IndexFieldName.ModifiedOn], e.ModifiedOn));
-                        documentIndex.Fields.Add(new IndexField(fields[IndexFieldName.OwnerId], IndexUtils.GetOwnerDisplayName(e.OwnerId)));
+                        documentIndex.Fields.Add(new IndexField(fields[IndexFieldName.OwnerId], IndexUtils.GetUserName(e.OwnerId)));
 
                         // Each relation is written on its own line as "type:id", for example
                         // "Company:42", so one linked entity can be matched per line.

@@ -47,7 +47,7 @@ namespace PELDEBEX.ServerCluster.Index
             var statuses = EquatableUtils.ParseEnum<IndexStatus>(indexUpdate.ToString(), false);
             // At most 100 opportunities are taken per call, so a larger backlog takes several
             // calls.
-            var opportunityIds = m_objectDao.GetQuery().Where(e => e.IndexStatus == (int)statuses).Take(100);
+            var opportunityIds = m_objectDao.GetQuery().Where(e => e.IndexStatus == statuses).Take(100);
             var opportunitys = opportunityIds.ToList();
             var opportunityIdsList = opportunitys.Select(e => e.Id).ToList();
 
@@ -123,7 +123,7 @@ namespace PELDEBEX.ServerCluster.Index
                             // company. Only the first one that reads back is used.
                             foreach (var companyId in opportunityCompanys[e.Id])
                             {
-                                var entity = EntityDao<Company>.Read(access, companyId);
+                                var entity = Database.EntityDao<Entity.Company>.Read(access, companyId);
                                 if (entity == null)
                                     continue;
 
@@ -179,8 +179,8 @@ namespace PELDEBEX.ServerCluster.Index
                         index.Fields.Add(new IndexField(indexFields[ExtensionDef.Field.ContactAddress.Name], contactAddress));
                         index.Fields.Add(new IndexField(indexFields[ExtensionDef.Field.ContactCompany.Name], company));
                         
-                        index.Fields.Add(new IndexField(indexFields[ExtensionDef.Field.CreatedBy.Name], IndexUtils.GetIdentityName(e.CreatedBy)));
-                        index.Fields.Add(new IndexField(indexFields[ExtensionDef.Field.ModifiedBy.Name], IndexUtils.GetIdentityName(e.ModifiedBy)));
+                        index.Fields.Add(new IndexField(indexFields[ExtensionDef.Field.CreatedBy.Name], IndexUtils.GetUserName(e.CreatedBy)));
+                        index.Fields.Add(new IndexField(indexFields[ExtensionDef.Field.ModifiedBy.Name], IndexUtils.GetUserName(e.ModifiedBy)));
                         index.Fields.Add(new IndexField(indexFields[ExtensionDef.Field.CreatedOn.Name], e.CreatedOn));
                         index.Fields.Add(new IndexField(indexFields[ExtensionDef.Field.ModifiedOn.Name], e.ModifiedOn));
 

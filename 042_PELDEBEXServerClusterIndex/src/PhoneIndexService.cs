@@ -111,7 +111,7 @@ namespace PELDEBEX.ServerCluster.Index
 
                             foreach (Guid companyId in companyIdsLookup[phone.Id])
                             {
-                                Company company = EntityDao<Company>.Read(acc, companyId);
+                                Entity.Company company = Database.EntityDao<Entity.Company>.Read(acc, companyId);
                                 if (company != null)
                                 {
                                     companyName = company.CompanyName;
@@ -146,8 +146,8 @@ namespace PELDEBEX.ServerCluster.Index
                         indexInfo.Fields.Add(new IndexField(indexFieldInfos["EMail"], contactEmail));
                         indexInfo.Fields.Add(new IndexField(indexFieldInfos["Address"], contactAddress));
                         indexInfo.Fields.Add(new IndexField(indexFieldInfos["CompanyName"], companyName));
-                        indexInfo.Fields.Add(new IndexField(indexFieldInfos["Creator"], IndexUtils.GetShortUser(phone.CreatedBy)));
-                        indexInfo.Fields.Add(new IndexField(indexFieldInfos["LastEditor"], IndexUtils.GetShortUser(phone.ModifiedBy)));
+                        indexInfo.Fields.Add(new IndexField(indexFieldInfos["Creator"], IndexUtils.GetUserName(phone.CreatedBy)));
+                        indexInfo.Fields.Add(new IndexField(indexFieldInfos["LastEditor"], IndexUtils.GetUserName(phone.ModifiedBy)));
                         indexInfo.Fields.Add(new IndexField(indexFieldInfos["CreateTime"], phone.CreatedOn));
                         indexInfo.Fields.Add(new IndexField(indexFieldInfos["ChangeTime"], phone.ModifiedOn));
                         indexInfo.Fields.Add(new IndexField(indexFieldInfos["Comment"], phone.Comment));

@@ -100,8 +100,8 @@ namespace PELDEBEX.ServerCluster.Index
                         info.Fields.Add(new IndexField(allFieldInfos[ProjectIndexFields.Comment], project.Project.Comment?.Trim()));
                         info.Fields.Add(new IndexField(allFieldInfos[ProjectIndexFields.CreatedOn], project.Project.CreatedOn));
                         info.Fields.Add(new IndexField(allFieldInfos[ProjectIndexFields.ModifiedOn], project.Project.ModifiedOn));
-                        info.Fields.Add(new IndexField(allFieldInfos[ProjectIndexFields.Owner], IndexUtils.NS(project.Project.OwnerId)));
-                        info.Fields.Add(new IndexField(allFieldInfos[ProjectIndexFields.ModifiedBy], IndexUtils.NS(project.Project.ModifiedBy)));
+                        info.Fields.Add(new IndexField(allFieldInfos[ProjectIndexFields.Owner], IndexUtils.GetUserName(project.Project.OwnerId)));
+                        info.Fields.Add(new IndexField(allFieldInfos[ProjectIndexFields.ModifiedBy], IndexUtils.GetUserName(project.Project.ModifiedBy)));
                         info.Fields.Add(new IndexField(allFieldInfos[ProjectIndexFields.Assets], assetsString));
                         info.Fields.Add(new IndexField(allFieldInfos[ProjectIndexFields.Permission], permission));
                         info.Fields.Add(new IndexField(allFieldInfos[ProjectIndexFields.Keyword], extString));

@@ -77,8 +77,8 @@ namespace PELDEBEX.ServerCluster.Index
 
                         info.Fields.Add(new IndexField(infoFieldInfos[IndexField.CUSTOMER_NAME], body.ToString()));
 
-                        info.Fields.Add(new IndexField(infoFieldInfos[IndexField.CREATEBY], sms.CreatedBy.GetUserNameById()));
-                        info.Fields.Add(new IndexField(infoFieldInfos[IndexField.MODIFIEDBY], sms.ModifiedBy.GetUserNameById()));
+                        info.Fields.Add(new IndexField(infoFieldInfos[IndexField.CREATEBY], IndexUtils.GetUserName(sms.CreatedBy)));
+                        info.Fields.Add(new IndexField(infoFieldInfos[IndexField.MODIFIEDBY], IndexUtils.GetUserName(sms.ModifiedBy)));
                         info.Fields.Add(new IndexField(infoFieldInfos[IndexField.CREATEDON], sms.CreatedOn));
                         info.Fields.Add(new IndexField(infoFieldInfos[IndexField.MODIFIEDON], sms.ModifiedOn));
                         var sb = new StringBuilder();

@@ -10,7 +10,6 @@ using Lucene.Net.Search;
 using Lucene.Net.Store;
 using Microsoft.Extensions.Logging;
 using PELDEBEX.ServerCluster.Calendar;
-using Document = Lucene.Net.Documents.Document;
 using PELDEBEX.Utils.Mail;
 using PELDEBEX.ServerCluster.Library.ChannelLibrary;
 using PELDEBEX.ServerCluster.MetaData;
@@ -23,6 +22,7 @@ using Convert = System.Convert;
 
 namespace PELDEBEX.ServerCluster.Index
 {
+    using Document = Lucene.Net.Documents.Document;
     /// <summary>
     /// Remoted search service. Each search runs in the background through the async request cache,
     /// and clients use the returned id to poll, cancel or collect it. Each result category is read

@@ -161,8 +161,8 @@ namespace PELDEBEX.ServerCluster.Index
                         indexInfo.Fields.Add(new IndexField(indexFieldInfos[WaybillIndexField.WeightSurchargeComment], waybill.WeightSurchargeComment));
                         indexInfo.Fields.Add(new IndexField(indexFieldInfos[WaybillIndexField.ServiceTypeId], waybill.ServiceType?.Id));
                         indexInfo.Fields.Add(new IndexField(indexFieldInfos[WaybillIndexField.PackageTypeId], waybill.PackageType?.Id));
-                        indexInfo.Fields.Add(new IndexField(indexFieldInfos[WaybillIndexField.CreatedBy], waybill.CreatedBy.ToOldId()));
-                        indexInfo.Fields.Add(new IndexField(indexFieldInfos[WaybillIndexField.ModifiedBy], waybill.ModifiedBy.ToOldId()));
+                        indexInfo.Fields.Add(new IndexField(indexFieldInfos[WaybillIndexField.CreatedBy], IndexUtils.QualifyUserId(waybill.CreatedBy)));
+                        indexInfo.Fields.Add(new IndexField(indexFieldInfos[WaybillIndexField.ModifiedBy], IndexUtils.QualifyUserId(waybill.ModifiedBy)));
                         indexInfo.Fields.Add(new IndexField(indexFieldInfos[WaybillIndexField.CreatedOn], waybill.CreatedOn));
                         indexInfo.Fields.Add(new IndexField(indexFieldInfos[WaybillIndexField.ModifiedOn], waybill.ModifiedOn));
 

@@ -1,7 +1,7 @@
 namespace PELDEBEX.ServerCluster.Sync.WordPress
 {
     using System.Collections.Generic;
-    using PELDEBEX.ServerCluster.Module;
+    using PELDEBEX.ServerCluster.Sync;
 
     public interface IWordPressApiService
     {

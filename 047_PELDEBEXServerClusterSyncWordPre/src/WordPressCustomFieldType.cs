@@ -66,6 +66,36 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// Guid
         /// </summary>
         [EnumMember(Value = "guid")]
-        Guid = 256
+        Guid = 256,
+
+        [EnumMember(Value = "file")]
+        File = 512,
+
+        [EnumMember(Value = "textbox")]
+        Textbox = 1024,
+
+        [EnumMember(Value = "multiselect")]
+        Multi_Select = 2048,
+
+        [EnumMember(Value = "numberdecimal")]
+        Number_Decimal = 4096,
+
+        [EnumMember(Value = "checkbox")]
+        Hidden = 8192,
+
+        [EnumMember(Value = "currency")]
+        Currency = 16384,
+
+        [EnumMember(Value = "datetime_mdy")]
+        DateTimeMonthDayYear = 32768,
+
+        [EnumMember(Value = "datetime_dmy")]
+        DateTimeDayMonthYear = 65536,
+
+        [EnumMember(Value = "datetime_ymd")]
+        DateTimeYearMonthDay = 131072,
+
+        [EnumMember(Value = "textlist")]
+        TextList = 262144
     }
 }

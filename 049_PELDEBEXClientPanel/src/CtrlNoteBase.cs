@@ -18,6 +18,7 @@ using PELDEBEX.Client.Global;
 using PELDEBEX.Client.Icon;
 using PELDEBEX.Client.Language;
 using PELDEBEX.ServerCluster.Entity;
+using AccessRight = PELDEBEX.Client.Access.Cache.Shared.AccessRight;
 using PELDEBEX.ServerCluster.License;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Object;

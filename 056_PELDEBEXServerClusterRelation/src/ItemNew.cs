@@ -46,6 +46,12 @@ namespace PELDEBEX.ServerCluster.Relation
             IsRead = isRead;
 		}
 
+        /// <summary>A new, unread item record.</summary>
+        public ItemNew(Guid userId, ItemType itemType, Guid itemId, ItemDirection itemDirection, bool isKnown)
+            : this(userId, itemType, itemId, itemDirection, isKnown, false)
+        {
+        }
+
         [Field("ItemId")]
         [DataMember]
         public Guid ItemId

@@ -17,6 +17,9 @@ namespace PELDEBEX.ServerCluster.Relation {
         /// expression rather than only paged.
         /// </summary>
         IList<EntityRelation> LoadAll(Expression<Func<EntityRelation, bool>> searchExpression);
+        EntityRelation Insert(EntityRelation entityRelation);
+        Guid Insert(Database.Access access, EntityRelation entityRelation);
+        bool Exists(EntityType leftType, Guid leftId, EntityType rightType, Guid rightId, EntityRelationType type);
     }
     public interface IItemRelationService : IObjectService {
         ItemRelation Save(ItemRelation itemRelation);

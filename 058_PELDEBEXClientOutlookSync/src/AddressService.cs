@@ -5,6 +5,8 @@ using PELDEBEX.Library.FormLibrary;
 
 namespace PELDEBEX.Client.Outlook.Sync
 {
+    using Global = PELDEBEX.Client.Global; // the desktop client's, not the Outlook agent's PELDEBEX.Client.Outlook.Global
+
     public class AddressService : IAddressService
     {
         public AddressService()

@@ -35,7 +35,7 @@ namespace PELDEBEX.Client.Outlook.Sync
 
                 foreach (var categoryId in categories)
                 {
-                    var item = new EntityRelationItem(EntityType.CategoryItem, categoryId, entityType, entityId,
+                    var item = new EntityRelationItem(EntityType.Category, categoryId, entityType, entityId,
                         EntityRelationType.CategoryOf);
 
                     if (!EntityRelationDB.Contains(item))

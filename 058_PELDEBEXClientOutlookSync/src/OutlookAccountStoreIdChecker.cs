@@ -60,7 +60,7 @@ namespace PELDEBEX.Client.Outlook.Sync
 
             // The changes are made on a clone, so the account the caller passed in is left as it
             // was.
-            var updatedAccount = outlookAccount.Clone();
+            var updatedAccount = (OutlookAccount)((System.ICloneable)outlookAccount).Clone();
             var anyChanged = false;
 
             foreach (var folder in updatedAccount.Config.CalendarSyncFolders)
@@ -118,7 +118,7 @@ namespace PELDEBEX.Client.Outlook.Sync
             if (newFolderIdByOldFolderIdDictionary == null || newFolderIdByOldFolderIdDictionary.Count == 0)
                 return;
 
-            var updatedAccount = outlookAccount.Clone();
+            var updatedAccount = (OutlookAccount)((System.ICloneable)outlookAccount).Clone();
             var anyChanged = false;
 
             foreach (var folder in updatedAccount.Config.CalendarSyncFolders)

@@ -201,12 +201,12 @@ namespace PELDEBEX.Client.Outlook.Sync
 
             if (jalneLixRecurrence.RecurrenceFrequency == RecurrenceFrequency.Daily)
             {
-                outlookPattern.RecurrenceType = OutlookRecurrenceType.Daily;
+                outlookPattern.RecurrenceType = OutlookRecurrenceType.olRecursDaily;
                 outlookPattern.DayOfWeekMask = (int)jalneLixRecurrence.DayOfWeek;
             }
             else if (jalneLixRecurrence.RecurrenceFrequency == RecurrenceFrequency.Weekly)
             {
-                outlookPattern.RecurrenceType = OutlookRecurrenceType.Weekly;
+                outlookPattern.RecurrenceType = OutlookRecurrenceType.olRecursWeekly;
                 outlookPattern.DayOfWeekMask = (int)jalneLixRecurrence.DayOfWeek;
             }
             else if (jalneLixRecurrence.RecurrenceFrequency == RecurrenceFrequency.Monthly)
@@ -214,8 +214,8 @@ namespace PELDEBEX.Client.Outlook.Sync
                 // WeekOfMonth.Zero means "by day number" and selects the RepeatDay variant. Any
                 // other value selects the RepeatWeek variant and is copied to Instance.
                 outlookPattern.RecurrenceType = jalneLixRecurrence.WeekOfMonth == WeekOfMonth.Zero
-                                              ? OutlookRecurrenceType.MonthlyRepeatDay
-                                              : OutlookRecurrenceType.MonthlyRepeatWeek;
+                                              ? OutlookRecurrenceType.olRecursMonthly
+                                              : OutlookRecurrenceType.olRecursMonthNth;
                 outlookPattern.DayOfMonth = Convert.ToInt32(jalneLixRecurrence.DayOfMonth);
                 outlookPattern.DayOfWeekMask = (int)jalneLixRecurrence.DayOfWeek;
                 if (jalneLixRecurrence.WeekOfMonth != WeekOfMonth.Zero)
@@ -226,8 +226,8 @@ namespace PELDEBEX.Client.Outlook.Sync
             else if (jalneLixRecurrence.RecurrenceFrequency == RecurrenceFrequency.Yearly)
             {
                 outlookPattern.RecurrenceType = jalneLixRecurrence.WeekOfMonth == WeekOfMonth.Zero
-                                              ? OutlookRecurrenceType.YearlyRepeatDay
-                                              : OutlookRecurrenceType.YearlyRepeatWeek;
+                                              ? OutlookRecurrenceType.olRecursYearly
+                                              : OutlookRecurrenceType.olRecursYearNth;
                 outlookPattern.DayOfMonth = Convert.ToInt32(jalneLixRecurrence.DayOfMonth);
                 outlookPattern.DayOfWeekMask = (int)jalneLixRecurrence.DayOfWeek;
                 outlookPattern.MonthOfYear = jalneLixRecurrence.MonthOfYear;
@@ -260,7 +260,7 @@ namespace PELDEBEX.Client.Outlook.Sync
             if (jalneLixRecurrence.Range == RecurrenceRange.NoEndDate)
             {
                 outlookPattern.NoEndDate = true;
-                outlookPattern.PatternEndKind = OutlookRecurrenceEndKind.NoEndDate;
+                outlookPattern.PatternEndKind = OutlookRecurrenceEndKind.rekNoEndDate;
             }
             else if (jalneLixRecurrence.Range == RecurrenceRange.EndDate)
             {
@@ -275,12 +275,12 @@ namespace PELDEBEX.Client.Outlook.Sync
                     var offsetPatternDate = TimeZoneInfo.ConvertTimeFromUtc(jalneLixRecurrence.EndTime, timeZone);
                     outlookPattern.PatternEndDate = offsetPatternDate.Date;
                 }
-                outlookPattern.PatternEndKind = OutlookRecurrenceEndKind.EndDate;
+                outlookPattern.PatternEndKind = OutlookRecurrenceEndKind.rekEndByDate;
             }
             else if (jalneLixRecurrence.Range == RecurrenceRange.SeriesLength)
             {
                 outlookPattern.Occurrences = Convert.ToInt32(jalneLixRecurrence.OccurrenceCount);
-                outlookPattern.PatternEndKind = OutlookRecurrenceEndKind.SeriesLength;
+                outlookPattern.PatternEndKind = OutlookRecurrenceEndKind.rekEndAfterOccurrences;
             }
 
             // The exception list is always rebuilt from the server exceptions, so stale client
@@ -377,11 +377,11 @@ namespace PELDEBEX.Client.Outlook.Sync
         {
             switch (visualStatus)
             {
-                case 0: return OutlookBusyStatus.Busy;
-                case 1: return OutlookBusyStatus.Free;
-                case 2: return OutlookBusyStatus.OutOfOffice;
-                case 3: return OutlookBusyStatus.Tentative;
-                default: return OutlookBusyStatus.Busy;
+                case 0: return OutlookBusyStatus.olBusy;
+                case 1: return OutlookBusyStatus.olFree;
+                case 2: return OutlookBusyStatus.olOutOfOffice;
+                case 3: return OutlookBusyStatus.olTentative;
+                default: return OutlookBusyStatus.olBusy;
             }
         }
 
@@ -422,9 +422,9 @@ namespace PELDEBEX.Client.Outlook.Sync
         {
             switch (endKind)
             {
-                case OutlookRecurrenceEndKind.NoEndDate: return RecurrenceRange.NoEndDate;
-                case OutlookRecurrenceEndKind.SeriesLength: return RecurrenceRange.SeriesLength;
-                case OutlookRecurrenceEndKind.EndDate: return RecurrenceRange.EndDate;
+                case OutlookRecurrenceEndKind.rekNoEndDate: return RecurrenceRange.NoEndDate;
+                case OutlookRecurrenceEndKind.rekEndAfterOccurrences: return RecurrenceRange.SeriesLength;
+                case OutlookRecurrenceEndKind.rekEndByDate: return RecurrenceRange.EndDate;
                 default: throw new ArgumentOutOfRangeException("Unrecognized recurrence type");
             }
         }
@@ -433,12 +433,12 @@ namespace PELDEBEX.Client.Outlook.Sync
         {
             switch (RecurType)
             {
-                case OutlookRecurrenceType.Daily: return RecurrenceFrequency.Daily;
-                case OutlookRecurrenceType.Weekly: return RecurrenceFrequency.Weekly;
-                case OutlookRecurrenceType.MonthlyRepeatDay:
-                case OutlookRecurrenceType.MonthlyRepeatWeek: return RecurrenceFrequency.Monthly;
-                case OutlookRecurrenceType.YearlyRepeatDay:
-                case OutlookRecurrenceType.YearlyRepeatWeek: return RecurrenceFrequency.Yearly;
+                case OutlookRecurrenceType.olRecursDaily: return RecurrenceFrequency.Daily;
+                case OutlookRecurrenceType.olRecursWeekly: return RecurrenceFrequency.Weekly;
+                case OutlookRecurrenceType.olRecursMonthly:
+                case OutlookRecurrenceType.olRecursMonthNth: return RecurrenceFrequency.Monthly;
+                case OutlookRecurrenceType.olRecursYearly:
+                case OutlookRecurrenceType.olRecursYearNth: return RecurrenceFrequency.Yearly;
                 default: throw new ArgumentOutOfRangeException("Unrecognized recurrence type");
             };
         }
@@ -555,23 +555,23 @@ namespace PELDEBEX.Client.Outlook.Sync
             // Busy statuses not listed here leave VisualStatusId unchanged.
             switch (outlookCalendar.BusyStatus)
             {
-                case OutlookBusyStatus.OutOfOffice:
+                case OutlookBusyStatus.olOutOfOffice:
                     calendarLong.Calendar.VisualStatusId = 2;
                     break;
-                case OutlookBusyStatus.Busy:
+                case OutlookBusyStatus.olBusy:
                     calendarLong.Calendar.VisualStatusId = 0;
                     break;
-                case OutlookBusyStatus.Tentative:
+                case OutlookBusyStatus.olTentative:
                     calendarLong.Calendar.VisualStatusId = 3;
                     break;
-                case OutlookBusyStatus.Free:
+                case OutlookBusyStatus.olFree:
                     calendarLong.Calendar.VisualStatusId = 1;
                     break;
             }
             calendarLong.Calendar.VisualLabelId = ConvertCategoryToJalneLixLabel(outlookCalendar.Categories);
             currentCalendar.Subject = outlookCalendar.Subject;
             currentCalendar.Location = outlookCalendar.Location;
-            currentCalendar.CalendarType = outlookCalendar.MeetingStatus == OutlookMeetingStatus.NonMeeting
+            currentCalendar.CalendarType = outlookCalendar.MeetingStatus == OutlookMeetingStatus.olNonMeeting
                                          ? CalendarType.Appointment
                                          : CalendarType.Meeting;
             currentCalendar.StartTime = outlookCalendar.Start;
@@ -601,7 +601,7 @@ namespace PELDEBEX.Client.Outlook.Sync
             var lstParticipants = new List<Participant>();
             // Recipients are read only for meetings. Plain appointments always end up with an
             // empty participant array.
-            if (outlookCalendar.MeetingStatus != OutlookMeetingStatus.NonMeeting)
+            if (outlookCalendar.MeetingStatus != OutlookMeetingStatus.olNonMeeting)
             {
                 foreach (var r in outlookCalendar.Recipients)
                 {
@@ -610,28 +610,28 @@ namespace PELDEBEX.Client.Outlook.Sync
                         string email = r.Address;
                         participant.Email = email;
                         participant.Name = r.Name;
-                        if (r.MeetingResponseStatus == OutlookResponseStatus.ResponseAccepted)
+                        if (r.MeetingResponseStatus == OutlookResponseStatus.olResponseAccepted)
                         {
                             participant.Status = ParticipantStatus.Accept;
                         }
-                        else if (r.MeetingResponseStatus == OutlookResponseStatus.ResponseNone ||
-                                 r.MeetingResponseStatus == OutlookResponseStatus.ResponseOrganized)
+                        else if (r.MeetingResponseStatus == OutlookResponseStatus.olResponseNone ||
+                                 r.MeetingResponseStatus == OutlookResponseStatus.olResponseOrganized)
                         {
                             participant.Status = ParticipantStatus.NotAcknowledged;
                         }
-                        else if (r.MeetingResponseStatus == OutlookResponseStatus.ResponseTentative)
+                        else if (r.MeetingResponseStatus == OutlookResponseStatus.olResponseTentative)
                         {
                             participant.Status = ParticipantStatus.Maybe;
                         }
-                        else if (r.MeetingResponseStatus == OutlookResponseStatus.ResponseDeclined)
+                        else if (r.MeetingResponseStatus == OutlookResponseStatus.olResponseDeclined)
                         {
                             participant.Status = ParticipantStatus.Decline;
                         }
-                        else if (r.MeetingResponseStatus == OutlookResponseStatus.ResponseNotResponded)
+                        else if (r.MeetingResponseStatus == OutlookResponseStatus.olResponseNotResponded)
                         {
                             participant.Status = ParticipantStatus.Action;
                         }
-                        else if (r.MeetingResponseStatus == OutlookResponseStatus.ResponseNone)
+                        else if (r.MeetingResponseStatus == OutlookResponseStatus.olResponseNone)
                         {
                             participant.Status = ParticipantStatus.NotAcknowledged;
                         }
@@ -642,19 +642,19 @@ namespace PELDEBEX.Client.Outlook.Sync
             }
             currentCalendar.Participants = lstParticipants.ToArray();
 
-            if (outlookCalendar.MeetingStatus == OutlookMeetingStatus.NonMeeting)
+            if (outlookCalendar.MeetingStatus == OutlookMeetingStatus.olNonMeeting)
             {
                 currentCalendar.MeetingStatus = MeetingStatus.None;
             }
-            else if (outlookCalendar.MeetingStatus == OutlookMeetingStatus.MeetingReceived)
+            else if (outlookCalendar.MeetingStatus == OutlookMeetingStatus.olMeetingReceived)
             {
                 currentCalendar.MeetingStatus = MeetingStatus.Received;
             }
-            else if (outlookCalendar.MeetingStatus == OutlookMeetingStatus.MeetingCanceled)
+            else if (outlookCalendar.MeetingStatus == OutlookMeetingStatus.olMeetingCanceled)
             {
                 currentCalendar.MeetingStatus = MeetingStatus.Canceled;
             }
-            else if (outlookCalendar.MeetingStatus == OutlookMeetingStatus.Meeting)
+            else if (outlookCalendar.MeetingStatus == OutlookMeetingStatus.olMeeting)
             {
                 currentCalendar.MeetingStatus = MeetingStatus.Sent;
             }
@@ -887,7 +887,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                 var senderEmail = _userService.GetCurrentUserAddressList().Select(ea => ea.Address).ToList();
                 if (IsMatchingOrganizer(calendarLong.Calendar.Organizer, senderEmail))
                 {
-                    outlookCalendar.MeetingStatus = OutlookMeetingStatus.Meeting;
+                    outlookCalendar.MeetingStatus = OutlookMeetingStatus.olMeeting;
                     outlookCalendar.Recipients.Clear();
                     foreach (var recipient in calendarLong.Calendar.Participants)
                     {
@@ -902,7 +902,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                 {
                     // Meetings organized by others are still marked as meetings, but their client
                     // recipients are left untouched.
-                    outlookCalendar.MeetingStatus = OutlookMeetingStatus.Meeting;
+                    outlookCalendar.MeetingStatus = OutlookMeetingStatus.olMeeting;
                 }
             }
         }

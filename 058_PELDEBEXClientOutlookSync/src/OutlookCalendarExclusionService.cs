@@ -1,4 +1,5 @@
 using Microsoft.Extensions.Logging;
+using PELDEBEX.Client.Language;
 
 namespace PELDEBEX.Client.Outlook.Sync
 {

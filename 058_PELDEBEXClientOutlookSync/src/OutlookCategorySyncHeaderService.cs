@@ -6,6 +6,17 @@ namespace PELDEBEX.Client.Outlook.Sync
 {
     public class OutlookCategorySyncHeaderService : OutlookEntitySyncHeaderService<CategorySyncHeader, OutlookSyncCategoryHeader, OutlookSyncCategoryHeaderPair>, IOutlookCategorySyncHeaderService
     {
+        public OutlookCategorySyncHeaderService(IOutlookSyncJalneLixCategoryHeaderService outlookSyncJalneLixCategoryHeaderService,
+            IOutlookSyncCategoryHeaderService outlookSyncCategoryHeaderService,
+            IOutlookSyncCategoryHeaderIdPairRepositoryService outlookSyncCategoryHeaderIdPairRepositoryService,
+            IOutlookExclusionService outlookExclusionService,
+            IOutlookFolderService outlookFolderService)
+            : base(outlookSyncJalneLixCategoryHeaderService, outlookSyncCategoryHeaderService,
+                new OutlookSyncHeaderIdPairService<CategorySyncHeader, OutlookSyncCategoryHeader, OutlookSyncCategoryHeaderPair>(outlookSyncCategoryHeaderIdPairRepositoryService),
+                outlookExclusionService, outlookFolderService)
+        {
+        }
+
         /// <summary>
         /// Category pairs are accepted as built; no check against the existing id pair is made for
         /// categories.

@@ -19,6 +19,7 @@ using PELDEBEX.Utils.Common;
 namespace PELDEBEX.Client.Outlook.Sync
 {
     using EmailAddress = PELDEBEX.ServerCluster.Property.EmailAddress;
+    using PostAddress = PELDEBEX.ServerCluster.Property.PostAddress;
     using PhoneNumber = PELDEBEX.ServerCluster.Property.PhoneNumber;
 
     /// <summary>
@@ -559,7 +560,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                     if (contact.Photos.Count > 0)
                     {
                         photoLong = contact.Photos[0];
-                        photoLong.PictureChangeType = ChangeType.Delete;
+                        photoLong.PictureChangeType = ChangeType.Remove;
                     }
                 }
                 else if (contact.Photos.Count > 0)
@@ -567,7 +568,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                     photoLong = contact.Photos[0];
                     if (photoLong.PictureStream.IsListEqual(externalEntity.OutlookContact.Photos[0]))
                     {
-                        photoLong.PictureChangeType = ChangeType.None;
+                        photoLong.PictureChangeType = ChangeType.Unchanged;
                     }
                     else
                     {
@@ -581,7 +582,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                     photoLong = new PhotoLong
                     {
                         Photo = new Photo(),
-                        PictureChangeType = ChangeType.Add,
+                        PictureChangeType = ChangeType.New,
                         PictureStream = externalEntity.OutlookContact.Photos[0]
                     };
                 }

@@ -5,11 +5,13 @@ using PELDEBEX.Utils.Common;
 using PELDEBEX.Utils.Mail;
 using System;
 using System.IO;
-using Email = PELDEBEX.ServerCluster.Email.Email;
+using Email = PELDEBEX.ServerCluster.Module.Email;
 using PELDEBEX.Client.Access.Proxy;
 
 namespace PELDEBEX.Client.Outlook.Sync
 {
+    using Global = PELDEBEX.Client.Global; // the desktop client's, not the Outlook agent's PELDEBEX.Client.Outlook.Global
+
     /// <summary>
     /// Converts between Outlook email files and server email entities, stamping sync headers into
     /// the file.
@@ -73,11 +75,11 @@ namespace PELDEBEX.Client.Outlook.Sync
             {
                 // These internal headers carry the user, Outlook entry, folder, store and
                 // direction so the server can tie the upload back to the Outlook item.
-                msg.AddHeader(InternalEmailHeaderType.GetHeaderName(InternalEmailHeaderType.UserId), m_syncConfig.UserId.ToString(), true);
-                msg.AddHeader(InternalEmailHeaderType.GetHeaderName(InternalEmailHeaderType.EntryId), externalEntity.Entry.Id.EntryId, true);
-                msg.AddHeader(InternalEmailHeaderType.GetHeaderName(InternalEmailHeaderType.FolderId), externalEntity.Entry.FolderId, true);
-                msg.AddHeader(InternalEmailHeaderType.GetHeaderName(InternalEmailHeaderType.StoreId), externalEntity.Entry.Id.StoreId, true);
-                msg.AddHeader(InternalEmailHeaderType.GetHeaderName(InternalEmailHeaderType.EmailDirection),
+                msg.AddHeader(InternalEmailHeaderType.GetHeaderName(EmailHeaderType.UserId), m_syncConfig.UserId.ToString(), true);
+                msg.AddHeader(InternalEmailHeaderType.GetHeaderName(EmailHeaderType.OutlookEntryId), externalEntity.Entry.Id.EntryId, true);
+                msg.AddHeader(InternalEmailHeaderType.GetHeaderName(EmailHeaderType.OutlookFolderId), externalEntity.Entry.FolderId, true);
+                msg.AddHeader(InternalEmailHeaderType.GetHeaderName(EmailHeaderType.OutlookStoreId), externalEntity.Entry.Id.StoreId, true);
+                msg.AddHeader(InternalEmailHeaderType.GetHeaderName(EmailHeaderType.EmailDirection),
                     externalEntity.EmailDirection.ToString(), true);
 
                 // The server distinguishes emails by Message-ID, so an empty one is filled either

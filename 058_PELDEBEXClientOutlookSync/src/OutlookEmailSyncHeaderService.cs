@@ -48,7 +48,7 @@ namespace PELDEBEX.Client.Outlook.Sync
             m_externalId2HeaderPairDict = new Dictionary<OutlookEntryId, HeaderIdPair<OutlookEntryId>>();
             base.Initialize(config);
         }
-        protected override (IDictionary<Guid, EmailSyncHeader> jalneLixEntityHeaders, IDictionary<OutlookEntryId, OutlookSyncEmailHeader> externalEntityHeaders, IDictionary<Guid, BaseHeaderIdPair<Guid, OutlookEntryId>> jalneLixId2HeaderPairDict, bool jalneLixFullSync, bool externalFullSync)
+        protected override (IDictionary<Guid, EmailSyncHeader> jalneLixSyncHeaders, IDictionary<OutlookEntryId, OutlookSyncEmailHeader> externalSyncHeaders, IDictionary<Guid, BaseHeaderIdPair<Guid, OutlookEntryId>> headerIdPairIdPairs, bool isReadAllJalneLixHeaders, bool isReadAllExternalHeaders)
             LoadAllRelatedDatas(DateTime jalneLixLastSyncedDateTime, DateTime externalLastSyncedDateTime)
         {
             var jalneLixFullSync = SyncConfigAnalyzerHelper.IsJalneLixFullSync(jalneLixLastSyncedDateTime);

@@ -40,8 +40,8 @@ namespace PELDEBEX.Client.Outlook.Sync
         public override void RegisterHandlers()
         {
             base.RegisterHandlers();
-            AddSupportedAction(Framework.Action.SCHEDULESTART, HandlerScheduleStart, false);
-            AddSupportedAction(Framework.Action.SCHEDULECANCEL, HandlerScheduleCancel, false);
+            AddSupportedAction(Framework.Actions.SCHEDULESTART, HandlerScheduleStart, false);
+            AddSupportedAction(Framework.Actions.SCHEDULECANCEL, HandlerScheduleCancel, false);
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using PELDEBEX.Client.Outlook.Model;
 using PELDEBEX.ServerCluster.Outlook.SyncHeader;
 using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.Client.Access.Proxy;
 
 namespace PELDEBEX.Client.Outlook.Sync
 {

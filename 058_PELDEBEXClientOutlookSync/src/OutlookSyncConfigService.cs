@@ -62,7 +62,7 @@ namespace PELDEBEX.Client.Outlook.Sync
             {
                 UserId = account.OwnerId,
                 UserName = account.FullName,
-                SyncMode = account.Config.SyncMode,
+                SyncMode = (ServerCluster.Sync.SyncMode)account.Config.SyncMode,
                 IsEnabled = syncConfig.IsEnabled,
                 IsSyncAddFromJalneLix = syncConfig.IsSyncAddFromJalneLix,
                 IsSyncUpdateFromJalneLix = syncConfig.IsSyncUpdateFromJalneLix,
@@ -158,11 +158,11 @@ namespace PELDEBEX.Client.Outlook.Sync
                 // color is assigned directly.
                 if (account.Config.CategoryColor == CategoryColor.None)
                 {
-                    outlookSyncConfig.OutlookCategoryColor = OutlookCategoryColor.OlCategoryColorNone;
+                    outlookSyncConfig.OutlookCategoryColor = OutlookCategoryColor.None;
                 }
                 else
                 {
-                    outlookSyncConfig.OutlookCategoryColor = account.Config.CategoryColor;
+                    outlookSyncConfig.OutlookCategoryColor = (OutlookCategoryColor)account.Config.CategoryColor;
                 }
                 
                 // Categories are not stored in folders, so a single placeholder folder stands in.

@@ -1,41 +1,8 @@
-using Principal.Interface;
-using PELDEBEX.Client.Framework.Interface;
 using Autofac;
 using Autofac.Core;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
-using PELDEBEX.Client.Account.Interface;
-using PELDEBEX.Client.Email.Interface;
-using PELDEBEX.Client.Calendar.Interface;
-using PELDEBEX.Client.Contact.Interface;
-using PELDEBEX.Client.Category.Interface;
-using PELDEBEX.Client.License.Interface;
-using PELDEBEX.Client.Entity.Interface;
-using PELDEBEX.Client.Client.Interface;
-using PELDEBEX.Client.Object.Interface;
-using PELDEBEX.Client.MetaData.Interface;
-using PELDEBEX.Client.Extension.Interface;
-using PELDEBEX.Client.Property.Interface;
-using PELDEBEX.Client.Sync.Interface;
-using PELDEBEX.Client.Calendar.Impl;
-using PELDEBEX.Client.Client.Impl;
-using PELDEBEX.Client.Entity.Impl;
-using PELDEBEX.Client.Email.Impl;
-using PELDEBEX.Client.Contact.Impl;
-using PELDEBEX.Client.Category.Impl;
-using PELDEBEX.Client.Object.Impl;
-using PELDEBEX.Client.MetaData.Impl;
-using PELDEBEX.Client.Extension.Impl;
-using PELDEBEX.Client.Relation.Interface;
-using PELDEBEX.Client.Property.Impl;
 using PELDEBEX.Client.Global;
-using PELDEBEX.Client.Outlook.SyncHeader.Interface;
-using PELDEBEX.Client.Outlook.Interface;
-using PELDEBEX.Client.Outlook.Manager.Interface;
-using PELDEBEX.Client.Outlook.SyncHeader.Impl;
-using PELDEBEX.Client.Outlook.Interface.Impl;
-using PELDEBEX.Client.Outlook.SyncHeader.Impl.Outlook;
-using PELDEBEX.Client.Outlook.SyncHeader.SyncHeader;
 using System;
 using System.Collections.Generic;
 using PELDEBEX.ServerCluster.Outlook.SyncHeader;
@@ -232,14 +199,14 @@ namespace PELDEBEX.Client.Outlook.Sync
                 .SingleInstance();
 
 
-            // The syncService parameter is given the calendar exclusion service by name. Without
+            // The outlookExclusionService parameter is given the calendar exclusion service by name. Without
             // it, a type-based resolve of IOutlookExclusionService would return the e-mail one.
             containerBuilder
                 .RegisterType<OutlookCalendarSyncHeaderService>()
                 .WithParameter((pi, ctx) =>
                 {
                     // This must equal the constructor parameter name exactly.
-                    return pi.Name == "syncService";
+                    return pi.Name == "outlookExclusionService";
                 },
                 (pi, ctx) =>
                 {
@@ -408,7 +375,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                 .RegisterType<OutlookCategorySyncHeaderService>()
                 .WithParameter((pi, ctx) =>
                 {
-                    return pi.Name == "syncService";
+                    return pi.Name == "outlookExclusionService";
                 },
                 (pi, ctx) =>
                 {
@@ -580,7 +547,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                 .RegisterType<OutlookContactSyncHeaderService>()
                 .WithParameter((pi, ctx) =>
                 {
-                    return pi.Name == "syncService";
+                    return pi.Name == "outlookExclusionService";
                 },
                 (pi, ctx) =>
                 {
@@ -754,7 +721,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                 .RegisterType<OutlookEmailSyncHeaderService>()
                 .WithParameter((pi, ctx) =>
                 {
-                    return pi.Name == "syncService";
+                    return pi.Name == "outlookExclusionService";
                 },
                 (pi, ctx) =>
                 {
@@ -805,7 +772,7 @@ namespace PELDEBEX.Client.Outlook.Sync
             // The parameter name here must match the constructor exactly, as for the config path.
             containerBuilder
                 .RegisterType<OutlookSyncResultService>()
-                .WithParameter("syncResultFilePath", syncResultFilePath)
+                .WithParameter("configFile", syncResultFilePath)
                 .AsImplementedInterfaces()
                 .AsSelf()
                 .SingleInstance();
@@ -944,7 +911,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                 {
                     // Each of these strings must equal a constructor parameter name. If one does
                     // not, that argument falls back to resolution by type.
-                    return pi.Name == "outlookCategoryHeaderPairRepositoryService";
+                    return pi.Name == "outlookCategoryStoreIdChecker";
                 },
                 (pi, ctx) =>
                 {
@@ -954,7 +921,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                 })
                 .WithParameter((pi, ctx) =>
                 {
-                    return pi.Name == "outlookContactHeaderPairRepositoryService";
+                    return pi.Name == "outlookContactStoreIdChecker";
                 },
                 (pi, ctx) =>
                 {
@@ -963,7 +930,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                 })
                 .WithParameter((pi, ctx) =>
                 {
-                    return pi.Name == "outlookCalendarHeaderPairRepositoryService";
+                    return pi.Name == "outlookCalendarStoreIdChecker";
                 },
                 (pi, ctx) =>
                 {
@@ -972,7 +939,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                 })
                 .WithParameter((pi, ctx) =>
                 {
-                    return pi.Name == "outlookEmailHeaderPairRepositoryService";
+                    return pi.Name == "outlookEmailStoreIdChecker";
                 },
                 (pi, ctx) =>
                 {
@@ -981,7 +948,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                 })
                 .WithParameter((pi, ctx) =>
                 {
-                    return pi.Name == "outlookAccountStoreIdCheckerService";
+                    return pi.Name == "outlookAccountStoreIdChecker";
                 },
                 (pi, ctx) =>
                 {

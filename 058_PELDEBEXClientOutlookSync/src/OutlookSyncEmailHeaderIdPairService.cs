@@ -47,8 +47,8 @@ namespace PELDEBEX.Client.Outlook.Sync
 
             var updateLists = GetUpdateList(headerPair);
 
-            var newHeaderPairToAdd = updateLists.addOrUpdateList;
-            var existingHeaderPairToUpdate = updateLists.updateOrDeleteList;
+            var newHeaderPairToAdd = updateLists.insertList;
+            var existingHeaderPairToUpdate = updateLists.updateList;
             var idListToDelete = updateLists.deleteList;
 
             if (newHeaderPairToAdd.Count + existingHeaderPairToUpdate.Count + idListToDelete.Count == 0)
@@ -65,8 +65,8 @@ namespace PELDEBEX.Client.Outlook.Sync
 
             var tuple = m_headerIdRepoService.SaveOrUpdate(newHeaderPair, isJalneLixEntityRemoved, isExternalEntityRemoved);
 
-            var headerPairList = tuple.headerIdPairList;
-            var idList = tuple.idList;
+            var headerPairList = tuple.Item1;
+            var idList = tuple.Item2;
 
             // The cached pairs are refreshed from what the repository returned, so later lookups
             // see the saved state.

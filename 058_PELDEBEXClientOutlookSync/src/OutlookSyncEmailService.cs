@@ -8,7 +8,7 @@ using PELDEBEX.ServerCluster.Outlook.SyncHeader;
 using System.Linq;
 using System;
 using PELDEBEX.Utils.Common;
-using PELDEBEX.ServerCluster.Client.Email;
+using PELDEBEX.Utils.Mail;
 using PELDEBEX.Client.Config;
 
 namespace PELDEBEX.Client.Outlook.Sync

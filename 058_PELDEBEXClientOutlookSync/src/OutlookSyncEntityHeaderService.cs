@@ -39,7 +39,7 @@ namespace PELDEBEX.Client.Outlook.Sync
         public IDictionary<OutlookEntryId, TSyncEntityHeader> LoadAllHeaders(DateTime lastSyncedDateTime)
         {
             //use local time to funtion properly for get out look item
-            if (lastSyncedDateTime == Constants.MinSyncDate)
+            if (lastSyncedDateTime == ServerCluster.Sync.Constants.MinSyncDate)
             {
                 //use DateTime.MinValue would cause exchange failed to convert time to UTC
                 lastSyncedDateTime = new DateTime(1, 1, 1);
@@ -85,6 +85,20 @@ namespace PELDEBEX.Client.Outlook.Sync
             this.entityIdToSyncEntityHeaderDictionary = entityIdToMetaEntityAttachmentDictionary;
 
             return idToMetaEntityAttachmentDictionary;
+        }
+
+        public IDictionary<OutlookEntryId, TSyncEntityHeader> LoadAllHeaders(IList<OutlookEntryId> idList)
+        {
+            if (this.entityIdToSyncEntityHeaderDictionary == null)
+                LoadAllHeaders(ServerCluster.Sync.Constants.MinSyncDate);
+
+            IDictionary<OutlookEntryId, TSyncEntityHeader> syncEntityHeaders = new Dictionary<OutlookEntryId, TSyncEntityHeader>();
+            foreach (OutlookEntryId id in idList)
+            {
+                if (this.entityIdToSyncEntityHeaderDictionary.TryGetValue(id, out TSyncEntityHeader syncEntityHeader))
+                    syncEntityHeaders[id] = syncEntityHeader;
+            }
+            return syncEntityHeaders;
         }
 
         public abstract IList<string> GetDistinctions(TSyncEntityHeader entityHeader);

@@ -36,11 +36,11 @@ namespace PELDEBEX.Client.Outlook.Sync
             return headerIdPair;
         }
 
-        protected override bool RefreshEntityHeaderPair(BaseHeaderIdPair<Guid, OutlookEntryId> oldHeaderIdPair, BaseHeaderIdPair<Guid, OutlookEntryId> newHeaderIdPair)
+        protected override bool RefreshHeaderIdPair(THeaderIdPair oldHeaderIdPair, THeaderIdPair newHeaderIdPair)
         {
             // The |= makes sure the extra-field refresh always runs, even when the base class
             // already reported a change.
-            bool isChanged = base.RefreshEntityHeaderPair(oldHeaderIdPair, newHeaderIdPair);
+            bool isChanged = base.RefreshHeaderIdPair(oldHeaderIdPair, newHeaderIdPair);
             // The pair counts as changed if either the base fields or the extra fields differ.
             isChanged |= RefreshExtraEntityHeaderPair(oldHeaderIdPair, newHeaderIdPair);
 

@@ -6,11 +6,14 @@ using PELDEBEX.Client.Framework.Default;
 using PELDEBEX.Client.Framework.Default.EventArgs;
 using PELDEBEX.Client.Global;
 using PELDEBEX.ServerCluster.Calendar;
+using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Relation;
 using PELDEBEX.ServerCluster.Sync;
 
 namespace PELDEBEX.Client.Outlook.Sync
 {
+	using Global = PELDEBEX.Client.Global; // the desktop client's, not the Outlook agent's PELDEBEX.Client.Outlook.Global
+
 	/// <summary>
 	/// Writes appointments to the server and keeps the open calendar view in step.
 	/// </summary>
@@ -33,7 +36,7 @@ namespace PELDEBEX.Client.Outlook.Sync
 			// The appointment counts as shared when it has any item relations; null relations
 			// count as not shared.
 			bool shared = entity.Entity.ItemRelations?.Count > 0;
-			ItemNew itemNew = new ItemNew(Global.Global.LoginUserId, ItemType.CALENDAR, System.Guid.Empty, ItemDirection.OUT, shared);
+			ItemNew itemNew = new ItemNew(Global.Global.LoginUserId, ItemType.Calendar, System.Guid.Empty, ItemDirection.Outgoing, shared);
 			CalendarLong calendar = ServerProvider.Instance.Server.CalendarDB.Insert(entity.Entity, itemNew);
 			IList<RecurrenceException> recurrenceExceptions = entity.Entity.Recurrence?.RecurrenceExceptions;
 			if (recurrenceExceptions != null)
@@ -51,7 +54,7 @@ namespace PELDEBEX.Client.Outlook.Sync
 					}
 					else
 					{
-						itemNew = new ItemNew(entity.Entity.Calendar.OwnerId, ItemType.CALENDAR, System.Guid.Empty, ItemDirection.OUT, shared);
+						itemNew = new ItemNew(entity.Entity.Calendar.OwnerId, ItemType.Calendar, System.Guid.Empty, ItemDirection.Outgoing, shared);
 						ServerProvider.Instance.Server.CalendarDB.Insert(recurrenceException.CalendarLong, itemNew);
 					}
 				}
@@ -59,7 +62,7 @@ namespace PELDEBEX.Client.Outlook.Sync
 
 			IModule module = ModuleInfoCollection.InstanceOf()[ModuleTitles.CALENDAR].PrimaryModule;
 			// The open view is only updated when it shows the logged-in user's calendar.
-			if (((ParameterEventArgs<System.Guid>) module.PerformAction(ModuleConstants.GET_USER_ID, this)).Value == Global.Global.LoginUserId)
+			if (((ParameterEventArgs<System.Guid>) module.PerformAction(ModuleConstants.GET_USER_ID, this, System.EventArgs.Empty)).Value == Global.Global.LoginUserId)
 			{
 				module.PerformAction(ModuleConstants.ADD_CALENDAR, this, new ParameterEventArgs<CalendarLong>(calendar));
 			}
@@ -87,7 +90,7 @@ namespace PELDEBEX.Client.Outlook.Sync
 					else
 					{
 						bool shared = entity.Entity.ItemRelations?.Count > 0;
-						ItemNew itemNew = new ItemNew(entity.Entity.Calendar.OwnerId, ItemType.CALENDAR, System.Guid.Empty, ItemDirection.OUT, shared);
+						ItemNew itemNew = new ItemNew(entity.Entity.Calendar.OwnerId, ItemType.Calendar, System.Guid.Empty, ItemDirection.Outgoing, shared);
 						ServerProvider.Instance.Server.CalendarDB.Insert(recurrenceException.CalendarLong, itemNew);
 					}
 				}
@@ -97,7 +100,7 @@ namespace PELDEBEX.Client.Outlook.Sync
 			// included.
 			CalendarLong createdCalendar = ServerProvider.Instance.Server.CalendarDB.Read(calendar.Calendar.Id, true);
 			IModule module = ModuleInfoCollection.InstanceOf()[ModuleTitles.CALENDAR].PrimaryModule;
-			if (((ParameterEventArgs<System.Guid>)module.PerformAction(ModuleConstants.GET_USER_ID, this)).Value == Global.Global.LoginUserId)
+			if (((ParameterEventArgs<System.Guid>)module.PerformAction(ModuleConstants.GET_USER_ID, this, System.EventArgs.Empty)).Value == Global.Global.LoginUserId)
 			{
 				module.PerformAction(ModuleConstants.ADD_CALENDAR, this, new ParameterEventArgs<CalendarLong>(createdCalendar));
 			}
@@ -113,7 +116,7 @@ namespace PELDEBEX.Client.Outlook.Sync
 			// drops an entry that still exists.
 			ServerProvider.Server.CalendarDB.Delete(id);
 			IModule module = ModuleInfoCollection.InstanceOf()[ModuleTitles.CALENDAR].PrimaryModule;
-			if (((ParameterEventArgs<System.Guid>)module.PerformAction(ModuleConstants.GET_USER_ID, this)).Value == Global.Global.LoginUserId)
+			if (((ParameterEventArgs<System.Guid>)module.PerformAction(ModuleConstants.GET_USER_ID, this, System.EventArgs.Empty)).Value == Global.Global.LoginUserId)
 			{
 				module.PerformAction(ModuleConstants.DELETE_CALENDAR, this, new ParameterEventArgs<System.Guid>(id));
 			}

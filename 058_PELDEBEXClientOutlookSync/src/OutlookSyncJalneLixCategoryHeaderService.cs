@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using PELDEBEX.ServerCluster.Sync;
 using PELDEBEX.ServerCluster.Module;
-using PELDEBEX.Client.Access.Cache;
+using Shared = PELDEBEX.Client.Access.Cache.Shared;
 using PELDEBEX.Client.Access.Proxy;
 
 namespace PELDEBEX.Client.Outlook.Sync

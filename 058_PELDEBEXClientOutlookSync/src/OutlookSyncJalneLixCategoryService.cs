@@ -2,12 +2,14 @@ using System.Collections.Generic;
 using PELDEBEX.ServerCluster.Sync;
 using PELDEBEX.ServerCluster.Client;
 using PELDEBEX.Client.Global;
-using PELDEBEX.Client.Access.Cache;
+using Shared = PELDEBEX.Client.Access.Cache.Shared;
 using PELDEBEX.Client.Access.Proxy;
 using PELDEBEX.Client.Global.System_Constant_cs;
 
 namespace PELDEBEX.Client.Outlook.Sync
 {
+    using Global = PELDEBEX.Client.Global; // the desktop client's, not the Outlook agent's PELDEBEX.Client.Outlook.Global
+
     public class OutlookSyncJalneLixCategoryService : IOutlookSyncJalneLixCategoryService
     {
         /// <summary>

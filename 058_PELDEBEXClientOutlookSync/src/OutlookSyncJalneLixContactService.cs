@@ -11,6 +11,8 @@ using PELDEBEX.ServerCluster.Sync;
 
 namespace PELDEBEX.Client.Outlook.Sync
 {
+    using Global = PELDEBEX.Client.Global; // the desktop client's, not the Outlook agent's PELDEBEX.Client.Outlook.Global
+
     public class OutlookSyncJalneLixContactService : IOutlookSyncJalneLixContactService, ISyncEntityService<Guid, OutlookSyncJalneLixContact>
     {
         private readonly ILogger outlookSyncLogger;

@@ -12,6 +12,8 @@ using PELDEBEX.Client.Access.Proxy;
 
 namespace PELDEBEX.Client.Outlook.Sync
 {
+    using Global = PELDEBEX.Client.Global; // the desktop client's, not the Outlook agent's PELDEBEX.Client.Outlook.Global
+
     /// <summary>
     /// Collects converted emails and uploads them to the server in zip batches instead of one by
     /// one.

@@ -9,6 +9,8 @@ using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.Client.Outlook.Sync
 {
+	using Global = PELDEBEX.Client.Global; // the desktop client's, not the Outlook agent's PELDEBEX.Client.Outlook.Global
+
 	/// <summary>
 	/// 账户管理定时器
 	/// </summary>

@@ -8,7 +8,7 @@ namespace PELDEBEX.Client.Outlook.Sync
     /// <summary>
     /// Outlook sync parameter service
     /// </summary>
-    public class OutlookSyncParamService : IOutlookSyncParamService
+    public partial class OutlookSyncParamService : IOutlookSyncParamService
     {
         private readonly IOutlookContactSyncService _outlookContactSyncService;
         private readonly IOutlookCalendarSyncService _outlookCalendarSyncService;
@@ -39,7 +39,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                     {
                         SyncEntityType = entityType,
                         SyncService = _outlookContactSyncService,
-                        AccountSyncConfigFunc = account => new SyncConfig(account.Config.SyncMode, account.Config.ContactSyncConfig),
+                        AccountSyncConfigFunc = account => NewSyncConfig(account.Config.SyncMode, account.Config.ContactSyncConfig),
                         AccountSyncFoldersFunc = account => account.Config.ContactSyncFolders,
                     };
                 case OutlookSyncEntityType.Category:
@@ -47,7 +47,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                     {
                         SyncEntityType = entityType,
                         SyncService = _outlookCategorySyncService,
-                        AccountSyncConfigFunc = account => new SyncConfig(account.Config.SyncMode, account.Config.CategorySyncConfig),
+                        AccountSyncConfigFunc = account => NewSyncConfig(account.Config.SyncMode, account.Config.CategorySyncConfig),
                         AccountSyncFoldersFunc = e => new List<OutlookFolder>()
                     };
                 case OutlookSyncEntityType.Calendar:
@@ -55,7 +55,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                     {
                         SyncEntityType = entityType,
                         SyncService = _outlookCalendarSyncService,
-                        AccountSyncConfigFunc = account => new SyncConfig(account.Config.SyncMode, account.Config.CalendarSyncConfig),
+                        AccountSyncConfigFunc = account => NewSyncConfig(account.Config.SyncMode, account.Config.CalendarSyncConfig),
                         AccountSyncFoldersFunc = account => account.Config.CalendarSyncFolders,
                     };
                 case OutlookSyncEntityType.Email:
@@ -63,7 +63,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                     {
                         SyncEntityType = entityType,
                         SyncService = _outlookEmailSyncService,
-                        AccountSyncConfigFunc = account => new SyncConfig(account.Config.SyncMode, account.Config.EmailSyncConfig),
+                        AccountSyncConfigFunc = account => NewSyncConfig(account.Config.SyncMode, account.Config.EmailSyncConfig),
                         AccountSyncFoldersFunc = account => account.Config.IncomingEmailSyncFolders.Concat(account.Config.OutgoingEmailSyncFolders).ToList(),
                     };
             }

@@ -4,6 +4,7 @@ using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.License;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Permission;
 using PELDEBEX.ServerCluster.Sync;
 using PELDEBEX.Client.Global;
 using PELDEBEX.Utils.Collection;
@@ -11,6 +12,8 @@ using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.Client.Outlook.Sync
 {
+    using Global = PELDEBEX.Client.Global; // the desktop client's, not the Outlook agent's PELDEBEX.Client.Outlook.Global
+
     /// <summary>
     /// Runs the sync one entity kind at a time, in the order given by the param service, and
     /// reports progress on a 0–100 scale.

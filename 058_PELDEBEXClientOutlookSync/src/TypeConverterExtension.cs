@@ -20,9 +20,9 @@ namespace PELDEBEX.Client.Outlook.Sync
             {
                 case Client.Outlook.OutlookType.Contact:
                     return OutlookSyncEntityType.Contact;
-                case Client.Outlook.OutlookType.Email:
+                case Client.Outlook.OutlookType.Mail:
                     return OutlookSyncEntityType.Email;
-                case Client.Outlook.OutlookType.Appointment:
+                case Client.Outlook.OutlookType.Meeting:
                     return OutlookSyncEntityType.Calendar;
             }
             return null;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using PELDEBEX.Client.Access.Cache.Shared;
 using PELDEBEX.Client.Framework.Business;
+using PELDEBEX.ServerCluster.Module;
 
 namespace PELDEBEX.Client.Outlook.Sync
 {

@@ -145,7 +145,8 @@ namespace PELDEBEX.ServerCluster.Database
                     var dbCommand = Connection.ADOCommand;
                     dbCommand.CommandTimeout = commandTimeout;
                     dbCommand.Parameters.Clear();
-                    dbCommand.CommandText = command;
+                    // MariaDB has no table hints: SQL Server's NOLOCK, which the load-all queries carry, is left out.
+                    dbCommand.CommandText = command.Replace(" (NOLOCK)", string.Empty);
                     for (var i = 0; commandParams != null && i < commandParams.Total; i++)
                     {
                         var param = dbCommand.CreateParameter();

@@ -115,7 +115,7 @@ namespace PELDEBEX.ServerCluster.Database
         /// </returns>
         public static IList<T> LoadAll(Access access, int commandTimeout = 120)
         {
-            string query = QueryBuilder.BuildLoadAllQuery<T>();
+            string query = QueryBuilder.BuildLoadAllQuery(typeof(T).Name);
             // The named argument is needed so the timeout does not bind to the Parameters slot.
             return LoadAll(access, query, commandTimeout: commandTimeout);
         }

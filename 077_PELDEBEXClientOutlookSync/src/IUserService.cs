@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using PELDEBEX.Client.Framework.Business;
+using PELDEBEX.ServerCluster.Module;
 
 namespace PELDEBEX.Client.Outlook.Sync
 {

@@ -1,4 +1,4 @@
-using PELDEBEX.ServerCluster.Email;
+using PELDEBEX.Utils.Mail;
 using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.Client.Outlook.Sync

@@ -1,4 +1,4 @@
-using PELDEBEX.ServerCluster.Email;
+using PELDEBEX.ServerCluster.Module;
 
 namespace PELDEBEX.Client.Outlook.Sync
 {

@@ -12,8 +12,8 @@ namespace PELDEBEX.Client.Outlook.Sync
         /// Id and Timestamp are write-only and throw; only Version and IsRemoved can be read, taken
         /// from Entity.
         /// </summary>
-        public Guid Id { set => throw new ApplicationException(); }
-        public DateTime Timestamp { set => throw new ApplicationException(); }
+        public Guid Id { get => Entity.Id; set => throw new ApplicationException(); }
+        public DateTime Timestamp { get => Entity.Timestamp; set => throw new ApplicationException(); }
         /// <summary>
         /// Reading requires Entity to be set; writing always throws ApplicationException.
         /// </summary>

@@ -18,6 +18,7 @@ namespace PELDEBEX.ServerCluster.Permission
         Append = 64,
         AppendTo = 128,
         Assign = 256,
+        Execute = 512,
         Write = Edit,
         Update = Edit,
         Writable = Edit,

@@ -14,7 +14,7 @@ namespace PELDEBEX.ServerCluster.Entity
    /// </summary>
    [Serializable]
    [DataContract]
-   public class EntityBase : ObjectBase, IEntityBase
+   public class EntityBase : ObjectBase, IEntityBase, IOwnerBase
    {
       #region Fields
 

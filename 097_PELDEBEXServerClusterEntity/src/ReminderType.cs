@@ -11,5 +11,6 @@ namespace PELDEBEX.ServerCluster.Entity
          Popup,
          Email,
          SMS,
+         Display,
     }
 }

@@ -16,6 +16,8 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
     /// </summary>
     public class Microsoft365AccountCalendarSubscriptionService : Microsoft365AccountSubscriptionBaseService<IDictionary<string, Subscription>>, IMicrosoft365AccountCalendarSubscriptionService
     {
+        private const string SubscriptionKeyPrefix = "calendar";
+
         #region [ Constructors ]
 
         public Microsoft365AccountCalendarSubscriptionService(

@@ -70,7 +70,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
                             CreatedBy = ownerId
                         },
                         BusinessEntities = new List<Object.Entity>(),
-                        OwnerEntity = new Object.Entity(EntityType.WebUser, ownerId)
+                        OwnerEntity = new Object.Entity(Object.EntityType.WebUser, ownerId)
                     }
                 };
             }

@@ -38,7 +38,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
             var microsoft365EmailMessage = new Utils.Mail.MailMessage(emlFilePath);
             try
             {
-                var message = new Message();
+                var message = new Microsoft.Graph.Models.Message();
                 if (string.IsNullOrWhiteSpace(microsoft365EmailMessage.From))
                 {
                     // A message with no sender gets an empty address and a placeholder name, so

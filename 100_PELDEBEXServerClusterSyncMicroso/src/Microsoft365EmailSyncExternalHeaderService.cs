@@ -48,7 +48,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
                 // load.
                 if (forceFullSync == false && originalDeltaLinkByFolderIdDictionary.TryGetValue(folderId, out var deltaLink))
                 {
-                    Microsoft365SyncApiResult<Message> apiResult;
+                    Microsoft365SyncApiResult<Microsoft.Graph.Models.Message> apiResult;
                     // Any failure of the delta call is treated as an expired link, not only expiry
                     // itself.
                     try

@@ -3,8 +3,8 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     using Microsoft.Extensions.Logging;
     using System;
     using System.Collections.Generic;
-    using Utils.Common;
-    using PELDEBEX.ServerCluster.Module;
+    using PELDEBEX.Utils.Common;
+    using PELDEBEX.ServerCluster.Sync;
 
     /// <summary>
     /// Shared base for the WordPress entity services: caches each form's field mapping by form id
@@ -74,8 +74,8 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             {
                 searchList.Add(new Search
                 {
-                    FieldId = WordPressConstant.StartDateFieldId,
-                    Value = startDate.Value.ToString(WordPressConstant.TimeFormat)
+                    FieldId = WordPressConstants.StartDateFieldId,
+                    Value = startDate.Value.ToString(WordPressConstants.TimeFormat)
                 });
             }
 
@@ -83,8 +83,8 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             {
                 searchList.Add(new Search
                 {
-                    FieldId = WordPressConstant.EndDateFieldId,
-                    Value = endDate.Value.ToString(WordPressConstant.TimeFormat)
+                    FieldId = WordPressConstants.EndDateFieldId,
+                    Value = endDate.Value.ToString(WordPressConstants.TimeFormat)
                 });
             }
 

@@ -10,6 +10,8 @@ using PELDEBEX.ServerCluster.Document;
 
 namespace PELDEBEX.ServerCluster.Sync.WordPress
 {
+    using Entity = PELDEBEX.ServerCluster.Object.Entity;
+    using Document = PELDEBEX.ServerCluster.Module.Document;
     /// <summary>
     /// Files documents against an entity's folder tree; every method opens its own database access
     /// and disposes it before returning.

@@ -37,7 +37,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 		{
 			// SingleOrDefault throws if two local rows share this ExternalId, so ExternalId is
 			// expected to be unique.
-			TJalneLixWordPressEntity jalneLixWordPressObject = m_objectDao.GetQuery<TJalneLixWordPressEntity, Guid>().
+			TJalneLixWordPressEntity jalneLixWordPressObject = m_objectDao.GetQuery<TJalneLixWordPressEntity>().
 					SingleOrDefault(i => 
 						i.ExternalId == id
 					);
@@ -50,7 +50,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 		{
 			// Removed records are left out here, unlike LoadAllHeader, which returns them so
 			// removals can be synced.
-			return m_objectDao.GetQuery<TJalneLixWordPressEntity, Guid>().Where(i => !i.IsRemoved).Select(i => i.Entity).ToList();
+			return m_objectDao.GetQuery<TJalneLixWordPressEntity>().Where(i => !i.IsRemoved).Select(i => i.Entity).ToList();
 		}
 
 		[Transaction(ReadOnly = true)]
@@ -58,7 +58,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 		{
 			// Inclusive bound: a record modified exactly at lastSync is returned again. A
 			// duplicate header Id makes ToDictionary throw.
-			return m_objectDao.GetQuery<TJalneLixWordPressEntity, Guid>().Where(i => i.ModifiedOn >= lastSync).Select(EntityToSyncHeader()).ToDictionary(i=>i.Id);
+			return m_objectDao.GetQuery<TJalneLixWordPressEntity>().Where(i => i.ModifiedOn >= lastSync).Select(EntityToSyncHeader()).ToDictionary(i=>i.Id);
 		}
 
 		[Transaction(ReadOnly = true)]
@@ -69,7 +69,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 			// queries (2000, 2000, 500).
 			foreach (var tempEntityIds in entityIds.Split(2000))
 			{
-				foreach (var tempWordPressHeader in m_objectDao.GetQuery<TJalneLixWordPressEntity, Guid>().Where(i => tempEntityIds.Contains(i.ExternalId)).Select(EntityToSyncHeader()).ToList())
+				foreach (var tempWordPressHeader in m_objectDao.GetQuery<TJalneLixWordPressEntity>().Where(i => tempEntityIds.Contains(i.ExternalId)).Select(EntityToSyncHeader()).ToList())
 				{
 					// Indexer assignment lets a later duplicate replace an earlier one instead of
 					// throwing.
@@ -87,7 +87,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 		public TJalneLixWordPressEntity SaveOrUpdate(TJalneLixWordPressEntity jalneLixWordPressEntity)
 		{
 			// Make sure it's in sync with current contents of database
-            var tempJalneLixWordPressObject = m_objectDao.GetQuery<TJalneLixWordPressEntity, Guid>().SingleOrDefault(i => i.ExternalId == jalneLixWordPressEntity.ExternalId);
+            var tempJalneLixWordPressObject = m_objectDao.GetQuery<TJalneLixWordPressEntity>().SingleOrDefault(i => i.ExternalId == jalneLixWordPressEntity.ExternalId);
 
             if (tempJalneLixWordPressObject == null)
 			{

@@ -16,7 +16,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         where TJalneLixWordPressEntity : JalneLixWordPressObject<WordPressCustomField>, new()
         where TWordPressEntitySyncHeader : LongIdSyncHeader
     {
-        protected JalneLixWordPressCustomFieldObjectService(IObjectDao objectDao) : base(objectDao)
+        protected JalneLixWordPressCustomFieldObjectService(IObjectDao objectDao) : base(objectDao, new DateTimeSystem())
         {
         }
 
@@ -39,7 +39,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         private IList<WordPressCustomField> m_allWordPressCustomField;
 
-        protected JalneLixWordPressObjectWithExtensionService(IObjectDao objectDao, IJalneLixWordPressCustomFieldService jalneLixWordPressCustomFieldService) : base(objectDao)
+        protected JalneLixWordPressObjectWithExtensionService(IObjectDao objectDao, IJalneLixWordPressCustomFieldService jalneLixWordPressCustomFieldService) : base(objectDao, new DateTimeSystem())
         {
             this.m_jalneLixWordPressCustomFieldService = jalneLixWordPressCustomFieldService;
         }
@@ -73,7 +73,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         {
             var result = base.GetWordPressEntity(id);
 
-            foreach (var wordPressCustomField in this.GetAllWordPressCustomField().Where(e => e.DataType == WordPressCustomFieldDataType.CustomField))
+            foreach (var wordPressCustomField in this.GetAllWordPressCustomField().Where(e => e.DataType == WordPressCustomFieldType.Guid))
             {
                 object val;
                 // A missing key leaves val null, so fields absent from this entity are skipped

@@ -21,8 +21,8 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         {
             // The address is built from several form fields through the analyzer service rather
             // than from one string value.
-            WordPressPostAddress address = this.m_wordPressApiAnalyzerService.BuildEntityFromJson<WordPressPostAddress>(formEntryProperties: fieldLabelDictionary, jsonData: jsonData,
-                formId: this.forIdThatCreateThis);
+            WordPressPostAddress address = this.m_wordPressApiAnalyzerService.BuildEntityFromJson<WordPressPostAddress>(fieldLabelDictionary, jsonData,
+                this.forIdThatCreateThis);
 
             // When no address is found, the property keeps its current value.
             if (address == null) { return; }
@@ -46,7 +46,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             // An empty list yields null rather than an empty set of fields.
             if (address == null) { return null; }
 
-            return this.m_wordPressApiAnalyzerService.BuildWordPressProperties(fieldLabelDictionary: fieldLabelDictionary, formEntryObj: address, formId: this.forIdThatCreateThis);
+            return this.m_wordPressApiAnalyzerService.BuildWordPressProperties(fieldLabelDictionary, address, this.forIdThatCreateThis);
         }
 
         protected override string GetValueAsString(object obj)

@@ -17,7 +17,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         public override void SetValue(object obj, string jsonData, IDictionary<string, string> fieldLabelDictionary)
         {
-            WordPressPostAddress address = this.m_wordPressApiAnalyzerService.BuildEntityFromJson<WordPressPostAddress>(formEntryProperties: fieldLabelDictionary, jsonData: jsonData, formId: this.forIdThatCreateThis);
+            WordPressPostAddress address = this.m_wordPressApiAnalyzerService.BuildEntityFromJson<WordPressPostAddress>(fieldLabelDictionary, jsonData, this.forIdThatCreateThis);
 
             // When no address is found, the property keeps its current value.
             if (address == null) { return; }
@@ -29,7 +29,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         {
             WordPressPostAddress address = (WordPressPostAddress)m_propertyInfo.GetValue(obj);
 
-            return this.m_wordPressApiAnalyzerService.BuildWordPressProperties(fieldLabelDictionary: fieldLabelDictionary, formEntryObj: address, formId: this.forIdThatCreateThis);
+            return this.m_wordPressApiAnalyzerService.BuildWordPressProperties(fieldLabelDictionary, address, this.forIdThatCreateThis);
         }
     }
 }

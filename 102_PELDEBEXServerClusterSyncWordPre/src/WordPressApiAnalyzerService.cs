@@ -73,10 +73,10 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
             if (propertyInfoDiag.PropertyType == typeof(decimal))
             {
-                // A decimal becomes a currency value only when it is tagged CURRENCY. Otherwise
+                // A decimal becomes a currency value only when it is tagged Currency. Otherwise
                 // it, or an untagged one, is handled as a plain decimal.
                 var wpMapping = (WordPressMappingAttribute)propertyInfoDiag.GetCustomAttribute(typeof(WordPressMappingAttribute));
-                if (wpMapping?.DataType == WordPressDataType.CURRENCY)
+                if (wpMapping?.DataType == WordPressDataType.Currency)
                 {
                     return new CurrencyPropertyProvider(propertyInfoDiag);
                 }
@@ -107,11 +107,8 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                         return new DatePropertyProvider ( propertyInfoDiag );
                     }
 
-                    // A DateTime? also counts as a nullable date when only OriginalDataType says
-                    // so. DataType alone may have been replaced, but the original tag still
-                    // applies.
                     if ( targetProperty.DataType == WordPressDataType.NullableDate
-                         || ( propertyInfoDiag.PropertyType == typeof ( DateTime? ) && targetProperty.OriginalDataType == WordPressDataType.NullableDate ) )
+                         || ( propertyInfoDiag.PropertyType == typeof ( DateTime? ) && targetProperty.DataType == WordPressDataType.NullableDate ) )
                     {
                         return new NullableDatePropertyProvider ( propertyInfoDiag );
                     }
@@ -132,7 +129,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                     }
 
                     if ( targetProperty.DataType == WordPressDataType.NullableTimeWithoutSecond24
-                         || ( propertyInfoDiag.PropertyType == typeof ( DateTime? ) && targetProperty.OriginalDataType == WordPressDataType.NullableTimeWithoutSecond24 ) )
+                         || ( propertyInfoDiag.PropertyType == typeof ( DateTime? ) && targetProperty.DataType == WordPressDataType.NullableTimeWithoutSecond24 ) )
                     {
                         return new NullableTimeWithoutSecond24PropertyProvider ( propertyInfoDiag );
                     }

@@ -96,7 +96,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             wordPressCalendar ??= new WordPressCalendar {CreatedBy = createdBy, CreatedOn = calendarLong.Calendar.CreatedOn};
             // Every converted entry is sent as published, whatever status the existing WordPress
             // entry had.
-            wordPressCalendar.Status = WordPressStatus.published;
+            wordPressCalendar.Status = WordPressStatus.Active;
             wordPressCalendar.Subject = calendarLong.Calendar.Subject;
             wordPressCalendar.StartTime = calendarLong.Calendar.StartTime;
             wordPressCalendar.EndTime = calendarLong.Calendar.EndTime;
@@ -203,7 +203,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             
             // A trashed WordPress entry is not deleted here; it is only flagged as removed for the
             // sync to act on.
-            calendarLong.IsRemoved             = wordPressCalendar.Status == WordPressStatus.trash;
+            calendarLong.IsRemoved             = wordPressCalendar.Status == WordPressStatus.Trash;
             calendarLong.Calendar.ModifiedBy   = modifiedBy;
             // ModifiedOn is the conversion time in UTC, not the WordPress modification time.
             calendarLong.Calendar.ModifiedOn   = mDatetime.UtcNow;

@@ -45,7 +45,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// <summary>
         /// The form whose entries hold the calendar-to-company links.
         /// </summary>
-        protected override int GetFormId(PELDEBEX.ServerCluster.Module.WordPressConfig wordPressConfig)
+        protected override int GetFormId(WordPressConfig wordPressConfig)
         {
             return wordPressConfig.CalendarToCompanyFormId;
         }

@@ -52,7 +52,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             if (wordPressCalendarToContact == null) {
                 wordPressCalendarToContact = new WordPressCalendarToContact()
                 {
-                    Status = WordPressStatus.Publish
+                    Status = WordPressStatus.Active
                 };
             }
             wordPressCalendarToContact.CalendarId = calendarId;

@@ -77,7 +77,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 				{
 					CreatedBy = wordPressCreatorUserName,
 					CreatedOn = categoryLong.Category.CreatedOn,
-					Status = WordPressStatus.Publish,
+					Status = WordPressStatus.Active,
 				};
 			}
 

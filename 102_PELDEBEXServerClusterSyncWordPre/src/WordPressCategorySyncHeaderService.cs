@@ -17,10 +17,10 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 		IWordPressSyncHeaderService
 	{
 		public override
-			(IList<BaseSyncHeaderPair<Guid, long>> New, IList<BaseSyncHeaderPair<Guid, long>> Update,
-			IList<BaseSyncHeaderPair<Guid, long>> Delete, IList<BaseSyncHeaderPair<Guid, long>> OwnerModified,
-			IList<BaseSyncHeaderPair<Guid, long>> ParentModified,
-			IList<BaseSyncHeaderPair<Guid, long>> OwnerParentModified) GetSyncList()
+			(IList<BaseSyncHeaderPair<Guid, long>>, IList<BaseSyncHeaderPair<Guid, long>>,
+			IList<BaseSyncHeaderPair<Guid, long>>, IList<BaseSyncHeaderPair<Guid, long>>,
+			IList<BaseSyncHeaderPair<Guid, long>>,
+			IList<BaseSyncHeaderPair<Guid, long>>) GetSyncList()
 		{
 			(IList<BaseSyncHeaderPair<Guid, long>> New, IList<BaseSyncHeaderPair<Guid, long>> Update,
 				IList<BaseSyncHeaderPair<Guid, long>> Delete, IList<BaseSyncHeaderPair<Guid, long>> OwnerModified,

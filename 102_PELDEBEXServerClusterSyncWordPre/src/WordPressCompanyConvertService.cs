@@ -110,7 +110,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
             wordPressCompany.Status = companyLong.IsRemoved
                 ? WordPressStatus.Trash
-                : WordPressStatus.Publish;
+                : WordPressStatus.Active;
 
             // Address, e-mail and phone lists are rebuilt from scratch, so the website record ends
             // up with exactly the source entries in source order.
@@ -156,7 +156,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                     if (wpField == null)
                         continue;
 
-                    if (wpField.DataType == WordPressCustomFieldType.select)
+                    if (wpField.DataType == WordPressCustomFieldType.Select)
                     {
                         // A multi-select value goes over as its JSON text; single-select sends
                         // only the first item, or null when the list is empty or not a string

@@ -30,7 +30,7 @@ public class WordPressCompanyToCategoryConvertService : SyncEntityConvertService
     {
         // The default is created before the null check, so a missing relation still throws even
         // when no target was passed in.
-        wordPressCompanyToCategory ??= new WordPressCompanyToCategory {Status = WordPressStatus.publish};
+        wordPressCompanyToCategory ??= new WordPressCompanyToCategory {Status = WordPressStatus.Active};
         if (entityRelation == null) throw new ApplicationException("Company To Category relation must be present");
 
         // RightId is the company and LeftId the category, matching the LeftType and RightType set

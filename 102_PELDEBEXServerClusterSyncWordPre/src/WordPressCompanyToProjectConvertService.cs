@@ -28,7 +28,7 @@ public class WordPressCompanyToProjectConvertService : SyncEntityConvertService<
     {
         // The default is created before the null check, so a missing relation still throws even
         // when no target was passed in.
-        wordPressCompanyToProject ??= new WordPressCompanyToProject {Status = WordPressStatus.publish};
+        wordPressCompanyToProject ??= new WordPressCompanyToProject {Status = WordPressStatus.Active};
         if (entityRelation == null) throw new ApplicationException("Company To Project relation must be present");
 
         // RightId is the company and LeftId the project, matching the LeftType and RightType set

@@ -100,7 +100,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 };
             }
 
-            wordPressContact.Status = contactLong.IsRemoved ? WordPressStatus.Removed : WordPressStatus.Active;
+            wordPressContact.Status = contactLong.IsRemoved ? WordPressStatus.Trash : WordPressStatus.Active;
 
             wordPressContact.PostAddresses = new List<WordPressPostAddress>();
             foreach (PostAddress postAddress in contactLong.PostAddresses)
@@ -160,7 +160,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
                     // A single-select drop-down takes only the first entry of the string list, so
                     // a value of ["A","B"] sends "A"; an empty or non-list value sends null.
-                    if (wpCustomField.DataType == WordPressCustomFieldType.DropDown)
+                    if (wpCustomField.DataType == WordPressCustomFieldType.Select)
                     {
                         if (wpCustomField.AllowMultipleSelect)
                         {
@@ -381,7 +381,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             contactLong.Contact.ModifiedBy = modifiedBy;
             // ModifiedOn is set to the conversion time, not taken from WordPress.
             contactLong.Contact.ModifiedOn = _datetime.UtcNow;
-            contactLong.Contact.IsRemoved = wordPressContact.Status == WordPressStatus.Removed;
+            contactLong.Contact.IsRemoved = wordPressContact.Status == WordPressStatus.Trash;
 
             return contactLong;
         }

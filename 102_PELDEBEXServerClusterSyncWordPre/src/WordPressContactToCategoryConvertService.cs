@@ -59,7 +59,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             // ids and timestamp replaced.
             if (wordPressContactToCategory == null)
             {
-                wordPressContactToCategory = new WordPressContactToCategory { Status = WordPressStatus.Publish };
+                wordPressContactToCategory = new WordPressContactToCategory { Status = WordPressStatus.Active };
             }
 
             wordPressContactToCategory.ContactId = contactId;

@@ -60,7 +60,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             {
                 wordPressContactToProject = new WordPressContactToProject()
                 {
-                    Status = WordPressStatus.active,
+                    Status = WordPressStatus.Active,
                 };
             }
 

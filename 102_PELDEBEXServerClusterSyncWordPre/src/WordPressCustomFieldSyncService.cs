@@ -1,4 +1,5 @@
 using System;
+using Microsoft.Extensions.Logging;
 using System.Threading;
 using PELDEBEX.ServerCluster.MetaData;
 using PELDEBEX.ServerCluster.Module;

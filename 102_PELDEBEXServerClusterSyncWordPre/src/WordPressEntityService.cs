@@ -384,7 +384,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             {
                 ExternalId = wordPressEntity.Id,
                 ModifiedOn = wordPressEntity.Timestamp,
-                IsRemoved = wordPressEntity.Status == WordPressStatus.TRASH,
+                IsRemoved = wordPressEntity.Status == WordPressStatus.Trash,
                 Entity = wordPressEntity
             };
                 

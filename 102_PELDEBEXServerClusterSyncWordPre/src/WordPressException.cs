@@ -22,7 +22,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// Response may be null when the failure happened before any reply was received; the inner
         /// exception is optional.
         /// </summary>
-        public WordPressException(string message, RestResponse response, Exception ex = null) : base(message, ex)
+        public WordPressException(string message, RestResponse response = null, Exception ex = null) : base(message, ex)
         {
             this.response = response;
         }

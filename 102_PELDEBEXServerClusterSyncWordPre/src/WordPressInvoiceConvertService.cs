@@ -113,7 +113,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress {
                 };
             }
 
-            wordPressInvoice.Status = invoiceBase.IsRemoved ? WordPressStatus.RemovedWordPress : WordPressStatus.Active;
+            wordPressInvoice.Status = invoiceBase.IsRemoved ? WordPressStatus.Trash : WordPressStatus.Active;
             wordPressInvoice.Date = invoiceBase.Date;
             wordPressInvoice.InvoiceNumber = invoiceBase.InvoiceNumber;
             wordPressInvoice.PurchaseOrderNumber = invoiceBase.PurchaseOrderNumber;
@@ -391,7 +391,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress {
             // ModifiedOn is the conversion time, unlike the other direction, which copies the
             // source value.
             invoiceBase.ModifiedOn = _datetime.UtcNow;
-            invoiceBase.IsRemoved = wordPressInvoice.Status == WordPressStatus.RemovedWordPress;
+            invoiceBase.IsRemoved = wordPressInvoice.Status == WordPressStatus.Trash;
             return invoiceBase;
         }
 

@@ -26,7 +26,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 	        // A fresh site object starts with Status Saved; a passed-in one keeps its status.
 	        if (wordPressInvoiceDiscount == null)
 	        {
-	            wordPressInvoiceDiscount = new WordPressInvoiceDiscount {Status = WordPressStatus.Saved};
+	            wordPressInvoiceDiscount = new WordPressInvoiceDiscount {Status = WordPressStatus.Active};
 	        }
 
 	        wordPressInvoiceDiscount.Name = invoiceDiscount.Name;
@@ -81,7 +81,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             }
             // Removal flows only into the local form; the reverse conversion never sets Status to
             // Removed on an existing object.
-            invoiceDiscount.IsRemoved = wordPressInvoiceDiscount.Status == WordPressStatus.Removed;
+            invoiceDiscount.IsRemoved = wordPressInvoiceDiscount.Status == WordPressStatus.Trash;
 			invoiceDiscount.Timestamp = m_datetime.UtcNow;
 
 			return invoiceDiscount;

@@ -52,7 +52,7 @@ public class WordPressInvoicePaymentMethodConvertService : SyncEntityConvertServ
         invoicePaymentMethod.OrderIndex = wordPressInvoicePaymentMethod.OrderIndex;
         // A deleted website entry marks the business record as removed instead of deleting it; any
         // other status sets IsRemoved back to false.
-        invoicePaymentMethod.IsRemoved = wordPressInvoicePaymentMethod.Status == WordPressStatus.Deleted;
+        invoicePaymentMethod.IsRemoved = wordPressInvoicePaymentMethod.Status == WordPressStatus.Trash;
         invoicePaymentMethod.Timestamp = _dateTime.UtcNow;
         return invoicePaymentMethod;
     }

@@ -37,7 +37,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 // status it already has.
                 wordPressInvoiceStatus = new WordPressInvoiceStatus
                 {
-                    Status = WordPressStatus.draft
+                    Status = WordPressStatus.Active
                 };
             }
 
@@ -76,7 +76,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
             // Trashing an entry on the website is how a local status gets marked removed; any
             // other status clears the flag again.
-            invoiceStatus.IsRemoved = wordPressInvoiceStatus.Status == WordPressStatus.trash;
+            invoiceStatus.IsRemoved = wordPressInvoiceStatus.Status == WordPressStatus.Trash;
             invoiceStatus.Timestamp = dateTime.UtcNow;
 
             return invoiceStatus;

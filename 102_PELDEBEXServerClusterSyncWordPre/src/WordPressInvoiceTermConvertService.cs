@@ -36,7 +36,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 // current status.
                 wordPressInvoiceTerm = new WordPressInvoiceTerm
                 {
-                    Status = WordPressStatus.draft
+                    Status = WordPressStatus.Active
                 };
             }
 
@@ -70,7 +70,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
             // A trashed website entry marks the local term removed; any other status clears that
             // flag.
-            invoiceTerm.IsRemoved = wordPressInvoiceTerm.Status == WordPressStatus.trash;
+            invoiceTerm.IsRemoved = wordPressInvoiceTerm.Status == WordPressStatus.Trash;
             invoiceTerm.Timestamp = dateTime.UtcNow;
 
             return invoiceTerm;

@@ -67,7 +67,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             {
                 wordPressInvoiceToCompany = new WordPressInvoiceToCompany
                                             {
-                                                Status = WordPressStatus.Publish
+                                                Status = WordPressStatus.Active
                                             };
             }
 

@@ -55,7 +55,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 				// its current status is kept.
 				wordPressInvoiceToContact = new WordPressInvoiceToContact
 				{
-					Status = WordPressStatus.Publish
+					Status = WordPressStatus.Active
 				};
 			}
 

@@ -95,7 +95,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 wordPressNote = new WordPressNote {CreatedBy = createdBy, CreatedOn = note.CreatedOn};
             }
 
-            wordPressNote.Status = WordPressStatus.Publish;
+            wordPressNote.Status = WordPressStatus.Active;
 
             if (note.Type != null && note.Type.Id != Guid.Empty && mNoteTypeServerIdToClientPair.TryGetValue(note.Type.Id, out long wordPressNoteTypeId))
             {

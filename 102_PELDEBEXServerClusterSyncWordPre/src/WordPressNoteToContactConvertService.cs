@@ -56,7 +56,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             {
                 wordPressNoteToContact = new WordPressNoteToContact
                 {
-                    Status = WordPressStatus.publish
+                    Status = WordPressStatus.Active
                 };
             }
 

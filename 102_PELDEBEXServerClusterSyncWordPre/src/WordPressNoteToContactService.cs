@@ -51,7 +51,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// <summary>
         /// Selects which website form holds these link entries.
         /// </summary>
-        protected override int GetFormId(Module.WordPressConfig wordPressConfig)
+        protected override int GetFormId(WordPressConfig wordPressConfig)
         {
             return wordPressConfig.NoteToContactFormId;
         }

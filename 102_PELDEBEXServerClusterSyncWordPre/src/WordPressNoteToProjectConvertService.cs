@@ -78,7 +78,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             // status and only has its ids and timestamp replaced.
             if (wordPressNoteToProject == null)
             {
-                wordPressNoteToProject = new WordPressNoteToProject {Status = WordPressStatus.Unknown};
+                wordPressNoteToProject = new WordPressNoteToProject {Status = WordPressStatus.Active};
             }
 
             wordPressNoteToProject.ProjectId = externalProjectId;

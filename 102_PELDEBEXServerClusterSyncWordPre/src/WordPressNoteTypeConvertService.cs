@@ -54,7 +54,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             noteType.Color = wordPressNoteType.TypeColor;
             // Only Inactive status marks the note type removed; any other status leaves it not
             // removed.
-            noteType.IsRemoved = wordPressNoteType.Status == WordPressStatus.Inactive;
+            noteType.IsRemoved = wordPressNoteType.Status == WordPressStatus.Trash;
 
             // Overwrites any existing timestamp with now, so an update pulled from WordPress
             // counts as a fresh change.

@@ -28,7 +28,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 		private readonly IWordPressOpportunityStageHeaderPairRepositoryService _wordPressOpportunityStageHeaderPairRepositoryService;
 		private readonly IWordPressOpportunityTypeHeaderPairRepositoryService _wordPressOpportunityTypeHeaderPairRepositoryService;
 		private readonly IWordPressCurrencyHeaderPairRepositoryService _wordPressCurrencyHeaderPairRepositoryService;
-		private readonly Utils.Common.IDateTime _dateTime;
+		private readonly PELDEBEX.Utils.Common.IDateTime _dateTime;
 
 		private IDictionary<string, MetaData.IEntityMeta> _cFNameMapping;
 		private IDictionary<string, MetaData.IEntityMeta> _cNameMapping;
@@ -49,7 +49,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 		#endregion
 
 		#region Constructors
-		public WordPressOpportunityConvertService(IWordPressUserPairService wordPressUserPairService, MetaData.IOpportunityMetaService opportunityMetaService, IWordPressOpportunityCustomFieldService wordPressOpportunityCustomFieldService, Module.IOpportunityStageService opportunityStageService, Property.ICurrencyService currencyService, Module.IOpportunityTypeService opportunityTypeService, IWordPressOpportunityStageHeaderPairRepositoryService wordPressOpportunityStageHeaderPairRepositoryService, IWordPressOpportunityTypeHeaderPairRepositoryService wordPressOpportunityTypeHeaderPairRepositoryService, IWordPressCurrencyHeaderPairRepositoryService wordPressCurrencyHeaderPairRepositoryService, Utils.Common.IDateTime datetime)
+		public WordPressOpportunityConvertService(IWordPressUserPairService wordPressUserPairService, MetaData.IOpportunityMetaService opportunityMetaService, IWordPressOpportunityCustomFieldService wordPressOpportunityCustomFieldService, Module.IOpportunityStageService opportunityStageService, Property.ICurrencyService currencyService, Module.IOpportunityTypeService opportunityTypeService, IWordPressOpportunityStageHeaderPairRepositoryService wordPressOpportunityStageHeaderPairRepositoryService, IWordPressOpportunityTypeHeaderPairRepositoryService wordPressOpportunityTypeHeaderPairRepositoryService, IWordPressCurrencyHeaderPairRepositoryService wordPressCurrencyHeaderPairRepositoryService, PELDEBEX.Utils.Common.IDateTime datetime)
 		{
 			this._wordPressUserPairService = wordPressUserPairService;
 			this._opportunityMetaService = opportunityMetaService;
@@ -113,7 +113,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 					CreatedOn = opportunity.CreatedOn,
 				};
 			}
-			wordPressOpportunity.Status = WordPressStatus.Publish;
+			wordPressOpportunity.Status = WordPressStatus.Active;
 			wordPressOpportunity.Name = opportunity.Name;
 			wordPressOpportunity.ExpiryDate = opportunity.ExpiryDate;
 			// The same DateTime goes into both the date and the time fields. The incoming

@@ -78,7 +78,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
             // A WordPress stage with Deleted status becomes a removed CRM stage, and any other
             // status clears the removed flag.
-            opportunityStage.IsRemoved = wordPressOpportunityStage.Status == WordPressStatus.Deleted;
+            opportunityStage.IsRemoved = wordPressOpportunityStage.Status == WordPressStatus.Trash;
             opportunityStage.Timestamp = this._datetime.UtcNow;
 
             return opportunityStage;

@@ -66,7 +66,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             {
                 wordPressOpportunityToContact = new WordPressOpportunityToContact
                 {
-                    Status = WordPressStatus.Published
+                    Status = WordPressStatus.Active
                 };
             }
 

@@ -60,7 +60,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             {
                 wordPressOpportunityToNote = new WordPressOpportunityToNote
                 {
-                    Status = WordPressStatus.JalneLixOnly
+                    Status = WordPressStatus.Active
                 };
             }
 

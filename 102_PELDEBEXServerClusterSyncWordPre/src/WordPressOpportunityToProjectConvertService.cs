@@ -53,7 +53,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             {
                 wordPressOpportunityToProject = new WordPressOpportunityToProject()
                 {
-                    Status = WordPressStatus.Publish,
+                    Status = WordPressStatus.Active,
                 };
             }
             wordPressOpportunityToProject.ProjectId = projectId;

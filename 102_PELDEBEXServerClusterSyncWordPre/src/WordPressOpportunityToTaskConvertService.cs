@@ -61,7 +61,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 throw new ApplicationException(s);
             }
 
-            wordPressOpportunityToTask = wordPressOpportunityToTask ?? new WordPressOpportunityToTask { Status = WordPressStatus.Publish };
+            wordPressOpportunityToTask = wordPressOpportunityToTask ?? new WordPressOpportunityToTask { Status = WordPressStatus.Active };
             wordPressOpportunityToTask.TaskId = wordPressTaskId;
             wordPressOpportunityToTask.OpportunityId = wordPressOpportunityId;
             // Uses the wall clock rather than an injected clock, unlike the opportunity type

@@ -35,7 +35,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
             // A new WordPress type starts as Publish. An existing one keeps its current status, so
             // JalneLix never trashes it through this path.
-            wordPressOpportunityType = wordPressOpportunityType ?? new WordPressOpportunityType { Status = WordPressStatus.Publish };
+            wordPressOpportunityType = wordPressOpportunityType ?? new WordPressOpportunityType { Status = WordPressStatus.Active };
             wordPressOpportunityType.Name = opportunityType.Name;
             wordPressOpportunityType.IsDefault = opportunityType.IsDefault;
             wordPressOpportunityType.OrderIndex = opportunityType.OrderIndex;

@@ -247,7 +247,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
       }
 
       // A removed local project is sent with Deleted status instead of being skipped.
-      wordPressProject.Status = projectLong.IsRemoved ? WordPressStatus.Deleted : WordPressStatus.OK;
+      wordPressProject.Status = projectLong.IsRemoved ? WordPressStatus.Trash : WordPressStatus.Active;
       wordPressProject.ModifiedBy = modifiedBy;
       wordPressProject.ModifiedOn = projectLong.Project.ModifiedOn;
       // The remote timestamp is the conversion time, not the local modification time, which is
@@ -417,7 +417,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         }
       }
 
-      projectLong.Project.IsRemoved = wordPressProject.Status == WordPressStatus.Deleted;
+      projectLong.Project.IsRemoved = wordPressProject.Status == WordPressStatus.Trash;
       projectLong.Project.ModifiedBy = modifiedBy;
       // Local modification time is set to now rather than copied from the remote record.
       projectLong.Project.ModifiedOn = _datetime.UtcNow;

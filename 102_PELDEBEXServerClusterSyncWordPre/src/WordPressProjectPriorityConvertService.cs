@@ -93,7 +93,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
             // Only the Removed status marks the jalneLix priority removed; any other status clears
             // the flag, so a restored WordPress item brings it back.
-            projectPriority.IsRemoved = wordPressProjectPriority.Status == WordPressStatus.Removed;
+            projectPriority.IsRemoved = wordPressProjectPriority.Status == WordPressStatus.Trash;
             // As in the outgoing direction, the conversion time in UTC replaces the timestamp.
             projectPriority.Timestamp = this.dateTime.UtcNow;
 

@@ -34,7 +34,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
             // Rejects priority or other property kinds, so one of them cannot be published as a
             // status.
-            if (projectStatus.PropertyType != ProjectPropertyType.ProjectStatus)
+            if (projectStatus.PropertyType != ProjectPropertyType.Status)
             {
                 throw new ApplicationException("Property Type is not of type Project Status");
             }
@@ -44,7 +44,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             {
                 wordPressProjectStatus = new WordPressProjectStatus
                 {
-                    Status = WordPressStatus.Draft
+                    Status = WordPressStatus.Active
                 };
             }
 
@@ -71,7 +71,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
             // The property kind is checked only for an existing record; a new record is given the
             // right kind just below.
-            if(projectStatus != null && projectStatus.PropertyType != ProjectPropertyType.ProjectStatus)
+            if(projectStatus != null && projectStatus.PropertyType != ProjectPropertyType.Status)
             {
                 throw new ApplicationException("Property Type is not of type Project Status");
             }
@@ -80,7 +80,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             {
                 projectStatus = new ProjectProperty
                 {
-                    PropertyType = ProjectPropertyType.ProjectStatus
+                    PropertyType = ProjectPropertyType.Status
                 };
             }
 

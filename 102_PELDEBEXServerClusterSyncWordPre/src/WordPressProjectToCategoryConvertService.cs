@@ -43,7 +43,7 @@ public class WordPressProjectToCategoryConvertService : SyncEntityConvertService
             {
                 wordPressProjectToCategory = new WordPressProjectToCategory
                 {
-                    Status = WordPressStatus.PUBLISH
+                    Status = WordPressStatus.Active
                 };
             }
 

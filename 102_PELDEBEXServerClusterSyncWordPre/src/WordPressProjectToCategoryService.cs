@@ -60,7 +60,7 @@ public class WordPressProjectToCategoryService : WordPressEntityService<WordPres
     /// <summary>
     /// The form id comes from ProjectToCategoryFormId in the WordPress config.
     /// </summary>
-    protected override int GetFormId(WordPressConfig wordPressConfig)
+    protected override int GetFormId(Sync.WordPressConfig wordPressConfig)
     {
         return wordPressConfig.ProjectToCategoryFormId;
     }

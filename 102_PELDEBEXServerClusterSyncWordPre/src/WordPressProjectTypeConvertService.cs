@@ -31,7 +31,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             {
                 wordPressProjectType = new WordPressProjectType
                 {
-                    Status = WordPressStatus.LIVE
+                    Status = WordPressStatus.Active
                 };
             }
 
@@ -62,7 +62,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             projectType.OrderIndex = wordPressProjectType.OrderIndex;
             // Removal is driven only by the website status. Any status other than removed clears
             // the flag.
-            projectType.IsRemoved = wordPressProjectType.Status == WordPressStatus.REMOVED;
+            projectType.IsRemoved = wordPressProjectType.Status == WordPressStatus.Trash;
             projectType.Timestamp = _dateTime.UtcNow;
 
             return projectType;

@@ -3,6 +3,7 @@ using PELDEBEX.ServerCluster.Client;
 using PELDEBEX.ServerCluster.Extension;
 using PELDEBEX.ServerCluster.IM;
 using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Relation;
 using PELDEBEX.ServerCluster.Sync;
 
 namespace PELDEBEX.ServerCluster.Sync.WordPress

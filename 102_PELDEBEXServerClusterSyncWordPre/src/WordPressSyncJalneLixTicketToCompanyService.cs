@@ -42,7 +42,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         public TicketToCompany Save(TicketToCompany entity)
         {
-            return _ticketToCompanyService.Save(entity: entity);
+            return _ticketToCompanyService.Save(entity);
         }
 
         /// <summary>

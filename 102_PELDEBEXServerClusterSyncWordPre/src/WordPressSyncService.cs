@@ -591,7 +591,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             // pass is skipped.
             foreach (var wordPressUser in wordPressUserList)
             {
-                if (wordPressUser.Status == WordPressStatus.Enabled)
+                if (wordPressUser.Status == WordPressStatus.Active)
                 {
                     logger.LogDebug(wordPressUser.Email + "=" + wordPressUser.WordPressUserName);
                     wordPressUserEmailDicts.Add(wordPressUser.Email, wordPressUser.WordPressUserName);

@@ -314,8 +314,8 @@ public static partial class WordPressSyncUtils
 
         if (externalEntity == null)
         {
-            // A new field starts Enabled, and an existing field keeps its status.
-            externalEntity = new WordPressCustomField() { Status = WordPressStatus.Enabled };
+            // A new field starts Active, and an existing field keeps its status.
+            externalEntity = new WordPressCustomField() { Status = WordPressStatus.Active };
         }
 
         externalEntity.FieldName = contactMeta.Description;

@@ -397,7 +397,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
             // Only a Void website status marks the task removed. Any other status clears the flag
             // on an existing task.
-            task.IsRemoved = wordPressTask.Status == WordPressStatus.Void;
+            task.IsRemoved = wordPressTask.Status == WordPressStatus.Trash;
             task.ModifiedBy = modifiedBy;
             // Here ModifiedOn is the conversion time, not the website's modified time as in the
             // other direction.

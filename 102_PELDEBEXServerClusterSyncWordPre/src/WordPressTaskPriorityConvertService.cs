@@ -34,7 +34,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             {
                 wordPressTaskPriority = new WordPressTaskPriority()
                 {
-                    Status = WordPressStatus.active,
+                    Status = WordPressStatus.Active,
                 };
             }
 
@@ -70,7 +70,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             taskPriority.IconIndex = wordPressTaskPriority.IconIndex;
             // A trashed website entry becomes a removed flag, and any other status clears the
             // flag.
-            taskPriority.IsRemoved = wordPressTaskPriority.Status == WordPressStatus.trash;
+            taskPriority.IsRemoved = wordPressTaskPriority.Status == WordPressStatus.Trash;
             taskPriority.Timestamp = this._datetime.UtcNow;
 
             return taskPriority;

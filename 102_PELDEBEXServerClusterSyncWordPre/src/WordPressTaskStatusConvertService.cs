@@ -34,7 +34,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             {
                 wordPressTaskStatus = new WordPressTaskStatus()
                 {
-                    Status = WordPressStatus.active,
+                    Status = WordPressStatus.Active,
                 };
             }
 
@@ -76,7 +76,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             taskStatus.Color = wordPressTaskStatus.StatusColor;
             // A trashed website entry becomes a removed flag, and any other status clears the
             // flag.
-            taskStatus.IsRemoved = wordPressTaskStatus.Status == WordPressStatus.trash;
+            taskStatus.IsRemoved = wordPressTaskStatus.Status == WordPressStatus.Trash;
             taskStatus.Timestamp = this._datetime.UtcNow;
 
             return taskStatus;

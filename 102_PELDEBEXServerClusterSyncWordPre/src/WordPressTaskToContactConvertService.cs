@@ -57,7 +57,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             {
                 wordPressTaskToContact = new WordPressTaskToContact()
                 {
-                    Status = WordPressStatus.Activated
+                    Status = WordPressStatus.Active
                 };
             }
 

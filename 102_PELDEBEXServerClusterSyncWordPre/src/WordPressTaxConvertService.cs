@@ -27,7 +27,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             {
                 wordPressTax = new WordPressTax
                 {
-                    Status = WordPressStatus.Valid,
+                    Status = WordPressStatus.Active,
                 };
             }
 
@@ -62,7 +62,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             tax.OrderIndex = wordPressTax.OrderIndex;
             // Invalid status marks the tax as removed instead of deleting it; any other status
             // clears the flag.
-            tax.IsRemoved = wordPressTax.Status == WordPressStatus.Invalid;
+            tax.IsRemoved = wordPressTax.Status == WordPressStatus.Trash;
             // As above, stamped with the current UTC time at conversion.
             tax.Timestamp = _dateTime.UtcNow;
 

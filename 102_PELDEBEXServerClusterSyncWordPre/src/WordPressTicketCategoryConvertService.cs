@@ -5,9 +5,9 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 {
     public class WordPressTicketCategoryConvertService : SyncEntityConvertService<long, TicketCategory, WordPressTicketCategory>, IWordPressTicketCategoryConvertService
     {
-        private readonly Utils.Common.IDateTime _datetime;
+        private readonly PELDEBEX.Utils.Common.IDateTime _datetime;
 
-        public WordPressTicketCategoryConvertService(Utils.Common.IDateTime datetime)
+        public WordPressTicketCategoryConvertService(PELDEBEX.Utils.Common.IDateTime datetime)
         {
             _datetime = datetime;
         }
@@ -26,7 +26,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             if (wordPressTicketCategory == null)
                 wordPressTicketCategory = new WordPressTicketCategory
                 {
-                    Status = WordPressStatus.ACTIVE
+                    Status = WordPressStatus.Active
                 };
 
             wordPressTicketCategory.Name = ticketCategory.Name;
@@ -56,7 +56,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
             // An INACTIVE website record marks the business record removed; any other status
             // clears the removed flag.
-            ticketCategory.IsRemoved = wordPressTicketCategory.Status == WordPressStatus.INACTIVE;
+            ticketCategory.IsRemoved = wordPressTicketCategory.Status == WordPressStatus.Trash;
             ticketCategory.Timestamp = _datetime.UtcNow;
 
             return ticketCategory;

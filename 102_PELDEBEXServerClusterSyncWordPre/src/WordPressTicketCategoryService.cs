@@ -47,7 +47,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// <summary>
         /// Selects which website form holds ticket categories.
         /// </summary>
-        protected override int GetFormId(Module.WordPressConfig wordPressConfig)
+        protected override int GetFormId(WordPressConfig wordPressConfig)
         {
             return wordPressConfig.TicketCategoryFormId;
         }

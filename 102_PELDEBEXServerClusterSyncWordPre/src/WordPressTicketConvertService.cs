@@ -159,7 +159,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress {
             // other side.
             ticket.ModifiedOn = _dateTime.UtcNow;
             // Any WordPress status other than Deleted leaves the ticket not removed.
-            ticket.IsRemoved = wordPressTicket.Status == WordPressStatus.Deleted;
+            ticket.IsRemoved = wordPressTicket.Status == WordPressStatus.Trash;
             return ticket;
         }
 
@@ -196,7 +196,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress {
             }
 
             // IsRemoved maps to exactly two states: Deleted or Active.
-            wordPressTicket.Status = ticket.IsRemoved ? WordPressStatus.Deleted : WordPressStatus.Active;
+            wordPressTicket.Status = ticket.IsRemoved ? WordPressStatus.Trash : WordPressStatus.Active;
             wordPressTicket.CreateDate = ticket.CreatedOn;
             wordPressTicket.TicketId = ticket.TicketId;
             wordPressTicket.FirstName = ticket.FirstName;

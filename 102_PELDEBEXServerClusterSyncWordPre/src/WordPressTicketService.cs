@@ -79,7 +79,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress {
         /// </summary>
         /// <param name="wordPressConfig">Config object from which the FormId is returned.</param>
         /// <returns>WordPress FormId stored in the provided WordPressConfig object.</returns>
-        protected override int GetFormId(WordPressConfig wordPressConfig)
+        protected override int GetFormId(Sync.WordPressConfig wordPressConfig)
         {
             // Ticket entries come from the form configured as TicketFormId. Pointing this at
             // another form would read the wrong entries.

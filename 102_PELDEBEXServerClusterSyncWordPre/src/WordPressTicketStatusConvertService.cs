@@ -5,9 +5,9 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 {
     public class WordPressTicketStatusConvertService : SyncEntityConvertService<long, TicketStatus, WordPressTicketStatus>, IWordPressTicketStatusConvertService
     {
-        private readonly Utils.Common.IDateTime _datetime;
+        private readonly PELDEBEX.Utils.Common.IDateTime _datetime;
 
-        public WordPressTicketStatusConvertService(Utils.Common.IDateTime datetime)
+        public WordPressTicketStatusConvertService(PELDEBEX.Utils.Common.IDateTime datetime)
         {
             _datetime = datetime;
         }
@@ -26,7 +26,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             if (wordPressTicketStatus == null)
                 wordPressTicketStatus = new WordPressTicketStatus
                 {
-                    Status = WordPressStatus.ACTIVE
+                    Status = WordPressStatus.Active
                 };
 
             wordPressTicketStatus.Name = ticketStatus.Name;
@@ -59,7 +59,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
             // An INACTIVE website record marks the business record removed; any other status
             // clears the removed flag.
-            ticketStatus.IsRemoved = wordPressTicketStatus.Status == WordPressStatus.INACTIVE;
+            ticketStatus.IsRemoved = wordPressTicketStatus.Status == WordPressStatus.Trash;
             ticketStatus.Timestamp = _datetime.UtcNow;
 
             return ticketStatus;

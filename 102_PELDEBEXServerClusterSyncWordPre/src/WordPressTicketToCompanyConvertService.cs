@@ -71,7 +71,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             {
                 wordPressTicketToCompany = new WordPressTicketToCompany
                 {
-                    Status = WordPressStatus.ACTIVE
+                    Status = WordPressStatus.Active
                 };
             }
 

@@ -58,7 +58,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             // only has its ids and timestamp replaced.
             if(wordPressTicketToContact == null)
             {
-                wordPressTicketToContact = new WordPressTicketToContact { Status = WordPressStatus.Published };
+                wordPressTicketToContact = new WordPressTicketToContact { Status = WordPressStatus.Active };
             }
 
             wordPressTicketToContact.ContactId = contactPairId;

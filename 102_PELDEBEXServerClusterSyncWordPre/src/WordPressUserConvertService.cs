@@ -78,7 +78,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             string password = Encryption.DecryptRegistry(jalneLixUser.Password);
             wordPressUser.Password = m_encryptService.Encrypt(password);
             wordPressUser.ConfirmPassword = wordPressUser.Password;
-            wordPressUser.Status = !jalneLixUser.IsRemoved ? WordPressStatus.Active : WordPressStatus.Deleted;
+            wordPressUser.Status = !jalneLixUser.IsRemoved ? WordPressStatus.Active : WordPressStatus.Trash;
             wordPressUser.FirstName = jalneLixUser.FirstName;
             wordPressUser.LastName = jalneLixUser.LastName;
             wordPressUser.Enabled = jalneLixUser.IsEnabled;

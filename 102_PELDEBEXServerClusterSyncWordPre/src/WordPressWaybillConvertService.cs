@@ -162,7 +162,7 @@ public class WordPressWaybillConvertService : SyncEntityConvertService<long, Way
             };
         }
 
-        wordPressWaybill.Status = waybill.IsRemoved ? WordPressStatus.Removed : WordPressStatus.Active;
+        wordPressWaybill.Status = waybill.IsRemoved ? WordPressStatus.Trash : WordPressStatus.Active;
 
         // The lookup dictionaries are filled by Initialize. Calling a convert method before
         // Initialize would hit a null dictionary. A missing, empty or unpaired reference is mapped
@@ -562,7 +562,7 @@ public class WordPressWaybillConvertService : SyncEntityConvertService<long, Way
         {
             waybill.Discount = new WaybillDiscount()
             {
-                Type = WaybillDiscountType.Percentages,
+                Type = WaybillDiscountType.Percentage,
                 Value = wordPressWaybill.DiscountRate
             };
         }
@@ -570,7 +570,7 @@ public class WordPressWaybillConvertService : SyncEntityConvertService<long, Way
         {
             waybill.Discount = new WaybillDiscount()
             {
-                Type = WaybillDiscountType.Percentages,
+                Type = WaybillDiscountType.Percentage,
                 Value = wordPressWaybill.DiscountRate,
                 Name = "None"
             };
@@ -679,7 +679,7 @@ public class WordPressWaybillConvertService : SyncEntityConvertService<long, Way
         // ModifiedOn takes the current UTC time from the injected clock, not the time of the
         // WordPress edit.
         waybill.ModifiedOn = _dateTime.UtcNow;
-        waybill.IsRemoved = wordPressWaybill.Status == WordPressStatus.Removed;
+        waybill.IsRemoved = wordPressWaybill.Status == WordPressStatus.Trash;
 
         return waybill;
     }

@@ -88,7 +88,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 			}
 			// Any status other than Removed clears IsRemoved, so a record removed on the business
 			// server comes back if the website still has it.
-			waybillDiscount.IsRemoved = wordPressWaybillDiscount.Status == WordPressStatus.Removed;
+			waybillDiscount.IsRemoved = wordPressWaybillDiscount.Status == WordPressStatus.Trash;
 			waybillDiscount.Timestamp = _datetime.UtcNow;
 			return waybillDiscount;
 		}

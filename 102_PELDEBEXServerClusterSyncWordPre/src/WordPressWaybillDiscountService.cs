@@ -48,7 +48,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 		/// <summary>
 		/// The website form used for discounts comes from the WordPress configuration.
 		/// </summary>
-		protected override int GetFormId(PELDEBEX.ServerCluster.Module.WordPressConfig wordPressConfig) => wordPressConfig.WaybillDiscountFormId;
+		protected override int GetFormId(WordPressConfig wordPressConfig) => wordPressConfig.WaybillDiscountFormId;
 
 	}
 }

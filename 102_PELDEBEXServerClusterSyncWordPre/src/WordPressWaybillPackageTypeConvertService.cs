@@ -64,7 +64,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             waybillPackageType.OrderIndex = wordPressWaybillPackageType.OrderIndex;
             // Only Archive marks the record removed. Every other status, Active included, sets
             // IsRemoved back to false.
-            waybillPackageType.IsRemoved = wordPressWaybillPackageType.Status == WordPressStatus.Archive;
+            waybillPackageType.IsRemoved = wordPressWaybillPackageType.Status == WordPressStatus.Trash;
             // The timestamp is set to the time of conversion, so the record reads as changed at
             // the moment it is synced.
             waybillPackageType.Timestamp = _datetime.UtcNow;

@@ -63,7 +63,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             waybillServiceType.OrderIndex = wordPressWaybillServiceType.OrderIndex;
             // Only Archive marks the record removed. Any other status sets IsRemoved back to
             // false.
-            waybillServiceType.IsRemoved = wordPressWaybillServiceType.Status == WordPressStatus.Archive;
+            waybillServiceType.IsRemoved = wordPressWaybillServiceType.Status == WordPressStatus.Trash;
             // The timestamp is set to the time of conversion, so the record reads as changed when
             // it is synced.
             waybillServiceType.Timestamp = _datetime.UtcNow;

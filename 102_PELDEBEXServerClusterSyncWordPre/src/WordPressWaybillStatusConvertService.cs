@@ -31,7 +31,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             {
                 // New remote records start as published, while existing ones keep their current
                 // status.
-                wordPressWaybillStatus = new WordPressWaybillStatus { Status = WordPressStatus.Published };
+                wordPressWaybillStatus = new WordPressWaybillStatus { Status = WordPressStatus.Active };
             }
 
             wordPressWaybillStatus.Name = waybillStatus.Name;

@@ -50,7 +50,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// <summary>
         /// Selects which configured remote form holds waybill statuses.
         /// </summary>
-        protected override int GetFormId( WordPressConfig wordPressConfig )
+        protected override int GetFormId( Sync.WordPressConfig wordPressConfig )
         {
             return wordPressConfig.WaybillStatusFormId;
         }

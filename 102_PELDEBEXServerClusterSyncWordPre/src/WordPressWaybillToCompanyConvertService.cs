@@ -87,7 +87,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 			// only a freshly created record gets the Collabtive status.
 			if (wordPressWaybillToCompany == default(WordPressWaybillToCompany))
 			{
-				wordPressWaybillToCompany = new WordPressWaybillToCompany { Status = WordPressStatus.Collabtive };
+				wordPressWaybillToCompany = new WordPressWaybillToCompany { Status = WordPressStatus.Active };
 			}
 
 			wordPressWaybillToCompany.CompanyId = wordPressCompanyId;

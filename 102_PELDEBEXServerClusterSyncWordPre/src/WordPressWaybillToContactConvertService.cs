@@ -83,7 +83,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 			// status.
 			if (wordPressWaybillToContact == default(WordPressWaybillToContact))
 			{
-				wordPressWaybillToContact = new WordPressWaybillToContact { Status = WordPressStatus.Collabtive };
+				wordPressWaybillToContact = new WordPressWaybillToContact { Status = WordPressStatus.Active };
 			}
 
 			wordPressWaybillToContact.ContactId = wordPressContactId;

@@ -99,6 +99,13 @@ namespace PELDEBEX.ServerCluster.Entity
 		public DateTime Birthday { get; set; }
 
 		/// <summary>
+		/// Gets or sets LastActivityTime
+		/// </summary> 
+		[DataMember]
+		[Field("LastActivityTime")]
+		public DateTime LastActivityTime { get; set; }
+
+		/// <summary>
 		/// Index Update method
 		/// </summary>
 		[DataMember]

@@ -372,6 +372,10 @@ namespace PELDEBEX.ServerCluster.Entity
             set { m_priority = value; }
         }
 
+        [Field("LastActivityTime")]
+        [DataMember]
+        public DateTime LastActivityTime { get; set; }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString()
         {

@@ -48,6 +48,10 @@ namespace PELDEBEX.ServerCluster.Entity
         /// get Opportunity
         /// </summary>
         [Description("Opportunities")]
-        Opportunity = 0x00000040
+        Opportunity = 0x00000040,
+        Relationship = 0x00000080,
+        ToDoList = 0x00000100,
+        Event = 0x00000200,
+        Touchpoint = 0x00000400
     }
 }

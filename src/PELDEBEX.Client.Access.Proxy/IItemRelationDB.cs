@@ -5,8 +5,7 @@ using PELDEBEX.ServerCluster.Relation;
 namespace PELDEBEX.Client.Access.Proxy
 {
     /// <summary>
-    /// The desktop client's access to the server's item relations. Its implementation is the client's server access
-    /// layer (ServerProvider and its proxies), which is not part of the first commit.
+    /// The desktop client's access to the server's item relations. ServerProvider.Server.ItemRelationDB.
     /// </summary>
     public interface IItemRelationDB
     {
@@ -16,5 +15,11 @@ namespace PELDEBEX.Client.Access.Proxy
 
         /// <summary>Moves the relation's item from the entity moveFrom to the relation's left entity.</summary>
         void Move(ItemRelation relation, PELDEBEX.ServerCluster.Object.Entity moveFrom);
+
+        /// <summary>The user's relations of an item type linked to the entity.</summary>
+        System.Collections.Generic.IList<ItemRelation> ListAll(Guid userId, ItemType itemType, Guid entityId);
+
+        /// <summary>The relations of an item type linked to the entity that others share with the user.</summary>
+        System.Collections.Generic.IList<ItemRelation> ListAllShared(Guid userId, ItemType itemType, Guid entityId);
     }
 }

@@ -16,6 +16,10 @@ namespace PELDEBEX.Client.Framework.DragDrop
     public interface IDragItem
     {
         PELDEBEX.ServerCluster.Object.ItemType ItemType { get; }
+
+        System.Collections.Generic.IList<System.Guid> ItemIds { get; }
+
+        DragDropAction DragDropAction { get; }
     }
 }
 

@@ -60,5 +60,10 @@ namespace PELDEBEX.Client.Framework.Contracts
     {
         public const string LoadForm = nameof(LoadForm);
         public const string SetParameter = nameof(SetParameter);
+        public const string ActionSelect = nameof(ActionSelect);
+        public const string MAIL = nameof(MAIL);
+        public const string MAIL_COMPOSE = nameof(MAIL_COMPOSE);
+        public const string ModuleSwitch = nameof(ModuleSwitch);
+        public const string Select = nameof(Select);
     }
 }

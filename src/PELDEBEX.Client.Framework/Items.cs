@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Generic;
 
 
@@ -7,6 +8,15 @@ namespace PELDEBEX.Client.Framework.Business
     public interface IEntityItem
     {
         PELDEBEX.ServerCluster.Object.Entity Entity { get; }
+
+        System.Guid Id { get; }
+
+        PELDEBEX.ServerCluster.Object.EntityType EntityType { get; }
+
+        string Name { get; }
+
+        /// <summary>The address that mail to the item goes to, or null.</summary>
+        string EmailAddress { get; }
     }
 }
 
@@ -34,20 +44,20 @@ namespace PELDEBEX.Client.Framework.DragDrop
     /// <summary>What a list drags: the rows, the entity they come from, what dropping them does, and their item type.</summary>
     public class DragItem<T> : IDragItem
     {
-        public DragItem(IList<T> items, PELDEBEX.ServerCluster.Object.Entity entity, DragDropAction action, PELDEBEX.ServerCluster.Object.ItemType itemType)
+        public DragItem(IList<T> listViews, PELDEBEX.ServerCluster.Object.Entity srcEntity, DragDropAction dragDropAction, PELDEBEX.ServerCluster.Object.ItemType itemType)
         {
-            Items = items;
-            Entity = entity;
-            Action = action;
+            ListViews = listViews;
+            SrcEntity = srcEntity;
+            DragDropAction = dragDropAction;
             ItemType = itemType;
         }
 
-        public IList<T> Items { get; }
-
-        public PELDEBEX.ServerCluster.Object.Entity Entity { get; }
-
-        public DragDropAction Action { get; }
-
+        public IList<T> ListViews { get; }
+        public PELDEBEX.ServerCluster.Object.Entity SrcEntity { get; }
+        public DragDropAction DragDropAction { get; }
         public PELDEBEX.ServerCluster.Object.ItemType ItemType { get; }
+
+        /// <summary>The ids of the dragged rows.</summary>
+        public IList<System.Guid> ItemIds => ListViews.OfType<PELDEBEX.ServerCluster.Object.IId<System.Guid>>().Select(l => l.Id).ToList();
     }
 }

@@ -7,5 +7,29 @@ namespace PELDEBEX.Client.Language
         public const string INFORMATION_TITLE = nameof(INFORMATION_TITLE);
         public const string EXCEPTION_TITLE = nameof(EXCEPTION_TITLE);
         public const string REFUSE_OPERATION = nameof(REFUSE_OPERATION);
+        public const string Attachment = nameof(Attachment);
+        public const string CaptionInformation = nameof(CaptionInformation);
+        public const string ColNameAttachment = nameof(ColNameAttachment);
+        public const string ColTimeStampAttachment = nameof(ColTimeStampAttachment);
+        public const string Delete = nameof(Delete);
+        public const string DeleteConfirmation = nameof(DeleteConfirmation);
+        public const string FileOpen = nameof(FileOpen);
+        public const string LinkedMultiItem = nameof(LinkedMultiItem);
+        public const string MnuAdd = nameof(MnuAdd);
+        public const string MnuDelete = nameof(MnuDelete);
+        public const string MnuOpen = nameof(MnuOpen);
+        public const string MnuSaveAs = nameof(MnuSaveAs);
+        public const string MsgConfirmDelete = nameof(MsgConfirmDelete);
+        public const string MsgDateCreated = nameof(MsgDateCreated);
+        public const string MsgDateModified = nameof(MsgDateModified);
+        public const string MsgDelete = nameof(MsgDelete);
+        public const string MsgDeleteMuti = nameof(MsgDeleteMuti);
+        public const string MsgDeleteSingle = nameof(MsgDeleteSingle);
+        public const string MsgOpenInCurrentTab = nameof(MsgOpenInCurrentTab);
+        public const string MsgOpenMultiWarning = nameof(MsgOpenMultiWarning);
+        public const string MsgRelationObjectHasBeenDeleted = nameof(MsgRelationObjectHasBeenDeleted);
+        public const string ToolBarOpenInCurrentTab = nameof(ToolBarOpenInCurrentTab);
+        public const string ToolBarOpenInNewTab = nameof(ToolBarOpenInNewTab);
+        public const string WarningPromptCaption = nameof(WarningPromptCaption);
     }
 }

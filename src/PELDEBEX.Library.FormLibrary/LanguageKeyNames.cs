@@ -21,6 +21,8 @@ namespace PELDEBEX.Client.Language
     public static class Strings
     {
         public const string ConfirmExclusion = nameof(ConfirmExclusion);
+        public const string ErrorOpeningUnownedPanel = nameof(ErrorOpeningUnownedPanel);
+        public const string InitializingEditor = nameof(InitializingEditor);
         public const string UserAddComment_caption = nameof(UserAddComment_caption);
     }
 
@@ -29,6 +31,8 @@ namespace PELDEBEX.Client.Language
         public const string ADD_CAPTION = nameof(ADD_CAPTION);
         public const string ADDRESSES = nameof(ADDRESSES);
         public const string CANCEL = nameof(CANCEL);
+        public const string OUTLOOK_CALENDAR = nameof(OUTLOOK_CALENDAR);
+        public const string OUTLOOK_CALENDARS = nameof(OUTLOOK_CALENDARS);
         public const string PLAY_READING = nameof(PLAY_READING);
         public const string PLEASE_WAIT = nameof(PLEASE_WAIT);
         public const string STOP_READING = nameof(STOP_READING);

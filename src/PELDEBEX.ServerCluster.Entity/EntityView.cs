@@ -31,5 +31,7 @@ namespace PELDEBEX.ServerCluster.Entity
         public override int GetHashCode() => Id.GetHashCode() * 397 ^ Type.GetHashCode();
 
         public override string ToString() => Name;
+
+        public Object.Entity ToEntity() => new Object.Entity(Type, Id);
     }
 }

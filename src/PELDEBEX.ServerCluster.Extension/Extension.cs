@@ -11,4 +11,13 @@ namespace PELDEBEX.ServerCluster.Extension
         public const string KEY_TIMESTAMP = "Timestamp";
         public const string KEY_OBJECT_NAME = "ObjectName";
     }
+
+    /// <summary>
+    /// Keys of the extra fields that the server itself reads.
+    /// </summary>
+    public static class UserExtensionKeys
+    {
+        /// <summary>The contact's company group, which picks the type of the projects made for the contact.</summary>
+        public const string CONTACT_COMPANY_ENTITY_GROUP = "CONTACT_COMPANY_ENTITY_GROUP";
+    }
 }

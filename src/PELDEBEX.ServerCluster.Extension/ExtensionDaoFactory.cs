@@ -11,8 +11,14 @@ namespace PELDEBEX.ServerCluster.Extension
     {
         internal static IExtensionFactory Factory { get; set; }
 
+        public static IContactExtensionDao ContactExtensionDao => Factory.ContactExtensionDao;
+
         public static ITaskExtensionDao TaskExtensionDao => Factory.TaskExtensionDao;
 
         public static IList<TaskMeta> TaskMetas => Factory.TaskMetas;
+
+        public static IOpportunityExtensionDao OpportunityExtensionDao => Factory.OpportunityExtensionDao;
+
+        public static IList<OpportunityMeta> OpportunityMetas => Factory.OpportunityMetas;
     }
 }

@@ -39,6 +39,16 @@ namespace PELDEBEX.ServerCluster.Search
             public const string SubjectSort = "fSubjectSort";
             public const string Timestamp = "fTimestamp";
             public const string VisualLabelId = "fVisualLabelId";
+            public const string Name = "fName";
+            public const string Extension = "fExtension";
+            public const string VersionLabel = "fVersionLabel";
+            public const string Size = "fSize";
+            public const string Date = "fDate";
+            public const string DateCreated = "fDateCreated";
+            public const string LastModified = "fLastModified";
+            public const string Content = "fContent";
+            public const string Relations = "fRelations";
+            public const string SuggestionField = "fSuggestion";
         }
 
         public static class DocumentFields

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Lucene.Net.Util;
 
 namespace PELDEBEX.ServerCluster.Index
@@ -39,6 +40,11 @@ namespace PELDEBEX.ServerCluster.Index
                 return user == null ? string.Empty : (user.FirstName + " " + user.LastName).Trim();
             }
         }
+
+        /// <summary>
+        /// The names one a line, as one field's value.
+        /// </summary>
+        public static string GetRelatedContactNames(IList<string> names) => string.Join(Environment.NewLine, names);
 
         /// <summary>
         /// The user id's text as UTF-8 bytes.

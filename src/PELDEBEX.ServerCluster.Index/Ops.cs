@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Text;
 using PELDEBEX.ServerCluster.Database;
 using PELDEBEX.ServerCluster.Object;
@@ -31,6 +32,32 @@ namespace PELDEBEX.ServerCluster.Common
         public static IList<Guid> LoadAllUserIds(Access access, ItemType itemType, Guid itemId)
         {
             return Client.SharingOps.SharedUsers(access, itemType.ToString(), itemId);
+        }
+    }
+
+    /// <summary>
+    /// Entity relations read through the raw database access.
+    /// </summary>
+    public static class EntityRelationOps
+    {
+        /// <summary>
+        /// The entities on the other side of the entity's relations of the given type.
+        /// </summary>
+        public static IList<Object.Entity> LoadAllEntities(Access access, EntityType entityType, Guid entityId, EntityRelationType type)
+        {
+            var parameters = new Parameters();
+            parameters.Add("@EntityType", (int)entityType);
+            parameters.Add("@EntityId", entityId);
+            parameters.Add("@Type", (int)type);
+            access.Query("SELECT RightType, RightId FROM EntityRelation WHERE LeftType = @EntityType AND LeftId = @EntityId AND Type = @Type AND IsRemoved = 0"
+                + " UNION SELECT LeftType, LeftId FROM EntityRelation WHERE RightType = @EntityType AND RightId = @EntityId AND Type = @Type AND IsRemoved = 0", parameters);
+            var entities = new List<Object.Entity>();
+            using (var reader = access.Connection.ADOReader)
+            {
+                while (reader.Read())
+                    entities.Add(new Object.Entity((EntityType)Convert.ToInt32(reader[0]), reader.GetGuid(1)));
+            }
+            return entities;
         }
     }
 }
@@ -74,37 +101,35 @@ namespace PELDEBEX.ServerCluster.Entity
 namespace PELDEBEX.ServerCluster.Entity
 {
     /// <summary>
-    /// Contacts read through the raw database access.
+    /// Categories read through the raw database access.
     /// </summary>
-    public static class ContactOps
+    public static class CategoryOps
     {
-        /// <summary>
-        /// The contact with its e-mail, phone and post addresses, or null when no contact has that id.
-        /// </summary>
-        public static Client.ContactLong Read(Access access, Guid contactId)
-        {
-            var contact = Database.EntityDao<Contact>.Read(access, contactId);
-            if (contact == null)
-                return null;
-            return new Client.ContactLong
-            {
-                Contact = contact,
-                EmailAddresses = Properties<Property.EmailAddress>(access, contactId, PropertyType.EmailAddress),
-                PhoneNumbers = Properties<Property.PhoneNumber>(access, contactId, PropertyType.PhoneNumber),
-                PostAddresses = Properties<Property.PostAddress>(access, contactId, PropertyType.PostAddress)
-            };
-        }
+        public static IList<Guid> LoadAllRequiredDeletedCategories(Access access) => IndexUpdateOps.Ids(access, "Category", DBIndexUpdateMethod.Delete);
 
-        // The contact's properties of one type, through its property relations.
-        private static IList<T> Properties<T>(Access access, Guid contactId, PropertyType type) where T : class, IObjectBase
+        /// <summary>
+        /// The categories whose index flag is the given method.
+        /// </summary>
+        public static IList<Category> LoadAllRequiredIndexCategories(Access access, DBIndexUpdateMethod method)
         {
             var parameters = new Parameters();
-            parameters.Add("@LeftType", (int)EntityType.Contact);
-            parameters.Add("@LeftId", contactId);
-            parameters.Add("@RightType", (int)type);
-            return Database.EntityDao<T>.LoadAll(access, "SELECT p.* FROM " + type + " p INNER JOIN PropertyRelation r ON r.RightId = p.Id"
-                + " WHERE r.LeftType = @LeftType AND r.LeftId = @LeftId AND r.RightType = @RightType AND r.IsRemoved = 0", parameters);
+            parameters.Add("@IndexUpdate", (int)method);
+            return Database.EntityDao<Category>.LoadAll(access, "SELECT * FROM Category WHERE IndexUpdate = @IndexUpdate", parameters);
         }
+
+        public static void UpdateIndexField(Access access, Guid categoryId) => IndexUpdateOps.Ready(access, "Category", categoryId);
+    }
+
+    /// <summary>
+    /// Projects read through the raw database access.
+    /// </summary>
+    public static class ProjectOps
+    {
+        public static IList<Guid> LoadAllRequiredIndexProjectIds(Access access, DBIndexUpdateMethod method) => IndexUpdateOps.Ids(access, "Project", method);
+
+        public static IList<Guid> LoadAllRequiredDeletedProjects(Access access) => IndexUpdateOps.Ids(access, "Project", DBIndexUpdateMethod.Delete);
+
+        public static void UpdateIndexFieldToReady(Access access, Guid projectId) => IndexUpdateOps.Ready(access, "Project", projectId);
     }
 
     /// <summary>
@@ -112,6 +137,52 @@ namespace PELDEBEX.ServerCluster.Entity
     /// </summary>
     public static class CompanyOps
     {
+        /// <summary>
+        /// The company with its e-mail, phone and post addresses, or null when no company has that id.
+        /// </summary>
+        public static Client.CompanyLong Read(Access access, Guid companyId)
+        {
+            var company = Database.EntityDao<Company>.Read(access, companyId);
+            if (company == null)
+                return null;
+            return new Client.CompanyLong
+            {
+                Company = company,
+                EmailAddresses = Properties<Property.EmailAddress>(access, companyId, PropertyType.EmailAddress),
+                PhoneNumbers = Properties<Property.PhoneNumber>(access, companyId, PropertyType.PhoneNumber),
+                PostAddresses = Properties<Property.PostAddress>(access, companyId, PropertyType.PostAddress)
+            };
+        }
+
+        /// <summary>
+        /// The names of the contacts who work for the company.
+        /// </summary>
+        public static IList<string> ReadRelatedContactNames(Access access, Guid companyId)
+        {
+            var parameters = new Parameters();
+            parameters.Add("@LeftType", (int)EntityType.Contact);
+            parameters.Add("@RightType", (int)EntityType.Company);
+            parameters.Add("@RightId", companyId);
+            parameters.Add("@Type", (int)EntityRelationType.Business);
+            return Database.EntityDao<Contact>.LoadAll(access, "SELECT c.* FROM Contact c INNER JOIN EntityRelation r ON r.LeftId = c.Id WHERE r.LeftType = @LeftType"
+                + " AND r.RightType = @RightType AND r.RightId = @RightId AND r.Type = @Type AND r.IsRemoved = 0", parameters).Select(c => c.ToString()).ToList();
+        }
+
+        // The company's properties of one type, through its property relations.
+        private static IList<T> Properties<T>(Access access, Guid companyId, PropertyType type) where T : class, IObjectBase
+        {
+            var parameters = new Parameters();
+            parameters.Add("@LeftType", (int)EntityType.Company);
+            parameters.Add("@LeftId", companyId);
+            parameters.Add("@RightType", (int)type);
+            return Database.EntityDao<T>.LoadAll(access, "SELECT p.* FROM " + type + " p INNER JOIN PropertyRelation r ON r.RightId = p.Id"
+                + " WHERE r.LeftType = @LeftType AND r.LeftId = @LeftId AND r.RightType = @RightType AND r.IsRemoved = 0", parameters);
+        }
+
+        public static IList<Guid> LoadAllRequiredIndexCompanyIds(Access access, DBIndexUpdateMethod method) => IndexUpdateOps.Ids(access, "Company", method);
+
+        public static void UpdateIndexField(Access access, Guid companyId) => IndexUpdateOps.Ready(access, "Company", companyId);
+
         /// <summary>
         /// The name of the first company the contact works for, or an empty string.
         /// </summary>
@@ -154,6 +225,28 @@ namespace PELDEBEX.ServerCluster.Client
                     ids.Add(reader.GetGuid(0));
             }
             return ids;
+        }
+    }
+
+    /// <summary>
+    /// Projects with their related entities, read through the raw database access.
+    /// </summary>
+    public static class ProjectOps
+    {
+        /// <summary>
+        /// The project with the entities it is linked to as business and as member, or null when no project has that id.
+        /// </summary>
+        public static ProjectLong Read(Access access, Guid projectId)
+        {
+            var project = Database.EntityDao<Entity.Project>.Read(access, projectId);
+            if (project == null)
+                return null;
+            return new ProjectLong
+            {
+                Project = project,
+                BusinessEntities = Common.EntityRelationOps.LoadAllEntities(access, EntityType.Project, projectId, EntityRelationType.Business),
+                MemberEntities = Common.EntityRelationOps.LoadAllEntities(access, EntityType.Project, projectId, EntityRelationType.Member)
+            };
         }
     }
 
@@ -209,5 +302,16 @@ namespace PELDEBEX.ServerCluster.Index
             }
             return result;
         }
+    }
+}
+
+namespace PELDEBEX.ServerCluster.Database
+{
+    /// <summary>
+    /// The client id that the server's own reads open their database access under (Connect doesn't read it).
+    /// </summary>
+    public static class ClusterOps
+    {
+        public const string Options = "Cluster";
     }
 }

@@ -1,7 +1,4 @@
-using System.Collections.Generic;
-using System.Linq;
 using PELDEBEX.ServerCluster.Object;
-using Spring.Transaction.Interceptor;
 
 namespace PELDEBEX.ServerCluster.MetaData
 {
@@ -13,18 +10,12 @@ namespace PELDEBEX.ServerCluster.MetaData
     }
 
     /// <summary>
-    /// The contact custom field definitions; the ones marked IsDeleted count as removed.
+    /// The contact custom field definitions.
     /// </summary>
-    public class ContactMetaService : ObjectService<ContactMeta>, IContactMetaService
+    public class ContactMetaService : MetaService<ContactMeta>, IContactMetaService
     {
         public ContactMetaService(ContactMetaDao contactMetaDao) : base(contactMetaDao)
         {
-        }
-
-        [Transaction(ReadOnly = true)]
-        public IList<ContactMeta> LoadAll(bool includeRemoved)
-        {
-            return includeRemoved ? m_objectDao.LoadAll() : m_objectDao.GetQuery().Where(meta => !meta.IsDeleted).ToList();
         }
     }
 }

@@ -1,7 +1,4 @@
-using System.Collections.Generic;
-using System.Linq;
 using PELDEBEX.ServerCluster.Object;
-using Spring.Transaction.Interceptor;
 
 namespace PELDEBEX.ServerCluster.MetaData
 {
@@ -13,18 +10,12 @@ namespace PELDEBEX.ServerCluster.MetaData
     }
 
     /// <summary>
-    /// The task custom field definitions; the ones marked IsDeleted count as removed.
+    /// The task custom field definitions.
     /// </summary>
-    public class TaskMetaService : ObjectService<TaskMeta>, ITaskMetaService
+    public class TaskMetaService : MetaService<TaskMeta>, ITaskMetaService
     {
         public TaskMetaService(TaskMetaDao taskMetaDao) : base(taskMetaDao)
         {
-        }
-
-        [Transaction(ReadOnly = true)]
-        public IList<TaskMeta> LoadAll(bool includeRemoved)
-        {
-            return includeRemoved ? m_objectDao.LoadAll() : m_objectDao.GetQuery().Where(meta => !meta.IsDeleted).ToList();
         }
     }
 }

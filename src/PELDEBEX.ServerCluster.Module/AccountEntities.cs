@@ -189,6 +189,12 @@ namespace PELDEBEX.ServerCluster.Module
 
         [DataMember]
         public ServerFile SignatureServerFile { get; set; }
+
+        [DataMember]
+        public bool AutoSync { get; set; }
+
+        [DataMember]
+        public Microsoft365Config Config { get; set; } = new Microsoft365Config();
     }
 
     /// <summary>

@@ -16,8 +16,8 @@ namespace PELDEBEX.ServerCluster.Module
     /// <summary>
     /// The handler of the "DrataLorApiPolicy" policy: the caller was signed in with a bearer access token of the
     /// server's own token server (DrataLorApiAuthenticationConfigureService) that holds the FloApi scope. The token's
-    /// user and client become the call's context (UserId, ClientId, and X-AccessKey, which the DrataLor controllers
-    /// read as the requesting user).
+    /// user and client become the call's context (UserId, ClientId, and X-AccessKey and Requester-Id, which the DrataLor
+    /// controllers read as the requesting user).
     /// </summary>
     public class ApiAuthenticationFilter : IAuthorizationPolicyHandler
     {
@@ -41,6 +41,7 @@ namespace PELDEBEX.ServerCluster.Module
             ContextHeader.AddHeader(ContextHeader.UserIdHeaderName, userId);
             ContextHeader.AddHeader(ContextHeader.ClientIdHeaderName, clientId);
             ContextHeader.AddHeader("X-AccessKey", userId);
+            ContextHeader.AddHeader(Utils.Web.HttpHeaderNames.RequesterId, userId);
             return true;
         }
     }

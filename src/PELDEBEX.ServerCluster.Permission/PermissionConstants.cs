@@ -10,7 +10,7 @@ namespace PELDEBEX.ServerCluster.Permission
 	{
 		public const string UserId = ContextHeader.UserIdHeaderName;
 		public const string Token = ContextHeader.TokenHeaderName;
-		public const string Signature = "tokenSignature";
+		public const string Signature = ContextHeader.COOKIE_SESSION;
 		public const string SystemLanguageId = nameof(SystemLanguageId);
 	}
 

@@ -226,3 +226,19 @@ SELECT UNHEX(MD5(Name)), 1, 0, Name FROM (SELECT 'Company' AS Name UNION ALL SEL
     UNION ALL SELECT 'Phone' UNION ALL SELECT 'Project' UNION ALL SELECT 'Roster' UNION ALL SELECT 'SavedSearch'
     UNION ALL SELECT 'Task' UNION ALL SELECT 'Waybill' UNION ALL SELECT 'SMSMain' UNION ALL SELECT 'Ticket'
     UNION ALL SELECT 'Note') AS Types;
+
+-- The files of the file depot (119 BinaryFile), which tasks, tickets, phones and documents name; written by the raw
+-- database access, which stores enum fields by name.
+CREATE TABLE IF NOT EXISTS BinaryFile (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ObjectPath VARCHAR(255),
+    DepotId BINARY(16),
+    PdfDepotId BINARY(16),
+    ConversionFlag VARCHAR(64),
+    Type VARCHAR(64),
+    Size BIGINT,
+    primary key (Id)
+) ENGINE=InnoDB;

@@ -20,7 +20,8 @@ namespace PELDEBEX.ServerCluster.Server
     /// <summary>
     /// The web API's Startup with the server's named authorization policies and their authentication, its token server (connect/token), the
     /// model binders of the object graph (query values such as filter and sort given as JSON), and the route
-    /// api/&lt;name&gt; for the controllers that carry no route attribute.
+    /// api/&lt;name&gt; for the controllers that carry no route attribute; the HTTP client factory that the controllers reach
+    /// through GlobalHttpClientFactory.
     /// </summary>
     public class ServerStartup
     {
@@ -50,6 +51,7 @@ namespace PELDEBEX.ServerCluster.Server
                 options.ModelBinderProviders.Insert(0, new DefaultModelBinderProvider(_modelBinders.LoadAllModelBinderConfigurations().ToList()));
             });
             services.AddSingleton<IClaimsTransformation, ListedIdentity>();
+            services.AddHttpClient();
             return _startup.ConfigureServices(services);
         }
 
@@ -59,6 +61,7 @@ namespace PELDEBEX.ServerCluster.Server
         /// </summary>
         public void Configure(IApplicationBuilder app, IHostingEnvironment env, ILoggerFactory loggerFactory)
         {
+            Utils.Web.GlobalHttpClientFactory.HttpClientFactory = app.ApplicationServices.GetRequiredService<System.Net.Http.IHttpClientFactory>();
             app.Use(async (context, next) =>
             {
                 ContextHeader.Begin();

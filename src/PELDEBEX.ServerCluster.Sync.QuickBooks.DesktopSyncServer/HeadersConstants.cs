@@ -1,3 +1,5 @@
+using PELDEBEX.Utils.Common;
+
 namespace PELDEBEX.ServerCluster.Sync.QuickBooks
 {
     /// <summary>
@@ -5,7 +7,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
     /// </summary>
     public static class HeadersConstants
     {
-        public const string UserId = "UserId";
+        public const string UserId = ContextHeader.UserIdHeaderName;
 
         public const string Authorization = "Authorization";
     }

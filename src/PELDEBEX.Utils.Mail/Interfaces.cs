@@ -17,6 +17,9 @@ namespace PELDEBEX.Utils.Mail
     {
         string Filename { get; }
         bool IsFileAttachment { get; }
+        string ContentType { get; }
+        string ContentId { get; }
+        byte[] GetData();
     }
 
     /// <summary>An IMAP session; New must be called before any other member.</summary>

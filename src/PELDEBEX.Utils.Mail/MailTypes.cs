@@ -64,7 +64,7 @@ namespace PELDEBEX.Utils.Mail
         SourceSystemAccountUuid = JalneLixMicrosoft365Id
     }
 
-    public enum EmailDirection { Incoming, Outgoing }
+    public enum EmailDirection { Incoming, Outgoing, Unknown }
 
     public enum Importance { Low, Normal, High }
 

@@ -30,6 +30,8 @@ namespace DevExpress.Utils
     {
         public bool UseFont { get; set; }
         public bool UseBackColor { get; set; }
+        public bool UseForeColor { get; set; }
+        public bool UseTextOptions { get; set; }
     }
 
     /// <summary>Font and colours of a control; a value set here is applied to the owner control at once.</summary>
@@ -106,5 +108,12 @@ namespace DevExpress.Utils.Localization
 
 namespace DevExpress.LookAndFeel
 {
-    public class UserLookAndFeel { }
+    public enum LookAndFeelStyle { Flat, UltraFlat, Style3D, Office2003, Skin }
+
+    public class UserLookAndFeel
+    {
+        public LookAndFeelStyle Style { get; set; }
+        public bool UseDefaultLookAndFeel { get; set; } = true;
+        public string SkinName { get; set; }
+    }
 }

@@ -25,6 +25,14 @@ namespace DevExpress.XtraWaitForm
         public string Caption { get => caption.Text; set => caption.Text = value; }
         public string Description { get => description.Text; set => description.Text = value; }
         public int BarAnimationElementThickness { get; set; }
+        public bool ShowCaption { get => caption.Visible; set => caption.Visible = value; }
+        public bool ShowDescription { get => description.Visible; set => description.Visible = value; }
+        public ContentAlignment ContentAlignment { get; set; }
+        public new DevExpress.XtraEditors.Controls.BorderStyles BorderStyle
+        {
+            get => base.BorderStyle == System.Windows.Forms.BorderStyle.None ? DevExpress.XtraEditors.Controls.BorderStyles.NoBorder : DevExpress.XtraEditors.Controls.BorderStyles.Simple;
+            set => base.BorderStyle = value == DevExpress.XtraEditors.Controls.BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
+        }
     }
 }
 
@@ -44,13 +52,16 @@ namespace DevExpress.XtraEditors.ViewInfo
 
 namespace DevExpress.XtraEditors
 {
-    public class CheckedListBoxItemCollection
+    public class CheckedListBoxItemCollection : System.Collections.Generic.IEnumerable<CheckedListBoxItem>
     {
         private readonly CheckedListBox owner;
         internal CheckedListBoxItemCollection(CheckedListBox owner) { this.owner = owner; }
         public int Count => owner.Items.Count;
         public CheckedListBoxItem this[int index] => (CheckedListBoxItem)owner.Items[index];
         public void Clear() => owner.Items.Clear();
+        public void AddRange(CheckedListBoxItem[] items) => owner.Items.AddRange(items);
+        public System.Collections.Generic.IEnumerator<CheckedListBoxItem> GetEnumerator() { for (var i = 0; i < Count; i++) yield return this[i]; }
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
         public void Add(object value, string description, CheckState checkState, bool enabled) =>
             owner.Items.Add(new CheckedListBoxItem(value, description, checkState), checkState);
         public void Add(object value, bool isChecked) => Add(value, null, isChecked ? CheckState.Checked : CheckState.Unchecked, true);
@@ -62,7 +73,7 @@ namespace DevExpress.XtraEditors
 
         public new CheckedListBoxItemCollection Items { get; }
         public int ItemCount => base.Items.Count;
-        public new event EventHandler ItemCheck;
+        public new event DevExpress.XtraEditors.Controls.ItemCheckEventHandler ItemCheck;
 
         public void CheckAll() { for (var i = 0; i < ItemCount; i++) SetItemChecked(i, true); }
         public void UnCheckAll() { for (var i = 0; i < ItemCount; i++) SetItemChecked(i, false); }
@@ -73,8 +84,9 @@ namespace DevExpress.XtraEditors
         {
             base.OnItemCheck(e);
             ((CheckedListBoxItem)base.Items[e.Index]).CheckState = e.NewValue;
-            if (IsHandleCreated) BeginInvoke(new Action(() => ItemCheck?.Invoke(this, EventArgs.Empty)));
-            else ItemCheck?.Invoke(this, EventArgs.Empty);
+            var args = new DevExpress.XtraEditors.Controls.ItemCheckEventArgs(e.Index, e.NewValue);
+            if (IsHandleCreated) BeginInvoke(new Action(() => ItemCheck?.Invoke(this, args)));
+            else ItemCheck?.Invoke(this, args);
         }
     }
 }

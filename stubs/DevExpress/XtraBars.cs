@@ -37,23 +37,53 @@ namespace DevExpress.XtraBars
         public BarItemImageOptions ImageOptions { get; } = new BarItemImageOptions();
         public string Caption { get => caption; set { caption = value; if (View != null) View.Text = value; } }
         public bool Enabled { get => enabled; set { enabled = value; if (View != null) View.Enabled = value; } }
+        public int ImageIndex { get; set; } = -1;
+        public string Hint { get; set; }
+        public Guid CategoryGuid { get; set; }
+        public BarItemPaintStyle PaintStyle { get; set; }
+        private BarItemVisibility visibility;
+        public BarItemVisibility Visibility { get => visibility; set { visibility = value; if (View != null) View.Visible = value != BarItemVisibility.Never; } }
 
         public event ItemClickEventHandler ItemClick;
         protected internal virtual void OnClick() => ItemClick?.Invoke(this, new ItemClickEventArgs(this));
 
         internal virtual ToolStripItem CreateView()
         {
-            View = new ToolStripButton(caption, ImageOptions.Image) { Enabled = enabled };
+            View = new ToolStripButton(caption, ImageOptions.Image) { Enabled = enabled, Visible = visibility != BarItemVisibility.Never, ToolTipText = Hint };
             View.Click += (s, e) => OnClick();
             return View;
         }
     }
 
-    public class BarButtonItem : BarItem { }
+    public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
+    public enum BarItemPaintStyle { Standard, Caption, CaptionInMenu, CaptionGlyph }
+    public enum BarLinkUserDefines { None, Caption, Glyph, PaintStyle, Width }
+    public enum BarButtonStyle { Default, Check, DropDown, CheckDropDown }
+    public enum BarItemLinkAlignment { Default, Left, Right }
+    [Flags] public enum BarCanDockStyle { None = 0, Floating = 1, Left = 2, Top = 4, Right = 8, Bottom = 16, Standalone = 32, All = 63 }
+
+    public class BarManagerCategory
+    {
+        public BarManagerCategory(string name, Guid guid) { Name = name; Guid = guid; }
+        public string Name { get; }
+        public Guid Guid { get; }
+    }
+
+    public class BarButtonItem : BarItem
+    {
+        /// <summary>A check-style button stays down once clicked, until clicked again.</summary>
+        public bool Down { get; set; }
+        public BarButtonStyle ButtonStyle { get; set; }
+        public Control DropDownControl { get; set; }
+        public bool ActAsDropDown { get; set; }
+        protected internal override void OnClick() { if (ButtonStyle == BarButtonStyle.Check) Down = !Down; base.OnClick(); }
+    }
 
     public class BarCheckItem : BarItem
     {
-        public bool Checked { get; set; }
+        private bool isChecked;
+        public bool Checked { get => isChecked; set { if (isChecked == value) return; isChecked = value; CheckedChanged?.Invoke(this, new ItemClickEventArgs(this)); } }
+        public event ItemClickEventHandler CheckedChanged;
         protected internal override void OnClick() { Checked = !Checked; base.OnClick(); }
     }
 
@@ -62,18 +92,26 @@ namespace DevExpress.XtraBars
     public class BarSubItem : BarItem
     {
         public LinksInfo LinksPersistInfo { get; } = new LinksInfo();
+        public LinksInfo ItemLinks => LinksPersistInfo;
     }
 
     public class BarEditItem : BarItem
     {
         public RepositoryItem Edit { get; set; }
         public object EditValue { get; set; }
+        public int EditWidth { get; set; }
+        public bool AutoFillWidth { get; set; }
+        public BarItemLinkAlignment Alignment { get; set; }
     }
 
     public class LinkPersistInfo
     {
         public LinkPersistInfo(BarItem item) { Item = item; }
         public LinkPersistInfo(BarItem item, bool beginGroup) { Item = item; BeginGroup = beginGroup; }
+        public LinkPersistInfo(BarLinkUserDefines userDefine, BarItem item, BarItemPaintStyle paintStyle) : this(item) { PaintStyle = paintStyle; }
+        public LinkPersistInfo(BarLinkUserDefines userDefine, BarItem item, string caption, bool beginGroup, bool visible, bool mostRecentlyUsed, int width, object glyph, BarItemPaintStyle paintStyle)
+            : this(item, beginGroup) { PaintStyle = paintStyle; }
+        public BarItemPaintStyle PaintStyle { get; }
         public BarItem Item { get; }
         public bool BeginGroup { get; }
     }
@@ -81,6 +119,7 @@ namespace DevExpress.XtraBars
     public class LinksInfo : List<LinkPersistInfo>
     {
         public void AddRange(LinkPersistInfo[] items) => base.AddRange(items);
+        public void Add(BarItem item) => Add(new LinkPersistInfo(item));
     }
 
     public class BarOptions
@@ -91,6 +130,7 @@ namespace DevExpress.XtraBars
         public bool DisableCustomization { get; set; }
         public bool DrawDragBorder { get; set; } = true;
         public bool MultiLine { get; set; }
+        public bool RotateWhenVertical { get; set; } = true;
     }
 
     public class Bar
@@ -105,6 +145,8 @@ namespace DevExpress.XtraBars
         public bool Visible { get; set; } = true;
         public LinksInfo LinksPersistInfo { get; } = new LinksInfo();
         public BarOptions OptionsBar { get; } = new BarOptions();
+        public BarCanDockStyle CanDockStyle { get; set; } = BarCanDockStyle.All;
+        public System.Drawing.Point FloatLocation { get; set; }
 
         internal void AddItems(ToolStrip strip)
         {
@@ -145,6 +187,17 @@ namespace DevExpress.XtraBars
         public BarDockControls DockControls { get; } = new BarDockControls();
         public List<RepositoryItem> RepositoryItems { get; } = new List<RepositoryItem>();
         public int MaxItemId { get; set; }
+        public Bar MainMenu { get; set; }
+        public Bar StatusBar { get; set; }
+        public List<BarManagerCategory> Categories { get; } = new List<BarManagerCategory>();
+        public bool AllowCustomization { get; set; } = true;
+        public bool AllowMoveBarOnToolbar { get; set; } = true;
+        public void BeginUpdate() { }
+        public void EndUpdate() { }
+
+        /// <summary>Shows the popup menu when the control is right-clicked.</summary>
+        public void SetPopupContextMenu(Control control, PopupMenu menu) =>
+            control.MouseUp += (s, e) => { if (e.Button == MouseButtons.Right) menu.ShowPopup(control.PointToScreen(e.Location)); };
         public object Images { get; set; }
 
         public Control Form

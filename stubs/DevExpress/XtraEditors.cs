@@ -16,6 +16,8 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
+    public enum HotTrackSelectMode { SelectItemOnHotTrack, SelectItemOnClick, SelectItemOnHotTrackEx }
+
     public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
     public enum LabelLineOrientation { Default, Horizontal, Vertical }
     public enum ImageLocation { Default, MiddleCenter, MiddleLeft, MiddleRight, TopCenter, TopLeft }
@@ -59,6 +61,7 @@ namespace DevExpress.XtraEditors
         public void EndInit() { }
         private AppearanceObject appearance;
         public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
     }
 
     public class XtraPanel : Panel { }
@@ -356,6 +359,22 @@ namespace DevExpress.XtraEditors
         public ImageListBoxControl() { Items = new ImageListBoxItemCollection { Target = base.Items }; }
         public new ImageListBoxItemCollection Items { get; }
         public ImageList ImageList { get; set; }
+        public int ItemCount => base.Items.Count;
+        public new BorderStyles BorderStyle
+        {
+            get => base.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Simple;
+            set => base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
+        }
+        public SortOrder SortOrder { get => Sorted ? SortOrder.Ascending : SortOrder.None; set => Sorted = value != SortOrder.None; }
+        public HotTrackSelectMode HotTrackSelectMode { get; set; }
+    }
+
+    public class ListBoxItem
+    {
+        public ListBoxItem() { }
+        public ListBoxItem(object value) { Value = value; }
+        public object Value { get; set; }
+        public override string ToString() => Value?.ToString() ?? string.Empty;
     }
 
     public class CheckedListBoxItem
@@ -489,9 +508,18 @@ namespace DevExpress.XtraEditors.Controls
         public EditorButton(ButtonPredefines kind) { Kind = kind; }
         public ButtonPredefines Kind { get; set; }
         public Image Image { get; set; }
+        public string ToolTip { get; set; }
     }
 
     public class EditorButtonCollection : List<EditorButton> { }
+
+    public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
+
+    public class ButtonPressedEventArgs : EventArgs
+    {
+        public ButtonPressedEventArgs(EditorButton button) { Button = button; }
+        public EditorButton Button { get; }
+    }
 
     /// <summary>Items of a combo box editor; changes are mirrored into the owner's drop-down list.</summary>
     public class ComboBoxItemCollection : MirroredCollection<object>
@@ -565,11 +593,16 @@ namespace DevExpress.XtraEditors.Repository
         private AppearanceObject appearance;
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public BorderStyles BorderStyle { get; set; }
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+        public bool AllowFocused { get; set; } = true;
         public void BeginInit() { }
         public void EndInit() { }
     }
 
-    public class RepositoryItemTextEdit : RepositoryItem { }
+    public class RepositoryItemTextEdit : RepositoryItem
+    {
+        public bool ShowNullValuePromptWhenFocused { get; set; }
+    }
 
     public class RepositoryItemPictureEdit : RepositoryItem
     {
@@ -590,6 +623,10 @@ namespace DevExpress.XtraEditors.Repository
         private TextEditStyles textEditStyle;
         public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
         public TextEditStyles TextEditStyle { get => textEditStyle; set { textEditStyle = value; Apply(); } }
+
+        /// <summary>Raised when one of the Buttons is clicked (in a grid cell, by the grid that shows the editor).</summary>
+        public event ButtonPressedEventHandler ButtonClick;
+        public void RaiseButtonClick(EditorButton button) => ButtonClick?.Invoke(OwnerEdit ?? (object)this, new ButtonPressedEventArgs(button));
     }
 
     public class RepositoryItemComboBox : RepositoryItemButtonEdit
@@ -606,6 +643,7 @@ namespace DevExpress.XtraEditors.Repository
         private bool autoWidth;
         public string Caption { get => caption; set { caption = value; Apply(); } }
         public bool AutoWidth { get => autoWidth; set { autoWidth = value; Apply(); } }
+        public bool AllowGrayed { get; set; }
     }
 
     public class RepositoryItemProgressBar : RepositoryItem

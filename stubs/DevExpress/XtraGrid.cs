@@ -32,7 +32,12 @@ namespace DevExpress.XtraGrid
             Grid.SelectionChanged += (s, e) => (mainView as ColumnView)?.RaiseSelectionChanged();
         }
 
+        public const int InvalidRowHandle = -2147483648;
         public ViewCollection ViewCollection { get; } = new ViewCollection();
+        public List<DevExpress.XtraEditors.Repository.RepositoryItem> RepositoryItems { get; } = new List<DevExpress.XtraEditors.Repository.RepositoryItem>();
+
+        /// <summary>The view that shows the point (in the grid's client coordinates): the main view.</summary>
+        public BaseView GetViewAt(Point point) => mainView;
         public BaseView FocusedView => mainView;
 
         public BaseView MainView
@@ -57,7 +62,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public void EndInit() { }
     }
 
-    public class ColumnView : BaseView
+    public partial class ColumnView : BaseView
     {
         private DataGridView Grid => GridControl.Grid;
 
@@ -75,8 +80,8 @@ namespace DevExpress.XtraGrid.Views.Base
             return row?.Index ?? listSourceIndex;
         }
 
-        internal object GetRow(int rowHandle) => rowHandle >= 0 && rowHandle < Grid.Rows.Count ? Grid.Rows[rowHandle].DataBoundItem : null;
-        internal int[] GetSelectedRows() => Grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).OrderBy(i => i).ToArray();
+        internal object GetRowCore(int rowHandle) => rowHandle >= 0 && rowHandle < Grid.Rows.Count ? Grid.Rows[rowHandle].DataBoundItem : null;
+        internal int[] GetSelectedRowsCore() => Grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).OrderBy(i => i).ToArray();
         public void ClearSelection() => Grid.ClearSelection();
         public void SelectRow(int rowHandle) { if (rowHandle >= 0 && rowHandle < Grid.Rows.Count) Grid.Rows[rowHandle].Selected = true; }
 
@@ -92,18 +97,20 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         internal bool MultiSelect { get => Grid.MultiSelect; set => Grid.MultiSelect = value; }
+
+        internal int HitRow(Point point) => Grid.HitTest(point.X, point.Y).RowIndex;
     }
 }
 
 namespace DevExpress.XtraGrid.Views.Grid
 {
-    public class GridOptionsBehavior
+    public partial class GridOptionsBehavior
     {
         public bool Editable { get; set; } = true;
         public bool ReadOnly { get; set; }
     }
 
-    public class GridView : ColumnView
+    public partial class GridView : ColumnView
     {
         public GridOptionsBehavior OptionsBehavior { get; } = new GridOptionsBehavior();
     }

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using Newtonsoft.Json;
@@ -30,7 +29,7 @@ namespace PELDEBEX.Client.Outlook.Tests
 
         public void Start()
         {
-            var port = FreePort();
+            var port = Loopback.FreePort();
             var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PELDEBEX.Client.Outlook.exe");
             var start = new ProcessStartInfo("mono", $"\"{exe}\" -p {port} -debug true")
             {
@@ -79,15 +78,6 @@ namespace PELDEBEX.Client.Outlook.Tests
 
         /// <summary>Uploads the bytes through api/File/upload and returns the file id.</summary>
         public string Upload(byte[] content) => (string)Call(HttpMethod.Post, "api/File/upload", content);
-
-        public static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
 
         public void Dispose()
         {

@@ -108,7 +108,7 @@ namespace PELDEBEX.Client.WebApp.Tests
             builder.RegisterInstance(_services).AsImplementedInterfaces();
             builder.RegisterInstance(_refreshTokens).As<IIdentityRefreshTokenService>();
             builder.RegisterType<TestIdentityServerConfigureService>().As<IIdentityServerConfigureService>();
-            var port = WebAppProcess.FreePort();
+            var port = Loopback.FreePort();
             _webApp = new Utils.WebApi.WebApp(new Utils.AutoFacDependencyInjection.ServiceProvider(builder), $"http://127.0.0.1:{port}");
             _webApp.Start<IdentityServerStartup>();
             _client = new HttpClient { BaseAddress = new Uri($"http://127.0.0.1:{port}/") };

@@ -52,7 +52,7 @@ namespace PELDEBEX.Client.WebApp.Tests
             var builder = new ContainerBuilder();
             builder.RegisterType<HeaderAuthenticationService>().As<IAuthenticationService>();
             builder.Register(c => new ControllerAssemblyService(new List<string> { typeof(ProbeController).Assembly.GetName().Name })).As<IControllerAssemblyService>();
-            var port = WebAppProcess.FreePort();
+            var port = Loopback.FreePort();
             var webApp = new Utils.WebApi.WebApp(new Utils.AutoFacDependencyInjection.ServiceProvider(builder), $"http://127.0.0.1:{port}/agent/");
             webApp.Start<Utils.WebApi.Startup>();
             try

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using System.Threading;
 
 namespace PELDEBEX.Client.WebApp.Tests
@@ -13,7 +12,7 @@ namespace PELDEBEX.Client.WebApp.Tests
     /// </summary>
     public sealed class WebAppProcess : IDisposable
     {
-        public WebAppProcess() : this(FreePort(), null) { }
+        public WebAppProcess() : this(Loopback.FreePort(), null) { }
 
         /// <summary>
         /// Starts the program with portArgument and waits for it on port.
@@ -51,15 +50,6 @@ namespace PELDEBEX.Client.WebApp.Tests
         public Process Process { get; }
 
         public HttpClient Client { get; }
-
-        public static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
 
         public void Dispose()
         {

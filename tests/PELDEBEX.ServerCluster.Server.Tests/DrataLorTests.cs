@@ -1,9 +1,16 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
+using System.Text;
 using Newtonsoft.Json.Linq;
+using PELDEBEX.ServerCluster.Database;
+using PELDEBEX.ServerCluster.Document;
+using PELDEBEX.ServerCluster.Extension;
 using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Server.Config;
 using Xunit;
 
 namespace PELDEBEX.ServerCluster.Server.Tests
@@ -35,6 +42,13 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var request = new HttpRequestMessage(method, uri) { Content = json == null ? null : ServerFixture.Json(json) };
             request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", accessToken);
             return server.Client.SendAsync(request).Result;
+        }
+
+        /// <summary>The id that a creating call answers with 200.</summary>
+        private static Guid CreatedId(HttpResponseMessage created)
+        {
+            Assert.True(HttpStatusCode.OK == created.StatusCode, created.Content.ReadAsStringAsync().Result);
+            return JToken.Parse(created.Content.ReadAsStringAsync().Result).ToObject<Guid>();
         }
 
         [Fact]
@@ -77,6 +91,81 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.Equal(HttpStatusCode.BadRequest, Bearer(_server, new HttpMethod("PATCH"), "api/DrataLorOpportunity/" + id, token, "{\"Stage\":\"no such stage\"}").StatusCode);
             Assert.Equal(HttpStatusCode.OK, Bearer(_server, new HttpMethod("PATCH"), "api/DrataLorOpportunity/" + id, token, $"{{\"Stage\":\"{won.Name}\"}}").StatusCode);
             Assert.Equal(won.Id, _server.Host.Context.GetObject<IOpportunityService>("OpportunityServiceImpl").Get(id).Stage.Id);
+        }
+        [Fact]
+        public void ProjectsOfAContactCreatedPatchedGivenFilesAndDownloaded()
+        {
+            var token = (string)Login(_server, _name)["accessToken"];
+            var context = _server.Host.Context;
+            var settings = context.GetObject<IServerSettingDao>();
+            settings.Delete(PluginGroups.DrataLorApi);
+            settings.Save(new ServerSetting { Key = PluginGroups.DrataLorApi, Value = $"[{{\"ReferringUrl\":\"group {_name}\",\"ReferringLocation\":\"ocdl-north\",\"ProjectType\":\"Pump {_name}\"}}]" });
+            var type = context.GetObject<IProjectTypeDao>().Save(new ProjectType { Name = "Pump " + _name });
+            var statuses = context.GetObject<IProjectStatusDao>();
+            var status = new[] { "Pending", "Complete" }.ToDictionary(n => n, n => statuses.GetQuery().FirstOrDefault(s => s.Name == n) ?? statuses.Save(new ProjectStatus { Name = n }));
+            var companies = context.GetObject<ICompanyDao>();
+            foreach (var company in new[] { "VendTek", "FlexCare", "Onewave" }.Where(c => companies.GetByName(c) == null))
+            {
+                companies.Save(new Company { Name = company });
+            }
+            var contactForm = $"{{\"firstName\":\"Ann\",\"lastName\":\"Lee\",\"emailAddress\":\"{_name}@mail.test\",\"company\":\"VendTek\",\"referralPage\":\"group {_name}\",\"mobilePhone\":\"+1 415 555 0100\",\"shippingAddress\":{{\"city\":\"Oakland\"}}}}";
+            var contactId = CreatedId(Bearer(_server, HttpMethod.Post, "api/DrataLorContact", token, contactForm));
+            var contacts = context.GetObject<Client.IContactService>();
+            var contact = contacts.Get(contactId);
+            contact.Extension.Extensions[UserExtensionKeys.CONTACT_COMPANY_ENTITY_GROUP] = "group " + _name;
+            contacts.Update(contact);
+
+            var form = $"{{\"Name\":\"Order {_name}\",\"OrderStatus\":\"Pending\",\"EmailAddress\":\"{_name}@mail.test\",\"InsuranceProvider\":\"Acme\",\"EntryDate\":\"2026-03-04\",\"OptedInForUpgrade\":\"No\"}}";
+            var id = CreatedId(Bearer(_server, HttpMethod.Post, "api/DrataLorProject", token, form));
+            var project = context.GetObject<Client.IProjectService>().Get(id);
+            Assert.Equal(status["Pending"].Id, project.Project.Status);
+            Assert.Equal(type.Id, project.Project.TypeId);
+            Assert.Equal(new DateTime(2026, 3, 4), project.Project.StartDate);
+            Assert.Contains(project.MemberEntities, e => e.EntityType == EntityType.Contact && e.Id == contactId);
+            Assert.Contains("Acme", project.Extension.Extensions["INSURANCE_PROVIDER"].ToString());
+            var again = Bearer(_server, HttpMethod.Post, "api/DrataLorProject", token, form);
+            Assert.True(HttpStatusCode.BadRequest == again.StatusCode, again.Content.ReadAsStringAsync().Result);
+            Assert.Contains(id.ToString(), again.Content.ReadAsStringAsync().Result);
+            var named = Bearer(_server, HttpMethod.Get, "api/DrataLorProject/byname/" + Uri.EscapeDataString("Order " + _name), token);
+            Assert.Equal(id, JArray.Parse(named.Content.ReadAsStringAsync().Result).Single().ToObject<Guid>());
+
+            // Files: a card posted as a form and a file fetched from a URL, each a document in its project folder.
+            var card = new MultipartFormDataContent { { new ByteArrayContent(Encoding.UTF8.GetBytes("card")), "files", "card.png" } };
+            var cardRequest = new HttpRequestMessage(HttpMethod.Post, "api/DrataLorProject/insurancecard/" + id) { Content = card };
+            cardRequest.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token);
+            var cardResponse = _server.Client.SendAsync(cardRequest).Result;
+            Assert.True(HttpStatusCode.OK == cardResponse.StatusCode, cardResponse.Content.ReadAsStringAsync().Result);
+            var port = Loopback.FreePort();
+            using (var listener = new HttpListener { Prefixes = { $"http://127.0.0.1:{port}/" } })
+            {
+                listener.Start();
+                var served = System.Threading.Tasks.Task.Run(() =>
+                {
+                    var call = listener.GetContext();
+                    call.Response.AddHeader("Content-Disposition", "attachment; filename=\"assessment.pdf\"");
+                    call.Response.Close(Encoding.UTF8.GetBytes("assessment"), false);
+                });
+                var fetched = Bearer(_server, HttpMethod.Post, $"api/DrataLorProject/{id}/UploadFile", token, $"{{\"Url\":\"http://127.0.0.1:{port}/a\",\"Folder\":\"Assessment\"}}");
+                Assert.True(HttpStatusCode.OK == fetched.StatusCode, fetched.Content.ReadAsStringAsync().Result);
+                served.Wait();
+            }
+            using (var access = Access.NewAccess())
+            {
+                var entity = new Object.Entity(EntityType.Project, id);
+                var folders = FolderOps.ReadAll(access, entity).ToDictionary(f => f.Id, f => f.Name);
+                var documents = FolderOps.DocumentsFromEntity(access, entity);
+                Assert.Equal("Insurance Cards", folders[documents.Single(d => d.Name == "card.png").FolderId]);
+                Assert.Equal("Assessment", folders[documents.Single(d => d.Name == "assessment.pdf").FolderId]);
+            }
+
+            // The download waits for the status Complete, which a patch sets by name.
+            Assert.Equal(HttpStatusCode.ServiceUnavailable, Bearer(_server, HttpMethod.Get, "api/DrataLorProject/downloadfile/" + id, token).StatusCode);
+            Assert.Equal(HttpStatusCode.BadRequest, Bearer(_server, new HttpMethod("PATCH"), "api/DrataLorProject/" + id, token, "{\"OrderStatus\":\"no such status\"}").StatusCode);
+            Assert.Equal(HttpStatusCode.OK, Bearer(_server, new HttpMethod("PATCH"), "api/DrataLorProject/" + id, token, "{\"OrderStatus\":\"Complete\"}").StatusCode);
+            Assert.Equal(status["Complete"].Id, context.GetObject<Client.IProjectService>().Get(id).Project.Status);
+            var download = Bearer(_server, HttpMethod.Get, "api/DrataLorProject/downloadfile/" + id, token);
+            Assert.Equal(HttpStatusCode.OK, download.StatusCode);
+            Assert.Equal("Order " + _name + ".zip", download.Content.Headers.ContentDisposition.FileName.Trim('"'));
         }
     }
 }

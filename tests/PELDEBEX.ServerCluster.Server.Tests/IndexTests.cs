@@ -1,9 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Threading;
+using Lucene.Net.Index;
+using Lucene.Net.Search;
+using Lucene.Net.Store;
 using Newtonsoft.Json.Linq;
 using PELDEBEX.ServerCluster.Search;
 using PELDEBEX.Utils.Common;
@@ -103,6 +108,40 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var found = Indexed((Guid)ticket["ownerId"], word, r => r != null, ResultType.Ticket);
             Assert.Equal((Guid)ticket["id"], Assert.Single(found.Results).Id);
             Assert.Null(Search(Guid.NewGuid(), word, ResultType.Ticket));
+        }
+
+        // The ids that the user's search for the word finds in the index of a category that SearchService doesn't read.
+        private static List<string> IndexedIds(ResultType type, Guid user, string word)
+        {
+            using (var reader = DirectoryReader.Open(FSDirectory.Open(Path.Combine(Index.DirectoryConstants.IndexRootDirectory, type.ToString()))))
+                return new IndexSearcher(reader).Search(Index.IndexUtils.GetQuery(user, new[] { word }), 10).ScoreDocs
+                    .Select(hit => reader.Document(hit.Doc).Get(FieldNames.IndexFields.Id)).ToList();
+        }
+
+        [Fact]
+        public void AnSmsConversationIsIndexedWithItsTextsUntilDeleted()
+        {
+            var login = _server.Login("sue" + Guid.NewGuid().ToString("N"));
+            var word = "w" + Guid.NewGuid().ToString("N");
+            var sms = _server.Call(login, HttpMethod.Post, "api/SMSMain", "{\"smsNumber\":\"+15550100\",\"customerName\":\"Ann\"}");
+            _server.Call(login, HttpMethod.Post, "api/SMSDetail", $"{{\"smsMainId\":\"{sms["id"]}\",\"body\":\"Parcel {word}\"}}");
+            _server.Call(login, HttpMethod.Post, "api/SMSMain", "{\"smsNumber\":\"+15550101\"}");
+            var owner = (Guid)sms["ownerId"];
+
+            List<string> Indexed(bool listed)
+            {
+                var watch = Stopwatch.StartNew();
+                do
+                    _server.Host.Context.GetObject<Index.IndexBuilder>("IndexBuilder").Index(ResultType.SMS);
+                while (IndexedIds(ResultType.SMS, owner, word).Any() != listed && watch.Elapsed < TimeSpan.FromSeconds(60));
+                return IndexedIds(ResultType.SMS, owner, word);
+            }
+
+            Assert.Equal((string)sms["id"], Assert.Single(Indexed(true)));
+            Assert.Empty(IndexedIds(ResultType.SMS, Guid.NewGuid(), word));
+
+            _server.Call(login, HttpMethod.Delete, "api/SMSMain/" + sms["id"]);
+            Assert.Empty(Indexed(false));
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Net;
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
@@ -26,13 +25,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             _login = server.Login("rel" + Guid.NewGuid().ToString("N"));
         }
 
-        private JObject Call(HttpMethod method, string uri, string json = null)
-        {
-            var response = _server.Signed(method, uri, _login, json);
-            var body = response.Content.ReadAsStringAsync().Result;
-            Assert.True(HttpStatusCode.OK == response.StatusCode, body);
-            return body.Length == 0 ? null : JObject.Parse(body);
-        }
+        private JObject Call(HttpMethod method, string uri, string json = null) => _server.Call(_login, method, uri, json);
 
         [Theory]
         [InlineData("EntityRelation", "type", 1)]
@@ -118,10 +111,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             }
 
             _server.Host.Context.GetObject<ISharingMonitorService>().Share(new Dictionary<ItemType, HashSet<Guid>> { [ItemType.SavedSearch] = new HashSet<Guid> { id, Guid.NewGuid() } });
-            for (var i = 0; i < 100 && (!Maps(id).Any() || File.ReadAllText("Sharing/SavedSearch") != "[]"); i++)
-            {
-                Thread.Sleep(100);
-            }
+            ServerFixture.Until(() => Maps(id).Any() && File.ReadAllText("Sharing/SavedSearch") == "[]" ? "" : null);
             Assert.Contains(Maps(id), m => m.UserId == reader);
             Assert.Equal("[]", File.ReadAllText("Sharing/SavedSearch"));
         }

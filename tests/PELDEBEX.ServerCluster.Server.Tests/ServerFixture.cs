@@ -4,9 +4,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using PELDEBEX.ServerCluster.Permission;
 using Xunit;
 using Microsoft.Extensions.Configuration;
@@ -23,7 +23,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
     {
         public ServerFixture()
         {
-            var port = FreePort();
+            var port = Loopback.FreePort();
 
             GlobalConfiguration.Configuration = new ConfigurationBuilder()
                 .AddInMemoryCollection(new Dictionary<string, string>
@@ -98,19 +98,21 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             return body.StartsWith("{") ? JObject.Parse(body) : null;
         }
 
-        /// <summary>A loopback port that no one listens on.</summary>
-        public static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         /// <summary>The query-string filter that lists the items whose property equals the value.</summary>
         public static string Filter(string property, object value) =>
             Uri.EscapeDataString($"[{{\"Property\":\"{property}\",\"Value\":\"{value}\",\"Operation\":\"Equal\"}}]");
+
+        /// <summary>The value once it is no longer null, asked for every 200 ms for up to a minute.</summary>
+        public static T Until<T>(Func<T> value) where T : class
+        {
+            var watch = Stopwatch.StartNew();
+            T result;
+            while ((result = value()) == null && watch.Elapsed < TimeSpan.FromMinutes(1))
+            {
+                Thread.Sleep(200);
+            }
+            return result ?? throw new TimeoutException();
+        }
 
         public static StringContent Json(string json) => new StringContent(json, Encoding.UTF8, "application/json");
 

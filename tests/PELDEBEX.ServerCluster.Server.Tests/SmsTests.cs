@@ -1,9 +1,7 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using System.Threading;
 using JalneLixSMS.Gateway;
 using Newtonsoft.Json.Linq;
 using PELDEBEX.ServerCluster.Module;
@@ -112,7 +110,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var (countryCode, areaCode, localNumber, extension) = PhoneNumberUtil.Parse(customer, "1");
             var phoneNumber = context.GetObject<IPhoneNumberDao>("PhoneNumberDao").Save(new PhoneNumber(countryCode, areaCode, localNumber, extension));
             context.GetObject<IPropertyRelationDao>("PropertyRelationDao").Save(new PropertyRelation(EntityType.Contact, contact.Id, PropertyType.PhoneNumber, phoneNumber.Id));
-            var port = ServerFixture.FreePort();
+            var port = Loopback.FreePort();
             using (var gateway = new Gateway("acct", "secret", number, "+15550000"))
             {
                 GlobalConfiguration.Configuration["JalneLixSMS:BaseUrl"] = gateway.Start(port);
@@ -126,17 +124,17 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 {
                     context.GetObject<IJalneLixSMSInitService>().Init().Wait();
                     var conversations = context.GetObject<ISMSMainService>("SMSMainServiceImpl");
-                    var conversation = Until(() => conversations.GetByCustomerNumber(number, customer).Result);
+                    var conversation = ServerFixture.Until(() => conversations.GetByCustomerNumber(number, customer).Result);
                     Assert.Equal(user, conversation.OwnerId);
                     Assert.False(conversation.IsRead);
                     Assert.Equal("Kim Lee", conversation.CustomerName);
                     Assert.Equal(contact.Id, conversation.ContactIds.Single());
 
                     gateway.Receive(customer, number, "Hello?");
-                    Until(() => (string)_server.Call(login, HttpMethod.Get, "api/SMSMain/" + conversation.Id)["lastMessageSummary"] == "Hello?" ? "" : null);
+                    ServerFixture.Until(() => (string)_server.Call(login, HttpMethod.Get, "api/SMSMain/" + conversation.Id)["lastMessageSummary"] == "Hello?" ? "" : null);
                     gateway.Start(port);
                     gateway.Receive(customer, number, "Still there?");
-                    Until(() => (string)_server.Call(login, HttpMethod.Get, "api/SMSMain/" + conversation.Id)["lastMessageSummary"] == "Still there?" ? "" : null);
+                    ServerFixture.Until(() => (string)_server.Call(login, HttpMethod.Get, "api/SMSMain/" + conversation.Id)["lastMessageSummary"] == "Still there?" ? "" : null);
                     Assert.Equal(3, context.GetObject<ISMSDetailDao>("SMSDetailDao").GetQuery().Count(m => m.SMSMainId == conversation.Id));
                     var capture = context.GetObject<IJalneLixSMSCaptureDao>("JalneLixSMSCaptureDao").GetQuery().Single(m => m.RealId == unbound);
                     Assert.Equal(JalneLixSMSCaptureStatus.Failed, capture.Status);
@@ -168,17 +166,6 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.Equal(second, numbers.GetDefaultUserIdByPhoneNumber(number).Result);
             numbers.DeleteByUserId(first, number).Wait();
             Assert.Equal(second, numbers.LoadAllByPhoneNumber(number).Result.Single().UserId);
-        }
-
-        private static T Until<T>(Func<T> value) where T : class
-        {
-            var watch = Stopwatch.StartNew();
-            T result;
-            while ((result = value()) == null && watch.Elapsed < TimeSpan.FromSeconds(30))
-            {
-                Thread.Sleep(200);
-            }
-            return result ?? throw new TimeoutException();
         }
     }
 }

@@ -19,13 +19,9 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             _login = server.Login("tom" + Guid.NewGuid().ToString("N"));
         }
 
-        private JObject Call(HttpMethod method, string uri, object json = null, HttpStatusCode expected = HttpStatusCode.OK)
-        {
-            var response = _server.Signed(method, uri, _login, json?.ToString());
-            var body = response.Content.ReadAsStringAsync().Result;
-            Assert.True(expected == response.StatusCode, method + " " + uri + ": " + response.StatusCode + " " + body);
-            return body.StartsWith("{") ? JObject.Parse(body) : null;
-        }
+        private JObject Call(HttpMethod method, string uri, object json = null) => _server.Call(_login, method, uri, json?.ToString());
+
+        private void NotFound(string uri) => Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, uri, _login).StatusCode);
 
         private int Count(string controller, string property, JToken value)
         {
@@ -41,7 +37,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Call(HttpMethod.Put, uri, created);
             Assert.Equal(value.ToString(), Call(HttpMethod.Get, uri)[field].ToString());
             Call(HttpMethod.Delete, uri);
-            Call(HttpMethod.Get, uri, expected: HttpStatusCode.NotFound);
+            NotFound(uri);
         }
 
         [Fact]
@@ -108,7 +104,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.Equal(2, Call(HttpMethod.Get, "api/Task/" + task["id"])["trackings"].Count());
 
             Call(HttpMethod.Delete, "api/Task/" + task["id"]);
-            Call(HttpMethod.Get, "api/Task/" + task["id"], expected: HttpStatusCode.NotFound);
+            NotFound("api/Task/" + task["id"]);
             Assert.Equal(0, Count("TaskToContact", "TaskId", task["id"]));
         }
 
@@ -132,8 +128,8 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.Equal("Met at the fair", (string)got["subject"]);
             Assert.Equal(document, (string)got["documents"][0]["id"]);
             Call(HttpMethod.Delete, uri);
-            Call(HttpMethod.Get, uri, expected: HttpStatusCode.NotFound);
-            Call(HttpMethod.Get, "api/NoteToDocument/" + link["id"], expected: HttpStatusCode.NotFound);
+            NotFound(uri);
+            NotFound("api/NoteToDocument/" + link["id"]);
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using System.Threading;
 using Newtonsoft.Json.Linq;
 using PBX.StandIn;
 using PELDEBEX.ServerCluster.Module;
@@ -144,7 +143,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var user = Guid.Parse(login.Headers.GetValues(ContextHeader.COOKIE_USER).Single());
             var extension = new Random().Next(200000, 999999).ToString();
             _server.Host.Context.GetObject<IUserExtensionDao>("UserExtensionDao").Save(new UserExtension(user, extension));
-            var port = ServerFixture.FreePort();
+            var port = Loopback.FreePort();
             using (var phoneSystem = new PhoneSystem(port, "pbx", "secret"))
             {
                 var end = DateTime.UtcNow.AddMinutes(-1).AddTicks(-(DateTime.UtcNow.Ticks % TimeSpan.TicksPerSecond));
@@ -155,12 +154,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 GlobalConfiguration.Configuration["AudioVisual:PBXPassword"] = "secret".EncryptRegistry();
 
                 // The monitor that the server started takes the calls in on its next round (every 15 s).
-                JToken phone = null;
-                for (var second = 0; second < 60 && phone == null; second++)
-                {
-                    Thread.Sleep(1000);
-                    phone = _server.Call(login, HttpMethod.Get, "api/Phone?filter=" + ServerFixture.Filter("SourceNumber", extension))["data"].FirstOrDefault();
-                }
+                var phone = ServerFixture.Until(() => _server.Call(login, HttpMethod.Get, "api/Phone?filter=" + ServerFixture.Filter("SourceNumber", extension))["data"].FirstOrDefault());
                 GlobalConfiguration.Configuration["AudioVisual:PBXUserName"] = null;
                 Assert.NotNull(phone);
                 Assert.Equal(user, (Guid)phone["ownerId"]);

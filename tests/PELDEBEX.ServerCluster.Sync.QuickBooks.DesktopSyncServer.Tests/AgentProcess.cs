@@ -25,7 +25,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks.Tests
         {
             Folder = Path.Combine(Path.GetTempPath(), "qbagent-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Folder);
-            Port = FreePort();
+            Port = Loopback.FreePort();
             File.WriteAllText(Path.Combine(Folder, "QuickBooksDesktopSyncServer.json"), new JObject
             {
                 ["Port"] = Port.ToString(), ["Schema"] = "qbwc", ["AccessID"] = AccessId, ["TokenKey"] = "test-token-key"
@@ -57,15 +57,6 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks.Tests
         public string CompanyFile { get; }
         public Process Process { get; }
         public HttpClient Client { get; }
-
-        public static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
 
         private bool Answers()
         {

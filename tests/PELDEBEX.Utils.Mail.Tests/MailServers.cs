@@ -22,8 +22,8 @@ namespace PELDEBEX.Utils.Mail.Tests
 
         public DovecotServer()
         {
-            ImapPort = FreePort();
-            Pop3Port = FreePort();
+            ImapPort = Loopback.FreePort();
+            Pop3Port = Loopback.FreePort();
             Directory.CreateDirectory(Path.Combine(folder, "home"));
             bool root = Run("id", "-u").Trim() == "0";
             string self = Run("id", "-un").Trim();
@@ -95,15 +95,6 @@ service anvil {{
             if (!process.HasExited) process.Kill();
             process.WaitForExit(5000);
             Run("rm", "-rf " + folder);
-        }
-
-        public static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         private static bool Listening(int port)

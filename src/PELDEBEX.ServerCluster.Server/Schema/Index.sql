@@ -1,5 +1,6 @@
 -- The deleted items whose index documents the indexer still has to remove (IndexStatus 2 = Delete), written by
--- the triggers below (the note's and the task's triggers stand in Schema/Tasks.sql, the ticket's in Schema/Tickets.sql, after their tables).
+-- the triggers below (the note's and the task's triggers stand in Schema/Tasks.sql, the ticket's, the phone call's and the waybill's in Schema/Tickets.sql,
+-- the SMS's in Schema/Sms.sql, after their tables).
 CREATE TABLE IF NOT EXISTS GatheringIndexHistory (
     Id BINARY(16) not null,
     IndexStatus INTEGER,
@@ -31,6 +32,24 @@ CREATE TABLE IF NOT EXISTS TaskIndexHistory (
 ) ENGINE=InnoDB;
 
 CREATE TABLE IF NOT EXISTS TicketIndexHistory (
+    Id BINARY(16) not null,
+    IndexStatus INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS SMSMainIndexHistory (
+    Id BINARY(16) not null,
+    IndexStatus INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS PhoneIndexHistory (
+    Id BINARY(16) not null,
+    IndexStatus INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WaybillIndexHistory (
     Id BINARY(16) not null,
     IndexStatus INTEGER,
     primary key (Id)

@@ -127,3 +127,7 @@ SELECT UNHEX(MD5('indexEmail')), 1, 0, 'indexEmail', '' FROM DUAL WHERE NOT EXIS
 -- The setting that the search reads: the separator of multi-valued fields (";" when it has no value).
 INSERT INTO ServerSetting (Id, Version, IsRemoved, `Key`, `Value`)
 SELECT UNHEX(MD5('IndexMulStSep')), 1, 0, 'IndexMulStSep', NULL FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM ServerSetting WHERE `Key` = 'IndexMulStSep');
+
+-- A deleted conversation's id waits in SMSMainIndexHistory until the indexer removes its document (Schema/Index.sql).
+CREATE TRIGGER IF NOT EXISTS SMSMainIndexDelete AFTER DELETE ON SMSMain FOR EACH ROW
+    INSERT IGNORE INTO SMSMainIndexHistory (Id, IndexStatus) VALUES (OLD.Id, 2);

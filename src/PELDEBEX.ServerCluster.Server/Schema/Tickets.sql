@@ -422,20 +422,6 @@ CREATE TABLE IF NOT EXISTS UserExtension (
     primary key (Id)
 ) ENGINE=InnoDB;
 
-CREATE TABLE IF NOT EXISTS BinaryFile (
-    Id BINARY(16) not null,
-    Version INTEGER not null,
-    Timestamp DATETIME,
-    IsRemoved TINYINT(1),
-    ObjectPath VARCHAR(255),
-    DepotId BINARY(16),
-    PdfDepotId BINARY(16),
-    ConversionFlag INTEGER,
-    Type INTEGER,
-    Size BIGINT,
-    primary key (Id)
-) ENGINE=InnoDB;
-
 -- The phone system monitor's one configuration row (PhoneCaptureConfigurationService.Load: id 00000001-0000-0000-0000-000000000000), no call taken in yet.
 INSERT IGNORE INTO PhoneCaptureConfiguration (Id, Version, IsRemoved, PhoneLastSyncTime, RecordingLastSyncTime, VoicemailLastSyncTime)
 VALUES (UNHEX('01000000000000000000000000000000'), 1, 0, '0001-01-01', '0001-01-01', '0001-01-01');
@@ -443,3 +429,10 @@ VALUES (UNHEX('01000000000000000000000000000000'), 1, 0, '0001-01-01', '0001-01-
 -- A deleted ticket's id waits in TicketIndexHistory until the indexer removes its document (Schema/Index.sql).
 CREATE TRIGGER IF NOT EXISTS TicketIndexDelete AFTER DELETE ON Ticket FOR EACH ROW
     INSERT IGNORE INTO TicketIndexHistory (Id, IndexStatus) VALUES (OLD.Id, 2);
+
+-- A deleted phone call's and waybill's ids wait in their history tables until the indexer removes their documents (Schema/Index.sql).
+CREATE TRIGGER IF NOT EXISTS PhoneIndexDelete AFTER DELETE ON Phone FOR EACH ROW
+    INSERT IGNORE INTO PhoneIndexHistory (Id, IndexStatus) VALUES (OLD.Id, 2);
+
+CREATE TRIGGER IF NOT EXISTS WaybillIndexDelete AFTER DELETE ON Waybill FOR EACH ROW
+    INSERT IGNORE INTO WaybillIndexHistory (Id, IndexStatus) VALUES (OLD.Id, 2);

@@ -1,5 +1,4 @@
 
-
 namespace PELDEBEX.ServerCluster.Sync.WordPress
 {
     /// <summary>

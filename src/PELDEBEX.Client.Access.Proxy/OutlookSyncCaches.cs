@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using PELDEBEX.Client.Access.Proxy;
+using PELDEBEX.Client.Framework.Business;
+using PELDEBEX.ServerCluster.Client;
+using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.Object;
+
+namespace PELDEBEX.Client.Access.Cache.Shared
+{
+    // The client caches' calls that the desktop client's Outlook sync (folder 058) makes, as its
+    // callers use them. The server's REST API offers none of them, so each refuses, naming the call.
+
+    public static partial class PermissionDB
+    {
+        /// <summary>A right on an entity type or item type of a user: granted on the signed-in user's own, as the other checks.</summary>
+        public static bool IsAuthorized(IOwnerEntity item, ServerCluster.Permission.AccessRight accessRight) =>
+            item != null && item.OwnerId == Global.Global.LoginUserId;
+
+        public static bool IsAuthorized(IOwnerItem item, ServerCluster.Permission.AccessRight accessRight) =>
+            item != null && item.OwnerId == Global.Global.LoginUserId;
+    }
+
+    public static partial class UserDB
+    {
+        public static void UpdateAccount(OutlookAccount account) => throw NotOffered("save an Outlook account");
+
+        public static IList<EmailAddressItem> CurrentUserAddressList() => throw NotOffered("list the signed-in user's e-mail addresses");
+
+        internal static NotSupportedException NotOffered(string call) => new NotSupportedException($"The server's REST API offers no call to {call}.");
+    }
+
+    public static partial class ContactDB
+    {
+        public static ContactLong Read(Guid contactId) => throw UserDB.NotOffered("read a contact with its details");
+
+        public static Guid Insert(object sender, ContactLong contact) => throw UserDB.NotOffered("add a contact with its details");
+
+        public static void Update(object sender, ContactLong contact) => throw UserDB.NotOffered("change a contact with its details");
+
+        public static void Delete(object sender, Guid contactId) => throw UserDB.NotOffered("remove a contact");
+    }
+
+    public static partial class CompanyDB
+    {
+        public static IList<Guid> GetCompaniesFromName(string companyName) => throw UserDB.NotOffered("find companies by name");
+
+        public static Guid Insert(object sender, CompanyLong company) => throw UserDB.NotOffered("add a company with its details");
+    }
+
+    public static partial class CommonDB
+    {
+        public static Entity GetEntityFromEmailAddress(Guid userId, string emailAddress) => throw UserDB.NotOffered("find an entity by e-mail address");
+
+        /// <summary>The entities of a type with the name; only the signed-in user's own, or also others' shared ones.</summary>
+        public static IList<Entity> GetEntityItemsFromName(EntityType entityType, string name, bool ownOnly) => throw UserDB.NotOffered("find entities by name");
+    }
+
+    public static class CategoryDB
+    {
+        public static Guid GetRootCategoryId() => throw UserDB.NotOffered("read the root category");
+
+        public static Guid GetParentId(Guid categoryId) => throw UserDB.NotOffered("read a category's parent");
+
+        public static string GetCategoryName(Guid categoryId) => throw UserDB.NotOffered("read a category's name");
+
+        public static CategoryLong Read(Guid categoryId) => throw UserDB.NotOffered("read a category");
+
+        public static Guid Insert(string logText, CategoryLong category) => throw UserDB.NotOffered("add a category");
+
+        public static void Update(string logText, CategoryLong category) => throw UserDB.NotOffered("change a category");
+
+        public static void Delete(object sender, Guid categoryId) => throw UserDB.NotOffered("remove a category");
+    }
+
+    public static class EntityRelationDB
+    {
+        public static bool Contains(EntityRelationItem item) => throw UserDB.NotOffered("look up an entity relation");
+
+        public static void Insert(string logText, EntityRelationItem item) => throw UserDB.NotOffered("add an entity relation");
+
+        public static IList<Guid> ListAllIds(EntityType leftEntityType, Guid leftEntityId, EntityType rightEntityType, EntityRelationType entityRelationType) =>
+            throw UserDB.NotOffered("list an entity's relations");
+    }
+}
+
+namespace PELDEBEX.Client.Framework.Business
+{
+    using System;
+    using PELDEBEX.ServerCluster.Object;
+
+    /// <summary>A relation of one type from an entity to another, as the client's relation cache holds it.</summary>
+    public class EntityRelationItem
+    {
+        public EntityRelationItem(EntityType leftType, Guid leftId, EntityType rightType, Guid rightId, EntityRelationType relationType)
+        {
+            LeftType = leftType;
+            LeftId = leftId;
+            RightType = rightType;
+            RightId = rightId;
+            RelationType = relationType;
+        }
+
+        public EntityType LeftType { get; }
+        public Guid LeftId { get; }
+        public EntityType RightType { get; }
+        public Guid RightId { get; }
+        public EntityRelationType RelationType { get; }
+    }
+}

@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using Newtonsoft.Json;
+using PELDEBEX.Utils.Common;
+
+namespace PELDEBEX.Client.Access.Proxy
+{
+    /// <summary>
+    /// The desktop client's line to the server's REST API: signs in through api/Permission/Login and sends every
+    /// later call with the user, client and session headers that the sign-in handed back.
+    /// </summary>
+    public class ServerConnection
+    {
+        private static readonly string[] SignInHeaders = { ContextHeader.COOKIE_USER, ContextHeader.COOKIE_CLIENT, ContextHeader.COOKIE_SESSION };
+        private readonly HttpClient client;
+        private readonly Dictionary<string, string> headers = new Dictionary<string, string>();
+
+        public ServerConnection(Uri baseAddress, HttpMessageHandler handler = null)
+        {
+            client = handler == null ? new HttpClient() : new HttpClient(handler);
+            client.BaseAddress = baseAddress;
+        }
+
+        public bool IsSignedIn => headers.Count == SignInHeaders.Length;
+
+        /// <summary>Signs in; the server's answer is kept for the calls that follow. Returns the signed-in user's id.</summary>
+        public Guid Login(string userName, string password)
+        {
+            var body = JsonConvert.SerializeObject(new { Username = userName, Password = password });
+            using (var response = client.PostAsync("api/Permission/Login", new StringContent(body, Encoding.UTF8, "application/json")).Result)
+            {
+                var text = response.Content.ReadAsStringAsync().Result;
+                if (!response.IsSuccessStatusCode)
+                {
+                    throw new UnauthorizedAccessException(text);
+                }
+                headers.Clear();
+                foreach (var name in SignInHeaders)
+                {
+                    headers[name] = response.Headers.GetValues(name).Single();
+                }
+                return Guid.Parse(headers[ContextHeader.COOKIE_USER]);
+            }
+        }
+
+        /// <summary>Sends a signed call; the answer's JSON as T (default when the server answers 404 or nothing).</summary>
+        public T Send<T>(HttpMethod method, string uri, object body = null)
+        {
+            var request = new HttpRequestMessage(method, uri);
+            if (body != null)
+            {
+                request.Content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
+            }
+            foreach (var header in headers)
+            {
+                request.Headers.Add(header.Key, header.Value);
+            }
+            using (var response = client.SendAsync(request).Result)
+            {
+                var text = response.Content.ReadAsStringAsync().Result;
+                if (response.StatusCode == System.Net.HttpStatusCode.NotFound)
+                {
+                    return default;
+                }
+                if (!response.IsSuccessStatusCode)
+                {
+                    throw new InvalidOperationException($"{method} {uri}: {(int)response.StatusCode} {text}");
+                }
+                return string.IsNullOrEmpty(text) ? default : JsonConvert.DeserializeObject<T>(text);
+            }
+        }
+    }
+}

@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using PELDEBEX.ServerCluster.License;
+
+namespace PELDEBEX.Client.Global
+{
+    /// <summary>State of the running desktop client: its main window, the signed-in user, the licence's client
+    /// features, its folders and the user's settings that the screens and the sync read.</summary>
+    public static class Global
+    {
+        private static string tempPath;
+
+        public static Form FrmMain { get; set; }
+
+        public static Guid LoginUserId { get; set; }
+
+        public static string LoginUserName { get; set; }
+
+        public static string LoginUserPassword { get; set; }
+
+        /// <summary>The signed-in user's client licence; while none is given, no licensed feature is enabled.</summary>
+        public static ClientLicense License { get; set; }
+
+        /// <summary>Whether the signed-in user's licence grants the feature.</summary>
+        public static bool IsEnabled(ClientFeatureType feature)
+        {
+            return License != null && License.ClientFeatureTypes.Contains(feature);
+        }
+
+        /// <summary>Whether the client is signed in to the server.</summary>
+        public static bool IsClientConnected { get; set; }
+
+        /// <summary>Subfolder (under TempPath unless another folder is given) for files fetched from the Outlook agent.</summary>
+        public static string FileSet { get; } = "FileSet";
+
+        /// <summary>Whether each client starts its own Outlook agent on its own port (default: one shared agent on 8086).</summary>
+        public static bool AllowMultipleOutlookAgent { get; set; }
+
+        /// <summary>Whether address forms list states and provinces by their abbreviations.</summary>
+        public static bool PostAddressStateUseAbbreviation { get; set; }
+
+        /// <summary>Country that a new address starts with.</summary>
+        public static string DefaultCountry { get; set; }
+
+        /// <summary>Country code that phone numbers without one are read in.</summary>
+        public static string CurrentCountryCode { get; set; }
+
+        /// <summary>Whether an SMS may go to any phone number, not only to those marked as able to take one.</summary>
+        public static bool AllowSendSMSToAllPhoneNumbers { get; set; }
+
+        public static bool UseRandomMessageIdIfOutlookEmailMessageIdIsEmpty { get; set; }
+
+        public static bool OutlookSyncCompanyAsCustomFields { get; set; }
+
+        /// <summary>The signed-in user's Outlook account that the Outlook sync runs for (null: none set up).</summary>
+        public static PELDEBEX.ServerCluster.Module.OutlookAccount OutlookSyncAccount { get; set; }
+
+        public static bool OutlookSyncUpdateContactDoNotRemoveCompanyLink { get; set; }
+
+        public static string TempPath
+        {
+            get
+            {
+                if (tempPath == null)
+                {
+                    tempPath = Path.Combine(Path.GetTempPath(), "PELDEBEX");
+                    Directory.CreateDirectory(tempPath);
+                }
+                return tempPath;
+            }
+        }
+
+        /// <summary>Folder of the client's own data files.</summary>
+        public static string DataPath => Folder("Data");
+
+        /// <summary>Folder of the mail files that the client writes for sending.</summary>
+        public static string OutgoingEmailPath => Folder("OutgoingEmail");
+
+        private static string Folder(string name)
+        {
+            string path = Path.Combine(TempPath, name);
+            Directory.CreateDirectory(path);
+            return path;
+        }
+    }
+}

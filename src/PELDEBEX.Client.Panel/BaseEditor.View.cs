@@ -1,0 +1,24 @@
+using System;
+using PELDEBEX.Client.Framework.Default.EventArgs;
+
+namespace PELDEBEX.Client.Panel
+{
+    public abstract partial class BaseEditor<TShowEntity, TFormEditor, TViewModel, TEntity, TCreateEventArgs>
+    {
+        /// <summary>Shows the record of an IdEventArgs. Viewing needs no right to modify, so there is no owner check.</summary>
+        private EventArgs OnViewProperties(string action, object sender, EventArgs e)
+        {
+            if (!(e is IdEventArgs idEventArgs))
+                return EventArgs.Empty;
+
+            var viewModel = OnEditViewModel(idEventArgs);
+            if (viewModel == null)
+                return EventArgs.Empty;
+
+            viewModel.IsChanged = false;
+            viewModel.TopMost = ItemListConfig.TopMost;
+            m_showEntity.Show(viewModel);
+            return EventArgs.Empty;
+        }
+    }
+}

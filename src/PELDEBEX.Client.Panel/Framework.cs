@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using PELDEBEX.Client.Framework;
+using PELDEBEX.ServerCluster.Object;
+
+namespace PELDEBEX.Client.Framework.Default.EventArgs
+{
+    /// <summary>Names one record by its id (the editors' Edit and ViewProperties actions).</summary>
+    public class IdEventArgs : System.EventArgs
+    {
+        public IdEventArgs(Guid id)
+        {
+            Id = id;
+        }
+
+        public Guid Id { get; }
+    }
+
+    /// <summary>The shell asks a list panel to show the items of the entity selected in the navigator.</summary>
+    public class LoadingEventArgs : System.EventArgs
+    {
+        public LoadingEventArgs(PELDEBEX.ServerCluster.Object.Entity selectedEntity, Item selectingItem = null)
+        {
+            SelectedEntity = selectedEntity;
+            SelectingItem = selectingItem;
+        }
+
+        public PELDEBEX.ServerCluster.Object.Entity SelectedEntity { get; }
+
+        /// <summary>The item to select once the list is loaded, if any.</summary>
+        public Item SelectingItem { get; }
+    }
+}
+
+namespace PELDEBEX.Client.Framework.DragDrop
+{
+    /// <summary>Where a drop lands: the entity of the row under the pointer.</summary>
+    public interface IDragParam
+    {
+        PELDEBEX.ServerCluster.Object.Entity DestEntity { get; }
+    }
+}
+
+namespace PELDEBEX.Client.Panel
+{
+    /// <summary>Asks an editor module for a new record with a title, linked to the given entities.</summary>
+    public class CreateEntityEventArgs : System.EventArgs
+    {
+        public CreateEntityEventArgs(string title, IList<Entity> entities = null)
+        {
+            Title = title;
+            Entities = entities ?? new List<Entity>();
+        }
+
+        public string Title { get; }
+
+        public IList<Entity> Entities { get; }
+    }
+
+    /// <summary>Opens an editor form on a view model; the form is brought forward if it shows the record already.</summary>
+    public class ShowEntity<TForm, TViewModel> where TForm : Form, IBindable<TViewModel>, new() where TViewModel : ViewModelBase
+    {
+        public virtual void Show(TViewModel viewModel)
+        {
+            var form = new TForm();
+            form.Bind(viewModel);
+            form.Show(Global.Global.FrmMain);
+        }
+    }
+}
+
+namespace PELDEBEX.Client.Panel
+{
+    /// <summary>Names of the shell's modules.</summary>
+    public static class Module
+    {
+        /// <summary>The default module (the shell), which ModuleInfoCollection.Init creates.</summary>
+        public const string Default = "Shell";
+    }
+
+    /// <summary>The wait window that a list shows while it loads.</summary>
+    public class ProgressForm : Form
+    {
+    }
+}
