@@ -299,7 +299,7 @@ public class CtrlMain : BaseUserControl
         // back before touching controls.
         if (InvokeRequired)
         {
-            BeginInvoke(new Action(UpdateLanguage));
+            BeginInvoke(new System.Action(UpdateLanguage));
             return;
         }
 
@@ -332,7 +332,7 @@ public class CtrlMain : BaseUserControl
 
             components?.Dispose();
 
-            ModuleInfoCollection.OnModuleDisposed(this);
+            ModuleInfoCollection.OnModuleDisposed(this, null);
         }
 
         base.Dispose(disposing);

@@ -7,6 +7,8 @@ using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Sync.Integration
 {
+    using Calendar = PELDEBEX.ServerCluster.Module.Calendar;
+
     public class CalendarHeaderSyncService : ICalendarHeaderSyncService
     {
         private readonly ILogger _logger;
@@ -38,10 +40,10 @@ namespace PELDEBEX.ServerCluster.Sync.Integration
             foreach (Calendar info in query)
             {
                 string uid;
-                switch (info.RecurrenceType)
+                switch ((RecurrenceType)info.RecurrenceType)
                 {
-                    case RecurrenceType.EntireSeriesException:
-                    case RecurrenceType.ThisAndFollowingException:
+                    case RecurrenceType.ChangedOccurrence:
+                    case RecurrenceType.Occurrence:
                         uid = $"{info.UID}@{info.OriginalDate}";
                         break;
                     default:
@@ -79,7 +81,7 @@ namespace PELDEBEX.ServerCluster.Sync.Integration
             foreach (var record in simpleQuery)
             {
                 // We add main recurrences and main events directly to the list
-                if (record.RecurrenceType == RecurrenceType.EntireSeries || record.RecurrenceType == RecurrenceType.NonRecurring)
+                if (record.RecurrenceType == (int)RecurrenceType.Pattern || record.RecurrenceType == (int)RecurrenceType.Normal)
                 {
                     JalneLixCalendarHeader header = new JalneLixCalendarHeader
                     {
@@ -113,14 +115,14 @@ namespace PELDEBEX.ServerCluster.Sync.Integration
             // in the sync window. Used later to load the series events they belong to.
             var subQuery = _dao.GetQuery()
                 .Where(c => c.OwnerId == userId && c.Timestamp >= modifiedAfter &&
-                            (c.RecurrenceType == RecurrenceType.EntireSeriesException ||
-                             c.RecurrenceType == RecurrenceType.ThisAndFollowingException))
+                            (c.RecurrenceType == (int)RecurrenceType.ChangedOccurrence ||
+                             c.RecurrenceType == (int)RecurrenceType.Occurrence))
                 .Select(c => c.RecurrenceId);
             
             // Here we select all the calendar series events that have modified exceptions
             var returnedSeriesEvents = _dao.GetQuery()
                 .Where(c => c.OwnerId == userId && 
-                    c.RecurrenceType == RecurrenceType.EntireSeries && subQuery.Contains(c.RecurrenceId))
+                    c.RecurrenceType == (int)RecurrenceType.Pattern && subQuery.Contains(c.RecurrenceId))
                 .Select(c =>  new { c.Id, c.UID, c.IsRemoved, c.Timestamp, c.RecurrenceId});
 
             foreach (var record in returnedSeriesEvents)

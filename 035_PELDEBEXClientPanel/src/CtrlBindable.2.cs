@@ -9,7 +9,7 @@ namespace PELDEBEX.Client.Panel
 {
 	/// <summary>
 	/// Control bound to a view model, with a second binding source on the view model's
-	/// EntityProperty member, re-raising entity field edits as PropertyChanged.
+	/// Entity member, re-raising entity field edits as PropertyChanged.
 	/// </summary>
 	public class CtrlBindable<TViewModel, TEntity> : CtrlBase, PELDEBEX.ServerCluster.Object.IBindable<TViewModel>, INotifyPropertyChanged
 		where TViewModel : PELDEBEX.ServerCluster.Object.ViewModelBase<TEntity>
@@ -43,7 +43,7 @@ namespace PELDEBEX.Client.Panel
 			m_bdsEntity.DataSource = m_bdsViewModel;
 			// Must match the view model's property name exactly, or the entity source cannot
 			// resolve its data.
-			m_bdsEntity.DataMember = "EntityProperty";
+			m_bdsEntity.DataMember = "Entity";
 		}
 
 		private void InitializeComponent()

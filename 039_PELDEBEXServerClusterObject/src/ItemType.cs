@@ -48,5 +48,10 @@ public enum ItemType
     KnowledgeBaseItem,
     Lead,
     Project,
-    User
+    User,
+    ECU,
+    DashboardMaster,
+    CalUnit,
+    ReportConfig,
+    PeripheralDevice
 }

@@ -114,7 +114,7 @@ public class CtrlNoteList : CtrlNoteBasePanel
 
         // The preview is another module, created with this panel as its owner. It is cast to
         // UserControl, so that module must derive from UserControl or the cast throws.
-        _previewModule = ModuleInfoCollection.InstanceOf()["Note.Modules.NotePanel"].CreateModule(this);
+        _previewModule = ModuleInfoCollection.InstanceOf()["Note.Modules.Previewer"].CreateModule(this);
         UserControl UserControl = (UserControl)_previewModule;
         UserControl.Dock = DockStyle.Fill;
         m_splMain.Panel2.Controls.Add(UserControl);

@@ -7,6 +7,8 @@ using PELDEBEX.Client.Language;
 
 namespace PELDEBEX.Client.Entity
 {
+    using PhoneNumber = PELDEBEX.ServerCluster.Property.PhoneNumber;
+
     public partial class CtrlPhones : UIElement<IList<PhoneNumber>>
     {
 

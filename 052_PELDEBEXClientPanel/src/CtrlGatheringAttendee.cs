@@ -15,6 +15,7 @@ namespace PELDEBEX.Client.Panel
    using DevExpress.XtraGrid;
    using DevExpress.XtraGrid.Columns;
    using DevExpress.XtraGrid.Views.Base;
+   using BaseView = DevExpress.XtraGrid.Views.Base.BaseView;
    using DevExpress.XtraGrid.Views.Grid;
    using DevExpress.XtraGrid.Views.Grid.ViewInfo;
    using Framework;
@@ -34,7 +35,7 @@ namespace PELDEBEX.Client.Panel
    using Microsoft.Extensions.Logging;
    using ServerCluster.Module;
    using ServerCluster.Object;
-   using Utils.Common;
+   using PELDEBEX.Utils.Common;
 
    public class CtrlGatheringAttendee : CtrlGatheringAttendeeBase
    {

@@ -1,5 +1,3 @@
-using PELDEBEX.Client.Container;
-using PELDEBEX.Client.Control;
 using PELDEBEX.Client.Panel;
 using PELDEBEX.Client.Specifications;
 using PELDEBEX.ServerCluster.Module;

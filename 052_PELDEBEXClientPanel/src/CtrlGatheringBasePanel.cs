@@ -5,6 +5,7 @@ namespace PELDEBEX.Client.Panel
   using System.Reflection;
   using System.Threading;
   using System.Threading.Tasks;
+  using Task = System.Threading.Tasks.Task;
   using System.Windows.Forms;
   using DevExpress.Utils;
   using DevExpress.XtraBars;

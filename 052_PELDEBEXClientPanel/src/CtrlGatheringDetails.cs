@@ -1,6 +1,4 @@
 using System.Windows.Forms;
-using PELDEBEX.Client.Container;
-using PELDEBEX.Client.Control;
 using PELDEBEX.Client.Language;
 using PELDEBEX.Client.Panel;
 using PELDEBEX.ServerCluster.Module;

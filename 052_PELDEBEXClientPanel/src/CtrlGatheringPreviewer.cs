@@ -71,7 +71,7 @@ namespace PELDEBEX.Client.Panel
             this.m_bdsAttendees.DataSource = this.m_bdsEntity;
             // DataMember must name the attendees collection property on Gathering; a name that
             // does not match leaves the grid without the list.
-            this.m_bdsAttendees.DataMember = ItemName.Gathering.ToL();
+            this.m_bdsAttendees.DataMember = nameof(Gathering.Attendees);
             this.m_gridControl.DataSource = this.m_bdsAttendees;
         }
 

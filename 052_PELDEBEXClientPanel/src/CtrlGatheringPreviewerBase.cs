@@ -2,9 +2,7 @@ using PELDEBEX.ServerCluster.Common;
 using PELDEBEX.ServerCluster.DataEntity;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.Client.Access.Cache;
-using PELDEBEX.Client.Entity.Interface;
 using PELDEBEX.Client.Global;
-using PELDEBEX.Client.Utils.Common;
 using PELDEBEX.ServerCluster.Object.Interface;
 using PELDEBEX.Client.Access.Proxy;
 

@@ -18,6 +18,7 @@ using PELDEBEX.Utils.Mail;
 using DayOfWeek = PELDEBEX.Utils.Mail.DayOfWeek;
 using MailWeekOfMonth = PELDEBEX.Utils.Mail.WeekOfMonth;
 using WeekOfMonth = PELDEBEX.ServerCluster.Calendar.WeekOfMonth;
+using Event = PELDEBEX.Utils.Mail.Event;
 
 namespace PELDEBEX.Client.Calendar.Main
 {

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using PELDEBEX.Client.Access.Proxy;
-using PELDEBEX.Client.Calendar.Controller;
 using PELDEBEX.Client.Framework.Calendar.Action.EventArgs;
 using PELDEBEX.Client.Framework.Calendar.Main.EventArgs;
 using PELDEBEX.Library.FormLibrary;

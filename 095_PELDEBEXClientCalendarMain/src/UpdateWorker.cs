@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using Microsoft.Extensions.Logging;
 using PELDEBEX.Client.Access.Proxy;
-using PELDEBEX.Client.Calendar.Controller;
 using PELDEBEX.Client.Framework.Calendar.Action.EventArgs;
 using PELDEBEX.Client.Framework.Calendar.Main.EventArgs;
 using PELDEBEX.Library.FormLibrary;

@@ -13,10 +13,11 @@ using Microsoft.Graph.Models;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.Utils.Common;
 using ILogger = Microsoft.Extensions.Logging.ILogger;
-using Calendar = Microsoft.Graph.Models.Calendar;
 using Contact = Microsoft.Graph.Models.Contact;
 
 namespace PELDEBEX.ServerCluster.Sync.Microsoft365;
+
+using Calendar = Microsoft.Graph.Models.Calendar;
 
 public class Microsoft365AccountInfoApiService : Microsoft365BaseApiService, IMicrosoft365AccountInfoApiService
 {

@@ -7,10 +7,10 @@ using System.Reflection;
 using System.Threading.Tasks;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.Utils.Common;
-using Calendar = Microsoft.Graph.Models.Calendar;
 
 namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 {
+    using Calendar = Microsoft.Graph.Models.Calendar;
     /// <summary>
     /// Maps Microsoft Graph account data into the module's own user and folder types.
     /// </summary>

@@ -14,6 +14,7 @@ using PELDEBEX.ServerCluster.Sync.Import;
 using PELDEBEX.Utils.Common;
 using RecurrenceRangeType = Microsoft.Graph.Models.RecurrenceRangeType;
 using RecurrenceType = PELDEBEX.ServerCluster.Calendar.RecurrenceType;
+using CalendarType = PELDEBEX.ServerCluster.Calendar.CalendarType;
 using ResponseType = Microsoft.Graph.Models.ResponseType;
 using System.Collections.Generic;
 using System.Linq;
@@ -58,7 +59,7 @@ public class
 
         if (externalEntity.Event.Recurrence != null)
         {
-            calendarLong.Calendar.RecurrenceType = RecurrenceType.Series;
+            calendarLong.Calendar.RecurrenceType = RecurrenceType.InSeries;
 
             var r = externalEntity.Event.Recurrence.ToRecurrence(externalEntity.Event.IsAllDay,
                 externalEntity.Event.Start, externalEntity.Event.End, calendarLong.Recurrence);
@@ -94,8 +95,8 @@ public class
                 var deleted = exception.IsCancelled.GetValueOrDefault();
 
                 var type = deleted
-                    ? RecurrenceType.Exception_Deleted
-                    : RecurrenceType.Exception;
+                    ? RecurrenceType.OutOfSeries
+                    : RecurrenceType.OutOfSeriesException;
 
                 // An existing exception's CalendarLong is updated in place. A new one is built
                 // only when no exception matches this date.
@@ -130,7 +131,7 @@ public class
         }
         else
         {
-            calendarLong.Calendar.RecurrenceType = RecurrenceType.None;
+            calendarLong.Calendar.RecurrenceType = RecurrenceType.NonRecurring;
             // A non-recurring event keeps no series link, and any previous recurrence data is
             // dropped.
             calendarLong.Calendar.RecurrenceId = Guid.Empty;
@@ -212,7 +213,7 @@ public class
             p.Pattern.Type = ConvertRecurrenceFrequency(r.RecurrenceFrequency, r.WeekOfMonth);
             p.Range.Type = ConvertRecurrenceRange(r.Range);
 
-            if (r.Range == RecurrenceRange.PATTERN_EndOn)
+            if (r.Range == RecurrenceRange.EndDate)
             {
                 var patternEndTime =
                     r.AllDay ? r.EndTime : TimeZoneInfo.ConvertTimeFromUtc(r.EndTime, timeZoneInfo);
@@ -227,7 +228,7 @@ public class
             // with no weekday list.
             if (r.RecurrenceFrequency == Calendar.RecurrenceFrequency.Daily ||
                 r.RecurrenceFrequency == Calendar.RecurrenceFrequency.Weekly)
-                if (r.DayOfWeek == DayOfWeek.All)
+                if (r.DayOfWeek == DayOfWeek.EveryDay)
                 {
                     p.Pattern.DaysOfWeek = new List<DayOfWeekObject?>();
                     p.Pattern.Type = RecurrencePatternType.Daily;
@@ -362,24 +363,24 @@ public class
             switch (attendee.Status.Response)
             {
                 case ResponseType.TentativelyAccepted:
-                    // Tentative is stored as Forwarded. ConvertParticipantStatus maps Forwarded
+                    // Tentative is stored as Maybe. ConvertParticipantStatus maps Maybe
                     // back to TentativelyAccepted, so the round trip holds.
-                    participant.Status = ParticipantStatus.Forwarded;
+                    participant.Status = ParticipantStatus.Maybe;
                     break;
-                // An Organizer response maps to Accepted. Going back, Accepted becomes Accepted,
+                // An Organizer response maps to Accept. Going back, Accept becomes Accepted,
                 // so the Organizer value is not restored.
                 case ResponseType.Organizer:
                 case ResponseType.Accepted:
-                    participant.Status = ParticipantStatus.Accepted;
+                    participant.Status = ParticipantStatus.Accept;
                     break;
                 case ResponseType.Declined:
-                    participant.Status = ParticipantStatus.Declined;
+                    participant.Status = ParticipantStatus.Decline;
                     break;
                 case ResponseType.NotResponded:
-                    participant.Status = ParticipantStatus.Pending;
+                    participant.Status = ParticipantStatus.Action;
                     break;
                 default:
-                    participant.Status = ParticipantStatus.NotParticipant;
+                    participant.Status = ParticipantStatus.NotAcknowledged;
                     break;
             }
 
@@ -389,22 +390,22 @@ public class
         calendar.Participants = participants.ToArray();
         // An event counts as a meeting only when at least one attendee other than the organizer is
         // present.
-        calendar.CalendarType = participants.Count > 0 ? CalendarType.Meeting : CalendarType.Normal;
+        calendar.CalendarType = participants.Count > 0 ? CalendarType.Meeting : CalendarType.Appointment;
         if (participants.Count > 0)
         {
             if (StringUtils.EqualsInvariant(account.EmailAddress, calendar.Organizer))
             {
                 // For the organizer, the meeting is treated as declined only when every
                 // participant declined.
-                var isDeclined = participants.All(p => p.Status == ParticipantStatus.Declined);
-                calendar.MeetingStatus = isDeclined ? MeetingStatus.Declined : MeetingStatus.Organizer;
+                var isDeclined = participants.All(p => p.Status == ParticipantStatus.Decline);
+                calendar.MeetingStatus = isDeclined ? MeetingStatus.Declined : MeetingStatus.Sent;
             }
             else
             {
                 // The account is treated as declined only if it is an attendee and its own
                 // response is Declined. If it is absent, the status is Attendee.
                 var isCurrentUser = currentUser?.Status.Response == ResponseType.Declined;
-                calendar.MeetingStatus = isCurrentUser ? MeetingStatus.Declined : MeetingStatus.Attendee;
+                calendar.MeetingStatus = isCurrentUser ? MeetingStatus.Declined : MeetingStatus.Received;
             }
         }
         else
@@ -415,7 +416,7 @@ public class
         if (e.IsReminderOn.GetValueOrDefault())
             newReminder = new Reminder
             {
-                ReminderType = ReminderType.Audio,
+                ReminderType = ReminderType.Display,
                 TimeBeforeStart = e.ReminderMinutesBeforeStart.GetValueOrDefault()
             };
 
@@ -509,7 +510,7 @@ public class
 
         // Only the first audio reminder is sent. Without one, the reminder is switched off and the
         // minutes are set to 0.
-        var reminder = e.Reminders?.FirstOrDefault(p => (p != null) && p.ReminderType == ReminderType.Audio);
+        var reminder = e.Reminders?.FirstOrDefault(p => (p != null) && p.ReminderType == ReminderType.Display);
         m.IsReminderOn = reminder != null;
         m.ReminderMinutesBeforeStart = reminder?.TimeBeforeStart ?? 0;
 
@@ -527,7 +528,7 @@ public class
 
         foreach (var reminder in reminders)
         {
-            if (reminder.ReminderType == ReminderType.Audio)
+            if (reminder.ReminderType == ReminderType.Display)
             {
                 oldReminder = reminder;
                 if (reminder.TimeBeforeStart == newReminder?.TimeBeforeStart)
@@ -563,10 +564,10 @@ public class
     {
         return e switch
         {
-            ParticipantStatus.Accepted => ResponseType.Accepted,
-            ParticipantStatus.Declined => ResponseType.Declined,
-            ParticipantStatus.Pending => ResponseType.NotResponded,
-            ParticipantStatus.Forwarded => ResponseType.TentativelyAccepted,
+            ParticipantStatus.Accept => ResponseType.Accepted,
+            ParticipantStatus.Decline => ResponseType.Declined,
+            ParticipantStatus.Action => ResponseType.NotResponded,
+            ParticipantStatus.Maybe => ResponseType.TentativelyAccepted,
             _ => ResponseType.None
         };
     }
@@ -607,8 +608,8 @@ public class
         {
             RecurrenceFrequency.Daily => RecurrencePatternType.Daily,
             RecurrenceFrequency.Weekly => RecurrencePatternType.Weekly,
-            RecurrenceFrequency.Monthly => m == WeekOfMonth.NONE ? RecurrencePatternType.AbsoluteMonthly : RecurrencePatternType.RelativeMonthly,
-            RecurrenceFrequency.Yearly => m == WeekOfMonth.NONE ? RecurrencePatternType.AbsoluteYearly : RecurrencePatternType.RelativeYearly,
+            RecurrenceFrequency.Monthly => m == WeekOfMonth.Zero ? RecurrencePatternType.AbsoluteMonthly : RecurrencePatternType.RelativeMonthly,
+            RecurrenceFrequency.Yearly => m == WeekOfMonth.Zero ? RecurrencePatternType.AbsoluteYearly : RecurrencePatternType.RelativeYearly,
             _ => throw new ArgumentOutOfRangeException(nameof(e)),
         };
     }
@@ -617,20 +618,20 @@ public class
     {
         return e switch
         {
-            RecurrenceRange.PATTERN_EndDate => RecurrenceRangeType.NoEnd,
-            RecurrenceRange.PATTERN_EndAfter => RecurrenceRangeType.Numbered,
-            RecurrenceRange.PATTERN_EndOn => RecurrenceRangeType.EndDate,
+            RecurrenceRange.NoEndDate => RecurrenceRangeType.NoEnd,
+            RecurrenceRange.SeriesLength => RecurrenceRangeType.Numbered,
+            RecurrenceRange.EndDate => RecurrenceRangeType.EndDate,
             _ => throw new ArgumentOutOfRangeException(nameof(e))
         };
     }
 
     private static WeekIndex? ParseWeekOfMonth(WeekOfMonth e)
     {
-        // This relies on WeekOfMonth names from NONE up to Last matching WeekIndex names, compared
+        // This relies on WeekOfMonth names from Zero up to Last matching WeekIndex names, compared
         // case-insensitively. Any other value yields null.
-        return e == WeekOfMonth.NONE
+        return e == WeekOfMonth.Zero
             ? (WeekIndex?) null
-            : e is > WeekOfMonth.NONE and <= WeekOfMonth.Last
+            : e is > WeekOfMonth.Zero and <= WeekOfMonth.Last
                 ? EnumUtils.Parse<WeekIndex>(e.ToString(), true)
                 : (WeekIndex?) null;
     }

@@ -19,7 +19,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
         {
         }
 
-        protected override string ExternalSourceName => Constants.SourceName;
+        protected override string ExternalSourceName => Constants.ExternalSourceName365;
 
         /// <summary>
         /// Display names only label entries in sync messages. They are not used for matching, so

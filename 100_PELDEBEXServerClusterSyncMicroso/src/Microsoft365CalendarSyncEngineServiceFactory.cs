@@ -16,8 +16,9 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
         private readonly IMicrosoft365CalendarSyncJalneLixEntityService _microsoft365CalendarSyncJalneLixEntityService;
         private readonly IMicrosoft365CalendarSyncEntityStateService _microsoft365CalendarSyncEntityStateService;
         private readonly IMicrosoft365AccountCalendarDeleteItemService _microsoft365AccountCalendarDeleteItemService;
+        private readonly PELDEBEX.Utils.Common.IDateTime _dateTime;
 
-        public Microsoft365CalendarSyncEngineServiceFactory(IMicrosoft365CalendarSyncAccountInfoService microsoft365CalendarSyncAccountInfoService, IMicrosoft365CalendarSyncExternalHeaderService microsoft365CalendarSyncExternalHeaderService, IMicrosoft365CalendarSyncExternalEntityService microsoft365CalendarSyncExternalEntityService, IMicrosoft365CalendarSyncJalneLixHeaderService microsoft365CalendarSyncJalneLixHeaderService, IMicrosoft365CalendarSyncJalneLixEntityService microsoft365CalendarSyncJalneLixEntityService, IMicrosoft365CalendarSyncEntityStateService microsoft365CalendarSyncEntityStateService, IMicrosoft365AccountCalendarDeleteItemService microsoft365AccountCalendarDeleteItemService) : base()
+        public Microsoft365CalendarSyncEngineServiceFactory(IMicrosoft365CalendarSyncAccountInfoService microsoft365CalendarSyncAccountInfoService, IMicrosoft365CalendarSyncExternalHeaderService microsoft365CalendarSyncExternalHeaderService, IMicrosoft365CalendarSyncExternalEntityService microsoft365CalendarSyncExternalEntityService, IMicrosoft365CalendarSyncJalneLixHeaderService microsoft365CalendarSyncJalneLixHeaderService, IMicrosoft365CalendarSyncJalneLixEntityService microsoft365CalendarSyncJalneLixEntityService, IMicrosoft365CalendarSyncEntityStateService microsoft365CalendarSyncEntityStateService, IMicrosoft365AccountCalendarDeleteItemService microsoft365AccountCalendarDeleteItemService, PELDEBEX.Utils.Common.IDateTime dateTime) : base()
         {
             _microsoft365CalendarSyncAccountInfoService = microsoft365CalendarSyncAccountInfoService;
             _microsoft365CalendarSyncExternalHeaderService = microsoft365CalendarSyncExternalHeaderService;
@@ -26,6 +27,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
             _microsoft365CalendarSyncJalneLixEntityService = microsoft365CalendarSyncJalneLixEntityService;
             _microsoft365CalendarSyncEntityStateService = microsoft365CalendarSyncEntityStateService;
             _microsoft365AccountCalendarDeleteItemService = microsoft365AccountCalendarDeleteItemService;
+            _dateTime = dateTime;
         }
 
         /// <summary>
@@ -42,7 +44,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
             // separately for each.
             var syncEngineEntityStateService = new Microsoft365CalendarSyncEngineEntityStateService(_microsoft365CalendarSyncEntityStateService);
             var syncEngineHeaderService = new Microsoft365CalendarSyncEngineHeaderService(_microsoft365CalendarSyncJalneLixHeaderService, _microsoft365CalendarSyncExternalHeaderService,
-                syncEngineEntityStateService, _microsoft365AccountCalendarDeleteItemService);
+                syncEngineEntityStateService, _microsoft365AccountCalendarDeleteItemService, _dateTime);
             // Conversion holds no injected dependencies and is created directly.
             var syncEngineConvertService = new Microsoft365CalendarSyncEngineConvertService();
             var syncEngineEntityService = new Microsoft365CalendarSyncEngineEntityService(_microsoft365CalendarSyncAccountInfoService, _microsoft365CalendarSyncJalneLixEntityService, 

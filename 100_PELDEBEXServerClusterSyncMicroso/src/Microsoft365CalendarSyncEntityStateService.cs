@@ -1,11 +1,8 @@
 using System;
 
-using PELDEBEX.ServerCluster.CloudServiceModule;
-using PELDEBEX.ServerCluster.Compare;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Property;
-using PELDEBEX.ServerCluster.Sync.Account;
 using PELDEBEX.ServerCluster.Sync.Import;
 using PELDEBEX.ServerCluster.Sync.Integration;
 

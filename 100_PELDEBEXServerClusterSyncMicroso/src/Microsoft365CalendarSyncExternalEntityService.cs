@@ -10,6 +10,10 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365;
 public class Microsoft365CalendarSyncExternalEntityService : DefaultSyncExternalEntityService<string, Microsoft365EventHeader, Microsoft365Event>, IMicrosoft365CalendarSyncExternalEntityService {
     private readonly IMicrosoft365CalendarApiService myCalendarApiService;
 
+    public Microsoft365CalendarSyncExternalEntityService(PELDEBEX.Utils.Common.IDateTime dateTime, IMicrosoft365CalendarApiService calendarApiService) : base(dateTime) {
+        myCalendarApiService = calendarApiService;
+    }
+
     public override async Task<Microsoft365Event> Get(AccountBase account, string id) {
         var msAccount = (Microsoft365Account)account;
         var accountId = msAccount.Token.Id;

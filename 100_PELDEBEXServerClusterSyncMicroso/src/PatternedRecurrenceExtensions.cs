@@ -73,7 +73,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
             }
             else
             {
-                recurrence.WeekOfMonth = WeekOfMonth.None;
+                recurrence.WeekOfMonth = WeekOfMonth.Zero;
             }
 
             recurrence.MonthOfYear = pattern.Month ?? 0;
@@ -109,9 +109,9 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
             switch (rangeType)
             {
                 case RecurrenceRangeType.NoEnd:
-                    return RecurrenceRange.NoEnd;
+                    return RecurrenceRange.NoEndDate;
                 case RecurrenceRangeType.Numbered:
-                    return RecurrenceRange.Numbered;
+                    return RecurrenceRange.SeriesLength;
                 default:
                     return RecurrenceRange.EndDate;
             }
@@ -132,7 +132,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
                 case WeekIndex.Last:
                     return WeekOfMonth.Last;
                 default:
-                    return WeekOfMonth.None;
+                    return WeekOfMonth.Zero;
             }
         }
 

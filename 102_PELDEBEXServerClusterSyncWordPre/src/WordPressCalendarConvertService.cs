@@ -94,7 +94,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
             // if no wordpress calendar is given, the calendar does not yet exist!
             wordPressCalendar ??= new WordPressCalendar {CreatedBy = createdBy, CreatedOn = calendarLong.Calendar.CreatedOn};
-            // Every converted entry is sent as published, whatever status the existing WordPress
+            // Every converted entry is sent as active, whatever status the existing WordPress
             // entry had.
             wordPressCalendar.Status = WordPressStatus.Active;
             wordPressCalendar.Subject = calendarLong.Calendar.Subject;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PELDEBEX.ServerCluster.Accounting;
 
 namespace PELDEBEX.ServerCluster.Sync.WordPress
 {

@@ -1,6 +1,5 @@
 using System;
 using PELDEBEX.ServerCluster.Module;
-using PELDEBEX.ServerCluster.Note;
 
 namespace PELDEBEX.ServerCluster.Sync.WordPress
 {

@@ -47,7 +47,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 throw new ApplicationException(error);
             }
             
-            // A new WordPress record starts as published; an existing one keeps its status and
+            // A new WordPress record starts as active; an existing one keeps its status and
             // only gets its ids and timestamp replaced.
             if (wordPressCalendarToContact == null) {
                 wordPressCalendarToContact = new WordPressCalendarToContact()

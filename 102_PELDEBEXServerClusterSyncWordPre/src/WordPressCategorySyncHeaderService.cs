@@ -16,6 +16,12 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 		SyncHeaderService<long, CategorySyncHeader, WordPressCategorySyncHeader>,
 		IWordPressSyncHeaderService
 	{
+		public WordPressCategorySyncHeaderService(ISyncEntityHeaderService<Guid, CategorySyncHeader> jalneLixEntityHeaderService,
+			ISyncEntityHeaderService<long, WordPressCategorySyncHeader> externalEntityHeaderService, ISyncHeaderIdPairService<long> headerIdPairRepositoryService)
+			: base(jalneLixEntityHeaderService, externalEntityHeaderService, headerIdPairRepositoryService)
+		{
+		}
+
 		public override
 			(IList<BaseSyncHeaderPair<Guid, long>>, IList<BaseSyncHeaderPair<Guid, long>>,
 			IList<BaseSyncHeaderPair<Guid, long>>, IList<BaseSyncHeaderPair<Guid, long>>,

@@ -1,6 +1,5 @@
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Sync;
-using PELDEBEX.ServerCluster.Sync.Exception;
 using PELDEBEX.ServerCluster.Sync.WordPress.Interface;
 
 namespace PELDEBEX.ServerCluster.Sync.WordPress

@@ -56,7 +56,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 {
                     OwnerId = adminUser.Id,
                     Enabled = false,
-                    Type = AccountType.WordPress
+                    Type = Module.AccountType.WordPress
                 };
 
                 // Form ids of 0 mean no form is set for categories or contact-to-company, while
@@ -71,7 +71,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                     UserFormId = 47
                 };
 
-                wordPressAccount.Type = AccountType.WordPress;
+                wordPressAccount.Type = Module.AccountType.WordPress;
                 wordPressAccount.Config = wordPressConfig;
             }
 

@@ -55,7 +55,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 throw new ApplicationException(errorMessage);
             }
 
-            // A new link starts as published. An existing one keeps its status and only gets its
+            // A new link starts as active. An existing one keeps its status and only gets its
             // ids and timestamp replaced.
             if (wordPressContactToCategory == null)
             {

@@ -366,7 +366,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         /// <summary>
         /// Builds the cache record from the entity: its id becomes ExternalId, its timestamp
-        /// becomes ModifiedOn, and a TRASH status sets IsRemoved. The subclass adds its own fields
+        /// becomes ModifiedOn, and a Trash status sets IsRemoved. The subclass adds its own fields
         /// before the record is saved.
         /// </summary>
         protected virtual void SaveOrUpdateCache(TWordPressEntity wordPressEntity, Guid userId)

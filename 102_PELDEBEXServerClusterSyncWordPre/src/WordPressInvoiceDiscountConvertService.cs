@@ -23,7 +23,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 			if (invoiceDiscount == null)
 			    throw new ApplicationException("Null argument passed to ConvertConnectToOutlookConnect");
 
-	        // A fresh site object starts with Status Saved; a passed-in one keeps its status.
+	        // A fresh site object starts with Status Active; a passed-in one keeps its status.
 	        if (wordPressInvoiceDiscount == null)
 	        {
 	            wordPressInvoiceDiscount = new WordPressInvoiceDiscount {Status = WordPressStatus.Active};
@@ -80,7 +80,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 invoiceDiscount.Type = InvoiceDiscountType.InvoiceDiscountMultiplier;
             }
             // Removal flows only into the local form; the reverse conversion never sets Status to
-            // Removed on an existing object.
+            // Trash on an existing object.
             invoiceDiscount.IsRemoved = wordPressInvoiceDiscount.Status == WordPressStatus.Trash;
 			invoiceDiscount.Timestamp = m_datetime.UtcNow;
 

@@ -61,7 +61,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 Logger.LogError(GetType().Name + ":" + ex);
                 throw new ApplicationException(ex);
             }
-            // Only new records get the Publish status, so an existing record keeps whatever status
+            // Only new records get the Active status, so an existing record keeps whatever status
             // it already has.
             if (wordPressInvoiceToCompany == null)
             {

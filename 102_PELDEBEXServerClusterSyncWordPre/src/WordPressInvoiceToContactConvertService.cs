@@ -51,7 +51,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 			// Convert data from a source to destination
 			if (wordPressInvoiceToContact == null)
 			{
-				// Only a newly created record gets Publish. When an existing record is passed in,
+				// Only a newly created record gets Active. When an existing record is passed in,
 				// its current status is kept.
 				wordPressInvoiceToContact = new WordPressInvoiceToContact
 				{

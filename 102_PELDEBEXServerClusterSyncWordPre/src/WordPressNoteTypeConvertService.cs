@@ -52,7 +52,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             noteType.IsDefault = wordPressNoteType.IsDefault;
             noteType.OrderIndex = wordPressNoteType.OrderIndex;
             noteType.Color = wordPressNoteType.TypeColor;
-            // Only Inactive status marks the note type removed; any other status leaves it not
+            // Only Trash status marks the note type removed; any other status leaves it not
             // removed.
             noteType.IsRemoved = wordPressNoteType.Status == WordPressStatus.Trash;
 

@@ -76,7 +76,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             opportunityStage.IsCompletedWon = wordPressOpportunityStage.IsCompletedWon;
             opportunityStage.Color = wordPressOpportunityStage.StageColor;
 
-            // A WordPress stage with Deleted status becomes a removed CRM stage, and any other
+            // A WordPress stage with Trash status becomes a removed CRM stage, and any other
             // status clears the removed flag.
             opportunityStage.IsRemoved = wordPressOpportunityStage.Status == WordPressStatus.Trash;
             opportunityStage.Timestamp = this._datetime.UtcNow;

@@ -60,7 +60,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 throw new ApplicationException(message);
             }
 
-            // New WordPress records start as Published; an existing record keeps its status and
+            // New WordPress records start as Active; an existing record keeps its status and
             // only its IDs and timestamp change.
             if (wordPressOpportunityToContact == null)
             {

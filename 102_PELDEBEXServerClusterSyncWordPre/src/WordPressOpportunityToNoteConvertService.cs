@@ -26,7 +26,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         /// <summary>
         /// Maps a business-system link to the website form entry, filling in website ids; an
-        /// existing entry is updated in place, otherwise a new one marked JalneLixOnly is created.
+        /// existing entry is updated in place, otherwise a new one marked Active is created.
         /// </summary>
         internal WordPressOpportunityToNote ConvertJalneLixToWordPress(OpportunityToNote opportunityToNote,
             WordPressOpportunityToNote wordPressOpportunityToNote = null)

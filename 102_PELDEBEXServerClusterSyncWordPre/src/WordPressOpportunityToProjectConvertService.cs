@@ -47,7 +47,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 sLog.LogError($"{GetType().Name}: {errMsg}");
                 throw new ApplicationException(errMsg);
             }
-            // Only a newly created record gets the Publish status; an existing one keeps its
+            // Only a newly created record gets the Active status; an existing one keeps its
             // status and just has its IDs and timestamp overwritten.
             if (wordPressOpportunityToProject == null)
             {

@@ -30,7 +30,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         /// <summary>
         /// Fills the passed WordPress entity in place when one is given. Otherwise it creates a new
-        /// one with Publish status, so a fresh link is published on the site.
+        /// one with Active status, so a fresh link is published on the site.
         /// </summary>
         internal WordPressOpportunityToTask ConvertJalneLixToWordPress(
             OpportunityToTask opportunityToTask, 

@@ -33,7 +33,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 throw new ApplicationException("OpportunityTypeDao jalnelix entity should not be null");
             }
 
-            // A new WordPress type starts as Publish. An existing one keeps its current status, so
+            // A new WordPress type starts as Active. An existing one keeps its current status, so
             // JalneLix never trashes it through this path.
             wordPressOpportunityType = wordPressOpportunityType ?? new WordPressOpportunityType { Status = WordPressStatus.Active };
             wordPressOpportunityType.Name = opportunityType.Name;

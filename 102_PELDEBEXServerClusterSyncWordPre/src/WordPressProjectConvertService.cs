@@ -246,7 +246,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         }
       }
 
-      // A removed local project is sent with Deleted status instead of being skipped.
+      // A removed local project is sent with Trash status instead of being skipped.
       wordPressProject.Status = projectLong.IsRemoved ? WordPressStatus.Trash : WordPressStatus.Active;
       wordPressProject.ModifiedBy = modifiedBy;
       wordPressProject.ModifiedOn = projectLong.Project.ModifiedOn;

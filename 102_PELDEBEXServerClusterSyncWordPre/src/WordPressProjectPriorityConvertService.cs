@@ -91,7 +91,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             projectPriority.Name = wordPressProjectPriority.Name;
             projectPriority.IconIndex = wordPressProjectPriority.IconIndex;
 
-            // Only the Removed status marks the jalneLix priority removed; any other status clears
+            // Only the Trash status marks the jalneLix priority removed; any other status clears
             // the flag, so a restored WordPress item brings it back.
             projectPriority.IsRemoved = wordPressProjectPriority.Status == WordPressStatus.Trash;
             // As in the outgoing direction, the conversion time in UTC replaces the timestamp.

@@ -39,7 +39,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 throw new ApplicationException("Property Type is not of type Project Status");
             }
 
-            // New entries start as Draft; an existing entry keeps its current WordPress status.
+            // New entries start as Active; an existing entry keeps its current WordPress status.
             if(wordPressProjectStatus == null)
             {
                 wordPressProjectStatus = new WordPressProjectStatus
@@ -87,7 +87,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             projectStatus.Name = wordPressProjectStatus.Name;
             projectStatus.IconIndex = wordPressProjectStatus.IconIndex;
             // A trashed WordPress entry marks the record as removed instead of deleting it; any
-            // other status, including Draft, sets IsRemoved back to false.
+            // other status, including Active, sets IsRemoved back to false.
             projectStatus.IsRemoved = wordPressProjectStatus.Status == WordPressStatus.Trash;
             // As in the other direction, the timestamp is set to now, not copied from the source.
             projectStatus.Timestamp = _dateTime.UtcNow;

@@ -25,7 +25,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             if (projectType == null)
                 throw new ApplicationException("JalneLix projectType must not be null");
 
-            // A new website record starts out live. An existing one keeps its status, so removal
+            // A new website record starts out active. An existing one keeps its status, so removal
             // is never pushed outward from here.
             if (wordPressProjectType == null)
             {

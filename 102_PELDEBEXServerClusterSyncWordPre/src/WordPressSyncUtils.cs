@@ -286,7 +286,7 @@ public static partial class WordPressSyncUtils
     /// <returns></returns>
     public static Boolean ComparePhoneNumber(PhoneNumber phoneNumber, String wpPhoneNumber)
     {
-        (var countryCode, var areaCode, var localNumber, var extension) = PhoneNumberUtil.Parse(wpPhoneNumber);
+        (var countryCode, var areaCode, var localNumber, var extension) = PhoneNumberUtil.Parse(wpPhoneNumber, "");
 
         // Parts are compared with ordinal string equality, so formatting differences in any part,
         // or null versus empty, count as a mismatch.

@@ -204,7 +204,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                     displayNameToWordPressCf.TryGetValue(metaData.Description, out var wordPressCf);
                     if (wordPressCf != null)
                     {
-                        if(wordPressCf.DataType== WordPressCustomFieldType.select)
+                        if(wordPressCf.DataType== WordPressCustomFieldType.Select)
                         {
                             if (wordPressCf.AllowMultipleSelect)
                             {
@@ -395,7 +395,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 }
             }
 
-            // Only a Void website status marks the task removed. Any other status clears the flag
+            // Only a Trash website status marks the task removed. Any other status clears the flag
             // on an existing task.
             task.IsRemoved = wordPressTask.Status == WordPressStatus.Trash;
             task.ModifiedBy = modifiedBy;

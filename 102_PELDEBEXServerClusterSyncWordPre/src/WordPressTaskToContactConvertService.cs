@@ -51,7 +51,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 throw new ApplicationException(message);
             }
 
-            // A new website record starts as Activated, while a passed-in record keeps its
+            // A new website record starts as Active, while a passed-in record keeps its
             // existing status.
             if (wordPressTaskToContact == null)
             {

@@ -76,7 +76,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             taskType.Name = wordPressTaskType.Name;
             taskType.IsDefault = wordPressTaskType.IsDefault;
             taskType.OrderIndex = wordPressTaskType.OrderIndex;
-            // Only the Removed status marks the type as removed. Any other status clears the flag.
+            // Only the Trash status marks the type as removed. Any other status clears the flag.
             taskType.IsRemoved = wordPressTaskType.Status == WordPressStatus.Trash;
             taskType.Timestamp = _dateTime.UtcNow;
 

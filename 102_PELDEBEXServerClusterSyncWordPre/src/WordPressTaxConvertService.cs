@@ -14,7 +14,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         }
 
         /// <summary>
-        /// Existing wordPressTax is updated in place; a new one starts as Valid. A null tax throws.
+        /// Existing wordPressTax is updated in place; a new one starts as Active. A null tax throws.
         /// </summary>
         public WordPressTax ConvertTaxToWordPressTax(Tax tax, WordPressTax wordPressTax = null)
         {
@@ -60,7 +60,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             tax.Rate = wordPressTax.Rate;
             tax.IsDefault = wordPressTax.IsDefault;
             tax.OrderIndex = wordPressTax.OrderIndex;
-            // Invalid status marks the tax as removed instead of deleting it; any other status
+            // Trash status marks the tax as removed instead of deleting it; any other status
             // clears the flag.
             tax.IsRemoved = wordPressTax.Status == WordPressStatus.Trash;
             // As above, stamped with the current UTC time at conversion.

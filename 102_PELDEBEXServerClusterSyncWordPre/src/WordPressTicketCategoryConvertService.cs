@@ -54,7 +54,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             ticketCategory.IsDefault = wordPressTicketCategory.IsDefault;
             ticketCategory.OrderIndex = wordPressTicketCategory.OrderIndex;
 
-            // An INACTIVE website record marks the business record removed; any other status
+            // A Trash website record marks the business record removed; any other status
             // clears the removed flag.
             ticketCategory.IsRemoved = wordPressTicketCategory.Status == WordPressStatus.Trash;
             ticketCategory.Timestamp = _datetime.UtcNow;

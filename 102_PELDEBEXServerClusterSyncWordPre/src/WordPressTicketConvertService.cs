@@ -6,7 +6,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress {
     using Microsoft.Extensions.Logging;
     using ServerCluster.Module;
     using ServerCluster.Object;
-    using Utils.Common;
+    using PELDEBEX.Utils.Common;
 
     /// <summary>
     /// Implementation of a <code>ExternalServiceTicketConvertService</code>, responsible for converting objects

@@ -57,7 +57,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             ticketStatus.OrderIndex = wordPressTicketStatus.OrderIndex;
             ticketStatus.IsClose = wordPressTicketStatus.IsClose;
 
-            // An INACTIVE website record marks the business record removed; any other status
+            // A Trash website record marks the business record removed; any other status
             // clears the removed flag.
             ticketStatus.IsRemoved = wordPressTicketStatus.Status == WordPressStatus.Trash;
             ticketStatus.Timestamp = _datetime.UtcNow;

@@ -62,7 +62,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             waybillPackageType.Name = wordPressWaybillPackageType.Name;
             waybillPackageType.IsDefault = wordPressWaybillPackageType.IsDefault;
             waybillPackageType.OrderIndex = wordPressWaybillPackageType.OrderIndex;
-            // Only Archive marks the record removed. Every other status, Active included, sets
+            // Only Trash marks the record removed. Every other status, Active included, sets
             // IsRemoved back to false.
             waybillPackageType.IsRemoved = wordPressWaybillPackageType.Status == WordPressStatus.Trash;
             // The timestamp is set to the time of conversion, so the record reads as changed at

@@ -61,7 +61,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             waybillServiceType.Name = wordPressWaybillServiceType.Name;
             waybillServiceType.IsDefault = wordPressWaybillServiceType.IsDefault;
             waybillServiceType.OrderIndex = wordPressWaybillServiceType.OrderIndex;
-            // Only Archive marks the record removed. Any other status sets IsRemoved back to
+            // Only Trash marks the record removed. Any other status sets IsRemoved back to
             // false.
             waybillServiceType.IsRemoved = wordPressWaybillServiceType.Status == WordPressStatus.Trash;
             // The timestamp is set to the time of conversion, so the record reads as changed when

@@ -84,7 +84,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 			}
 
 			// A caller that passes an existing WordPress record keeps its status and other fields;
-			// only a freshly created record gets the Collabtive status.
+			// only a freshly created record gets the Active status.
 			if (wordPressWaybillToCompany == default(WordPressWaybillToCompany))
 			{
 				wordPressWaybillToCompany = new WordPressWaybillToCompany { Status = WordPressStatus.Active };

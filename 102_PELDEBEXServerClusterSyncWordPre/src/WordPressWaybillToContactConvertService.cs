@@ -79,7 +79,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
 			#region Convert WaybillToContact
 
-			// An existing target keeps its status; only a newly created one gets the Collabtive
+			// An existing target keeps its status; only a newly created one gets the Active
 			// status.
 			if (wordPressWaybillToContact == default(WordPressWaybillToContact))
 			{
@@ -158,7 +158,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 		public override WordPressWaybillToContact ConvertJalneLixToExternal(SyncConfig syncConfig, WaybillToContact jalneLixEntity, WordPressWaybillToContact externalEntity = null)
 		{
 			// Passes a null external entity through, so a new WordPress record is created with the
-			// Collabtive status.
+			// Active status.
 			return this.ConvertJalneLixToWordPress(jalneLixEntity, externalEntity);
 		}
 	}

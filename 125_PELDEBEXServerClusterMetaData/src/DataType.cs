@@ -22,6 +22,26 @@ namespace PELDEBEX.ServerCluster.MetaData
         DateTime,
         UtcDateTime,
         Binary,
-        Combo
+        Combo,
+        Long,
+        Bool,
+        File,
+        SingleSelect,
+        ListSingleItem,
+        ListMultiItem,
+        Text,
+        TextLong,
+        TextArea,
+        Reference,
+        Currency,
+        MultipleSelect,
+        MultiSelectDropDown,
+        Birthday,
+        ScheduledDate,
+        Common,
+        MultiUser,
+        ComboMultiAdv,
+        ListMultiOption,
+        Lookup_Multiple
     }
 }

@@ -53,10 +53,10 @@ namespace PELDEBEX.Client.Access.Proxy
     {
         private static readonly OutlookSyncNotOffered OutlookSyncCalls = new OutlookSyncNotOffered();
 
-        public IOutlookEmailHeaderPairDB OutlookEmailHeaderPairDB => OutlookSyncCalls;
-        public IOutlookContactHeaderPairDB OutlookContactHeaderPairDB => OutlookSyncCalls;
-        public IOutlookCategoryHeaderPairDB OutlookCategoryHeaderPairDB => OutlookSyncCalls;
-        public IOutlookCalendarHeaderPairDB OutlookCalendarHeaderPairDB => OutlookSyncCalls;
+        public IOutlookEmailHeaderPairDB OutlookEmailHeaderPairDB => new EmailHeaderPairsNotOffered();
+        public IOutlookContactHeaderPairDB OutlookContactHeaderPairDB => new ContactHeaderPairsNotOffered();
+        public IOutlookCategoryHeaderPairDB OutlookCategoryHeaderPairDB => new CategoryHeaderPairsNotOffered();
+        public IOutlookCalendarHeaderPairDB OutlookCalendarHeaderPairDB => new CalendarHeaderPairsNotOffered();
         public IOutlookExclusionDB<OutlookEmailExclusion> OutlookEmailExclusionDB => new OutlookExclusionNotOffered<OutlookEmailExclusion>();
         public IOutlookExclusionDB<OutlookEmailOutlookExclusion> OutlookEmailOutlookExclusionDB => new OutlookExclusionNotOffered<OutlookEmailOutlookExclusion>();
         public IOutlookExclusionDB<OutlookContactExclusion> OutlookContactExclusionDB => new OutlookExclusionNotOffered<OutlookContactExclusion>();
@@ -97,44 +97,48 @@ namespace PELDEBEX.Client.Access.Proxy
             public T Save(T exclusion) => throw Fail("save an Outlook sync exclusion");
         }
 
-        /// <summary>The Outlook sync's calls for id pairs, sync headers, appointments, e-mail and item records.</summary>
-        private sealed class OutlookSyncNotOffered : IOutlookEmailHeaderPairDB, IOutlookContactHeaderPairDB, IOutlookCategoryHeaderPairDB, IOutlookCalendarHeaderPairDB,
-            ICalendarDB, ICalendarCategoryDB, ICategoryDB, IEmailDB, IItemNewDB, IEmailFileTransfer
+        private static NotSupportedException Pairs() => Fail("keep Outlook sync id pairs");
+
+        private class HeaderPairsNotOffered<T> : IOutlookEntityHeaderPairDB<T>
         {
-            private static NotSupportedException Pairs() => Fail("keep Outlook sync id pairs");
-            OutlookEmailHeaderPair IOutlookEntityHeaderPairDB<OutlookEmailHeaderPair>.Save(OutlookEmailHeaderPair headerPair) => throw Pairs();
-            OutlookEmailHeaderPair IOutlookEntityHeaderPairDB<OutlookEmailHeaderPair>.Update(OutlookEmailHeaderPair headerPair) => throw Pairs();
-            IList<OutlookEmailHeaderPair> IOutlookEntityHeaderPairDB<OutlookEmailHeaderPair>.Update(IList<OutlookEmailHeaderPair> a, IList<OutlookEmailHeaderPair> u, IList<Guid> d) => throw Pairs();
-            IList<OutlookEmailHeaderPair> IOutlookEntityHeaderPairDB<OutlookEmailHeaderPair>.LoadAll(Guid ownerId) => throw Pairs();
-            OutlookContactHeaderPair IOutlookEntityHeaderPairDB<OutlookContactHeaderPair>.Save(OutlookContactHeaderPair headerPair) => throw Pairs();
-            OutlookContactHeaderPair IOutlookEntityHeaderPairDB<OutlookContactHeaderPair>.Update(OutlookContactHeaderPair headerPair) => throw Pairs();
-            IList<OutlookContactHeaderPair> IOutlookEntityHeaderPairDB<OutlookContactHeaderPair>.Update(IList<OutlookContactHeaderPair> a, IList<OutlookContactHeaderPair> u, IList<Guid> d) => throw Pairs();
-            IList<OutlookContactHeaderPair> IOutlookEntityHeaderPairDB<OutlookContactHeaderPair>.LoadAll(Guid ownerId) => throw Pairs();
-            OutlookCategoryHeaderPair IOutlookEntityHeaderPairDB<OutlookCategoryHeaderPair>.Save(OutlookCategoryHeaderPair headerPair) => throw Pairs();
-            OutlookCategoryHeaderPair IOutlookEntityHeaderPairDB<OutlookCategoryHeaderPair>.Update(OutlookCategoryHeaderPair headerPair) => throw Pairs();
-            IList<OutlookCategoryHeaderPair> IOutlookEntityHeaderPairDB<OutlookCategoryHeaderPair>.Update(IList<OutlookCategoryHeaderPair> a, IList<OutlookCategoryHeaderPair> u, IList<Guid> d) => throw Pairs();
-            IList<OutlookCategoryHeaderPair> IOutlookEntityHeaderPairDB<OutlookCategoryHeaderPair>.LoadAll(Guid ownerId) => throw Pairs();
-            OutlookCalendarHeaderPair IOutlookEntityHeaderPairDB<OutlookCalendarHeaderPair>.Save(OutlookCalendarHeaderPair headerPair) => throw Pairs();
-            OutlookCalendarHeaderPair IOutlookEntityHeaderPairDB<OutlookCalendarHeaderPair>.Update(OutlookCalendarHeaderPair headerPair) => throw Pairs();
-            IList<OutlookCalendarHeaderPair> IOutlookEntityHeaderPairDB<OutlookCalendarHeaderPair>.Update(IList<OutlookCalendarHeaderPair> a, IList<OutlookCalendarHeaderPair> u, IList<Guid> d) => throw Pairs();
-            IList<OutlookCalendarHeaderPair> IOutlookEntityHeaderPairDB<OutlookCalendarHeaderPair>.LoadAll(Guid ownerId) => throw Pairs();
+            public T Save(T headerPair) => throw Pairs();
+            public T Update(T headerPair) => throw Pairs();
+            public IList<T> Update(IList<T> addList, IList<T> updateList, IList<Guid> deleteList) => throw Pairs();
             public void Delete(Guid id) => throw Pairs();
             public int Count(Guid ownerId) => throw Pairs();
+            public IList<T> LoadAll(Guid ownerId) => throw Pairs();
             public IList<(string storeId, string folderId)> LoadAllDistinctFolderIds(Guid ownerId) => throw Pairs();
             public void UpdateStoreIds(Guid ownerId, IDictionary<string, string> newStoreIdsByOldStoreId) => throw Pairs();
             public void UpdateFolderIds(Guid ownerId, IList<(string oldStoreId, string oldFolderId, string newStoreId, string newFolderId)> changeList) => throw Pairs();
+        }
+
+        private sealed class EmailHeaderPairsNotOffered : HeaderPairsNotOffered<OutlookEmailHeaderPair>, IOutlookEmailHeaderPairDB
+        {
             public (IList<OutlookEmailHeaderPair> mergeInfoList, IList<Guid> unSuccessHeaderPairTrackingList) SaveOrUpdate(OutlookEmailHeaderPair outlookEmailHeaderPair, bool isJalneLixRemove, bool isExternalRemove) => throw Pairs();
             public IList<OutlookEmailHeaderPair> LoadAllSuccessHeaderPairs(Guid ownerId) => throw Pairs();
             public IList<OutlookEmailHeaderPair> LoadAllUnSuccessWithJalneLixIdHeaderPairs(Guid ownerId) => throw Pairs();
-            public (IList<OutlookContactHeaderPair> mergeInfoList, IList<Guid> outlookContactHeaderPairInfoIdList) SaveOrUpdate(OutlookContactHeaderPair outlookContactHeaderPair, bool isJalneLixRemove, bool isExternalRemove) => throw Pairs();
+        }
 
+        private sealed class ContactHeaderPairsNotOffered : HeaderPairsNotOffered<OutlookContactHeaderPair>, IOutlookContactHeaderPairDB
+        {
+            public (IList<OutlookContactHeaderPair> mergeInfoList, IList<Guid> outlookContactHeaderPairInfoIdList) SaveOrUpdate(OutlookContactHeaderPair outlookContactHeaderPair, bool isJalneLixRemove, bool isExternalRemove) => throw Pairs();
+        }
+
+        private sealed class CategoryHeaderPairsNotOffered : HeaderPairsNotOffered<OutlookCategoryHeaderPair>, IOutlookCategoryHeaderPairDB { }
+
+        private sealed class CalendarHeaderPairsNotOffered : HeaderPairsNotOffered<OutlookCalendarHeaderPair>, IOutlookCalendarHeaderPairDB { }
+
+        /// <summary>The Outlook sync's calls for sync headers, appointments, e-mail and item records.</summary>
+        private sealed class OutlookSyncNotOffered : ICalendarDB, ICalendarCategoryDB, ICategoryDB, IEmailDB, IItemNewDB, IEmailFileTransfer
+        {
             public IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, DateTime lastSyncedDateTime) => throw Fail("read calendar sync headers");
             public IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, IList<Guid> ids) => throw Fail("read calendar sync headers");
             public CalendarLong Read(Guid id, bool withRecurrence) => throw Fail("read an appointment");
+            public IList<CalendarLong> ReadAllCalendarItemLong(Guid userId, DateTime startTime, DateTime endTime) => throw Fail("read a user's appointments");
             public CalendarLong Insert(CalendarLong calendar) => throw Fail("add an appointment");
             public CalendarLong Insert(CalendarLong calendar, ItemNew itemNew) => throw Fail("add an appointment");
             public CalendarLong Update(CalendarLong calendar) => throw Fail("change an appointment");
-            void ICalendarDB.Delete(Guid id) => throw Fail("remove an appointment");
+            public void Delete(Guid id) => throw Fail("remove an appointment");
             public string DownloadCalendarFile(Guid binaryFileId) => throw Fail("download an appointment's body");
             public IList<CalendarCategory> ReadAll() => throw Fail("read the calendar categories");
             public IList<CategorySyncHeader> LoadAllCategorySyncHeaders(Guid userId, DateTime lastSyncedDateTime) => throw Fail("read category sync headers");
@@ -192,6 +196,8 @@ namespace PELDEBEX.Client.Access.Proxy
         IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, DateTime lastSyncedDateTime);
         IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, IList<Guid> ids);
         CalendarLong Read(Guid id, bool withRecurrence);
+        /// <summary>The user's appointments between two times (the desktop calendar's load).</summary>
+        IList<CalendarLong> ReadAllCalendarItemLong(Guid userId, DateTime startTime, DateTime endTime);
         CalendarLong Insert(CalendarLong calendar);
         CalendarLong Insert(CalendarLong calendar, ItemNew itemNew);
         CalendarLong Update(CalendarLong calendar);

@@ -4,6 +4,7 @@ using System.Net.Http;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Relation;
+using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.Client.Access.Proxy
 {
@@ -14,12 +15,22 @@ namespace PELDEBEX.Client.Access.Proxy
         ICompanyDB CompanyDB { get; }
         IObjectDB<Project> ProjectDB { get; }
         IEntityDB<Note, NoteListView> NoteDB { get; }
+        IGatheringDB GatheringDB { get; }
         IObjectDB<NoteType> NoteTypeDB { get; }
         INoteSettingsDB NoteSettingsDB { get; }
         IEntityDB<SavedSearch, SavedSearchListView> SavedSearchDB { get; }
         IRelationDB RelationDB { get; }
         IItemRelationDB ItemRelationDB { get; }
         IBinaryFileTransfer BinaryFileTransferImpl { get; }
+    }
+
+    /// <summary>Events (gatherings): the entity calls, and the attendee calls the REST API does not offer.</summary>
+    public interface IGatheringDB : IEntityDB<Gathering, GatheringListView>
+    {
+        /// <summary>Makes the event's attendees those of the roster it was made from.</summary>
+        void SyncFromRoster(Guid gatheringId);
+
+        IList<GatheringAttendee> UpdateAttendees(IList<GatheringAttendee> attendees, IProgress<AsyncRequestProgress> progress, System.Threading.CancellationToken cancellationToken);
     }
 
     public interface INoteSettingsDB
@@ -71,6 +82,7 @@ namespace PELDEBEX.Client.Access.Proxy
             CompanyDB = new CompanyObjectDB(connection);
             ProjectDB = new ObjectDB<Project>(connection, "Project");
             NoteDB = new EntityDB<Note, NoteListView>(connection, "Note");
+            GatheringDB = new GatheringEntityDB(connection);
             NoteTypeDB = new ObjectDB<NoteType>(connection, "NoteType");
             SavedSearchDB = new EntityDB<SavedSearch, SavedSearchListView>(connection, "SavedSearch");
             NoteSettingsDB = new NotOffered(connection);
@@ -83,12 +95,21 @@ namespace PELDEBEX.Client.Access.Proxy
         public ICompanyDB CompanyDB { get; }
         public IObjectDB<Project> ProjectDB { get; }
         public IEntityDB<Note, NoteListView> NoteDB { get; }
+        public IGatheringDB GatheringDB { get; }
         public IObjectDB<NoteType> NoteTypeDB { get; }
         public INoteSettingsDB NoteSettingsDB { get; }
         public IEntityDB<SavedSearch, SavedSearchListView> SavedSearchDB { get; }
         public IRelationDB RelationDB { get; }
         public IItemRelationDB ItemRelationDB { get; }
         public IBinaryFileTransfer BinaryFileTransferImpl { get; }
+
+        private sealed class GatheringEntityDB : EntityDB<Gathering, GatheringListView>, IGatheringDB
+        {
+            public GatheringEntityDB(ServerConnection connection) : base(connection, "Gathering") { }
+            public void SyncFromRoster(Guid gatheringId) => throw NotOffered("make an event's attendees those of its roster");
+            public IList<GatheringAttendee> UpdateAttendees(IList<GatheringAttendee> attendees, IProgress<AsyncRequestProgress> progress, System.Threading.CancellationToken cancellationToken) =>
+                throw NotOffered("update an event's attendees");
+        }
 
         /// <summary>The calls that the server's REST API does not offer (its services for them have no remote host).</summary>
         private sealed class NotOffered : INoteSettingsDB, IRelationDB, IItemRelationDB, IBinaryFileTransfer

@@ -8,6 +8,12 @@ namespace PELDEBEX.Client.Framework
         /// <summary>An editor module's action: show the record of an IdEventArgs read-only.</summary>
         public const string ViewProperties = nameof(ViewProperties);
 
+        /// <summary>Shell actions and the module (instance) keys they go to.</summary>
+        public const string SHOW_NAVBAR_ITEM = nameof(SHOW_NAVBAR_ITEM);
+        public const string SELECT_DATA_ENTITY = nameof(SELECT_DATA_ENTITY);
+        public const string EARLY = nameof(EARLY);
+        public const string DEFAULT = nameof(DEFAULT);
+
         /// <summary>Performs an action of the default module (the shell).</summary>
         public static System.EventArgs PerformAction(string key, object sender, System.EventArgs e) =>
             PerformAction(ModuleInfoCollection.DefaultModule, key, sender, e);

@@ -86,48 +86,22 @@ namespace PELDEBEX.Client.Config
     }
 
     /// <summary>The settings of every list, kept in ItemList.xml in the client's data folder.</summary>
-    public class ItemList
+    public class ItemList : ConfigFile<ItemList>
     {
-        private static ItemList instance;
-
         public ItemListConfig NoteConfig { get; set; } = new ItemListConfig();
         public ItemListConfig SavedSearchConfig { get; set; } = new ItemListConfig();
+        public ItemListConfig GatheringConfig { get; set; } = new ItemListConfig();
 
         public static ItemListConfig Note => InstanceOf().NoteConfig;
         public static ItemListConfig SavedSearch => InstanceOf().SavedSearchConfig;
-
-        private static string FilePath => Path.Combine(Global.Global.DataPath, "ItemList.xml");
-
-        public static ItemList InstanceOf()
-        {
-            if (instance == null)
-            {
-                instance = new ItemList();
-                if (File.Exists(FilePath))
-                {
-                    using (var stream = File.OpenRead(FilePath))
-                    {
-                        instance = (ItemList)new XmlSerializer(typeof(ItemList)).Deserialize(stream);
-                    }
-                }
-            }
-            return instance;
-        }
-
-        public void SaveConfig()
-        {
-            using (var stream = File.Create(FilePath))
-            {
-                new XmlSerializer(typeof(ItemList)).Serialize(stream, this);
-            }
-        }
+        public static ItemListConfig Gathering => InstanceOf().GatheringConfig;
     }
 }
 
 namespace PELDEBEX.Client.Config
 {
-    /// <summary>A log panel's filter settings, kept in an XML file of the client's data folder.</summary>
-    public abstract class FilterConfig<T> where T : FilterConfig<T>, new()
+    /// <summary>Settings kept in an XML file of the client's data folder named after their class (ItemList.xml, NoteFilter.xml, ...).</summary>
+    public abstract class ConfigFile<T> where T : ConfigFile<T>, new()
     {
         private static T instance;
 
@@ -158,7 +132,7 @@ namespace PELDEBEX.Client.Config
         }
     }
 
-    public class NoteFilter : FilterConfig<NoteFilter>
+    public class NoteFilter : ConfigFile<NoteFilter>
     {
         public bool CreatedByMe { get; set; } = true;
         public bool SharedWithMe { get; set; } = true;
@@ -168,38 +142,15 @@ namespace PELDEBEX.Client.Config
 namespace PELDEBEX.Client.Config
 {
     /// <summary>The size and place of forms and panels, by kind and name, kept in Layout.xml in the client's data folder.</summary>
-    public class Layout
+    public class Layout : ConfigFile<Layout>
     {
-        private static Layout instance;
-
         public List<LayoutEntry> Entries { get; set; } = new List<LayoutEntry>();
-
-        private static string FilePath => Path.Combine(Global.Global.DataPath, "Layout.xml");
-
-        public static Layout InstanceOf()
-        {
-            if (instance == null)
-            {
-                instance = new Layout();
-                if (File.Exists(FilePath))
-                {
-                    using (var stream = File.OpenRead(FilePath))
-                    {
-                        instance = (Layout)new XmlSerializer(typeof(Layout)).Deserialize(stream);
-                    }
-                }
-            }
-            return instance;
-        }
 
         public void SaveLayout(string typeName, string name, System.Windows.Forms.Control control)
         {
             Entries.RemoveAll(e => e.TypeName == typeName && e.Name == name);
             Entries.Add(new LayoutEntry { TypeName = typeName, Name = name, X = control.Left, Y = control.Top, Width = control.Width, Height = control.Height });
-            using (var stream = File.Create(FilePath))
-            {
-                new XmlSerializer(typeof(Layout)).Serialize(stream, this);
-            }
+            SaveConfig();
         }
 
         /// <summary>A form gets back its place and size; a panel its size.</summary>

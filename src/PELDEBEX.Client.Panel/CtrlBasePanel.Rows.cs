@@ -14,7 +14,11 @@ namespace PELDEBEX.Client.Panel
     /// <summary>The rows of a list panel: the bound model and its rows, their refresh, and the focused row.</summary>
     public partial class CtrlBasePanel<TListViewModel, TListView, TEntity>
     {
-        protected TListViewModel ListViewModel => m_bdsMain.DataSource as TListViewModel;
+        private TListViewModel _emptyListViewModel;
+
+        /// <summary>The bound model; before any page is loaded, an empty one.</summary>
+        protected TListViewModel ListViewModel =>
+            m_bdsMain.DataSource as TListViewModel ?? (_emptyListViewModel ??= CreateListViewModel(new ListResponse<TListView>()));
 
         protected IList<TListView> ListViews => ListViewModel?.ListViews;
 
@@ -91,9 +95,14 @@ namespace PELDEBEX.Client.Panel
 
 namespace PELDEBEX.Client.Framework
 {
-    /// <summary>The list panels' commands that have nothing to do for a plain list: Populate leaves the row as it is.</summary>
+    /// <summary>The list panels' commands: Populate reports to the panel's waiting view; a plain list has nothing to populate.</summary>
     public class BasePanelCommandService<T> : PELDEBEX.Client.Panel.IBasePanelCommandService<T> where T : IId, INotifyPropertyChanged
     {
-        public virtual System.Threading.Tasks.Task Populate(WaitingViewModel waitingViewModel, T listView) => System.Threading.Tasks.Task.CompletedTask;
+        public System.Threading.Tasks.Task Populate(WaitingViewModel waitingViewModel, T listView) =>
+            Populate(listView, waitingViewModel, waitingViewModel, System.Threading.CancellationToken.None);
+
+        protected virtual System.Threading.Tasks.Task Populate(T listView, WaitingViewModel waitingViewModel,
+            IProgress<PELDEBEX.Utils.Common.AsyncRequestProgress> progress = null, System.Threading.CancellationToken token = default) =>
+            System.Threading.Tasks.Task.CompletedTask;
     }
 }

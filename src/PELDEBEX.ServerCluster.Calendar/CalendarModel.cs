@@ -15,7 +15,7 @@ namespace PELDEBEX.ServerCluster.Calendar
     /// <summary>Where an appointment stands in a series: none, the series itself, or one changed or deleted occurrence.</summary>
     public enum RecurrenceType { NonRecurring, InSeries, OutOfSeries, OutOfSeriesException }
 
-    public enum MeetingStatus { None, Sent, Received, Canceled }
+    public enum MeetingStatus { None, Sent, Received, Canceled, Declined }
 
     public enum ParticipantStatus { NotAcknowledged, Accept, Maybe, Decline, Action }
 
@@ -42,7 +42,7 @@ namespace PELDEBEX.ServerCluster.Calendar
 
     [Serializable]
     [DataContract]
-    public class Calendar : EntityBase
+    public partial class Calendar : EntityBase
     {
         [DataMember] public string Subject { get; set; }
         [DataMember] public string Location { get; set; }
@@ -99,12 +99,12 @@ namespace PELDEBEX.ServerCluster.Calendar
     /// </summary>
     [Serializable]
     [DataContract]
-    public class CalendarLong : IObjectBase
+    public partial class CalendarLong : IObjectBase
     {
         [DataMember] public Calendar Calendar { get; set; }
         [DataMember] public Recurrence Recurrence { get; set; }
-        [DataMember] public IList<Reminder> Reminders { get; set; }
-        [DataMember] public IList<ItemRelation> ItemRelations { get; set; }
+        [DataMember] public IList<Reminder> Reminders { get; set; } = new List<Reminder>();
+        [DataMember] public IList<ItemRelation> ItemRelations { get; set; } = new List<ItemRelation>();
         [DataMember] public string TempLoc { get; set; }
         [DataMember] public FileUploadArgs FileUploadArgs { get; set; }
 
@@ -130,7 +130,7 @@ namespace PELDEBEX.ServerCluster.Calendar
     /// </summary>
     [Serializable]
     [DataContract]
-    public class Recurrence
+    public partial class Recurrence
     {
         [DataMember] public Guid Id { get; set; }
         [DataMember] public RecurrenceFrequency RecurrenceFrequency { get; set; }

@@ -21,7 +21,7 @@ namespace PELDEBEX.ServerCluster.Common
         public static IList<ItemRelation> LoadAll(Access access, ItemType itemType, Guid itemId)
         {
             var parameters = new Parameters();
-            parameters.Add("@RightType", itemType.ToString());
+            parameters.Add("@RightType", (int)itemType);
             parameters.Add("@RightId", itemId);
             return EntityDao<ItemRelation>.LoadAll(access, "SELECT * FROM ItemRelation WHERE RightType = @RightType AND RightId = @RightId", parameters);
         }

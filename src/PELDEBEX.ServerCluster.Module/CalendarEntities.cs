@@ -48,6 +48,12 @@ namespace PELDEBEX.ServerCluster.Module
 
         [DataMember][Field("RecurrenceId")]
         public Guid RecurrenceId { get; set; }
+
+        [DataMember][Field("UID")]
+        public string UID { get; set; }
+
+        [DataMember][Field("OriginalDate")]
+        public DateTime OriginalDate { get; set; }
     }
 
     /// <summary>
@@ -111,5 +117,10 @@ namespace PELDEBEX.ServerCluster.Module
 
         [DataMember]
         public string Path { get; set; }
+
+        /// <summary>
+        /// Depth of the category, the root being 1: the count of Path's backslash-separated parts.
+        /// </summary>
+        public int Level => Path?.Split(new[] { '\\' }, StringSplitOptions.RemoveEmptyEntries).Length ?? 1;
     }
 }

@@ -1,5 +1,4 @@
-// The calendar contracts of the Microsoft 365 sync engine (folder 100), as in Microsoft365Interfaces.cs;
-// the convert and JalneLix entity contracts wait for the server calendar module (CalendarLong).
+// The calendar contracts of the Microsoft 365 sync engine (folder 100), as in Microsoft365Interfaces.cs.
 namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 {
     using System;
@@ -26,6 +25,10 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
     public interface IMicrosoft365CalendarSyncJalneLixHeaderService : ISyncJalneLixHeaderService<Guid, JalneLixCalendarHeader, JalneLixCalendarSyncHeaderInfo> { }
 
     public interface IMicrosoft365CalendarSyncExternalHeaderService : ISyncExternalHeaderService<string, Microsoft365EventHeader, Microsoft365CalendarSyncHeaderInfo> { }
+
+    public interface IMicrosoft365CalendarSyncEngineConvertService : ISyncEngineConvertService<JalneLixCalendar, Microsoft365Event> { }
+
+    public interface IMicrosoft365CalendarSyncJalneLixEntityService : ISyncJalneLixEntityService<Guid, JalneLixCalendarHeader, JalneLixCalendar> { }
 
     public interface IMicrosoft365CalendarSyncExternalEntityService : ISyncExternalEntityService<string, Microsoft365EventHeader, Microsoft365Event> { }
 

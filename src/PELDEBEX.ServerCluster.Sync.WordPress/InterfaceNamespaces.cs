@@ -19,3 +19,6 @@ namespace PELDEBEX.ServerCluster.Object.Stereotype { }
 namespace PELDEBEX.Utils.Exceptions { }
 namespace PELDEBEX.Utils.Common.Exceptions { }
 namespace PELDEBEX.ServerCluster.Sync.Interface.SyncConfigs { }
+namespace PELDEBEX.ServerCluster.WordPress { }
+namespace PELDEBEX.ServerCluster.WordPress.Servlet { }
+namespace PELDEBEX.ServerCluster.Library { }

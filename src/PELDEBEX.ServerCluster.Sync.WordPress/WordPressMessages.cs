@@ -21,4 +21,9 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 	{
 		public const string SYNC_CONTACT_INVALID = "The record to sync is missing.";
 	}
+
+	public static class WordPressSyncCommonStatic
+	{
+		public const string ParameterIllegal = "Illegal parameter.";
+	}
 }

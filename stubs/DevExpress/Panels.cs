@@ -26,10 +26,46 @@ namespace DevExpress.Data
 namespace DevExpress.XtraGrid
 {
     public enum ColumnFilterMode { Value, DisplayText }
+    public enum ColumnSortMode { Default, Value, DisplayText, Custom }
+
+    /// <summary>A total shown under a column (count, sum, ...), with its display format.</summary>
+    public class GridSummaryItem
+    {
+        public Data.SummaryItemType SummaryType { get; set; }
+        public string FieldName { get; set; }
+        public string DisplayFormat { get; set; }
+    }
+
+    public class GridColumnSummaryItem : GridSummaryItem
+    {
+        public GridColumnSummaryItem(Data.SummaryItemType summaryType, string fieldName, string displayFormat)
+        {
+            SummaryType = summaryType;
+            FieldName = fieldName;
+            DisplayFormat = displayFormat;
+        }
+    }
+
+    public class GridColumnSummaryItemCollection : List<GridSummaryItem>
+    {
+        public void AddRange(GridSummaryItem[] items) => base.AddRange(items);
+    }
 }
 
 namespace DevExpress.XtraGrid.Columns
 {
+    /// <summary>A column's filter: rows whose value in the column equals Value, or a criteria text; Empty filters nothing.</summary>
+    public class ColumnFilterInfo
+    {
+        public static readonly ColumnFilterInfo Empty = new ColumnFilterInfo();
+        public ColumnFilterInfo() { }
+        public ColumnFilterInfo(GridColumn column, object value) { Column = column; Value = value; }
+        public ColumnFilterInfo(string filterString) { FilterString = filterString; }
+        public GridColumn Column { get; }
+        public object Value { get; }
+        public string FilterString { get; }
+    }
+
     public class OptionsColumn
     {
         public bool AllowEdit { get; set; } = true;
@@ -39,6 +75,9 @@ namespace DevExpress.XtraGrid.Columns
         public bool AllowMove { get; set; } = true;
         public bool AllowSize { get; set; } = true;
         public bool TabStop { get; set; } = true;
+        public DefaultBoolean AllowMerge { get; set; } = DefaultBoolean.Default;
+        public bool AllowIncrementalSearch { get; set; } = true;
+        public DefaultBoolean AllowGroup { get; set; } = DefaultBoolean.Default;
         public bool AllowShowHide { get; set; } = true;
         public bool FixedWidth { get; set; }
         public DefaultBoolean AllowSort { get; set; }
@@ -62,6 +101,10 @@ namespace DevExpress.XtraGrid.Columns
         public StringAlignment ImageAlignment { get; set; }
         public Image Image { get; set; }
         public ColumnFilterMode FilterMode { get; set; }
+        public ColumnSortMode SortMode { get; set; }
+        public ColumnFilterInfo FilterInfo { get; set; } = ColumnFilterInfo.Empty;
+        public DevExpress.XtraGrid.Views.Base.ShowButtonModeEnum ShowButtonMode { get; set; }
+        public GridColumnSummaryItemCollection Summary { get; } = new GridColumnSummaryItemCollection();
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public Data.UnboundColumnType UnboundType { get; set; }
         public Data.ColumnSortOrder SortOrder { get; set; }
@@ -138,7 +181,23 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class OptionsLayoutGrid { public bool StoreDataSettings { get; set; } = true; }
 
-    public class ColumnViewOptionsFilter { public bool AllowFilter { get; set; } = true; }
+    public class ColumnViewOptionsFilter
+    {
+        public bool AllowFilter { get; set; } = true;
+        public bool AllowAutoFilter { get; set; } = true;
+    }
+
+    public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedRow, ShowForFocusedCell, ShowOnlyInEditor }
+
+    public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
+
+    public class CellValueChangedEventArgs : EventArgs
+    {
+        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value) { RowHandle = rowHandle; Column = column; Value = value; }
+        public int RowHandle { get; }
+        public GridColumn Column { get; }
+        public object Value { get; }
+    }
 
     public class GridOptionsNavigation { public bool AutoFocusNewRow { get; set; } }
 
@@ -160,6 +219,61 @@ namespace DevExpress.XtraGrid.Views.Base
         public event MouseEventHandler MouseMove;
         public event EventHandler DoubleClick;
         public event MouseEventHandler MouseUp;
+
+        /// <summary>Hands the grid's keyboard, mouse, focus and formatting events on to the view's handlers.</summary>
+        internal void Attach(DataGridView grid)
+        {
+            int focused = -1;
+            grid.KeyDown += (s, e) => KeyDown?.Invoke(this, e);
+            grid.KeyUp += (s, e) => KeyUp?.Invoke(this, e);
+            grid.MouseDown += (s, e) => MouseDown?.Invoke(this, e);
+            grid.MouseMove += (s, e) => MouseMove?.Invoke(this, e);
+            grid.MouseUp += (s, e) => { MouseUp?.Invoke(this, e); (this as Grid.GridView)?.OnRowMouseUp(e); };
+            grid.CellValidating += (s, e) =>
+            {
+                var column = Columns[grid.Columns[e.ColumnIndex].DataPropertyName];
+                if (column != null && !Equals(e.FormattedValue, grid[e.ColumnIndex, e.RowIndex].FormattedValue))
+                    (this as Grid.GridView)?.OnCellValueChanging(e.RowIndex, column, e.FormattedValue);
+            };
+            grid.MouseDoubleClick += (s, e) => DoubleClick?.Invoke(this, e);
+            grid.CurrentCellChanged += (s, e) =>
+            {
+                int row = grid.CurrentRow?.Index ?? -1;
+                if (row == focused) return;
+                FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(focused, row));
+                focused = row;
+            };
+            grid.CellFormatting += (s, e) =>
+            {
+                var column = Columns[grid.Columns[e.ColumnIndex].DataPropertyName];
+                if (column == null || e.RowIndex < 0) return;
+                var args = new CustomColumnDisplayTextEventArgs(column, e.RowIndex, e.Value, e.Value?.ToString());
+                CustomColumnDisplayText?.Invoke(this, args);
+                e.Value = args.DisplayText;
+                e.FormattingApplied = true;
+            };
+            grid.DataBindingComplete += (s, e) =>
+            {
+                foreach (DataGridViewColumn gridColumn in Columns.Count == 0 ? new DataGridViewColumn[0] : grid.Columns.Cast<DataGridViewColumn>().ToArray())
+                {
+                    var column = Columns[gridColumn.DataPropertyName];
+                    gridColumn.Visible = column != null && column.Visible;
+                    if (column != null) gridColumn.HeaderText = column.Caption ?? column.FieldName;
+                }
+                var filters = Columns.Where(c => c.FilterInfo.Column != null).ToList();
+                if (CustomRowFilter == null && filters.Count == 0) return;
+                grid.CurrentCell = null;
+                foreach (DataGridViewRow row in grid.Rows)
+                {
+                    var args = new RowFilterEventArgs(row.Index);
+                    CustomRowFilter?.Invoke(this, args);
+                    // A column's FilterInfo keeps the rows whose value in it equals the filter's value.
+                    bool matches = filters.All(c => grid.Columns.Cast<DataGridViewColumn>().Where(g => g.DataPropertyName == c.FieldName)
+                        .All(g => Equals(row.Cells[g.Index].Value, c.FilterInfo.Value)));
+                    row.Visible = (!args.Handled || args.Visible) && matches;
+                }
+            };
+        }
 
         public int SelectedRowsCount => GridControl == null ? 0 : GetSelectedRows().Length;
         public bool LoadingPanelVisible { get; set; }
@@ -183,6 +297,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool EnableAppearanceOddRow { get; set; }
         public bool EnableAppearanceEvenRow { get; set; }
         public bool ShowGroupExpandCollapseButtons { get; set; } = true;
+        public bool ColumnAutoWidth { get; set; } = true;
         public Base.ShowFilterPanelMode ShowFilterPanelMode { get; set; }
     }
 
@@ -190,6 +305,69 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         public bool EnableAppearanceFocusedCell { get; set; } = true;
         public bool MultiSelect { get; set; }
+    }
+
+    public enum GridMenuType { User, Summary, Column, Group, Row }
+
+    public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
+
+    public class PopupMenuShowingEventArgs : EventArgs
+    {
+        public PopupMenuShowingEventArgs(GridMenuType menuType, ViewInfo.GridHitInfo hitInfo, Point point) { MenuType = menuType; HitInfo = hitInfo; Point = point; }
+        public GridMenuType MenuType { get; }
+        public ViewInfo.GridHitInfo HitInfo { get; }
+        public Point Point { get; }
+        public bool Allow { get; set; } = true;
+    }
+
+    public class GridOptionsCustomization
+    {
+        public bool AllowFilter { get; set; } = true;
+        public bool AllowSort { get; set; } = true;
+        public bool AllowColumnMoving { get; set; } = true;
+        public bool AllowGroup { get; set; } = true;
+    }
+
+    public partial class GridView
+    {
+        public GridOptionsCustomization OptionsCustomization { get; } = new GridOptionsCustomization();
+        public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
+        public event PopupMenuShowingEventHandler PopupMenuShowing;
+        public event Base.CellValueChangedEventHandler CellValueChanging;
+
+        /// <summary>Raises PopupMenuShowing for a right click on a row.</summary>
+        internal void OnRowMouseUp(MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Right)
+                PopupMenuShowing?.Invoke(this, new PopupMenuShowingEventArgs(GridMenuType.Row, CalcHitInfo(e.Location), e.Location));
+        }
+
+        internal void OnCellValueChanging(int rowHandle, GridColumn column, object value) =>
+            CellValueChanging?.Invoke(this, new Base.CellValueChangedEventArgs(rowHandle, column, value));
+
+        public object GetFocusedRow() => GetRow(FocusedRowHandle);
+
+        /// <summary>The find panel's text filter; null (or empty) shows every row.</summary>
+        public void ApplyFindFilter(string filter)
+        {
+            if (GridControl == null) return;
+            foreach (DataGridViewRow row in GridControl.Grid.Rows)
+            {
+                if (row.Index == FocusedRowHandle) continue;
+                row.Visible = string.IsNullOrEmpty(filter) || row.Cells.Cast<DataGridViewCell>().Any(c => (c.FormattedValue?.ToString() ?? "").IndexOf(filter, StringComparison.OrdinalIgnoreCase) >= 0);
+            }
+        }
+
+        /// <summary>Writes the shown columns and rows as a tab-separated table that Excel opens.</summary>
+        public void ExportToXls(string path)
+        {
+            var grid = GridControl.Grid;
+            var columns = grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).ToList();
+            var lines = new List<string> { string.Join("\t", columns.Select(c => c.HeaderText)) };
+            lines.AddRange(grid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible)
+                .Select(r => string.Join("\t", columns.Select(c => r.Cells[c.Index].FormattedValue?.ToString() ?? ""))));
+            System.IO.File.WriteAllLines(path, lines);
+        }
     }
 
     public partial class GridView
@@ -225,7 +403,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 namespace DevExpress.XtraBars
 {
     /// <summary>A context menu of bar items, shown as a ContextMenuStrip.</summary>
-    public class PopupMenu : Component
+    public class PopupMenu : Component, ISupportInitialize
     {
         public PopupMenu() { }
         public PopupMenu(IContainer container) { container.Add(this); }
@@ -234,6 +412,10 @@ namespace DevExpress.XtraBars
         public LinksInfo LinksPersistInfo { get; } = new LinksInfo();
         public event CancelEventHandler BeforePopup;
         public event EventHandler Popup;
+        public void BeginInit() { }
+        public void EndInit() { }
+
+        public void ShowPopup(Point screenPoint, Control owner) => ShowPopup(screenPoint);
 
         public void ShowPopup(Point screenPoint)
         {
@@ -463,7 +645,6 @@ namespace DevExpress.XtraEditors.Repository
     {
         public RepositoryItemButtonEdit CalendarTimeProperties { get; } = new RepositoryItemButtonEdit();
         public DateTime NullDate { get; set; } = DateTime.MinValue;
-        public string NullText { get; set; }
     }
 }
 
@@ -493,6 +674,7 @@ namespace DevExpress.XtraSplashScreen
         public void SetWaitFormCaption(string caption) { if (waitForm != null) waitForm.Text = caption; }
         public void SetWaitFormDescription(string description) { if (waitForm != null) waitForm.Controls[0].Text = description; }
         public static void ShowDefaultWaitForm() { defaultWaitForm = NewWaitForm(); defaultWaitForm.Show(); }
+        public static void ShowDefaultWaitForm(Form parentForm, bool useFadeIn, bool useFadeOut) { defaultWaitForm = NewWaitForm(); defaultWaitForm.Show(parentForm); }
         public static void CloseDefaultWaitForm() { defaultWaitForm?.Close(); defaultWaitForm = null; }
 
         private static Form NewWaitForm()
@@ -501,5 +683,39 @@ namespace DevExpress.XtraSplashScreen
             form.Controls.Add(new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter, Text = "..." });
             return form;
         }
+    }
+}
+
+namespace DevExpress.XtraEditors
+{
+    /// <summary>A date editor: EditValue is the DateTime that a DateTimePicker shows and edits (no value shows as NullDate).</summary>
+    public class DateEdit : BaseEdit
+    {
+        private readonly DateTimePicker picker = new DateTimePicker { Dock = DockStyle.Fill, Format = DateTimePickerFormat.Short };
+
+        public DateEdit()
+        {
+            Size = new Size(100, 20);
+            Controls.Add(picker);
+            picker.ValueChanged += (s, e) => { SetValueFromUser(picker.Value); DateTimeChanged?.Invoke(this, EventArgs.Empty); };
+        }
+
+        protected override RepositoryItem CreateProperties() => new RepositoryItemDateEdit();
+        public new RepositoryItemDateEdit Properties => (RepositoryItemDateEdit)base.Properties;
+        public event EventHandler DateTimeChanged;
+        public DateTime DateTime { get => EditValue is DateTime d ? d : Properties.NullDate; set => EditValue = value; }
+        protected override void OnEditValueChanged() { if (EditValue is DateTime d && d >= picker.MinDate && d <= picker.MaxDate) picker.Value = d; }
+        internal override void ApplyProperties() { picker.Enabled = !Properties.ReadOnly; }
+    }
+}
+
+namespace DevExpress.XtraEditors.Repository
+{
+    public class RepositoryItemSpinEdit : RepositoryItemButtonEdit
+    {
+        public bool IsFloatValue { get; set; } = true;
+        public decimal MinValue { get; set; }
+        public decimal MaxValue { get; set; }
+        public decimal Increment { get; set; } = 1;
     }
 }

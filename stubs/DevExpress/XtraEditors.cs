@@ -602,6 +602,15 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemTextEdit : RepositoryItem
     {
         public bool ShowNullValuePromptWhenFocused { get; set; }
+        public string NullText { get; set; }
+        public MaskProperties Mask { get; } = new MaskProperties();
+    }
+
+    /// <summary>The input mask of a text editor (a .NET format string such as "n0").</summary>
+    public class MaskProperties
+    {
+        public string EditMask { get; set; }
+        public bool UseMaskAsDisplayFormat { get; set; }
     }
 
     public class RepositoryItemPictureEdit : RepositoryItem

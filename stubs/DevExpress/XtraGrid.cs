@@ -43,7 +43,7 @@ namespace DevExpress.XtraGrid
         public BaseView MainView
         {
             get => mainView;
-            set { mainView = value; if (value != null) value.GridControl = this; }
+            set { mainView = value; if (value != null) { value.GridControl = this; (value as ColumnView)?.Attach(Grid); } }
         }
 
         public object DataSource { get => Grid.DataSource; set => Grid.DataSource = value; }

@@ -102,7 +102,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             settings.Save(new ServerSetting { Key = PluginGroups.DrataLorApi, Value = $"[{{\"ReferringUrl\":\"group {_name}\",\"ReferringLocation\":\"ocdl-north\",\"ProjectType\":\"Pump {_name}\"}}]" });
             var type = context.GetObject<IProjectTypeDao>().Save(new ProjectType { Name = "Pump " + _name });
             var statuses = context.GetObject<IProjectStatusDao>();
-            var status = new[] { "Pending", "Complete" }.ToDictionary(n => n, n => statuses.GetQuery().FirstOrDefault(s => s.Name == n) ?? statuses.Save(new ProjectStatus { Name = n }));
+            var status = new[] { "Pending", "Complete", "Authorize Error" }.ToDictionary(n => n, n => statuses.GetQuery().FirstOrDefault(s => s.Name == n) ?? statuses.Save(new ProjectStatus { Name = n }));
             var companies = context.GetObject<ICompanyDao>();
             foreach (var company in new[] { "VendTek", "FlexCare", "Onewave" }.Where(c => companies.GetByName(c) == null))
             {
@@ -123,6 +123,9 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.Equal(new DateTime(2026, 3, 4), project.Project.StartDate);
             Assert.Contains(project.MemberEntities, e => e.EntityType == EntityType.Contact && e.Id == contactId);
             Assert.Contains("Acme", project.Extension.Extensions["INSURANCE_PROVIDER"].ToString());
+            // A second order whose payment was refused takes the status "Authorize Error" whatever status it names.
+            var refused = CreatedId(Bearer(_server, HttpMethod.Post, "api/DrataLorProject", token, form.Replace("Order ", "Refused ").Replace("\"Acme\"", "\"Acme\",\"AuthorizeErrorMessage\":\"declined\"")));
+            Assert.Equal(status["Authorize Error"].Id, context.GetObject<Client.IProjectService>().Get(refused).Project.Status);
             var again = Bearer(_server, HttpMethod.Post, "api/DrataLorProject", token, form);
             Assert.True(HttpStatusCode.BadRequest == again.StatusCode, again.Content.ReadAsStringAsync().Result);
             Assert.Contains(id.ToString(), again.Content.ReadAsStringAsync().Result);

@@ -34,7 +34,9 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                     ["Constants:ClientSecretPostman"] = PostmanSecret.EncryptRegistry(),
                     ["Constants:ClientSecretFantasy"] = "fantasy".EncryptRegistry(),
                     ["DrataLorUserAccountService:ClientSecret"] = PostmanSecret.EncryptRegistry(),
-                    ["JalneLixUserAccountService:ClientSecret"] = "fantasy".EncryptRegistry()
+                    ["JalneLixUserAccountService:ClientSecret"] = "fantasy".EncryptRegistry(),
+                    // The tests run the index passes themselves, one at a time.
+                    ["RunIndex"] = "false"
                 })
                 .Build();
             Host = ServerHost.Start(GlobalConfiguration.Configuration);

@@ -3,7 +3,6 @@ using PELDEBEX.Client.Access.Proxy;
 using PELDEBEX.Client.Framework.Background.EventArgs;
 using PELDEBEX.Client.Framework.Background.Types;
 using PELDEBEX.Client.Framework.BaseWorker;
-using PELDEBEX.Client.Framework.Email.Data.Interface;
 using PELDEBEX.Client.Global;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Relation;

@@ -1,6 +1,6 @@
 -- The deleted items whose index documents the indexer still has to remove (IndexStatus 2 = Delete), written by
 -- the triggers below (the note's and the task's triggers stand in Schema/Tasks.sql, the ticket's, the phone call's and the waybill's in Schema/Tickets.sql,
--- the SMS's in Schema/Sms.sql, after their tables).
+-- the SMS's in Schema/Sms.sql, the invoice's in Schema/Invoices.sql, the opportunity's in Schema/Opportunities.sql, after their tables).
 CREATE TABLE IF NOT EXISTS GatheringIndexHistory (
     Id BINARY(16) not null,
     IndexStatus INTEGER,
@@ -50,6 +50,18 @@ CREATE TABLE IF NOT EXISTS PhoneIndexHistory (
 ) ENGINE=InnoDB;
 
 CREATE TABLE IF NOT EXISTS WaybillIndexHistory (
+    Id BINARY(16) not null,
+    IndexStatus INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS InvoiceIndexHistory (
+    Id BINARY(16) not null,
+    IndexStatus INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS OpportunityIndexHistory (
     Id BINARY(16) not null,
     IndexStatus INTEGER,
     primary key (Id)

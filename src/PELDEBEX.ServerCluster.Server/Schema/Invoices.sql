@@ -292,3 +292,7 @@ INSERT IGNORE INTO InvoiceStatus (Id, Version, IsRemoved, Name, IconIndex, IsDef
     (X'18B6E7A756B98E4397B113CFA097F256', 1, 0, 'Overdue', 3, 0, 3),
     (X'2A9FD5173A727B499DC0ED416368DC60', 1, 0, 'Estimate not overdue', 4, 0, 4),
     (X'A5DE4453DFA4884E8D7962B913202F67', 1, 0, 'Estimate overdue', 5, 0, 5);
+
+-- A deleted invoice's id waits in InvoiceIndexHistory until the indexer removes its document (Schema/Index.sql).
+CREATE TRIGGER IF NOT EXISTS InvoiceIndexDelete AFTER DELETE ON Invoice FOR EACH ROW
+    INSERT IGNORE INTO InvoiceIndexHistory (Id, IndexStatus) VALUES (OLD.Id, 2);

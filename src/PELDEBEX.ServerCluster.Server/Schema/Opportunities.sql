@@ -217,3 +217,7 @@ CREATE TABLE IF NOT EXISTS OpportunityToInvoice (
     InvoiceId BINARY(16),
     primary key (Id)
 ) ENGINE=InnoDB;
+
+-- A deleted opportunity's id waits in OpportunityIndexHistory until the indexer removes its document (Schema/Index.sql).
+CREATE TRIGGER IF NOT EXISTS OpportunityIndexDelete AFTER DELETE ON Opportunity FOR EACH ROW
+    INSERT IGNORE INTO OpportunityIndexHistory (Id, IndexStatus) VALUES (OLD.Id, 2);

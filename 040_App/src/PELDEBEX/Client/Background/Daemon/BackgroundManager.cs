@@ -8,6 +8,7 @@ using App.ItemTrees;
 using App.Items;
 using BackgroundWorkers;
 using eRd23TLpPEIvVyCXrU;
+using RequestQueue = eRd23TLpPEIvVyCXrU.TypedQueue;
 using Microsoft.Extensions.Logging;
 using QueueCounters;
 using PELDEBEX.Client.Access.Event;
