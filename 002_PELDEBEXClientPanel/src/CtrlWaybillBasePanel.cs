@@ -19,6 +19,9 @@ namespace PELDEBEX.Client.Panel
     {
         #region Fields
 
+        /// <summary>The action of the detail module (the waybill previewer) that shows the focused waybill.</summary>
+        protected const string HandlerWhenListFocusChanged = "SHOW_DETAIL";
+
         private IContainer components;
         protected GridColumn m_colPickupAtStreet;
         protected GridColumn m_colStatus;

@@ -72,7 +72,7 @@ namespace PELDEBEX.Client.Panel
 			m_bdsGrid.DataSource = m_bdsEntity;
 			// The grid binds to the child list through m_bdsEntity, so it follows whichever entity
 			// is current.
-			m_bdsGrid.DataMember = nameof(ViewModel.WaybillTrackings);
+			m_bdsGrid.DataMember = nameof(Waybill.Trackings);
 			m_gridControl.DataSource = m_bdsGrid;
 
 			// Ngày thực hiện

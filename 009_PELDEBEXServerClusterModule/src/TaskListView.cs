@@ -15,7 +15,7 @@ namespace PELDEBEX.ServerCluster.Module
     /// </summary>
     [Serializable]
     [DataContract]
-    public class TaskListView : EntityListView
+    public partial class TaskListView : EntityListView
     {
         private string m_subject;
         private string m_description;

@@ -15,6 +15,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using PELDEBEX.Client.Global;
+using AccessRight = PELDEBEX.Client.Access.Cache.Shared.AccessRight;
 using PELDEBEX.Client.Icon;
 using PELDEBEX.Client.Framework;
 using PELDEBEX.Client.Framework.Business;

@@ -189,7 +189,7 @@ namespace PELDEBEX.Client.Panel
             {
                 // The document is reloaded after the save so listeners get its current state and
                 // owner.
-                ServerCluster.Document.Document document = 
+                ServerCluster.Module.Document document = 
                     ServerProvider.Server.DocumentDB.Load(
                     ViewModel.Entity.DocumentId);
                 

@@ -47,7 +47,7 @@ namespace PELDEBEX.Client.Panel {
             try {
                 // Reuses the primary task module when one exists; only otherwise is a new module
                 // created.
-                ModuleBase taskModule = ModuleInfoCollection.InstanceOf()[ModuleAttribute.TYPE_TASK].PrimaryModule ?? ModuleInfoCollection.InstanceOf()[ModuleAttribute.TYPE_TASK].CreateModule(true); ;
+                IModule taskModule = ModuleInfoCollection.InstanceOf()[ModuleAttribute.TYPE_TASK].PrimaryModule ?? ModuleInfoCollection.InstanceOf()[ModuleAttribute.TYPE_TASK].CreateModule(true); ;
                 taskModule.PerformAction(ModuleHandlerAction.TASK_OPEN, null, new IdEventArgs(reminderViewModel.Id));
             } catch (Exception ex) {
                 // The null-conditional keeps logging from throwing again when the reminder itself

@@ -16,6 +16,7 @@ using PELDEBEX.Client.Framework.Ticket.EventArgs;
 using PELDEBEX.Client.Framework.Default.EventArgs;
 using PELDEBEX.Client.Access.Proxy;
 using PELDEBEX.Client.Access.Cache;
+using Shared = PELDEBEX.Client.Access.Cache.Shared;
 using PELDEBEX.Client.Icon;
 using PELDEBEX.Client.Config;
 using PELDEBEX.Client.Framework.Business;
@@ -350,7 +351,7 @@ namespace PELDEBEX.Client.Panel
 				return;
 			}
 
-			Framework.Actions.PerformAction(Actions.Edit, ActionTargets.Ticket, this, new IdEventArgs(listView.Id));
+			Framework.Actions.PerformAction(ActionTargets.Ticket, Actions.Edit, this, new IdEventArgs(listView.Id));
 		}
 
 		/// <summary>

@@ -1,7 +1,6 @@
 using DevExpress.XtraEditors;
 using PELDEBEX.ServerCluster;
 using PELDEBEX.ServerCluster.Extension;
-using PELDEBEX.ServerCluster.System;
 using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.Framework;
@@ -9,7 +8,6 @@ using PELDEBEX.Framework.Global;
 using PELDEBEX.Framework.Language;
 using PELDEBEX.Framework.Library;
 using PELDEBEX.Framework.Proxy;
-using PELDEBEX.Object.Framework;
 using PELDEBEX.Acs.Proxy;
 using DevExpress.XtraBars.Navigation;
 using DevExpress.XtraEditors.Repository;

@@ -5,8 +5,6 @@ using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.Client.Access.Proxy;
 using PELDEBEX.Client.Access.Cache;
 using PELDEBEX.Client.Config;
-using PELDEBEX.Client.Utils.Common;
-using PELDEBEX.Client.Library.FormLibrary;
 using PELDEBEX.Client.Icon;
 using PELDEBEX.ServerCluster.Port.Module;
 

@@ -22,6 +22,10 @@ namespace PELDEBEX.Client.Panel
     /// </summary>
     public class CtrlTicketReplyBase : CtrlBindable<TicketViewModel, Ticket>
     {
+        // The replies of the bound ticket and the reply fields that the grid's columns show.
+        protected const string Business_Child_NavPropertyName = nameof(Ticket.Replies), UserCode = nameof(TicketReply.PostBy),
+            SendDateTime = nameof(TicketReply.Date), Message = nameof(TicketReply.Message), AttachmentName = "AttachmentName";
+
         public CtrlTicketReplyBase()
         {
 

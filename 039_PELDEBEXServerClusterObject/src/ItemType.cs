@@ -53,5 +53,7 @@ public enum ItemType
     DashboardMaster,
     CalUnit,
     ReportConfig,
-    PeripheralDevice
+    PeripheralDevice,
+    Contract,
+    PaymentPlan
 }

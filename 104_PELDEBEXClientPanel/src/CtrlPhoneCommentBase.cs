@@ -1,6 +1,5 @@
 namespace PELDEBEX.Client.Panel
 {
-    using Property.Contact.Controls;
     using ServerCluster.Module;
 
     /// <summary>

@@ -1,4 +1,3 @@
-using DevExpress.Utils.Extensions;
 using System.Collections.Generic;
 using System;
 using PELDEBEX.Client.Framework;

@@ -42,6 +42,14 @@ namespace PELDEBEX.ServerCluster.MetaData
         MultiUser,
         ComboMultiAdv,
         ListMultiOption,
-        Lookup_Multiple
+        Lookup_Multiple,
+        Short,
+        Integer,
+        Float,
+        XmlString,
+        YesNo,
+        GeneralDateTime,
+        ApplicationTime,
+        List
     }
 }

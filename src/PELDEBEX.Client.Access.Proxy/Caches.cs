@@ -52,7 +52,8 @@ namespace PELDEBEX.Client.Access.Cache.Shared
         Update,
         Modify,
         Delete,
-        Admin
+        Admin,
+        Write
     }
 
     /// <summary>

@@ -78,10 +78,12 @@ namespace PELDEBEX.Client.Access.Proxy
     {
         public ClientImpl(ServerConnection connection)
         {
+            this.connection = connection;
             ContactDB = new ContactObjectDB(connection);
             CompanyDB = new CompanyObjectDB(connection);
             ProjectDB = new ObjectDB<Project>(connection, "Project");
             NoteDB = new EntityDB<Note, NoteListView>(connection, "Note");
+            WaybillDB = new EntityDB<Waybill, WaybillListView>(connection, "Waybill");
             GatheringDB = new GatheringEntityDB(connection);
             NoteTypeDB = new ObjectDB<NoteType>(connection, "NoteType");
             SavedSearchDB = new EntityDB<SavedSearch, SavedSearchListView>(connection, "SavedSearch");
@@ -89,6 +91,7 @@ namespace PELDEBEX.Client.Access.Proxy
             RelationDB = (IRelationDB)NoteSettingsDB;
             ItemRelationDB = (IItemRelationDB)NoteSettingsDB;
             BinaryFileTransferImpl = (IBinaryFileTransfer)NoteSettingsDB;
+            Tickets(connection);
         }
 
         public IContactDB ContactDB { get; }

@@ -8,6 +8,9 @@ namespace PELDEBEX.Client.Framework
         /// <summary>An editor module's action: show the record of an IdEventArgs read-only.</summary>
         public const string ViewProperties = nameof(ViewProperties);
 
+        /// <summary>The ticket module's action: reply to the ticket of a CreateTicketReplyEventArgs.</summary>
+        public const string ReplyTicket = nameof(ReplyTicket);
+
         /// <summary>Shell actions and the module (instance) keys they go to.</summary>
         public const string SHOW_NAVBAR_ITEM = nameof(SHOW_NAVBAR_ITEM);
         public const string SELECT_DATA_ENTITY = nameof(SELECT_DATA_ENTITY);

@@ -9,6 +9,9 @@ namespace PELDEBEX.Client.Framework.Attributes
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
     public class ModuleAttribute : Attribute
     {
+        /// <summary>The task editor module, which opens a task by its id.</summary>
+        public const string TYPE_TASK = "Task.Modules.Editor";
+
         public ModuleAttribute(string moduleName)
         {
             ModuleName = moduleName;

@@ -17,6 +17,9 @@ namespace PELDEBEX.Client.Global
 
         public static string LoginUserName { get; set; }
 
+        /// <summary>The signed-in user as the contact that posts (a ticket's first entry): shown by their user name.</summary>
+        public static string LoginContact => LoginUserName;
+
         public static string LoginUserPassword { get; set; }
 
         /// <summary>The signed-in user's client licence; while none is given, no licensed feature is enabled.</summary>
@@ -57,6 +60,9 @@ namespace PELDEBEX.Client.Global
         public static PELDEBEX.ServerCluster.Module.OutlookAccount OutlookSyncAccount { get; set; }
 
         public static bool OutlookSyncUpdateContactDoNotRemoveCompanyLink { get; set; }
+
+        /// <summary>Separator between the checked values that a multi-select custom-field list shows.</summary>
+        public static char ComboCustomFieldSeparatorChar { get; set; } = ',';
 
         public static string TempPath
         {

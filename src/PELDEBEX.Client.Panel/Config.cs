@@ -70,6 +70,8 @@ namespace PELDEBEX.Client.Config
     {
         public bool TopMost { get; set; }
         public bool ShowPreview { get; set; } = true;
+        public bool ShowCompleted { get; set; } = true;
+        public bool ShowClosed { get; set; }
         public DateValue DateValue { get; set; } = new DateValue(DateRangeType.AllDates);
         public List<EntityType> DeepEntityTypes { get; set; } = new List<EntityType>();
 
@@ -91,10 +93,16 @@ namespace PELDEBEX.Client.Config
         public ItemListConfig NoteConfig { get; set; } = new ItemListConfig();
         public ItemListConfig SavedSearchConfig { get; set; } = new ItemListConfig();
         public ItemListConfig GatheringConfig { get; set; } = new ItemListConfig();
+        public ItemListConfig TaskConfig { get; set; } = new ItemListConfig();
+        public ItemListConfig TicketConfig { get; set; } = new ItemListConfig();
+        public ItemListConfig WaybillConfig { get; set; } = new ItemListConfig();
 
         public static ItemListConfig Note => InstanceOf().NoteConfig;
         public static ItemListConfig SavedSearch => InstanceOf().SavedSearchConfig;
         public static ItemListConfig Gathering => InstanceOf().GatheringConfig;
+        public static ItemListConfig Task => InstanceOf().TaskConfig;
+        public static ItemListConfig Ticket => InstanceOf().TicketConfig;
+        public static ItemListConfig Waybill => InstanceOf().WaybillConfig;
     }
 }
 

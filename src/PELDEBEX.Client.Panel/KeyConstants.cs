@@ -21,7 +21,12 @@ namespace PELDEBEX.Client.Language
 
     public static class LanguageConst
     {
+        public const string AreYouSureSaveTicketEditor = nameof(AreYouSureSaveTicketEditor);
+        public const string Comment = nameof(Comment);
         public const string CreatingTime = nameof(CreatingTime);
+        public const string ERROR_FROM_CALL_FUNCTION = nameof(ERROR_FROM_CALL_FUNCTION);
+        public const string MsgOpenItemFail = nameof(MsgOpenItemFail);
+        public const string TaskReminderFormDescription = nameof(TaskReminderFormDescription);
         public const string Creator = nameof(Creator);
         public const string New = nameof(New);
         public const string NewItemShared = nameof(NewItemShared);
@@ -69,6 +74,8 @@ namespace PELDEBEX.Client.Config
         public static string TaskPlural => LanguageService.GetString(nameof(TaskPlural));
         public static string Ticket => LanguageService.GetString(nameof(Ticket));
         public static string TicketPlural => LanguageService.GetString(nameof(TicketPlural));
+        public static string Waybill => LanguageService.GetString(nameof(Waybill));
+        public static string WaybillPlural => LanguageService.GetString(nameof(WaybillPlural));
     }
 
     /// <summary>The font that the rich-text editors start with.</summary>

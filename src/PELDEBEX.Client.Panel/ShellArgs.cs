@@ -244,7 +244,13 @@ namespace PELDEBEX.Client.Framework.Documents.DocumentDepot.EventArgs
     /// <summary>A file of the document depot, as a list drags it.</summary>
     public class DepotItem
     {
+        public PELDEBEX.ServerCluster.Module.Document Document { get; set; }
+        public PELDEBEX.ServerCluster.Object.Entity EntityOwner { get; set; }
+        public Guid OwnerId { get; set; }
+        public DepotItemType Type { get; set; }
     }
+
+    public enum DepotItemType { Insert, Update, Delete }
 }
 
 namespace PELDEBEX.Client.Framework.Main.BusinessPanel.EventArgs
@@ -298,6 +304,13 @@ namespace PELDEBEX.Client.Framework.Task
         }
 
         public Guid NoteId { get; set; }
+        public Guid OpportunityId { get; set; }
+        public Guid DocumentId { get; set; }
+        public Guid PhoneId { get; set; }
+        public string Description { get; set; }
+
+        /// <summary>A file that the new task starts with attached (its name and stored file).</summary>
+        public PELDEBEX.ServerCluster.Module.TaskAttachment TaskAttachment { get; set; }
     }
 }
 
@@ -311,5 +324,6 @@ namespace PELDEBEX.Client.Framework.Opportunity.EventArgs
         }
 
         public Guid NoteId { get; set; }
+        public Guid TaskId { get; set; }
     }
 }

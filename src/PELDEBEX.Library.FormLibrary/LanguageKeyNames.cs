@@ -22,6 +22,7 @@ namespace PELDEBEX.Client.Language
     {
         public const string ConfirmExclusion = nameof(ConfirmExclusion);
         public const string ErrorOpeningUnownedPanel = nameof(ErrorOpeningUnownedPanel);
+        public const string GetAndCreateTaskFailedError = nameof(GetAndCreateTaskFailedError);
         public const string InitializingEditor = nameof(InitializingEditor);
         public const string UserAddComment_caption = nameof(UserAddComment_caption);
     }
@@ -35,6 +36,7 @@ namespace PELDEBEX.Client.Language
         public const string OUTLOOK_CALENDARS = nameof(OUTLOOK_CALENDARS);
         public const string PLAY_READING = nameof(PLAY_READING);
         public const string PLEASE_WAIT = nameof(PLEASE_WAIT);
+        public const string TICKET_MODULE = nameof(TICKET_MODULE);
         public const string STOP_READING = nameof(STOP_READING);
         public const string TEXT_TO_SPEECH_TITLE = nameof(TEXT_TO_SPEECH_TITLE);
     }

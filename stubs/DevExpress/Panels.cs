@@ -55,7 +55,7 @@ namespace DevExpress.XtraGrid
 namespace DevExpress.XtraGrid.Columns
 {
     /// <summary>A column's filter: rows whose value in the column equals Value, or a criteria text; Empty filters nothing.</summary>
-    public class ColumnFilterInfo
+    public partial class ColumnFilterInfo
     {
         public static readonly ColumnFilterInfo Empty = new ColumnFilterInfo();
         public ColumnFilterInfo() { }
@@ -102,7 +102,9 @@ namespace DevExpress.XtraGrid.Columns
         public Image Image { get; set; }
         public ColumnFilterMode FilterMode { get; set; }
         public ColumnSortMode SortMode { get; set; }
-        public ColumnFilterInfo FilterInfo { get; set; } = ColumnFilterInfo.Empty;
+        private ColumnFilterInfo filterInfo = ColumnFilterInfo.Empty;
+        public ColumnFilterInfo FilterInfo { get => filterInfo; set { filterInfo = value; View?.OnColumnFilterChanged(); } }
+        public DevExpress.XtraGrid.Views.Base.ColumnView View { get; internal set; }
         public DevExpress.XtraGrid.Views.Base.ShowButtonModeEnum ShowButtonMode { get; set; }
         public GridColumnSummaryItemCollection Summary { get; } = new GridColumnSummaryItemCollection();
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
@@ -118,7 +120,8 @@ namespace DevExpress.XtraGrid.Columns
         public GridColumn this[string fieldName] => this.FirstOrDefault(c => c.FieldName == fieldName);
         public GridColumn ColumnByFieldName(string fieldName) => this[fieldName];
         public void AddRange(GridColumn[] columns) { foreach (var c in columns) Add(c); }
-        public new void Add(GridColumn column) { column.AbsoluteIndex = Count; base.Add(column); }
+        internal DevExpress.XtraGrid.Views.Base.ColumnView View;
+        public new void Add(GridColumn column) { column.AbsoluteIndex = Count; column.View = View; base.Add(column); }
     }
 }
 
@@ -203,7 +206,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public partial class ColumnView
     {
-        public GridColumnCollection Columns { get; } = new GridColumnCollection();
+        private GridColumnCollection columns;
+        public GridColumnCollection Columns => columns ??= new GridColumnCollection { View = this };
         public GridViewAppearances Appearance { get; } = new GridViewAppearances();
         public OptionsLayoutGrid OptionsLayout { get; } = new OptionsLayoutGrid();
         public ColumnViewOptionsFilter OptionsFilter { get; } = new ColumnViewOptionsFilter();
@@ -288,7 +292,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 {
     public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
 
-    public class GridOptionsView
+    public partial class GridOptionsView
     {
         public bool ShowGroupPanel { get; set; } = true;
         public bool ShowIndicator { get; set; } = true;
@@ -381,7 +385,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public ViewInfo.GridHitInfo CalcHitInfo(Point point)
         {
             int row = GridControl == null ? -1 : HitRow(point);
-            return new ViewInfo.GridHitInfo(row < 0 ? GridControl.InvalidRowHandle : row);
+            return new ViewInfo.GridHitInfo(row < 0 ? GridControl.InvalidRowHandle : row) { Column = GridControl == null ? null : HitColumn(point) };
         }
     }
 }
@@ -391,6 +395,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
     public class GridHitInfo
     {
         internal GridHitInfo(int rowHandle) { RowHandle = rowHandle; }
+        public GridColumn Column { get; internal set; }
         public int RowHandle { get; }
         public bool InRow => RowHandle >= 0;
         public bool InRowCell => InRow;
@@ -645,6 +650,8 @@ namespace DevExpress.XtraEditors.Repository
     {
         public RepositoryItemButtonEdit CalendarTimeProperties { get; } = new RepositoryItemButtonEdit();
         public DateTime NullDate { get; set; } = DateTime.MinValue;
+        public event EventHandler Popup;
+        internal void RaisePopup() => Popup?.Invoke(OwnerEdit, EventArgs.Empty);
     }
 }
 
@@ -698,6 +705,7 @@ namespace DevExpress.XtraEditors
             Size = new Size(100, 20);
             Controls.Add(picker);
             picker.ValueChanged += (s, e) => { SetValueFromUser(picker.Value); DateTimeChanged?.Invoke(this, EventArgs.Empty); };
+            picker.DropDown += (s, e) => Properties.RaisePopup();
         }
 
         protected override RepositoryItem CreateProperties() => new RepositoryItemDateEdit();

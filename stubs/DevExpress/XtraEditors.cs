@@ -70,6 +70,7 @@ namespace DevExpress.XtraEditors
     {
         private AppearanceObject appearance;
         public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
+        public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel();
     }
 
     public class LabelControl : Label
@@ -114,6 +115,9 @@ namespace DevExpress.XtraEditors
     /// <summary>Base of the editors: EditValue with EditValueChanging (cancellable) and EditValueChanged.</summary>
     public class BaseEdit : BaseControl
     {
+        /// <summary>Where a validation provider puts the editor's error icon.</summary>
+        public ErrorIconAlignment ErrorIconAlignment { get; set; } = ErrorIconAlignment.MiddleRight;
+        public bool AutoSizeInLayoutControl { get; set; }
         private object editValue;
         private bool updating;
         private readonly RepositoryItem properties;
@@ -477,7 +481,7 @@ namespace DevExpress.XtraEditors.Controls
 {
     public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
     public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
-    public enum ButtonPredefines { Glyph, Combo, Ellipsis, Delete, OK, Close, DropDown, Search, Clear }
+    public enum ButtonPredefines { Glyph, Combo, Ellipsis, Delete, OK, Close, DropDown, Search, Clear, Right }
 
 
     public enum StringId
@@ -601,6 +605,7 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemTextEdit : RepositoryItem
     {
+        public Image ContextImage { get; set; }
         public bool ShowNullValuePromptWhenFocused { get; set; }
         public string NullText { get; set; }
         public MaskProperties Mask { get; } = new MaskProperties();
@@ -646,6 +651,13 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemFontEdit : RepositoryItemComboBox { }
 
+    public class RepositoryItemPopupContainerEdit : RepositoryItemButtonEdit
+    {
+        private PopupContainerControl popupControl;
+        public PopupContainerControl PopupControl { get => popupControl; set { popupControl = value; if (value != null) value.OwnerEdit = OwnerEdit as PopupContainerEdit; } }
+        public event System.ComponentModel.CancelEventHandler QueryPopUp;
+    }
+
     public class RepositoryItemCheckEdit : RepositoryItem
     {
         internal string caption = "";
@@ -662,7 +674,15 @@ namespace DevExpress.XtraEditors.Repository
         public int Maximum { get => maximum; set { maximum = value; Apply(); } }
         public int Step { get => step; set { step = value; Apply(); } }
         public bool ShowTitle { get; set; }
+        public System.Drawing.Color StartColor { get; set; }
+        public System.Drawing.Color EndColor { get; set; }
+        public DevExpress.XtraEditors.Controls.ProgressViewStyle ProgressViewStyle { get; set; }
     }
+}
+
+namespace DevExpress.XtraEditors.Controls
+{
+    public enum ProgressViewStyle { Solid, Broken }
 }
 
 namespace DevExpress.XtraEditors.DXErrorProvider
@@ -679,6 +699,7 @@ namespace DevExpress.XtraEditors.DXErrorProvider
 
         public ContainerControl ContainerControl { get => provider.ContainerControl; set => provider.ContainerControl = value; }
 
+        public void SetError(Control control, string text) => SetError(control, text, ErrorType.Default);
         public void SetError(Control control, string text, ErrorType errorType)
         {
             provider.SetError(control, errorType == ErrorType.None ? "" : text ?? "");

@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using PELDEBEX.ServerCluster.MetaData;
+using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Server;
+
+namespace PELDEBEX.Client.Access.Proxy
+{
+    /// <summary>The task screens' access to the server: tasks, their lookup lists, custom fields and server settings.</summary>
+    public partial interface IClientImpl
+    {
+        ITaskDB TaskDB { get; }
+        IObjectDB<TaskType> TaskTypeDB { get; }
+        IObjectDB<TaskStatus> TaskStatusDB { get; }
+        IObjectDB<TaskPriority> TaskPriorityDB { get; }
+        IObjectDB<TaskMeta> TaskMetaDB { get; }
+        IServerSettingDB ServerSettingDB { get; }
+        IDocumentDB DocumentDB { get; }
+    }
+
+    public interface IDocumentDB
+    {
+        Document Load(Guid id);
+    }
+
+    /// <summary>Tasks: the entity calls and the calls of ITaskService.</summary>
+    public interface ITaskDB : IEntityDB<Task, TaskListView>
+    {
+        IList<TaskListView> MarkAsCompleted(IList<TaskListView> taskListViews);
+
+        ListResponse<TaskListView> LoadAllListView(DateTime dateFrom, DateTime dateTo, int pageNumber);
+
+        void DismissPopupReminders(IList<Guid> taskIds);
+
+        void Snooze(IList<Guid> taskIds, TimeSpan snoozeDuration);
+    }
+
+    public interface IServerSettingDB
+    {
+        ServerSetting Get(string key);
+    }
+
+    public partial class ClientImpl
+    {
+        private ITaskDB taskDB;
+        private IObjectDB<TaskType> taskTypeDB;
+        private IObjectDB<TaskStatus> taskStatusDB;
+        private IObjectDB<TaskPriority> taskPriorityDB;
+        private IObjectDB<TaskMeta> taskMetaDB;
+        private IDocumentDB documentDB;
+        private readonly ServerConnection connection;
+
+        public ITaskDB TaskDB => taskDB ??= new TaskEntityDB(connection);
+        public IObjectDB<TaskType> TaskTypeDB => taskTypeDB ??= new ObjectDB<TaskType>(connection, "TaskType");
+        public IObjectDB<TaskStatus> TaskStatusDB => taskStatusDB ??= new ObjectDB<TaskStatus>(connection, "TaskStatus");
+        public IObjectDB<TaskPriority> TaskPriorityDB => taskPriorityDB ??= new ObjectDB<TaskPriority>(connection, "TaskPriority");
+        public IObjectDB<TaskMeta> TaskMetaDB => taskMetaDB ??= new TaskNotOffered();
+        public IServerSettingDB ServerSettingDB => (IServerSettingDB)TaskMetaDB;
+        public IDocumentDB DocumentDB => documentDB ??= new DocumentObjectDB(connection);
+
+        private sealed class DocumentObjectDB : ObjectDB<Document>, IDocumentDB
+        {
+            public DocumentObjectDB(ServerConnection connection) : base(connection, "Document") { }
+            public Document Load(Guid id) => Get(id);
+        }
+
+        private sealed class TaskEntityDB : EntityDB<Task, TaskListView>, ITaskDB
+        {
+            private readonly ObjectDB<TaskStatus> statuses;
+
+            public TaskEntityDB(ServerConnection connection) : base(connection, "Task") { statuses = new ObjectDB<TaskStatus>(connection, "TaskStatus"); }
+
+            /// <summary>Each task gets the completed status (when the server has one) and 100 percent; returns the stored rows.</summary>
+            public IList<TaskListView> MarkAsCompleted(IList<TaskListView> taskListViews)
+            {
+                var completed = statuses.LoadAll().FirstOrDefault(s => s.IsCompleted);
+                return taskListViews.Select(row =>
+                {
+                    var task = Get(row.Id);
+                    task.Status = completed ?? task.Status;
+                    task.PercentComplete = 100;
+                    return new TaskListView(Update(task));
+                }).ToList();
+            }
+
+            /// <summary>One page (1-based) of the tasks that start between the two dates.</summary>
+            public ListResponse<TaskListView> LoadAllListView(DateTime dateFrom, DateTime dateTo, int pageNumber)
+            {
+                var rows = new List<TaskListView>();
+                for (int page = 1; ; page++)
+                {
+                    var response = LoadAllListView(page);
+                    rows.AddRange(response.Data.Where(r => r.StartDate >= dateFrom && r.StartDate < dateTo));
+                    if (response.Data.Count == 0 || page * PageSize >= response.Total)
+                        return new ListResponse<TaskListView>(rows.Skip((pageNumber - 1) * PageSize).Take(PageSize).ToList(), rows.Count);
+                }
+            }
+
+            public void DismissPopupReminders(IList<Guid> taskIds) => throw NotOffered("dismiss tasks' popup reminders");
+            public void Snooze(IList<Guid> taskIds, TimeSpan snoozeDuration) => throw NotOffered("snooze tasks' reminders");
+        }
+
+        /// <summary>The task screens' calls that the server's REST API does not offer (task custom fields, server settings).</summary>
+        private sealed class TaskNotOffered : IObjectDB<TaskMeta>, IServerSettingDB
+        {
+            private static NotSupportedException Fail(string call) => new NotSupportedException($"The server's REST API offers no call to {call}.");
+            public TaskMeta Get(Guid id) => throw Fail("read a task custom field");
+            public IList<TaskMeta> LoadAll() => throw Fail("list the task custom fields");
+            public TaskMeta SaveOrUpdate(TaskMeta obj) => throw Fail("save a task custom field");
+            public TaskMeta Update(TaskMeta obj) => throw Fail("update a task custom field");
+            public ServerSetting Get(string key) => throw Fail("read a server setting");
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using PELDEBEX.Client.Framework.Business;
+using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.Object;
+
+namespace PELDEBEX.Client.Access.Proxy
+{
+    public partial interface IClientImpl
+    {
+        IEntityDB<Ticket, TicketListView> TicketDB { get; }
+        IObjectDB<TicketReply> TicketReplyDB { get; }
+        IObjectDB<TicketStatus> TicketStatusDB { get; }
+        IObjectDB<TicketCategory> TicketCategoryDB { get; }
+    }
+
+    /// <summary>Tickets, their replies, statuses and categories through the server's api/Ticket, api/TicketReply, api/TicketStatus and api/TicketCategory.</summary>
+    public partial class ClientImpl
+    {
+        public IEntityDB<Ticket, TicketListView> TicketDB { get; private set; }
+        public IObjectDB<TicketReply> TicketReplyDB { get; private set; }
+        public IObjectDB<TicketStatus> TicketStatusDB { get; private set; }
+        public IObjectDB<TicketCategory> TicketCategoryDB { get; private set; }
+
+        private void Tickets(ServerConnection connection)
+        {
+            TicketDB = new EntityDB<Ticket, TicketListView>(connection, "Ticket");
+            TicketReplyDB = new ObjectDB<TicketReply>(connection, "TicketReply");
+            TicketStatusDB = new PagedObjectDB<TicketStatus>(connection, "TicketStatus");
+            TicketCategoryDB = new PagedObjectDB<TicketCategory>(connection, "TicketCategory");
+        }
+
+        /// <summary>Records whose controller lists them in pages (ListResponse): LoadAll reads every page.</summary>
+        private sealed class PagedObjectDB<TObject> : ObjectDB<TObject>, IObjectDB<TObject> where TObject : class, IObjectBase
+        {
+            public PagedObjectDB(ServerConnection connection, string name) : base(connection, name) { }
+
+            public new IList<TObject> LoadAll()
+            {
+                var all = new List<TObject>();
+                for (int page = 1; ; page++)
+                {
+                    var response = Connection.Send<ListResponse<TObject>>(HttpMethod.Get, $"{Controller}?pageSize={PageSize}&pageNumber={page}");
+                    all.AddRange(response.Data);
+                    if (response.Data.Count < PageSize || all.Count >= response.Total) return all;
+                }
+            }
+        }
+    }
+}
+
+namespace PELDEBEX.Client.Access.Cache.Shared
+{
+    public static partial class UserDB
+    {
+        /// <summary>The signed-in user.</summary>
+        public static UserItem CurrentUser() => UserFromUserId(Global.Global.LoginUserId);
+    }
+
+    public static partial class PermissionDB
+    {
+        public static bool IsAuthorized<T>(IEnumerable<T> items, PELDEBEX.ServerCluster.Permission.AccessRight accessRight) where T : IOwnerItem =>
+            items.All(i => IsAuthorized(i, accessRight));
+    }
+
+    public static partial class CompanyDB
+    {
+        public static PELDEBEX.ServerCluster.Client.CompanyLong Read(Guid companyId) => throw UserDB.NotOffered("read a company with its details");
+    }
+}
