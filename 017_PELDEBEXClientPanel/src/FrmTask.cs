@@ -198,7 +198,7 @@ namespace PELDEBEX.Client.Panel
                     new DepotItem()
                     {
                         Document = document,
-                        EntityOwner = new Entity(EntityType.TaskItem,
+                        EntityOwner = new Entity(EntityType.Task,
                             document.OwnerId),
                         OwnerId = document.OwnerId,
                         Type = DepotItemType.Update

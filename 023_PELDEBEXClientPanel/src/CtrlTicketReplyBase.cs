@@ -24,7 +24,7 @@ namespace PELDEBEX.Client.Panel
     {
         // The replies of the bound ticket and the reply fields that the grid's columns show.
         protected const string Business_Child_NavPropertyName = nameof(Ticket.Replies), UserCode = nameof(TicketReply.PostBy),
-            SendDateTime = nameof(TicketReply.Date), Message = nameof(TicketReply.Message), AttachmentName = "AttachmentName";
+            SendDateTime = nameof(TicketReply.Date), Message = nameof(TicketReply.Message), AttachmentName = nameof(TicketReply.AttachmentName);
 
         public CtrlTicketReplyBase()
         {

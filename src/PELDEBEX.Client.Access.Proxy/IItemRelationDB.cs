@@ -13,6 +13,8 @@ namespace PELDEBEX.Client.Access.Proxy
 
         void Insert(ItemRelation relation);
 
+        void Delete(EntityType leftType, Guid leftId, ItemType rightType, Guid rightId);
+
         /// <summary>Moves the relation's item from the entity moveFrom to the relation's left entity.</summary>
         void Move(ItemRelation relation, PELDEBEX.ServerCluster.Object.Entity moveFrom);
 

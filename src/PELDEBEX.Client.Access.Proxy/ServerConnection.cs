@@ -17,14 +17,19 @@ namespace PELDEBEX.Client.Access.Proxy
         private static readonly string[] SignInHeaders = { ContextHeader.COOKIE_USER, ContextHeader.COOKIE_CLIENT, ContextHeader.COOKIE_SESSION };
         private readonly HttpClient client;
         private readonly Dictionary<string, string> headers = new Dictionary<string, string>();
+        private int pending;
 
         public ServerConnection(Uri baseAddress, HttpMessageHandler handler = null)
         {
             client = handler == null ? new HttpClient() : new HttpClient(handler);
             client.BaseAddress = baseAddress;
+            PELDEBEX.Client.Global.Global.CurrentConnection.Unsafe = baseAddress.Scheme != Uri.UriSchemeHttps;
         }
 
         public bool IsSignedIn => headers.Count == SignInHeaders.Length;
+
+        /// <summary>No signed call is running.</summary>
+        public bool IsIdle => System.Threading.Volatile.Read(ref pending) == 0;
 
         /// <summary>Signs in; the server's answer is kept for the calls that follow. Returns the signed-in user's id.</summary>
         public Guid Login(string userName, string password)
@@ -58,18 +63,26 @@ namespace PELDEBEX.Client.Access.Proxy
             {
                 request.Headers.Add(header.Key, header.Value);
             }
-            using (var response = client.SendAsync(request).Result)
+            System.Threading.Interlocked.Increment(ref pending);
+            try
             {
-                var text = response.Content.ReadAsStringAsync().Result;
-                if (response.StatusCode == System.Net.HttpStatusCode.NotFound)
+                using (var response = client.SendAsync(request).Result)
                 {
-                    return default;
+                    var text = response.Content.ReadAsStringAsync().Result;
+                    if (response.StatusCode == System.Net.HttpStatusCode.NotFound)
+                    {
+                        return default;
+                    }
+                    if (!response.IsSuccessStatusCode)
+                    {
+                        throw new InvalidOperationException($"{method} {uri}: {(int)response.StatusCode} {text}");
+                    }
+                    return string.IsNullOrEmpty(text) ? default : JsonConvert.DeserializeObject<T>(text);
                 }
-                if (!response.IsSuccessStatusCode)
-                {
-                    throw new InvalidOperationException($"{method} {uri}: {(int)response.StatusCode} {text}");
-                }
-                return string.IsNullOrEmpty(text) ? default : JsonConvert.DeserializeObject<T>(text);
+            }
+            finally
+            {
+                System.Threading.Interlocked.Decrement(ref pending);
             }
         }
     }

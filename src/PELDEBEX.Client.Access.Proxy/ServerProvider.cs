@@ -125,6 +125,7 @@ namespace PELDEBEX.Client.Access.Proxy
             public void Move(Entity moveFrom, Entity moveTo, ItemType itemType, IList<Guid> itemIds) => throw Fail("move items between entities");
             public void Delete(Entity entity, ItemType itemType, IList<Guid> itemIds) => throw Fail("unlink items from an entity");
             public bool Contains(EntityType leftType, Guid leftId, ItemType rightType, Guid rightId, ItemDirection direction) => throw Fail("look up an item relation");
+            public void Delete(EntityType leftType, Guid leftId, ItemType rightType, Guid rightId) => throw Fail("remove an item relation");
             public void Insert(ItemRelation relation) => connection.Send<ItemRelation>(HttpMethod.Post, "api/ItemRelation", relation);
             public void Move(ItemRelation relation, Entity moveFrom) => throw Fail("move an item relation");
             public IList<ItemRelation> ListAll(Guid userId, ItemType itemType, Guid entityId) => throw Fail("list an item's relations");

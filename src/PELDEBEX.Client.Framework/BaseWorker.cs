@@ -7,6 +7,10 @@ namespace PELDEBEX.Client.Framework.BaseWorker
     /// <summary>A row that a background worker handles and then shows in a tree list.</summary>
     public interface IBaseWorkerArgs : IBaseTreeListArgs
     {
+        System.Guid ItemId { get; }
+
+        /// <summary>The local copy of the item's file, once downloaded.</summary>
+        string BinaryFilePath { get; set; }
     }
 }
 

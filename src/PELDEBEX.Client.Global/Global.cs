@@ -7,6 +7,12 @@ namespace PELDEBEX.Client.Global
 {
     /// <summary>State of the running desktop client: its main window, the signed-in user, the licence's client
     /// features, its folders and the user's settings that the screens and the sync read.</summary>
+    /// <summary>A server connection; Unsafe: not encrypted (http), so the background daemon fetches no files over it.</summary>
+    public class Connection
+    {
+        public bool Unsafe { get; set; }
+    }
+
     public static class Global
     {
         private static string tempPath;
@@ -33,6 +39,12 @@ namespace PELDEBEX.Client.Global
 
         /// <summary>Whether the client is signed in to the server.</summary>
         public static bool IsClientConnected { get; set; }
+
+        /// <summary>Held while a downloaded mail file is moved into the client's cache.</summary>
+        public static object DownloadingEmailLock { get; } = new object();
+
+        /// <summary>The server connection the client signs in over.</summary>
+        public static Connection CurrentConnection { get; } = new Connection();
 
         /// <summary>Subfolder (under TempPath unless another folder is given) for files fetched from the Outlook agent.</summary>
         public static string FileSet { get; } = "FileSet";

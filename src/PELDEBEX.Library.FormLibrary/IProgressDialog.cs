@@ -8,6 +8,10 @@ namespace PELDEBEX.Library.FormLibrary
         event EventHandler CancelButtonClicked;
 
         string Status { set; }
+
+        void Step(string msg);
+
+        void close();
     }
 
     /// <summary>Page a navigator moves to, zero-based.</summary>

@@ -29,6 +29,10 @@ namespace PELDEBEX.ServerCluster.Module
         [DataMember][Field("OrderIndex")]
         public int OrderIndex { get; set; }
 
+        /// <summary>The percent complete that a task takes when it is given this status.</summary>
+        [DataMember][Field("Complete")]
+        public int Complete { get; set; }
+
         public override string ToString()
         {
             return this.Name;

@@ -26,6 +26,10 @@ namespace PELDEBEX.ServerCluster.Module
         [DataMember][Field("OrderIndex")]
         public int OrderIndex { get; set; }
 
+        /// <summary>Whether a ticket in this status is closed.</summary>
+        [DataMember][Field("IsClose")]
+        public bool IsClose { get; set; }
+
         public override string ToString()
         {
             return this.Name;
@@ -194,6 +198,15 @@ namespace PELDEBEX.ServerCluster.Module
 
         [DataMember][Field("PostBy")]
         public string PostBy { get; set; }
+
+        [DataMember][Field("BinaryFileId")]
+        public Guid BinaryFileId { get; set; }
+
+        [DataMember][Field("AttachmentName")]
+        public string AttachmentName { get; set; }
+
+        /// <summary>The file on this computer that the reply's editor picked to attach (not stored).</summary>
+        public string AttachPath { get; set; }
     }
 
     public class TicketIndex : Index

@@ -164,6 +164,15 @@ namespace PELDEBEX.ServerCluster.Module
 
         [DataMember][Field("ModifiedOn")]
         public DateTime ModifiedOn { get; set; }
+
+        [DataMember][Field("TrackingTime")]
+        public DateTime TrackingTime { get; set; }
+
+        [DataMember][Field("Location")]
+        public string Location { get; set; }
+
+        [DataMember][Field("Note")]
+        public string Note { get; set; }
     }
 
     /// <summary>

@@ -35,6 +35,7 @@ CREATE TABLE IF NOT EXISTS TaskStatus (
     IconIndex INTEGER,
     IsDefault TINYINT(1),
     OrderIndex INTEGER,
+    Complete INTEGER,
     primary key (Id)
 ) ENGINE=InnoDB;
 
@@ -373,10 +374,10 @@ CREATE TABLE IF NOT EXISTS ObjectExtension (
 ) ENGINE=InnoDB;
 
 -- The statuses, priorities and types that a new task or note picks from (a task's status is read on each update).
-INSERT IGNORE INTO TaskStatus (Id, Version, Timestamp, IsRemoved, IsCompleted, Name, IconIndex, IsDefault, OrderIndex) VALUES
-    (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4A01'), 1, '2000-01-01', 0, 0, 'Not Started', 0, 1, 0),
-    (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4A02'), 1, '2000-01-01', 0, 0, 'In Progress', 1, 0, 1),
-    (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4A03'), 1, '2000-01-01', 0, 1, 'Completed', 2, 0, 2);
+INSERT IGNORE INTO TaskStatus (Id, Version, Timestamp, IsRemoved, IsCompleted, Name, IconIndex, IsDefault, OrderIndex, Complete) VALUES
+    (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4A01'), 1, '2000-01-01', 0, 0, 'Not Started', 0, 1, 0, 0),
+    (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4A02'), 1, '2000-01-01', 0, 0, 'In Progress', 1, 0, 1, 50),
+    (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4A03'), 1, '2000-01-01', 0, 1, 'Completed', 2, 0, 2, 100);
 INSERT IGNORE INTO TaskPriority (Id, Version, Timestamp, IsRemoved, Name, IconIndex, IsDefault, OrderIndex) VALUES
     (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4B01'), 1, '2000-01-01', 0, 'Low', 0, 0, 0),
     (UNHEX('5A1F0C2E7B3D4E6F8A9B0C1D2E3F4B02'), 1, '2000-01-01', 0, 'Normal', 1, 1, 1),

@@ -48,6 +48,7 @@ CREATE TABLE IF NOT EXISTS TicketStatus (
     IconIndex INTEGER,
     IsDefault TINYINT(1),
     OrderIndex INTEGER,
+    IsClose TINYINT(1),
     primary key (Id)
 ) ENGINE=InnoDB;
 
@@ -73,6 +74,8 @@ CREATE TABLE IF NOT EXISTS TicketReply (
     UserId BINARY(16),
     Content TEXT,
     PostBy VARCHAR(255),
+    BinaryFileId BINARY(16),
+    AttachmentName VARCHAR(255),
     primary key (Id)
 ) ENGINE=InnoDB;
 
@@ -194,6 +197,9 @@ CREATE TABLE IF NOT EXISTS WaybillTracking (
     Comment VARCHAR(255),
     UserId BINARY(16),
     ModifiedOn DATETIME,
+    TrackingTime DATETIME,
+    Location VARCHAR(255),
+    Note VARCHAR(255),
     primary key (Id)
 ) ENGINE=InnoDB;
 

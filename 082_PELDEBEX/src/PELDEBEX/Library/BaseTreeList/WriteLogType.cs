@@ -1,5 +1,5 @@
 namespace PELDEBEX.Library.BaseTreeList
 {
     //DB寫入LOG類型
-    public enum WriteLogType { Insert, Update, Delete}
+    public enum WriteLogType { Insert, Update, Delete, Refresh, Add }
 }

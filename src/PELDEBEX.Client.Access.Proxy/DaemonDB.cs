@@ -1,0 +1,90 @@
+using System;
+using PELDEBEX.Client.Global;
+using PELDEBEX.ServerCluster.Relation;
+using PELDEBEX.ServerCluster.Scan.DB.Interface;
+using PELDEBEX.ServerCluster.Sync.WordPress;
+
+namespace PELDEBEX.ServerCluster.Scan.DB.Interface
+{
+    /// <summary>Scanned documents as the background daemon (040) reads them.</summary>
+    public interface IScanDB
+    {
+        /// <summary>Fetches a scan's file; returns the path of the local copy.</summary>
+        string ReadPath(Guid scanId);
+    }
+}
+
+namespace PELDEBEX.Client.Framework.Default.Types
+{
+    public enum ConnectionStatus
+    {
+        Disconnected,
+        Connected
+    }
+}
+
+namespace PELDEBEX.Client.Access.Event
+{
+    using PELDEBEX.Client.Framework.Default.Types;
+
+    /// <summary>The client's connection state as the background daemon (040) polls it.</summary>
+    public sealed class ClientEvent
+    {
+        public static ClientEvent Instance { get; } = new ClientEvent();
+
+        public ConnectionStatus IfConnected => Global.Global.IsClientConnected ? ConnectionStatus.Connected : ConnectionStatus.Disconnected;
+    }
+}
+
+namespace PELDEBEX.Client.Access.Proxy
+{
+    // The server calls of the background daemon (040) and the WordPress site panel (030), as their callers use them.
+    // The server's REST API offers none of them (the e-mail, scan, appointment-file, item-record and WordPress
+    // account services have no remote host), so the client's access objects refuse each, naming it.
+
+    public partial interface IClientImpl
+    {
+        /// <summary>No other call to the server is running, so background work may send.</summary>
+        bool IfIdle { get; }
+        IEmailDB EmailDBIdle { get; }
+        IScanDB ScanDBIdle { get; }
+        ICalendarFileDB CalendarDBIdle { get; }
+        IItemNewUpdateDB ItemNewDBIdle { get; }
+        IWordPressConfigService WordPressAccountDB { get; }
+    }
+
+    public interface ICalendarFileDB
+    {
+        /// <summary>Fetches an appointment's file; returns the path of the local copy.</summary>
+        string Download(Guid calendarId);
+    }
+
+    public interface IItemNewUpdateDB
+    {
+        void Update(ItemNew itemNew);
+    }
+
+    public partial class ClientImpl
+    {
+        private static readonly DaemonNotOffered DaemonCalls = new DaemonNotOffered();
+
+        public bool IfIdle => connection.IsIdle;
+
+        public IEmailDB EmailDBIdle => EmailDB;
+        public IScanDB ScanDBIdle => DaemonCalls;
+        public ICalendarFileDB CalendarDBIdle => DaemonCalls;
+        public IItemNewUpdateDB ItemNewDBIdle => DaemonCalls;
+        public IWordPressConfigService WordPressAccountDB => DaemonCalls;
+
+        private sealed class DaemonNotOffered : IScanDB, ICalendarFileDB, IItemNewUpdateDB, IWordPressConfigService
+        {
+            private static NotSupportedException Refuse(string call) => new NotSupportedException($"The server's REST API offers no call to {call}.");
+            public string ReadPath(Guid scanId) => throw Refuse("download a scan");
+            public string Download(Guid calendarId) => throw Refuse("download an appointment's file");
+            public void Update(ItemNew itemNew) => throw Refuse("update an item record");
+            public WordPressAccount Get() => throw Refuse("read the WordPress account");
+            public void SaveOrUpdate(WordPressAccount account) => throw Refuse("save the WordPress account");
+            public PELDEBEX.ServerCluster.Object.VerifyResult Verify(WordPressAccount account) => throw Refuse("verify the WordPress account");
+        }
+    }
+}
