@@ -7,18 +7,14 @@ using DevExpress.XtraGrid.Views.Grid;
 using PELDEBEX.Client.Access.Cache.Shared;
 using PELDEBEX.Client.Access.Proxy;
 using PELDEBEX.Client.Config;
-using PELDEBEX.Client.Entity;
-using PELDEBEX.Client.Extension.Framework;
 using PELDEBEX.Client.Framework;
 using PELDEBEX.Client.Framework.Business;
 using PELDEBEX.Client.Framework.Default.EventArgs;
 using PELDEBEX.Client.Framework.Main.BusinessPanel.EventArgs;
 using PELDEBEX.Client.Framework.Main.Shell.EventArgs;
-using PELDEBEX.Client.Framework.MetaData;
 using PELDEBEX.Client.Global;
 using PELDEBEX.Client.Icon;
 using PELDEBEX.Client.Language;
-using PELDEBEX.Client.Property;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Property;
@@ -35,9 +31,6 @@ using PELDEBEX.Library.FormLibrary;
 using PELDEBEX.Library.ClientLibrary;
 using PELDEBEX.Utils.Common;
 using PELDEBEX.ServerCluster.Permission;
-using PELDEBEX.Client.Framework.MetaData.Extension.EventArgs;
-using PELDEBEX.Utils.Common.Module;
-using PELDEBEX.ServerCluster.Access;
 
 namespace PELDEBEX.Client.Panel
 {

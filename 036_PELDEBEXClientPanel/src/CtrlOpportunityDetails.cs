@@ -13,6 +13,7 @@ using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.Client.Language;
 using PELDEBEX.Client.Config;
 using PELDEBEX.Utils.Common;
+using Constants = PELDEBEX.Client.Panel.OpportunityConstants;
 
 namespace PELDEBEX.Client.Panel
 {

@@ -7,25 +7,14 @@ using System.Windows.Forms;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.Library.FormLibrary;
 using PELDEBEX.Client.Icon;
-using PELDEBEX.Client.Framework.Personalization;
 using PELDEBEX.Client.Config;
 using PELDEBEX.Client.Permission;
-using PELDEBEX.Client.Framework.PersonalData.Definitions;
-using PELDEBEX.Client.Framework.Tools.WordMerge;
-using PELDEBEX.Client.Framework.Tools.WordMerge.Datasource;
-using PELDEBEX.Client.Tools.Export.ControlExport;
 using PELDEBEX.Client.Access.Proxy;
 using PELDEBEX.Client.Language;
-using PELDEBEX.Client.Entity.Controls;
-using PELDEBEX.Client.Reminder;
 using PELDEBEX.Utils.Common;
 using PELDEBEX.Library.ClientLibrary;
 using PELDEBEX.ServerCluster.MetaData;
-using PELDEBEX.Client.Framework.PersonalData.Definitions.Attributes;
-using PELDEBEX.Client.Export;
 using PELDEBEX.ServerCluster.Common;
-using PELDEBEX.Client.Framework.Configs;
-using LocalTable = PELDEBEX.Client.Persistent.Config.Table;
 
 namespace PELDEBEX.Client.Panel
 {

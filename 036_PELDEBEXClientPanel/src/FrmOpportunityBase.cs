@@ -1,4 +1,3 @@
-using PELDEBEX.Client.Entity.Controls;
 using PELDEBEX.ServerCluster.Module;
 
 namespace PELDEBEX.Client.Panel

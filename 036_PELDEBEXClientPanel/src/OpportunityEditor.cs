@@ -37,7 +37,7 @@ namespace PELDEBEX.Client.Panel
         private static readonly Microsoft.Extensions.Logging.ILogger _logger = AppLogger.CreateLogger(System.Reflection.MethodBase.GetCurrentMethod()?.DeclaringType);
 
         public override string EntityName => ItemName.Opportunity;
-        public override ItemType ItemType => ItemType.OPPORTUNITY;
+        public override ItemType ItemType => ItemType.Opportunity;
         protected override ItemListConfig ItemListConfig => ItemList.Opportunity;
 
         public override OpportunityViewModel OnCreatingViewModel(CreateOpportunityEventArgs createEventArgs)
@@ -68,18 +68,18 @@ namespace PELDEBEX.Client.Panel
                 if (item == null)
                     continue;
 
-                if (entity.EntityType == EntityType.CONTACT)
+                if (entity.EntityType == EntityType.Contact)
                 {
                     // The item is cast to ContactItem for contact entities, so the lookup must
                     // return a ContactItem for a CONTACT entity or the cast throws.
                     opportunity.Contacts.Add(new ContactView
                         {Id = entity.Id, FirstName = ((ContactItem) item).FirstName, LastName = ((ContactItem) item).LastName});
                 }
-                else if (entity.EntityType == EntityType.COMPANY)
+                else if (entity.EntityType == EntityType.Company)
                 {
                     opportunity.Companies.Add(new CompanyView {Id = entity.Id, Name = item.Name});
                 }
-                else if (entity.EntityType == EntityType.PROJECT)
+                else if (entity.EntityType == EntityType.Project)
                 {
                     opportunity.Projects.Add(new EntityView {Id = entity.Id, Name = item.Name});
                 }
@@ -142,36 +142,36 @@ namespace PELDEBEX.Client.Panel
 
                 switch (itemType)
                 {
-                    case LinkedItemType.NOTE:
+                    case LinkedItemType.Note:
                         // This mutates the caller's list; the opportunity is appended only for
                         // notes, while tasks, meetings and invoices carry the id in their event
                         // args instead.
-                        linkedEntities.Add(new Entity {EntityType = EntityType.OPPORTUNITY, Id = opportunity.Id});
+                        linkedEntities.Add(new Entity {EntityType = EntityType.Opportunity, Id = opportunity.Id});
                         Actions.PerformAction(AppActionType.NewNote, ItemName.Note, manager,
                             new CreateEntityEventArgs("Opportunity: " + opportunity.Name, linkedEntities));
                         break;
-                    case LinkedItemType.TASK:
+                    case LinkedItemType.Task:
                         var taskTitle = "Opportunity: " + opportunity.Name;
                         Actions.PerformAction(AppActionType.NewTask, ItemName.Note, Global.Global.FrmMain,
                             new CreateTaskEventArgs(taskTitle, linkedEntities) { OpportunityId = opportunity.Id});
                         break;
-                    case LinkedItemType.APPOINTMENT:
+                    case LinkedItemType.Appointment:
                         var meetingSubject = LanguageService.GetString("Opportunity") +
                                              " Meeting - " + opportunity.Name;
                         Actions.PerformAction(AppActionType.ScheduleNewAppointment, ItemName.Appointment, manager,
                             new ComposeNewOpportunityAppointmentArgs(meetingSubject, linkedEntities, opportunity.Id, userId));
                         break;
-                    case LinkedItemType.EMAIL:
+                    case LinkedItemType.Email:
                         Actions.PerformAction(AppActionType.NewEmail, ItemName.Email, manager,
-                            new ComposeNewEmailEventArgs(emailRecipients));
+                            new ComposeNewEmailEventArgs(emailRecipients, string.Empty, new List<string>()));
                         break;
-                    case LinkedItemType.SALE_INVOICE:
+                    case LinkedItemType.Invoice:
                         Actions.PerformAction(AppActionType.NewInvoice, ItemName.Note, Global.Global.FrmMain,
-                            new CreateInvoiceBaseEventArgs(linkedEntities[0], InvoiceType.SALES, opportunity.Id));
+                            new CreateInvoiceBaseEventArgs(linkedEntities[0], InvoiceType.Invoice, opportunity.Id));
                         break;
-                    case LinkedItemType.PURCHASE_INVOICE:
+                    case LinkedItemType.Estimate:
                         Actions.PerformAction(AppActionType.NewInvoice, ItemName.Note, Global.Global.FrmMain,
-                            new CreateInvoiceBaseEventArgs(linkedEntities[0], InvoiceType.PURCHASE,opportunity.Id));
+                            new CreateInvoiceBaseEventArgs(linkedEntities[0], InvoiceType.Estimate,opportunity.Id));
                         break;
                 }
             }

@@ -1,8 +1,4 @@
-using PELDEBEX.Client.Entity.Controls;
 using PELDEBEX.Library.FormLibrary;
-using PELDEBEX.Client.DataAccess.DSTableAdapters;
-using PELDEBEX.Client.Entity.GetService;
-using PELDEBEX.Client.Entity.Views;
 using PELDEBEX.Client.Icon;
 using PELDEBEX.Client.Framework.Business;
 using PELDEBEX.Client.Framework;

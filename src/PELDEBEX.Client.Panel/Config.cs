@@ -96,6 +96,7 @@ namespace PELDEBEX.Client.Config
         public ItemListConfig TaskConfig { get; set; } = new ItemListConfig();
         public ItemListConfig TicketConfig { get; set; } = new ItemListConfig();
         public ItemListConfig WaybillConfig { get; set; } = new ItemListConfig();
+        public OpportunityListConfig OpportunityConfig { get; set; } = new OpportunityListConfig();
 
         public static ItemListConfig Note => InstanceOf().NoteConfig;
         public static ItemListConfig SavedSearch => InstanceOf().SavedSearchConfig;
@@ -103,6 +104,7 @@ namespace PELDEBEX.Client.Config
         public static ItemListConfig Task => InstanceOf().TaskConfig;
         public static ItemListConfig Ticket => InstanceOf().TicketConfig;
         public static ItemListConfig Waybill => InstanceOf().WaybillConfig;
+        public static OpportunityListConfig Opportunity => InstanceOf().OpportunityConfig;
     }
 }
 

@@ -16,6 +16,9 @@ namespace PELDEBEX.Client.Panel
     {
         private TListViewModel _emptyListViewModel;
 
+        /// <summary>The relations between the tables of the panel's data set.</summary>
+        protected List<System.Data.DataRelation> DataRelations { get; set; }
+
         /// <summary>The bound model; before any page is loaded, an empty one.</summary>
         protected TListViewModel ListViewModel =>
             m_bdsMain.DataSource as TListViewModel ?? (_emptyListViewModel ??= CreateListViewModel(new ListResponse<TListView>()));

@@ -31,6 +31,9 @@ namespace PELDEBEX.Client.Language
         public const string New = nameof(New);
         public const string NewItemShared = nameof(NewItemShared);
         public const string Schedule = nameof(Schedule);
+        public const string ConfirmSyncRoster = nameof(ConfirmSyncRoster);
+        public const string ConfirmSyncRosterDes = nameof(ConfirmSyncRosterDes);
+        public const string Select = nameof(Select);
     }
 
     public static class LanguageStringId
@@ -138,6 +141,7 @@ namespace PELDEBEX.Client.Framework
     public static class OpportunityModule
     {
         public const string CreateOpportunity = nameof(CreateOpportunity);
+        public const string EVENT_ON_DATABASE_TABLE_OpportunityMeta_DB_CHANGED = nameof(EVENT_ON_DATABASE_TABLE_OpportunityMeta_DB_CHANGED);
     }
 }
 

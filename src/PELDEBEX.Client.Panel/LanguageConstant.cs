@@ -5,6 +5,10 @@ namespace PELDEBEX.Client.Language
     public static class LanguageConstant
     {
         public const string INFORMATION_TITLE = nameof(INFORMATION_TITLE);
+        public const string CAP_INFORMATION = nameof(CAP_INFORMATION);
+        public const string MS_5005004 = nameof(MS_5005004);
+        public const string Creator = nameof(Creator);
+        public const string INS_CONTROLINFO_CREATEDTIME = nameof(INS_CONTROLINFO_CREATEDTIME);
         public const string EXCEPTION_TITLE = nameof(EXCEPTION_TITLE);
         public const string REFUSE_OPERATION = nameof(REFUSE_OPERATION);
         public const string Attachment = nameof(Attachment);

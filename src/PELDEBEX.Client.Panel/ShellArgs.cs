@@ -325,5 +325,7 @@ namespace PELDEBEX.Client.Framework.Opportunity.EventArgs
 
         public Guid NoteId { get; set; }
         public Guid TaskId { get; set; }
+        public Guid EmailId { get; set; }
+        public Guid PhoneId { get; set; }
     }
 }

@@ -26,7 +26,7 @@ namespace PELDEBEX.ServerCluster.Module
     [Serializable]
     [DataContract]
     [Item("SavedSearch")]
-    public class SavedSearch : EntityBase
+    public class SavedSearch : EntityBase, ISharedToUsers
     {
         [DataMember][Field("Name")]
         public string Name { get; set; }

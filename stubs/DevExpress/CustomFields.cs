@@ -108,6 +108,14 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemTimeEdit : RepositoryItemButtonEdit
     {
         public DefaultBoolean AllowNullInput { get; set; } = DefaultBoolean.Default;
+        public MaskSettings MaskSettings { get; } = new MaskSettings();
+    }
+
+    /// <summary>An editor's input mask settings by name (the stand-in keeps them; it applies no mask).</summary>
+    public class MaskSettings
+    {
+        private readonly System.Collections.Generic.Dictionary<string, object> settings = new System.Collections.Generic.Dictionary<string, object>();
+        public void Set(string name, object value) => settings[name] = value;
     }
 
     public class RepositoryItemCheckedComboBoxEdit : RepositoryItemButtonEdit

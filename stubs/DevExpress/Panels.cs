@@ -69,6 +69,7 @@ namespace DevExpress.XtraGrid.Columns
     public class OptionsColumn
     {
         public bool AllowEdit { get; set; } = true;
+        public DefaultBoolean Printable { get; set; } = DefaultBoolean.Default;
         public bool AllowFocus { get; set; } = true;
         public bool ReadOnly { get; set; }
         public bool ShowCaption { get; set; } = true;
@@ -309,6 +310,8 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         public bool EnableAppearanceFocusedCell { get; set; } = true;
         public bool MultiSelect { get; set; }
+        public GridMultiSelectMode MultiSelectMode { get; set; }
+        public int CheckBoxSelectorColumnWidth { get; set; }
     }
 
     public enum GridMenuType { User, Summary, Column, Group, Row }
@@ -629,6 +632,7 @@ namespace DevExpress.XtraEditors.Repository
     {
         public object SmallImages { get; set; }
         public bool PopupSizeable { get; set; }
+        public DevExpress.Utils.HorzAlignment GlyphAlignment { get; set; }
     }
 
     public class SearchButton : DevExpress.XtraEditors.Controls.EditorButton { }

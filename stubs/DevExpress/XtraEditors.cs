@@ -22,8 +22,6 @@ namespace DevExpress.XtraEditors
     public enum LabelLineOrientation { Default, Horizontal, Vertical }
     public enum ImageLocation { Default, MiddleCenter, MiddleLeft, MiddleRight, TopCenter, TopLeft }
 
-    public delegate void ChangingEventHandler(object sender, ChangingEventArgs e);
-
     public class XtraForm : Form
     {
         public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
@@ -397,6 +395,7 @@ namespace DevExpress.XtraEditors
     {
         internal IList Target;
         public void AddRange(T[] items) { foreach (var i in items) Add(i); }
+        public void AddRange(IEnumerable<T> items) { foreach (var i in items) Add(i); }
         protected override void InsertItem(int index, T item) { base.InsertItem(index, item); Target?.Insert(index, item); }
         protected override void RemoveItem(int index) { base.RemoveItem(index); Target?.RemoveAt(index); }
         protected override void ClearItems() { base.ClearItems(); Target?.Clear(); }
@@ -495,6 +494,16 @@ namespace DevExpress.XtraEditors.Controls
         public ChangingEventArgs(object oldValue, object newValue) { OldValue = oldValue; NewValue = newValue; }
         public object OldValue { get; }
         public object NewValue { get; set; }
+    }
+
+    public delegate void ChangingEventHandler(object sender, ChangingEventArgs e);
+
+    /// <summary>An entry of a combo box: its value, shown as the value's text.</summary>
+    public class ComboBoxItem
+    {
+        public ComboBoxItem(object value) { Value = value; }
+        public object Value { get; set; }
+        public override string ToString() => Value?.ToString() ?? "";
     }
 
     public delegate void CustomDisplayTextEventHandler(object sender, CustomDisplayTextEventArgs e);

@@ -30,7 +30,7 @@ namespace PrintLabelWindows
                 if (_forms.TryGetValue(e.Roster.Id, out Form frmBase))
                 {
                     var f = (FrmPrintLabel)frmBase;
-                    f.CenterFormStartPosition(Global.FrmMain);
+                    Common.CenterFormStartPosition(f, Global.FrmMain);
                     f.BringToFront();
                     return;
                 }
@@ -43,7 +43,7 @@ namespace PrintLabelWindows
                     _forms[e.Roster.Id] = frm;
                     frm.Closed += OnFormClosed;
                 }
-                frm.CenterFormStartPosition(Global.FrmMain);
+                Common.CenterFormStartPosition(frm, Global.FrmMain);
 
                 if (modal)
                 {

@@ -31,7 +31,7 @@ namespace RosterReportWindows
                 {
                     var f = (FrmCustomReportRoster)_forms[e.Roster.Id];
                     f.LoadCustomReport(e.Roster, e.OrderType);
-                    f.CenterFormStartPosition(Global.FrmMain);
+                    Common.CenterFormStartPosition(f, Global.FrmMain);
                     f.BringToFront();
                     return;
                 }
@@ -47,7 +47,7 @@ namespace RosterReportWindows
                     // _forms.
                     frm.Closed += OnFormClosed;
                 }
-                frm.CenterFormStartPosition(Global.FrmMain);
+                Common.CenterFormStartPosition(frm, Global.FrmMain);
 
                 if (modal)
                 {

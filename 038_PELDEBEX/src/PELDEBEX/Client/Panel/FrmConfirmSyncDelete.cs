@@ -63,7 +63,7 @@ namespace PELDEBEX.Client.Panel
                 {
                     return;
                 }
-                if (member.EntityType == ServerCluster.Object.EntityType.Organization)
+                if (member.EntityType == ServerCluster.Object.EntityType.Company)
                 {
                     e.Value = ControlIconList.Company;
                 }
@@ -89,12 +89,12 @@ namespace PELDEBEX.Client.Panel
                     this.SelectedIds.Add(rosterMember.Id);
                 }
             }
-            this.DialogResult = DialogResult.OK;
+            this.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.Close();
         }
         private void OnCancelBtnClick(object sender, EventArgs e)
         {
-            this.DialogResult = DialogResult.Cancel;
+            this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.Close();
         }
         /// <summary>

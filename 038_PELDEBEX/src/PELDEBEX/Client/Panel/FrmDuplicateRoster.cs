@@ -71,7 +71,7 @@ namespace PELDEBEX.Client.Panel
 
             // The merge runs off the UI thread so the progress window stays responsive; passing
             // the token to StartNew also skips the merge if cancelled before it starts.
-            var task = Task.Factory.StartNew(() => ServerProvider.Server.RosterDB.Merge(name, _mergeRoster.RosterListViews, progress, cancel.Token), cancel.Token);
+            var task = System.Threading.Tasks.Task.Factory.StartNew(() => ServerProvider.Server.RosterDB.Merge(name, _mergeRoster.RosterListViews, progress, cancel.Token), cancel.Token);
             // A cancelled or failing merge makes this await throw, so the reload and Close below
             // are skipped.
             var roster = await task;
@@ -92,7 +92,7 @@ namespace PELDEBEX.Client.Panel
             {
                 // The language event can be raised from another thread, so the update is
                 // marshalled onto the form's thread.
-                BeginInvoke((Action)LanguageChanged);
+                BeginInvoke((System.Action)LanguageChanged);
             }
             else
             {
@@ -113,7 +113,7 @@ namespace PELDEBEX.Client.Panel
 
         private void OnInputKeyDown(object e, KeyEventArgs o)
         {
-            if (o.KeyCode == Keys.Return)
+            if (o.KeyCode == System.Windows.Forms.Keys.Return)
             {
                 // Enter in the name box behaves like clicking OK.
                 OnSaveClick(this, EventArgs.Empty);

@@ -106,11 +106,11 @@ namespace PELDEBEX.Client.Panel
                 // The task is given the same token as the server call; if the token is cancelled
                 // before the task starts, the await throws TaskCanceledException instead of
                 // returning null.
-                roster = await Task.Factory.StartNew(() => Server.RosterDB.CreateCompanyRoster(fRoserName, entitysId, progress, token), token);
+                roster = await System.Threading.Tasks.Task.Factory.StartNew(() => Server.RosterDB.CreateCompanyRoster(fRoserName, entitysId, progress, token), token);
             }
             else
             {
-                roster = await Task.Factory.StartNew(() => Server.RosterDB.CreateContactRoster(fRoserName, entitysId, progress, token), token);
+                roster = await System.Threading.Tasks.Task.Factory.StartNew(() => Server.RosterDB.CreateContactRoster(fRoserName, entitysId, progress, token), token);
             }
             // A null roster skips the notification but the dialog still closes.
             if (roster != null)
@@ -127,7 +127,7 @@ namespace PELDEBEX.Client.Panel
         /// </summary>
         private void txtName_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Return)
+            if (e.KeyCode == System.Windows.Forms.Keys.Return)
             {
                 // Pressing Enter takes the same path as the save button, including the empty-name
                 // check and the progress window.
@@ -165,7 +165,7 @@ namespace PELDEBEX.Client.Panel
             // UI thread.
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new Action(this.RefreshContent));
+                this.BeginInvoke(new System.Action(this.RefreshContent));
                 return;
             }
             this.RefreshContent();
