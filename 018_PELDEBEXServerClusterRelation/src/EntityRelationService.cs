@@ -48,7 +48,7 @@ namespace PELDEBEX.ServerCluster.Relation
         [Transaction]
         public Guid Insert(Database.Access access, EntityRelation entityRelation)
         {
-            return m_objectDao.Save(entityRelation).Id;
+            return Insert(entityRelation).Id;
         }
 
         /// <summary>

@@ -93,7 +93,7 @@ namespace PELDEBEX.ServerCluster.Entity
         {
             var parameters = new Parameters();
             parameters.Add("@RoleId", Object.Constants.AdminRolerId);
-            return Client.SharingOps.Ids(access, "SELECT Id FROM SystemUser WHERE RoleId = @RoleId AND IsEnabled = 1 AND IsRemoved = 0", parameters);
+            return Entity.IndexUpdateOps.Ids(access, "SELECT Id FROM SystemUser WHERE RoleId = @RoleId AND IsEnabled = 1 AND IsRemoved = 0", parameters);
         }
     }
 }
@@ -148,9 +148,9 @@ namespace PELDEBEX.ServerCluster.Entity
             return new Client.CompanyLong
             {
                 Company = company,
-                EmailAddresses = Properties<Property.EmailAddress>(access, companyId, PropertyType.EmailAddress),
-                PhoneNumbers = Properties<Property.PhoneNumber>(access, companyId, PropertyType.PhoneNumber),
-                PostAddresses = Properties<Property.PostAddress>(access, companyId, PropertyType.PostAddress)
+                EmailAddresses = ContactOps.Properties<Property.EmailAddress>(access, EntityType.Company, companyId, PropertyType.EmailAddress),
+                PhoneNumbers = ContactOps.Properties<Property.PhoneNumber>(access, EntityType.Company, companyId, PropertyType.PhoneNumber),
+                PostAddresses = ContactOps.Properties<Property.PostAddress>(access, EntityType.Company, companyId, PropertyType.PostAddress)
             };
         }
 
@@ -168,17 +168,6 @@ namespace PELDEBEX.ServerCluster.Entity
                 + " AND r.RightType = @RightType AND r.RightId = @RightId AND r.Type = @Type AND r.IsRemoved = 0", parameters).Select(c => c.ToString()).ToList();
         }
 
-        // The company's properties of one type, through its property relations.
-        private static IList<T> Properties<T>(Access access, Guid companyId, PropertyType type) where T : class, IObjectBase
-        {
-            var parameters = new Parameters();
-            parameters.Add("@LeftType", (int)EntityType.Company);
-            parameters.Add("@LeftId", companyId);
-            parameters.Add("@RightType", (int)type);
-            return Database.EntityDao<T>.LoadAll(access, "SELECT p.* FROM " + type + " p INNER JOIN PropertyRelation r ON r.RightId = p.Id"
-                + " WHERE r.LeftType = @LeftType AND r.LeftId = @LeftId AND r.RightType = @RightType AND r.IsRemoved = 0", parameters);
-        }
-
         public static IList<Guid> LoadAllRequiredIndexCompanyIds(Access access, DBIndexUpdateMethod method) => IndexUpdateOps.Ids(access, "Company", method);
 
         public static void UpdateIndexField(Access access, Guid companyId) => IndexUpdateOps.Ready(access, "Company", companyId);
@@ -188,14 +177,7 @@ namespace PELDEBEX.ServerCluster.Entity
         /// </summary>
         public static string ReadCompanyNameFromContactId(Access access, Guid contactId)
         {
-            var parameters = new Parameters();
-            parameters.Add("@LeftType", (int)EntityType.Contact);
-            parameters.Add("@LeftId", contactId);
-            parameters.Add("@RightType", (int)EntityType.Company);
-            parameters.Add("@Type", (int)EntityRelationType.Business);
-            var company = Database.EntityDao<Company>.Load(access, "SELECT c.* FROM Company c INNER JOIN EntityRelation r ON r.RightId = c.Id"
-                + " WHERE r.LeftType = @LeftType AND r.LeftId = @LeftId AND r.RightType = @RightType AND r.Type = @Type AND r.IsRemoved = 0 LIMIT 1", parameters);
-            return company?.CompanyName ?? string.Empty;
+            return ContactOps.ReadRelatedCompanyNames(access, contactId).FirstOrDefault() ?? string.Empty;
         }
     }
 }
@@ -212,19 +194,7 @@ namespace PELDEBEX.ServerCluster.Client
             var parameters = new Parameters();
             parameters.Add("@EntityType", entityType);
             parameters.Add("@EntityId", entityId);
-            return Ids(access, "SELECT UserId FROM PrincipalSharingMap WHERE EntityType = @EntityType AND EntityId = @EntityId AND IsRemoved = 0", parameters);
-        }
-
-        internal static IList<Guid> Ids(Access access, string sql, Parameters parameters)
-        {
-            var ids = new List<Guid>();
-            access.Query(sql, parameters);
-            using (var reader = access.Connection.ADOReader)
-            {
-                while (reader.Read())
-                    ids.Add(reader.GetGuid(0));
-            }
-            return ids;
+            return Entity.IndexUpdateOps.Ids(access, "SELECT UserId FROM PrincipalSharingMap WHERE EntityType = @EntityType AND EntityId = @EntityId AND IsRemoved = 0", parameters);
         }
     }
 

@@ -23,9 +23,9 @@ namespace PELDEBEX.ServerCluster.Entity
             return new Client.ContactLong
             {
                 Contact = contact,
-                EmailAddresses = Properties<Property.EmailAddress>(access, contactId, PropertyType.EmailAddress),
-                PhoneNumbers = Properties<Property.PhoneNumber>(access, contactId, PropertyType.PhoneNumber),
-                PostAddresses = Properties<Property.PostAddress>(access, contactId, PropertyType.PostAddress),
+                EmailAddresses = Properties<Property.EmailAddress>(access, EntityType.Contact, contactId, PropertyType.EmailAddress),
+                PhoneNumbers = Properties<Property.PhoneNumber>(access, EntityType.Contact, contactId, PropertyType.PhoneNumber),
+                PostAddresses = Properties<Property.PostAddress>(access, EntityType.Contact, contactId, PropertyType.PostAddress),
                 Extension = ExtensionDaoFactory.ContactExtensionDao.Load(contactId)
             };
         }
@@ -71,12 +71,14 @@ namespace PELDEBEX.ServerCluster.Entity
             return Database.EntityDao<Contact>.Load(access, "SELECT c.* FROM Contact c INNER JOIN SystemUser u ON u.SystemContactId = c.Id WHERE u.Id = @UserId", parameters);
         }
 
-        // The contact's properties of one type, through its property relations.
-        private static IList<T> Properties<T>(Access access, Guid contactId, PropertyType type) where T : class, IObjectBase
+        /// <summary>
+        /// The properties of one type of a contact or company, through its property relations.
+        /// </summary>
+        public static IList<T> Properties<T>(Access access, EntityType entityType, Guid entityId, PropertyType type) where T : class, IObjectBase
         {
             var parameters = new Parameters();
-            parameters.Add("@LeftType", (int)EntityType.Contact);
-            parameters.Add("@LeftId", contactId);
+            parameters.Add("@LeftType", (int)entityType);
+            parameters.Add("@LeftId", entityId);
             parameters.Add("@RightType", (int)type);
             return Database.EntityDao<T>.LoadAll(access, "SELECT p.* FROM " + type + " p INNER JOIN PropertyRelation r ON r.RightId = p.Id"
                 + " WHERE r.LeftType = @LeftType AND r.LeftId = @LeftId AND r.RightType = @RightType AND r.IsRemoved = 0", parameters);
