@@ -51,6 +51,13 @@ namespace PELDEBEX.Client.Access.Proxy
             }
         }
 
+        /// <summary>
+        /// Calls a method of one of the server's object-graph services that no REST controller offers (api/Service): the
+        /// service by its interface's name, the arguments in the method's order; the method's result as T.
+        /// </summary>
+        public T Invoke<T>(string service, string method, params object[] arguments) =>
+            Send<T>(HttpMethod.Post, $"api/Service/{service}/{method}", arguments);
+
         /// <summary>Sends a signed call; the answer's JSON as T (default when the server answers 404 or nothing).</summary>
         public T Send<T>(HttpMethod method, string uri, object body = null)
         {

@@ -1,0 +1,71 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using Microsoft.AspNetCore.Mvc;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace PELDEBEX.ServerCluster.Server
+{
+    /// <summary>
+    /// api/Service/{service}/{method}: the object-graph services (BaseService, made to be reached from another process)
+    /// for the desktop client's calls that no REST controller offers. The service is named by its interface (simple or
+    /// full name), the body holds the method's arguments as a JSON array, and the answer is the method's result as
+    /// JSON. The call is signed in and carries the caller's context headers as every REST call does.
+    /// </summary>
+    [Route("api/Service")]
+    public class ServiceController : ControllerBase
+    {
+        private readonly IServiceProvider _services;
+
+        public ServiceController(IServiceProvider services)
+        {
+            _services = services;
+        }
+
+        [HttpPost("{service}/{method}")]
+        public IActionResult Invoke(string service, string method, [FromBody] JArray arguments)
+        {
+            arguments = arguments ?? new JArray();
+            var (type, target) = AppDomain.CurrentDomain.GetAssemblies()
+                .Where(assembly => assembly.GetName().Name.StartsWith("PELDEBEX.", StringComparison.Ordinal))
+                .SelectMany(assembly => assembly.GetExportedTypes())
+                .Where(candidate => candidate.IsInterface && (candidate.FullName == service || candidate.Name == service))
+                .OrderBy(candidate => candidate.FullName == service ? 0 : 1)
+                .Select(candidate => (candidate, _services.GetService(candidate)))
+                .FirstOrDefault(found => found.Item2 != null);
+            if (target == null)
+            {
+                throw new InvalidOperationException($"No service {service} in the object graph.");
+            }
+
+            var serializer = JsonSerializer.CreateDefault();
+            foreach (var candidate in new[] { type }.Concat(type.GetInterfaces()).SelectMany(face => face.GetMethods())
+                .Where(candidate => candidate.Name == method && candidate.GetParameters().Length == arguments.Count))
+            {
+                object[] values;
+                try
+                {
+                    values = candidate.GetParameters().Select((parameter, i) => arguments[i].ToObject(parameter.ParameterType, serializer)).ToArray();
+                }
+                catch (Exception e) when (e is JsonException || e is ArgumentException || e is FormatException)
+                {
+                    continue;
+                }
+
+                try
+                {
+                    var result = candidate.Invoke(target, values);
+                    return candidate.ReturnType == typeof(void) ? (IActionResult)Ok() : new JsonResult(result);
+                }
+                catch (TargetInvocationException e)
+                {
+                    ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                    throw;
+                }
+            }
+            throw new MissingMethodException(service, method);
+        }
+    }
+}
