@@ -16,6 +16,7 @@ using PELDEBEX.Client.Framework.Calendar.Action.EventArgs;
 using PELDEBEX.Client.Framework.Email.Action.EventArgs;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.License;
+using DragDropActionType = PELDEBEX.Client.Framework.DragDrop.DragDropAction;
 
 namespace PELDEBEX.Client.Entity
 {

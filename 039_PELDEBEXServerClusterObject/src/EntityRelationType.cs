@@ -13,5 +13,9 @@ public enum EntityRelationType
     ContactCompany,
     OpportunityCompany,
     GeneralRelation,
-    CategoryOf
+    CategoryOf,
+    Project,
+    System,
+    Deal,
+    Default
 }

@@ -49,5 +49,7 @@ public enum EntityType
     Group,
     KnowledgeBaseCategory,
     KnowledgeBaseItem,
-    ClientContact
+    ClientContact,
+    Issue,
+    Compound
 }

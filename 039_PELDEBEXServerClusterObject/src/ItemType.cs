@@ -55,5 +55,10 @@ public enum ItemType
     ReportConfig,
     PeripheralDevice,
     Contract,
-    PaymentPlan
+    PaymentPlan,
+    Compound,
+    Book,
+    Bill,
+    WhatsApp,
+    Img
 }

@@ -106,7 +106,7 @@ namespace PELDEBEX.Client.Access.Cache.Shared
     }
 
     /// <summary>Projects read through the server's api/Project.</summary>
-    public static class ProjectDB
+    public static partial class ProjectDB
     {
         private static readonly ItemCache<ProjectItem> cache = new ItemCache<ProjectItem>(id =>
         {

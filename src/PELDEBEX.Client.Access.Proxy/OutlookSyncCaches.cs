@@ -56,7 +56,7 @@ namespace PELDEBEX.Client.Access.Cache.Shared
         public static IList<Entity> GetEntityItemsFromName(EntityType entityType, string name, bool ownOnly) => throw UserDB.NotOffered("find entities by name");
     }
 
-    public static class CategoryDB
+    public static partial class CategoryDB
     {
         public static Guid GetRootCategoryId() => throw UserDB.NotOffered("read the root category");
 

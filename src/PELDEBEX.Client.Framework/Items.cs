@@ -17,6 +17,26 @@ namespace PELDEBEX.Client.Framework.Business
 
         /// <summary>The address that mail to the item goes to, or null.</summary>
         string EmailAddress { get; }
+
+        string Facebook { get; }
+        string Twitter { get; }
+        string LinkedIn { get; }
+        string Website { get; }
+        string PostAddress { get; }
+
+        /// <summary>Whether the item is the system's own (the local company, a built-in category).</summary>
+        bool IfSystem { get; }
+    }
+
+    /// <summary>The web and postal details that every navigator item may carry.</summary>
+    public abstract class EntityItemBase
+    {
+        public string Facebook { get; set; }
+        public string Twitter { get; set; }
+        public string LinkedIn { get; set; }
+        public string Website { get; set; }
+        public string PostAddress { get; set; }
+        public bool IfSystem { get; set; }
     }
 }
 
@@ -33,12 +53,14 @@ namespace PELDEBEX.Client.Framework.BaseTreeList
 
 namespace PELDEBEX.Client.Framework.DragDrop
 {
+    [System.Flags]
     public enum DragDropAction
     {
-        Copy,
-        Move,
-        Import,
-        Mail
+        Copy = 1,
+        Move = 2,
+        Import = 4,
+        Mail = 8,
+        Link = 16
     }
 
     /// <summary>What a list drags: the rows, the entity they come from, what dropping them does, and their item type.</summary>

@@ -101,5 +101,8 @@ namespace PELDEBEX.Client.Global
             Directory.CreateDirectory(path);
             return path;
         }
+
+        /// <summary>Whether a phone line (the phone system's) is set up for the signed-in user.</summary>
+        public static bool IfLineEnabled { get; set; }
     }
 }

@@ -86,7 +86,7 @@ namespace PELDEBEX.Client.DragDrop
                     continue;
                 }
                 var dragObject = data.GetData(registration.Type);
-                if (registration.Action == null || (dragObject as IDragItem)?.DragDropAction == registration.Action)
+                if (registration.Action == null || ((dragObject as IDragItem)?.DragDropAction & registration.Action ?? 0) != 0)
                 {
                     return (registration, dragObject);
                 }

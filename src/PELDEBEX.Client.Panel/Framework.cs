@@ -16,21 +16,6 @@ namespace PELDEBEX.Client.Framework.Default.EventArgs
 
         public Guid Id { get; }
     }
-
-    /// <summary>The shell asks a list panel to show the items of the entity selected in the navigator.</summary>
-    public class LoadingEventArgs : System.EventArgs
-    {
-        public LoadingEventArgs(PELDEBEX.ServerCluster.Object.Entity selectedEntity, Item selectingItem = null)
-        {
-            SelectedEntity = selectedEntity;
-            SelectingItem = selectingItem;
-        }
-
-        public PELDEBEX.ServerCluster.Object.Entity SelectedEntity { get; }
-
-        /// <summary>The item to select once the list is loaded, if any.</summary>
-        public Item SelectingItem { get; }
-    }
 }
 
 namespace PELDEBEX.Client.Framework.DragDrop

@@ -185,17 +185,6 @@ namespace PELDEBEX.Library.FormLibrary
     }
 }
 
-namespace PELDEBEX.Client.Config
-{
-    /// <summary>The display names of the kinds of entities, through the language service.</summary>
-    public static class EntityName
-    {
-        public static string Company => LanguageService.GetString(nameof(Company));
-        public static string Contact => LanguageService.GetString(nameof(Contact));
-        public static string Project => LanguageService.GetString(nameof(Project));
-    }
-}
-
 namespace PELDEBEX.Client.Framework.Note.Global
 {
     /// <summary>The note settings changed (or were read anew).</summary>

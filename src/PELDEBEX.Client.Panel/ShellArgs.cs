@@ -129,20 +129,6 @@ namespace PELDEBEX.Client.Framework.DragDrop
     }
 }
 
-namespace PELDEBEX.Client.Framework.Windows.DragItems
-{
-    /// <summary>Files dragged in from the desktop: Data holds their paths.</summary>
-    public class OleFileDragItem
-    {
-        public OleFileDragItem(object data)
-        {
-            Data = data;
-        }
-
-        public object Data { get; }
-    }
-}
-
 namespace PELDEBEX.Client.Framework.DateBrowser.EventArgs
 {
     /// <summary>The date browser's range changed.</summary>
@@ -192,22 +178,6 @@ namespace PELDEBEX.Client.Framework.Email.Editor.EventArgs
     }
 }
 
-namespace PELDEBEX.Client.Framework.Email.Action.EventArgs
-{
-    /// <summary>A new mail message, as a list drags it.</summary>
-    public class NewEmailEventArgs : System.EventArgs
-    {
-    }
-}
-
-namespace PELDEBEX.Client.Framework.Calendar.Action.EventArgs
-{
-    /// <summary>A new appointment, as a list drags it.</summary>
-    public class NewCalendarEventArgs : System.EventArgs
-    {
-    }
-}
-
 namespace PELDEBEX.Client.Framework.Calendar.Editor.EventArgs
 {
     /// <summary>Asks the calendar module to open an appointment.</summary>
@@ -236,45 +206,6 @@ namespace PELDEBEX.Client.Framework.Calendar.Editor.EventArgs
         public IList<PELDEBEX.ServerCluster.Object.Entity> Entities { get; }
         public Guid NoteId { get; }
         public Guid UserId { get; }
-    }
-}
-
-namespace PELDEBEX.Client.Framework.Documents.DocumentDepot.EventArgs
-{
-    /// <summary>A file of the document depot, as a list drags it.</summary>
-    public class DepotItem
-    {
-        public PELDEBEX.ServerCluster.Module.Document Document { get; set; }
-        public PELDEBEX.ServerCluster.Object.Entity EntityOwner { get; set; }
-        public Guid OwnerId { get; set; }
-        public DepotItemType Type { get; set; }
-    }
-
-    public enum DepotItemType { Insert, Update, Delete }
-}
-
-namespace PELDEBEX.Client.Framework.Main.BusinessPanel.EventArgs
-{
-    /// <summary>What a picker module lists and lets the user choose.</summary>
-    public class LoadOptionsArgs : System.EventArgs
-    {
-        public LoadOptionsArgs(bool multiSelect, bool showContacts, bool showCompanies, bool showSync, bool showProjects,
-            object selected, object filter, object title, object owner, object tag)
-        {
-            MultiSelect = multiSelect;
-            ShowContacts = showContacts;
-            ShowCompanies = showCompanies;
-            ShowSync = showSync;
-            ShowProjects = showProjects;
-            Selected = selected;
-        }
-
-        public bool MultiSelect { get; }
-        public bool ShowContacts { get; }
-        public bool ShowCompanies { get; }
-        public bool ShowSync { get; }
-        public bool ShowProjects { get; }
-        public object Selected { get; }
     }
 }
 

@@ -32,6 +32,7 @@ namespace DevExpress.Utils
         public bool UseBackColor { get; set; }
         public bool UseForeColor { get; set; }
         public bool UseTextOptions { get; set; }
+        public bool UseImage { get; set; }
     }
 
     /// <summary>Font and colours of a control; a value set here is applied to the owner control at once.</summary>

@@ -93,6 +93,8 @@ namespace DevExpress.XtraBars
     {
         public LinksInfo LinksPersistInfo { get; } = new LinksInfo();
         public LinksInfo ItemLinks => LinksPersistInfo;
+        public BarItemLinkAlignment Alignment { get; set; }
+        public DevExpress.Utils.AppearanceObject Appearance { get; } = new DevExpress.Utils.AppearanceObject();
     }
 
     public class BarEditItem : BarItem
@@ -224,6 +226,8 @@ namespace DevExpress.XtraBars
             top.Controls.Add(strip);
             top.Height = strip.GetPreferredSize(new Size(top.Width, 0)).Height;
         }
+
+        public Font DockWindowTabFont { get; set; }
     }
 }
 
