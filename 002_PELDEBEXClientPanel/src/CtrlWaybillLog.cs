@@ -25,7 +25,7 @@ namespace PELDEBEX.Client.Panel
     public class CtrlWaybillLog : CtrlWaybillBasePanel
     {
         #region Private Fields
-        private readonly WaybillFilter m_config;
+        private readonly WaybillFilter m_config = WaybillFilter.InstanceOf();
         private IContainer components;
         #endregion
 
@@ -33,9 +33,9 @@ namespace PELDEBEX.Client.Panel
 
         public CtrlWaybillLog()
         {  
-            // Filter settings come from a shared WaybillFilter instance, so any setting changed
-            // here is seen by every holder of that instance.
-            m_config = WaybillFilter.InstanceOf();
+            // Filter settings come from a shared WaybillFilter instance (set by the field initializer,
+            // before the base constructor reads them), so any setting changed here is seen by every
+            // holder of that instance.
             InitializeComponent();
             InitializeLogPanel();
             InitializeLoadPanel();

@@ -17,17 +17,16 @@ namespace PELDEBEX.Client.Panel
 		///// <summary>
 		///// Holds reference for Task Filters
 		///// </summary>
-		private readonly TaskFilter _filter;
+		private readonly TaskFilter _filter = TaskFilter.InstanceOf();
 
 		private System.ComponentModel.IContainer components = null;
 
 		/// <summary>
-		/// The filter is fetched before the layout is built because the filter menu and property
-		/// getters read it.
+		/// The filter is set by its field initializer, before the base constructor reads the filter
+		/// properties.
 		/// </summary>
 		public CtrlTaskLog()
 		{
-			_filter = TaskFilter.InstanceOf();
 			InitializeComponent();
 			InitializeLayout();
 			InitializeLogic();

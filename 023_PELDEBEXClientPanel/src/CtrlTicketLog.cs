@@ -18,15 +18,13 @@ namespace PELDEBEX.Client.Panel
 	[Module("Ticket.Modules.LogPanel")]
 	public class CtrlTicketLog : CtrlTicketBasePanel
 	{
-        private readonly Config.TicketFilter config;
+        private readonly Config.TicketFilter config = Config.TicketFilter.InstanceOf();
         private IContainer components;
 
 		public CtrlTicketLog()
 		{
-            // The filter config must be set before InitializeLayout, because the base panel may
-            // read the filter properties during setup.
-            config = Config.TicketFilter.InstanceOf();
-
+            // The filter config is set by its field initializer, before the base constructor reads
+            // the filter properties.
 			InitializeComponent();
 			InitializeLayout();
 			InitializeEvent();

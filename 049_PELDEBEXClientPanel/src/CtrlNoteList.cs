@@ -57,7 +57,7 @@ public class CtrlNoteList : CtrlNoteBasePanel
         {
             // The null-conditional covers the case where the preview module has not been created
             // yet.
-            _previewModule?.PerformAction("ShowNoteContent", this, new IdEventArgs(listView?.Id ?? Guid.Empty));
+            _previewModule?.PerformAction("SHOW_DETAIL", this, new IdEventArgs(listView?.Id ?? Guid.Empty));
         }
     }
 

@@ -76,7 +76,7 @@ public class CtrlNoteLog : CtrlNoteBasePanel
     protected override void OnFocusedRowChanged(NoteListView listView)
     {
         base.OnFocusedRowChanged(listView);
-        Actions.PerformAction("Note.Modules.Previewer", "CtrlNoteList", "ShowNoteContent", this, new PELDEBEX.Client.Framework.Default.EventArgs.IdEventArgs(listView?.Id ?? Guid.Empty));
+        Actions.PerformAction("Note.Modules.Previewer", "CtrlNoteList", "SHOW_DETAIL", this, new PELDEBEX.Client.Framework.Default.EventArgs.IdEventArgs(listView?.Id ?? Guid.Empty));
     }
 
     #endregion Protected Methods

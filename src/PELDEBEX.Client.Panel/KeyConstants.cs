@@ -93,13 +93,14 @@ namespace PELDEBEX.Client.Framework
 {
     public static class MiscActionConst
     {
-        public const string EditNote = nameof(EditNote);
+        /// <summary>The note editor module, which the note panels ask to edit a note (MiscIdConst.Edit).</summary>
+        public const string EditNote = "Note.Modules.Editor";
         public const string ListSharedCalendars = nameof(ListSharedCalendars);
     }
 
     public static class MiscIdConst
     {
-        public const string Edit = nameof(Edit);
+        public const string Edit = Actions.Edit;
     }
 
     public static class ProductConst

@@ -111,10 +111,11 @@ namespace PELDEBEX.Client.Panel
 
 namespace PELDEBEX.Client.Default
 {
-    /// <summary>Kinds of action by name (the task list edits through ActionType.Edit).</summary>
+    /// <summary>Kinds of action by name: the task list edits through ActionType.Edit, the module that edits a task,
+    /// and MenuType.Task, its edit action.</summary>
     public sealed class ActionType
     {
-        public static readonly ActionType Edit = new ActionType(nameof(Edit));
+        public static readonly ActionType Edit = new ActionType(Framework.Attributes.ModuleAttribute.TYPE_TASK);
 
         private ActionType(string descriptiveName) { DescriptiveName = descriptiveName; }
 
@@ -124,7 +125,7 @@ namespace PELDEBEX.Client.Default
     /// <summary>The shell's menus by name.</summary>
     public sealed class MenuType
     {
-        public static readonly MenuType Task = new MenuType(nameof(Task));
+        public static readonly MenuType Task = new MenuType(Framework.Actions.Edit);
 
         private MenuType(string descriptiveName) { DescriptiveName = descriptiveName; }
 
