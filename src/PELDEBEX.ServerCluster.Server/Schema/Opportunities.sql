@@ -1,5 +1,24 @@
 -- The tables of Mappings/Opportunities.hbm.xml: opportunities, their properties and links, e-mails and documents.
 
+CREATE TABLE IF NOT EXISTS OpportunityMeta (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    Name VARCHAR(255),
+    ColumnName VARCHAR(255),
+    Description VARCHAR(255),
+    DataType INTEGER,
+    ColumnLength INTEGER,
+    IsDeleted TINYINT(1),
+    Printable TINYINT(1),
+    DataValues TEXT,
+    AllowMultipleSelect TINYINT(1),
+    SectionName VARCHAR(255),
+    OrderIndex INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
 CREATE TABLE IF NOT EXISTS Opportunity (
     Id BINARY(16) not null,
     Version INTEGER not null,
