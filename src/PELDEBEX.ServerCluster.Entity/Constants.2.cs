@@ -19,12 +19,13 @@ namespace PELDEBEX.ServerCluster.Entity
         }
 
         /// <summary>
-        /// Names of the call headers that change how the entity listener stamps a write.
+        /// Names of the call headers that change how the entity listener stamps a write; the writer is the
+        /// signed-in user whom the authentication puts in the call's headers.
         /// </summary>
         public static class ContextHeaders
         {
             public const string ForceMode = nameof(ForceMode);
-            public const string ModifyBy = nameof(ModifyBy);
+            public const string ModifyBy = Utils.Common.ContextHeader.UserIdHeaderName;
             public const string ModifyByPELDEBEX = nameof(ModifyByPELDEBEX);
         }
     }
