@@ -497,8 +497,8 @@ namespace PELDEBEX.ServerCluster.Module
                 task.Extension = null;
                 task.PercentComplete = 100;
                 task.Status = taskStatusCompleted;
-                // Pending marks the task for re-indexing after the change.
-                task.IndexStatus = IndexStatus.Pending;
+                // Update marks the task for re-indexing after the change.
+                task.IndexStatus = IndexStatus.Update;
 
                 Update(task);
 

@@ -92,6 +92,9 @@ namespace PELDEBEX.ServerCluster.Index
             using (new MeasureExecutionTime($"loadAll {resultType} with method {DBIndexUpdateMethod.Update}"))
                 updateIndexInfos = indexService.LoadAll(DBIndexUpdateMethod.Update);
 
+            using (new MeasureExecutionTime($"deleteToUpdate {resultType}..."))
+                DeleteToUpdate(resultType, updateIndexInfos);
+
             IList<Guid> deleteIds;
             using (new MeasureExecutionTime($"loadAll delete data {resultType}..."))
                 deleteIds = indexService.LoadAllDeleteIds();
@@ -103,8 +106,6 @@ namespace PELDEBEX.ServerCluster.Index
                 using (new MeasureExecutionTime($"indexing {resultType}..."))
                 using (IndexWriter writer = InitIndexWriter(resultType, createNew))
                 {
-                    // Unlike the new records, updated records are not removed here first, so their
-                    // earlier documents stay unless removed elsewhere.
                     foreach (IndexInfo indexInfo in updateIndexInfos)
                     {
                         var newdoc = new Document();

@@ -291,7 +291,7 @@ namespace PELDEBEX.ServerCluster.Module
             var gatheringIndex = new GatheringIndex
             {
                 Id = gatheringAttendees[0].GatheringId,
-                IndexStatus = IndexStatus.Pending
+                IndexStatus = IndexStatus.Update
             };
             this.m_indexDao.Update(gatheringIndex);
 
@@ -502,7 +502,7 @@ namespace PELDEBEX.ServerCluster.Module
             var gatheringIndex = new GatheringIndex
             {
                 Id = gatheringId,
-                IndexStatus = IndexStatus.Pending
+                IndexStatus = IndexStatus.Update
             };
             this.m_indexDao.Update(gatheringIndex);
         }

@@ -96,7 +96,7 @@ namespace PELDEBEX.ServerCluster.Entity
             {
                 if (operation == AccessOperation.Update)
                 {
-                    indexBase.IndexStatus = IndexStatus.Create;
+                    indexBase.IndexStatus = IndexStatus.Update;
                     SetState(persister, state, Constants.PropertyNames.IndexStatus, indexBase.IndexStatus);
                 }
             }

@@ -94,12 +94,12 @@ namespace PELDEBEX.ServerCluster.Entity
 
         protected virtual void ReIndex(Guid id)
         {
-            // The record is marked Pending for reindexing by writing a new index row carrying only
+            // The record is marked Update for reindexing by writing a new index row carrying only
             // the id and status.
             var index = new TIndex
             {
                 Id = id,
-                IndexStatus = IndexStatus.Pending
+                IndexStatus = IndexStatus.Update
             };
 
             m_indexDao.Update(index);

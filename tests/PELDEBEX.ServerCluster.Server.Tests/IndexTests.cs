@@ -63,7 +63,10 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var created = _server.Signed(HttpMethod.Post, "api/Note", login, $"{{\"Subject\":\"Budget {word}\"}}");
             var note = JObject.Parse(created.Content.ReadAsStringAsync().Result);
             _server.Signed(HttpMethod.Post, "api/Note", login, "{\"Subject\":\"Team lunch\"}");
-            var owner = (Guid)note["ownerId"];
+            var owner = Guid.Parse(login.Headers.GetValues(ContextHeader.UserIdHeaderName).Single());
+            Assert.Equal(owner, (Guid)note["ownerId"]);
+            Assert.Equal(owner, (Guid)note["createdBy"]);
+            Assert.True((DateTime)note["createdOn"] > DateTime.UtcNow.AddDays(-1));
 
             var found = Indexed(owner, word, r => r != null);
             Assert.Equal((Guid)note["id"], Assert.Single(found.Results).Id);
@@ -72,6 +75,21 @@ namespace PELDEBEX.ServerCluster.Server.Tests
 
             Assert.Equal(HttpStatusCode.OK, _server.Signed(HttpMethod.Delete, "api/Note/" + note["id"], login).StatusCode);
             Assert.Null(Indexed(owner, word, r => r == null));
+        }
+
+        [Fact]
+        public void AnEditedNoteIsFoundOnceByItsNewWordsOnly()
+        {
+            var login = _server.Login("eve" + Guid.NewGuid().ToString("N"));
+            string old = "w" + Guid.NewGuid().ToString("N"), word = "w" + Guid.NewGuid().ToString("N");
+            var note = _server.Call(login, HttpMethod.Post, "api/Note", $"{{\"Subject\":\"Draft {old}\"}}");
+            var owner = (Guid)note["ownerId"];
+            Assert.NotNull(Indexed(owner, old, r => r != null));
+
+            note["subject"] = $"Final {word}";
+            _server.Call(login, HttpMethod.Put, "api/Note/" + note["id"], note.ToString());
+            Assert.Equal((Guid)note["id"], Assert.Single(Indexed(owner, word, r => r != null).Results).Id);
+            Assert.Null(Search(owner, old));
         }
 
         [Fact]
