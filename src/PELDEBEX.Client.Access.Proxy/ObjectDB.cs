@@ -39,31 +39,51 @@ namespace PELDEBEX.Client.Access.Proxy
 
     /// <summary>
     /// Records of one type through the server's REST controller api/{name}: GET (paged list, or one by id), POST (new),
-    /// PUT (update) and DELETE. What the controller does not offer (rows linked to an entity, relations) throws
-    /// NotSupportedException naming the missing call.
+    /// PUT (update) and DELETE. What the controller does not offer (rows linked to an entity, relations) goes to the
+    /// server's service I{name}Service through api/Service.
     /// </summary>
     public class ObjectDB<TObject> : IObjectDB<TObject> where TObject : class, IObjectBase
     {
         protected const int PageSize = 25;
         protected readonly ServerConnection Connection;
         protected readonly string Controller;
+        protected readonly string Service;
 
         public ObjectDB(ServerConnection connection, string name)
         {
             Connection = connection;
             Controller = "api/" + name;
+            Service = "I" + name + "Service";
         }
 
-        public TObject Get(Guid id) => Connection.Send<TObject>(HttpMethod.Get, $"{Controller}/{id}");
+        public virtual TObject Get(Guid id) => Connection.Send<TObject>(HttpMethod.Get, $"{Controller}/{id}");
 
-        public IList<TObject> LoadAll() => Connection.Send<List<TObject>>(HttpMethod.Get, Controller);
+        public virtual IList<TObject> LoadAll() => Connection.Send<List<TObject>>(HttpMethod.Get, Controller);
 
         public TObject SaveOrUpdate(TObject obj) =>
-            obj.Id == Guid.Empty || Get(obj.Id) == null ? Connection.Send<TObject>(HttpMethod.Post, Controller, obj) : Update(obj);
+            obj.Id == Guid.Empty || Get(obj.Id) == null ? Save(obj) : Update(obj);
 
-        public TObject Update(TObject obj) => Connection.Send<TObject>(HttpMethod.Put, $"{Controller}/{obj.Id}", obj);
+        protected virtual TObject Save(TObject obj) => Connection.Send<TObject>(HttpMethod.Post, Controller, obj);
+
+        public virtual TObject Update(TObject obj) => Connection.Send<TObject>(HttpMethod.Put, $"{Controller}/{obj.Id}", obj);
 
         protected NotSupportedException NotOffered(string call) => new NotSupportedException($"{Controller} offers no call to {call}.");
+    }
+
+    /// <summary>Records of a type that no REST controller serves: the same calls to the server's service I{name}Service.</summary>
+    public class ServiceObjectDB<TObject> : ObjectDB<TObject> where TObject : class, IObjectBase
+    {
+        public ServiceObjectDB(ServerConnection connection, string name) : base(connection, name)
+        {
+        }
+
+        public override TObject Get(Guid id) => Connection.Invoke<TObject>(Service, "Get", id);
+
+        public override IList<TObject> LoadAll() => Connection.Invoke<List<TObject>>(Service, "LoadAll");
+
+        protected override TObject Save(TObject obj) => Connection.Invoke<TObject>(Service, "Save", obj);
+
+        public override TObject Update(TObject obj) => Connection.Invoke<TObject>(Service, "Update", obj);
     }
 
     public class EntityDB<TEntity, TListView> : ObjectDB<TEntity>, IEntityDB<TEntity, TListView>
@@ -73,11 +93,16 @@ namespace PELDEBEX.Client.Access.Proxy
         {
         }
 
-        public ListResponse<TListView> LoadAllListView(int pageNumber) =>
+        public virtual ListResponse<TListView> LoadAllListView(int pageNumber) =>
             Connection.Send<ListResponse<TListView>>(HttpMethod.Get, $"{Controller}?pageSize={PageSize}&pageNumber={pageNumber}");
 
+        /// <summary>The rows linked to the entity that were last saved between the two dates.</summary>
         public ListResponse<TListView> LoadAllListView(Entity entity, bool deepView, DateTime dateFrom, DateTime dateTo, int pageNumber) =>
-            throw NotOffered("list the rows linked to an entity");
+            Connection.Invoke<ListResponse<TListView>>(Service, "LoadAllListView", entity, deepView, new PageSortFilter(new List<Filter>
+            {
+                new Filter("Timestamp", dateFrom.ToString("o"), FilterOperation.GreaterThanEqual),
+                new Filter("Timestamp", dateTo.ToString("o"), FilterOperation.LessThan)
+            }, null, PageSize, pageNumber));
 
         public IList<TListView> LoadAllListView(IList<Guid> ids)
         {
@@ -94,7 +119,7 @@ namespace PELDEBEX.Client.Access.Proxy
             }
         }
 
-        public void Delete(IList<TListView> listViews)
+        public virtual void Delete(IList<TListView> listViews)
         {
             foreach (var listView in listViews)
             {
@@ -102,8 +127,8 @@ namespace PELDEBEX.Client.Access.Proxy
             }
         }
 
-        public bool HasRelation(Entity entity, Guid itemId) => throw NotOffered("tell whether an item is linked to an entity");
+        public bool HasRelation(Entity entity, Guid itemId) => Connection.Invoke<bool>(Service, "HasRelation", entity, itemId);
 
-        public IList<Entity> LoadAllRelatedEntities(Guid itemId) => throw NotOffered("list the entities an item is linked to");
+        public IList<Entity> LoadAllRelatedEntities(Guid itemId) => Connection.Invoke<List<Entity>>(Service, "LoadAllRelatedEntities", itemId);
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using PELDEBEX.ServerCluster.MetaData;
 using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.Object;
 
 namespace PELDEBEX.Client.Access.Proxy
 {
@@ -28,31 +29,30 @@ namespace PELDEBEX.Client.Access.Proxy
     {
         private IOpportunityDB opportunityDB;
 
-        /// <summary>Opportunities through the server's api/Opportunity.</summary>
+        private IObjectDB<OpportunityType> opportunityTypeDB;
+        private IObjectDB<OpportunityStage> opportunityStageDB;
+        private IObjectDB<OpportunityMeta> opportunityMetaDB;
+
+        /// <summary>Opportunities through the server's IOpportunityService (api/Opportunity has no actions).</summary>
         public IOpportunityDB OpportunityDB => opportunityDB ??= new OpportunityEntityDB(connection);
-        public IObjectDB<OpportunityType> OpportunityTypeDB { get; } = new OpportunityNotOffered<OpportunityType>("opportunity type");
-        public IObjectDB<OpportunityStage> OpportunityStageDB { get; } = new OpportunityNotOffered<OpportunityStage>("opportunity stage");
-        public IObjectDB<OpportunityMeta> OpportunityMetaDB { get; } = new OpportunityNotOffered<OpportunityMeta>("opportunity custom field");
+        public IObjectDB<OpportunityType> OpportunityTypeDB => opportunityTypeDB ??= new ServiceObjectDB<OpportunityType>(connection, "OpportunityType");
+        public IObjectDB<OpportunityStage> OpportunityStageDB => opportunityStageDB ??= new ServiceObjectDB<OpportunityStage>(connection, "OpportunityStage");
+        public IObjectDB<OpportunityMeta> OpportunityMetaDB => opportunityMetaDB ??= new ServiceObjectDB<OpportunityMeta>(connection, "OpportunityMeta");
 
         private sealed class OpportunityEntityDB : EntityDB<Opportunity, OpportunityListView>, IOpportunityDB
         {
             public OpportunityEntityDB(ServerConnection connection) : base(connection, "Opportunity") { }
 
-            public void DismissPopupReminders(IList<Guid> opportunityIds) => throw NotOffered("dismiss opportunities' popup reminders");
-            public void Snooze(IList<Guid> opportunityIds, TimeSpan snoozeDuration) => throw NotOffered("snooze opportunities' reminders");
-            public IList<Guid> LoadAllRelatedContactIds(IList<Guid> opportunityIds) => throw NotOffered("list the contacts related to opportunities");
-        }
-
-        /// <summary>The opportunity lookup lists, for which the server's REST API offers no calls.</summary>
-        private sealed class OpportunityNotOffered<T> : IObjectDB<T>
-        {
-            private readonly string name;
-            public OpportunityNotOffered(string name) { this.name = name; }
-            private NotSupportedException Fail(string call) => new NotSupportedException($"The server's REST API offers no call to {call} {name}.");
-            public T Get(Guid id) => throw Fail("read an");
-            public IList<T> LoadAll() => throw Fail("list every");
-            public T SaveOrUpdate(T obj) => throw Fail("save an");
-            public T Update(T obj) => throw Fail("update an");
+            public override Opportunity Get(Guid id) => Connection.Invoke<Opportunity>(Service, "Get", id);
+            public override IList<Opportunity> LoadAll() => Connection.Invoke<List<Opportunity>>(Service, "LoadAll");
+            protected override Opportunity Save(Opportunity obj) => Connection.Invoke<Opportunity>(Service, "Save", obj);
+            public override Opportunity Update(Opportunity obj) => Connection.Invoke<Opportunity>(Service, "Update", obj);
+            public override ListResponse<OpportunityListView> LoadAllListView(int pageNumber) =>
+                Connection.Invoke<ListResponse<OpportunityListView>>(Service, "LoadAllListView", new PageSortFilter(null, null, PageSize, pageNumber));
+            public override void Delete(IList<OpportunityListView> listViews) => Connection.Invoke<object>(Service, "Delete", listViews);
+            public void DismissPopupReminders(IList<Guid> opportunityIds) => Connection.Invoke<object>(Service, "DismissPopupReminders", opportunityIds);
+            public void Snooze(IList<Guid> opportunityIds, TimeSpan snoozeDuration) => Connection.Invoke<object>(Service, "Snooze", opportunityIds, snoozeDuration);
+            public IList<Guid> LoadAllRelatedContactIds(IList<Guid> opportunityIds) => Connection.Invoke<List<Guid>>(Service, "LoadAllRelatedContactIds", opportunityIds);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net.Http;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Object;
@@ -87,7 +88,7 @@ namespace PELDEBEX.Client.Access.Proxy
             GatheringDB = new GatheringEntityDB(connection);
             NoteTypeDB = new ObjectDB<NoteType>(connection, "NoteType");
             SavedSearchDB = new EntityDB<SavedSearch, SavedSearchListView>(connection, "SavedSearch");
-            NoteSettingsDB = new NotOffered(connection);
+            NoteSettingsDB = new Services(connection);
             RelationDB = (IRelationDB)NoteSettingsDB;
             ItemRelationDB = (IItemRelationDB)NoteSettingsDB;
             BinaryFileTransferImpl = (IBinaryFileTransfer)NoteSettingsDB;
@@ -109,28 +110,59 @@ namespace PELDEBEX.Client.Access.Proxy
         private sealed class GatheringEntityDB : EntityDB<Gathering, GatheringListView>, IGatheringDB
         {
             public GatheringEntityDB(ServerConnection connection) : base(connection, "Gathering") { }
-            public void SyncFromRoster(Guid gatheringId) => throw NotOffered("make an event's attendees those of its roster");
+            public void SyncFromRoster(Guid gatheringId) => Connection.Invoke<object>(Service, "SyncFromRoster", gatheringId);
             public IList<GatheringAttendee> UpdateAttendees(IList<GatheringAttendee> attendees, IProgress<AsyncRequestProgress> progress, System.Threading.CancellationToken cancellationToken) =>
-                throw NotOffered("update an event's attendees");
+                Connection.Invoke<List<GatheringAttendee>>(Service, "UpdateAttendees", attendees);
         }
 
-        /// <summary>The calls that the server's REST API does not offer (its services for them have no remote host).</summary>
-        private sealed class NotOffered : INoteSettingsDB, IRelationDB, IItemRelationDB, IBinaryFileTransfer
+        /// <summary>
+        /// The note settings (INoteSettingsService), links of items to entities (IRelationService) and item relations
+        /// (api/ItemRelation, listed through IItemRelationService).
+        /// </summary>
+        private sealed class Services : INoteSettingsDB, IRelationDB, IItemRelationDB, IBinaryFileTransfer
         {
             private readonly ServerConnection connection;
-            public NotOffered(ServerConnection connection) { this.connection = connection; }
-            private static NotSupportedException Fail(string call) => new NotSupportedException($"The server's REST API offers no call to {call}.");
-            public NoteSettings Get() => throw Fail("read the note settings");
-            public void Save(Entity entity, ItemType itemType, IList<Guid> itemIds) => throw Fail("link items to an entity");
-            public void Move(Entity moveFrom, Entity moveTo, ItemType itemType, IList<Guid> itemIds) => throw Fail("move items between entities");
-            public void Delete(Entity entity, ItemType itemType, IList<Guid> itemIds) => throw Fail("unlink items from an entity");
-            public bool Contains(EntityType leftType, Guid leftId, ItemType rightType, Guid rightId, ItemDirection direction) => throw Fail("look up an item relation");
-            public void Delete(EntityType leftType, Guid leftId, ItemType rightType, Guid rightId) => throw Fail("remove an item relation");
+            public Services(ServerConnection connection) { this.connection = connection; }
+            public NoteSettings Get() => connection.Invoke<NoteSettings>("INoteSettingsService", "Get");
+            public void Save(Entity entity, ItemType itemType, IList<Guid> itemIds) => connection.Invoke<object>("IRelationService", "Save", entity, itemType, itemIds);
+            public void Move(Entity moveFrom, Entity moveTo, ItemType itemType, IList<Guid> itemIds) => connection.Invoke<object>("IRelationService", "Move", moveFrom, moveTo, itemType, itemIds);
+            public void Delete(Entity entity, ItemType itemType, IList<Guid> itemIds) => connection.Invoke<object>("IRelationService", "Delete", entity, itemType, itemIds);
+            public bool Contains(EntityType leftType, Guid leftId, ItemType rightType, Guid rightId, ItemDirection direction) =>
+                ListAll(Guid.Empty, rightType, rightId).Any(r => r.LeftType == leftType && r.LeftId == leftId && r.Direction == direction);
+
+            public void Delete(EntityType leftType, Guid leftId, ItemType rightType, Guid rightId)
+            {
+                foreach (var relation in ListAll(Guid.Empty, rightType, rightId).Where(r => r.LeftType == leftType && r.LeftId == leftId))
+                {
+                    connection.Send<object>(HttpMethod.Delete, $"api/ItemRelation/{relation.Id}");
+                }
+            }
+
             public void Insert(ItemRelation relation) => connection.Send<ItemRelation>(HttpMethod.Post, "api/ItemRelation", relation);
-            public void Move(ItemRelation relation, Entity moveFrom) => throw Fail("move an item relation");
-            public IList<ItemRelation> ListAll(Guid userId, ItemType itemType, Guid entityId) => throw Fail("list an item's relations");
-            public IList<ItemRelation> ListAllShared(Guid userId, ItemType itemType, Guid entityId) => throw Fail("list an item's shared relations");
-            public string DownloadFromServerToClient(Guid binaryFileId) => throw Fail("download a stored file");
+
+            public void Move(ItemRelation relation, Entity moveFrom)
+            {
+                var moved = ListAll(Guid.Empty, relation.RightType, relation.RightId).FirstOrDefault(r => r.LeftType == moveFrom.EntityType && r.LeftId == moveFrom.Id);
+                if (moved == null)
+                {
+                    Insert(relation);
+                    return;
+                }
+                moved.LeftType = relation.LeftType;
+                moved.LeftId = relation.LeftId;
+                moved.Direction = relation.Direction;
+                connection.Send<ItemRelation>(HttpMethod.Put, $"api/ItemRelation/{moved.Id}", moved);
+            }
+
+            /// <summary>The item's relations: the relation rows hold no owner, so every relation of the item is the user's.</summary>
+            public IList<ItemRelation> ListAll(Guid userId, ItemType itemType, Guid entityId) =>
+                connection.Invoke<ListResponse<ItemRelation>>("IItemRelationService", "LoadAll", new PageSortFilter(new List<Filter> { new Filter("RightId", entityId.ToString()) }, null, 0, 0))
+                    .Data.Where(r => r.RightType == itemType).ToList();
+
+            /// <summary>The item's relations that the user sees: with no owner on the rows, the same as ListAll.</summary>
+            public IList<ItemRelation> ListAllShared(Guid userId, ItemType itemType, Guid entityId) => ListAll(userId, itemType, entityId);
+
+            public string DownloadFromServerToClient(Guid binaryFileId) => throw new NotSupportedException("The server's REST API offers no call to download a stored file.");
         }
     }
 }

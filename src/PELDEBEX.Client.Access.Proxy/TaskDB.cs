@@ -50,14 +50,15 @@ namespace PELDEBEX.Client.Access.Proxy
         private IObjectDB<TaskPriority> taskPriorityDB;
         private IObjectDB<TaskMeta> taskMetaDB;
         private IDocumentDB documentDB;
+        private IServerSettingDB serverSettingDB;
         private readonly ServerConnection connection;
 
         public ITaskDB TaskDB => taskDB ??= new TaskEntityDB(connection);
         public IObjectDB<TaskType> TaskTypeDB => taskTypeDB ??= new ObjectDB<TaskType>(connection, "TaskType");
         public IObjectDB<TaskStatus> TaskStatusDB => taskStatusDB ??= new ObjectDB<TaskStatus>(connection, "TaskStatus");
         public IObjectDB<TaskPriority> TaskPriorityDB => taskPriorityDB ??= new ObjectDB<TaskPriority>(connection, "TaskPriority");
-        public IObjectDB<TaskMeta> TaskMetaDB => taskMetaDB ??= new TaskNotOffered();
-        public IServerSettingDB ServerSettingDB => (IServerSettingDB)TaskMetaDB;
+        public IObjectDB<TaskMeta> TaskMetaDB => taskMetaDB ??= new ServiceObjectDB<TaskMeta>(connection, "TaskMeta");
+        public IServerSettingDB ServerSettingDB => serverSettingDB ??= new ServerSettings(connection);
         public IDocumentDB DocumentDB => documentDB ??= new DocumentObjectDB(connection);
 
         private sealed class DocumentObjectDB : ObjectDB<Document>, IDocumentDB
@@ -98,19 +99,16 @@ namespace PELDEBEX.Client.Access.Proxy
                 }
             }
 
-            public void DismissPopupReminders(IList<Guid> taskIds) => throw NotOffered("dismiss tasks' popup reminders");
-            public void Snooze(IList<Guid> taskIds, TimeSpan snoozeDuration) => throw NotOffered("snooze tasks' reminders");
+            public void DismissPopupReminders(IList<Guid> taskIds) => Connection.Invoke<object>(Service, "DismissPopupReminders", taskIds);
+            public void Snooze(IList<Guid> taskIds, TimeSpan snoozeDuration) => Connection.Invoke<object>(Service, "Snooze", taskIds, snoozeDuration);
         }
 
-        /// <summary>The task screens' calls that the server's REST API does not offer (task custom fields, server settings).</summary>
-        private sealed class TaskNotOffered : IObjectDB<TaskMeta>, IServerSettingDB
+        /// <summary>Server settings by key, from the server's settings store (IServerSettingDao).</summary>
+        private sealed class ServerSettings : IServerSettingDB
         {
-            private static NotSupportedException Fail(string call) => new NotSupportedException($"The server's REST API offers no call to {call}.");
-            public TaskMeta Get(Guid id) => throw Fail("read a task custom field");
-            public IList<TaskMeta> LoadAll() => throw Fail("list the task custom fields");
-            public TaskMeta SaveOrUpdate(TaskMeta obj) => throw Fail("save a task custom field");
-            public TaskMeta Update(TaskMeta obj) => throw Fail("update a task custom field");
-            public ServerSetting Get(string key) => throw Fail("read a server setting");
+            private readonly ServerConnection connection;
+            public ServerSettings(ServerConnection connection) { this.connection = connection; }
+            public ServerSetting Get(string key) => connection.Invoke<ServerSetting>("IServerSettingDao", "Get", key);
         }
     }
 }

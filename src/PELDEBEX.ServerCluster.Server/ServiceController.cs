@@ -11,7 +11,7 @@ namespace PELDEBEX.ServerCluster.Server
     /// <summary>
     /// api/Service/{service}/{method}: the object-graph services (BaseService, made to be reached from another process)
     /// for the desktop client's calls that no REST controller offers. The service is named by its interface (simple or
-    /// full name), the body holds the method's arguments as a JSON array, and the answer is the method's result as
+    /// full name), the body holds the method's arguments as a JSON array (optional trailing ones may be left out), and the answer is the method's result as
     /// JSON. The call is signed in and carries the caller's context headers as every REST call does.
     /// </summary>
     [Route("api/Service")]
@@ -42,12 +42,14 @@ namespace PELDEBEX.ServerCluster.Server
 
             var serializer = JsonSerializer.CreateDefault();
             foreach (var candidate in new[] { type }.Concat(type.GetInterfaces()).SelectMany(face => face.GetMethods())
-                .Where(candidate => candidate.Name == method && candidate.GetParameters().Length == arguments.Count))
+                .Where(candidate => candidate.Name == method && candidate.GetParameters().Length >= arguments.Count
+                    && candidate.GetParameters().Skip(arguments.Count).All(parameter => parameter.IsOptional)))
             {
                 object[] values;
                 try
                 {
-                    values = candidate.GetParameters().Select((parameter, i) => arguments[i].ToObject(parameter.ParameterType, serializer)).ToArray();
+                    values = candidate.GetParameters().Select((parameter, i) =>
+                        i < arguments.Count ? arguments[i].ToObject(parameter.ParameterType, serializer) : parameter.DefaultValue).ToArray();
                 }
                 catch (Exception e) when (e is JsonException || e is ArgumentException || e is FormatException)
                 {
