@@ -95,16 +95,16 @@ public class CtrlTicketPreviewer : CtrlTicketPreviewerBase
 
     private void InitializeBindings()
     {
-        txtTicketId.DataBindings.Add(nameof(Ticket.StatusId), m_bdsEntity, nameof(Ticket.DisplayId), true, DataSourceUpdateMode.OnPropertyChanged);
-        txtFirstName.DataBindings.Add(nameof(Ticket.StatusId), m_bdsEntity, nameof(Ticket.FirstName), true, DataSourceUpdateMode.OnPropertyChanged);
-        txtLastName.DataBindings.Add(nameof(Ticket.StatusId), m_bdsEntity, nameof(Ticket.LastName), true, DataSourceUpdateMode.OnPropertyChanged);
-        txtCompanyName.DataBindings.Add(nameof(Ticket.StatusId), m_bdsEntity, nameof(Ticket.CompanyName), true, DataSourceUpdateMode.OnPropertyChanged);
-        txtEmailAddress.DataBindings.Add(nameof(Ticket.StatusId), m_bdsEntity, nameof(Ticket.EmailAddress), true, DataSourceUpdateMode.OnPropertyChanged);
-        txtPhoneNumber.DataBindings.Add(nameof(Ticket.StatusId), m_bdsEntity, nameof(Ticket.PhoneNumber), true, DataSourceUpdateMode.OnPropertyChanged);
-        txtStatus.DataBindings.Add(nameof(Ticket.StatusId), m_bdsEntity, nameof(Ticket.StatusName), true, DataSourceUpdateMode.OnPropertyChanged);
-        txtCategory.DataBindings.Add(nameof(Ticket.StatusId), m_bdsEntity, nameof(Ticket.CategoryName), true, DataSourceUpdateMode.OnPropertyChanged);
-        txtSubject.DataBindings.Add(nameof(Ticket.StatusId), m_bdsEntity, nameof(Ticket.Subject), true, DataSourceUpdateMode.OnPropertyChanged);
-        txtComment.DataBindings.Add(nameof(Ticket.StatusId), m_bdsEntity, nameof(Ticket.Comment), true, DataSourceUpdateMode.OnPropertyChanged);
+        txtTicketId.DataBindings.Add(nameof(Control.Text), m_bdsEntity, nameof(Ticket.TicketId), true, DataSourceUpdateMode.OnPropertyChanged);
+        txtFirstName.DataBindings.Add(nameof(Control.Text), m_bdsEntity, nameof(Ticket.FirstName), true, DataSourceUpdateMode.OnPropertyChanged);
+        txtLastName.DataBindings.Add(nameof(Control.Text), m_bdsEntity, nameof(Ticket.LastName), true, DataSourceUpdateMode.OnPropertyChanged);
+        txtCompanyName.DataBindings.Add(nameof(Control.Text), m_bdsEntity, nameof(Ticket.CompanyName), true, DataSourceUpdateMode.OnPropertyChanged);
+        txtEmailAddress.DataBindings.Add(nameof(Control.Text), m_bdsEntity, nameof(Ticket.EmailAddress), true, DataSourceUpdateMode.OnPropertyChanged);
+        txtPhoneNumber.DataBindings.Add(nameof(Control.Text), m_bdsEntity, nameof(Ticket.PhoneNumber), true, DataSourceUpdateMode.OnPropertyChanged);
+        txtStatus.DataBindings.Add(nameof(Control.Text), m_bdsEntity, "Status.Name", true, DataSourceUpdateMode.OnPropertyChanged);
+        txtCategory.DataBindings.Add(nameof(Control.Text), m_bdsEntity, "Category.Name", true, DataSourceUpdateMode.OnPropertyChanged);
+        txtSubject.DataBindings.Add(nameof(Control.Text), m_bdsEntity, nameof(Ticket.Subject), true, DataSourceUpdateMode.OnPropertyChanged);
+        txtComment.DataBindings.Add(nameof(Control.Text), m_bdsEntity, nameof(Ticket.Comment), true, DataSourceUpdateMode.OnPropertyChanged);
 
         // Replies are read from the Replies member of the current ticket, so bdsReplies follows
         // whichever ticket m_bdsEntity points at.

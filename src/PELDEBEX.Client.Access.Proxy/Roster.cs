@@ -22,6 +22,8 @@ namespace PELDEBEX.Client.Access.Proxy
         Roster Merge(string name, IList<RosterListView> rosterListViews, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken));
         void SyncRosterMembers(Guid rosterId, IList<Guid> deletedRosterMemberIds = null, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken));
         IList<RosterMember> FindDeletedRosterMembers(Guid rosterId);
+        /// <summary>Makes a new event from a roster (the list view's RosterId): the roster's members become its attendees.</summary>
+        Gathering CreateGathering(GatheringListView gathering);
     }
 
     public partial interface IClientImpl
@@ -51,6 +53,7 @@ namespace PELDEBEX.Client.Access.Proxy
             public Roster Merge(string name, IList<RosterListView> rosterListViews, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken)) => throw NotOffered("merge rosters");
             public void SyncRosterMembers(Guid rosterId, IList<Guid> deletedRosterMemberIds = null, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken)) => throw NotOffered("synchronise a roster's members");
             public IList<RosterMember> FindDeletedRosterMembers(Guid rosterId) => throw NotOffered("find a roster's deleted members");
+            public Gathering CreateGathering(GatheringListView gathering) => Connection.Invoke<Gathering>("IGatheringService", "CreateGathering", gathering, null, null);
         }
     }
 }

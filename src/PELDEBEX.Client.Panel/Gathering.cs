@@ -21,6 +21,28 @@ namespace PELDEBEX.Client.Panel
         }
     }
 
+    /// <summary>
+    /// The new-event form for a roster: the event is made on the server from the roster, whose members become its
+    /// attendees; once made it is edited as any other event.
+    /// </summary>
+    public class FrmNewGathering : FrmGathering, PELDEBEX.Client.Access.Proxy.IObjectDB<PELDEBEX.ServerCluster.Module.Gathering>
+    {
+        public void LoadCreateGathering(PELDEBEX.Client.Framework.Gathering.EventArgs.ComposeNewGatheringArgs args)
+        {
+            var gathering = new PELDEBEX.ServerCluster.Module.Gathering { Name = args.RosterName, Date = DateTime.Today, Roster = new PELDEBEX.ServerCluster.Module.RosterListView { Id = args.RosterId } };
+            Bind(new PELDEBEX.ServerCluster.Module.GatheringViewModel(gathering) { IsChanged = true });
+        }
+
+        protected override PELDEBEX.Client.Access.Proxy.IObjectDB<PELDEBEX.ServerCluster.Module.Gathering> ObjectDB => ViewModel?.Entity.Id == Guid.Empty ? this : base.ObjectDB;
+
+        public PELDEBEX.ServerCluster.Module.Gathering SaveOrUpdate(PELDEBEX.ServerCluster.Module.Gathering gathering) =>
+            PELDEBEX.Client.Access.Proxy.ServerProvider.Server.RosterDB.CreateGathering(new PELDEBEX.ServerCluster.Module.GatheringListView(gathering));
+
+        public PELDEBEX.ServerCluster.Module.Gathering Get(Guid id) => base.ObjectDB.Get(id);
+        public IList<PELDEBEX.ServerCluster.Module.Gathering> LoadAll() => base.ObjectDB.LoadAll();
+        public PELDEBEX.ServerCluster.Module.Gathering Update(PELDEBEX.ServerCluster.Module.Gathering gathering) => base.ObjectDB.Update(gathering);
+    }
+
     /// <summary>The sharing tab of the event form.</summary>
     public class CtrlGatheringSharing : CtrlSharing<PELDEBEX.ServerCluster.Module.GatheringViewModel, PELDEBEX.ServerCluster.Module.Gathering>
     {
@@ -90,6 +112,21 @@ namespace PELDEBEX.Client.Framework.Gathering.EventArgs
 
         public PELDEBEX.ServerCluster.Module.Gathering Gathering { get; }
         public CustomReportGatheringType Type { get; }
+    }
+
+    /// <summary>Asks for a new event made from a roster, its form owned by the given window.</summary>
+    public class ComposeNewGatheringArgs : System.EventArgs
+    {
+        public ComposeNewGatheringArgs(Guid rosterId, string rosterName, System.Windows.Forms.IWin32Window owner)
+        {
+            RosterId = rosterId;
+            RosterName = rosterName;
+            Owner = owner;
+        }
+
+        public Guid RosterId { get; }
+        public string RosterName { get; }
+        public System.Windows.Forms.IWin32Window Owner { get; }
     }
 }
 

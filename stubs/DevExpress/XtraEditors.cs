@@ -86,6 +86,12 @@ namespace DevExpress.XtraEditors
             get => base.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Simple;
             set => base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
         }
+        private System.Windows.Forms.ToolTip toolTip;
+        public string ToolTip
+        {
+            get => toolTip?.GetToolTip(this) ?? "";
+            set => (toolTip ??= new System.Windows.Forms.ToolTip()).SetToolTip(this, value);
+        }
     }
 
     public class SimpleButton : Button
