@@ -334,5 +334,8 @@ namespace PELDEBEX.Client.Framework
                 return mModules.Contains(module);
             }
         }
+
+        /// <summary>Names of the modules that the call screens hand their actions to.</summary>
+        public const string CalendarModule = "Calendar.Modules.Main", PhoneModule = "Phone.Modules.Editor", MediaPlayerModule = "Phone.Modules.Previewer";
     }
 }

@@ -301,7 +301,7 @@ public class CtrlPhoneBasePanel : CtrlPhoneBasePanelBase
             var entityItem = CommonDB.GetEntityItem(relatedEntity);
             if (entityItem is not null)
             {
-                Entity.ItemAction.TaskTemplate(new List<IEntityItem> { entityItem });
+                ItemAction.TaskTemplate(new List<IEntityItem> { entityItem });
                 return;
             }
         }
@@ -394,7 +394,7 @@ public class CtrlPhoneBasePanel : CtrlPhoneBasePanelBase
         ItemType.Company,
         ItemType.Note,
         ItemType.Opportunity,
-        ItemType.Activity,
+        ItemType.Appointment,
         ItemType.Task
     };
 
@@ -502,7 +502,7 @@ public class CtrlPhoneBasePanel : CtrlPhoneBasePanelBase
             result = result
                 && KnownUnknownShowOptions switch
                 {
-                    KnownUnknown.All => true,
+                    KnownUnknown.Both => true,
                     KnownUnknown.Known => listView.IsKnown,
                     KnownUnknown.Unknown => listView.IsKnown == false,
                     _ => false
@@ -510,7 +510,7 @@ public class CtrlPhoneBasePanel : CtrlPhoneBasePanelBase
 
             result = result
                 && DirectionShowOptions switch {
-                    ItemDirection.All => true,
+                    ItemDirection.Both => true,
                     ItemDirection.Incoming => listView.Direction == ItemDirection.Incoming,
                     ItemDirection.Outgoing => listView.Direction == ItemDirection.Outgoing,
                     _ => false
@@ -520,7 +520,7 @@ public class CtrlPhoneBasePanel : CtrlPhoneBasePanelBase
         {
             result = result
                 && DirectionShowOptions switch {
-                    ItemDirection.All => true,
+                    ItemDirection.Both => true,
                     ItemDirection.Incoming => listView.Direction == ItemDirection.Incoming,
                     ItemDirection.Outgoing => listView.Direction == ItemDirection.Outgoing,
                     _ => false
@@ -694,9 +694,9 @@ public class CtrlPhoneBasePanel : CtrlPhoneBasePanelBase
                 // downloaded file's extension.
                 fileName = !string.IsNullOrWhiteSpace(fileName)
                     ? ToFileName(fileName) + Path.GetExtension(binPath)
-                    : Utils.Common.Disk.GetTempFileName(Path.GetExtension(binPath));
+                    : PELDEBEX.Utils.Common.Disk.GetTempFileName(Path.GetExtension(binPath));
 
-                var path = Path.Combine(Utils.Common.Disk.GetTempFolder(Global.Global.TempPath), fileName);
+                var path = Path.Combine(PELDEBEX.Utils.Common.Disk.GetTempFolder(Global.Global.TempPath), fileName);
 
                 // File.Copy without overwrite throws if the target exists, for example when two
                 // selected calls share the same other party and end up with the same file name.

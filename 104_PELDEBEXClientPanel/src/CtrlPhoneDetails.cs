@@ -20,6 +20,7 @@ namespace PELDEBEX.Client.Panel
         #region Members
 
         IContainer components = null;
+        private AxWMPLib.AxWindowsMediaPlayer X8rHQyVni;
 
         #endregion
 

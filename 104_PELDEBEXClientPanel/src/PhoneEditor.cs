@@ -4,8 +4,6 @@ namespace PELDEBEX.Client.Panel
     using System.Collections.Generic;
     using System.Reflection;
     using Access.Cache.Shared;
-    using Company.Interface;
-    using Contact.Interface;
     using Framework;
     using Framework.Attributes;
     using Framework.Business;
@@ -16,16 +14,14 @@ namespace PELDEBEX.Client.Panel
     using Framework.Opportunity.EventArgs;
     using Framework.Phone;
     using Framework.Task;
-    using Global;
+    using Access.Proxy;
     using Language;
     using Microsoft.Extensions.Logging;
-    using Phone.Interface;
     using ServerCluster;
     using ServerCluster.Entity;
     using ServerCluster.Module;
     using ServerCluster.Object;
-    using Standard;
-    using Utils.Common;
+    using PELDEBEX.Utils.Common;
     using EventArgs = System.EventArgs;
 
     [Module("Phone.Modules.Editor")]
@@ -145,7 +141,7 @@ namespace PELDEBEX.Client.Panel
                 switch (itemType)
                 {
 
-                    case LinkedItemType.Collaboration:
+                    case LinkedItemType.Note:
 
                         // Only a collaboration links the call as an entity, and this adds to the
                         // caller's list, which must therefore be writable. The other item types

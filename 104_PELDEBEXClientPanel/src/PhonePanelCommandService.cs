@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using PELDEBEX.Client.Access;
 using PELDEBEX.Client.Access.Proxy;
 using PELDEBEX.Client.Framework;
@@ -108,11 +109,11 @@ namespace PELDEBEX.Client.Panel {
             }
 
             var andedEntity = new Entity {
-                EntityType = EntityType.CONTACT,
+                EntityType = EntityType.Contact,
                 Id         = entityId
             };
             var                 phoneIds       = new List<Guid> { phone.Id };
-            ServerProvider.Server.RelationDB.Save(andedEntity, ItemType.PHONE, phoneIds);
+            ServerProvider.Server.RelationDB.Save(andedEntity, ItemType.Phone, phoneIds);
         }
 
 
@@ -121,7 +122,7 @@ namespace PELDEBEX.Client.Panel {
         /// against the current country code; returns null when the number fails validation.
         /// </summary>
         private PhoneNumber AccountPhoneNumber(Phone phone, string label = null) {
-            var (countryCode, region, number, extension) = PhoneNumberUtil.Parse(phone.Direction == ItemDirection.INCOMING ? phone.SourceNumber : phone.DestinationNumber, Global.Global.CurrentCountryCode);
+            var (countryCode, region, number, extension) = PhoneNumberUtil.Parse(phone.Direction == ItemDirection.Incoming ? phone.SourceNumber : phone.DestinationNumber, Global.Global.CurrentCountryCode);
             if (PhoneNumberUtil.IsValid((countryCode, region, number, extension))) {
                 return new PhoneNumber(countryCode, region, number, extension) {
                     Label         = label ?? Language.Constants.UNKNOWN,
@@ -171,9 +172,9 @@ namespace PELDEBEX.Client.Panel {
                 return;
             }
 
-            var                 andedEntity = new Entity {EntityType = EntityType.COMPANY, Id = entityId};
+            var                 andedEntity = new Entity {EntityType = EntityType.Company, Id = entityId};
             var                 phoneIds    = new List<Guid> { phone.Id };
-            ServerProvider.Server.RelationDB.Save(andedEntity, ItemType.PHONE, phoneIds);
+            ServerProvider.Server.RelationDB.Save(andedEntity, ItemType.Phone, phoneIds);
         }
 
 
@@ -183,25 +184,25 @@ namespace PELDEBEX.Client.Panel {
         /// </summary>
         private static (string firstName, string lastName) SplitCallerName(Phone entity) {
             string firstName = null, lastName = null;
-            var callerName = entity.Direction == ItemDirection.INCOMING ? entity.CallerName : entity.CalleeName;
+            var callerName = entity.Direction == ItemDirection.Incoming ? entity.CallerName : entity.CalleeName;
             if (!string.IsNullOrEmpty(callerName)) {
                 if (callerName.IndexOf(' ') != -1) {
-                    var names = Utils.Common.Format.FilterEmptyString(callerName.Split(' '));
+                    var names = PELDEBEX.Utils.Common.Format.FilterEmptyString(callerName.Split(' '));
                     if (names.Length > 1) {
-                        firstName = Utils.Common.Format.CapFirstLetter(names[0]);
-                        lastName  = Utils.Common.Format.CapFirstLetter(names[1]);
+                        firstName = PELDEBEX.Utils.Common.Format.CapFirstLetter(names[0]);
+                        lastName  = PELDEBEX.Utils.Common.Format.CapFirstLetter(names[1]);
                     } else if (names.Length == 1) {
                         // A single word left after removing empty pieces is a first name when it
                         // precedes the first space, e.g. "ann " gives first name "Ann" and " lee"
                         // gives last name "Lee".
                         if (callerName.IndexOf(names[0], StringComparison.Ordinal) < callerName.IndexOf(' ')) {
-                            firstName = Utils.Common.Format.CapFirstLetter(names[0]);
+                            firstName = PELDEBEX.Utils.Common.Format.CapFirstLetter(names[0]);
                         } else {
-                            lastName = Utils.Common.Format.CapFirstLetter(names[0]);
+                            lastName = PELDEBEX.Utils.Common.Format.CapFirstLetter(names[0]);
                         }
                     }
                 } else {
-                    firstName = Utils.Common.Format.CapFirstLetter(callerName);
+                    firstName = PELDEBEX.Utils.Common.Format.CapFirstLetter(callerName);
                 }
             }
 

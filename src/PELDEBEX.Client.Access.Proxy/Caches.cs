@@ -53,7 +53,8 @@ namespace PELDEBEX.Client.Access.Cache.Shared
         Modify,
         Delete,
         Admin,
-        Write
+        Write,
+        Member
     }
 
     /// <summary>

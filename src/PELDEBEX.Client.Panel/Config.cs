@@ -88,7 +88,7 @@ namespace PELDEBEX.Client.Config
     }
 
     /// <summary>The settings of every list, kept in ItemList.xml in the client's data folder.</summary>
-    public class ItemList : ConfigFile<ItemList>
+    public partial class ItemList : ConfigFile<ItemList>
     {
         public ItemListConfig NoteConfig { get; set; } = new ItemListConfig();
         public ItemListConfig SavedSearchConfig { get; set; } = new ItemListConfig();

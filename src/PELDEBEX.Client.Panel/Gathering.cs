@@ -29,7 +29,7 @@ namespace PELDEBEX.Client.Panel
 
 namespace PELDEBEX.Client.Language
 {
-    public static class LanguageItem
+    public static partial class LanguageItem
     {
         public const string M_COMMISSAIRE = nameof(M_COMMISSAIRE);
         public const string M_FILE_CANNOT_ACCESS = nameof(M_FILE_CANNOT_ACCESS);

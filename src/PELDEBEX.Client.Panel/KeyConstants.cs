@@ -51,7 +51,7 @@ namespace PELDEBEX.Client.Language
 namespace PELDEBEX.Client.Config
 {
     /// <summary>The display names of the kinds of items, through the language service.</summary>
-    public static class ItemName
+    public static partial class ItemName
     {
         public static string Appointment => LanguageService.GetString(nameof(Appointment));
         public static string AppointmentPlural => LanguageService.GetString(nameof(AppointmentPlural));

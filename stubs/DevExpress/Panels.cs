@@ -114,6 +114,12 @@ namespace DevExpress.XtraGrid.Columns
         public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
         public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
         public override string ToString() => Caption ?? FieldName;
+        public GridColumnImageOptions ImageOptions { get; } = new GridColumnImageOptions();
+    }
+
+    public class GridColumnImageOptions
+    {
+        public StringAlignment Alignment { get; set; }
     }
 
     public class GridColumnCollection : List<GridColumn>

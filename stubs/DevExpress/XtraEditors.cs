@@ -199,6 +199,8 @@ namespace DevExpress.XtraEditors
         protected override RepositoryItem CreateProperties() => new RepositoryItemPictureEdit();
         public new RepositoryItemPictureEdit Properties => (RepositoryItemPictureEdit)base.Properties;
         protected override void OnEditValueChanged() => picture.Image = EditValue as Image;
+        public Image Image { get => EditValue as Image; set => EditValue = value; }
+        public bool ShowToolTips { get; set; }
     }
 
     public class MemoEdit : TextEdit
@@ -631,6 +633,8 @@ namespace DevExpress.XtraEditors.Repository
     {
         public bool ShowMenu { get; set; } = true;
         public double ZoomAccelerationFactor { get; set; } = 1;
+        public string NullText { get; set; }
+        public DevExpress.XtraEditors.Controls.CameraMenuItemVisibility ShowCameraMenuItem { get; set; }
     }
 
     public class RepositoryItemMemoEdit : RepositoryItemTextEdit
