@@ -2,36 +2,19 @@ using System;
 using System.Linq;
 using PELDEBEX.ServerCluster.Outlook.SyncHeader;
 using PELDEBEX.ServerCluster.Sync;
-using PELDEBEX.Utils.SpringDependencyInjection;
-using Spring.Context.Support;
 using Xunit;
 
-namespace PELDEBEX.ServerCluster.Sync.Tests
+namespace PELDEBEX.ServerCluster.Server.Tests
 {
-    /// <summary>The contact header pair store of outlook-objects.xml on MariaDB, built once for these tests.</summary>
-    public sealed class OutlookContextFixture : IDisposable
-    {
-        public OutlookContextFixture()
-        {
-            Context = new XmlApplicationContext("outlook-objects.xml");
-            Service = (IOutlookContactHeaderPairService)new SpringServiceProvider(Context).GetService(typeof(IOutlookContactHeaderPairService));
-        }
-
-        public XmlApplicationContext Context { get; }
-
-        public IOutlookContactHeaderPairService Service { get; }
-
-        public void Dispose() => Context.Dispose();
-    }
-
-    public class OutlookContactHeaderPairServiceTests : IClassFixture<OutlookContextFixture>
+    [Collection("Server")]
+    public class OutlookContactHeaderPairServiceTests
     {
         private readonly IOutlookContactHeaderPairService service;
         private readonly Guid ownerId = Guid.NewGuid();
 
-        public OutlookContactHeaderPairServiceTests(OutlookContextFixture fixture)
+        public OutlookContactHeaderPairServiceTests(ServerFixture server)
         {
-            service = fixture.Service;
+            service = (IOutlookContactHeaderPairService)server.Host.Context.GetObject("OutlookContactHeaderPairServiceImpl");
         }
 
         private OutlookContactHeaderPair Pair(Guid jalneLixId, string entryId) => new OutlookContactHeaderPair
