@@ -15,6 +15,8 @@ namespace PELDEBEX.Client.Icon
             Checkmark = 53, Comment = 54, Reply = 55, Ticket = 56, Transparent = 57, CustomFields = 58,
             Waybill = 59, Refresh = 60, Preview = 61, CompanyLocal = 62, CompanyPurchased = 63, SharedCompany = 64, SharedCompanyPurchased = 65,
             Category = CategoryNode;
+        public const int PhoneCallList = PhoneCall, VoicemailList = Play, CallIncoming = Incoming, CallOutgoing = Outgoing,
+            CallIncomingRecording = Incoming, CallOutgoingRecording = Outgoing;
 
         private const int Count = 66;
         private static ImageList imageList;
@@ -32,10 +34,11 @@ namespace PELDEBEX.Client.Icon
     public static class Control32IconList
     {
         public const int Note = 0, Gathering = 1, Ticket = 2, TicketReply = 3, Task = 4, Waybill = 5, Opportunity = 6;
+        public const int Phone = 7;
 
         private static ImageList imageList;
 
-        public static ImageList ImageList => imageList ??= BlankImages.Create(32, 7);
+        public static ImageList ImageList => imageList ??= BlankImages.Create(32, 8);
     }
 
     internal static class BlankImages
