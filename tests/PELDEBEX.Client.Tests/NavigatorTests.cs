@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Windows.Forms;
+using Newtonsoft.Json.Linq;
+using PELDEBEX.Client.Framework.Main.BusinessPanel;
+using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Server.Tests;
+using Xunit;
+
+namespace PELDEBEX.Client.Tests
+{
+    /// <summary>The navigator in the main window: the server's categories, companies, contacts and projects, and a chosen company's items in the list screen.</summary>
+    [Collection("Server")]
+    public class NavigatorTests
+    {
+        private readonly ServerFixture server;
+
+        public NavigatorTests(ServerFixture server)
+        {
+            this.server = server;
+        }
+
+        private static IList<string> Listed(Control panel) =>
+            Descendants(panel).OfType<ListView>().First().Items.Cast<ListViewItem>().Select(i => i.Text).ToList();
+
+        private static IEnumerable<Control> Descendants(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+
+        [Fact]
+        public void NavigatorListsTheServersEntitiesAndChoosingACompanyFillsTheListScreen()
+        {
+            var user = "nav" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var login = server.Login(user);
+            JObject Make(string uri, object body) => server.Call(login, HttpMethod.Post, uri, JToken.FromObject(body).ToString());
+            var made = new Dictionary<EntityType, string[]>
+            {
+                [EntityType.Category] = new[] { "Cat A " + user, "Cat B " + user },
+                [EntityType.Company] = new[] { "Co A " + user, "Co B " + user },
+                [EntityType.Contact] = new[] { "Ann " + user, "Bob " + user },
+                [EntityType.Project] = new[] { "Proj A " + user, "Proj B " + user }
+            };
+            var companies = made[EntityType.Company].Select(name => (string)Make("api/Company", new { Name = name })["id"]).ToList();
+            foreach (var name in made[EntityType.Category])
+                Make("api/Service/PELDEBEX.ServerCluster.Module.ICategoryDao/Save", new[] { new { Name = name, Path = name } });
+            foreach (var name in made[EntityType.Contact])
+                Make("api/Contact", new { FirstName = name.Split(' ')[0], LastName = user });
+            foreach (var name in made[EntityType.Project])
+                Make("api/Service/PELDEBEX.ServerCluster.Module.IProjectService/Save", new[] { new { Name = name } });
+            foreach (var subject in new[] { "Call " + user, "Visit " + user })
+                Make("api/Note", new { Subject = subject, CompanyIds = new[] { companies[0] } });
+
+            var listed = new Dictionary<EntityType, IList<string>>();
+            IList<string> notes = null;
+            var timer = new Timer { Interval = 200 };
+            var start = DateTime.Now;
+            timer.Tick += (s, e) =>
+            {
+                var signIn = Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible);
+                if (signIn != null)
+                {
+                    ((TextBox)signIn.Controls.Find("txtUser", true).Single()).Text = user;
+                    ((TextBox)signIn.Controls.Find("txtPassword", true).Single()).Text = "pw";
+                    ((Button)signIn.Controls.Find("btnOK", true).Single()).PerformClick();
+                    return;
+                }
+                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
+                if (main == null) return;
+                var navigator = Descendants(main).OfType<CtrlBusinessPanel>().Single();
+                if (listed.Count == 0)
+                {
+                    main.ShowScreen("Note.Modules.ListPanel");
+                    foreach (var entityType in made.Keys)
+                    {
+                        navigator.ShowEntities(entityType);
+                        listed[entityType] = Listed((Control)navigator.EntityList.LeftPanel);
+                    }
+                    navigator.ShowEntities(EntityType.Company);
+                    Descendants((Control)navigator.EntityList.LeftPanel).OfType<ListView>().First().Items.Cast<ListViewItem>()
+                        .Single(i => i.Text == made[EntityType.Company][0]).Selected = true;
+                }
+                var grid = Descendants(main.Controls.Find("contentArea", true).Single()).OfType<DevExpress.XtraGrid.GridControl>().First();
+                notes = (grid.DataSource as System.Collections.IEnumerable)?.OfType<NoteListView>().Select(n => n.Subject).OrderBy(n => n).ToList();
+                if (notes?.Count == 2 || DateTime.Now - start > TimeSpan.FromMinutes(1))
+                {
+                    timer.Stop();
+                    main.Close();
+                }
+            };
+            timer.Start();
+
+            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
+            timer.Dispose();
+
+            foreach (var entityType in made.Keys)
+            {
+                Assert.Subset(new HashSet<string>(listed[entityType]), new HashSet<string>(made[entityType]));
+            }
+            Assert.Equal(new[] { "Call " + user, "Visit " + user }, notes);
+        }
+    }
+}
