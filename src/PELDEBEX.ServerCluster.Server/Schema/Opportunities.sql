@@ -237,24 +237,6 @@ CREATE TABLE IF NOT EXISTS OpportunityToInvoice (
     primary key (Id)
 ) ENGINE=InnoDB;
 
-CREATE TABLE IF NOT EXISTS OpportunityMeta (
-    Id BINARY(16) not null,
-    Version INTEGER not null,
-    Timestamp DATETIME,
-    IsRemoved TINYINT(1),
-    Name VARCHAR(255),
-    ColumnName VARCHAR(255),
-    Description VARCHAR(255),
-    DataType INTEGER,
-    ColumnLength INTEGER,
-    IsDeleted TINYINT(1),
-    Printable TINYINT(1),
-    DataValues TEXT,
-    AllowMultipleSelect TINYINT(1),
-    SectionName VARCHAR(255),
-    OrderIndex INTEGER,
-    primary key (Id)
-) ENGINE=InnoDB;
 
 -- A deleted opportunity's id waits in OpportunityIndexHistory until the indexer removes its document (Schema/Index.sql).
 CREATE TRIGGER IF NOT EXISTS OpportunityIndexDelete AFTER DELETE ON Opportunity FOR EACH ROW
