@@ -679,14 +679,16 @@ namespace PELDEBEX.Client.Panel
                     // so do not need to build the dataset before data source is set
                     _beginInvokeAction ??= BeginInvokeAction;
                     // Invoke throws if the control has no window handle, so the load is skipped
-                    // until one exists. The thread still waits on _areaRefreshedEvent below.
+                    // until one exists.
                     if (IsHandleCreated)
+                    {
                         Invoke(_beginInvokeAction, m_lastLoadingArgs!);
 
-                    // BeginInvokeAction is async void, so Invoke returns at its first await. This
-                    // wait holds the thread until its finally block sets _areaRefreshedEvent,
-                    // which stops a second load from starting over a running one.
-                    _areaRefreshedEvent.WaitOne();
+                        // BeginInvokeAction is async void, so Invoke returns at its first await. This
+                        // wait holds the thread until its finally block sets _areaRefreshedEvent,
+                        // which stops a second load from starting over a running one.
+                        _areaRefreshedEvent.WaitOne();
+                    }
                 }
                 catch (ThreadAbortException abortException)
                 {
@@ -1687,7 +1689,12 @@ namespace PELDEBEX.Client.Panel
         /// </summary>
         private void SetViewModel(TListViewModel listViewModel)
         {
+            // The rows' source is detached while the view model is replaced: Mono's BindingSource reads the main
+            // source's current item in between, when it has none.
+            m_bdsListView.DataSource = null;
             m_bdsMain.DataSource = listViewModel;
+            m_bdsListView.DataSource = m_bdsMain;
+            m_bdsListView.DataMember = "ListViews";
             m_frmProgressWithWaitingViewModel.SetViewModel(listViewModel.WaitingViewModel, this);
 
             // Reset the navigation bar and pagenavigator

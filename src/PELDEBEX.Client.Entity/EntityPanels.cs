@@ -76,7 +76,7 @@ namespace PELDEBEX.Client.Framework.Main.BusinessPanel
         /// <summary>The selection of the left or right panel changed.</summary>
         public event MultiEntityEventHandler SelectedEntitiesChanged;
 
-        public bool IfVisible(ISinglePanel panel) => panel == LeftPanel || panel == RightPanel && !m_split.Panel2Collapsed;
+        public bool IfVisible(ISinglePanel panel) => panel != null && (panel == LeftPanel || panel == RightPanel && !m_split.Panel2Collapsed);
 
         public void ShowRightPanel(bool show) => m_split.Panel2Collapsed = !show;
 
