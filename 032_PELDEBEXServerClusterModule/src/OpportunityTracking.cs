@@ -81,7 +81,7 @@ namespace PELDEBEX.ServerCluster.Module
         {
             // Inside this class obj == this binds to the (object, OpportunityTracking) operator,
             // which tests reference equality first, so this check ends without recursing.
-            if ( obj == this )
+            if ( ReferenceEquals( obj, this ) )
             {
                 return true;
             }

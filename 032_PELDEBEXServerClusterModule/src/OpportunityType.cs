@@ -75,7 +75,7 @@ namespace PELDEBEX.ServerCluster.Module
         public override bool Equals( object obj )
         {
             // Resolves to the typed operator with a reference check first, so this does not loop.
-            if ( obj == this )
+            if ( ReferenceEquals( obj, this ) )
             {
                 return true;
             }

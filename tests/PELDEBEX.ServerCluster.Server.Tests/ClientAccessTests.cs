@@ -42,5 +42,58 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             // Notes are listed by contact, company, project or opportunity: the server refuses a list by a note.
             Assert.Throws<InvalidOperationException>(() => _client.NoteDB.LoadAllListView(new Object.Entity(EntityType.Note, notes[0]), false, Yesterday, Tomorrow, 1));
         }
+
+        [Fact]
+        public void TaskCustomFieldsRemindersAndSettings()
+        {
+            var fields = new[] { "Budget", "Site" }.Select(name => _client.TaskMetaDB.SaveOrUpdate(new PELDEBEX.ServerCluster.MetaData.TaskMeta { Name = name, ColumnName = name }).Id).ToList();
+            Assert.Equal(2, _client.TaskMetaDB.LoadAll().Count(meta => fields.Contains(meta.Id)));
+            Assert.NotNull(_client.ServerSettingDB.Get("indexEmail"));
+            Assert.Null(_client.ServerSettingDB.Get("no such setting"));
+
+            var tasks = new[] { "call", "visit" }.Select(subject =>
+            {
+                var task = new Task { Subject = subject, StartDate = DateTime.UtcNow.AddHours(2) };
+                task.Reminders.Add(new TaskReminder { Type = PELDEBEX.ServerCluster.Entity.ReminderType.Popup, TimeBeforeStart = 30 });
+                return _client.TaskDB.SaveOrUpdate(task).Id;
+            }).ToList();
+            _client.TaskDB.Snooze(tasks, TimeSpan.FromMinutes(15));
+            Assert.All(tasks, id => Assert.InRange(_client.TaskDB.Get(id).PopupReminder.TimeBeforeStart, 100, 105));
+            _client.TaskDB.DismissPopupReminders(tasks.Take(1).ToList());
+            Assert.Null(_client.TaskDB.Get(tasks[0]).PopupReminder);
+            Assert.NotNull(_client.TaskDB.Get(tasks[1]).PopupReminder);
+        }
+
+        [Fact]
+        public void CallStages()
+        {
+            var stages = new[] { "Ringing", "Answered" }.Select((name, i) => _client.PhoneStageDB.SaveOrUpdate(new PhoneStage { Name = name, OrderIndex = i })).ToList();
+            stages[1].Name = "Talked";
+            _client.PhoneStageDB.SaveOrUpdate(stages[1]);
+            Assert.Equal("Talked", _client.PhoneStageDB.Get(stages[1].Id).Name);
+            Assert.Equal(2, _client.PhoneStageDB.LoadAll().Count(stage => stages.Any(s => s.Id == stage.Id)));
+            Assert.Null(_client.PhoneStageDB.Get(Guid.NewGuid()));
+        }
+
+        [Fact]
+        public void OpportunitiesWithTheirStagesTypesAndContacts()
+        {
+            var stage = _client.OpportunityStageDB.SaveOrUpdate(new OpportunityStage { Name = "Won" });
+            var type = _client.OpportunityTypeDB.SaveOrUpdate(new OpportunityType { Name = "Renewal" });
+            _client.OpportunityMetaDB.SaveOrUpdate(new PELDEBEX.ServerCluster.MetaData.OpportunityMeta { Name = "Region", ColumnName = "Region" });
+            Assert.Contains(_client.OpportunityMetaDB.LoadAll(), meta => meta.Name == "Region");
+            Assert.Contains(_client.OpportunityStageDB.LoadAll(), s => s.Id == stage.Id);
+
+            var opportunities = new[] { "Fleet", "Depot" }.Select(name => _client.OpportunityDB.SaveOrUpdate(new Opportunity { Name = name, Stage = stage, Type = type })).ToList();
+            Assert.Equal("Renewal", _client.OpportunityDB.Get(opportunities[0].Id).Type.Name);
+            var contact = _client.ContactDB.SaveOrUpdate(new Contact { FirstName = "Ida" }).Id;
+            _client.RelationDB.Save(new Object.Entity(EntityType.Contact, contact), ItemType.Opportunity, opportunities.Select(o => o.Id).ToList());
+            Assert.Equal(new[] { contact, contact }, _client.OpportunityDB.LoadAllRelatedContactIds(opportunities.Select(o => o.Id).ToList()));
+            var rows = _client.OpportunityDB.LoadAllListView(opportunities.Select(o => o.Id).ToList());
+            Assert.Equal(2, rows.Count);
+            _client.OpportunityDB.Delete(rows.Take(1).ToList());
+            Assert.Null(_client.OpportunityDB.Get(opportunities[0].Id));
+            Assert.NotNull(_client.OpportunityDB.Get(opportunities[1].Id));
+        }
     }
 }
