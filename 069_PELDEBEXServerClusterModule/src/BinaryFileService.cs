@@ -69,5 +69,11 @@ namespace PELDEBEX.ServerCluster.Module
             // The Id is read after the save, so this assumes the save fills it in.
             return entity.Id;
         }
+
+        public byte[] Read(Guid binaryFileId)
+        {
+            var entity = binaryFileDao.Get(binaryFileId);
+            return entity == null ? null : File.ReadAllBytes(Path.Combine(binaryDepotService.GetDepotPath(), entity.ObjectPath));
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using PELDEBEX.ServerCluster.Common;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Client;
@@ -17,5 +18,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// argument was updated in place.
         /// </summary>
         Common.BinaryFile Save(Common.BinaryFile binaryFile);
+
+        Common.BinaryFile Get(Guid id);
     }
 }

@@ -15,5 +15,8 @@ namespace PELDEBEX.ServerCluster.Module
         /// stored file.
         /// </summary>
         Guid DepotFile(BinaryFileUploadType type, string path);
+
+        /// <summary>The stored file's content; null for no stored file of that id.</summary>
+        byte[] Read(Guid binaryFileId);
     }
 }

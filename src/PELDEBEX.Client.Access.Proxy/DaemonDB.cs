@@ -67,21 +67,29 @@ namespace PELDEBEX.Client.Access.Proxy
     public partial class ClientImpl
     {
         private static readonly DaemonNotOffered DaemonCalls = new DaemonNotOffered();
+        private IItemNewUpdateDB itemNewDB;
 
         public bool IfIdle => connection.IsIdle;
 
         public IEmailDB EmailDBIdle => EmailDB;
         public IScanDB ScanDBIdle => DaemonCalls;
         public ICalendarFileDB CalendarDBIdle => DaemonCalls;
-        public IItemNewUpdateDB ItemNewDBIdle => DaemonCalls;
+        public IItemNewUpdateDB ItemNewDBIdle => itemNewDB ??= new ItemNews(connection);
         public IWordPressConfigService WordPressAccountDB => DaemonCalls;
 
-        private sealed class DaemonNotOffered : IScanDB, ICalendarFileDB, IItemNewUpdateDB, IWordPressConfigService
+        /// <summary>The item records through the server's IItemNewService.</summary>
+        private sealed class ItemNews : IItemNewUpdateDB
+        {
+            private readonly ServerConnection connection;
+            public ItemNews(ServerConnection connection) { this.connection = connection; }
+            public void Update(ItemNew itemNew) => connection.Invoke<object>("IItemNewService", "Update", itemNew);
+        }
+
+        private sealed class DaemonNotOffered : IScanDB, ICalendarFileDB, IWordPressConfigService
         {
             private static NotSupportedException Refuse(string call) => new NotSupportedException($"The server's REST API offers no call to {call}.");
             public string ReadPath(Guid scanId) => throw Refuse("download a scan");
             public string Download(Guid calendarId) => throw Refuse("download an appointment's file");
-            public void Update(ItemNew itemNew) => throw Refuse("update an item record");
             public WordPressAccount Get() => throw Refuse("read the WordPress account");
             public void SaveOrUpdate(WordPressAccount account) => throw Refuse("save the WordPress account");
             public PELDEBEX.ServerCluster.Object.VerifyResult Verify(WordPressAccount account) => throw Refuse("verify the WordPress account");

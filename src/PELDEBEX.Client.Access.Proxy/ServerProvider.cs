@@ -116,8 +116,8 @@ namespace PELDEBEX.Client.Access.Proxy
         }
 
         /// <summary>
-        /// The note settings (INoteSettingsService), links of items to entities (IRelationService) and item relations
-        /// (api/ItemRelation, listed through IItemRelationService).
+        /// The note settings (INoteSettingsService), links of items to entities (IRelationService), item relations
+        /// (api/ItemRelation, listed through IItemRelationService) and stored files (IBinaryFileService).
         /// </summary>
         private sealed class Services : INoteSettingsDB, IRelationDB, IItemRelationDB, IBinaryFileTransfer
         {
@@ -162,7 +162,19 @@ namespace PELDEBEX.Client.Access.Proxy
             /// <summary>The item's relations that the user sees: with no owner on the rows, the same as ListAll.</summary>
             public IList<ItemRelation> ListAllShared(Guid userId, ItemType itemType, Guid entityId) => ListAll(userId, itemType, entityId);
 
-            public string DownloadFromServerToClient(Guid binaryFileId) => throw new NotSupportedException("The server's REST API offers no call to download a stored file.");
+            /// <summary>The stored file (IBinaryFileService), written under the client's temporary folder.</summary>
+            public string DownloadFromServerToClient(Guid binaryFileId)
+            {
+                var content = connection.Invoke<byte[]>("IBinaryFileService", "Read", binaryFileId);
+                if (content == null)
+                {
+                    return null;
+                }
+                var path = System.IO.Path.Combine(Global.Global.TempPath, binaryFileId.ToString("N"));
+                System.IO.Directory.CreateDirectory(Global.Global.TempPath);
+                System.IO.File.WriteAllBytes(path, content);
+                return path;
+            }
         }
     }
 }

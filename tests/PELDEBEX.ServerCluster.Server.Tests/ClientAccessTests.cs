@@ -13,9 +13,11 @@ namespace PELDEBEX.ServerCluster.Server.Tests
     public class ClientAccessTests
     {
         private readonly ClientImpl _client;
+        private readonly ServerFixture _server;
 
         public ClientAccessTests(ServerFixture server)
         {
+            _server = server;
             var name = "cal" + Guid.NewGuid().ToString("N");
             server.Login(name);
             var connection = new ServerConnection(server.Client.BaseAddress);
@@ -91,9 +93,51 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.Equal(new[] { contact, contact }, _client.OpportunityDB.LoadAllRelatedContactIds(opportunities.Select(o => o.Id).ToList()));
             var rows = _client.OpportunityDB.LoadAllListView(opportunities.Select(o => o.Id).ToList());
             Assert.Equal(2, rows.Count);
-            _client.OpportunityDB.Delete(rows.Take(1).ToList());
+            _client.OpportunityDB.Delete(rows.Where(row => row.Id == opportunities[0].Id).ToList());
             Assert.Null(_client.OpportunityDB.Get(opportunities[0].Id));
             Assert.NotNull(_client.OpportunityDB.Get(opportunities[1].Id));
+        }
+
+        [Fact]
+        public void ItemRelationsAndItemRecordsOfTheBackgroundDaemon()
+        {
+            var note = Guid.NewGuid();
+            var contacts = new[] { Guid.NewGuid(), Guid.NewGuid() };
+            foreach (var contact in contacts)
+            {
+                _client.ItemRelationDB.Insert(new Relation.ItemRelation(EntityType.Contact, contact, ItemType.Note, note, ItemDirection.Incoming));
+            }
+            Assert.Equal(contacts.OrderBy(id => id), _client.ItemRelationDB.ListAll(Guid.Empty, ItemType.Note, note).Select(r => r.LeftId).OrderBy(id => id));
+            Assert.True(_client.ItemRelationDB.Contains(EntityType.Contact, contacts[0], ItemType.Note, note, ItemDirection.Incoming));
+            Assert.False(_client.ItemRelationDB.Contains(EntityType.Contact, contacts[0], ItemType.Task, note, ItemDirection.Incoming));
+            var company = Guid.NewGuid();
+            _client.ItemRelationDB.Move(new Relation.ItemRelation(EntityType.Company, company, ItemType.Note, note, ItemDirection.Incoming), new Object.Entity(EntityType.Contact, contacts[1]));
+            Assert.True(_client.ItemRelationDB.Contains(EntityType.Company, company, ItemType.Note, note, ItemDirection.Incoming));
+            _client.ItemRelationDB.Delete(EntityType.Contact, contacts[0], ItemType.Note, note);
+            Assert.Equal(new[] { company }, _client.ItemRelationDB.ListAllShared(Guid.Empty, ItemType.Note, note).Select(r => r.LeftId));
+
+            var user = Guid.NewGuid();
+            var records = _server.Host.Context.GetObject<Relation.IItemNewService>();
+            _client.ItemNewDBIdle.Update(new Relation.ItemNew(user, ItemType.Note, note, ItemDirection.Incoming, true, false));
+            _client.ItemNewDBIdle.Update(new Relation.ItemNew(user, ItemType.Task, note, ItemDirection.Incoming, false, false));
+            _client.ItemNewDBIdle.Update(new Relation.ItemNew(user, ItemType.Note, note, ItemDirection.Incoming, true, true));
+            Assert.True(records.Read(note, ItemType.Note, user, ItemDirection.Incoming).IsRead);
+            Assert.False(records.Read(note, ItemType.Task, user, ItemDirection.Incoming).IsKnown);
+            Assert.Null(records.Read(note, ItemType.Note, user, ItemDirection.Outgoing));
+        }
+
+        [Fact]
+        public void StoredFilesDownload()
+        {
+            var files = new[] { "first", "second" }.Select(text =>
+            {
+                var path = System.IO.Path.GetTempFileName();
+                System.IO.File.WriteAllText(path, text);
+                return _server.Host.Context.GetObject<IBinaryFileService>().DepotFile(BinaryFileUploadType.Document, path);
+            }).ToList();
+            Assert.Equal("second", System.IO.File.ReadAllText(_client.BinaryFileTransferImpl.DownloadFromServerToClient(files[1])));
+            Assert.Equal("first", System.IO.File.ReadAllText(_client.BinaryFileTransferImpl.DownloadFromServerToClient(files[0])));
+            Assert.Null(_client.BinaryFileTransferImpl.DownloadFromServerToClient(Guid.NewGuid()));
         }
     }
 }

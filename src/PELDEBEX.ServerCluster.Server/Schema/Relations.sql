@@ -26,6 +26,20 @@ CREATE TABLE IF NOT EXISTS ItemRelation (
     primary key (Id)
 ) ENGINE=InnoDB;
 
+CREATE TABLE IF NOT EXISTS ItemNew (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ItemId BINARY(16),
+    ItemType INTEGER,
+    UserId BINARY(16),
+    Direction INTEGER,
+    IsKnown TINYINT(1),
+    IsRead TINYINT(1),
+    primary key (Id)
+) ENGINE=InnoDB;
+
 CREATE TABLE IF NOT EXISTS PropertyRelation (
     Id BINARY(16) not null,
     Version INTEGER not null,
