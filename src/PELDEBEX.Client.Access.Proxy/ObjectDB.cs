@@ -58,7 +58,17 @@ namespace PELDEBEX.Client.Access.Proxy
 
         public virtual TObject Get(Guid id) => Connection.Send<TObject>(HttpMethod.Get, $"{Controller}/{id}");
 
-        public virtual IList<TObject> LoadAll() => Connection.Send<List<TObject>>(HttpMethod.Get, Controller);
+        /// <summary>Every record: the controller lists them in pages (ListResponse), each of which is read.</summary>
+        public virtual IList<TObject> LoadAll()
+        {
+            var all = new List<TObject>();
+            for (int page = 1; ; page++)
+            {
+                var response = Connection.Send<ListResponse<TObject>>(HttpMethod.Get, $"{Controller}?pageSize={PageSize}&pageNumber={page}");
+                all.AddRange(response.Data);
+                if (response.Data.Count < PageSize || all.Count >= response.Total) return all;
+            }
+        }
 
         public TObject SaveOrUpdate(TObject obj) =>
             obj.Id == Guid.Empty || Get(obj.Id) == null ? Save(obj) : Update(obj);

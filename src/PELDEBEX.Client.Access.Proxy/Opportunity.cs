@@ -39,7 +39,7 @@ namespace PELDEBEX.Client.Access.Proxy
         public IObjectDB<OpportunityStage> OpportunityStageDB => opportunityStageDB ??= new ServiceObjectDB<OpportunityStage>(connection, "OpportunityStage");
         public IObjectDB<OpportunityMeta> OpportunityMetaDB => opportunityMetaDB ??= new ServiceObjectDB<OpportunityMeta>(connection, "OpportunityMeta");
 
-        private sealed class OpportunityEntityDB : EntityDB<Opportunity, OpportunityListView>, IOpportunityDB
+        private sealed class OpportunityEntityDB : ServiceEntityDB<Opportunity, OpportunityListView>, IOpportunityDB
         {
             public OpportunityEntityDB(ServerConnection connection) : base(connection, "Opportunity") { }
 
@@ -47,8 +47,6 @@ namespace PELDEBEX.Client.Access.Proxy
             public override IList<Opportunity> LoadAll() => Connection.Invoke<List<Opportunity>>(Service, "LoadAll");
             protected override Opportunity Save(Opportunity obj) => Connection.Invoke<Opportunity>(Service, "Save", obj);
             public override Opportunity Update(Opportunity obj) => Connection.Invoke<Opportunity>(Service, "Update", obj);
-            public override ListResponse<OpportunityListView> LoadAllListView(int pageNumber) =>
-                Connection.Invoke<ListResponse<OpportunityListView>>(Service, "LoadAllListView", new PageSortFilter(null, null, PageSize, pageNumber));
             public override void Delete(IList<OpportunityListView> listViews) => Connection.Invoke<object>(Service, "Delete", listViews);
             public void DismissPopupReminders(IList<Guid> opportunityIds) => Connection.Invoke<object>(Service, "DismissPopupReminders", opportunityIds);
             public void Snooze(IList<Guid> opportunityIds, TimeSpan snoozeDuration) => Connection.Invoke<object>(Service, "Snooze", opportunityIds, snoozeDuration);

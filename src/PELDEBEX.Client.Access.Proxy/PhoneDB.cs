@@ -35,9 +35,10 @@ namespace PELDEBEX.Client.Access.Proxy
 
         private sealed class PhoneEntityDB : ServiceEntityDB<Phone, PhoneListView>, IPhoneDB
         {
-            public PhoneEntityDB(ServerConnection connection) : base(connection, "Phone", "IPhoneService") { }
+            public PhoneEntityDB(ServerConnection connection) : base(connection, "Phone") { }
 
-            public string ReadPath(Guid fileId) => throw NotOffered("download a call's recording or voicemail");
+            /// <summary>The recording or voicemail is a stored file: its local copy.</summary>
+            public string ReadPath(Guid fileId) => new Services(Connection).DownloadFromServerToClient(fileId);
 
             public IList<Phone> OnUpdateContact(ContactLong contactLong) =>
                 Connection.Invoke<List<Phone>>("IPhoneRelationService", "OnContactUpdated", contactLong);

@@ -5,33 +5,21 @@ using PELDEBEX.ServerCluster.Object;
 namespace PELDEBEX.Client.Access.Proxy
 {
     /// <summary>
-    /// Records of one type through the server's REST controller api/{name} (read, save, delete), and their list rows and
-    /// relations through the entity service that the controller stands on (api/Service/{service}: IEntityService's
-    /// LoadAllListView, HasRelation, LoadAllRelatedEntities), which the controllers do not offer.
+    /// Records of one type through the server's REST controller api/{name} (read, save, delete), and their list rows
+    /// through the entity service that the controller stands on (I{name}Service by api/Service), as the controller
+    /// does not list them.
     /// </summary>
     public class ServiceEntityDB<TEntity, TListView> : EntityDB<TEntity, TListView>, IEntityDB<TEntity, TListView>
         where TEntity : class, IObjectBase where TListView : IId
     {
-        protected readonly string Service;
-
-        public ServiceEntityDB(ServerConnection connection, string name, string service) : base(connection, name)
+        public ServiceEntityDB(ServerConnection connection, string name) : base(connection, name)
         {
-            Service = service;
         }
 
-        private static PageSortFilter Page(int pageNumber) => new PageSortFilter(Scope.All, null, null, PageSize, pageNumber);
-
-        public new ListResponse<TListView> LoadAllListView(int pageNumber) =>
-            Connection.Invoke<ListResponse<TListView>>(Service, nameof(LoadAllListView), Page(pageNumber));
-
-        public new ListResponse<TListView> LoadAllListView(Entity entity, bool deepView, DateTime dateFrom, DateTime dateTo, int pageNumber) =>
-            Connection.Invoke<ListResponse<TListView>>(Service, nameof(LoadAllListView), entity, deepView, Page(pageNumber));
+        public override ListResponse<TListView> LoadAllListView(int pageNumber) =>
+            Connection.Invoke<ListResponse<TListView>>(Service, nameof(LoadAllListView), new PageSortFilter(Scope.All, null, null, PageSize, pageNumber));
 
         public new IList<TListView> LoadAllListView(IList<Guid> ids) =>
             Connection.Invoke<List<TListView>>(Service, nameof(LoadAllListView), ids);
-
-        public new bool HasRelation(Entity entity, Guid itemId) => Connection.Invoke<bool>(Service, nameof(HasRelation), entity, itemId);
-
-        public new IList<Entity> LoadAllRelatedEntities(Guid itemId) => Connection.Invoke<List<Entity>>(Service, nameof(LoadAllRelatedEntities), itemId);
     }
 }

@@ -28,25 +28,8 @@ namespace PELDEBEX.Client.Access.Proxy
         {
             TicketDB = new EntityDB<Ticket, TicketListView>(connection, "Ticket");
             TicketReplyDB = new ObjectDB<TicketReply>(connection, "TicketReply");
-            TicketStatusDB = new PagedObjectDB<TicketStatus>(connection, "TicketStatus");
-            TicketCategoryDB = new PagedObjectDB<TicketCategory>(connection, "TicketCategory");
-        }
-
-        /// <summary>Records whose controller lists them in pages (ListResponse): LoadAll reads every page.</summary>
-        private sealed class PagedObjectDB<TObject> : ObjectDB<TObject>, IObjectDB<TObject> where TObject : class, IObjectBase
-        {
-            public PagedObjectDB(ServerConnection connection, string name) : base(connection, name) { }
-
-            public new IList<TObject> LoadAll()
-            {
-                var all = new List<TObject>();
-                for (int page = 1; ; page++)
-                {
-                    var response = Connection.Send<ListResponse<TObject>>(HttpMethod.Get, $"{Controller}?pageSize={PageSize}&pageNumber={page}");
-                    all.AddRange(response.Data);
-                    if (response.Data.Count < PageSize || all.Count >= response.Total) return all;
-                }
-            }
+            TicketStatusDB = new ObjectDB<TicketStatus>(connection, "TicketStatus");
+            TicketCategoryDB = new ObjectDB<TicketCategory>(connection, "TicketCategory");
         }
     }
 }

@@ -62,6 +62,12 @@ namespace PELDEBEX.Client.Tests
 
             Assert.Equal("The username and password do not match system users.", refusal);
             Assert.IsType<FrmMain>(Global.Global.FrmMain);
+            // The module globals loaded their lists and settings from the server at the start.
+            Assert.True(ServerCluster.Module.NoteGlobal.NoteSettings.NewNoteOnTop);
+            Assert.NotNull(ServerCluster.Module.TaskGlobal.TaskMetas);
+            Assert.NotNull(ServerCluster.Module.PhoneGlobal.PhoneStages);
+            Assert.NotNull(Panel.OpportunityGlobal.OpportunityStages);
+            Assert.NotNull(Panel.OpportunityGlobal.CustomFieldsTabName);
             foreach (var name in new[] { "Note.Modules.ListPanel", "Note.Modules.LogPanel", "Task.Modules.LogPanel", "Ticket.Modules.LogPanel", "Waybill.Modules.LogPanel", "WordPressSite.Modules.CtrlMain" })
             {
                 Assert.Equal(name, shown[name]);

@@ -131,3 +131,7 @@ SELECT UNHEX(MD5('IndexMulStSep')), 1, 0, 'IndexMulStSep', NULL FROM DUAL WHERE 
 -- A deleted conversation's id waits in SMSMainIndexHistory until the indexer removes its document (Schema/Index.sql).
 CREATE TRIGGER IF NOT EXISTS SMSMainIndexDelete AFTER DELETE ON SMSMain FOR EACH ROW
     INSERT IGNORE INTO SMSMainIndexHistory (Id, IndexStatus) VALUES (OLD.Id, 2);
+
+-- The setting that the desktop client's opportunity globals read at its start: the custom-field tab's name (its default when empty).
+INSERT INTO ServerSetting (Id, Version, IsRemoved, `Key`, `Value`)
+SELECT UNHEX(MD5('OPPORTUNITY_CUSTOM_FIELDS_NAME')), 1, 0, 'OPPORTUNITY_CUSTOM_FIELDS_NAME', '' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM ServerSetting WHERE `Key` = 'OPPORTUNITY_CUSTOM_FIELDS_NAME');
