@@ -49,55 +49,65 @@ namespace PELDEBEX.ServerCluster.Client
 
         private IList<Guid> m_sharedToUsers;
 
+        [System.Runtime.Serialization.DataMember]
         public Company Company
         {
             get => m_company;
             set => m_company = value;
         }
 
+        [System.Runtime.Serialization.DataMember]
         public IList<EmailAddress> EmailAddresses
         {
             get => m_emailAddresses;
             set => m_emailAddresses = value;
         }
 
+        [System.Runtime.Serialization.DataMember]
         public IList<PhoneNumber> PhoneNumbers
         {
             get => m_phoneNumbers;
             set => m_phoneNumbers = value;
         }
 
+        [System.Runtime.Serialization.DataMember]
         public IList<PostAddress> PostAddresses
         {
             get => m_postAddresses;
             set => m_postAddresses = value;
         }
 
+        [System.Runtime.Serialization.DataMember]
         public Entity OwnerEntity
         {
             get => m_ownerEntity;
             set => m_ownerEntity = value;
         }
 
+        [System.Runtime.Serialization.DataMember]
         public IMAccount IMAccount
         {
             get => m_imAccount;
             set => m_imAccount = value;
         }
 
+        [System.Runtime.Serialization.DataMember]
         public IList<Entity> BusinessEntities
         {
             get => m_businessEntities;
             set => m_businessEntities = value;
         }
 
+        [System.Runtime.Serialization.DataMember]
         public IList<Guid> SharedToUsers
         {
             get => m_sharedToUsers;
             set => m_sharedToUsers = value;
         }
 
+        [System.Runtime.Serialization.DataMember]
         public CompanyExtension Extension { get; set; }
+        [System.Runtime.Serialization.DataMember]
         public IList<CompanyMeta> CompanyMetas { get; set; }
 
         /// <summary>

@@ -50,6 +50,8 @@ namespace PELDEBEX.Client.Access.Cache.Shared
 
     public static partial class CompanyDB
     {
-        public static PELDEBEX.ServerCluster.Client.CompanyLong Read(Guid companyId) => throw UserDB.NotOffered("read a company with its details");
+        /// <summary>The company with its addresses and numbers (the server's company service of CompanyLong).</summary>
+        public static PELDEBEX.ServerCluster.Client.CompanyLong Read(Guid companyId) =>
+            Proxy.ServerProvider.Server.Connection.Invoke<PELDEBEX.ServerCluster.Client.CompanyLong>("PELDEBEX.ServerCluster.Client.ICompanyService", "Get", companyId);
     }
 }

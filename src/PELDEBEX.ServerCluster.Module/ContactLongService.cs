@@ -182,35 +182,11 @@ namespace PELDEBEX.ServerCluster.Module
                 && e.Type == EntityRelationType.Business && !e.IsRemoved).ToList();
         }
 
-        private IQueryable<PropertyRelation> PropertyRelations(Guid id, PropertyType type)
-        {
-            return _propertyRelationDao.GetQuery().Where(r => r.LeftType == EntityType.Contact && r.LeftId == id && r.RightType == type && !r.IsRemoved);
-        }
+        private IList<T> LoadProperties<T>(Guid id, PropertyType type, IObjectDao<T> dao) where T : ObjectBase =>
+            _propertyRelationDao.LoadProperties(EntityType.Contact, id, type, dao);
 
-        private IList<T> LoadProperties<T>(Guid id, PropertyType type, IObjectDao<T> dao) where T : ObjectBase
-        {
-            var ids = PropertyRelations(id, type).Select(r => r.RightId).ToList();
-            return dao.GetQuery().Where(e => ids.Contains(e.Id) && !e.IsRemoved).ToList();
-        }
-
-        private void SaveProperties<T>(Guid id, PropertyType type, IList<T> properties, IObjectDao<T> dao) where T : ObjectBase
-        {
-            foreach (var relation in PropertyRelations(id, type).ToList().Where(r => properties.All(e => e.Id != r.RightId)))
-            {
-                _propertyRelationDao.Delete(relation);
-            }
-            foreach (var property in properties)
-            {
-                if (property.Id == Guid.Empty)
-                {
-                    _propertyRelationDao.Save(new PropertyRelation(EntityType.Contact, id, type, dao.Save(property).Id));
-                }
-                else
-                {
-                    dao.Update(property);
-                }
-            }
-        }
+        private void SaveProperties<T>(Guid id, PropertyType type, IList<T> properties, IObjectDao<T> dao) where T : ObjectBase =>
+            _propertyRelationDao.SaveProperties(EntityType.Contact, id, type, properties, dao);
 
         private static Entity.Contact ToEntity(Contact contact)
         {

@@ -1,21 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-namespace PELDEBEX.ServerCluster.Client
-{
-    /// <summary>
-    /// A company as a whole (CompanyLong), as the company sync adapter reads and stores it.
-    /// </summary>
-    public interface ICompanyService
-    {
-        CompanyLong Get(Guid id);
-
-        CompanyLong Save(CompanyLong companyLong, bool replicateMode);
-
-        IList<string> LoadAllCompanyNames(IList<Guid> ids);
-    }
-}
-
 namespace PELDEBEX.ServerCluster.Database
 {
     public static class CompanyOps

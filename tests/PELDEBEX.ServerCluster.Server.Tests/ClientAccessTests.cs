@@ -139,5 +139,21 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.Equal("first", System.IO.File.ReadAllText(_client.BinaryFileTransferImpl.DownloadFromServerToClient(files[0])));
             Assert.Null(_client.BinaryFileTransferImpl.DownloadFromServerToClient(Guid.NewGuid()));
         }
+
+        [Fact]
+        public void CompaniesWithTheirDetails()
+        {
+            ServerProvider.Server = _client;
+            var companies = new[] { "Acme", "Globex" }.Select(name => _client.Connection.Invoke<Client.CompanyLong>("PELDEBEX.ServerCluster.Client.ICompanyService", "Save", new Client.CompanyLong
+            {
+                Company = new Entity.Company { CompanyName = name },
+                EmailAddresses = { new Property.EmailAddress { Email = "info@" + name + ".test" } }
+            }, false).Company.Id).ToList();
+            var globex = PELDEBEX.Client.Access.Cache.Shared.CompanyDB.Read(companies[1]);
+            Assert.Equal("Globex", globex.Company.CompanyName);
+            Assert.Equal("info@Globex.test", globex.EmailAddresses.Single().Email);
+            Assert.Equal("Acme", PELDEBEX.Client.Access.Cache.Shared.CompanyDB.Read(companies[0]).Company.CompanyName);
+            Assert.Null(PELDEBEX.Client.Access.Cache.Shared.CompanyDB.Read(Guid.NewGuid()).Company);
+        }
     }
 }
