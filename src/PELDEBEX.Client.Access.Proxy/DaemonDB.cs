@@ -39,8 +39,8 @@ namespace PELDEBEX.Client.Access.Event
 namespace PELDEBEX.Client.Access.Proxy
 {
     // The server calls of the background daemon (040) and the WordPress site panel (030), as their callers use them.
-    // The server's REST API offers none of them (the e-mail, scan, appointment-file, item-record and WordPress
-    // account services have no remote host), so the client's access objects refuse each, naming it.
+    // Item records reach the server's IItemNewService; the server holds no scan or appointment records (its scan and
+    // calendar modules are not in the first commit), so those two downloads refuse, naming the call.
 
     public partial interface IClientImpl
     {

@@ -55,7 +55,11 @@ namespace PELDEBEX.ServerCluster.Server.Tests
 
             var tasks = new[] { "call", "visit" }.Select(subject =>
             {
-                var task = new Task { Subject = subject, StartDate = DateTime.UtcNow.AddHours(2) };
+                var task = new Task
+                {
+                    Subject = subject, StartDate = DateTime.UtcNow.AddHours(2), Status = _client.TaskStatusDB.LoadAll()[0],
+                    Priority = _client.TaskPriorityDB.LoadAll()[0], Type = _client.TaskTypeDB.LoadAll()[0]
+                };
                 task.Reminders.Add(new TaskReminder { Type = PELDEBEX.ServerCluster.Entity.ReminderType.Popup, TimeBeforeStart = 30 });
                 return _client.TaskDB.SaveOrUpdate(task).Id;
             }).ToList();
@@ -154,6 +158,28 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.Equal("info@Globex.test", globex.EmailAddresses.Single().Email);
             Assert.Equal("Acme", PELDEBEX.Client.Access.Cache.Shared.CompanyDB.Read(companies[0]).Company.CompanyName);
             Assert.Null(PELDEBEX.Client.Access.Cache.Shared.CompanyDB.Read(Guid.NewGuid()).Company);
+        }
+
+        [Fact]
+        public void EventAttendeesFromTheirRoster()
+        {
+            var roster = _server.Host.Context.GetObject<IRosterDao>("RosterDao").Save(new Roster { Name = "Guests" });
+            foreach (var name in new[] { "Kim", "Lee" })
+            {
+                _server.Host.Context.GetObject<IRosterMemberDao>("RosterMemberDao").Save(new RosterMember { LastName = name, EntityId = Guid.NewGuid(), RosterId = roster.Id });
+            }
+            var gathering = _server.Host.Context.GetObject<IGatheringDao>("GatheringDao").Save(new Gathering
+            {
+                Name = "Gala", Date = DateTime.Today, Roster = _server.Host.Context.GetObject<IRosterService>("RosterService").GetListView(roster.Id)
+            });
+
+            _client.GatheringDB.SyncFromRoster(gathering.Id);
+            var attendees = _client.GatheringDB.Get(gathering.Id).Attendees;
+            Assert.Equal(new[] { "Kim", "Lee" }, attendees.Select(a => a.LastName).OrderBy(n => n));
+            attendees[0].FirstName = "Ann";
+            Assert.Equal("Ann", _client.GatheringDB.UpdateAttendees(attendees, null, default).First(a => a.Id == attendees[0].Id).FirstName);
+            // An event of no roster: the server refuses to fill it.
+            Assert.Throws<InvalidOperationException>(() => _client.GatheringDB.SyncFromRoster(Guid.NewGuid()));
         }
     }
 }
