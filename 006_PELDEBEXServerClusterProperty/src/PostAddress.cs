@@ -17,6 +17,9 @@ namespace PELDEBEX.ServerCluster.Property
 	public class PostAddress : ObjectBase, IEquatable<PostAddress>
 	{
 
+		/// <summary>A deep copy of the address.</summary>
+		public new PostAddress Clone() => (PostAddress)((ICloneable)this).Clone();
+
 		#region Construction
 
 		/// <summary>

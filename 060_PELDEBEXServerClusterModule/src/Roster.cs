@@ -14,7 +14,7 @@ namespace PELDEBEX.ServerCluster.Module
     [Serializable]
     [DataContract]
     [Item("Roster", false)]
-    public class Roster : EntityBase, IEquatable<Roster>, IBinaryObjectCount, IIndex, ISharedToUsers
+    public partial class Roster : EntityBase, IEquatable<Roster>, IBinaryObjectCount, IIndex, ISharedToUsers
     {
         private string m_name;
         private IList<RosterMember> m_members;

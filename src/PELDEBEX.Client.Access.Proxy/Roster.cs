@@ -9,14 +9,16 @@ using PELDEBEX.Utils.Common;
 namespace PELDEBEX.Client.Access.Proxy
 {
     /// <summary>The roster calls of the desktop screens (038).</summary>
-    public interface IRosterDB
+    public interface IRosterDB : IEntityDB<Roster, RosterListView>
     {
-        Roster Get(Guid id);
         Roster Get(Guid id, bool loadExtraFields, CancellationToken token = default(CancellationToken));
         Roster GetNonExtraFields(Guid id);
+        /// <summary>Every roster row, on one page.</summary>
         ListResponse<RosterListView> LoadAll_();
         Roster CreateContactRoster(string name, IList<Guid> contactIds, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken));
         Roster CreateCompanyRoster(string name, IList<Guid> companyIds, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken));
+        Roster AddContactToRoster(Guid rosterId, IList<Guid> contactIds);
+        Roster AddCompanyToRoster(Guid rosterId, IList<Guid> companyIds);
         IList<RosterMember> UpdateRosterMembers(IList<RosterMember> rosterMembers, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken));
         void RemoveRosterMembers(IList<RosterMember> rosterMembers, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken));
         Roster Merge(string name, IList<RosterListView> rosterListViews, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken));
@@ -26,34 +28,80 @@ namespace PELDEBEX.Client.Access.Proxy
         Gathering CreateGathering(GatheringListView gathering);
     }
 
+    /// <summary>The signed-in user's settings by key.</summary>
+    public interface IUserSettingDB
+    {
+        PELDEBEX.ServerCluster.Server.UserSetting Get(string key);
+        PELDEBEX.ServerCluster.Server.UserSetting SaveOrUpdate(PELDEBEX.ServerCluster.Server.UserSetting setting);
+    }
+
     public partial interface IClientImpl
     {
         IRosterDB RosterDB { get; }
+        IUserSettingDB UserSettingDB { get; }
     }
 
     public partial class ClientImpl
     {
         private RosterObjectDB rosterDB;
 
-        /// <summary>Rosters through the server's api/Roster, which reads one roster (with its extra fields) and offers nothing else.</summary>
+        /// <summary>
+        /// Rosters through the server's roster service (IRosterService; api/Roster only reads one roster). The progress
+        /// and cancellation of a call stay on this side: the service runs each call to its end.
+        /// </summary>
         public IRosterDB RosterDB => rosterDB ?? (rosterDB = new RosterObjectDB(connection));
 
-        private sealed class RosterObjectDB : ObjectDB<Roster>, IRosterDB
+        /// <summary>The server keeps no user settings: reading or saving one throws NotSupportedException.</summary>
+        public IUserSettingDB UserSettingDB { get; } = new UserSettingObjectDB();
+
+        private sealed class UserSettingObjectDB : IUserSettingDB
         {
+            private static NotSupportedException NotOffered() => new NotSupportedException("The server offers no call to keep a user's settings.");
+            public PELDEBEX.ServerCluster.Server.UserSetting Get(string key) => throw NotOffered();
+            public PELDEBEX.ServerCluster.Server.UserSetting SaveOrUpdate(PELDEBEX.ServerCluster.Server.UserSetting setting) => throw NotOffered();
+        }
+
+        private sealed class RosterObjectDB : EntityDB<Roster, RosterListView>, IRosterDB
+        {
+            private const string Service = "IRosterService";
+
+            /// <summary>Stands for a CancellationToken argument: an empty JSON object, which the service reads as none.</summary>
+            private static readonly object NoToken = new object();
+
             public RosterObjectDB(ServerConnection connection) : base(connection, "Roster") { }
 
-            public Roster Get(Guid id, bool loadExtraFields, CancellationToken token = default(CancellationToken)) =>
-                loadExtraFields ? Get(id) : throw NotOffered("read a roster without its extra fields");
+            private T Call<T>(string method, params object[] arguments) => Connection.Invoke<T>(Service, method, arguments);
+
+            public Roster Get(Guid id, bool loadExtraFields, CancellationToken token = default(CancellationToken)) => Call<Roster>(nameof(Get), id, loadExtraFields);
             public Roster GetNonExtraFields(Guid id) => Get(id, false);
-            public ListResponse<RosterListView> LoadAll_() => throw NotOffered("list rosters");
-            public Roster CreateContactRoster(string name, IList<Guid> contactIds, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken)) => throw NotOffered("create a contact roster");
-            public Roster CreateCompanyRoster(string name, IList<Guid> companyIds, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken)) => throw NotOffered("create a company roster");
-            public IList<RosterMember> UpdateRosterMembers(IList<RosterMember> rosterMembers, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken)) => throw NotOffered("update roster members");
-            public void RemoveRosterMembers(IList<RosterMember> rosterMembers, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken)) => throw NotOffered("remove roster members");
-            public Roster Merge(string name, IList<RosterListView> rosterListViews, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken)) => throw NotOffered("merge rosters");
-            public void SyncRosterMembers(Guid rosterId, IList<Guid> deletedRosterMemberIds = null, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken)) => throw NotOffered("synchronise a roster's members");
-            public IList<RosterMember> FindDeletedRosterMembers(Guid rosterId) => throw NotOffered("find a roster's deleted members");
-            public Gathering CreateGathering(GatheringListView gathering) => Connection.Invoke<Gathering>("IGatheringService", "CreateGathering", gathering, null, null);
+            public new ListResponse<RosterListView> LoadAllListView(int pageNumber) =>
+                Call<ListResponse<RosterListView>>(nameof(LoadAllListView), new PageSortFilter { PageSize = PageSize, PageNumber = pageNumber });
+            public ListResponse<RosterListView> LoadAll_() => Call<ListResponse<RosterListView>>(nameof(LoadAllListView), new PageSortFilter());
+            public new IList<RosterListView> LoadAllListView(IList<Guid> ids) => Call<List<RosterListView>>(nameof(LoadAllListView), ids);
+            public new void Delete(IList<RosterListView> listViews) => Call<object>(nameof(Delete), listViews, null, NoToken);
+            public new Roster SaveOrUpdate(Roster roster) => Call<Roster>("Update", new RosterListView(roster));
+            public new Roster Update(Roster roster) => SaveOrUpdate(roster);
+            public Roster CreateContactRoster(string name, IList<Guid> contactIds, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken)) => Call<Roster>(nameof(CreateContactRoster), name, contactIds, null, NoToken);
+            public Roster CreateCompanyRoster(string name, IList<Guid> companyIds, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken)) => Call<Roster>(nameof(CreateCompanyRoster), name, companyIds, null, NoToken);
+            public Roster AddContactToRoster(Guid rosterId, IList<Guid> contactIds) => Call<Roster>(nameof(AddContactToRoster), rosterId, contactIds, null, NoToken);
+            public Roster AddCompanyToRoster(Guid rosterId, IList<Guid> companyIds) => Call<Roster>(nameof(AddCompanyToRoster), rosterId, companyIds, null, NoToken);
+            public IList<RosterMember> UpdateRosterMembers(IList<RosterMember> rosterMembers, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken)) => Call<List<RosterMember>>("UpdateMembers", rosterMembers, null, NoToken);
+            public void RemoveRosterMembers(IList<RosterMember> rosterMembers, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken)) => Call<object>("RemoveMembers", rosterMembers, null, NoToken);
+            public Roster Merge(string name, IList<RosterListView> rosterListViews, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken)) => Call<Roster>(nameof(Merge), name, rosterListViews, null, NoToken);
+            public void SyncRosterMembers(Guid rosterId, IList<Guid> deletedRosterMemberIds = null, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken)) => Call<object>(nameof(SyncRosterMembers), rosterId, deletedRosterMemberIds, null, NoToken);
+            public IList<RosterMember> FindDeletedRosterMembers(Guid rosterId) => Call<List<RosterMember>>(nameof(FindDeletedRosterMembers), rosterId);
+            public Gathering CreateGathering(GatheringListView gathering) => Connection.Invoke<Gathering>("IGatheringService", nameof(CreateGathering), gathering, null, NoToken);
         }
+    }
+}
+
+namespace PELDEBEX.ServerCluster.Server
+{
+    /// <summary>One setting of a user, by key.</summary>
+    public class UserSetting
+    {
+        public Guid UserId { get; set; }
+        public string Key { get; set; }
+        public string Value { get; set; }
     }
 }

@@ -21,6 +21,10 @@ namespace PELDEBEX.Client.Framework
         public static System.EventArgs PerformAction(string key, object sender, System.EventArgs e) =>
             PerformAction(ModuleInfoCollection.DefaultModule, key, sender, e);
 
+        /// <summary>Performs a module's action named by number (its key is the number's text).</summary>
+        public static System.EventArgs PerformAction(string moduleName, int key, object sender, System.EventArgs e) =>
+            PerformAction(moduleName, key.ToString(), sender, e);
+
         /// <summary>The Outlook sync module's actions: sync now, and stop a running sync.</summary>
         public const string SCHEDULESTART = nameof(SCHEDULESTART);
 

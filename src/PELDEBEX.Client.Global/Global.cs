@@ -101,5 +101,8 @@ namespace PELDEBEX.Client.Global
             Directory.CreateDirectory(path);
             return path;
         }
+
+        /// <summary>Whether the roster's print-label window offers its layout settings (kept on the server per user).</summary>
+        public static bool ShowRosterPrintSettings { get; set; }
     }
 }

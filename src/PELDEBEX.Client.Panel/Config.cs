@@ -97,6 +97,7 @@ namespace PELDEBEX.Client.Config
         public ItemListConfig TicketConfig { get; set; } = new ItemListConfig();
         public ItemListConfig WaybillConfig { get; set; } = new ItemListConfig();
         public OpportunityListConfig OpportunityConfig { get; set; } = new OpportunityListConfig();
+        public ItemListConfig RosterConfig { get; set; } = new ItemListConfig();
 
         public static ItemListConfig Note => InstanceOf().NoteConfig;
         public static ItemListConfig SavedSearch => InstanceOf().SavedSearchConfig;
@@ -105,6 +106,7 @@ namespace PELDEBEX.Client.Config
         public static ItemListConfig Ticket => InstanceOf().TicketConfig;
         public static ItemListConfig Waybill => InstanceOf().WaybillConfig;
         public static OpportunityListConfig Opportunity => InstanceOf().OpportunityConfig;
+        public static ItemListConfig Roster => InstanceOf().RosterConfig;
     }
 }
 

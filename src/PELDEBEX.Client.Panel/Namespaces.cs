@@ -10,3 +10,5 @@ namespace PELDEBEX.Client.Utils { }
 namespace PELDEBEX.Library.FormLibrary.Dialogs { }
 namespace PELDEBEX.ServerCluster.Default.EventArgs { }
 namespace PELDEBEX.ServerCluster.Object.Mail { }
+namespace DevExpress.Utils.Menu { }
+namespace DevExpress.XtraEditors.Container { }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Object;
 
@@ -50,6 +51,17 @@ namespace PELDEBEX.Client.Framework.Roster.EventArgs
         public Guid RosterId => Guid.Empty;
     }
 
+    /// <summary>Asks to add contacts or companies to a roster.</summary>
+    public class AddRosterMemberArgs : PELDEBEX.Client.Panel.CreateEntityEventArgs
+    {
+        public AddRosterMemberArgs(Guid rosterId, IList<PELDEBEX.ServerCluster.Object.Entity> entities) : base(null, entities)
+        {
+            RosterId = rosterId;
+        }
+
+        public Guid RosterId { get; }
+    }
+
     /// <summary>Asks for the print-label window of a roster.</summary>
     public class PrintLabelArgs : System.EventArgs
     {
@@ -79,6 +91,76 @@ namespace PELDEBEX.Client.Framework.Roster.EventArgs
     public class RosterListViewListEventArgs : PELDEBEX.Client.Framework.Default.EventArgs.ListViewEventArgs<RosterListView>
     {
         public RosterListViewListEventArgs(IList<RosterListView> listViews) : base(listViews) { }
+    }
+}
+
+namespace PELDEBEX.Client.Framework
+{
+    /// <summary>
+    /// The modules that the roster screens' actions go to (Actions.PerformAction(module, key, ...)): editing a roster
+    /// and making an event from one are the roster editor's.
+    /// </summary>
+    public static class ActionType
+    {
+        public const string EditRoster = "Roster.Modules.Editor";
+        public const string CreateEvent = "Roster.Modules.Editor";
+    }
+
+    /// <summary>The keys of those actions: the editor's Edit, and the new event from a roster (ComposeNewGatheringArgs).</summary>
+    public static class ActionItemType
+    {
+        public const string Roster = Actions.Edit;
+        public const string Gathering = "ComposeNewGathering";
+    }
+
+    /// <summary>Keys of the list, log and preview modules' actions; Preview is the previewer's SHOW_DETAIL.</summary>
+    public static class ActionDefault
+    {
+        public const string LoadAll = nameof(LoadAll);
+        public const string Load_ControlData = nameof(Load_ControlData);
+        public const string Preview = "SHOW_DETAIL";
+    }
+
+    /// <summary>Keys of the shell's navigator actions (see KeyConstants.cs: a key is its own name).</summary>
+    public static class ActionConst
+    {
+        public const string NavItemAdd = nameof(NavItemAdd);
+        public const string NavItemBeforeShow = nameof(NavItemBeforeShow);
+        public const string SelectItems = nameof(SelectItems);
+    }
+
+    public static class FormActions
+    {
+        public const string RemoteMessageSubscriber = nameof(RemoteMessageSubscriber);
+    }
+}
+
+namespace PELDEBEX.Client.Language
+{
+    /// <summary>Message and caption keys of the roster screens (see KeyConstants.cs: a key is its own name).</summary>
+    public static class General
+    {
+        public const string MessageEntityArchived = nameof(MessageEntityArchived);
+        public const string MessageEntityFailedExport = nameof(MessageEntityFailedExport);
+        public const string MessageEntityNotExist = nameof(MessageEntityNotExist);
+    }
+
+    public static class UITerms
+    {
+        public const string ErrorLabel = nameof(ErrorLabel);
+    }
+}
+
+namespace PELDEBEX.Client.Panel
+{
+    /// <summary>Caption and action keys of the roster screens (see KeyConstants.cs: a key is its own name).</summary>
+    public static partial class Resources
+    {
+        public const string Roster = nameof(Roster);
+        public const string RosterMembers = nameof(RosterMembers);
+        public const string EmptyNameSave = nameof(EmptyNameSave);
+        public const string AddRosterMember = nameof(AddRosterMember);
+        public const string ActionMergeRoster = nameof(ActionMergeRoster);
     }
 }
 
@@ -121,6 +203,35 @@ namespace PELDEBEX.Client.Language
 
 namespace PELDEBEX.Client.Panel
 {
+    /// <summary>Lists the contacts and companies to add to a roster; OK adds them on the server.</summary>
+    public class FrmAddRosterMember : DevExpress.XtraEditors.XtraForm
+    {
+        private readonly System.Windows.Forms.ListBox m_lstMembers = new System.Windows.Forms.ListBox { Dock = System.Windows.Forms.DockStyle.Fill, Name = "m_lstMembers" };
+        private readonly System.Windows.Forms.Button m_btnOK = new System.Windows.Forms.Button { Dock = System.Windows.Forms.DockStyle.Bottom, Name = "m_btnOK", Text = "OK" };
+        private PELDEBEX.Client.Framework.Roster.EventArgs.AddRosterMemberArgs m_args;
+
+        public FrmAddRosterMember()
+        {
+            Controls.Add(m_lstMembers);
+            Controls.Add(m_btnOK);
+            m_btnOK.Click += (sender, e) =>
+            {
+                var db = PELDEBEX.Client.Access.Proxy.ServerProvider.Server.RosterDB;
+                db.AddContactToRoster(m_args.RosterId, m_args.Entities.Where(entity => entity.EntityType == EntityType.Contact).Select(entity => entity.Id).ToList());
+                db.AddCompanyToRoster(m_args.RosterId, m_args.Entities.Where(entity => entity.EntityType == EntityType.Company).Select(entity => entity.Id).ToList());
+                DialogResult = System.Windows.Forms.DialogResult.OK;
+                Close();
+            };
+        }
+
+        public void LoadAddRoster(PELDEBEX.Client.Framework.Roster.EventArgs.AddRosterMemberArgs args)
+        {
+            m_args = args;
+            Text = PELDEBEX.Client.Language.LanguageService.GetString(Resources.AddRosterMember);
+            m_lstMembers.Items.AddRange(args.Entities.Select(entity => (object)(PELDEBEX.Client.Access.Cache.Shared.CommonDB.GetEntityItem(entity)?.Name ?? entity.Id.ToString())).ToArray());
+        }
+    }
+
     public partial class FrmConfirmSyncDelete
     {
         /// <summary>Centres the member-type icons in the checked column, as the roster report's icon column does.</summary>

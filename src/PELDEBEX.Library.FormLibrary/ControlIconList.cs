@@ -13,9 +13,9 @@ namespace PELDEBEX.Client.Icon
             Opportunity = 8, Sales = 9, Task = 10, Invoice = 11, Estimate = 12, MyFiles = 13, PhoneCall = 14, Reminder = 15,
             Assign = 16, Attachment = 17, CategorySharing = 18, ColumnChooser = 19, Copy = 20, Cut = 21, Date = 22, Edit = 23, EditItem = 24, Filter = 25, FindEntity = 26, Incoming = 27, IncomingOutgoing = 28, Known = 29, KnownUnknown = 30, Link = 31, Minus = 32, MoveDown = 33, NewItem = 34, NewItems = 35, Open = 36, Outgoing = 37, Paste = 38, Play = 39, Plus = 40, Remove = 41, RemoveBlack = 42, Save = 43, Search = 44, Star = 45, Unknown = 46, Details = 47, Excel = 48, Gathering = 49, Report = 50, Roster = 51, Sync = 52,
             Checkmark = 53, Comment = 54, Reply = 55, Ticket = 56, Transparent = 57, CustomFields = 58,
-            Waybill = 59, Refresh = 60, Preview = 61;
+            Waybill = 59, Refresh = 60, Preview = 61, AllView = 62, Print = 63, Settings = 64;
 
-        private const int Count = 62;
+        private const int Count = 65;
         private static ImageList imageList;
 
         public static ImageList ImageList => imageList ??= BlankImages.Create(16, Count);
@@ -30,11 +30,11 @@ namespace PELDEBEX.Client.Icon
     /// <summary>The client's 32x32 icons; blank placeholders like ControlIconList.</summary>
     public static class Control32IconList
     {
-        public const int Note = 0, Gathering = 1, Ticket = 2, TicketReply = 3, Task = 4, Waybill = 5, Opportunity = 6;
+        public const int Note = 0, Gathering = 1, Ticket = 2, TicketReply = 3, Task = 4, Waybill = 5, Opportunity = 6, Roster = 7;
 
         private static ImageList imageList;
 
-        public static ImageList ImageList => imageList ??= BlankImages.Create(32, 7);
+        public static ImageList ImageList => imageList ??= BlankImages.Create(32, 8);
     }
 
     internal static class BlankImages

@@ -20,6 +20,8 @@ namespace PELDEBEX.Client.Language
         /// <summary>A string by its number in the string table; no table ships, so the number reads as itself.</summary>
         public static string GetString(int key) => GetString(key.ToString());
 
+        public static string GetString(int key, params object[] args) => GetString(key.ToString(), args);
+
         public static string GetString(string key, params object[] args)
         {
             if (key == null) return string.Empty;

@@ -241,6 +241,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     (this as Grid.GridView)?.OnCellValueChanging(e.RowIndex, column, e.FormattedValue);
             };
             grid.MouseDoubleClick += (s, e) => DoubleClick?.Invoke(this, e);
+            grid.Click += (s, e) => (this as Grid.GridView)?.RaiseClick(e);
             grid.CurrentCellChanged += (s, e) =>
             {
                 int row = grid.CurrentRow?.Index ?? -1;

@@ -171,7 +171,18 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A button editor that drops down a popup container control.</summary>
-    public class PopupContainerEdit : ButtonEdit { }
+    public class PopupContainerEdit : ButtonEdit
+    {
+        protected override DevExpress.XtraEditors.Repository.RepositoryItem CreateProperties() => new DevExpress.XtraEditors.Repository.RepositoryItemPopupContainerEdit();
+
+        /// <summary>Closes the pop-up: the editor's item is asked for the value it gives, which becomes the edit value.</summary>
+        public void ClosePopup()
+        {
+            var item = Properties as DevExpress.XtraEditors.Repository.RepositoryItemPopupContainerEdit;
+            if (item?.PopupControl != null) item.PopupControl.Visible = false;
+            EditValue = item?.RaiseQueryResultValue(this, EditValue) ?? EditValue;
+        }
+    }
 }
 
 namespace DevExpress.XtraEditors.DXErrorProvider

@@ -85,10 +85,21 @@ namespace DevExpress.XtraEditors
         protected override void OnItemCheck(ItemCheckEventArgs e)
         {
             base.OnItemCheck(e);
-            ((CheckedListBoxItem)base.Items[e.Index]).CheckState = e.NewValue;
+            if (base.Items[e.Index] is CheckedListBoxItem item) item.CheckState = e.NewValue;
+            else if (CheckMember != null) base.Items[e.Index].GetType().GetProperty(CheckMember)?.SetValue(base.Items[e.Index], e.NewValue == CheckState.Checked);
             var args = new DevExpress.XtraEditors.Controls.ItemCheckEventArgs(e.Index, e.NewValue);
             if (IsHandleCreated) BeginInvoke(new Action(() => ItemCheck?.Invoke(this, args)));
             else ItemCheck?.Invoke(this, args);
+        }
+
+        /// <summary>The bound items' bool property that holds whether each is checked.</summary>
+        public string CheckMember { get; set; }
+
+        protected override void OnDataSourceChanged(EventArgs e)
+        {
+            base.OnDataSourceChanged(e);
+            for (var i = 0; CheckMember != null && i < ItemCount; i++)
+                SetItemChecked(i, base.Items[i].GetType().GetProperty(CheckMember)?.GetValue(base.Items[i]) as bool? == true);
         }
     }
 }

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
 
@@ -30,6 +31,7 @@ namespace DevExpress.XtraBars
         private bool enabled = true;
         private string caption = "";
         internal ToolStripItem View;
+        internal BarItems Owner;
 
         public string Name { get; set; }
         public int Id { get; set; }
@@ -82,9 +84,23 @@ namespace DevExpress.XtraBars
     public class BarCheckItem : BarItem
     {
         private bool isChecked;
-        public bool Checked { get => isChecked; set { if (isChecked == value) return; isChecked = value; CheckedChanged?.Invoke(this, new ItemClickEventArgs(this)); } }
+        public bool Checked
+        {
+            get => isChecked;
+            set
+            {
+                if (isChecked == value) return;
+                isChecked = value;
+                // Checking an item of a group unchecks the others of its group in the same manager.
+                if (value && GroupIndex != 0 && Owner != null)
+                    foreach (var other in Owner.OfType<BarCheckItem>().Where(i => i != this && i.GroupIndex == GroupIndex)) other.Checked = false;
+                CheckedChanged?.Invoke(this, new ItemClickEventArgs(this));
+            }
+        }
+        public bool BindableChecked { get => Checked; set => Checked = value; }
+        public int GroupIndex { get; set; }
         public event ItemClickEventHandler CheckedChanged;
-        protected internal override void OnClick() { Checked = !Checked; base.OnClick(); }
+        protected internal override void OnClick() { Checked = GroupIndex != 0 || !Checked; base.OnClick(); }
     }
 
     public class BarStaticItem : BarItem { }
@@ -165,7 +181,11 @@ namespace DevExpress.XtraBars
 
     public class BarItems : List<BarItem>
     {
-        public void AddRange(BarItem[] items) => base.AddRange(items);
+        public void AddRange(BarItem[] items)
+        {
+            base.AddRange(items);
+            foreach (var item in items) item.Owner = this;
+        }
     }
 
     public class Bars : List<Bar>
@@ -192,6 +212,7 @@ namespace DevExpress.XtraBars
         public List<BarManagerCategory> Categories { get; } = new List<BarManagerCategory>();
         public bool AllowCustomization { get; set; } = true;
         public bool AllowMoveBarOnToolbar { get; set; } = true;
+        public bool AllowQuickCustomization { get; set; } = true;
         public void BeginUpdate() { }
         public void EndUpdate() { }
 

@@ -26,6 +26,15 @@ namespace DevExpress.XtraEditors
     {
         public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
         private AppearanceObject appearance;
+        public FormIconOptions IconOptions => new FormIconOptions(this);
+    }
+
+    /// <summary>The form's icon.</summary>
+    public class FormIconOptions
+    {
+        private readonly Form form;
+        internal FormIconOptions(Form form) { this.form = form; }
+        public System.Drawing.Icon Icon { get => form.Icon; set => form.Icon = value; }
     }
 
     public class XtraUserControl : UserControl
@@ -671,6 +680,14 @@ namespace DevExpress.XtraEditors.Repository
         private PopupContainerControl popupControl;
         public PopupContainerControl PopupControl { get => popupControl; set { popupControl = value; if (value != null) value.OwnerEdit = OwnerEdit as PopupContainerEdit; } }
         public event System.ComponentModel.CancelEventHandler QueryPopUp;
+        public event DevExpress.XtraEditors.Controls.QueryResultValueEventHandler QueryResultValue;
+
+        internal object RaiseQueryResultValue(object editor, object value)
+        {
+            var args = new DevExpress.XtraEditors.Controls.QueryResultValueEventArgs(value);
+            QueryResultValue?.Invoke(editor, args);
+            return args.Value;
+        }
     }
 
     public class RepositoryItemCheckEdit : RepositoryItem

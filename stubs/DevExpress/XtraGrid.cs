@@ -33,6 +33,7 @@ namespace DevExpress.XtraGrid
         }
 
         public const int InvalidRowHandle = -2147483648;
+        public object MenuManager { get; set; }
         public ViewCollection ViewCollection { get; } = new ViewCollection();
         public List<DevExpress.XtraEditors.Repository.RepositoryItem> RepositoryItems { get; } = new List<DevExpress.XtraEditors.Repository.RepositoryItem>();
 

@@ -40,8 +40,12 @@ namespace DevExpress.XtraRichEdit
     public class ExportOptions { public HtmlExportOptions Html { get; } = new HtmlExportOptions(); }
     public class ImportOptions { public DocumentFormat FallbackFormat { get; set; } }
 
+    public enum PrintPreviewFormKind { Bars, Ribbon }
+    public class PrintingOptions { public PrintPreviewFormKind PrintPreviewFormKind { get; set; } }
+
     public class RichEditControlOptions
     {
+        public PrintingOptions Printing { get; } = new PrintingOptions();
         public DocumentCapabilitiesOptions DocumentCapabilities { get; } = new DocumentCapabilitiesOptions();
         public DocumentSaveOptions DocumentSaveOptions { get; } = new DocumentSaveOptions();
         public ExportOptions Export { get; } = new ExportOptions();
@@ -146,14 +150,14 @@ namespace DevExpress.XtraRichEdit
 
 namespace DevExpress.XtraRichEdit.API.Native
 {
-    public class DocumentRange { }
+    public partial class DocumentRange { }
 
-    public class Document
+    public partial class Document
     {
         private readonly RichEditControl owner;
         internal Document(RichEditControl owner) { this.owner = owner; }
         public string HtmlText { get => owner.HtmlText; set => owner.HtmlText = value; }
-        public string RtfText { get => owner.Rtf; set => owner.Rtf = value; }
+        public string RtfText { get => owner.Rtf; set { owner.Rtf = value; blocks.Clear(); } }
         public DocumentRange Range { get; } = new DocumentRange();
         public string GetHtmlText(DocumentRange range, IUriProvider provider) => owner.HtmlText;
     }
@@ -247,6 +251,8 @@ namespace DevExpress.XtraRichEdit.UI
 
     public class RichEditBarController : Component, ISupportInitialize
     {
+        public RichEditBarController() { }
+        public RichEditBarController(IContainer container) { container.Add(this); }
         public List<BarItem> BarItems { get; } = new List<BarItem>();
         public RichEditControl Control { get; set; }
         public void BeginInit() { }

@@ -74,7 +74,7 @@ namespace PELDEBEX.Client.Panel
         {
             // The name column is bound to the view model's field name, so renaming that member
             // also changes what this column displays.
-            m_colName.FieldName = RosterListViewModel._Name;
+            m_colName.FieldName = nameof(RosterListView.Name);
         }
 
         private void InitializeEvent()

@@ -43,6 +43,10 @@ using PELDEBEX.ServerCluster.Property;
 using PELDEBEX.Utils.Common;
 using EventArgs = System.EventArgs;
 
+using Keys = System.Windows.Forms.Keys;
+using BaseView = DevExpress.XtraGrid.Views.Base.BaseView;
+using Constants = PELDEBEX.ServerCluster.Property.Constants;
+
 namespace PELDEBEX.Client.Panel;
 
 public class CtrlRosterMember : CtrlRosterMemberBase

@@ -19,6 +19,10 @@ using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.Utils.Common;
 
+using Task = System.Threading.Tasks.Task;
+using Action = System.Action;
+using Keys = System.Windows.Forms.Keys;
+
 namespace PELDEBEX.Client.Panel
 {
 	public   class FrmMergeRoster: global::DevExpress.XtraEditors.XtraForm
@@ -115,7 +119,7 @@ namespace PELDEBEX.Client.Panel
 			}
 			CancellationTokenSource cancellation = new CancellationTokenSource();
 			CancellationToken ct = cancellation.Token;
-			FrmProgress frmProgress = new FrmProgress(cancellation, allowMultipleCalls: true);
+			FrmProgress frmProgress = new FrmProgress(cancellation, true);
 			Common.CenterFormStartPosition(frmProgress, Global.Global.FrmMain);
 			// Cancelling from the progress window fires this callback, which closes the window
 			// through InvokeClose so the close can be marshalled to its own thread.

@@ -300,7 +300,7 @@ namespace PELDEBEX.Client.Panel
 
             builder.AppendLine(member.FullName);
 
-            if ((member.EntityType == ServerCluster.Object.EntityType.Organization) &&
+            if ((member.EntityType == ServerCluster.Object.EntityType.Company) &&
                 member.ShowCompanyInPrintLabel &&
                 (!string.IsNullOrEmpty(member.CompanyName)))
             {

@@ -17,6 +17,8 @@ using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.Utils.Common;
 using PELDEBEX.ServerCluster.Object;
 
+using Task = System.Threading.Tasks.Task;
+
 namespace PELDEBEX.Client.Panel
 {
 	/// <summary>
@@ -123,7 +125,7 @@ namespace PELDEBEX.Client.Panel
 				// Create progress bar
 				var cancellationTokenSource = new CancellationTokenSource();
 				var cancelToken = cancellationTokenSource.Token;
-				var progressForm = new FrmProgress(cancellationTokenSource, isModel: true);
+				var progressForm = new FrmProgress(cancellationTokenSource, true);
 				Common.CenterFormStartPosition(progressForm, Global.Global.FrmMain);
 
 				// Register cancellation event
@@ -171,7 +173,7 @@ namespace PELDEBEX.Client.Panel
 				// Create progress bar
 				var cancellationTokenSource = new CancellationTokenSource();
 				var cancelToken = cancellationTokenSource.Token;
-				var progress = new FrmProgress(cancellationTokenSource, isModel: true);
+				var progress = new FrmProgress(cancellationTokenSource, true);
 				Common.CenterFormStartPosition(progress, Global.Global.FrmMain);
 
 				// Register cancellation event

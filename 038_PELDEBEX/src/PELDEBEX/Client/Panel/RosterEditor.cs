@@ -65,6 +65,15 @@ namespace PELDEBEX.Client.Panel
 			// Third argument passed as true for both actions.
 			this.AddSupportedAction(Panel.Resources.ActionMergeRoster, MergeRoster, true);
 			this.AddSupportedAction(Panel.Resources.AddRosterMember, AddRosterMember, true);
+			// A new event from a roster: asked of this editor by the roster list and of the shell by the roster form.
+			this.AddSupportedAction(ActionItemType.Gathering, ComposeNewGathering, true);
+			ModuleInfoCollection.DefaultModule.AddSupportedAction(ActionItemType.Gathering, ComposeNewGathering, true);
+		}
+
+		private EventArgs ComposeNewGathering(string actionName, object sender, EventArgs eventArgs)
+		{
+			GatheringFormCache.GatheringFormRegistry.OpenGatheringForm((PELDEBEX.Client.Framework.Gathering.EventArgs.ComposeNewGatheringArgs)eventArgs, false);
+			return EventArgs.Empty;
 		}
 
 		private EventArgs MergeRoster(string actionName, object sender, EventArgs eventArgs)
