@@ -342,26 +342,27 @@ namespace PELDEBEX.ServerCluster.Index
 
                     Logger.LogDebug("Index Start!");
 
+                    // The types that the index service factory serves.
                     Index(ResultType.Contact);
-                    Index(ResultType.Config);
+                    Index(ResultType.Category);
                     Index(ResultType.Phone);
-                    Index(ResultType.Uploaded);
+                    Index(ResultType.Company);
                     Index(ResultType.Document);
-                    Index(ResultType.Order);
+                    Index(ResultType.Project);
                     Index(ResultType.Email);
                     Index(ResultType.Task);
-                    Index(ResultType.IM);
+                    Index(ResultType.Invoice);
                     Index(ResultType.Opportunity);
-                    Index(ResultType.AccountTrans);
+                    Index(ResultType.Roster);
                     Index(ResultType.Gathering);
                     Index(ResultType.Ticket);
                     Index(ResultType.Event);
                     Index(ResultType.Waybill);
                     Index(ResultType.Note);
                     Index(ResultType.SMS);
-                    Index(ResultType.SVNFile);
-                    Index(ResultType.ER_DesignForm);
-                    Index(ResultType.ER_EntityGigesViewer);
+                    Index(ResultType.RosterMember);
+                    Index(ResultType.Scan);
+                    Index(ResultType.BulkEmail);
                     Logger.LogDebug("Index End!");
                 }
                 catch (ThreadAbortException ex)

@@ -76,6 +76,9 @@ namespace PELDEBEX.ServerCluster.Index
             {
                 fieldInfoDic[fieldInfo.FieldName] = fieldInfo;
             }
+
+            // The fields under the names that InvoiceIndexService writes and the search reads.
+            IndexUtils.AddFields(fieldInfoDic, IndexUtils.Names(typeof(IndexFieldName)), IndexFieldName.InvoiceDate, IndexFieldName.InvoiceDueDate, IndexFieldName.CreatedOn, IndexFieldName.ModifiedOn);
             // The public field is typed read-only so callers cannot add or remove fields through
             // it.
             FieldInfoDic = fieldInfoDic;

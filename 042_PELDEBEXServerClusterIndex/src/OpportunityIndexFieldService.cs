@@ -66,6 +66,9 @@ namespace PELDEBEX.ServerCluster.Index
                 // change which settings win.
                 dic[item.FieldName] = item;
             }
+            // The fields under the names that OpportunityIndexService writes and the search reads.
+            IndexUtils.AddFields(dic, IndexUtils.Names(typeof(ExtensionDef.Field)), ExtensionDef.Field.ExpiryDate.Name, ExtensionDef.Field.FollowUpDate.Name,
+                ExtensionDef.Field.CreatedOn.Name, ExtensionDef.Field.ModifiedOn.Name);
             // Built once per AppDomain in the static constructor and shared by every instance; an
             // exception thrown while building it would make the type unusable for the rest of the
             // process.

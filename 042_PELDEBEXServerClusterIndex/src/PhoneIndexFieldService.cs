@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace PELDEBEX.ServerCluster.Index
 {
     /// <summary>
@@ -82,6 +84,23 @@ namespace PELDEBEX.ServerCluster.Index
             {
                 dict[indexFieldInfo.FieldName] = indexFieldInfo;
             }
+
+            // The fields under the names that PhoneIndexService writes, each with the name that the search reads:
+            // "f" and the name, except the id, the times, length and status of the call, the access list and the
+            // full text (FieldNames).
+            var names = new[] { "SourceNumber", "Direction", "CalleeName", "CalleeNumber", "CallerName", "CallerNumber", "FirstName", "LastName",
+                "ContactComment", "ContactLastName", "EMail", "Address", "CompanyName", "Creator", "LastEditor", "Comment", "StageId", "Anchor" }
+                .ToDictionary(name => name, name => "f" + name);
+            names["Id"] = Search.FieldNames.IndexFields.Id;
+            names["StartTime"] = "fStartDate";
+            names["EndTime"] = "fEndDate";
+            names["Duration"] = "fLength";
+            names["PhoneStatus"] = "fStatus";
+            names["CreateTime"] = Search.FieldNames.IndexFields.CreatedOn;
+            names["ChangeTime"] = Search.FieldNames.IndexFields.LastModified;
+            names["Permission"] = Search.FieldNames.IndexFields.Permission;
+            names["Data"] = Search.FieldNames.IndexFields.SearchText;
+            IndexUtils.AddFields(dict, names, "fStartDate", "fEndDate", Search.FieldNames.IndexFields.CreatedOn, Search.FieldNames.IndexFields.LastModified);
 
             // The dictionary is only published as IReadOnlyDictionary after it is fully filled, so
             // readers never see a partial set of fields.

@@ -112,6 +112,9 @@ namespace PELDEBEX.ServerCluster.Index
                 result[fieldInfo.FieldName] = fieldInfo;
             }
 
+            // The fields under the names that WaybillIndexService writes and the search reads.
+            IndexUtils.AddFields(result, IndexUtils.Names(typeof(WaybillIndexField)), WaybillIndexField.Date, WaybillIndexField.CreatedOn, WaybillIndexField.ModifiedOn);
+
             // The static constructor runs once per AppDomain, before first use of the class, so
             // every instance returns this same dictionary. Nothing writes to it after this
             // assignment.

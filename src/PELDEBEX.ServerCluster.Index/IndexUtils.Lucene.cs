@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Lucene.Net.Util;
 
 namespace PELDEBEX.ServerCluster.Index
@@ -23,6 +24,29 @@ namespace PELDEBEX.ServerCluster.Index
         }
 
         private static string FloatToPrefixCoded(float value) => IntToPrefixCoded(NumericUtils.SingleToSortableInt32(value));
+
+        /// <summary>
+        /// Adds the fields under the names that an index service writes (the keys) with the names that the search
+        /// reads (the values): the id and the dates one exact term each, the dates as dates, the access list and
+        /// the full text searched but not stored, the rest stored text.
+        /// </summary>
+        public static void AddFields(IDictionary<string, IndexFieldInfo> fields, IEnumerable<KeyValuePair<string, string>> names, params string[] dates)
+        {
+            foreach (var name in names)
+            {
+                var date = Array.IndexOf(dates, name.Value) >= 0;
+                fields[name.Key] = new IndexFieldInfo(name.Value, date || name.Value == Search.FieldNames.IndexFields.Id ? IndexType.NotAnalyzed : IndexType.Analyzed,
+                    date ? IndexFieldType.DateTime : IndexFieldType.String,
+                    name.Value != Search.FieldNames.IndexFields.Permission && name.Value != Search.FieldNames.IndexFields.SearchText);
+            }
+        }
+
+        /// <summary>
+        /// The names that a class of field-name constants holds, each under its own name.
+        /// </summary>
+        public static IEnumerable<KeyValuePair<string, string>> Names(Type constants) => constants.GetFields()
+            .Select(field => field.GetValue(null) is ExtensionDef.FieldName name ? name.Name : (string)field.GetValue(null))
+            .Distinct().Select(name => new KeyValuePair<string, string>(name, name));
 
         /// <summary>
         /// A user id as the access fields hold it and the queries match it.

@@ -113,6 +113,52 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         [Fact]
+        public void CallsWaybillsInvoicesAndOpportunitiesAreFoundByTheirOwnersSearch()
+        {
+            var login = _server.Login("joe" + Guid.NewGuid().ToString("N"));
+            var user = Guid.Parse(login.Headers.GetValues(ContextHeader.UserIdHeaderName).Single());
+            var word = "w" + Guid.NewGuid().ToString("N");
+            var context = _server.Host.Context;
+            var currency = context.GetObject<Property.ICurrencyDao>("CurrencyDao").Save(new Property.Currency { CurrencyName = word, Code = "USD" });
+            var term = context.GetObject<Module.IInvoiceTermDao>("InvoiceTermDao").Save(new Module.InvoiceTerm { Name = word, DueDay = 30 });
+            var types = new object[] { new Module.WaybillServiceType { Name = "Express" }, new Module.WaybillPackageType { Name = "Box" }, new Module.PhoneStage { Name = "Open" } };
+            using (var session = context.GetObject<NHibernate.ISessionFactory>("SessionFactory").OpenSession())
+            {
+                foreach (var type in types)
+                    session.Save(type);
+                session.Flush();
+            }
+            var address = new JObject { ["street1"] = "1 Dock Rd" };
+            var ids = new Dictionary<ResultType, Guid>
+            {
+                [ResultType.Phone] = (Guid)_server.Call(login, HttpMethod.Post, "api/Phone", new JObject { ["callerName"] = "Kim " + word, ["stage"] = JObject.FromObject(types[2]) }.ToString())["id"],
+                [ResultType.Waybill] = (Guid)_server.Call(login, HttpMethod.Post, "api/Waybill", new JObject
+                {
+                    ["waybillNumber"] = 9, ["specialInstruction"] = "Fragile " + word, ["pickupAtAddress"] = address, ["deliverToAddress"] = address,
+                    ["thirdPartyAddress"] = address, ["status"] = new JObject { ["id"] = context.GetObject<Module.IWaybillStatusDao>("WaybillStatusDao").Save(new Module.WaybillStatus { Name = word }).Id },
+                    ["serviceType"] = JObject.FromObject(types[0]), ["packageType"] = JObject.FromObject(types[1])
+                }.ToString())["id"],
+                [ResultType.Invoice] = (Guid)_server.Call(login, HttpMethod.Post, "api/Invoice", JObject.FromObject(new
+                {
+                    InvoiceNumber = word, Date = DateTime.Today, DueDate = DateTime.Today, Term = new { term.Id }, Currency = new { currency.Id }, DisplayCurrency = new { currency.Id },
+                    Status = new { Id = Module.InvoiceConstants.InvoiceUnPaidId }, Items = new object[0], Payments = new object[0]
+                }).ToString())["data"][0]["id"],
+                [ResultType.Opportunity] = System.Threading.Tasks.Task.Run(() =>
+                {
+                    ContextHeader.AddHeader(ContextHeader.UserIdHeaderName, user);
+                    return context.GetObject<Module.IOpportunityService>("OpportunityServiceImpl").Save(new Module.Opportunity
+                    {
+                        Name = "Deal " + word, Currency = currency, Stage = context.GetObject<Module.IOpportunityStageService>("OpportunityStageServiceImpl").Save(new Module.OpportunityStage { Name = word }),
+                        Type = context.GetObject<Module.IOpportunityTypeDao>("OpportunityTypeDao").Save(new Module.OpportunityType { Name = word })
+                    }).Id;
+                }).Result
+            };
+
+            foreach (var item in ids)
+                Assert.Equal(item.Value, Assert.Single(Indexed(user, word, r => r != null, item.Key).Results).Id);
+        }
+
+        [Fact]
         public void ATicketIsFoundByTheWordsOfItsReplies()
         {
             var login = _server.Login("kim" + Guid.NewGuid().ToString("N"));

@@ -292,6 +292,8 @@ CREATE TABLE IF NOT EXISTS Phone (
     Status INTEGER,
     Direction INTEGER,
     IndexStatus INTEGER,
+    Comment TEXT,
+    StageId BINARY(16),
     primary key (Id)
 ) ENGINE=InnoDB;
 
