@@ -60,5 +60,13 @@ namespace PELDEBEX.ServerCluster.Relation
             return m_objectDao.GetQuery().Any(e => e.LeftType == leftType && e.LeftId == leftId && e.RightType == rightType
                 && e.RightId == rightId && e.Type == type && !e.IsRemoved);
         }
+
+        /// <summary>The right-hand ids of the live relations of this type from the left entity.</summary>
+        [Transaction(ReadOnly = true)]
+        public IList<Guid> ListAllIds(EntityType leftType, Guid leftId, EntityType rightType, EntityRelationType type)
+        {
+            return m_objectDao.GetQuery().Where(e => e.LeftType == leftType && e.LeftId == leftId && e.RightType == rightType
+                && e.Type == type && !e.IsRemoved).Select(e => e.RightId).ToList();
+        }
     }
 }

@@ -13,5 +13,7 @@ public enum EntityRelationType
     ContactCompany,
     OpportunityCompany,
     GeneralRelation,
-    CategoryOf
+    CategoryOf,
+    Default,
+    Contact_Opportunity
 }

@@ -32,9 +32,9 @@ namespace PELDEBEX.ServerCluster.Module
                     if (validator == null)
                     {
                         // Naming rule: e.g. GoogleAccount maps to
-                        // "<namespace>.AccountValidatorGoogleAccount", which needs a constructor
+                        // "<namespace>.GoogleAccountValidator", which needs a constructor
                         // taking IAccountDao.
-                        string validatorClass = this.GetType().Namespace + ".AccountValidator" + accountType.Name;
+                        string validatorClass = this.GetType().Namespace + "." + accountType.Name + "Validator";
                         validator = (IAccountValidator)this.GetType().Assembly.GetType(validatorClass).GetConstructor(new Type[] { typeof(IAccountDao) }).Invoke(new object[] { accountDao });
 
                         // The accountDao of the first caller is kept in the cached validator for

@@ -20,6 +20,7 @@ namespace PELDEBEX.ServerCluster.Relation {
         EntityRelation Insert(EntityRelation entityRelation);
         Guid Insert(Database.Access access, EntityRelation entityRelation);
         bool Exists(EntityType leftType, Guid leftId, EntityType rightType, Guid rightId, EntityRelationType type);
+        IList<Guid> ListAllIds(EntityType leftType, Guid leftId, EntityType rightType, EntityRelationType type);
     }
     public interface IItemRelationService : IObjectService {
         ItemRelation Save(ItemRelation itemRelation);

@@ -52,7 +52,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 syncConfig.IsSyncAddFromExternal = true;
                 syncConfig.IsSyncUpdateFromExternal = true;
                 syncConfig.IsSyncDeleteFromExternal = true;
-                syncConfig.SyncMode = SyncMode.Both;
+                syncConfig.SyncMode = SyncMode.Auto;
                 syncConfig.LastSyncedJalneLixDateTime = Constants.MinSyncDate;
                 syncConfig.LastSyncedExternalDateTime = Constants.MinSyncDate;
                 

@@ -42,7 +42,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             {
                 contactLong.IMAccount = new IMAccount()
                 {
-                    EntityType = EntityType.CONTACT
+                    EntityType = EntityType.Contact
                 };
             }
             return contactLong;
@@ -62,14 +62,14 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         {
             // A contact that is the main party of an opportunity is kept; the delete is skipped
             // without error.
-            var oppIds = entityRelationService.ListAllIds(EntityType.CONTACT, id, EntityType.OPPORTUNITY, EntityRelationType.Default);
+            var oppIds = entityRelationService.ListAllIds(EntityType.Contact, id, EntityType.Opportunity, EntityRelationType.Default);
             if (oppIds.Count > 0)
             {
                 //存在Opportunity中主角则不能删除
                 return;
             }
             // A contact bound to another contact through an opportunity link is also kept.
-            var oppRelaIds = entityRelationService.ListAllIds(EntityType.CONTACT, id, EntityType.CONTACT, EntityRelationType.Contact_Opportunity);
+            var oppRelaIds = entityRelationService.ListAllIds(EntityType.Contact, id, EntityType.Contact, EntityRelationType.Contact_Opportunity);
             if (oppRelaIds.Count > 0)
             {
                 //是绑定主角则不能删除

@@ -39,8 +39,9 @@ namespace PELDEBEX.Client.Access.Event
 namespace PELDEBEX.Client.Access.Proxy
 {
     // The server calls of the background daemon (040) and the WordPress site panel (030), as their callers use them.
-    // The server's REST API offers none of them (the e-mail, scan, appointment-file, item-record and WordPress
-    // account services have no remote host), so the client's access objects refuse each, naming it.
+    // The server's REST API offers none of the daemon's (the e-mail, scan, appointment-file and item-record services
+    // have no remote host), so the client's access objects refuse each, naming it; the WordPress account calls go to
+    // the server's WordPressConfigService through api/Service.
 
     public partial interface IClientImpl
     {
@@ -74,17 +75,29 @@ namespace PELDEBEX.Client.Access.Proxy
         public IScanDB ScanDBIdle => DaemonCalls;
         public ICalendarFileDB CalendarDBIdle => DaemonCalls;
         public IItemNewUpdateDB ItemNewDBIdle => DaemonCalls;
-        public IWordPressConfigService WordPressAccountDB => DaemonCalls;
+        public IWordPressConfigService WordPressAccountDB => new WordPressAccountCalls(connection);
 
-        private sealed class DaemonNotOffered : IScanDB, ICalendarFileDB, IItemNewUpdateDB, IWordPressConfigService
+        private sealed class WordPressAccountCalls : IWordPressConfigService
+        {
+            private readonly ServerConnection connection;
+
+            public WordPressAccountCalls(ServerConnection connection)
+            {
+                this.connection = connection;
+            }
+
+            public WordPressAccount Get() => connection.Invoke<WordPressAccount>(nameof(IWordPressConfigService), nameof(Get));
+            public void SaveOrUpdate(WordPressAccount account) => connection.Invoke<object>(nameof(IWordPressConfigService), nameof(SaveOrUpdate), account);
+            public PELDEBEX.ServerCluster.Object.VerifyResult Verify(WordPressAccount account) =>
+                connection.Invoke<PELDEBEX.ServerCluster.Object.VerifyResult>(nameof(IWordPressConfigService), nameof(Verify), account);
+        }
+
+        private sealed class DaemonNotOffered : IScanDB, ICalendarFileDB, IItemNewUpdateDB
         {
             private static NotSupportedException Refuse(string call) => new NotSupportedException($"The server's REST API offers no call to {call}.");
             public string ReadPath(Guid scanId) => throw Refuse("download a scan");
             public string Download(Guid calendarId) => throw Refuse("download an appointment's file");
             public void Update(ItemNew itemNew) => throw Refuse("update an item record");
-            public WordPressAccount Get() => throw Refuse("read the WordPress account");
-            public void SaveOrUpdate(WordPressAccount account) => throw Refuse("save the WordPress account");
-            public PELDEBEX.ServerCluster.Object.VerifyResult Verify(WordPressAccount account) => throw Refuse("verify the WordPress account");
         }
     }
 }

@@ -160,11 +160,13 @@ namespace PELDEBEX.ServerCluster.Module
             SaveProperties(id, PropertyType.PostAddress, contactLong.PostAddresses, _postAddressDao);
 
             var relations = BusinessRelations(id);
-            foreach (var relation in relations.Where(r => !contactLong.BusinessEntities.Any(e => e.EntityType == r.RightType && e.Id == r.RightId)))
+            // A contact made by a sync (the WordPress contact converter) comes without business entities.
+            var businessEntities = contactLong.BusinessEntities ?? new List<Object.Entity>();
+            foreach (var relation in relations.Where(r => !businessEntities.Any(e => e.EntityType == r.RightType && e.Id == r.RightId)))
             {
                 _entityRelationDao.Delete(relation);
             }
-            foreach (var entity in contactLong.BusinessEntities.Where(e => !relations.Any(r => r.RightType == e.EntityType && r.RightId == e.Id)))
+            foreach (var entity in businessEntities.Where(e => !relations.Any(r => r.RightType == e.EntityType && r.RightId == e.Id)))
             {
                 _entityRelationDao.Save(new EntityRelation(EntityType.Contact, id, entity.EntityType, entity.Id, EntityRelationType.Business));
             }
@@ -240,6 +242,9 @@ namespace PELDEBEX.ServerCluster.Module
             contact.Priority = source.Priority;
             contact.Birthday = source.Birthday == DateTime.MinValue ? (DateTime?)null : source.Birthday;
             contact.IndexUpdate = source.IndexUpdate;
+            // Who made and last changed it, where the caller names them (a sync names the users it pairs).
+            contact.CreatedBy = source.CreatedBy == Guid.Empty ? contact.CreatedBy : source.CreatedBy;
+            contact.ModifiedBy = source.ModifiedBy == Guid.Empty ? contact.ModifiedBy : source.ModifiedBy;
             return contact;
         }
     }

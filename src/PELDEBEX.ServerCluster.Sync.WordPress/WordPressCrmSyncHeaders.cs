@@ -192,7 +192,7 @@ namespace PELDEBEX.ServerCluster.Module
 	public class TicketSyncHeader : GuidIdSyncHeader
 	{
 		[DataMember]
-		public Guid TicketId { get; set; }
+		public int TicketId { get; set; }
 	}
 
 	/// <summary>

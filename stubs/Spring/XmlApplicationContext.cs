@@ -1,8 +1,8 @@
 // Stand-in for Spring.NET's XML application context (Spring.Core: Spring.Context.Support):
 // reads <objects> definitions (object, constructor-arg, property, ref, value, list, dictionary,
 // import, tx:attribute-driven) from files, embedded resources or the app.config section
-// "spring/objects", and ContextRegistry builds the context that the app.config section
-// "spring/context" names.
+// "spring/objects", and ContextRegistry hands out the first context made, else builds the one that
+// the app.config section "spring/context" names.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -41,6 +41,7 @@ namespace Spring.Context.Support
             {
                 _factory.PostProcess = ApplyTransactionProxy;
             }
+            ContextRegistry.RegisterContext(this);
             _factory.PreInstantiateSingletons();
         }
 
@@ -62,7 +63,11 @@ namespace Spring.Context.Support
 
         public IDictionary<string, T> GetObjects<T>() => GetObjectsOfType(typeof(T)).ToDictionary(e => e.Key, e => (T)e.Value);
 
-        public void Dispose() => _factory.Dispose();
+        public void Dispose()
+        {
+            ContextRegistry.Clear(this);
+            _factory.Dispose();
+        }
 
         /// <summary>
         /// With &lt;tx:attribute-driven/&gt;, an object with [Transaction] methods is handed out as a
@@ -207,7 +212,10 @@ namespace Spring.Context.Support
         }
     }
 
-    /// <summary>The application's context, built on first use from the app.config section "spring/context".</summary>
+    /// <summary>
+    /// The application's context: the first one made (its init-methods already find it here), else one built on
+    /// first use from the app.config section "spring/context".
+    /// </summary>
     public static class ContextRegistry
     {
         private static IApplicationContext _context;
@@ -225,6 +233,22 @@ namespace Spring.Context.Support
                         .Where(e => e.LocalName == "resource").Select(e => e.GetAttribute("uri")).ToArray());
                 }
                 return _context;
+            }
+        }
+
+        public static void RegisterContext(IApplicationContext context)
+        {
+            lock (Lock)
+            {
+                _context = _context ?? context;
+            }
+        }
+
+        internal static void Clear(IApplicationContext context)
+        {
+            lock (Lock)
+            {
+                _context = _context == context ? null : _context;
             }
         }
     }

@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Threading;
+using Newtonsoft.Json.Linq;
+using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.Sync;
+using PELDEBEX.ServerCluster.Sync.WordPress;
+using PELDEBEX.Utils.Common;
+using WordPressSite.StandIn;
+using Xunit;
+
+namespace PELDEBEX.ServerCluster.Server.Tests
+{
+    /// <summary>
+    /// The WordPress sync against the site stand-in, from the steps that the pass's licence check guards: the user
+    /// gate (a site user whose e-mail is a server user name), then each kind's step.
+    /// </summary>
+    [Collection("Server")]
+    public sealed class WordPressTests : IDisposable
+    {
+        private const int UserForm = 47, ContactForm = 3, TicketForm = 5;
+        private readonly ServerFixture _server;
+        private readonly string _name = "wp" + Guid.NewGuid().ToString("N");
+        private readonly FormSite _site = new FormSite(Loopback.FreePort(), "ck_test", "cs_test");
+        private readonly PELDEBEX.ServerCluster.Sync.WordPressConfig _config;
+
+        public WordPressTests(ServerFixture server)
+        {
+            _server = server;
+            _site.AddForm(UserForm, Fields("Email", "WordPressUserName", "FirstName", "LastName", "CreatedBy", "ModifiedBy"));
+            _site.AddForm(ContactForm, Fields("FirstName", "LastName", "Comment", "CreatedBy", "ModifiedBy"));
+            _site.AddForm(TicketForm, Fields("subject", "message", "firstName", "lastName", "CreatedBy", "ModifiedBy", "status", "category"));
+            _config = new PELDEBEX.ServerCluster.Sync.WordPressConfig { BaseUrl = _site.BaseUrl, PublicKey = "ck_test", PrivateKey = "cs_test", UserFormId = UserForm, ContactFormId = ContactForm, TicketFormId = TicketForm };
+        }
+
+        private static JArray Fields(params string[] labels) =>
+            new JArray(labels.Select((label, i) => new JObject { ["id"] = (i + 1).ToString(), ["label"] = label, ["adminLabel"] = label, ["type"] = "text" }));
+
+        private T Get<T>() => _server.Host.Context.GetObject<T>();
+
+        /// <summary>The user gate of the pass: the site's users cached, those whose e-mail is a server user name paired.</summary>
+        private void PairUsers()
+        {
+            Get<IWordPressUserService>().CacheAll(_config);
+            var users = Get<IWordPressUserService>().LoadAll(_config, new DateTime(2011, 11, 11)).Where(u => u.Status == WordPressStatus.Active).ToList();
+            var names = new Dictionary<Guid, string>();
+            var ids = new Dictionary<Guid, long>();
+            foreach (var user in Get<PELDEBEX.ServerCluster.Client.IUserService>().LoadAll(true))
+            {
+                var site = users.FirstOrDefault(u => u.Email == user.Username);
+                if (site != null)
+                {
+                    names[user.Id] = site.WordPressUserName;
+                    ids[user.Id] = site.Id;
+                }
+            }
+            Get<IWordPressUserPairService>().SetUserMapping(names, names.ToDictionary(e => e.Value, e => e.Key, StringComparer.OrdinalIgnoreCase),
+                ids, ids.ToDictionary(e => e.Value, e => e.Key));
+        }
+
+        /// <summary>One step of the pass: the kind's site entries cached, then its sync with the saved sync state.</summary>
+        private SyncResult Step<TSync>(IWordPressEntityService service) where TSync : ISyncService
+        {
+            service.Reset();
+            service.CacheAll(_config);
+            var dao = _server.Host.Context.GetObject<IWordPressConfigurationDao>("WordPressConfigurationDao");
+            var syncConfig = dao.Get();
+            syncConfig.WordPressConfig = _config;
+            var result = Get<TSync>().Sync(syncConfig, null, default(CancellationToken));
+            syncConfig.LastSyncedJalneLixDateTime = result.LastSyncedJalneLixDateTime;
+            syncConfig.LastSyncedExternalDateTime = result.LastSyncedExternalDateTime;
+            syncConfig.WordPressConfig = null;
+            dao.Save(syncConfig);
+            return result;
+        }
+
+        private Guid Paired<TPair>(JObject entry) where TPair : HeaderIdPair<long> =>
+            _server.Host.Context.GetObject<IWordPressEntityHeaderPairRepositoryService<TPair>>().LoadAll().SingleOrDefault(p => p.ExternalId == (long)entry["id"])?.JalneLixId ?? Guid.Empty;
+
+        [Fact]
+        public void ContactFromTheSiteAndBackThenNothing()
+        {
+            var login = _server.Login(_name);
+            _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
+            var entry = _site.AddEntry(ContactForm, new JObject { ["1"] = "Ann", ["2"] = "Lee" + _name, ["4"] = "site" + _name, ["5"] = "site" + _name });
+            PairUsers();
+
+            Step<IWordPressContactSyncService>(Get<IWordPressContactService>());
+            var uri = "api/Contact/" + Paired<WordPressContactHeaderPair>(entry);
+            var contact = _server.Call(login, HttpMethod.Get, uri);
+            Assert.Equal("Lee" + _name, (string)contact["lastName"]);
+
+            contact["lastName"] = "Moss" + _name;
+            _server.Call(login, HttpMethod.Put, uri, contact.ToString());
+            Step<IWordPressContactSyncService>(Get<IWordPressContactService>());
+            var site = _site.GetEntry((long)entry["id"]);
+            Assert.Equal("Moss" + _name, (string)site["2"]);
+
+            var version = (int)_server.Call(login, HttpMethod.Get, uri)["version"];
+            Step<IWordPressContactSyncService>(Get<IWordPressContactService>());
+            Assert.Equal((string)site["date_updated"], (string)_site.GetEntry((long)entry["id"])["date_updated"]);
+            Assert.Equal(version, (int)_server.Call(login, HttpMethod.Get, uri)["version"]);
+        }
+
+        [Fact]
+        public void TicketFromTheSite()
+        {
+            var login = _server.Login(_name);
+            _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
+            var status = _server.Host.Context.GetObject<ITicketStatusDao>("TicketStatusDao").Save(new TicketStatus { Name = "Open " + _name });
+            var category = _server.Host.Context.GetObject<ITicketCategoryDao>("TicketCategoryDao").Save(new TicketCategory { Name = "Bug " + _name });
+            var entry = _site.AddEntry(TicketForm, new JObject { ["1"] = "Printer " + _name, ["2"] = "Jammed", ["5"] = "site" + _name, ["6"] = "site" + _name, ["7"] = status.Name, ["8"] = category.Name });
+            PairUsers();
+
+            Step<IWordPressTicketSyncService>(Get<IWordPressTicketService>());
+
+            var ticket = _server.Call(login, HttpMethod.Get, "api/Ticket/" + Paired<WordPressTicketHeaderPair>(entry));
+            Assert.Equal("Printer " + _name, (string)ticket["subject"]);
+        }
+
+        [Fact]
+        public void SiteUserWithoutServerUserGatesTheRecords()
+        {
+            _server.Login(_name);
+            _site.AddEntry(UserForm, new JObject { ["1"] = "other" + _name, ["2"] = "site" + _name });
+            var entry = _site.AddEntry(ContactForm, new JObject { ["1"] = "Ann", ["2"] = "Lee" + _name, ["4"] = "site" + _name, ["5"] = "site" + _name });
+            PairUsers();
+
+            Step<IWordPressContactSyncService>(Get<IWordPressContactService>());
+
+            Assert.Equal(Guid.Empty, Paired<WordPressContactHeaderPair>(entry));
+        }
+
+        [Fact]
+        public void WrongKeyIsRefused()
+        {
+            _config.PrivateKey = "wrong";
+
+            Assert.Throws<WordPressException>(() => Get<IWordPressApiService>().LoadAllFormIds(_config));
+            Assert.Equal(1, _site.Refused);
+        }
+
+        public void Dispose()
+        {
+            _site.Dispose();
+        }
+    }
+}
