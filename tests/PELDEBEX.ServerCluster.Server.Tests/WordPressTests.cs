@@ -134,6 +134,23 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         [Fact]
+        public void AccountSavedAndReadThroughTheServiceRoute()
+        {
+            var login = _server.Login(_name);
+            foreach (var old in Get<IAccountService>().LoadAll<WordPressAccount>(true))
+            {
+                Get<IAccountService>().Delete(old.Id);
+            }
+            var account = new WordPressAccount { Type = AccountType.WordPress, OwnerId = Guid.NewGuid(), Config = _config };
+
+            _server.Call(login, HttpMethod.Post, "api/Service/IWordPressConfigService/SaveOrUpdate", new JArray(JObject.FromObject(account)).ToString());
+
+            var again = _server.Call(login, HttpMethod.Post, "api/Service/IWordPressConfigService/Get", "[]");
+            Assert.Equal(_site.BaseUrl, (string)again["config"]["baseUrl"]);
+            Assert.Equal("cs_test", Get<IWordPressConfigService>().Get().Config.PrivateKey);
+        }
+
+        [Fact]
         public void WrongKeyIsRefused()
         {
             _config.PrivateKey = "wrong";
