@@ -86,6 +86,12 @@ namespace DevExpress.XtraEditors
             get => base.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Simple;
             set => base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
         }
+        private System.Windows.Forms.ToolTip toolTip;
+        public string ToolTip
+        {
+            get => toolTip?.GetToolTip(this) ?? "";
+            set => (toolTip ??= new System.Windows.Forms.ToolTip()).SetToolTip(this, value);
+        }
     }
 
     public class SimpleButton : Button
@@ -199,6 +205,8 @@ namespace DevExpress.XtraEditors
         protected override RepositoryItem CreateProperties() => new RepositoryItemPictureEdit();
         public new RepositoryItemPictureEdit Properties => (RepositoryItemPictureEdit)base.Properties;
         protected override void OnEditValueChanged() => picture.Image = EditValue as Image;
+        public Image Image { get => EditValue as Image; set => EditValue = value; }
+        public bool ShowToolTips { get; set; }
     }
 
     public class MemoEdit : TextEdit
@@ -631,6 +639,8 @@ namespace DevExpress.XtraEditors.Repository
     {
         public bool ShowMenu { get; set; } = true;
         public double ZoomAccelerationFactor { get; set; } = 1;
+        public string NullText { get; set; }
+        public DevExpress.XtraEditors.Controls.CameraMenuItemVisibility ShowCameraMenuItem { get; set; }
     }
 
     public class RepositoryItemMemoEdit : RepositoryItemTextEdit
