@@ -17,5 +17,6 @@ public enum EntityRelationType
     Project,
     System,
     Deal,
-    Default
+    Default,
+    Contact_Opportunity
 }
