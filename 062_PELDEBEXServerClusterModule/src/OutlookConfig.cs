@@ -22,6 +22,7 @@ namespace PELDEBEX.ServerCluster.Module
 		{
 			this.SyncMode = SyncMode.ExternalToJalneLix;
 			ContactSyncConfig = new AccountSyncConfig();
+			CategorySyncConfig = new AccountSyncConfig();
 			ContactSyncFolders = new List<OutlookFolder>();
 			CalendarSyncConfig = new AccountSyncConfig();
 			CalendarSyncFolders = new List<OutlookFolder>();

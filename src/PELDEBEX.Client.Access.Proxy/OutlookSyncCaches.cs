@@ -1,15 +1,19 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using PELDEBEX.Client.Access.Proxy;
 using PELDEBEX.Client.Framework.Business;
 using PELDEBEX.ServerCluster.Client;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Object;
+using Relation = PELDEBEX.ServerCluster.Relation;
 
 namespace PELDEBEX.Client.Access.Cache.Shared
 {
-    // The client caches' calls that the desktop client's Outlook sync (folder 058) makes, as its
-    // callers use them. The server's REST API offers none of them, so each refuses, naming the call.
+    // The client caches' calls that the desktop client's Outlook sync (folder 058) makes, as its callers use them:
+    // contacts with their details through the server's contact service, companies by name through api/Company, entity
+    // relations through the entity relation service; the calls whose server service is not in the first commit refuse,
+    // naming the call.
 
     public static partial class PermissionDB
     {
@@ -32,18 +36,32 @@ namespace PELDEBEX.Client.Access.Cache.Shared
 
     public static partial class ContactDB
     {
-        public static ContactLong Read(Guid contactId) => throw UserDB.NotOffered("read a contact with its details");
+        private const string Service = "PELDEBEX.ServerCluster.Client.IContactService";
 
-        public static Guid Insert(object sender, ContactLong contact) => throw UserDB.NotOffered("add a contact with its details");
+        /// <summary>The contact with its details; its Timestamp, no data member of the record, is the one its sync header reads.</summary>
+        public static ContactLong Read(Guid contactId)
+        {
+            var contact = ServerProvider.Server.Connection.Invoke<ContactLong>(Service, "Get", contactId);
+            var header = ServerProvider.Server.ContactDB.LoadAllContactHeaders(Global.Global.LoginUserId, new[] { contactId }).SingleOrDefault();
+            if (contact.Contact != null && header?.LastUpdate != null)
+            {
+                contact.Contact.Timestamp = header.LastUpdate.Value;
+            }
+            return contact;
+        }
 
-        public static void Update(object sender, ContactLong contact) => throw UserDB.NotOffered("change a contact with its details");
+        public static Guid Insert(object sender, ContactLong contact) => ServerProvider.Server.Connection.Invoke<ContactLong>(Service, "Save", contact, false).Contact.Id;
 
-        public static void Delete(object sender, Guid contactId) => throw UserDB.NotOffered("remove a contact");
+        public static void Update(object sender, ContactLong contact) => ServerProvider.Server.Connection.Invoke<ContactLong>(Service, "Update", contact);
+
+        public static void Delete(object sender, Guid contactId) => ServerProvider.Server.Connection.Invoke<object>(Service, "Delete", contactId);
     }
 
     public static partial class CompanyDB
     {
-        public static IList<Guid> GetCompaniesFromName(string companyName) => throw UserDB.NotOffered("find companies by name");
+        public static IList<Guid> GetCompaniesFromName(string companyName) =>
+            ServerProvider.Server.Connection.Send<ListResponse<Company>>(System.Net.Http.HttpMethod.Get,
+                "api/Company?filter=" + Uri.EscapeDataString(Newtonsoft.Json.JsonConvert.SerializeObject(new[] { new Filter("Name", companyName) }))).Data.Select(c => c.Id).ToList();
 
         public static Guid Insert(object sender, CompanyLong company) => throw UserDB.NotOffered("add a company with its details");
     }
@@ -75,12 +93,17 @@ namespace PELDEBEX.Client.Access.Cache.Shared
 
     public static class EntityRelationDB
     {
-        public static bool Contains(EntityRelationItem item) => throw UserDB.NotOffered("look up an entity relation");
+        private const string Service = "IEntityRelationService";
 
-        public static void Insert(string logText, EntityRelationItem item) => throw UserDB.NotOffered("add an entity relation");
+        public static bool Contains(EntityRelationItem item) =>
+            ServerProvider.Server.Connection.Invoke<bool>(Service, "Exists", item.LeftType, item.LeftId, item.RightType, item.RightId, item.RelationType);
+
+        public static void Insert(string logText, EntityRelationItem item) =>
+            ServerProvider.Server.Connection.Invoke<Relation.EntityRelation>(Service, "Insert", new Relation.EntityRelation(item.LeftType, item.LeftId, item.RightType, item.RightId, item.RelationType));
 
         public static IList<Guid> ListAllIds(EntityType leftEntityType, Guid leftEntityId, EntityType rightEntityType, EntityRelationType entityRelationType) =>
-            throw UserDB.NotOffered("list an entity's relations");
+            ServerProvider.Server.Connection.Invoke<ListResponse<Relation.EntityRelation>>(Service, "LoadAll", new PageSortFilter(new[] { new Filter("LeftId", leftEntityId.ToString()) }, null, 0, 1))
+                .Data.Where(r => !r.IsRemoved && r.LeftType == leftEntityType && r.RightType == rightEntityType && r.Type == entityRelationType).Select(r => r.RightId).ToList();
     }
 }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using PELDEBEX.ServerCluster.Calendar;
 using PELDEBEX.ServerCluster.Client;
 using PELDEBEX.ServerCluster.Module;
@@ -9,9 +10,9 @@ using PELDEBEX.ServerCluster.Relation;
 
 namespace PELDEBEX.Client.Access.Proxy
 {
-    // The server calls of the desktop client's Outlook sync (folder 058), as its callers use them. The
-    // server's REST API offers none of them (the Outlook header-pair and exclusion services of ServerCluster.OutlookSync and the
-    // sync-header reads have no remote host), so the client's access objects refuse each, naming it.
+    // The server calls of the desktop client's Outlook sync (folder 058), as its callers use them: the Outlook header-pair
+    // and exclusion services of ServerCluster.OutlookSync and the sync-header reads through api/Service; the calls whose
+    // server service is not in the first commit (appointments, categories, e-mail import, item records) refuse, naming it.
 
     public partial interface IClientImpl
     {
@@ -33,6 +34,8 @@ namespace PELDEBEX.Client.Access.Proxy
         IEmailDB EmailDB { get; }
         IItemNewDB ItemNewDB { get; }
         IEmailFileTransfer EmailFileTransferImpl { get; }
+        /// <summary>The signed-in line to the server, for the client caches' calls of its object-graph services.</summary>
+        ServerConnection Connection { get; }
     }
 
     public interface IContactDB : IObjectDB<Contact>
@@ -53,18 +56,19 @@ namespace PELDEBEX.Client.Access.Proxy
     {
         private static readonly OutlookSyncNotOffered OutlookSyncCalls = new OutlookSyncNotOffered();
 
-        public IOutlookEmailHeaderPairDB OutlookEmailHeaderPairDB => new EmailHeaderPairsNotOffered();
-        public IOutlookContactHeaderPairDB OutlookContactHeaderPairDB => new ContactHeaderPairsNotOffered();
-        public IOutlookCategoryHeaderPairDB OutlookCategoryHeaderPairDB => new CategoryHeaderPairsNotOffered();
-        public IOutlookCalendarHeaderPairDB OutlookCalendarHeaderPairDB => new CalendarHeaderPairsNotOffered();
-        public IOutlookExclusionDB<OutlookEmailExclusion> OutlookEmailExclusionDB => new OutlookExclusionNotOffered<OutlookEmailExclusion>();
-        public IOutlookExclusionDB<OutlookEmailOutlookExclusion> OutlookEmailOutlookExclusionDB => new OutlookExclusionNotOffered<OutlookEmailOutlookExclusion>();
-        public IOutlookExclusionDB<OutlookContactExclusion> OutlookContactExclusionDB => new OutlookExclusionNotOffered<OutlookContactExclusion>();
-        public IOutlookExclusionDB<OutlookContactOutlookExclusion> OutlookContactOutlookExclusionDB => new OutlookExclusionNotOffered<OutlookContactOutlookExclusion>();
-        public IOutlookExclusionDB<OutlookCategoryExclusion> OutlookCategoryExclusionDB => new OutlookExclusionNotOffered<OutlookCategoryExclusion>();
-        public IOutlookExclusionDB<OutlookCategoryOutlookExclusion> OutlookCategoryOutlookExclusionDB => new OutlookExclusionNotOffered<OutlookCategoryOutlookExclusion>();
-        public IOutlookExclusionDB<OutlookCalendarExclusion> OutlookCalendarExclusionDB => new OutlookExclusionNotOffered<OutlookCalendarExclusion>();
-        public IOutlookExclusionDB<OutlookCalendarOutlookExclusion> OutlookCalendarOutlookExclusionDB => new OutlookExclusionNotOffered<OutlookCalendarOutlookExclusion>();
+        public IOutlookEmailHeaderPairDB OutlookEmailHeaderPairDB => new EmailHeaderPairs(connection);
+        public IOutlookContactHeaderPairDB OutlookContactHeaderPairDB => new ContactHeaderPairs(connection);
+        public IOutlookCategoryHeaderPairDB OutlookCategoryHeaderPairDB => new CategoryHeaderPairs(connection);
+        public IOutlookCalendarHeaderPairDB OutlookCalendarHeaderPairDB => new CalendarHeaderPairs(connection);
+        public IOutlookExclusionDB<OutlookEmailExclusion> OutlookEmailExclusionDB => new OutlookExclusions<OutlookEmailExclusion>(connection);
+        public IOutlookExclusionDB<OutlookEmailOutlookExclusion> OutlookEmailOutlookExclusionDB => new OutlookExclusions<OutlookEmailOutlookExclusion>(connection);
+        public IOutlookExclusionDB<OutlookContactExclusion> OutlookContactExclusionDB => new OutlookExclusions<OutlookContactExclusion>(connection);
+        public IOutlookExclusionDB<OutlookContactOutlookExclusion> OutlookContactOutlookExclusionDB => new OutlookExclusions<OutlookContactOutlookExclusion>(connection);
+        public IOutlookExclusionDB<OutlookCategoryExclusion> OutlookCategoryExclusionDB => new OutlookExclusions<OutlookCategoryExclusion>(connection);
+        public IOutlookExclusionDB<OutlookCategoryOutlookExclusion> OutlookCategoryOutlookExclusionDB => new OutlookExclusions<OutlookCategoryOutlookExclusion>(connection);
+        public IOutlookExclusionDB<OutlookCalendarExclusion> OutlookCalendarExclusionDB => new OutlookExclusions<OutlookCalendarExclusion>(connection);
+        public IOutlookExclusionDB<OutlookCalendarOutlookExclusion> OutlookCalendarOutlookExclusionDB => new OutlookExclusions<OutlookCalendarOutlookExclusion>(connection);
+        public ServerConnection Connection => connection;
         public ICalendarDB CalendarDB => OutlookSyncCalls;
         public ICalendarCategoryDB CalendarCategoryDB => OutlookSyncCalls;
         public ICategoryDB CategoryDB => OutlookSyncCalls;
@@ -74,59 +78,80 @@ namespace PELDEBEX.Client.Access.Proxy
 
         private static NotSupportedException Fail(string call) => new NotSupportedException($"The server's REST API offers no call to {call}.");
 
-        /// <summary>api/Contact, and the calls for contacts that the REST API does not offer.</summary>
+        /// <summary>api/Contact; the user's own contact through the permission service, the sync headers through the contact sync header service.</summary>
         private sealed class ContactObjectDB : ObjectDB<Contact>, IContactDB
         {
             public ContactObjectDB(ServerConnection connection) : base(connection, "Contact") { }
-            public Guid GetOwnedSystemContactId() => throw Fail("read the signed-in user's own contact");
-            public IList<ContactSyncHeader> LoadAllContactHeaders(Guid userId, DateTime lastSyncedDateTime) => throw Fail("read contact sync headers");
-            public IList<ContactSyncHeader> LoadAllContactHeaders(Guid userId, IList<Guid> ids) => throw Fail("read contact sync headers");
+            public Guid GetOwnedSystemContactId() =>
+                Connection.Invoke<ServerCluster.Permission.SystemUser>("IPermissionService", "GetUserFromCache", Global.Global.LoginUserId).SystemContactId;
+            public IList<ContactSyncHeader> LoadAllContactHeaders(Guid userId, DateTime lastSyncedDateTime) =>
+                Connection.Invoke<Dictionary<Guid, ContactSyncHeader>>("IContactSyncHeaderService", "LoadAll", userId, lastSyncedDateTime).Values.ToList();
+            public IList<ContactSyncHeader> LoadAllContactHeaders(Guid userId, IList<Guid> ids) =>
+                Connection.Invoke<Dictionary<Guid, ContactSyncHeader>>("IContactSyncHeaderService", "LoadAll", userId, ids).Values.ToList();
         }
 
-        /// <summary>api/Company, and the call for companies that the REST API does not offer.</summary>
+        /// <summary>api/Company; of the given companies, the first created.</summary>
         private sealed class CompanyObjectDB : ObjectDB<Company>, ICompanyDB
         {
             public CompanyObjectDB(ServerConnection connection) : base(connection, "Company") { }
-            public Guid LoadFirstCreatedCompanyId(IList<Guid> companyIds) => throw Fail("find the first created company");
+            public Guid LoadFirstCreatedCompanyId(IList<Guid> companyIds) =>
+                companyIds.Select(Get).Where(company => company != null).OrderBy(company => company.CreatedOn).First().Id;
         }
 
-        private sealed class OutlookExclusionNotOffered<T> : IOutlookExclusionDB<T>
+        /// <summary>The server's exclusion service of T (IOutlook{T}Service).</summary>
+        private sealed class OutlookExclusions<T> : IOutlookExclusionDB<T>
         {
-            public int Count(Guid ownerId) => throw Fail("count Outlook sync exclusions");
-            public IList<T> LoadAll(Guid ownerId) => throw Fail("read Outlook sync exclusions");
-            public T Save(T exclusion) => throw Fail("save an Outlook sync exclusion");
+            private readonly ServerConnection connection;
+            private readonly string service = $"I{typeof(T).Name}Service";
+            public OutlookExclusions(ServerConnection connection) { this.connection = connection; }
+            public int Count(Guid ownerId) => connection.Invoke<int>(service, nameof(Count), ownerId);
+            public IList<T> LoadAll(Guid ownerId) => connection.Invoke<List<T>>(service, nameof(LoadAll), ownerId);
+            public T Save(T exclusion) => connection.Invoke<T>(service, nameof(Save), exclusion);
         }
 
-        private static NotSupportedException Pairs() => Fail("keep Outlook sync id pairs");
-
-        private class HeaderPairsNotOffered<T> : IOutlookEntityHeaderPairDB<T>
+        /// <summary>The server's id-pair service of T (IOutlook{Entity}HeaderPairService).</summary>
+        private class HeaderPairs<T> : IOutlookEntityHeaderPairDB<T>
         {
-            public T Save(T headerPair) => throw Pairs();
-            public T Update(T headerPair) => throw Pairs();
-            public IList<T> Update(IList<T> addList, IList<T> updateList, IList<Guid> deleteList) => throw Pairs();
-            public void Delete(Guid id) => throw Pairs();
-            public int Count(Guid ownerId) => throw Pairs();
-            public IList<T> LoadAll(Guid ownerId) => throw Pairs();
-            public IList<(string storeId, string folderId)> LoadAllDistinctFolderIds(Guid ownerId) => throw Pairs();
-            public void UpdateStoreIds(Guid ownerId, IDictionary<string, string> newStoreIdsByOldStoreId) => throw Pairs();
-            public void UpdateFolderIds(Guid ownerId, IList<(string oldStoreId, string oldFolderId, string newStoreId, string newFolderId)> changeList) => throw Pairs();
+            private readonly ServerConnection connection;
+            private readonly string service = $"I{typeof(T).Name}Service";
+            public HeaderPairs(ServerConnection connection) { this.connection = connection; }
+            protected TResult Call<TResult>(string method, params object[] arguments) => connection.Invoke<TResult>(service, method, arguments);
+            public T Save(T headerPair) => Call<T>(nameof(Save), headerPair);
+            public T Update(T headerPair) => Call<T>(nameof(Update), headerPair);
+            public IList<T> Update(IList<T> addList, IList<T> updateList, IList<Guid> deleteList) => Call<List<T>>(nameof(Update), addList, updateList, deleteList);
+            public void Delete(Guid id) => Call<object>(nameof(Delete), id);
+            public int Count(Guid ownerId) => Call<int>(nameof(Count), ownerId);
+            public IList<T> LoadAll(Guid ownerId) => Call<List<T>>(nameof(LoadAll), ownerId);
+            public IList<(string storeId, string folderId)> LoadAllDistinctFolderIds(Guid ownerId) => Call<List<(string, string)>>(nameof(LoadAllDistinctFolderIds), ownerId);
+            public void UpdateStoreIds(Guid ownerId, IDictionary<string, string> newStoreIdsByOldStoreId) => Call<object>(nameof(UpdateStoreIds), ownerId, newStoreIdsByOldStoreId);
+            public void UpdateFolderIds(Guid ownerId, IList<(string oldStoreId, string oldFolderId, string newStoreId, string newFolderId)> changeList) => Call<object>(nameof(UpdateFolderIds), ownerId, changeList);
         }
 
-        private sealed class EmailHeaderPairsNotOffered : HeaderPairsNotOffered<OutlookEmailHeaderPair>, IOutlookEmailHeaderPairDB
+        private sealed class EmailHeaderPairs : HeaderPairs<OutlookEmailHeaderPair>, IOutlookEmailHeaderPairDB
         {
-            public (IList<OutlookEmailHeaderPair> mergeInfoList, IList<Guid> unSuccessHeaderPairTrackingList) SaveOrUpdate(OutlookEmailHeaderPair outlookEmailHeaderPair, bool isJalneLixRemove, bool isExternalRemove) => throw Pairs();
-            public IList<OutlookEmailHeaderPair> LoadAllSuccessHeaderPairs(Guid ownerId) => throw Pairs();
-            public IList<OutlookEmailHeaderPair> LoadAllUnSuccessWithJalneLixIdHeaderPairs(Guid ownerId) => throw Pairs();
+            public EmailHeaderPairs(ServerConnection connection) : base(connection) { }
+            public (IList<OutlookEmailHeaderPair> mergeInfoList, IList<Guid> unSuccessHeaderPairTrackingList) SaveOrUpdate(OutlookEmailHeaderPair outlookEmailHeaderPair, bool isJalneLixRemove, bool isExternalRemove) =>
+                Call<(List<OutlookEmailHeaderPair>, List<Guid>)>(nameof(SaveOrUpdate), outlookEmailHeaderPair, isJalneLixRemove, isExternalRemove);
+            public IList<OutlookEmailHeaderPair> LoadAllSuccessHeaderPairs(Guid ownerId) => Call<List<OutlookEmailHeaderPair>>(nameof(LoadAllSuccessHeaderPairs), ownerId);
+            public IList<OutlookEmailHeaderPair> LoadAllUnSuccessWithJalneLixIdHeaderPairs(Guid ownerId) => Call<List<OutlookEmailHeaderPair>>(nameof(LoadAllUnSuccessWithJalneLixIdHeaderPairs), ownerId);
         }
 
-        private sealed class ContactHeaderPairsNotOffered : HeaderPairsNotOffered<OutlookContactHeaderPair>, IOutlookContactHeaderPairDB
+        private sealed class ContactHeaderPairs : HeaderPairs<OutlookContactHeaderPair>, IOutlookContactHeaderPairDB
         {
-            public (IList<OutlookContactHeaderPair> mergeInfoList, IList<Guid> outlookContactHeaderPairInfoIdList) SaveOrUpdate(OutlookContactHeaderPair outlookContactHeaderPair, bool isJalneLixRemove, bool isExternalRemove) => throw Pairs();
+            public ContactHeaderPairs(ServerConnection connection) : base(connection) { }
+            public (IList<OutlookContactHeaderPair> mergeInfoList, IList<Guid> outlookContactHeaderPairInfoIdList) SaveOrUpdate(OutlookContactHeaderPair outlookContactHeaderPair, bool isJalneLixRemove, bool isExternalRemove) =>
+                Call<(List<OutlookContactHeaderPair>, List<Guid>)>(nameof(SaveOrUpdate), outlookContactHeaderPair, isJalneLixRemove, isExternalRemove);
         }
 
-        private sealed class CategoryHeaderPairsNotOffered : HeaderPairsNotOffered<OutlookCategoryHeaderPair>, IOutlookCategoryHeaderPairDB { }
+        private sealed class CategoryHeaderPairs : HeaderPairs<OutlookCategoryHeaderPair>, IOutlookCategoryHeaderPairDB
+        {
+            public CategoryHeaderPairs(ServerConnection connection) : base(connection) { }
+        }
 
-        private sealed class CalendarHeaderPairsNotOffered : HeaderPairsNotOffered<OutlookCalendarHeaderPair>, IOutlookCalendarHeaderPairDB { }
+        private sealed class CalendarHeaderPairs : HeaderPairs<OutlookCalendarHeaderPair>, IOutlookCalendarHeaderPairDB
+        {
+            public CalendarHeaderPairs(ServerConnection connection) : base(connection) { }
+        }
 
         /// <summary>The Outlook sync's calls for sync headers, appointments, e-mail and item records.</summary>
         private sealed class OutlookSyncNotOffered : ICalendarDB, ICalendarCategoryDB, ICategoryDB, IEmailDB, IItemNewDB, IEmailFileTransfer

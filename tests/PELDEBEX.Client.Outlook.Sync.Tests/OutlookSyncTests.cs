@@ -24,7 +24,7 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
     /// </summary>
     public class OutlookSyncTests
     {
-        private static IServiceProvider Compose()
+        internal static IServiceProvider Compose()
         {
             var builder = new ContainerBuilder();
             builder.RegisterInstance<ILoggerFactory>(NullLoggerFactory.Instance);
@@ -114,7 +114,7 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
         }
 
         /// <summary>Starts an Outlook agent through the manager on a free loopback port; returns its address once it answers.</summary>
-        private static string StartAgent(IOutlookAgentManageService manager)
+        internal static string StartAgent(IOutlookAgentManageService manager)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();

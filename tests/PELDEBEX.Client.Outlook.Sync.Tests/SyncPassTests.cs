@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using Microsoft.Extensions.DependencyInjection;
+using PELDEBEX.Client.Access.Proxy;
+using PELDEBEX.Client.Outlook.Manager;
+using PELDEBEX.Client.Outlook.Model;
+using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.Server.Tests;
+using PELDEBEX.Utils.Common;
+using Xunit;
+using OutlookFolder = PELDEBEX.Client.Outlook.Model.OutlookFolder;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace PELDEBEX.Client.Outlook.Sync.Tests
+{
+    /// <summary>
+    /// The server (ServerHost, as the server's tests start it), a client signed in to it, the module composed as the client's
+    /// start composes it and a real Outlook agent on the Redemption stand-in, handed to the module by its address.
+    /// </summary>
+    public sealed class SyncFixture : IDisposable
+    {
+        private readonly string home = Path.Combine(Path.GetTempPath(), "outlook-sync-pass-" + Guid.NewGuid().ToString("N"));
+
+        public SyncFixture()
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(home, "data"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(home, "config"));
+            Server = new ServerFixture();
+            var name = "outlook" + Guid.NewGuid().ToString("N");
+            Login = Server.Login(name);
+            var connection = new ServerConnection(Server.Client.BaseAddress);
+            PELDEBEX.Client.Global.Global.LoginUserId = UserId = connection.Login(name, "pw");
+            ServerProvider.Server = new ClientImpl(connection);
+            Provider = OutlookSyncTests.Compose();
+            Manager = Provider.GetService<IOutlookAgentManageService>();
+            Url = OutlookSyncTests.StartAgent(Manager);
+            var agent = new Uri(Url);
+            Provider.GetService<IOutlookAgentAddressService>().SetOutlookAgentUrlAddress(agent.Host, agent.Port);
+            Folders = Provider.GetService<IOutlookProfileService>().LoadAllFolders(Url, "Outlook").Result;
+        }
+
+        public ServerFixture Server { get; }
+        public HttpResponseMessage Login { get; }
+        public Guid UserId { get; }
+        public IServiceProvider Provider { get; }
+        public IOutlookAgentManageService Manager { get; }
+        public string Url { get; }
+        public IList<OutlookFolder> Folders { get; }
+
+        /// <summary>The user's account, syncing both ways the kind's items in the named Outlook folders.</summary>
+        public OutlookAccount Account(Func<OutlookConfig, AccountSyncConfig> kind, Func<OutlookConfig, IList<ServerCluster.Module.OutlookFolder>> folders, params string[] names)
+        {
+            var account = new OutlookAccount { Id = Guid.NewGuid(), OwnerId = UserId, Enabled = true, Profile = "Outlook", FullName = "Ann" };
+            account.Config.SyncMode = SyncMode.TwoWay;
+            var config = kind(account.Config);
+            config.IsEnabled = config.IsSyncAddFromExternal = config.IsSyncUpdateFromExternal = config.IsSyncDeleteFromExternal = true;
+            config.IsSyncAddFromJalneLix = config.IsSyncUpdateFromJalneLix = config.IsSyncDeleteFromJalneLix = true;
+            foreach (var folder in Folders.Where(f => names.Contains(f.Name)))
+            {
+                folders(account.Config).Add(new ServerCluster.Module.OutlookFolder { StoreId = folder.Id.StoreId, EntryId = folder.Id.FolderId, IsDefault = true });
+            }
+            return account;
+        }
+
+        /// <summary>One sync pass, the step after the licence check; fails on an error that the pass reports.</summary>
+        public void Pass(OutlookAccount account)
+        {
+            var errors = new Errors();
+            Provider.GetService<IOutlookSyncService>().Sync(account, errors);
+            Assert.True(errors.Messages.Count == 0, string.Join("\n", errors.Messages));
+        }
+
+        public void Dispose()
+        {
+            Manager.StopAgent(Url).Wait();
+            Server.Dispose();
+            try { Directory.Delete(home, true); } catch (IOException) { }
+        }
+
+        private sealed class Errors : IProgress<AsyncRequestProgress>
+        {
+            public List<string> Messages { get; } = new List<string>();
+
+            public void Report(AsyncRequestProgress value)
+            {
+                if (value.Status == AsyncRequestStatus.Error)
+                    Messages.Add(value.Message);
+            }
+        }
+    }
+
+    /// <summary>A sync pass through the module, per kind of item, between the server and the agent's store.</summary>
+    public class SyncPassTests : IClassFixture<SyncFixture>
+    {
+        private readonly SyncFixture sync;
+        private readonly string name = Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        public SyncPassTests(SyncFixture sync)
+        {
+            this.sync = sync;
+        }
+
+        [Fact]
+        public void ContactsGoEachWayAreKeptInPairsAndASecondPassChangesNothing()
+        {
+            var account = sync.Account(c => c.ContactSyncConfig, c => c.ContactSyncFolders, "Contacts");
+            var folder = sync.Folders.Single(f => f.Name == "Contacts");
+            var config = new OutlookSyncConfig { Url = sync.Url, Profile = "Outlook", OutlookFolders = new List<OutlookFolder> { folder }, DefaultFolder = folder };
+            var contacts = sync.Provider.GetService<IOutlookSyncContactService>();
+            var headers = sync.Provider.GetService<IOutlookSyncContactHeaderService>();
+            contacts.Initialize(config);
+            headers.Initialize(config);
+            var ada = contacts.Save(new OutlookSyncContact { OutlookContact = new OutlookContact { FirstName = "Ada", LastName = "Outlook" + name } }).Id;
+            var bob = (string)sync.Server.Call(sync.Login, HttpMethod.Post, "api/Contact", $"{{\"firstName\":\"Bob\",\"lastName\":\"Crm{name}\",\"ownerId\":\"{sync.UserId}\"}}")["id"];
+
+            sync.Pass(account);
+
+            var pairs = ServerProvider.Server.OutlookContactHeaderPairDB.LoadAll(sync.UserId);
+            var adaInCrm = pairs.Single(p => p.ExternalId == ada.EntryId).JalneLixId;
+            Assert.Equal("Outlook" + name, (string)sync.Server.Call(sync.Login, HttpMethod.Get, $"api/Contact/{adaInCrm}")["lastName"]);
+            var bobInOutlook = new OutlookEntryId(ada.StoreId, pairs.Single(p => p.JalneLixId == Guid.Parse(bob)).ExternalId);
+            Assert.Equal("Crm" + name, contacts.Get(bobInOutlook).OutlookContact.LastName);
+
+            sync.Pass(account);
+
+            Assert.Equal(pairs.Select(p => (p.Id, p.Version)), ServerProvider.Server.OutlookContactHeaderPairDB.LoadAll(sync.UserId).Select(p => (p.Id, p.Version)));
+            Assert.Equal(2, headers.LoadAllHeaders(ServerCluster.Sync.Constants.MinSyncDate).Count);
+        }
+    }
+}
