@@ -130,5 +130,20 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
             Assert.Equal(pairs.Select(p => (p.Id, p.Version)), ServerProvider.Server.OutlookContactHeaderPairDB.LoadAll(sync.UserId).Select(p => (p.Id, p.Version)));
             Assert.Equal(2, headers.LoadAllHeaders(ServerCluster.Sync.Constants.MinSyncDate).Count);
         }
+
+        [Fact]
+        public void AFolderTheAccountDoesNotSyncIsLeftAlone()
+        {
+            var account = sync.Account(c => c.ContactSyncConfig, c => c.ContactSyncFolders, "Contacts");
+            var folder = sync.Folders.Single(f => f.Name == "Tasks");
+            var contacts = sync.Provider.GetService<IOutlookSyncContactService>();
+            contacts.Initialize(new OutlookSyncConfig { Url = sync.Url, Profile = "Outlook", OutlookFolders = new List<OutlookFolder> { folder }, DefaultFolder = folder });
+            var eve = contacts.Save(new OutlookSyncContact { OutlookContact = new OutlookContact { FirstName = "Eve", LastName = "Elsewhere" + name } }).Id;
+
+            sync.Pass(account);
+
+            Assert.DoesNotContain(ServerProvider.Server.OutlookContactHeaderPairDB.LoadAll(sync.UserId), p => p.ExternalId == eve.EntryId);
+            Assert.Equal("Elsewhere" + name, contacts.Get(eve).OutlookContact.LastName);
+        }
     }
 }
