@@ -69,7 +69,7 @@ namespace PELDEBEX.Client.Access.Proxy
         public IOutlookExclusionDB<OutlookCalendarExclusion> OutlookCalendarExclusionDB => new OutlookExclusions<OutlookCalendarExclusion>(connection);
         public IOutlookExclusionDB<OutlookCalendarOutlookExclusion> OutlookCalendarOutlookExclusionDB => new OutlookExclusions<OutlookCalendarOutlookExclusion>(connection);
         public ServerConnection Connection => connection;
-        public ICalendarDB CalendarDB => OutlookSyncCalls;
+        public ICalendarDB CalendarDB => new CalendarSyncHeaders(connection);
         public ICalendarCategoryDB CalendarCategoryDB => OutlookSyncCalls;
         public ICategoryDB CategoryDB => OutlookSyncCalls;
         public IEmailDB EmailDB => OutlookSyncCalls;
@@ -154,10 +154,21 @@ namespace PELDEBEX.Client.Access.Proxy
         }
 
         /// <summary>The Outlook sync's calls for sync headers, appointments, e-mail and item records.</summary>
-        private sealed class OutlookSyncNotOffered : ICalendarDB, ICalendarCategoryDB, ICategoryDB, IEmailDB, IItemNewDB, IEmailFileTransfer
+        /// <summary>The appointments' sync headers through the calendar sync header service; the server has no calendar service for the rest.</summary>
+        private sealed class CalendarSyncHeaders : OutlookSyncNotOffered
         {
-            public IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, DateTime lastSyncedDateTime) => throw Fail("read calendar sync headers");
-            public IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, IList<Guid> ids) => throw Fail("read calendar sync headers");
+            private readonly ServerConnection connection;
+            public CalendarSyncHeaders(ServerConnection connection) { this.connection = connection; }
+            public override IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, DateTime lastSyncedDateTime) =>
+                connection.Invoke<Dictionary<Guid, CalendarSyncHeader>>("ICalendarSyncHeaderService", "LoadAll", userId, lastSyncedDateTime).Values.ToList();
+            public override IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, IList<Guid> ids) =>
+                connection.Invoke<Dictionary<Guid, CalendarSyncHeader>>("ICalendarSyncHeaderService", "LoadAll", userId, ids).Values.ToList();
+        }
+
+        private class OutlookSyncNotOffered : ICalendarDB, ICalendarCategoryDB, ICategoryDB, IEmailDB, IItemNewDB, IEmailFileTransfer
+        {
+            public virtual IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, DateTime lastSyncedDateTime) => throw Fail("read calendar sync headers");
+            public virtual IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, IList<Guid> ids) => throw Fail("read calendar sync headers");
             public CalendarLong Read(Guid id, bool withRecurrence) => throw Fail("read an appointment");
             public IList<CalendarLong> ReadAllCalendarItemLong(Guid userId, DateTime startTime, DateTime endTime) => throw Fail("read a user's appointments");
             public CalendarLong Insert(CalendarLong calendar) => throw Fail("add an appointment");

@@ -145,5 +145,18 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
             Assert.DoesNotContain(ServerProvider.Server.OutlookContactHeaderPairDB.LoadAll(sync.UserId), p => p.ExternalId == eve.EntryId);
             Assert.Equal("Elsewhere" + name, contacts.Get(eve).OutlookContact.LastName);
         }
+
+        [Fact]
+        public void TheUsersAppointmentsReachTheClientAsSyncHeaders()
+        {
+            var calendars = sync.Server.Host.Context.GetObject<ICalendarDao>();
+            var mine = calendars.Save(new Calendar { Subject = "Standup " + name, OwnerId = sync.UserId, StartTime = DateTime.UtcNow, EndTime = DateTime.UtcNow.AddHours(1) });
+            calendars.Save(new Calendar { Subject = "Others' " + name, OwnerId = Guid.NewGuid(), StartTime = DateTime.UtcNow, EndTime = DateTime.UtcNow.AddHours(1) });
+
+            var header = ServerProvider.Server.CalendarDB.LoadAllCalendarSyncHeaders(sync.UserId, ServerCluster.Sync.Constants.MinSyncDate).Single(h => h.Subject.EndsWith(name));
+
+            Assert.Equal(mine.Id, header.Id);
+            Assert.Equal(mine.Id, ServerProvider.Server.CalendarDB.LoadAllCalendarSyncHeaders(sync.UserId, new[] { mine.Id }).Single().Id);
+        }
     }
 }
