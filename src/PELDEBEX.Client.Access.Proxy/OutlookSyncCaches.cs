@@ -11,7 +11,7 @@ using Relation = PELDEBEX.ServerCluster.Relation;
 namespace PELDEBEX.Client.Access.Cache.Shared
 {
     // The client caches' calls that the desktop client's Outlook sync (folder 058) makes, as its callers use them:
-    // contacts with their details through the server's contact service, companies by name through api/Company, entity
+    // contacts with their details through the server's contact service, companies by name through its company service, entity
     // relations through the entity relation service; the calls whose server service is not in the first commit refuse,
     // naming the call.
 
@@ -60,8 +60,8 @@ namespace PELDEBEX.Client.Access.Cache.Shared
     public static partial class CompanyDB
     {
         public static IList<Guid> GetCompaniesFromName(string companyName) =>
-            ServerProvider.Server.Connection.Send<ListResponse<Company>>(System.Net.Http.HttpMethod.Get,
-                "api/Company?filter=" + Uri.EscapeDataString(Newtonsoft.Json.JsonConvert.SerializeObject(new[] { new Filter("Name", companyName) }))).Data.Select(c => c.Id).ToList();
+            ServerProvider.Server.Connection.Invoke<ListResponse<Company>>("PELDEBEX.ServerCluster.Module.ICompanyService", "LoadAll",
+                new PageSortFilter(new[] { new Filter("Name", companyName), new Filter("IsRemoved", false.ToString()) }, null, 0, 1)).Data.Select(c => c.Id).ToList();
 
         public static Guid Insert(object sender, CompanyLong company) => throw UserDB.NotOffered("add a company with its details");
     }
