@@ -39,8 +39,9 @@ namespace PELDEBEX.Client.Access.Event
 namespace PELDEBEX.Client.Access.Proxy
 {
     // The server calls of the background daemon (040) and the WordPress site panel (030), as their callers use them.
-    // Item records reach the server's IItemNewService; the server holds no scan or appointment records (its scan and
-    // calendar modules are not in the first commit), so those two downloads refuse, naming the call.
+    // Item records reach the server's IItemNewService and the WordPress account calls its WordPressConfigService, both
+    // through api/Service; the server holds no scan or appointment records (its scan and calendar modules are not in
+    // the first commit), so those two downloads refuse, naming the call.
 
     public partial interface IClientImpl
     {
@@ -75,7 +76,7 @@ namespace PELDEBEX.Client.Access.Proxy
         public IScanDB ScanDBIdle => DaemonCalls;
         public ICalendarFileDB CalendarDBIdle => DaemonCalls;
         public IItemNewUpdateDB ItemNewDBIdle => itemNewDB ??= new ItemNews(connection);
-        public IWordPressConfigService WordPressAccountDB => DaemonCalls;
+        public IWordPressConfigService WordPressAccountDB => new WordPressAccountCalls(connection);
 
         /// <summary>The item records through the server's IItemNewService.</summary>
         private sealed class ItemNews : IItemNewUpdateDB
@@ -85,14 +86,26 @@ namespace PELDEBEX.Client.Access.Proxy
             public void Update(ItemNew itemNew) => connection.Invoke<object>("IItemNewService", "Update", itemNew);
         }
 
-        private sealed class DaemonNotOffered : IScanDB, ICalendarFileDB, IWordPressConfigService
+        private sealed class WordPressAccountCalls : IWordPressConfigService
+        {
+            private readonly ServerConnection connection;
+
+            public WordPressAccountCalls(ServerConnection connection)
+            {
+                this.connection = connection;
+            }
+
+            public WordPressAccount Get() => connection.Invoke<WordPressAccount>(nameof(IWordPressConfigService), nameof(Get));
+            public void SaveOrUpdate(WordPressAccount account) => connection.Invoke<object>(nameof(IWordPressConfigService), nameof(SaveOrUpdate), account);
+            public PELDEBEX.ServerCluster.Object.VerifyResult Verify(WordPressAccount account) =>
+                connection.Invoke<PELDEBEX.ServerCluster.Object.VerifyResult>(nameof(IWordPressConfigService), nameof(Verify), account);
+        }
+
+        private sealed class DaemonNotOffered : IScanDB, ICalendarFileDB
         {
             private static NotSupportedException Refuse(string call) => new NotSupportedException($"The server's REST API offers no call to {call}.");
             public string ReadPath(Guid scanId) => throw Refuse("download a scan");
             public string Download(Guid calendarId) => throw Refuse("download an appointment's file");
-            public WordPressAccount Get() => throw Refuse("read the WordPress account");
-            public void SaveOrUpdate(WordPressAccount account) => throw Refuse("save the WordPress account");
-            public PELDEBEX.ServerCluster.Object.VerifyResult Verify(WordPressAccount account) => throw Refuse("verify the WordPress account");
         }
     }
 }
