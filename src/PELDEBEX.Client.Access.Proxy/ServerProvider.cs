@@ -12,8 +12,6 @@ namespace PELDEBEX.Client.Access.Proxy
     /// <summary>The server as the desktop client's screens reach it: one access object per kind of record.</summary>
     public partial interface IClientImpl
     {
-        /// <summary>The signed-in line to the server, for calls of its services (Invoke).</summary>
-        ServerConnection Connection { get; }
         IContactDB ContactDB { get; }
         ICompanyDB CompanyDB { get; }
         IObjectDB<Project> ProjectDB { get; }
@@ -97,7 +95,6 @@ namespace PELDEBEX.Client.Access.Proxy
             Tickets(connection);
         }
 
-        public ServerConnection Connection => connection;
         public IContactDB ContactDB { get; }
         public ICompanyDB CompanyDB { get; }
         public IObjectDB<Project> ProjectDB { get; }
