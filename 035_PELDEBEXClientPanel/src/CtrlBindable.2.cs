@@ -84,7 +84,12 @@ namespace PELDEBEX.Client.Panel
 		#region Methods
 		public virtual void Bind(TViewModel viewModel)
 		{
+			// Mono's BindingSource reads the view model source's current row while it swaps the
+			// first view model in, before that row exists: the entity source lets go of its member
+			// meanwhile.
+			m_bdsEntity.DataMember = null;
 			m_bdsViewModel.DataSource = viewModel;
+			m_bdsEntity.DataMember = "Entity";
 			OnBound();
 		}
 

@@ -6,14 +6,15 @@ using PELDEBEX.Client.Framework;
 using PELDEBEX.Client.Outlook.Manager;
 using PELDEBEX.Client.Outlook.Sync;
 using PELDEBEX.Utils.Common;
+using PELDEBEX.Utils.Configuration;
 using PELDEBEX.Utils.DependencyInjection;
 using PELDEBEX.Utils.LogProvider;
 
 namespace PELDEBEX.Client
 {
     /// <summary>
-    /// The desktop client's start: logging, the sign-in window (the server's address from "--Server", else this
-    /// machine's port 8080), then the module host (the Outlook manager's and sync's services, the modules of the
+    /// The desktop client's start: settings (Client.yml beside the program), logging, the sign-in window (the
+    /// server's address from "--Server", else the setting "Server"), then the module host (the Outlook manager's and sync's services, the modules of the
     /// assemblies in plugins.config, a primary instance of each module that runs without a window) and the main
     /// window until it is closed.
     /// </summary>
@@ -29,11 +30,12 @@ namespace PELDEBEX.Client
         public static void Main(string[] args)
         {
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
-            LogProviderUtils.InitLogging();
+            var configuration = GlobalConfigurationUtils.InitConfiguration(typeof(Program).Assembly, null, "Client.yml");
+            LogProviderUtils.InitLogging(configuration);
             Application.EnableVisualStyles();
 
             var server = Array.IndexOf(args, "--Server");
-            using (var login = new FrmLogin(server >= 0 && server + 1 < args.Length ? args[server + 1] : "http://127.0.0.1:8080/"))
+            using (var login = new FrmLogin(server >= 0 && server + 1 < args.Length ? args[server + 1] : configuration["Server"]))
             {
                 if (login.ShowDialog() != DialogResult.OK)
                     return;

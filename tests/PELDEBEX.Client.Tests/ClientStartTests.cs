@@ -1,14 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
 using System.Windows.Forms;
 using PELDEBEX.Client.Framework;
+using PELDEBEX.Client.Framework.Default.EventArgs;
 using PELDEBEX.ServerCluster.Server.Tests;
+using PELDEBEX.Utils.Common;
 using Xunit;
 
 namespace PELDEBEX.Client.Tests
 {
-    /// <summary>The client's start against the server host: the sign-in window, then the main window and its screens.</summary>
+    /// <summary>The client's start against the server host: the sign-in window, then the main window, its screens,
+    /// an editor and the background window.</summary>
     [Collection("Server")]
     public class ClientStartTests
     {
@@ -23,24 +27,38 @@ namespace PELDEBEX.Client.Tests
             (T)root.Controls.Find(name, true).Single();
 
         [Fact]
-        public void SignInRefusesAWrongPasswordThenOpensTheMainWindowWhoseScreensOpen()
+        public void SignInRefusesAWrongPasswordThenTheMainWindowOpensTheScreensAnEditorAndTheBackgroundWindow()
         {
-            var user = "client" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            server.Login(user);
+            var user = "client" + Guid.NewGuid().ToString("N");
+            var login = server.Login(user);
+            var ticket = (Guid)server.Call(login, HttpMethod.Post, "api/Ticket",
+                $"{{\"OwnerId\":\"{login.Headers.GetValues(ContextHeader.COOKIE_USER).Single()}\",\"subject\":\"Printer\"}}")["id"];
             string refusal = null;
             var shown = new Dictionary<string, string>();
+            var opened = new List<string>();
+            var dialogs = new List<string>();
+            // A message box that the start shows is noted and closed, so the test cannot hang on it.
+            var closer = new Timer { Interval = 300 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is FrmLogin)).ToList())
+                {
+                    dialogs.Add(string.Join(" ", dialog.Controls.Cast<Control>().Select(c => c.Text)));
+                    dialog.Close();
+                }
+            };
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                var login = Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible);
-                if (login != null)
+                var signIn = Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible);
+                if (signIn != null)
                 {
-                    Named<TextBox>(login, "txtUser").Text = user;
-                    Named<TextBox>(login, "txtPassword").Text = "wrong";
-                    Named<Button>(login, "btnOK").PerformClick();
-                    refusal = Named<Label>(login, "lblMessage").Text;
-                    Named<TextBox>(login, "txtPassword").Text = "pw";
-                    Named<Button>(login, "btnOK").PerformClick();
+                    Named<TextBox>(signIn, "txtUser").Text = user;
+                    Named<TextBox>(signIn, "txtPassword").Text = "wrong";
+                    Named<Button>(signIn, "btnOK").PerformClick();
+                    refusal = Named<Label>(signIn, "lblMessage").Text;
+                    Named<TextBox>(signIn, "txtPassword").Text = "pw";
+                    Named<Button>(signIn, "btnOK").PerformClick();
                     return;
                 }
                 var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
@@ -51,14 +69,20 @@ namespace PELDEBEX.Client.Tests
                 foreach (string name in screens.Items)
                 {
                     screens.SelectedItem = name;
-                    shown[name] = (content.Controls.Count > 0 ? content.Controls[0] as IModule : null)?.ModuleInfo.Name;
+                    shown[name] = (content.Controls[0] as IModule)?.ModuleInfo.Name;
                 }
+                Actions.PerformAction("Ticket.Modules.Editor", Actions.Edit, this, new IdEventArgs(ticket));
+                main.MainMenuStrip.Items[0].PerformClick();
+                opened.AddRange(Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name));
                 main.Close();
             };
+            closer.Start();
             timer.Start();
 
             Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
             timer.Dispose();
+            closer.Dispose();
+            Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Dispose());
 
             Assert.Equal("The username and password do not match system users.", refusal);
             Assert.IsType<FrmMain>(Global.Global.FrmMain);
@@ -66,6 +90,9 @@ namespace PELDEBEX.Client.Tests
             {
                 Assert.Equal(name, shown[name]);
             }
+            Assert.Contains("FrmTicket", opened);
+            Assert.Contains("ItemTreeForm", opened);
+            Assert.Empty(dialogs);
         }
     }
 }
