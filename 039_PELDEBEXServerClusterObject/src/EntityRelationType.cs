@@ -13,5 +13,10 @@ public enum EntityRelationType
     ContactCompany,
     OpportunityCompany,
     GeneralRelation,
-    CategoryOf
+    CategoryOf,
+    Project,
+    System,
+    Deal,
+    Default,
+    Contact_Opportunity
 }

@@ -51,7 +51,7 @@ namespace PELDEBEX.Client.Language
 namespace PELDEBEX.Client.Config
 {
     /// <summary>The display names of the kinds of items, through the language service.</summary>
-    public static class ItemName
+    public static partial class ItemName
     {
         public static string Appointment => LanguageService.GetString(nameof(Appointment));
         public static string AppointmentPlural => LanguageService.GetString(nameof(AppointmentPlural));
@@ -183,17 +183,6 @@ namespace PELDEBEX.Library.FormLibrary
         public const string CtrlNotePreviewerArchiveDate = nameof(CtrlNotePreviewerArchiveDate);
         public const string CtrlNotePreviewerNumber = nameof(CtrlNotePreviewerNumber);
         public const string CtrlNotePreviewerTitle = nameof(CtrlNotePreviewerTitle);
-    }
-}
-
-namespace PELDEBEX.Client.Config
-{
-    /// <summary>The display names of the kinds of entities, through the language service.</summary>
-    public static class EntityName
-    {
-        public static string Company => LanguageService.GetString(nameof(Company));
-        public static string Contact => LanguageService.GetString(nameof(Contact));
-        public static string Project => LanguageService.GetString(nameof(Project));
     }
 }
 
