@@ -193,6 +193,7 @@ CREATE TABLE IF NOT EXISTS Email (
     ModifiedOn DATETIME,
     ModifiedBy BINARY(16),
     OwnerId BINARY(16),
+    DisplayName VARCHAR(255),
     MessageId VARCHAR(255),
     Subject VARCHAR(255),
     SentOn DATETIME,
