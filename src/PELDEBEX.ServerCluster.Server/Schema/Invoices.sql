@@ -94,7 +94,6 @@ CREATE TABLE IF NOT EXISTS InvoiceItemTax (
     IsRemoved TINYINT(1),
     Name VARCHAR(255),
     Rate DECIMAL(19,5),
-    TaxId BINARY(16),
     InvoiceItemId BINARY(16),
     OrderIndex INTEGER,
     primary key (Id)
