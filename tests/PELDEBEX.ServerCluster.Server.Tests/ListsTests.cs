@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
 using PELDEBEX.ServerCluster.Module;
@@ -52,6 +53,16 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var read = _server.Call(login, HttpMethod.Get, "api/Invoice/" + saved["id"]);
             Assert.Equal("GST " + _name, (string)read["items"][0]["taxes"][0]["tax"]["name"]);
             Assert.Equal(5m, (decimal)read["items"][0]["taxes"][0]["tax"]["rate"]);
+        }
+
+        [Fact]
+        public void TheOfflineSyncHistoryIsListedForAdministratorsOnly()
+        {
+            Assert.Equal(HttpStatusCode.Forbidden, _server.Signed(HttpMethod.Get, "api/OfflineSyncHistory", _server.Login(_name)).StatusCode);
+            var admin = _server.Login("a" + _name, "Admin");
+            Assert.Equal("false", _server.Signed(HttpMethod.Get, "api/OfflineSyncHistory/HasSchedule", admin).Content.ReadAsStringAsync().Result);
+            Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, "api/OfflineSyncHistory/Download/none.log", admin).StatusCode);
+            Assert.Equal(HttpStatusCode.OK, _server.Signed(HttpMethod.Get, "api/OfflineSyncHistory", admin).StatusCode);
         }
     }
 }

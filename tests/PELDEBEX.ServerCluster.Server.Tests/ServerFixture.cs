@@ -76,9 +76,9 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         /// <summary>A new user of a new role, in the server's cache, logged in.</summary>
-        public HttpResponseMessage Login(string name)
+        public HttpResponseMessage Login(string name, string roleName = "Sales")
         {
-            var role = Host.Context.GetObject<IRoleDao>().Save(new Role("Sales"));
+            var role = Host.Context.GetObject<IRoleDao>().Save(new Role(roleName));
             Host.Context.GetObject<ISystemUserDao>().Save(new SystemUser
             {
                 Username = name, Password = "pw".EncryptRegistry(), FullName = "Ann", RoleId = role.Id, IsEnabled = true,
