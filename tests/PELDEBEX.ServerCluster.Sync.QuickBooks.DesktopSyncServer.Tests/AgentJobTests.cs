@@ -116,6 +116,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks.Tests
 
             await Send(client, HttpMethod.Delete, "Job/" + id);
             Assert.DoesNotContain((JArray)await Send(client, HttpMethod.Get, "Job/Search/" + Since), j => Text(j, "Id") == id);
+            Assert.NotNull(Text(await Send(client, HttpMethod.Post, "Job", new { JobName = Unique("Job"), CustomerId = contactId }), "Id"));
         }
 
         [Fact]
@@ -196,6 +197,10 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks.Tests
             await Send(client, HttpMethod.Put, "InvoicePayment", read);
             Assert.Equal(80m, (decimal)((JObject)await Send(client, HttpMethod.Get, "InvoicePayment/" + id)).GetValue("Amount", StringComparison.OrdinalIgnoreCase));
             Assert.Contains((JArray)await Send(client, HttpMethod.Get, "InvoicePayment/Search/" + Since), p => Text(p, "Id") == id);
+
+            // Payments are not deleted through the agent: the call says so and the payment stays.
+            Assert.Equal(HttpStatusCode.InternalServerError, (await client.DeleteAsync("InvoicePayment/" + id)).StatusCode);
+            Assert.NotNull(await Send(client, HttpMethod.Get, "InvoicePayment/" + id));
         }
 
         [Fact]

@@ -8,7 +8,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         /// <summary>
         /// Overload of the inherited Delete that takes the list delete type.
         /// </summary>
-        void Delete(string id, ENListDelType delType);
+        Task Delete(string id, ENListDelType delType);
         Task<string> FindOrSaveEmptyItem();
     }
 }

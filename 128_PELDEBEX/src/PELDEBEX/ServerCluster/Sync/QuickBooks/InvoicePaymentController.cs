@@ -100,9 +100,8 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks {
         [HttpDelete("{id}")]
         public async Task<IActionResult> Delete(string id) {
             try {
-                // Delete goes through contactService, not invoicePaymentService; the response is
-                // 200 when it does not throw, with no not-found case.
-                await this.contactService.Delete(id);
+                // The response is 200 when the delete does not throw, with no not-found case.
+                await this.invoicePaymentService.Delete(id);
                 return this.StatusCode(200);
             }
             catch (Exception ex) {

@@ -85,13 +85,11 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
             // A missing item or one of another type is silently left alone.
             if (oRItemRet?.ortype == QBFC13Lib.ENORItemRet.orirItemServiceRet)
             {
-                // Delete is not awaited, so this method can return before the deletion finishes
-                // and any failure is not seen here.
-                _itemService.Delete(id, QBFC13Lib.ENListDelType.ldtItemService);
+                await _itemService.Delete(id, QBFC13Lib.ENListDelType.ldtItemService);
             }
             else if (oRItemRet?.ortype == QBFC13Lib.ENORItemRet.orirItemNonInventoryRet)
             {
-                _itemService.Delete(id, QBFC13Lib.ENListDelType.ldtItemNonInventory);
+                await _itemService.Delete(id, QBFC13Lib.ENListDelType.ldtItemNonInventory);
             }
         }
 

@@ -160,7 +160,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         /// </summary>
         /// <param name="id">The identifier.</param>
         /// <param name="delType">Type of the deletion.</param>
-        public async void Delete(string id, ENListDelType delType)
+        public async Task Delete(string id, ENListDelType delType)
         {
             // The deletion type is held in a field because the base Delete(id) takes no type;
             // InitRequestDeleteMsgSet reads it when it builds the request. Calls that overlap on

@@ -301,8 +301,9 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
                     OwnerId = retObj.Id,
                     CustomFieldDictionary = dictionary
                 };
+            // Null when no field was saved (a job posted without custom fields).
             var dic = await _customFieldService.SaveAllCustomField(retObj.Id, agent);
-            retObj.CustomFieldAgent = QuickBooksCustomFieldAgentHelper.InitByDictionary(dic.CustomFieldDictionary);
+            retObj.CustomFieldAgent = QuickBooksCustomFieldAgentHelper.InitByDictionary(dic?.CustomFieldDictionary);
             return retObj;
         }
 
