@@ -14,7 +14,7 @@ namespace PELDEBEX.Deploy.Tests
         [Fact]
         public void Summary_ShowsEachGivenResult_AndOkCloses()
         {
-            var main = new Thread(() => DeployFixture.CallPrivate(typeof(PELDEBEX.Deploy.QuickBooks.Program), "Main", (object) new[] { "true", "false" }));
+            var main = new Thread(() => DeployFixture.CallPrivate(typeof(PELDEBEX.Deploy.QuickBooks.Program), "Main", (object) new[] { "true", "no" }));
             main.SetApartmentState(ApartmentState.STA);
             main.IsBackground = true;
             main.Start();
