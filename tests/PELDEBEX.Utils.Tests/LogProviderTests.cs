@@ -55,6 +55,7 @@ namespace PELDEBEX.Utils.Tests
             var logFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".log");
             var configuration = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
             {
+                ["Serilog:Using:0"] = "Serilog.Sinks.File",
                 ["Serilog:MinimumLevel"] = "Information",
                 ["Serilog:WriteTo:0:Name"] = "File",
                 ["Serilog:WriteTo:0:Args:path"] = logFile,
