@@ -51,7 +51,7 @@ namespace PELDEBEX.Client.Language
 namespace PELDEBEX.Client.Config
 {
     /// <summary>The display names of the kinds of items, through the language service.</summary>
-    public static class ItemName
+    public static partial class ItemName
     {
         public static string Appointment => LanguageService.GetString(nameof(Appointment));
         public static string AppointmentPlural => LanguageService.GetString(nameof(AppointmentPlural));
@@ -93,13 +93,14 @@ namespace PELDEBEX.Client.Framework
 {
     public static class MiscActionConst
     {
-        public const string EditNote = nameof(EditNote);
+        /// <summary>The note editor module, which the note panels ask to edit a note (MiscIdConst.Edit).</summary>
+        public const string EditNote = "Note.Modules.Editor";
         public const string ListSharedCalendars = nameof(ListSharedCalendars);
     }
 
     public static class MiscIdConst
     {
-        public const string Edit = nameof(Edit);
+        public const string Edit = Actions.Edit;
     }
 
     public static class ProductConst
@@ -182,17 +183,6 @@ namespace PELDEBEX.Library.FormLibrary
         public const string CtrlNotePreviewerArchiveDate = nameof(CtrlNotePreviewerArchiveDate);
         public const string CtrlNotePreviewerNumber = nameof(CtrlNotePreviewerNumber);
         public const string CtrlNotePreviewerTitle = nameof(CtrlNotePreviewerTitle);
-    }
-}
-
-namespace PELDEBEX.Client.Config
-{
-    /// <summary>The display names of the kinds of entities, through the language service.</summary>
-    public static class EntityName
-    {
-        public static string Company => LanguageService.GetString(nameof(Company));
-        public static string Contact => LanguageService.GetString(nameof(Contact));
-        public static string Project => LanguageService.GetString(nameof(Project));
     }
 }
 

@@ -114,6 +114,12 @@ namespace DevExpress.XtraGrid.Columns
         public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
         public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
         public override string ToString() => Caption ?? FieldName;
+        public GridColumnImageOptions ImageOptions { get; } = new GridColumnImageOptions();
+    }
+
+    public class GridColumnImageOptions
+    {
+        public StringAlignment Alignment { get; set; }
     }
 
     public class GridColumnCollection : List<GridColumn>
@@ -241,6 +247,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     (this as Grid.GridView)?.OnCellValueChanging(e.RowIndex, column, e.FormattedValue);
             };
             grid.MouseDoubleClick += (s, e) => DoubleClick?.Invoke(this, e);
+            grid.Click += (s, e) => (this as Grid.GridView)?.RaiseClick(e);
             grid.CurrentCellChanged += (s, e) =>
             {
                 int row = grid.CurrentRow?.Index ?? -1;

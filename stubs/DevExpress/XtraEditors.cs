@@ -26,6 +26,15 @@ namespace DevExpress.XtraEditors
     {
         public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
         private AppearanceObject appearance;
+        public FormIconOptions IconOptions => new FormIconOptions(this);
+    }
+
+    /// <summary>The form's icon.</summary>
+    public class FormIconOptions
+    {
+        private readonly Form form;
+        internal FormIconOptions(Form form) { this.form = form; }
+        public System.Drawing.Icon Icon { get => form.Icon; set => form.Icon = value; }
     }
 
     public class XtraUserControl : UserControl
@@ -85,6 +94,12 @@ namespace DevExpress.XtraEditors
         {
             get => base.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Simple;
             set => base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
+        }
+        private System.Windows.Forms.ToolTip toolTip;
+        public string ToolTip
+        {
+            get => toolTip?.GetToolTip(this) ?? "";
+            set => (toolTip ??= new System.Windows.Forms.ToolTip()).SetToolTip(this, value);
         }
     }
 
@@ -199,6 +214,8 @@ namespace DevExpress.XtraEditors
         protected override RepositoryItem CreateProperties() => new RepositoryItemPictureEdit();
         public new RepositoryItemPictureEdit Properties => (RepositoryItemPictureEdit)base.Properties;
         protected override void OnEditValueChanged() => picture.Image = EditValue as Image;
+        public Image Image { get => EditValue as Image; set => EditValue = value; }
+        public bool ShowToolTips { get; set; }
     }
 
     public class MemoEdit : TextEdit
@@ -631,6 +648,8 @@ namespace DevExpress.XtraEditors.Repository
     {
         public bool ShowMenu { get; set; } = true;
         public double ZoomAccelerationFactor { get; set; } = 1;
+        public string NullText { get; set; }
+        public DevExpress.XtraEditors.Controls.CameraMenuItemVisibility ShowCameraMenuItem { get; set; }
     }
 
     public class RepositoryItemMemoEdit : RepositoryItemTextEdit
@@ -665,6 +684,14 @@ namespace DevExpress.XtraEditors.Repository
         private PopupContainerControl popupControl;
         public PopupContainerControl PopupControl { get => popupControl; set { popupControl = value; if (value != null) value.OwnerEdit = OwnerEdit as PopupContainerEdit; } }
         public event System.ComponentModel.CancelEventHandler QueryPopUp;
+        public event DevExpress.XtraEditors.Controls.QueryResultValueEventHandler QueryResultValue;
+
+        internal object RaiseQueryResultValue(object editor, object value)
+        {
+            var args = new DevExpress.XtraEditors.Controls.QueryResultValueEventArgs(value);
+            QueryResultValue?.Invoke(editor, args);
+            return args.Value;
+        }
     }
 
     public class RepositoryItemCheckEdit : RepositoryItem
