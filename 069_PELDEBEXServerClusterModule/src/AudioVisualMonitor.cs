@@ -52,8 +52,6 @@ namespace PELDEBEX.ServerCluster.Module
 
         public void Run()
         {
-            // The calls are written by PELDEBEX itself, with the owners that the processor gives them.
-            ContextHeader.AddHeader(Entity.Constants.ContextHeaders.ModifyByPELDEBEX, true);
             while (true)
             {
                 try

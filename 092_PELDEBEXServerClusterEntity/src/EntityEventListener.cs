@@ -37,8 +37,9 @@ namespace PELDEBEX.ServerCluster.Entity
 
             if (entityBase != null && !isForceMode)
             {
-                var modifiedByPeldebex = ContextHeader.GetHeader<bool>(Constants.ContextHeaders.ModifyByPELDEBEX);
                 var modifyBy = ContextHeader.GetHeader<System.Guid>(Constants.ContextHeaders.ModifyBy);
+                // A write outside a signed-in user's call is PELDEBEX's own (a monitor, a sync): it keeps the owners it sets.
+                var modifiedByPeldebex = ContextHeader.GetHeader<bool>(Constants.ContextHeaders.ModifyByPELDEBEX) || modifyBy == System.Guid.Empty;
                 var modifyOn = m_dateTime.UtcNowTrimed;
 
                 if (!modifiedByPeldebex)
@@ -123,8 +124,9 @@ namespace PELDEBEX.ServerCluster.Entity
             
             if (updatedExtension != null && !isForceMode)
             {
-                var modifiedByPeldebex = ContextHeader.GetHeader<bool>(Constants.ContextHeaders.ModifyByPELDEBEX);
                 var modifyBy = ContextHeader.GetHeader<System.Guid>(Constants.ContextHeaders.ModifyBy);
+                // A write outside a signed-in user's call is PELDEBEX's own (a monitor, a sync): it keeps the owners it sets.
+                var modifiedByPeldebex = ContextHeader.GetHeader<bool>(Constants.ContextHeaders.ModifyByPELDEBEX) || modifyBy == System.Guid.Empty;
                 var modifyOn = m_dateTime.UtcNowTrimed;
 
                 var properties = new System.Collections.Generic.List<string> { Constants.PropertyNames.ModifiedBy,

@@ -122,14 +122,10 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         {
             var login = _server.Login(_name);
             var userId = Guid.Parse(login.Headers.GetValues(ContextHeader.UserIdHeaderName).Single());
-            System.Threading.Tasks.Task.Run(() =>
+            foreach (var owner in new[] { userId, Guid.Empty, Guid.Empty })
             {
-                ContextHeader.AddHeader(Entity.Constants.ContextHeaders.ModifyByPELDEBEX, true);
-                foreach (var owner in new[] { userId, Guid.Empty, Guid.Empty })
-                {
-                    _server.Host.Context.GetObject<IGatheringDao>("GatheringDao").Save(new Gathering { Name = _name, Date = DateTime.Today, OwnerId = owner });
-                }
-            }).Wait();
+                _server.Host.Context.GetObject<IGatheringDao>("GatheringDao").Save(new Gathering { Name = _name, Date = DateTime.Today, OwnerId = owner });
+            }
             var filter = ServerFixture.Filter("Name", _name);
 
             var response = _server.Signed(HttpMethod.Get, $"api/Gathering?scope=All&pageSize=2&pageNumber=2&filter={filter}", login);
