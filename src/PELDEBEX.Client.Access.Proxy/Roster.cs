@@ -76,6 +76,9 @@ namespace PELDEBEX.Client.Access.Proxy
             public Roster GetNonExtraFields(Guid id) => Get(id, false);
             public new ListResponse<RosterListView> LoadAllListView(int pageNumber) =>
                 Call<ListResponse<RosterListView>>(nameof(LoadAllListView), new PageSortFilter { PageSize = PageSize, PageNumber = pageNumber });
+            /// <summary>Rosters are linked to no entity: with none chosen, every roster.</summary>
+            public new ListResponse<RosterListView> LoadAllListView(Entity entity, bool deepView, DateTime dateFrom, DateTime dateTo, int pageNumber) =>
+                entity == null ? LoadAllListView(pageNumber) : base.LoadAllListView(entity, deepView, dateFrom, dateTo, pageNumber);
             public ListResponse<RosterListView> LoadAll_() => Call<ListResponse<RosterListView>>(nameof(LoadAllListView), new PageSortFilter());
             public new IList<RosterListView> LoadAllListView(IList<Guid> ids) => Call<List<RosterListView>>(nameof(LoadAllListView), ids);
             public new void Delete(IList<RosterListView> listViews) => Call<object>(nameof(Delete), listViews, null, NoToken);

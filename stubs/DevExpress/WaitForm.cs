@@ -69,7 +69,7 @@ namespace DevExpress.XtraEditors
         public System.Collections.Generic.List<object> GetCheckedValues() => this.Where(i => i.CheckState == CheckState.Checked).Select(i => i.Value).ToList();
     }
 
-    public class CheckedListBoxControl : CheckedListBox
+    public class CheckedListBoxControl : CheckedListBox, System.ComponentModel.ISupportInitialize
     {
         public CheckedListBoxControl() { Items = new CheckedListBoxItemCollection(this); IntegralHeight = false; }
 
@@ -91,6 +91,9 @@ namespace DevExpress.XtraEditors
             if (IsHandleCreated) BeginInvoke(new Action(() => ItemCheck?.Invoke(this, args)));
             else ItemCheck?.Invoke(this, args);
         }
+
+        public void BeginInit() { }
+        public void EndInit() { }
 
         /// <summary>The bound items' bool property that holds whether each is checked.</summary>
         public string CheckMember { get; set; }

@@ -130,7 +130,7 @@ namespace PELDEBEX.Client.Panel
             // Unlike the list panel, the preview is reached by module name through the action
             // system and is notified on every row change, not gated by a toggle; a null row sends
             // Guid.Empty.
-            Actions.PerformAction("Roster.Previews.RosterPreview", ActionDefault.Load_ControlData, ActionDefault.Preview, this, new IdEventArgs(listView?.Id ?? Guid.Empty));
+            Actions.PerformAction("Roster.Modules.Previewer", ActionDefault.Load_ControlData, ActionDefault.Preview, this, new IdEventArgs(listView?.Id ?? Guid.Empty));
         }
 
         public override void RegisterHandlers()

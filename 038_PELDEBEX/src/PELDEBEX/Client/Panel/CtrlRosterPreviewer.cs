@@ -90,7 +90,7 @@ namespace PELDEBEX.Client.Panel
             // Members are bound through the entity binding source's RosterMember member, so the
             // grid follows whichever Roster m_bdsEntity holds.
             bdsMembers.DataSource = m_bdsEntity;
-            bdsMembers.DataMember = nameof(RosterMember);
+            bdsMembers.DataMember = nameof(Roster.Members);
             m_gridControl.DataSource = this.bdsMembers;
         }
 

@@ -85,7 +85,7 @@ namespace PELDEBEX.Client.Panel
 
             // The preview is created after ShowPreview, so the splitter state is set before the
             // control exists; CreateModule throws or fails if the key is not registered.
-            m_pPreview = ModuleInfoCollection.InstanceOf()["Roster.Previews.RosterPreview"].CreateModule(this);
+            m_pPreview = ModuleInfoCollection.InstanceOf()["Roster.Modules.Previewer"].CreateModule(this);
 
             // The cast assumes the preview module is a UserControl; any other module type throws
             // InvalidCastException here.
