@@ -94,6 +94,7 @@ namespace DevExpress.XtraEditors
 
         public void BeginInit() { }
         public void EndInit() { }
+
         /// <summary>The bound items' bool property that holds whether each is checked.</summary>
         public string CheckMember { get; set; }
 
