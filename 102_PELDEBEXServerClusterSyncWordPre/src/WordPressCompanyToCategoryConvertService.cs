@@ -58,7 +58,7 @@ public class WordPressCompanyToCategoryConvertService : SyncEntityConvertService
     {
         // A new relation gets category on the left and company on the right; a passed-in relation
         // keeps its own types and only has its ids overwritten.
-        entityRelation ??= new EntityRelation {LeftType = EntityType.Category, RightType = EntityType.Company, Type = EntityRelationType.CompanyToCategory};
+        entityRelation ??= new EntityRelation {LeftType = EntityType.Category, RightType = EntityType.Company, Type = EntityRelationType.CategoryOf};
 
         var companyId = _wordPressCompanyHeaderPairRepositoryService.GetJalneLixId(wordPressCompanyToCategory.CompanyId);
         var categoryId = _wordPressCategoryHeaderPairRepositoryService.GetJalneLixId(wordPressCompanyToCategory.CategoryId);

@@ -85,7 +85,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 {
                     LeftType = EntityType.Category,
                     RightType = EntityType.Contact,
-                    Type = EntityRelationType.Category
+                    Type = EntityRelationType.CategoryOf
                 };
             }
 

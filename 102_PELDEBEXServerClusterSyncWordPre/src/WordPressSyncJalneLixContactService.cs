@@ -48,14 +48,15 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             return contactLong;
         }
 
+        // Saved and updated contacts are read back as stored, so the sync pairs them with the time they were stored at.
         public ContactLong Save(ContactLong entity)
         {
-            return contactService.Save(entity, true);
+            return Get(contactService.Save(entity, true).Contact.Id);
         }
 
         public ContactLong Update(ContactLong entity)
         {
-            return contactService.Update(entity);
+            return Get(contactService.Update(entity).Contact.Id);
         }
 
         public void Delete(System.Guid id)

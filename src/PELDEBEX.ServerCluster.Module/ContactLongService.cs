@@ -123,6 +123,9 @@ namespace PELDEBEX.ServerCluster.Module
             ContextHeader.AddHeader("ReplicateMode", replicateMode);
             var contact = FromEntity(contactLong.Contact, new Contact());
             contact.OwnerId = contactLong.OwnerEntity?.Id ?? contact.OwnerId;
+            // A replicated save keeps the contact's own time (the object listener leaves it); one that comes without
+            // (a sync's new contact) is stamped now.
+            contact.Timestamp = contactLong.Contact.Timestamp == DateTime.MinValue ? new DateTimeSystem().UtcNowTrimed : contactLong.Contact.Timestamp;
             contactLong.Contact.Id = _contactDao.Save(contact).Id;
             SaveParts(contactLong);
             return contactLong;
@@ -218,7 +221,7 @@ namespace PELDEBEX.ServerCluster.Module
         {
             return new Entity.Contact
             {
-                Id = contact.Id, Version = contact.Version, OwnerId = contact.OwnerId,
+                Id = contact.Id, Version = contact.Version, Timestamp = contact.Timestamp, OwnerId = contact.OwnerId,
                 CreatedBy = contact.CreatedBy, CreatedOn = contact.CreatedOn, ModifiedBy = contact.ModifiedBy, ModifiedOn = contact.ModifiedOn,
                 Prefix = contact.Prefix, FirstName = contact.FirstName, LastName = contact.LastName, MiddleName = contact.MiddleName,
                 JobTitle = contact.JobTitle, Comment = contact.Comment, Homepage = contact.Homepage, IsDisabled = contact.IsDisabled,

@@ -92,6 +92,8 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var contact = _server.Call(login, HttpMethod.Get, uri);
             Assert.Equal("Lee" + _name, (string)contact["lastName"]);
 
+            // Sync times are kept to the second: the change comes a second after the pass that paired the contact.
+            Thread.Sleep(1000);
             contact["lastName"] = "Moss" + _name;
             _server.Call(login, HttpMethod.Put, uri, contact.ToString());
             Step<IWordPressContactSyncService>(Get<IWordPressContactService>());
