@@ -44,4 +44,30 @@ namespace PELDEBEX.ServerCluster.Module
 			return result;
 		}
 	}
+
+	/// <summary>The server's ticket-to-contact links changed since a time, or by id, for the WordPress link step.</summary>
+	public class TicketToContactSyncHeaderService : ITicketToContactSyncHeaderService
+	{
+		private readonly ITicketToContactDao ticketToContactDao;
+
+		public TicketToContactSyncHeaderService(ITicketToContactDao ticketToContactDao)
+		{
+			this.ticketToContactDao = ticketToContactDao;
+		}
+
+		protected Expression<Func<TicketToContact, TicketToContactSyncHeader>> ObjectToSyncHeader =>
+			e => new TicketToContactSyncHeader { Id = e.Id, TicketId = e.TicketId, ContactId = e.ContactId, IsRemoved = e.IsRemoved, LastUpdate = e.Timestamp };
+
+		[Transaction(ReadOnly = true)]
+		public IDictionary<Guid, TicketToContactSyncHeader> LoadAll(DateTime lastSyncedDateTime)
+		{
+			return ticketToContactDao.GetQuery().Where(e => e.Timestamp >= lastSyncedDateTime).Select(ObjectToSyncHeader).ToDictionary(e => e.Id);
+		}
+
+		[Transaction(ReadOnly = true)]
+		public IDictionary<Guid, TicketToContactSyncHeader> LoadAll(IList<Guid> idList)
+		{
+			return ticketToContactDao.GetQuery().Where(e => idList.Contains(e.Id)).Select(ObjectToSyncHeader).ToDictionary(e => e.Id);
+		}
+	}
 }

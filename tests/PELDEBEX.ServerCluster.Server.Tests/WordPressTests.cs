@@ -20,7 +20,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
     [Collection("Server")]
     public sealed class WordPressTests : IDisposable
     {
-        private const int UserForm = 47, ContactForm = 3, TicketForm = 5;
+        private const int UserForm = 47, ContactForm = 3, TicketForm = 5, TicketToContactForm = 7;
         private readonly ServerFixture _server;
         private readonly string _name = "wp" + Guid.NewGuid().ToString("N");
         private readonly FormSite _site = new FormSite(Loopback.FreePort(), "ck_test", "cs_test");
@@ -32,7 +32,8 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             _site.AddForm(UserForm, Fields("Email", "WordPressUserName", "FirstName", "LastName", "CreatedBy", "ModifiedBy"));
             _site.AddForm(ContactForm, Fields("FirstName", "LastName", "Comment", "CreatedBy", "ModifiedBy"));
             _site.AddForm(TicketForm, Fields("subject", "message", "firstName", "lastName", "CreatedBy", "ModifiedBy", "status", "category"));
-            _config = new PELDEBEX.ServerCluster.Sync.WordPressConfig { BaseUrl = _site.BaseUrl, PublicKey = "ck_test", PrivateKey = "cs_test", UserFormId = UserForm, ContactFormId = ContactForm, TicketFormId = TicketForm };
+            _site.AddForm(TicketToContactForm, Fields("TicketId", "ContactId", "CreatedBy", "ModifiedBy"));
+            _config = new PELDEBEX.ServerCluster.Sync.WordPressConfig { TicketToContactFormId = TicketToContactForm, BaseUrl = _site.BaseUrl, PublicKey = "ck_test", PrivateKey = "cs_test", UserFormId = UserForm, ContactFormId = ContactForm, TicketFormId = TicketForm };
         }
 
         private static JArray Fields(params string[] labels) =>
@@ -107,19 +108,26 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         [Fact]
-        public void TicketFromTheSite()
+        public void TicketAndItsContactLinkFromTheSite()
         {
             var login = _server.Login(_name);
-            _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
             var status = _server.Host.Context.GetObject<ITicketStatusDao>("TicketStatusDao").Save(new TicketStatus { Name = "Open " + _name });
             var category = _server.Host.Context.GetObject<ITicketCategoryDao>("TicketCategoryDao").Save(new TicketCategory { Name = "Bug " + _name });
+            _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
+            var contact = _site.AddEntry(ContactForm, new JObject { ["1"] = "Ann", ["2"] = "Lee" + _name, ["4"] = "site" + _name, ["5"] = "site" + _name });
             var entry = _site.AddEntry(TicketForm, new JObject { ["1"] = "Printer " + _name, ["2"] = "Jammed", ["5"] = "site" + _name, ["6"] = "site" + _name, ["7"] = status.Name, ["8"] = category.Name });
+            _site.AddEntry(TicketToContactForm, new JObject { ["1"] = entry["id"], ["2"] = contact["id"], ["3"] = "site" + _name, ["4"] = "site" + _name });
             PairUsers();
 
+            Step<IWordPressContactSyncService>(Get<IWordPressContactService>());
             Step<IWordPressTicketSyncService>(Get<IWordPressTicketService>());
+            Step<IWordPressTicketToContactSyncService>(Get<IWordPressTicketToContactService>());
 
-            var ticket = _server.Call(login, HttpMethod.Get, "api/Ticket/" + Paired<WordPressTicketHeaderPair>(entry));
+            var ticketId = Paired<WordPressTicketHeaderPair>(entry);
+            var ticket = _server.Call(login, HttpMethod.Get, "api/Ticket/" + ticketId);
             Assert.Equal("Printer " + _name, (string)ticket["subject"]);
+            var link = Get<ITicketToContactService>().LoadAllWithContactId(Paired<WordPressContactHeaderPair>(contact)).Single();
+            Assert.Equal(ticketId, link.TicketId);
         }
 
         [Fact]

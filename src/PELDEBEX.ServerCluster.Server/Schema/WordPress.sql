@@ -94,3 +94,29 @@ CREATE TABLE IF NOT EXISTS WordPressTicketHeaderPair (
     HeaderPairState INTEGER,
     primary key (Id)
 ) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressTicketToContact (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    TicketId BIGINT,
+    ContactId BIGINT,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressTicketToContactHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
