@@ -14,6 +14,9 @@ public enum EntityRelationType
     OpportunityCompany,
     GeneralRelation,
     CategoryOf,
+    Project,
+    System,
+    Deal,
     Default,
     Contact_Opportunity
 }

@@ -68,14 +68,23 @@ namespace PELDEBEX.Client.Access.Proxy
     public partial class ClientImpl
     {
         private static readonly DaemonNotOffered DaemonCalls = new DaemonNotOffered();
+        private IItemNewUpdateDB itemNewDB;
 
         public bool IfIdle => connection.IsIdle;
 
         public IEmailDB EmailDBIdle => EmailDB;
         public IScanDB ScanDBIdle => DaemonCalls;
         public ICalendarFileDB CalendarDBIdle => DaemonCalls;
-        public IItemNewUpdateDB ItemNewDBIdle => DaemonCalls;
+        public IItemNewUpdateDB ItemNewDBIdle => itemNewDB ??= new ItemNews(connection);
         public IWordPressConfigService WordPressAccountDB => new WordPressAccountCalls(connection);
+
+        /// <summary>The item records through the server's IItemNewService.</summary>
+        private sealed class ItemNews : IItemNewUpdateDB
+        {
+            private readonly ServerConnection connection;
+            public ItemNews(ServerConnection connection) { this.connection = connection; }
+            public void Update(ItemNew itemNew) => connection.Invoke<object>("IItemNewService", "Update", itemNew);
+        }
 
         private sealed class WordPressAccountCalls : IWordPressConfigService
         {
@@ -92,12 +101,11 @@ namespace PELDEBEX.Client.Access.Proxy
                 connection.Invoke<PELDEBEX.ServerCluster.Object.VerifyResult>(nameof(IWordPressConfigService), nameof(Verify), account);
         }
 
-        private sealed class DaemonNotOffered : IScanDB, ICalendarFileDB, IItemNewUpdateDB
+        private sealed class DaemonNotOffered : IScanDB, ICalendarFileDB
         {
             private static NotSupportedException Refuse(string call) => new NotSupportedException($"The server's REST API offers no call to {call}.");
             public string ReadPath(Guid scanId) => throw Refuse("download a scan");
             public string Download(Guid calendarId) => throw Refuse("download an appointment's file");
-            public void Update(ItemNew itemNew) => throw Refuse("update an item record");
         }
     }
 }
