@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Win32;
+using PELDEBEX.Utils.DependencyInjection;
 using PELDEBEX.Client.Access.Proxy;
 using PELDEBEX.Client.Outlook.Manager;
 using PELDEBEX.Client.Outlook.Model;
@@ -29,6 +31,10 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
         {
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(home, "data"));
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(home, "config"));
+            // This machine's registry (Mono's, here under the test's folder) as a 64-bit Outlook 2016 installs it.
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(home, "registry"));
+            Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\outlook.exe").SetValue(null, "OUTLOOK.EXE");
+            Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Office\16.0\Outlook").SetValue("Bitness", "x64");
             Server = new ServerFixture();
             var name = "outlook" + Guid.NewGuid().ToString("N");
             Login = Server.Login(name);
@@ -149,14 +155,47 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
         [Fact]
         public void TheUsersAppointmentsReachTheClientAsSyncHeaders()
         {
+            ContextHeader.AddHeader(ContextHeader.UserIdHeaderName, sync.UserId);
             var calendars = sync.Server.Host.Context.GetObject<ICalendarDao>();
-            var mine = calendars.Save(new Calendar { Subject = "Standup " + name, OwnerId = sync.UserId, StartTime = DateTime.UtcNow, EndTime = DateTime.UtcNow.AddHours(1) });
-            calendars.Save(new Calendar { Subject = "Others' " + name, OwnerId = Guid.NewGuid(), StartTime = DateTime.UtcNow, EndTime = DateTime.UtcNow.AddHours(1) });
+            var mine = calendars.Save(new Calendar { Subject = "Standup " + name, StartTime = DateTime.UtcNow, EndTime = DateTime.UtcNow.AddHours(1) });
+            ContextHeader.AddHeader(ContextHeader.UserIdHeaderName, Guid.NewGuid());
+            calendars.Save(new Calendar { Subject = "Others' " + name, StartTime = DateTime.UtcNow, EndTime = DateTime.UtcNow.AddHours(1) });
 
             var header = ServerProvider.Server.CalendarDB.LoadAllCalendarSyncHeaders(sync.UserId, ServerCluster.Sync.Constants.MinSyncDate).Single(h => h.Subject.EndsWith(name));
 
             Assert.Equal(mine.Id, header.Id);
             Assert.Equal(mine.Id, ServerProvider.Server.CalendarDB.LoadAllCalendarSyncHeaders(sync.UserId, new[] { mine.Id }).Single().Id);
+        }
+
+        [Fact]
+        public void TheModuleStartsTheAgentThroughTheManagerAndKnowsItsAddress()
+        {
+            PELDEBEX.Client.Global.Global.AllowMultipleOutlookAgent = true;
+            var address = sync.Provider.GetService<IOutlookAgentAddressService>();
+            address.SetOutlookAgentUrlAddress(null, 0);
+            ApplicationDependencyInjection.ServiceProvider = (IExtendServiceProvider)sync.Provider;
+            new OutlookSync().Initialize();
+            string url = null;
+            try
+            {
+                for (var deadline = DateTime.UtcNow.AddSeconds(90); DateTime.UtcNow < deadline && !(url != null && sync.Manager.IsAgentRunning(url).Result); System.Threading.Thread.Sleep(250))
+                {
+                    url = address.GetOutlookAgentUrlAddress();
+                }
+                Assert.NotEqual(sync.Url, url);
+                Assert.True(sync.Manager.IsAgentRunning(url).Result);
+            }
+            finally
+            {
+                sync.Provider.GetService<IOutlookSyncMonitor>().Stop();
+                // The agent may take longer to end than the manager waits for.
+                for (var i = 0; i < 3 && url != null && sync.Manager.IsAgentRunning(url).Result; i++)
+                {
+                    try { sync.Manager.StopAgent(url).Wait(); } catch (AggregateException) { }
+                }
+                var agent = new Uri(sync.Url);
+                address.SetOutlookAgentUrlAddress(agent.Host, agent.Port);
+            }
         }
     }
 }
