@@ -11,7 +11,7 @@ namespace PELDEBEX.Client.Framework
     /// Wraps one published action handler and remembers, at registration time, which thread and
     /// SynchronizationContext it must run on when invokeRequired is set.
     /// </summary>
-    public class Action
+    public partial class Action
     {
         private readonly bool _invokeRequired;
         private readonly SynchronizationContext _syncContext;

@@ -7,7 +7,7 @@ namespace PELDEBEX.Client.Framework
     /// Ordered list of module instances; mutators lock the list's SyncRoot, but the indexer, Count,
     /// Contains and IndexOf read without it.
     /// </summary>
-    public class ModuleList
+    public partial class ModuleList
     {
         private readonly IList<IModule> mItems;
 

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using DevExpress.XtraBars;
 using PELDEBEX.Client.Config;
 using PELDEBEX.Client.Framework;
+using Action = PELDEBEX.Client.Framework.Action;
 using PELDEBEX.Client.Framework.Attributes;
 using PELDEBEX.Client.Framework.Default.EventArgs;
 using PELDEBEX.Client.Framework.Search.EventArgs;

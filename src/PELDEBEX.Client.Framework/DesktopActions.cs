@@ -84,3 +84,24 @@ namespace PELDEBEX.Client.Framework
         public ModuleInfo this[short primaryModule] => this[((EnumPrimaryModule)primaryModule).ToString()];
     }
 }
+
+namespace PELDEBEX.Client.Framework
+{
+    public partial class ModuleList
+    {
+        /// <summary>The search module (search screen, saved searches), the shell and its tooltip instance.</summary>
+        public const string Search = "Search.Modules.Search";
+        public const string Main = nameof(Main);
+        public const string Tooltip = nameof(Tooltip);
+    }
+
+    public partial class Action
+    {
+        /// <summary>The search module's actions, and the shell's.</summary>
+        public const string Search = nameof(Search);
+        public const string CreateSavedSearch = nameof(CreateSavedSearch);
+        public const string EditSearch = nameof(EditSearch);
+        public const string ShowNavBarItem = Actions.Constants.ActionShowNavBarItem;
+        public const string SetTooltipDisplay = nameof(SetTooltipDisplay);
+    }
+}

@@ -114,15 +114,6 @@ namespace PELDEBEX.Client.Framework
     }
 
 
-    public enum NavBarItemType
-    {
-        Contact,
-        Company,
-        Project,
-        Calendar,
-        Search
-    }
-
     public static class RelationEntityCommands
     {
         public const string EditGathering = nameof(EditGathering);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using PELDEBEX.Client.Framework.Business;
+using PELDEBEX.Client.Framework.Main.Shell.Types;
 using PELDEBEX.ServerCluster.Object;
 
 namespace PELDEBEX.Client.Framework.Main.Shell.EventArgs
@@ -41,6 +42,15 @@ namespace PELDEBEX.Client.Framework.Main.Shell.EventArgs
 
 namespace PELDEBEX.Client.Framework.Main.Shell.Types
 {
+    public enum NavBarItemType
+    {
+        Contact,
+        Company,
+        Project,
+        Calendar,
+        Search
+    }
+
     public static class Utils
     {
         /// <summary>The navigator tab that lists entities of the type (contacts for anything else).</summary>

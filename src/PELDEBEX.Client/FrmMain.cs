@@ -18,7 +18,7 @@ namespace PELDEBEX.Client
     public class FrmMain : Form
     {
         /// <summary>The screen modules, by the end of their names.</summary>
-        private static readonly string[] ScreenModules = { ".ListPanel", ".LogPanel", "WordPressSite.Modules.CtrlMain" };
+        private static readonly string[] ScreenModules = { ".ListPanel", ".LogPanel", "WordPressSite.Modules.CtrlMain", "Search.Modules.Search" };
 
         private readonly System.Windows.Forms.Panel navigatorArea = new System.Windows.Forms.Panel { Name = "navigatorArea", Dock = DockStyle.Fill };
         private readonly ListBox lstScreens = new ListBox { Name = "lstScreens", Dock = DockStyle.Bottom, Height = 220 };

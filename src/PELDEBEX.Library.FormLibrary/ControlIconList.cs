@@ -15,7 +15,7 @@ namespace PELDEBEX.Client.Icon
             Checkmark = 53, Comment = 54, Reply = 55, Ticket = 56, Transparent = 57, CustomFields = 58,
             Waybill = 59, Refresh = 60, Preview = 61, CompanyLocal = 62, CompanyPurchased = 63, SharedCompany = 64, SharedCompanyPurchased = 65,
             AllView = 66, Print = 67, Settings = 68,
-            Category = CategoryNode;
+            Category = CategoryNode, SearchSaved = Search, SearchConfig = Settings;
         public const int PhoneCallList = PhoneCall, VoicemailList = Play, CallIncoming = Incoming, CallOutgoing = Outgoing,
             CallIncomingRecording = Incoming, CallOutgoingRecording = Outgoing;
 
@@ -36,10 +36,11 @@ namespace PELDEBEX.Client.Icon
     {
         public const int Note = 0, Gathering = 1, Ticket = 2, TicketReply = 3, Task = 4, Waybill = 5, Opportunity = 6, Roster = 8;
         public const int Phone = 7;
+        public const int SavedSearch = 9;
 
         private static ImageList imageList;
 
-        public static ImageList ImageList => imageList ??= BlankImages.Create(32, 9);
+        public static ImageList ImageList => imageList ??= BlankImages.Create(32, 10);
     }
 
     internal static class BlankImages

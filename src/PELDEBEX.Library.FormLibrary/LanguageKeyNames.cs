@@ -25,6 +25,10 @@ namespace PELDEBEX.Client.Language
         public const string GetAndCreateTaskFailedError = nameof(GetAndCreateTaskFailedError);
         public const string InitializingEditor = nameof(InitializingEditor);
         public const string UserAddComment_caption = nameof(UserAddComment_caption);
+
+        /// <summary>The saved-search editor's name box: its bound property and the entity's member.</summary>
+        public const string BindingProperty = "Text";
+        public const string BindingMember = "Name";
     }
 
     public static class LanguageConstants
@@ -39,5 +43,7 @@ namespace PELDEBEX.Client.Language
         public const string TICKET_MODULE = nameof(TICKET_MODULE);
         public const string STOP_READING = nameof(STOP_READING);
         public const string TEXT_TO_SPEECH_TITLE = nameof(TEXT_TO_SPEECH_TITLE);
+        public const string Name = nameof(Name);
+        public const string SearchTab = "Search {0}";
     }
 }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Search;
+using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Module
 {
@@ -32,13 +34,13 @@ namespace PELDEBEX.ServerCluster.Module
         public string Name { get; set; }
 
         [DataMember][Field("Conditions")]
-        public string Conditions { get; set; }
+        public IList<Condition> Conditions { get; set; }
 
         [DataMember][Field("Options")]
-        public string Options { get; set; }
+        public SearchOption Options { get; set; }
 
         [DataMember][Field("Layout")]
-        public string Layout { get; set; }
+        public SearchLayout Layout { get; set; }
 
         [DataMember]
         public IList<Guid> SharedToUsers { get; set; }
@@ -55,13 +57,13 @@ namespace PELDEBEX.ServerCluster.Module
         public string Name { get; set; }
 
         [DataMember]
-        public string Conditions { get; set; }
+        public IList<Condition> Conditions { get; set; }
 
         [DataMember]
-        public string Options { get; set; }
+        public SearchOption Options { get; set; }
 
         [DataMember]
-        public string Layout { get; set; }
+        public SearchLayout Layout { get; set; }
     }
 
     public class SavedSearchIndex : Index
@@ -79,5 +81,22 @@ namespace PELDEBEX.ServerCluster.Module
         public SavedSearchMessage(SavedSearchListView listView, EntityMessageType messageType) : base(listView, messageType)
         {
         }
+    }
+
+    /// <summary>
+    /// A saved search's options: the search options it runs with.
+    /// </summary>
+    [Serializable]
+    public class SearchOption : SearchOptions
+    {
+    }
+
+    /// <summary>
+    /// A saved search's result layout: the column widths of each category's results.
+    /// </summary>
+    [Serializable]
+    public class SearchLayout
+    {
+        public SerializableDictionary<ResultType, SerializableDictionary<string, int>> FieldWidths { get; set; } = new SerializableDictionary<ResultType, SerializableDictionary<string, int>>();
     }
 }

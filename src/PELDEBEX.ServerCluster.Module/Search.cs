@@ -15,6 +15,7 @@ namespace PELDEBEX.ServerCluster.Search
     public enum ResultType : long
     {
         None = 0,
+        Null = None,
         Customer = 1L << 0,
         Contact = 1L << 1,
         Company = 1L << 2,
@@ -93,7 +94,8 @@ namespace PELDEBEX.ServerCluster.Search
         Less,
         LessEqual,
         Greater,
-        GreaterEqual
+        GreaterEqual,
+        BetweenDateRange
     }
 
     public enum BinaryOperator
@@ -113,7 +115,7 @@ namespace PELDEBEX.ServerCluster.Search
         public string Field { get; set; }
         public RelationalOperator Operator { get; set; }
         public object Value { get; set; }
-        public ItemType ValueType { get; set; }
+        public ResultType ValueType { get; set; }
         public Guid ValueId { get; set; }
         public bool IsGroupCondition { get; set; }
         public BinaryOperator GroupOperator { get; set; }
@@ -150,7 +152,7 @@ namespace PELDEBEX.ServerCluster.Search
         public int PageNumber { get; set; }
         public DateRange DateRange { get; set; }
         public int LastNumberOfDays { get; set; }
-        public IDictionary<ResultType, IList<string>> FieldNames { get; set; } = new Dictionary<ResultType, IList<string>>();
+        public SerializableDictionary<ResultType, List<string>> FieldNames { get; set; } = new SerializableDictionary<ResultType, List<string>>();
     }
 
     [Serializable]
