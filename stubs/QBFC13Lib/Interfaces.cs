@@ -284,6 +284,7 @@ namespace QBFC13Lib
     public interface IDataExtRetList : IQBBase { int Count { get; } IDataExtRet GetAt(int index); }
 
     public interface IListDel : IQBBase { IQBENListDelTypeType ListDelType { get; } IQBIDType ListID { get; } }
+    public interface IListDelRet : IQBBase { IQBIDType ListID { get; } }
 
     public enum ENOpenMode { omDontCare = 2 }
     public enum ENRqOnError { roeStop = 0, roeContinue = 1 }

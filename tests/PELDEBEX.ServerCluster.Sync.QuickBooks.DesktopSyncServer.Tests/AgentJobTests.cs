@@ -178,6 +178,15 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks.Tests
         }
 
         [Fact]
+        public async Task AProductThatAnInvoiceUsesIsNotDeleted()
+        {
+            var (client, _, invoice) = await SaveInvoice();
+            var id = Text(invoice.GetValue("Line", StringComparison.OrdinalIgnoreCase).Single(), "Id");
+            Assert.Equal(HttpStatusCode.InternalServerError, (await client.DeleteAsync("InvoiceProduct/" + id)).StatusCode);
+            Assert.NotNull(await Send(client, HttpMethod.Get, "InvoiceProduct/" + id));
+        }
+
+        [Fact]
         public async Task PaymentsAreAppliedToAnInvoiceReadUpdatedAndSearched()
         {
             var (client, contactId, invoice) = await SaveInvoice();

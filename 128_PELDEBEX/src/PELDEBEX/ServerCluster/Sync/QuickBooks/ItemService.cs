@@ -1,6 +1,7 @@
 using QBFC13Lib;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace PELDEBEX.ServerCluster.Sync.QuickBooks
@@ -164,9 +165,11 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         {
             // The deletion type is held in a field because the base Delete(id) takes no type;
             // InitRequestDeleteMsgSet reads it when it builds the request. Calls that overlap on
-            // the same instance can overwrite each other's type.
+            // the same instance can overwrite each other's type. A refused delete (an item in use)
+            // gives no reply to convert and is raised, as a missing item is elsewhere.
             this.listDelType = delType;
-            await this.Delete(id);
+            if (!(await HandleRequestAndResponse(request => InitRequestDeleteMsgSet(request, id))).Any())
+                throw new Exception("Item not deleted");
         }
 
         /// <summary>
