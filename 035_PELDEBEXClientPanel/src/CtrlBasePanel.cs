@@ -243,9 +243,10 @@ namespace PELDEBEX.Client.Panel
         /// </summary>
         private void InitializeComponent_Data()
         {
-            // The model type is bound before any data exists, so the grid can build its columns.
-            // ListViews is the bound member.
-            m_bdsMain.DataSource = typeof(TListViewModel);
+            // An empty model is bound before any data exists, so the grid can build its columns and the bound
+            // position is valid when a loaded model replaces it (Mono's binding reads the parent's current item
+            // before it moves off an empty list). ListViews is the bound member.
+            m_bdsMain.DataSource = ListViewModel;
             m_bdsListView.DataSource = m_bdsMain;
             m_bdsListView.DataMember = "ListViews";
             m_grdMain.DataSource = m_bdsListView;

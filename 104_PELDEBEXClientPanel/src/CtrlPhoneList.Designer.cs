@@ -58,7 +58,7 @@ public class CtrlPhoneList : CtrlPhoneBasePanel
 
         m_mnuShowPreview.Down = ItemListConfig.ShowPreview;
         ShowPreview(m_mnuShowPreview.Down);
-        m_mdlPhonePlay = ModuleInfoCollection.InstanceOf()["Phone.Modules.PhonePlay"].CreateModule(this);
+        m_mdlPhonePlay = ModuleInfoCollection.InstanceOf()["Phone.Modules.Previewer"].CreateModule(this);
         var mdlUi = (System.Windows.Forms.UserControl)m_mdlPhonePlay;
         mdlUi.Dock = System.Windows.Forms.DockStyle.Fill;
         m_splMain.Panel2.Controls.Add(mdlUi);
@@ -77,7 +77,7 @@ public class CtrlPhoneList : CtrlPhoneBasePanel
         base.OnFocusedRowChanged(listView);
         if (m_mnuShowPreview.Down)
         {
-            m_mdlPhonePlay?.PerformAction("Play", this,
+            m_mdlPhonePlay?.PerformAction("SHOW_DETAIL", this,
                 new PELDEBEX.Client.Framework.Default.EventArgs.IdEventArgs(listView?.Id ?? Guid.Empty));
         }
     }

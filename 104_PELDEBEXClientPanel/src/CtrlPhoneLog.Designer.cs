@@ -14,7 +14,7 @@ namespace PELDEBEX.Client.Panel;
 [Module("Phone.Modules.LogPanel")]
 public class CtrlPhoneLog : CtrlPhoneBasePanel
 {
-    private readonly PhoneFilter m_objPhoneFilter;
+    private readonly PhoneFilter m_objPhoneFilter = PhoneFilter.InstanceOf();
 
     private System.ComponentModel.IContainer components;
 
@@ -134,7 +134,7 @@ public class CtrlPhoneLog : CtrlPhoneBasePanel
     protected override void OnFocusedRowChanged(ServerCluster.Module.PhoneListView listView)
     {
         base.OnFocusedRowChanged(listView);
-        Actions.PerformAction("Phone.Modules.PhonePlay", "Close", "Play", this,
+        Actions.PerformAction("Phone.Modules.Previewer", "Close", "SHOW_DETAIL", this,
             new Client.Framework.Default.EventArgs.IdEventArgs(listView?.Id ?? Guid.Empty));
     }
 

@@ -24,8 +24,9 @@ namespace PELDEBEX.Client.Access.Proxy
         public new ListResponse<TListView> LoadAllListView(int pageNumber) =>
             Connection.Invoke<ListResponse<TListView>>(Service, nameof(LoadAllListView), Page(pageNumber));
 
+        /// <summary>The rows linked to the entity; with no entity (a log panel), all rows.</summary>
         public new ListResponse<TListView> LoadAllListView(Entity entity, bool deepView, DateTime dateFrom, DateTime dateTo, int pageNumber) =>
-            Connection.Invoke<ListResponse<TListView>>(Service, nameof(LoadAllListView), entity, deepView, Page(pageNumber));
+            entity == null ? LoadAllListView(pageNumber) : Connection.Invoke<ListResponse<TListView>>(Service, nameof(LoadAllListView), entity, deepView, Page(pageNumber));
 
         public new IList<TListView> LoadAllListView(IList<Guid> ids) =>
             Connection.Invoke<List<TListView>>(Service, nameof(LoadAllListView), ids);

@@ -29,6 +29,24 @@ namespace PELDEBEX.Client.Framework.Contact
         /// <summary>Lets the user complete the contact; returns it as saved, or null when nothing is saved.</summary>
         PELDEBEX.ServerCluster.Client.ContactLong PopulateContactLong(PELDEBEX.ServerCluster.Client.ContactLong contactLong);
     }
+
+    /// <summary>
+    /// The contact editor service that the client start registers: the contact card editor is not in the first commit,
+    /// so a new contact is the signed-in user's and is saved as the call or text filled it in.
+    /// </summary>
+    public class ContactEditService : IContactEditService
+    {
+        public PELDEBEX.ServerCluster.Client.ContactLong CreateDefaultContactLong() =>
+            new PELDEBEX.ServerCluster.Client.ContactLong { Contact = new PELDEBEX.ServerCluster.Entity.Contact { OwnerId = PELDEBEX.Client.Global.Global.LoginUserId } };
+
+        public PELDEBEX.ServerCluster.Client.ContactLong PopulateContactLong(PELDEBEX.ServerCluster.Client.ContactLong contactLong)
+        {
+            var contact = contactLong.Contact;
+            contact.Id = PELDEBEX.Client.Access.Proxy.ServerProvider.Server.ContactDB.SaveOrUpdate(new PELDEBEX.ServerCluster.Module.Contact
+                { FirstName = contact.FirstName, LastName = contact.LastName, OwnerId = contact.OwnerId }).Id;
+            return contactLong;
+        }
+    }
 }
 
 namespace PELDEBEX.Client.Config

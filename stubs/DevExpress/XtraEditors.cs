@@ -358,7 +358,7 @@ namespace DevExpress.XtraEditors
 
     public class ImageListBoxItemCollection : MirroredCollection<ImageListBoxItem> { }
 
-    public class ImageListBoxControl : ListBox
+    public class ImageListBoxControl : ListBox, System.ComponentModel.ISupportInitialize
     {
         public ImageListBoxControl() { Items = new ImageListBoxItemCollection { Target = base.Items }; }
         public new ImageListBoxItemCollection Items { get; }
@@ -371,6 +371,8 @@ namespace DevExpress.XtraEditors
         }
         public SortOrder SortOrder { get => Sorted ? SortOrder.Ascending : SortOrder.None; set => Sorted = value != SortOrder.None; }
         public HotTrackSelectMode HotTrackSelectMode { get; set; }
+        public void BeginInit() { }
+        public void EndInit() { }
     }
 
     public class ListBoxItem
