@@ -92,6 +92,9 @@ namespace PELDEBEX.ServerCluster.Index
             using (new MeasureExecutionTime($"loadAll {resultType} with method {DBIndexUpdateMethod.Update}"))
                 updateIndexInfos = indexService.LoadAll(DBIndexUpdateMethod.Update);
 
+            using (new MeasureExecutionTime($"deleteToUpdate {resultType}..."))
+                DeleteToUpdate(resultType, updateIndexInfos);
+
             IList<Guid> deleteIds;
             using (new MeasureExecutionTime($"loadAll delete data {resultType}..."))
                 deleteIds = indexService.LoadAllDeleteIds();
@@ -103,8 +106,6 @@ namespace PELDEBEX.ServerCluster.Index
                 using (new MeasureExecutionTime($"indexing {resultType}..."))
                 using (IndexWriter writer = InitIndexWriter(resultType, createNew))
                 {
-                    // Unlike the new records, updated records are not removed here first, so their
-                    // earlier documents stay unless removed elsewhere.
                     foreach (IndexInfo indexInfo in updateIndexInfos)
                     {
                         var newdoc = new Document();
@@ -341,26 +342,27 @@ namespace PELDEBEX.ServerCluster.Index
 
                     Logger.LogDebug("Index Start!");
 
+                    // The types that the index service factory serves.
                     Index(ResultType.Contact);
-                    Index(ResultType.Config);
+                    Index(ResultType.Category);
                     Index(ResultType.Phone);
-                    Index(ResultType.Uploaded);
+                    Index(ResultType.Company);
                     Index(ResultType.Document);
-                    Index(ResultType.Order);
+                    Index(ResultType.Project);
                     Index(ResultType.Email);
                     Index(ResultType.Task);
-                    Index(ResultType.IM);
+                    Index(ResultType.Invoice);
                     Index(ResultType.Opportunity);
-                    Index(ResultType.AccountTrans);
+                    Index(ResultType.Roster);
                     Index(ResultType.Gathering);
                     Index(ResultType.Ticket);
                     Index(ResultType.Event);
                     Index(ResultType.Waybill);
                     Index(ResultType.Note);
                     Index(ResultType.SMS);
-                    Index(ResultType.SVNFile);
-                    Index(ResultType.ER_DesignForm);
-                    Index(ResultType.ER_EntityGigesViewer);
+                    Index(ResultType.RosterMember);
+                    Index(ResultType.Scan);
+                    Index(ResultType.BulkEmail);
                     Logger.LogDebug("Index End!");
                 }
                 catch (ThreadAbortException ex)

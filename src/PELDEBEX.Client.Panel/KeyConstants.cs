@@ -93,13 +93,14 @@ namespace PELDEBEX.Client.Framework
 {
     public static class MiscActionConst
     {
-        public const string EditNote = nameof(EditNote);
+        /// <summary>The note editor module, which the note panels ask to edit a note (MiscIdConst.Edit).</summary>
+        public const string EditNote = "Note.Modules.Editor";
         public const string ListSharedCalendars = nameof(ListSharedCalendars);
     }
 
     public static class MiscIdConst
     {
-        public const string Edit = nameof(Edit);
+        public const string Edit = Actions.Edit;
     }
 
     public static class ProductConst
@@ -112,15 +113,6 @@ namespace PELDEBEX.Client.Framework
         public const string Business = nameof(Business);
     }
 
-
-    public enum NavBarItemType
-    {
-        Contact,
-        Company,
-        Project,
-        Calendar,
-        Search
-    }
 
     public static class RelationEntityCommands
     {
@@ -182,17 +174,6 @@ namespace PELDEBEX.Library.FormLibrary
         public const string CtrlNotePreviewerArchiveDate = nameof(CtrlNotePreviewerArchiveDate);
         public const string CtrlNotePreviewerNumber = nameof(CtrlNotePreviewerNumber);
         public const string CtrlNotePreviewerTitle = nameof(CtrlNotePreviewerTitle);
-    }
-}
-
-namespace PELDEBEX.Client.Config
-{
-    /// <summary>The display names of the kinds of entities, through the language service.</summary>
-    public static class EntityName
-    {
-        public static string Company => LanguageService.GetString(nameof(Company));
-        public static string Contact => LanguageService.GetString(nameof(Contact));
-        public static string Project => LanguageService.GetString(nameof(Project));
     }
 }
 

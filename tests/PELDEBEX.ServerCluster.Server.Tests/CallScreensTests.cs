@@ -5,15 +5,12 @@ using System.Linq;
 using System.Net.Http;
 using System.Reflection;
 using System.Windows.Forms;
-using PBX.StandIn;
 using PELDEBEX.Client.Access.Proxy;
 using Autofac;
 using PELDEBEX.Client.Framework;
 using PELDEBEX.Client.Framework.Contact;
 using PELDEBEX.Client.Framework.Default.EventArgs;
 using PELDEBEX.ServerCluster.Module;
-using PELDEBEX.ServerCluster.Permission;
-using PELDEBEX.ServerCluster.Property;
 using PELDEBEX.Utils.Common;
 using PELDEBEX.Utils.DependencyInjection;
 using Xunit;
@@ -80,23 +77,11 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             ?? target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(target);
 
         [Fact]
-        public void ACallThatThePhoneSystemReportsShowsInTheCallList()
+        public void ACallShowsInTheCallList()
         {
             var login = _server.Login(_name);
-            var user = Guid.Parse(login.Headers.GetValues(ContextHeader.COOKIE_USER).Single());
-            var extension = new Random().Next(200000, 999999).ToString();
-            _server.Host.Context.GetObject<IUserExtensionDao>("UserExtensionDao").Save(new UserExtension(user, extension));
-            Guid id;
-            using (var phoneSystem = new PhoneSystem(Loopback.FreePort(), "pbx", "secret"))
-            {
-                var end = DateTime.UtcNow.AddMinutes(-1).AddTicks(-(DateTime.UtcNow.Ticks % TimeSpan.TicksPerSecond));
-                phoneSystem.AddCall("call" + _name, "5559876", extension, $"\"Bo\" <5559876>", end.AddSeconds(-45), end, "ANSWERED");
-                GlobalConfiguration.Configuration["AudioVisual:PBXBaseUrl"] = phoneSystem.BaseUrl;
-                GlobalConfiguration.Configuration["AudioVisual:PBXUserName"] = "pbx";
-                GlobalConfiguration.Configuration["AudioVisual:PBXPassword"] = "secret".EncryptRegistry();
-                id = (Guid)ServerFixture.Until(() => _server.Call(login, HttpMethod.Get, "api/Phone?filter=" + ServerFixture.Filter("DestinationNumber", extension))["data"].FirstOrDefault())["id"];
-                GlobalConfiguration.Configuration["AudioVisual:PBXUserName"] = null;
-            }
+            // The phone system's calls reach the server through its monitor (TicketsTests); this one is made through the API.
+            var id = (Guid)_server.Call(login, HttpMethod.Post, "api/Phone", "{\"callerName\":\"Bo\",\"callerNumber\":\"5559876\",\"duration\":45}")["id"];
 
             StartClient();
             try
@@ -107,7 +92,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 ((IModule)log).PerformAction("Main_Loading", this, new LoadingEventArgs(null));
                 var row = Pump(() => ((IEnumerable<PhoneListView>)Member(log, "ListViews"))?.FirstOrDefault(r => r.Id == id));
                 Assert.Equal(45, row.Duration);
-                Assert.Equal(ServerCluster.Object.ItemDirection.Incoming, row.Direction);
+                Assert.Equal("Bo", row.CallerName);
 
             }
             finally

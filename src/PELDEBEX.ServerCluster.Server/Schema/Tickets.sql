@@ -10,6 +10,7 @@ CREATE TABLE IF NOT EXISTS Ticket (
     ModifiedOn DATETIME,
     ModifiedBy BINARY(16),
     OwnerId BINARY(16),
+    DisplayName VARCHAR(255),
     TicketId INTEGER,
     CompanyName VARCHAR(255),
     FirstName VARCHAR(255),
@@ -109,6 +110,7 @@ CREATE TABLE IF NOT EXISTS Waybill (
     ModifiedOn DATETIME,
     ModifiedBy BINARY(16),
     OwnerId BINARY(16),
+    DisplayName VARCHAR(255),
     WaybillNumber INTEGER,
     Date DATETIME,
     PickupAtTime DATETIME,
@@ -292,6 +294,8 @@ CREATE TABLE IF NOT EXISTS Phone (
     Status INTEGER,
     Direction INTEGER,
     IndexStatus INTEGER,
+    Comment TEXT,
+    StageId BINARY(16),
     primary key (Id)
 ) ENGINE=InnoDB;
 

@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Windows.Forms;
+using PELDEBEX.Client.Framework;
+using PELDEBEX.Client.Framework.Default.EventArgs;
+using PELDEBEX.ServerCluster.Server.Tests;
+using PELDEBEX.Utils.Common;
+using Xunit;
+
+namespace PELDEBEX.Client.Tests
+{
+    /// <summary>The client's start against the server host: the sign-in window, then the main window, its screens,
+    /// an editor and the background window.</summary>
+    [Collection("Server")]
+    public class ClientStartTests
+    {
+        private readonly ServerFixture server;
+
+        public ClientStartTests(ServerFixture server)
+        {
+            this.server = server;
+        }
+
+        private static T Named<T>(Control root, string name) where T : Control =>
+            (T)root.Controls.Find(name, true).Single();
+
+        [Fact]
+        public void SignInRefusesAWrongPasswordThenTheMainWindowOpensTheScreensAnEditorAndTheBackgroundWindow()
+        {
+            var user = "client" + Guid.NewGuid().ToString("N");
+            var login = server.Login(user);
+            var ticket = (Guid)server.Call(login, HttpMethod.Post, "api/Ticket",
+                $"{{\"OwnerId\":\"{login.Headers.GetValues(ContextHeader.COOKIE_USER).Single()}\",\"subject\":\"Printer\"}}")["id"];
+            string refusal = null;
+            var shown = new Dictionary<string, string>();
+            var opened = new List<string>();
+            var dialogs = new List<string>();
+            // A message box that the start shows is noted and closed, so the test cannot hang on it.
+            var closer = new Timer { Interval = 300 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is FrmLogin)).ToList())
+                {
+                    dialogs.Add(string.Join(" ", dialog.Controls.Cast<Control>().Select(c => c.Text)));
+                    dialog.Close();
+                }
+            };
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var signIn = Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible);
+                if (signIn != null)
+                {
+                    Named<TextBox>(signIn, "txtUser").Text = user;
+                    Named<TextBox>(signIn, "txtPassword").Text = "wrong";
+                    Named<Button>(signIn, "btnOK").PerformClick();
+                    refusal = Named<Label>(signIn, "lblMessage").Text;
+                    Named<TextBox>(signIn, "txtPassword").Text = "pw";
+                    Named<Button>(signIn, "btnOK").PerformClick();
+                    return;
+                }
+                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
+                if (main == null) return;
+                timer.Stop();
+                var screens = Named<ListBox>(main, "lstScreens");
+                var content = Named<System.Windows.Forms.Panel>(main, "contentArea");
+                foreach (string name in screens.Items)
+                {
+                    screens.SelectedItem = name;
+                    shown[name] = (content.Controls[0] as IModule)?.ModuleInfo.Name;
+                }
+                Actions.PerformAction("Ticket.Modules.Editor", Actions.Edit, this, new IdEventArgs(ticket));
+                main.MainMenuStrip.Items[0].PerformClick();
+                opened.AddRange(Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name));
+                main.Close();
+            };
+            closer.Start();
+            timer.Start();
+
+            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
+            timer.Dispose();
+            closer.Dispose();
+            Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Dispose());
+
+            Assert.Equal("The username and password do not match system users.", refusal);
+            Assert.IsType<FrmMain>(Global.Global.FrmMain);
+            // The module globals loaded their lists and settings from the server at the start.
+            Assert.True(ServerCluster.Module.NoteGlobal.NoteSettings.NewNoteOnTop);
+            Assert.NotNull(ServerCluster.Module.TaskGlobal.TaskMetas);
+            Assert.NotNull(ServerCluster.Module.PhoneGlobal.PhoneStages);
+            Assert.NotNull(Panel.OpportunityGlobal.OpportunityStages);
+            Assert.NotNull(Panel.OpportunityGlobal.CustomFieldsTabName);
+            foreach (var name in new[] { "Note.Modules.ListPanel", "Note.Modules.LogPanel", "Task.Modules.LogPanel", "Ticket.Modules.LogPanel", "Waybill.Modules.LogPanel", "WordPressSite.Modules.CtrlMain" })
+            {
+                Assert.Equal(name, shown[name]);
+            }
+            Assert.Contains("FrmTicket", opened);
+            Assert.Contains("ItemTreeForm", opened);
+            Assert.Empty(dialogs);
+        }
+    }
+}
