@@ -39,9 +39,9 @@ namespace PELDEBEX.Client.Access.Event
 namespace PELDEBEX.Client.Access.Proxy
 {
     // The server calls of the background daemon (040) and the WordPress site panel (030), as their callers use them.
-    // The server's REST API offers none of the daemon's (the e-mail, scan, appointment-file and item-record services
-    // have no remote host), so the client's access objects refuse each, naming it; the WordPress account calls go to
-    // the server's WordPressConfigService through api/Service.
+    // Item records reach the server's IItemNewService and the WordPress account calls its WordPressConfigService, both
+    // through api/Service; the server holds no scan or appointment records (its scan and calendar modules are not in
+    // the first commit), so those two downloads refuse, naming the call.
 
     public partial interface IClientImpl
     {
