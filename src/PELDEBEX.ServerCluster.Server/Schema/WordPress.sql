@@ -13,6 +13,10 @@ CREATE TABLE IF NOT EXISTS Account (
     Name VARCHAR(255),
     OrderIndex INTEGER,
     Config TEXT,
+    EmailAddress VARCHAR(255),
+    FullName VARCHAR(255),
+    SignatureBinaryFileId BINARY(16),
+    AutoSync TINYINT(1),
     primary key (Id)
 ) ENGINE=InnoDB;
 
