@@ -27,6 +27,8 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365 {
         string GetRedirectUrl();
         string GetMicrosoft365AuthClientId();
         string GetMicrosoft365AuthClientSecret();
+
+        string GetMicrosoft365LoginAddress();
     }
     public interface IMicrosoft365AuthService {
         /// <summary>

@@ -58,4 +58,9 @@ public class Microsoft365AuthInfoService : IMicrosoft365AuthInfoService
     {
         return _microsoft365AuthClientSecret ?? (_microsoft365AuthClientSecret = _localAppSettingsDao.Microsoft365OAuthClientSecret);
     }
+
+    public string GetMicrosoft365LoginAddress()
+    {
+        return _localAppSettingsDao.Microsoft365LoginAddress;
+    }
 }

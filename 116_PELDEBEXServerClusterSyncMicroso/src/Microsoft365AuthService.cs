@@ -21,7 +21,7 @@ public class Microsoft365AuthService : IMicrosoft365AuthService
         await Task.CompletedTask;
 
         // The common endpoint accepts both work and personal accounts.
-        var builder = new UriBuilder("https://login.microsoftonline.com/common/oauth2/v2.0/authorize");
+        var builder = new UriBuilder(_microsoft365AuthInfoService.GetMicrosoft365LoginAddress() + "/authorize");
 
         var queryBuilder = new QueryBuilder();
         queryBuilder.Add("client_id", _microsoft365AuthInfoService.GetMicrosoft365AuthClientId());
@@ -50,7 +50,7 @@ public class Microsoft365AuthService : IMicrosoft365AuthService
             throw new ArgumentNullException(nameof(accessCode));
         }
 
-        var builder = new UriBuilder("https://login.microsoftonline.com/common/oauth2/v2.0/token");
+        var builder = new UriBuilder(_microsoft365AuthInfoService.GetMicrosoft365LoginAddress() + "/token");
 
         var dictionary = new Dictionary<string, string>();
 

@@ -26,7 +26,7 @@ public class Microsoft365TokenRefreshService : IMicrosoft365TokenRefreshService
             throw new ArgumentNullException(nameof(refreshToken));
         }
 
-        var builder = new UriBuilder("https://login.microsoftonline.com/common/oauth2/v2.0/token");
+        var builder = new UriBuilder(_microsoft365AuthInfoService.GetMicrosoft365LoginAddress() + "/token");
 
         var dictionary = new Dictionary<string, string>();
 

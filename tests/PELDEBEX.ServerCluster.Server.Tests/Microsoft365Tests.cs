@@ -4,13 +4,15 @@ using PELDEBEX.ServerCluster.License;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Sync.Integration;
 using PELDEBEX.ServerCluster.Sync.Microsoft365;
+using PELDEBEX.Utils.Common;
+using MicrosoftGraph.StandIn;
 using Xunit;
 
 namespace PELDEBEX.ServerCluster.Server.Tests
 {
     /// <summary>
     /// The Microsoft 365 sync from the server's object graph: its accounts and tokens stored, the user's licence that
-    /// the account factory asks (refused without a licence file).
+    /// the account factory asks (refused without a licence file), the token refresh against the login stand-in.
     /// </summary>
     [Collection("Server")]
     public sealed class Microsoft365Tests
@@ -50,6 +52,24 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 Get<IMicrosoft365EmailSendService>(), Get<IEmailSyncEventService>(), Get<IUserLicenseService>());
 
             Assert.Throws<UnauthorizedAccessException>(() => factory.RefreshMicrosoft365Account(new[] { SaveAccount() }).GetAwaiter().GetResult());
+        }
+
+        [Fact]
+        public void RefreshRotatesTheTokenAndAStaleOneIsRefused()
+        {
+            GlobalConfiguration.Configuration["Microsoft365OAuthClientId"] = "client";
+            GlobalConfiguration.Configuration["Microsoft365OAuthClientSecret"] = "secret";
+            using (var login = new LoginService(Loopback.FreePort(), "client", "secret", "r1"))
+            {
+                GlobalConfiguration.Configuration["Microsoft365LoginAddress"] = login.BaseUrl;
+
+                var token = Get<IMicrosoft365TokenRefreshService>().Refresh("r1").Result;
+
+                Assert.Equal(login.RefreshToken, token.RefreshToken);
+                Assert.Equal(login.AccessToken, token.AccessToken);
+                Assert.ThrowsAny<Exception>(() => Get<IMicrosoft365TokenRefreshService>().Refresh("r1").GetAwaiter().GetResult());
+                Assert.Equal(1, login.Refused);
+            }
         }
     }
 }
