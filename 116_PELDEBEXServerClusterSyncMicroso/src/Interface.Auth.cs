@@ -29,6 +29,8 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365 {
         string GetMicrosoft365AuthClientSecret();
 
         string GetMicrosoft365LoginAddress();
+
+        string GetMicrosoft365GraphAddress();
     }
     public interface IMicrosoft365AuthService {
         /// <summary>

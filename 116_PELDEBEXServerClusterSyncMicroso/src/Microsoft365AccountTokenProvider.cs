@@ -12,7 +12,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
         public Microsoft365AccountTokenProvider(
             IMicrosoft365TokenRefreshService microsoft365TokenRefreshService,
             ISyncAccountService syncAccountService,
-            Guid microsoft365TokenId)
+            Guid microsoft365TokenId, string graphAddress)
         {
             // One access token provider backs the client, so its cached token is shared by every
             // Graph call made through this instance.
@@ -22,7 +22,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
                 microsoft365TokenId);
             // Adds the token as a Bearer Authorization header on each request.
             var provider = new BaseBearerTokenAuthenticationProvider(microsoft365AccessTokenProvider);
-            _graphServiceClient = new GraphServiceClient(provider);
+            _graphServiceClient = new GraphServiceClient(GraphClientFactory.Create(finalHandler: new System.Net.Http.HttpClientHandler()), provider, graphAddress);
         }
 
         public GraphServiceClient GraphServiceClient => _graphServiceClient;

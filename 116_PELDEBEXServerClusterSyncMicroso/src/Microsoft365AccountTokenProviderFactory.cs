@@ -13,13 +13,15 @@ public class Microsoft365AccountTokenProviderFactory : IMicrosoft365AccountToken
     private static readonly ILogger Logger = AppLogger.CreateLogger(System.Reflection.MethodBase.GetCurrentMethod()?.DeclaringType);
 
     private readonly IMicrosoft365TokenRefreshService _microsoft365TokenRefreshService;
+    private readonly IMicrosoft365AuthInfoService _microsoft365AuthInfoService;
     private readonly ISyncAccountService _syncAccountService;
     private readonly IDictionary<Guid, IMicrosoft365AccountTokenProvider> _tokenProviders;
 
     public Microsoft365AccountTokenProviderFactory(IMicrosoft365TokenRefreshService microsoft365TokenRefreshService, ISyncAccountService syncAccountService,
-        ISyncAccountEventService syncAccountEventService)
+        ISyncAccountEventService syncAccountEventService, IMicrosoft365AuthInfoService microsoft365AuthInfoService)
     {
         _microsoft365TokenRefreshService = microsoft365TokenRefreshService;
+        _microsoft365AuthInfoService = microsoft365AuthInfoService;
 
         _syncAccountService = syncAccountService;
 
@@ -48,7 +50,7 @@ public class Microsoft365AccountTokenProviderFactory : IMicrosoft365AccountToken
                 return tokenProvider;
             }
 
-            tokenProvider = new Microsoft365AccountTokenProvider(_microsoft365TokenRefreshService, _syncAccountService, microsoft365TokenId);
+            tokenProvider = new Microsoft365AccountTokenProvider(_microsoft365TokenRefreshService, _syncAccountService, microsoft365TokenId, _microsoft365AuthInfoService.GetMicrosoft365GraphAddress());
 
             _tokenProviders[microsoft365TokenId] = tokenProvider;
 

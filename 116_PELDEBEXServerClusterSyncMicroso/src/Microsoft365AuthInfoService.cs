@@ -63,4 +63,9 @@ public class Microsoft365AuthInfoService : IMicrosoft365AuthInfoService
     {
         return _localAppSettingsDao.Microsoft365LoginAddress;
     }
+
+    public string GetMicrosoft365GraphAddress()
+    {
+        return _localAppSettingsDao.Microsoft365GraphAddress;
+    }
 }

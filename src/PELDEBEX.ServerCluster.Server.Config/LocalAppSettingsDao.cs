@@ -14,6 +14,8 @@ namespace PELDEBEX.ServerCluster.Server.Config
         string Microsoft365OAuthClientSecret { get; }
         /// <summary>The Microsoft 365 login's OAuth address (its authorize and token endpoints are below it).</summary>
         string Microsoft365LoginAddress { get; }
+        /// <summary>The address of Microsoft Graph that the Microsoft 365 sync calls.</summary>
+        string Microsoft365GraphAddress { get; }
         string PublicSubscriptionAccessKey { get; }
         string PublicSubscriptionAccessSecret { get; }
         bool RunIndex { get; }
@@ -26,7 +28,7 @@ namespace PELDEBEX.ServerCluster.Server.Config
     /// <summary>
     /// Reads the local settings from the server's settings, each under its own name. Unset, the
     /// indexer runs every minute, the switches are off
-    /// and the Microsoft 365 login is Microsoft's.
+    /// and the Microsoft 365 login and Graph are Microsoft's.
     /// </summary>
     public class LocalAppSettingsDao : ILocalAppSettingsDao
     {
@@ -42,6 +44,7 @@ namespace PELDEBEX.ServerCluster.Server.Config
         public string Microsoft365OAuthClientId => _configuration[nameof(Microsoft365OAuthClientId)];
         public string Microsoft365OAuthClientSecret => _configuration[nameof(Microsoft365OAuthClientSecret)];
         public string Microsoft365LoginAddress => _configuration[nameof(Microsoft365LoginAddress)] ?? "https://login.microsoftonline.com/common/oauth2/v2.0";
+        public string Microsoft365GraphAddress => _configuration[nameof(Microsoft365GraphAddress)] ?? "https://graph.microsoft.com/v1.0";
         public string PublicSubscriptionAccessKey => _configuration[nameof(PublicSubscriptionAccessKey)];
         public string PublicSubscriptionAccessSecret => _configuration[nameof(PublicSubscriptionAccessSecret)];
         public bool RunIndex => GetBool(nameof(RunIndex), true);

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using PELDEBEX.ServerCluster.License;
 using PELDEBEX.ServerCluster.Module;
@@ -12,7 +13,8 @@ namespace PELDEBEX.ServerCluster.Server.Tests
 {
     /// <summary>
     /// The Microsoft 365 sync from the server's object graph: its accounts and tokens stored, the user's licence that
-    /// the account factory asks (refused without a licence file), the token refresh against the login stand-in.
+    /// the account factory asks (refused without a licence file), the token refresh and
+    /// mail sent through the mailbox against the Graph stand-in.
     /// </summary>
     [Collection("Server")]
     public sealed class Microsoft365Tests
@@ -29,7 +31,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         private Microsoft365Account SaveAccount()
         {
             var address = "m" + Guid.NewGuid().ToString("N") + "@mailbox.test";
-            var account = new Microsoft365Account { OwnerId = Guid.NewGuid(), EmailAddress = address, AutoSync = true, Token = new Microsoft365Token { RefreshToken = "r1", AccessToken = "a1", ExpiredDate = DateTime.Now.AddHours(1) } };
+            var account = new Microsoft365Account { OwnerId = Guid.NewGuid(), EmailAddress = address, AutoSync = true, Token = new Microsoft365Token { RefreshToken = "r1", AccessToken = "a1", ExpiredDate = DateTime.Now.AddHours(-1) } };
             Get<IAccountService>().Save(account);
             return account;
         }
@@ -54,21 +56,43 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.Throws<UnauthorizedAccessException>(() => factory.RefreshMicrosoft365Account(new[] { SaveAccount() }).GetAwaiter().GetResult());
         }
 
+        private GraphService StandIn()
+        {
+            var graph = new GraphService(Loopback.FreePort(), "client", "secret", "r1");
+            GlobalConfiguration.Configuration["Microsoft365OAuthClientId"] = "client";
+            GlobalConfiguration.Configuration["Microsoft365OAuthClientSecret"] = "secret";
+            GlobalConfiguration.Configuration["Microsoft365LoginAddress"] = graph.BaseUrl;
+            GlobalConfiguration.Configuration["Microsoft365GraphAddress"] = graph.GraphUrl;
+            return graph;
+        }
+
         [Fact]
         public void RefreshRotatesTheTokenAndAStaleOneIsRefused()
         {
-            GlobalConfiguration.Configuration["Microsoft365OAuthClientId"] = "client";
-            GlobalConfiguration.Configuration["Microsoft365OAuthClientSecret"] = "secret";
-            using (var login = new LoginService(Loopback.FreePort(), "client", "secret", "r1"))
+            using (var graph = StandIn())
             {
-                GlobalConfiguration.Configuration["Microsoft365LoginAddress"] = login.BaseUrl;
-
                 var token = Get<IMicrosoft365TokenRefreshService>().Refresh("r1").Result;
 
-                Assert.Equal(login.RefreshToken, token.RefreshToken);
-                Assert.Equal(login.AccessToken, token.AccessToken);
+                Assert.Equal(graph.RefreshToken, token.RefreshToken);
+                Assert.Equal(graph.AccessToken, token.AccessToken);
                 Assert.ThrowsAny<Exception>(() => Get<IMicrosoft365TokenRefreshService>().Refresh("r1").GetAwaiter().GetResult());
-                Assert.Equal(1, login.Refused);
+                Assert.Equal(1, graph.Refused);
+            }
+        }
+
+        [Fact]
+        public void MailSentThroughTheMailbox()
+        {
+            using (var graph = StandIn())
+            {
+                var account = SaveAccount();
+                var eml = Path.GetTempFileName();
+                File.WriteAllText(eml, "From: Owner <" + account.EmailAddress + ">\r\nTo: friend@crm.test\r\nSubject: Hello 365\r\nContent-Type: text/html\r\n\r\n<p>Hi</p>\r\n");
+
+                Get<IMicrosoft365EmailSendService>().SendEmail(account.Id, eml).Wait();
+
+                Assert.Equal("Hello 365", (string)graph.Sent.Single()["subject"]);
+                Assert.Equal(graph.RefreshToken, Get<ISyncAccountService>().GetMicrosoft365Token(account.Id).RefreshToken);
             }
         }
     }

@@ -1,11 +1,15 @@
-// Stand-in for the Microsoft 365 login (a sign-in service, not rebuilt): written from the call of the server's
-// Microsoft365TokenRefreshService. "POST <base>/token" with the form grant_type=refresh_token, refresh_token, client_id
+// Stand-in for the Microsoft 365 login (a sign-in service, not rebuilt) and Microsoft Graph: written from the calls of
+// the server's Microsoft365TokenRefreshService and Microsoft365EmailApiService. "POST <base>/token" with the form grant_type=refresh_token, refresh_token, client_id
 // and client_secret answers a new access token and a new refresh token (JSON access_token, refresh_token, expires_in);
 // the refresh token it answered last is the only one it takes, so a stale one is refused (400, invalid_grant).
+// "POST <graph>/me/sendMail" with the access token in force as bearer keeps the message (JSON) as sent; another
+// token is refused (401).
 // Run by hand: MicrosoftGraph.StandIn <port> <client id> <client secret> <refresh token>; an input line
 // "token" prints the refresh token in force, an empty line stops it.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Text;
@@ -14,18 +18,19 @@ using Newtonsoft.Json.Linq;
 
 namespace MicrosoftGraph.StandIn
 {
-    public sealed class LoginService : IDisposable
+    public sealed class GraphService : IDisposable
     {
         private readonly HttpListener _listener = new HttpListener();
         private readonly string _clientId;
         private readonly string _clientSecret;
 
-        public LoginService(int port, string clientId, string clientSecret, string refreshToken)
+        public GraphService(int port, string clientId, string clientSecret, string refreshToken)
         {
             _clientId = clientId;
             _clientSecret = clientSecret;
             RefreshToken = refreshToken;
             BaseUrl = $"http://127.0.0.1:{port}/common/oauth2/v2.0";
+            GraphUrl = $"http://127.0.0.1:{port}/v1.0";
             _listener.Prefixes.Add($"http://127.0.0.1:{port}/");
             _listener.Start();
             new Thread(Serve) { IsBackground = true }.Start();
@@ -33,6 +38,12 @@ namespace MicrosoftGraph.StandIn
 
         /// <summary>The address of the token endpoint's folder (the server's setting Microsoft365LoginAddress).</summary>
         public string BaseUrl { get; }
+
+        /// <summary>The address of Graph (the server's setting Microsoft365GraphAddress).</summary>
+        public string GraphUrl { get; }
+
+        /// <summary>The messages sent through the mailbox.</summary>
+        public IList<JObject> Sent { get; } = new List<JObject>();
 
         /// <summary>The one refresh token that is taken now.</summary>
         public string RefreshToken { get; private set; }
@@ -68,7 +79,8 @@ namespace MicrosoftGraph.StandIn
         private JObject Answer(HttpListenerRequest request, out int status)
         {
             string body;
-            using (var reader = new StreamReader(request.InputStream))
+            // Graph's client sends its request bodies compressed.
+            using (var reader = new StreamReader(request.Headers["Content-Encoding"] == "gzip" ? new GZipStream(request.InputStream, CompressionMode.Decompress) : request.InputStream))
             {
                 body = reader.ReadToEnd();
             }
@@ -76,6 +88,18 @@ namespace MicrosoftGraph.StandIn
                 .ToDictionary(p => Uri.UnescapeDataString(p[0]), p => p.Length > 1 ? Uri.UnescapeDataString(p[1].Replace('+', ' ')) : "");
             lock (this)
             {
+                if (request.HttpMethod == "POST" && request.Url.AbsolutePath == new Uri(GraphUrl).AbsolutePath + "/me/sendMail")
+                {
+                    if (request.Headers["Authorization"] != "Bearer " + AccessToken || AccessToken == null)
+                    {
+                        Refused++;
+                        status = 401;
+                        return new JObject { ["error"] = new JObject { ["code"] = "InvalidAuthenticationToken" } };
+                    }
+                    Sent.Add((JObject)JObject.Parse(body).GetValue("message", StringComparison.OrdinalIgnoreCase));
+                    status = 202;
+                    return new JObject();
+                }
                 if (request.HttpMethod != "POST" || request.Url.AbsolutePath != new Uri(BaseUrl).AbsolutePath + "/token"
                     || !form.TryGetValue("grant_type", out var grant) || grant != "refresh_token"
                     || !form.TryGetValue("client_id", out var id) || id != _clientId
@@ -100,9 +124,9 @@ namespace MicrosoftGraph.StandIn
 
         public static void Main(string[] args)
         {
-            using (var login = new LoginService(int.Parse(args[0]), args[1], args[2], args[3]))
+            using (var login = new GraphService(int.Parse(args[0]), args[1], args[2], args[3]))
             {
-                Console.WriteLine("Microsoft 365 login stand-in at " + login.BaseUrl + "; \"token\" prints the refresh token, Enter stops it.");
+                Console.WriteLine("Microsoft 365 login stand-in at " + login.BaseUrl + ", Graph at " + login.GraphUrl + "; \"token\" prints the refresh token, Enter stops it.");
                 while (Console.ReadLine() == "token")
                 {
                     Console.WriteLine(login.RefreshToken);
