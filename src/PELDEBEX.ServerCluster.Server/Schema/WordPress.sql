@@ -13,12 +13,12 @@ CREATE TABLE IF NOT EXISTS Account (
     Name VARCHAR(255),
     OrderIndex INTEGER,
     Config TEXT,
-    EmailAddress VARCHAR(255),
-    FullName VARCHAR(255),
-    SignatureBinaryFileId BINARY(16),
-    AutoSync TINYINT(1),
     primary key (Id)
 ) ENGINE=InnoDB;
+
+-- The Microsoft 365 account's columns (Mappings/Microsoft365.hbm.xml), also on an account table made before them.
+ALTER TABLE Account ADD COLUMN IF NOT EXISTS EmailAddress VARCHAR(255), ADD COLUMN IF NOT EXISTS FullName VARCHAR(255),
+    ADD COLUMN IF NOT EXISTS SignatureBinaryFileId BINARY(16), ADD COLUMN IF NOT EXISTS AutoSync TINYINT(1);
 
 CREATE TABLE IF NOT EXISTS JalneLixWordPressUser (
     Id BINARY(16) not null,
