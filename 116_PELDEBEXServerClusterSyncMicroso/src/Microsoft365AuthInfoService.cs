@@ -58,4 +58,14 @@ public class Microsoft365AuthInfoService : IMicrosoft365AuthInfoService
     {
         return _microsoft365AuthClientSecret ?? (_microsoft365AuthClientSecret = _localAppSettingsDao.Microsoft365OAuthClientSecret);
     }
+
+    public string GetMicrosoft365LoginAddress()
+    {
+        return _localAppSettingsDao.Microsoft365LoginAddress;
+    }
+
+    public string GetMicrosoft365GraphAddress()
+    {
+        return _localAppSettingsDao.Microsoft365GraphAddress;
+    }
 }

@@ -16,6 +16,10 @@ CREATE TABLE IF NOT EXISTS Account (
     primary key (Id)
 ) ENGINE=InnoDB;
 
+-- The Microsoft 365 account's columns (Mappings/Microsoft365.hbm.xml), also on an account table made before them.
+ALTER TABLE Account ADD COLUMN IF NOT EXISTS EmailAddress VARCHAR(255), ADD COLUMN IF NOT EXISTS FullName VARCHAR(255),
+    ADD COLUMN IF NOT EXISTS SignatureBinaryFileId BINARY(16), ADD COLUMN IF NOT EXISTS AutoSync TINYINT(1);
+
 CREATE TABLE IF NOT EXISTS JalneLixWordPressUser (
     Id BINARY(16) not null,
     Version INTEGER not null,
