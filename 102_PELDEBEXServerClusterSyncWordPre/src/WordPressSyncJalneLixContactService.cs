@@ -42,34 +42,35 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             {
                 contactLong.IMAccount = new IMAccount()
                 {
-                    EntityType = EntityType.CONTACT
+                    EntityType = EntityType.Contact
                 };
             }
             return contactLong;
         }
 
+        // Saved and updated contacts are read back as stored, so the sync pairs them with the time they were stored at.
         public ContactLong Save(ContactLong entity)
         {
-            return contactService.Save(entity, true);
+            return Get(contactService.Save(entity, true).Contact.Id);
         }
 
         public ContactLong Update(ContactLong entity)
         {
-            return contactService.Update(entity);
+            return Get(contactService.Update(entity).Contact.Id);
         }
 
         public void Delete(System.Guid id)
         {
             // A contact that is the main party of an opportunity is kept; the delete is skipped
             // without error.
-            var oppIds = entityRelationService.ListAllIds(EntityType.CONTACT, id, EntityType.OPPORTUNITY, EntityRelationType.Default);
+            var oppIds = entityRelationService.ListAllIds(EntityType.Contact, id, EntityType.Opportunity, EntityRelationType.Default);
             if (oppIds.Count > 0)
             {
                 //存在Opportunity中主角则不能删除
                 return;
             }
             // A contact bound to another contact through an opportunity link is also kept.
-            var oppRelaIds = entityRelationService.ListAllIds(EntityType.CONTACT, id, EntityType.CONTACT, EntityRelationType.Contact_Opportunity);
+            var oppRelaIds = entityRelationService.ListAllIds(EntityType.Contact, id, EntityType.Contact, EntityRelationType.Contact_Opportunity);
             if (oppRelaIds.Count > 0)
             {
                 //是绑定主角则不能删除

@@ -21,6 +21,10 @@ namespace PELDEBEX.Client.Framework
         public static System.EventArgs PerformAction(string key, object sender, System.EventArgs e) =>
             PerformAction(ModuleInfoCollection.DefaultModule, key, sender, e);
 
+        /// <summary>Performs a module's action named by number (its key is the number's text).</summary>
+        public static System.EventArgs PerformAction(string moduleName, int key, object sender, System.EventArgs e) =>
+            PerformAction(moduleName, key.ToString(), sender, e);
+
         /// <summary>The Outlook sync module's actions: sync now, and stop a running sync.</summary>
         public const string SCHEDULESTART = nameof(SCHEDULESTART);
 
@@ -78,5 +82,26 @@ namespace PELDEBEX.Client.Framework
 
         /// <summary>A primary module by its number: the module registered under the EnumPrimaryModule name.</summary>
         public ModuleInfo this[short primaryModule] => this[((EnumPrimaryModule)primaryModule).ToString()];
+    }
+}
+
+namespace PELDEBEX.Client.Framework
+{
+    public partial class ModuleList
+    {
+        /// <summary>The search module (search screen, saved searches), the shell and its tooltip instance.</summary>
+        public const string Search = "Search.Modules.Search";
+        public const string Main = nameof(Main);
+        public const string Tooltip = nameof(Tooltip);
+    }
+
+    public partial class Action
+    {
+        /// <summary>The search module's actions, and the shell's.</summary>
+        public const string Search = nameof(Search);
+        public const string CreateSavedSearch = nameof(CreateSavedSearch);
+        public const string EditSearch = nameof(EditSearch);
+        public const string ShowNavBarItem = Actions.Constants.ActionShowNavBarItem;
+        public const string SetTooltipDisplay = nameof(SetTooltipDisplay);
     }
 }

@@ -104,5 +104,8 @@ namespace PELDEBEX.Client.Global
 
         /// <summary>Whether a phone line (the phone system's) is set up for the signed-in user.</summary>
         public static bool IfLineEnabled { get; set; }
+
+        /// <summary>Whether the roster's print-label window offers its layout settings (kept on the server per user).</summary>
+        public static bool ShowRosterPrintSettings { get; set; }
     }
 }

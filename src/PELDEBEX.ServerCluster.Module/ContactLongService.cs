@@ -123,6 +123,9 @@ namespace PELDEBEX.ServerCluster.Module
             ContextHeader.AddHeader("ReplicateMode", replicateMode);
             var contact = FromEntity(contactLong.Contact, new Contact());
             contact.OwnerId = contactLong.OwnerEntity?.Id ?? contact.OwnerId;
+            // A replicated save keeps the contact's own time (the object listener leaves it); one that comes without
+            // (a sync's new contact) is stamped now.
+            contact.Timestamp = contactLong.Contact.Timestamp == DateTime.MinValue ? new DateTimeSystem().UtcNowTrimed : contactLong.Contact.Timestamp;
             contactLong.Contact.Id = _contactDao.Save(contact).Id;
             SaveParts(contactLong);
             return contactLong;
@@ -160,11 +163,13 @@ namespace PELDEBEX.ServerCluster.Module
             SaveProperties(id, PropertyType.PostAddress, contactLong.PostAddresses, _postAddressDao);
 
             var relations = BusinessRelations(id);
-            foreach (var relation in relations.Where(r => !contactLong.BusinessEntities.Any(e => e.EntityType == r.RightType && e.Id == r.RightId)))
+            // A contact made by a sync (the WordPress contact converter) comes without business entities.
+            var businessEntities = contactLong.BusinessEntities ?? new List<Object.Entity>();
+            foreach (var relation in relations.Where(r => !businessEntities.Any(e => e.EntityType == r.RightType && e.Id == r.RightId)))
             {
                 _entityRelationDao.Delete(relation);
             }
-            foreach (var entity in contactLong.BusinessEntities.Where(e => !relations.Any(r => r.RightType == e.EntityType && r.RightId == e.Id)))
+            foreach (var entity in businessEntities.Where(e => !relations.Any(r => r.RightType == e.EntityType && r.RightId == e.Id)))
             {
                 _entityRelationDao.Save(new EntityRelation(EntityType.Contact, id, entity.EntityType, entity.Id, EntityRelationType.Business));
             }
@@ -182,41 +187,17 @@ namespace PELDEBEX.ServerCluster.Module
                 && e.Type == EntityRelationType.Business && !e.IsRemoved).ToList();
         }
 
-        private IQueryable<PropertyRelation> PropertyRelations(Guid id, PropertyType type)
-        {
-            return _propertyRelationDao.GetQuery().Where(r => r.LeftType == EntityType.Contact && r.LeftId == id && r.RightType == type && !r.IsRemoved);
-        }
+        private IList<T> LoadProperties<T>(Guid id, PropertyType type, IObjectDao<T> dao) where T : ObjectBase =>
+            _propertyRelationDao.LoadProperties(EntityType.Contact, id, type, dao);
 
-        private IList<T> LoadProperties<T>(Guid id, PropertyType type, IObjectDao<T> dao) where T : ObjectBase
-        {
-            var ids = PropertyRelations(id, type).Select(r => r.RightId).ToList();
-            return dao.GetQuery().Where(e => ids.Contains(e.Id) && !e.IsRemoved).ToList();
-        }
-
-        private void SaveProperties<T>(Guid id, PropertyType type, IList<T> properties, IObjectDao<T> dao) where T : ObjectBase
-        {
-            foreach (var relation in PropertyRelations(id, type).ToList().Where(r => properties.All(e => e.Id != r.RightId)))
-            {
-                _propertyRelationDao.Delete(relation);
-            }
-            foreach (var property in properties)
-            {
-                if (property.Id == Guid.Empty)
-                {
-                    _propertyRelationDao.Save(new PropertyRelation(EntityType.Contact, id, type, dao.Save(property).Id));
-                }
-                else
-                {
-                    dao.Update(property);
-                }
-            }
-        }
+        private void SaveProperties<T>(Guid id, PropertyType type, IList<T> properties, IObjectDao<T> dao) where T : ObjectBase =>
+            _propertyRelationDao.SaveProperties(EntityType.Contact, id, type, properties, dao);
 
         private static Entity.Contact ToEntity(Contact contact)
         {
             return new Entity.Contact
             {
-                Id = contact.Id, Version = contact.Version, OwnerId = contact.OwnerId,
+                Id = contact.Id, Version = contact.Version, Timestamp = contact.Timestamp, OwnerId = contact.OwnerId,
                 CreatedBy = contact.CreatedBy, CreatedOn = contact.CreatedOn, ModifiedBy = contact.ModifiedBy, ModifiedOn = contact.ModifiedOn,
                 Prefix = contact.Prefix, FirstName = contact.FirstName, LastName = contact.LastName, MiddleName = contact.MiddleName,
                 JobTitle = contact.JobTitle, Comment = contact.Comment, Homepage = contact.Homepage, IsDisabled = contact.IsDisabled,
@@ -240,6 +221,9 @@ namespace PELDEBEX.ServerCluster.Module
             contact.Priority = source.Priority;
             contact.Birthday = source.Birthday == DateTime.MinValue ? (DateTime?)null : source.Birthday;
             contact.IndexUpdate = source.IndexUpdate;
+            // Who made and last changed it, where the caller names them (a sync names the users it pairs).
+            contact.CreatedBy = source.CreatedBy == Guid.Empty ? contact.CreatedBy : source.CreatedBy;
+            contact.ModifiedBy = source.ModifiedBy == Guid.Empty ? contact.ModifiedBy : source.ModifiedBy;
             return contact;
         }
     }
