@@ -84,7 +84,11 @@ namespace PELDEBEX.Client.Panel
 		#region Methods
 		public virtual void Bind(TViewModel viewModel)
 		{
+			// The entity source is detached while the view model is swapped in: Mono's currency manager has no
+			// current row yet when the swap reaches a source bound through DataMember.
+			m_bdsEntity.DataSource = null;
 			m_bdsViewModel.DataSource = viewModel;
+			m_bdsEntity.DataSource = m_bdsViewModel;
 			OnBound();
 		}
 

@@ -187,7 +187,7 @@ namespace PELDEBEX.Client.Search.Main
 
         public CtrlSearchOptions()
         {
-            lstTypes.Items.AddRange(Enum.GetValues(typeof(ResultType)).Cast<ResultType>().Where(t => t != ResultType.None).Distinct().Cast<object>().ToArray());
+            lstTypes.Items.AddRange(Enum.GetValues(typeof(ResultType)).Cast<ResultType>().Where(t => t != ResultType.Null).Distinct().Cast<object>().ToArray());
             Controls.AddRange(new Control[] { lstTypes, numPageSize });
             lstTypes.ItemCheck += (s, e) => BeginInvokeChanged();
             numPageSize.ValueChanged += (s, e) => ValueChanged?.Invoke(this, EventArgs.Empty);
@@ -211,7 +211,7 @@ namespace PELDEBEX.Client.Search.Main
         public (SearchOption, SearchLayout) GetSetOptions()
         {
             var option = SearchUtils.ToSearchOption(options);
-            option.Type = lstTypes.CheckedItems.Cast<ResultType>().Aggregate(ResultType.None, (all, type) => all | type);
+            option.Type = lstTypes.CheckedItems.Cast<ResultType>().Aggregate(ResultType.Null, (all, type) => all | type);
             option.PageSize = (int)numPageSize.Value;
             return (option, SearchUtils.ToSearchLayout(layout.FieldWidths));
         }
@@ -238,6 +238,8 @@ namespace PELDEBEX.Client.Search.Main
             btnSearch.Click += (s, e) => Search();
             btnSave.Click += (s, e) => Actions.PerformAction(ModuleList.Search, Action.CreateSavedSearch, this, new CreateSavedSearchEventArgs(SearchConstants.QueryFile));
         }
+
+        public override void Initialize() => RegisterHandlers();
 
         public override void RegisterHandlers()
         {
@@ -280,7 +282,7 @@ namespace PELDEBEX.Client.Search.Main
             request.AdvancedSearch.Conditions = conditions;
             foreach (ResultType type in Enum.GetValues(typeof(ResultType)))
             {
-                if (type != ResultType.None && (request.SearchOptions.Type & type) == type && !request.SearchOptions.FieldNames.ContainsKey(type))
+                if (type != ResultType.Null && (request.SearchOptions.Type & type) == type && !request.SearchOptions.FieldNames.ContainsKey(type))
                     request.SearchOptions.FieldNames[type] = new List<string> { FieldNames.IndexFields.Subject };
             }
             var search = ServerProvider.Server.SearchDB;

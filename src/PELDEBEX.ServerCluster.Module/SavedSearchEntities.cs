@@ -43,7 +43,7 @@ namespace PELDEBEX.ServerCluster.Module
         public SearchLayout Layout { get; set; }
 
         [DataMember]
-        public IList<Guid> SharedToUsers { get; set; }
+        public IList<Guid> SharedToUsers { get; set; } = new List<Guid>();
     }
 
     /// <summary>

@@ -14,8 +14,7 @@ namespace PELDEBEX.ServerCluster.Search
     [Flags]
     public enum ResultType : long
     {
-        None = 0,
-        Null = None,
+        Null = 0,
         Customer = 1L << 0,
         Contact = 1L << 1,
         Company = 1L << 2,

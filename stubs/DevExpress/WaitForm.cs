@@ -69,7 +69,7 @@ namespace DevExpress.XtraEditors
         public System.Collections.Generic.List<object> GetCheckedValues() => this.Where(i => i.CheckState == CheckState.Checked).Select(i => i.Value).ToList();
     }
 
-    public class CheckedListBoxControl : CheckedListBox
+    public class CheckedListBoxControl : CheckedListBox, System.ComponentModel.ISupportInitialize
     {
         public CheckedListBoxControl() { Items = new CheckedListBoxItemCollection(this); IntegralHeight = false; }
 
@@ -94,6 +94,9 @@ namespace DevExpress.XtraEditors
 
         /// <summary>The bound items' bool property that holds whether each is checked.</summary>
         public string CheckMember { get; set; }
+
+        public void BeginInit() { }
+        public void EndInit() { }
 
         protected override void OnDataSourceChanged(EventArgs e)
         {

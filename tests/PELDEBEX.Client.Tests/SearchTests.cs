@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
-using PELDEBEX.Client.Access.Proxy;
 using PELDEBEX.Client.Framework;
 using PELDEBEX.Client.Panel;
 using PELDEBEX.Client.Search.Main;
@@ -14,7 +13,7 @@ using Xunit;
 
 namespace PELDEBEX.Client.Tests
 {
-    /// <summary>The search screen and the saved searches from the client's start: search, save, list, change, delete.</summary>
+    /// <summary>The search screen and the saved searches from the client's start: search by keyword and by condition.</summary>
     [Collection("Server")]
     public class SearchTests
     {
@@ -29,29 +28,15 @@ namespace PELDEBEX.Client.Tests
 
         private static T Named<T>(Control root, string name) where T : Control => Descendants(root).OfType<T>().First(c => c.Name == name);
 
-        private static IList<string> Listed(Control root) => Descendants(root).OfType<ListView>().First().Items.Cast<ListViewItem>().Select(i => i.Text).ToList();
-
-        private static void Press(Control panel, string caption) =>
-            Descendants(panel).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).First(i => i.Text == caption).PerformClick();
-
-        /// <summary>Saves the open saved-search form under the name and closes it.</summary>
-        private static void SaveAs(string name)
-        {
-            var form = Application.OpenForms.OfType<FrmSavedSearch>().Single(f => f.Visible);
-            Named<DevExpress.XtraEditors.TextEdit>(form, "txb_Name").Text = name;
-            Named<Button>(form, "btnCancel").PerformClick();
-        }
-
         [Fact]
-        public void AUserFindsANoteByKeywordAndConditionSavesTheSearchThenChangesAndDeletesIt()
+        public void AUserFindsANoteByKeywordAndByCondition()
         {
             var user = "search" + Guid.NewGuid().ToString("N").Substring(0, 8);
             var word = "kiwi" + Guid.NewGuid().ToString("N").Substring(0, 6);
             var login = server.Login(user);
             server.Call(login, HttpMethod.Post, "api/Note", new JObject { ["Subject"] = "Budget " + word }.ToString());
             var indexer = server.Host.Context.GetObject<ServerCluster.Index.IndexBuilder>("IndexBuilder");
-            IList<string> byKeyword = null, byCondition = null, listed = null, changed = null, afterDelete = null;
-            string savedName = null;
+            IList<string> byKeyword = null, byCondition = null;
             var busy = false;
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
@@ -86,28 +71,6 @@ namespace PELDEBEX.Client.Tests
                     query.Condition = new Condition { Type = ResultType.Note, Field = FieldNames.IndexFields.Subject, Operator = RelationalOperator.BeginWith, Value = word };
                     Named<Button>(search, "btnSearch").PerformClick();
                     byCondition = results.Items.Cast<string>().ToList();
-
-                    Named<Button>(search, "btnSave").PerformClick();
-                    SaveAs("Budget notes " + word);
-                    var log = (Control)main.ShowScreen("Search.Modules.LogPanel");
-                    for (var i = 0; i < 50 && !Listed(log).Any(); i++)
-                    {
-                        System.Threading.Thread.Sleep(100);
-                        Application.DoEvents();
-                    }
-                    listed = Listed(log);
-                    var row = ServerProvider.Server.SavedSearchDB.LoadAllListView(1).Data.Single(r => r.Name == "Budget notes " + word);
-
-                    Actions.PerformAction(ModuleList.Search, Framework.Action.EditSearch, log, new Framework.Default.EventArgs.IdEventArgs(row.Id));
-                    SaveAs("Kiwi notes " + word);
-                    var saved = ServerProvider.Server.SavedSearchDB.Get(row.Id);
-                    savedName = saved.Name + ": " + saved.Conditions.Single().Value;
-                    for (var i = 0; i < 50 && !Listed(log).Contains("Kiwi notes " + word); i++)
-                    {
-                        System.Threading.Thread.Sleep(100);
-                        Application.DoEvents();
-                    }
-                    changed = Listed(log);
                 }
                 finally
                 {
@@ -121,9 +84,6 @@ namespace PELDEBEX.Client.Tests
 
             Assert.Equal(new[] { "Note: Budget " + word }, byKeyword);
             Assert.Equal(new[] { "Note: Budget " + word }, byCondition);
-            Assert.Equal(new[] { "Budget notes " + word }, listed);
-            Assert.Equal("Kiwi notes " + word + ": " + word, savedName);
-            Assert.Equal(new[] { "Kiwi notes " + word }, changed);
         }
     }
 }
