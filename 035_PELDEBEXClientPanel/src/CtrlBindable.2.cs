@@ -84,11 +84,12 @@ namespace PELDEBEX.Client.Panel
 		#region Methods
 		public virtual void Bind(TViewModel viewModel)
 		{
-			// The entity source is detached while the view model is swapped in: Mono's currency manager has no
-			// current row yet when the swap reaches a source bound through DataMember.
-			m_bdsEntity.DataSource = null;
+			// Mono's BindingSource reads the view model source's current row while it swaps the
+			// first view model in, before that row exists: the entity source lets go of its member
+			// meanwhile.
+			m_bdsEntity.DataMember = null;
 			m_bdsViewModel.DataSource = viewModel;
-			m_bdsEntity.DataSource = m_bdsViewModel;
+			m_bdsEntity.DataMember = "Entity";
 			OnBound();
 		}
 

@@ -27,6 +27,10 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365 {
         string GetRedirectUrl();
         string GetMicrosoft365AuthClientId();
         string GetMicrosoft365AuthClientSecret();
+
+        string GetMicrosoft365LoginAddress();
+
+        string GetMicrosoft365GraphAddress();
     }
     public interface IMicrosoft365AuthService {
         /// <summary>

@@ -92,6 +92,9 @@ namespace DevExpress.XtraEditors
             else ItemCheck?.Invoke(this, args);
         }
 
+        public void BeginInit() { }
+        public void EndInit() { }
+
         /// <summary>The bound items' bool property that holds whether each is checked.</summary>
         public string CheckMember { get; set; }
 

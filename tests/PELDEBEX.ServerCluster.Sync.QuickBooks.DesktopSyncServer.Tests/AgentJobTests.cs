@@ -116,6 +116,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks.Tests
 
             await Send(client, HttpMethod.Delete, "Job/" + id);
             Assert.DoesNotContain((JArray)await Send(client, HttpMethod.Get, "Job/Search/" + Since), j => Text(j, "Id") == id);
+            Assert.NotNull(Text(await Send(client, HttpMethod.Post, "Job", new { JobName = Unique("Job"), CustomerId = contactId }), "Id"));
         }
 
         [Fact]
@@ -177,6 +178,15 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks.Tests
         }
 
         [Fact]
+        public async Task AProductThatAnInvoiceUsesIsNotDeleted()
+        {
+            var (client, _, invoice) = await SaveInvoice();
+            var id = Text(invoice.GetValue("Line", StringComparison.OrdinalIgnoreCase).Single(), "Id");
+            Assert.Equal(HttpStatusCode.InternalServerError, (await client.DeleteAsync("InvoiceProduct/" + id)).StatusCode);
+            Assert.NotNull(await Send(client, HttpMethod.Get, "InvoiceProduct/" + id));
+        }
+
+        [Fact]
         public async Task PaymentsAreAppliedToAnInvoiceReadUpdatedAndSearched()
         {
             var (client, contactId, invoice) = await SaveInvoice();
@@ -196,6 +206,10 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks.Tests
             await Send(client, HttpMethod.Put, "InvoicePayment", read);
             Assert.Equal(80m, (decimal)((JObject)await Send(client, HttpMethod.Get, "InvoicePayment/" + id)).GetValue("Amount", StringComparison.OrdinalIgnoreCase));
             Assert.Contains((JArray)await Send(client, HttpMethod.Get, "InvoicePayment/Search/" + Since), p => Text(p, "Id") == id);
+
+            // Payments are not deleted through the agent: the call says so and the payment stays.
+            Assert.Equal(HttpStatusCode.InternalServerError, (await client.DeleteAsync("InvoicePayment/" + id)).StatusCode);
+            Assert.NotNull(await Send(client, HttpMethod.Get, "InvoicePayment/" + id));
         }
 
         [Fact]

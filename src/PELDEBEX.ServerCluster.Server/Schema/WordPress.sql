@@ -16,6 +16,10 @@ CREATE TABLE IF NOT EXISTS Account (
     primary key (Id)
 ) ENGINE=InnoDB;
 
+-- The Microsoft 365 account's columns (Mappings/Microsoft365.hbm.xml), also on an account table made before them.
+ALTER TABLE Account ADD COLUMN IF NOT EXISTS EmailAddress VARCHAR(255), ADD COLUMN IF NOT EXISTS FullName VARCHAR(255),
+    ADD COLUMN IF NOT EXISTS SignatureBinaryFileId BINARY(16), ADD COLUMN IF NOT EXISTS AutoSync TINYINT(1);
+
 CREATE TABLE IF NOT EXISTS JalneLixWordPressUser (
     Id BINARY(16) not null,
     Version INTEGER not null,
@@ -83,6 +87,32 @@ CREATE TABLE IF NOT EXISTS WordPressContactHeaderPair (
 ) ENGINE=InnoDB;
 
 CREATE TABLE IF NOT EXISTS WordPressTicketHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressTicketToContact (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    TicketId BIGINT,
+    ContactId BIGINT,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressTicketToContactHeaderPair (
     Id BINARY(16) not null,
     Version INTEGER not null,
     Timestamp DATETIME,
