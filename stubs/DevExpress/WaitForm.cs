@@ -98,9 +98,6 @@ namespace DevExpress.XtraEditors
         /// <summary>The bound items' bool property that holds whether each is checked.</summary>
         public string CheckMember { get; set; }
 
-        public void BeginInit() { }
-        public void EndInit() { }
-
         protected override void OnDataSourceChanged(EventArgs e)
         {
             base.OnDataSourceChanged(e);
