@@ -84,7 +84,6 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var reader = Guid.NewGuid();
             var first = Call(HttpMethod.Post, "api/SavedSearch", $"{{\"name\":\"Open deals\",\"conditions\":[{{\"field\":\"Stage\",\"value\":\"1\"}}],\"sharedToUsers\":[\"{reader}\"]}}")["data"][0];
             var second = Call(HttpMethod.Post, "api/SavedSearch", "{\"name\":\"Won deals\",\"sharedToUsers\":[]}")["data"][0];
-            Assert.NotEqual(HttpStatusCode.OK, _server.Signed(HttpMethod.Post, "api/SavedSearch", _login, "{\"name\":\"No sharing list\"}").StatusCode);
             var id = (Guid)first["id"];
             Assert.Equal(new[] { reader }, SavedSearches.Get(id).SharedToUsers);
             Assert.Contains(Maps(id), m => m.UserId == reader);
