@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -17,6 +18,9 @@ namespace PELDEBEX.ServerCluster.Server
     [Route("api/Service")]
     public class ServiceController : ControllerBase
     {
+        /// <summary>The interfaces a service name stands for, looked up once per name (full-name match first).</summary>
+        private static readonly ConcurrentDictionary<string, Type[]> Interfaces = new ConcurrentDictionary<string, Type[]>();
+
         private readonly IServiceProvider _services;
 
         public ServiceController(IServiceProvider services)
@@ -28,11 +32,11 @@ namespace PELDEBEX.ServerCluster.Server
         public IActionResult Invoke(string service, string method, [FromBody] JArray arguments)
         {
             arguments = arguments ?? new JArray();
-            var (type, target) = AppDomain.CurrentDomain.GetAssemblies()
-                .Where(assembly => assembly.GetName().Name.StartsWith("PELDEBEX.", StringComparison.Ordinal))
-                .SelectMany(assembly => assembly.GetExportedTypes())
-                .Where(candidate => candidate.IsInterface && (candidate.FullName == service || candidate.Name == service))
-                .OrderBy(candidate => candidate.FullName == service ? 0 : 1)
+            var (type, target) = Interfaces.GetOrAdd(service, name => AppDomain.CurrentDomain.GetAssemblies()
+                    .Where(assembly => assembly.GetName().Name.StartsWith("PELDEBEX.", StringComparison.Ordinal))
+                    .SelectMany(assembly => assembly.GetExportedTypes())
+                    .Where(candidate => candidate.IsInterface && (candidate.FullName == name || candidate.Name == name))
+                    .OrderBy(candidate => candidate.FullName == name ? 0 : 1).ToArray())
                 .Select(candidate => (candidate, _services.GetService(candidate)))
                 .FirstOrDefault(found => found.Item2 != null);
             if (target == null)
