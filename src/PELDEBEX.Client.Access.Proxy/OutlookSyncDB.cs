@@ -10,9 +10,10 @@ using PELDEBEX.ServerCluster.Relation;
 
 namespace PELDEBEX.Client.Access.Proxy
 {
-    // The server calls of the desktop client's Outlook sync (folder 058), as its callers use them: the Outlook header-pair
-    // and exclusion services of ServerCluster.OutlookSync and the sync-header reads through api/Service; the calls whose
-    // server service is not in the first commit (appointments, categories, e-mail import, item records) refuse, naming it.
+    // The server calls of the desktop client's Outlook sync (folder 058) and calendar (095), as their callers use them: the
+    // Outlook header-pair and exclusion services of ServerCluster.OutlookSync, the sync-header reads, the server calendar and
+    // the item records through api/Service; the calls whose server service is not in the first commit (CRM categories,
+    // e-mail import) refuse, naming it.
 
     public partial interface IClientImpl
     {
@@ -69,11 +70,11 @@ namespace PELDEBEX.Client.Access.Proxy
         public IOutlookExclusionDB<OutlookCalendarExclusion> OutlookCalendarExclusionDB => new OutlookExclusions<OutlookCalendarExclusion>(connection);
         public IOutlookExclusionDB<OutlookCalendarOutlookExclusion> OutlookCalendarOutlookExclusionDB => new OutlookExclusions<OutlookCalendarOutlookExclusion>(connection);
         public ServerConnection Connection => connection;
-        public ICalendarDB CalendarDB => new CalendarSyncHeaders(connection);
-        public ICalendarCategoryDB CalendarCategoryDB => OutlookSyncCalls;
+        public ICalendarDB CalendarDB => new CalendarCalls(connection);
+        public ICalendarCategoryDB CalendarCategoryDB => new CalendarCalls(connection);
         public ICategoryDB CategoryDB => OutlookSyncCalls;
         public IEmailDB EmailDB => OutlookSyncCalls;
-        public IItemNewDB ItemNewDB => OutlookSyncCalls;
+        public IItemNewDB ItemNewDB => new CalendarCalls(connection);
         public IEmailFileTransfer EmailFileTransferImpl => OutlookSyncCalls;
 
         private static NotSupportedException Fail(string call) => new NotSupportedException($"The server's REST API offers no call to {call}.");
@@ -153,30 +154,45 @@ namespace PELDEBEX.Client.Access.Proxy
             public CalendarHeaderPairs(ServerConnection connection) : base(connection) { }
         }
 
-        /// <summary>The Outlook sync's calls for sync headers, appointments, e-mail and item records.</summary>
-        /// <summary>The appointments' sync headers through the calendar sync header service; the server has no calendar service for the rest.</summary>
-        private sealed class CalendarSyncHeaders : OutlookSyncNotOffered
+        /// <summary>
+        /// The appointments through the server calendar (ICalendarLongService), their sync headers through the calendar
+        /// sync header service, their body files through the stored files.
+        /// </summary>
+        private sealed class CalendarCalls : OutlookSyncNotOffered
         {
+            private const string Service = "ICalendarLongService";
             private readonly ServerConnection connection;
-            public CalendarSyncHeaders(ServerConnection connection) { this.connection = connection; }
+            public CalendarCalls(ServerConnection connection) { this.connection = connection; }
             public override IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, DateTime lastSyncedDateTime) =>
                 connection.Invoke<Dictionary<Guid, CalendarSyncHeader>>("ICalendarSyncHeaderService", "LoadAll", userId, lastSyncedDateTime).Values.ToList();
             public override IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, IList<Guid> ids) =>
                 connection.Invoke<Dictionary<Guid, CalendarSyncHeader>>("ICalendarSyncHeaderService", "LoadAll", userId, ids).Values.ToList();
+            public override CalendarLong Read(Guid id, bool withRecurrence) =>
+                connection.Invoke<CalendarLong>(Service, withRecurrence ? "GetWithRecurrenceExceptions" : "Get", id);
+            public override IList<CalendarLong> ReadAllCalendarItemLong(Guid userId, DateTime startTime, DateTime endTime) =>
+                connection.Invoke<List<CalendarLong>>(Service, "ReadAllCalendarItemLong", userId, startTime, endTime);
+            public override CalendarLong Insert(CalendarLong calendar) => Insert(calendar, null);
+            public override CalendarLong Insert(CalendarLong calendar, ItemNew itemNew) => connection.Invoke<CalendarLong>(Service, "Save", calendar, itemNew);
+            public override CalendarLong Update(CalendarLong calendar) => connection.Invoke<CalendarLong>(Service, "Update", calendar);
+            public override void Delete(Guid id) => connection.Invoke<object>(Service, "Delete", id);
+            public override string DownloadCalendarFile(Guid binaryFileId) => new Services(connection).DownloadFromServerToClient(binaryFileId);
+            public override IList<CalendarCategory> ReadAll() => connection.Invoke<List<CalendarCategory>>("ICalendarCategoryService", "LoadAll");
+            public override ItemNew Read(Guid itemId, ItemType itemType, Guid userId, ItemDirection direction) =>
+                connection.Invoke<ItemNew>("IItemNewService", "Read", itemId, itemType, userId, direction);
         }
 
         private class OutlookSyncNotOffered : ICalendarDB, ICalendarCategoryDB, ICategoryDB, IEmailDB, IItemNewDB, IEmailFileTransfer
         {
             public virtual IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, DateTime lastSyncedDateTime) => throw Fail("read calendar sync headers");
             public virtual IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, IList<Guid> ids) => throw Fail("read calendar sync headers");
-            public CalendarLong Read(Guid id, bool withRecurrence) => throw Fail("read an appointment");
-            public IList<CalendarLong> ReadAllCalendarItemLong(Guid userId, DateTime startTime, DateTime endTime) => throw Fail("read a user's appointments");
-            public CalendarLong Insert(CalendarLong calendar) => throw Fail("add an appointment");
-            public CalendarLong Insert(CalendarLong calendar, ItemNew itemNew) => throw Fail("add an appointment");
-            public CalendarLong Update(CalendarLong calendar) => throw Fail("change an appointment");
-            public void Delete(Guid id) => throw Fail("remove an appointment");
-            public string DownloadCalendarFile(Guid binaryFileId) => throw Fail("download an appointment's body");
-            public IList<CalendarCategory> ReadAll() => throw Fail("read the calendar categories");
+            public virtual CalendarLong Read(Guid id, bool withRecurrence) => throw Fail("read an appointment");
+            public virtual IList<CalendarLong> ReadAllCalendarItemLong(Guid userId, DateTime startTime, DateTime endTime) => throw Fail("read a user's appointments");
+            public virtual CalendarLong Insert(CalendarLong calendar) => throw Fail("add an appointment");
+            public virtual CalendarLong Insert(CalendarLong calendar, ItemNew itemNew) => throw Fail("add an appointment");
+            public virtual CalendarLong Update(CalendarLong calendar) => throw Fail("change an appointment");
+            public virtual void Delete(Guid id) => throw Fail("remove an appointment");
+            public virtual string DownloadCalendarFile(Guid binaryFileId) => throw Fail("download an appointment's body");
+            public virtual IList<CalendarCategory> ReadAll() => throw Fail("read the calendar categories");
             public IList<CategorySyncHeader> LoadAllCategorySyncHeaders(Guid userId, DateTime lastSyncedDateTime) => throw Fail("read category sync headers");
             public IList<CategorySyncHeader> LoadAllCategorySyncHeaders(Guid userId, IList<Guid> ids) => throw Fail("read category sync headers");
             public CategoryLong Read(Guid id) => throw Fail("read a category");
@@ -184,7 +200,7 @@ namespace PELDEBEX.Client.Access.Proxy
             public IList<EmailSyncHeader> LoadAllEmailSyncHeaders(Guid userId, DateTime lastSyncedDateTime) => throw Fail("read e-mail sync headers");
             public IList<EmailSyncHeader> LoadAllEmailSyncHeaders(Guid userId, IList<Guid> ids) => throw Fail("read e-mail sync headers");
             public EmailLong Read(Guid id, bool withBinaryFile, bool withAttachments) => throw Fail("read an e-mail with its message file");
-            public ItemNew Read(Guid itemId, ItemType itemType, Guid userId, ItemDirection direction) => throw Fail("read an item record");
+            public virtual ItemNew Read(Guid itemId, ItemType itemType, Guid userId, ItemDirection direction) => throw Fail("read an item record");
             public void UploadFile(string filePath) => throw Fail("import uploaded e-mail files");
         }
     }

@@ -1,4 +1,4 @@
--- The Outlook sync's id pairs and exclusions, and the appointments whose sync headers it reads, as Mappings/OutlookSync.hbm.xml maps them.
+-- The Outlook sync's id pairs and exclusions, as Mappings/OutlookSync.hbm.xml maps them (the appointments whose sync headers it reads stand in Calendar.sql).
 
 CREATE TABLE IF NOT EXISTS OutlookContactHeaderPair (
     Id BINARY(16) not null,
@@ -145,26 +145,5 @@ CREATE TABLE IF NOT EXISTS OutlookEmailOutlookExclusion (
     OwnerId BINARY(16),
     EntryId VARCHAR(255),
     StoreId VARCHAR(255),
-    primary key (Id)
-) ENGINE=InnoDB;
-CREATE TABLE IF NOT EXISTS Calendar (
-    Id BINARY(16) not null,
-    Version INTEGER not null,
-    Timestamp DATETIME,
-    IsRemoved TINYINT(1),
-    CreatedBy BINARY(16),
-    CreatedOn DATETIME,
-    ModifiedOn DATETIME,
-    ModifiedBy BINARY(16),
-    OwnerId BINARY(16),
-    Subject VARCHAR(255),
-    StartTime DATETIME,
-    EndTime DATETIME,
-    AllDay TINYINT(1),
-    OutlookUID VARCHAR(255),
-    RecurrenceType INTEGER,
-    RecurrenceId BINARY(16),
-    UID VARCHAR(255),
-    OriginalDate DATETIME,
     primary key (Id)
 ) ENGINE=InnoDB;
