@@ -153,6 +153,31 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
         }
 
         [Fact]
+        public void AppointmentsGoEachWay()
+        {
+            var account = sync.Account(c => c.CalendarSyncConfig, c => c.CalendarSyncFolders, "Calendar");
+            var folder = sync.Folders.Single(f => f.Name == "Calendar");
+            var calendars = sync.Provider.GetService<IOutlookSyncCalendarService>();
+            calendars.Initialize(new OutlookSyncConfig { Url = sync.Url, Profile = "Outlook", OutlookFolders = new List<OutlookFolder> { folder }, DefaultFolder = folder });
+            var start = DateTime.Today.AddDays(3).AddHours(9);
+            var lunch = calendars.Save(new OutlookSyncCalendar { OutlookCalendar = new OutlookCalendar { Subject = "Lunch " + name, Start = start, End = start.AddHours(1) } }).Id;
+            var review = ServerProvider.Server.CalendarDB.Insert(new ServerCluster.Calendar.CalendarLong
+            {
+                Calendar = new ServerCluster.Calendar.Calendar { Subject = "Review " + name, StartTime = start.AddDays(1).ToUniversalTime(), EndTime = start.AddDays(1).AddHours(1).ToUniversalTime(), OwnerId = sync.UserId }
+            });
+
+            sync.Pass(account);
+
+            // The Outlook appointment reaches the server calendar (its pair waits on the desktop's Calendar module, which the
+            // sync tells of the new appointment); the CRM appointment reaches Outlook, paired.
+            var onServer = ServerProvider.Server.CalendarDB.ReadAllCalendarItemLong(sync.UserId, start.ToUniversalTime().AddHours(-1), start.ToUniversalTime().AddHours(2));
+            Assert.Contains(onServer, c => c.Calendar.Subject == "Lunch " + name);
+            var pairs = ServerProvider.Server.OutlookCalendarHeaderPairDB.LoadAll(sync.UserId);
+            var reviewInOutlook = new OutlookEntryId(lunch.StoreId, pairs.Single(p => p.JalneLixId == review.Id).ExternalId);
+            Assert.Equal("Review " + name, calendars.Get(reviewInOutlook).OutlookCalendar.Subject);
+        }
+
+        [Fact]
         public void TheUsersAppointmentsReachTheClientAsSyncHeaders()
         {
             ContextHeader.AddHeader(ContextHeader.UserIdHeaderName, sync.UserId);

@@ -1,5 +1,6 @@
 -- The server calendar as Mappings/Calendar.hbm.xml maps it (the table Calendar is also the Outlook sync's appointments),
--- and the calendar categories that the calendar's labels and the Outlook sync look up by name.
+-- and the calendar categories that the calendar's labels and the Outlook sync look up by name. The columns that the
+-- Module's Calendar (Mappings/OutlookSync.hbm.xml) does not write default to zero.
 
 CREATE TABLE IF NOT EXISTS Calendar (
     Id BINARY(16) not null,
@@ -18,18 +19,18 @@ CREATE TABLE IF NOT EXISTS Calendar (
     AllDay TINYINT(1),
     UID VARCHAR(255),
     OutlookUID VARCHAR(255),
-    IsPELDEBEXMeeting TINYINT(1),
-    IsPrivate TINYINT(1),
-    VisualStatusId INTEGER,
-    VisualLabelId BINARY(16),
-    CalendarType INTEGER,
-    MeetingStatus INTEGER,
+    IsPELDEBEXMeeting TINYINT(1) not null default 0,
+    IsPrivate TINYINT(1) not null default 0,
+    VisualStatusId INTEGER not null default 0,
+    VisualLabelId BINARY(16) not null default X'00000000000000000000000000000000',
+    CalendarType INTEGER not null default 0,
+    MeetingStatus INTEGER not null default 0,
     Organizer VARCHAR(255),
     OrganizerName VARCHAR(255),
     RecurrenceType INTEGER,
     RecurrenceId BINARY(16),
     OriginalDate DATETIME,
-    BodyBinaryFileId BINARY(16),
+    BodyBinaryFileId BINARY(16) not null default X'00000000000000000000000000000000',
     primary key (Id)
 ) ENGINE=InnoDB;
 CREATE TABLE IF NOT EXISTS CalendarParticipant (
