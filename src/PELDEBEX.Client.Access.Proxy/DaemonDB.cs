@@ -40,8 +40,8 @@ namespace PELDEBEX.Client.Access.Proxy
 {
     // The server calls of the background daemon (040) and the WordPress site panel (030), as their callers use them.
     // Item records reach the server's IItemNewService and the WordPress account calls its WordPressConfigService, both
-    // through api/Service; the server holds no scan or appointment records (its scan and calendar modules are not in
-    // the first commit), so those two downloads refuse, naming the call.
+    // through api/Service, appointment files through the server calendar and the stored files; the server holds no scan
+    // records (its scan module is not in the first commit), so the scan download refuses, naming the call.
 
     public partial interface IClientImpl
     {
@@ -74,7 +74,7 @@ namespace PELDEBEX.Client.Access.Proxy
 
         public IEmailDB EmailDBIdle => EmailDB;
         public IScanDB ScanDBIdle => DaemonCalls;
-        public ICalendarFileDB CalendarDBIdle => DaemonCalls;
+        public ICalendarFileDB CalendarDBIdle => new CalendarCalls(connection);
         public IItemNewUpdateDB ItemNewDBIdle => itemNewDB ??= new ItemNews(connection);
         public IWordPressConfigService WordPressAccountDB => new WordPressAccountCalls(connection);
 
@@ -101,11 +101,10 @@ namespace PELDEBEX.Client.Access.Proxy
                 connection.Invoke<PELDEBEX.ServerCluster.Object.VerifyResult>(nameof(IWordPressConfigService), nameof(Verify), account);
         }
 
-        private sealed class DaemonNotOffered : IScanDB, ICalendarFileDB
+        private sealed class DaemonNotOffered : IScanDB
         {
             private static NotSupportedException Refuse(string call) => new NotSupportedException($"The server's REST API offers no call to {call}.");
             public string ReadPath(Guid scanId) => throw Refuse("download a scan");
-            public string Download(Guid calendarId) => throw Refuse("download an appointment's file");
         }
     }
 }

@@ -11,8 +11,8 @@ using PELDEBEX.ServerCluster.Relation;
 namespace PELDEBEX.Client.Access.Proxy
 {
     // The server calls of the desktop client's Outlook sync (folder 058) and calendar (095), as their callers use them: the
-    // Outlook header-pair and exclusion services of ServerCluster.OutlookSync, the sync-header reads, the server calendar and
-    // the item records through api/Service; the calls whose server service is not in the first commit (CRM categories,
+    // Outlook header-pair and exclusion services of ServerCluster.OutlookSync, the sync-header reads, the server calendar (and the
+    // background daemon's appointment files) and the item records through api/Service; the calls whose server service is not in the first commit (CRM categories,
     // e-mail import) refuse, naming it.
 
     public partial interface IClientImpl
@@ -158,7 +158,7 @@ namespace PELDEBEX.Client.Access.Proxy
         /// The appointments through the server calendar (ICalendarLongService), their sync headers through the calendar
         /// sync header service, their body files through the stored files.
         /// </summary>
-        private sealed class CalendarCalls : OutlookSyncNotOffered
+        private sealed class CalendarCalls : OutlookSyncNotOffered, ICalendarFileDB
         {
             private const string Service = "ICalendarLongService";
             private readonly ServerConnection connection;
@@ -176,6 +176,12 @@ namespace PELDEBEX.Client.Access.Proxy
             public override CalendarLong Update(CalendarLong calendar) => connection.Invoke<CalendarLong>(Service, "Update", calendar);
             public override void Delete(Guid id) => connection.Invoke<object>(Service, "Delete", id);
             public override string DownloadCalendarFile(Guid binaryFileId) => new Services(connection).DownloadFromServerToClient(binaryFileId);
+            /// <summary>The appointment's body file (the background daemon's download), null for an appointment without one.</summary>
+            public string Download(Guid calendarId)
+            {
+                var fileId = Read(calendarId, false)?.Calendar.BodyBinaryFileId ?? Guid.Empty;
+                return fileId == Guid.Empty ? null : DownloadCalendarFile(fileId);
+            }
             public override IList<CalendarCategory> ReadAll() => connection.Invoke<List<CalendarCategory>>("ICalendarCategoryService", "LoadAll");
             public override ItemNew Read(Guid itemId, ItemType itemType, Guid userId, ItemDirection direction) =>
                 connection.Invoke<ItemNew>("IItemNewService", "Read", itemId, itemType, userId, direction);
