@@ -12,9 +12,9 @@ namespace PELDEBEX.ServerCluster.Calendar
 {
     // The server's calendar service (not in the first commit), written from its callers: the desktop client's
     // ICalendarDB and CalendarCategoryDB calls (calendar screens, Outlook sync) and the sync engines' ICalendarSyncService.
-    // A series is its appointment (InSeries) with a Recurrence row; a changed or deleted occurrence is an appointment of
-    // the series' RecurrenceId (OutOfSeries, OutOfSeriesException). Removed appointments stay as rows marked IsRemoved,
-    // which the calendar sync headers report.
+    // A series is its appointment (InSeries) with a Recurrence row; a deleted or changed occurrence is an appointment of
+    // the series' RecurrenceId (OutOfSeries, OutOfSeriesException, as the Outlook and Microsoft 365 converters set them).
+    // Removed appointments stay as rows marked IsRemoved, which the calendar sync headers report.
 
     /// <summary>The calendar calls of the desktop client beside the sync engines' ones.</summary>
     public interface ICalendarLongService : ICalendarSyncService
@@ -94,7 +94,7 @@ namespace PELDEBEX.ServerCluster.Calendar
                 calendarLong.Recurrence.RecurrenceExceptions = Exceptions(calendarLong.Recurrence.Id).ToList().Select(exception => new RecurrenceException
                 {
                     OriginalDate = exception.OriginalDate,
-                    Deleted = exception.RecurrenceType == RecurrenceType.OutOfSeriesException,
+                    Deleted = exception.RecurrenceType == RecurrenceType.OutOfSeries,
                     CalendarLong = ToLong(exception)
                 }).ToList();
             }
@@ -191,7 +191,7 @@ namespace PELDEBEX.ServerCluster.Calendar
         [Transaction(ReadOnly = true)]
         public IList<Guid> GetRecurrenceExceptionIds(Guid recurrenceId) => Exceptions(recurrenceId).Select(c => c.Id).ToList();
 
-        /// <summary>For a changed or deleted occurrence the start it replaces, else the appointment's start.</summary>
+        /// <summary>For a deleted or changed occurrence the start it replaces, else the appointment's start.</summary>
         [Transaction(ReadOnly = true)]
         public DateTime GetOriginalStartTime(Guid id)
         {

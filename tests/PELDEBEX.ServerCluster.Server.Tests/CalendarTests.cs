@@ -32,6 +32,19 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 Calendar = new PELDEBEX.ServerCluster.Calendar.Calendar { Subject = "Weekly review", StartTime = monday, EndTime = monday.AddHours(1), RecurrenceType = RecurrenceType.InSeries, VisualLabelId = business.Id },
                 Recurrence = new Recurrence { RecurrenceFrequency = RecurrenceFrequency.Weekly, DayOfWeek = PELDEBEX.ServerCluster.Calendar.DayOfWeek.Monday, Range = RecurrenceRange.NoEndDate, StartTime = monday, EndTime = monday.AddHours(1) }
             });
+            // The second Monday is moved by an hour, the third is left out of the series.
+            var moved = client.CalendarDB.Insert(new CalendarLong
+            {
+                Calendar = new PELDEBEX.ServerCluster.Calendar.Calendar { Subject = "Weekly review", StartTime = monday.AddDays(7).AddHours(1), EndTime = monday.AddDays(7).AddHours(2), RecurrenceType = RecurrenceType.OutOfSeriesException, RecurrenceId = review.Recurrence.Id, OriginalDate = monday.AddDays(7) }
+            });
+            client.CalendarDB.Insert(new CalendarLong
+            {
+                Calendar = new PELDEBEX.ServerCluster.Calendar.Calendar { Subject = "Weekly review", RecurrenceType = RecurrenceType.OutOfSeries, RecurrenceId = review.Recurrence.Id, OriginalDate = monday.AddDays(14) }
+            });
+            var exceptions = client.CalendarDB.Read(review.Id, true).Recurrence.RecurrenceExceptions;
+            Assert.Equal(monday.AddDays(14), exceptions.Single(e => e.Deleted).OriginalDate);
+            Assert.Equal(monday.AddDays(7).AddHours(1), exceptions.Single(e => !e.Deleted).CalendarLong.Calendar.StartTime);
+
             var visit = client.CalendarDB.Insert(new CalendarLong
             {
                 Calendar = new PELDEBEX.ServerCluster.Calendar.Calendar
@@ -42,7 +55,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             }, new ItemNew(userId, ItemType.Calendar, Guid.Empty, ItemDirection.Incoming, false, false));
             Assert.False(client.ItemNewDB.Read(visit.Id, ItemType.Calendar, userId, ItemDirection.Incoming).IsRead);
 
-            // A week later the series falls again; the visit was on the first Monday only.
+            // A week later the series falls again (its changed occurrence goes with it); the visit was on the first Monday only.
             var nextWeek = client.CalendarDB.ReadAllCalendarItemLong(userId, monday.AddDays(7), monday.AddDays(8));
             Assert.Equal(RecurrenceFrequency.Weekly, nextWeek.Single().Recurrence.RecurrenceFrequency);
             Assert.Equal(business.Id, nextWeek.Single().Calendar.VisualLabelId);
@@ -55,7 +68,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.Equal(monday.AddDays(1).AddHours(3), client.CalendarDB.Read(visit.Id, false).Calendar.StartTime);
             client.CalendarDB.Delete(review.Id);
             Assert.Equal(new[] { visit.Id }, client.CalendarDB.ReadAllCalendarItemLong(userId, monday.Date, monday.Date.AddDays(8)).Select(c => c.Id));
-            Assert.True(client.CalendarDB.LoadAllCalendarSyncHeaders(userId, new[] { review.Id }).Single().IsRemoved);
+            Assert.All(client.CalendarDB.LoadAllCalendarSyncHeaders(userId, new[] { review.Id, moved.Id }), header => Assert.True(header.IsRemoved));
 
             // An appointment that was never saved cannot be changed.
             Assert.Throws<InvalidOperationException>(() => client.CalendarDB.Update(new CalendarLong { Calendar = new PELDEBEX.ServerCluster.Calendar.Calendar { Subject = "Lost" } }));
