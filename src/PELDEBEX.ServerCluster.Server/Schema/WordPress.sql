@@ -124,3 +124,642 @@ CREATE TABLE IF NOT EXISTS WordPressTicketToContactHeaderPair (
     HeaderPairState INTEGER,
     primary key (Id)
 ) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressTax (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    Name VARCHAR(255),
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressTaxHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressCurrency (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    Code VARCHAR(255),
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressCurrencyHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressNoteType (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    Name VARCHAR(255),
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressNoteTypeHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressOpportunityType (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    Name VARCHAR(255),
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressOpportunityTypeHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressTaskPriority (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    Name VARCHAR(255),
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressTaskPriorityHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressTaskType (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    Name VARCHAR(255),
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressTaskTypeHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressProjectType (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    Name VARCHAR(255),
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressProjectTypeHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressWaybillServiceType (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    Name VARCHAR(255),
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressWaybillServiceTypeHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressWaybillStatus (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    Name VARCHAR(255),
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressWaybillStatusHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressOpportunity (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressOpportunityHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressContactToProject (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    ContactId BIGINT,
+    ProjectId BIGINT,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressContactToProjectHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressCompanyToProject (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    CompanyId BIGINT,
+    ProjectId BIGINT,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressCompanyToProjectHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressNoteToCompany (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    NoteId BIGINT,
+    CompanyId BIGINT,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressNoteToCompanyHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressNoteToContact (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    NoteId BIGINT,
+    ContactId BIGINT,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressNoteToContactHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressNoteToCategory (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    NoteId BIGINT,
+    CategoryId BIGINT,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressNoteToCategoryHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressNoteToProject (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    NoteId BIGINT,
+    ProjectId BIGINT,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressNoteToProjectHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressWaybillToContact (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    ContactId BIGINT,
+    WaybillId BIGINT,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressWaybillToContactHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressWaybillToCompany (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    WaybillId BIGINT,
+    CompanyId BIGINT,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressWaybillToCompanyHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressTaskToContact (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    ContactId BIGINT,
+    TaskId BIGINT,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressTaskToContactHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressTaskToCompany (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    TaskId BIGINT,
+    CompanyId BIGINT,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressTaskToCompanyHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressOpportunityToContact (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    ContactId BIGINT,
+    OpportunityId BIGINT,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressOpportunityToContactHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressOpportunityToCompany (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    CompanyId BIGINT,
+    OpportunityId BIGINT,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressOpportunityToCompanyHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressOpportunityToProject (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    OpportunityId BIGINT,
+    ProjectId BIGINT,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressOpportunityToProjectHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressOpportunityToTask (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    OpportunityId BIGINT,
+    TaskId BIGINT,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressOpportunityToTaskHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressOpportunityToNote (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    NoteId BIGINT,
+    OpportunityId BIGINT,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressOpportunityToNoteHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
