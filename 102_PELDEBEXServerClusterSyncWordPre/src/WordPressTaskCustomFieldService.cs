@@ -1,10 +1,7 @@
 using System;
 using Newtonsoft.Json;
 using RestSharp;
-using PELDEBEX.ServerCluster.Account;
-using PELDEBEX.ServerCluster.Account.Interface;
 using PELDEBEX.ServerCluster.Common;
-using PELDEBEX.ServerCluster.Contact;
 using PELDEBEX.ServerCluster.Library;
 using PELDEBEX.ServerCluster.MetaData;
 using PELDEBEX.ServerCluster.Module;

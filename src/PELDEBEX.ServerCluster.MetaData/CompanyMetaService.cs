@@ -2,10 +2,15 @@ using PELDEBEX.ServerCluster.Object;
 
 namespace PELDEBEX.ServerCluster.MetaData
 {
+    /// <summary>Data access for the company custom field definitions, as the WordPress custom field steps take it.</summary>
+    public interface ICompanyMetaDao : IObjectDao<CompanyMeta>
+    {
+    }
+
     /// <summary>
     /// Data access for the company custom field definitions, with all behaviour inherited from ObjectDao.
     /// </summary>
-    public class CompanyMetaDao : ObjectDao<CompanyMeta>
+    public class CompanyMetaDao : ObjectDao<CompanyMeta>, ICompanyMetaDao
     {
     }
 

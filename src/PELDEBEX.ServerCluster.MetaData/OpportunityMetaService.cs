@@ -2,10 +2,15 @@ using PELDEBEX.ServerCluster.Object;
 
 namespace PELDEBEX.ServerCluster.MetaData
 {
+    /// <summary>Data access for the opportunity custom field definitions, as the WordPress custom field steps take it.</summary>
+    public interface IOpportunityMetaDao : IObjectDao<OpportunityMeta>
+    {
+    }
+
     /// <summary>
     /// Data access for the opportunity custom field definitions, with all behaviour inherited from ObjectDao.
     /// </summary>
-    public class OpportunityMetaDao : ObjectDao<OpportunityMeta>
+    public class OpportunityMetaDao : ObjectDao<OpportunityMeta>, IOpportunityMetaDao
     {
     }
 

@@ -2,10 +2,15 @@ using PELDEBEX.ServerCluster.Object;
 
 namespace PELDEBEX.ServerCluster.MetaData
 {
+    /// <summary>Data access for the project custom field definitions, as the WordPress custom field steps take it.</summary>
+    public interface IProjectMetaDao : IObjectDao<ProjectMeta>
+    {
+    }
+
     /// <summary>
     /// Data access for the project custom field definitions, with all behaviour inherited from ObjectDao.
     /// </summary>
-    public class ProjectMetaDao : ObjectDao<ProjectMeta>
+    public class ProjectMetaDao : ObjectDao<ProjectMeta>, IProjectMetaDao
     {
     }
 

@@ -2,10 +2,15 @@ using PELDEBEX.ServerCluster.Object;
 
 namespace PELDEBEX.ServerCluster.MetaData
 {
+    /// <summary>Data access for the task custom field definitions, as the WordPress custom field steps take it.</summary>
+    public interface ITaskMetaDao : IObjectDao<TaskMeta>
+    {
+    }
+
     /// <summary>
     /// Data access for the task custom field definitions, with all behaviour inherited from ObjectDao.
     /// </summary>
-    public class TaskMetaDao : ObjectDao<TaskMeta>
+    public class TaskMetaDao : ObjectDao<TaskMeta>, ITaskMetaDao
     {
     }
 

@@ -22,3 +22,5 @@ namespace PELDEBEX.ServerCluster.Sync.Interface.SyncConfigs { }
 namespace PELDEBEX.ServerCluster.WordPress { }
 namespace PELDEBEX.ServerCluster.WordPress.Servlet { }
 namespace PELDEBEX.ServerCluster.Library { }
+namespace PELDEBEX.ServerCluster.Client.Domain { }
+namespace PELDEBEX.ServerCluster.Library.String { }

@@ -763,3 +763,168 @@ CREATE TABLE IF NOT EXISTS WordPressOpportunityToNoteHeaderPair (
     HeaderPairState INTEGER,
     primary key (Id)
 ) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressCompanyCustomField (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    FieldName VARCHAR(255),
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressCompanyCustomFieldHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressContactCustomFieldHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressProjectCustomField (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    FieldName VARCHAR(255),
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressProjectCustomFieldHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressOpportunityCustomField (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    FieldName VARCHAR(255),
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressOpportunityCustomFieldHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressTaskCustomField (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    FieldName VARCHAR(255),
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressTaskCustomFieldHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressOpportunityStage (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    Name VARCHAR(255),
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressOpportunityStageHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressTask (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    Subject VARCHAR(255),
+    StartDate DATETIME,
+    EndDate DATETIME,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressTaskHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
