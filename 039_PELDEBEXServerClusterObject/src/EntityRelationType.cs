@@ -18,5 +18,7 @@ public enum EntityRelationType
     System,
     Deal,
     Default,
-    Contact_Opportunity
+    Contact_Opportunity,
+    None,
+    RelatedTo
 }

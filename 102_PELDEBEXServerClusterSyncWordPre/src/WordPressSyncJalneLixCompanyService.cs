@@ -1,7 +1,6 @@
 using Microsoft.Extensions.Logging;
 using System;
 using System.Collections.Generic;
-using PELDEBEX.ServerCluster.Category;
 using PELDEBEX.ServerCluster.Client;
 using PELDEBEX.ServerCluster.Extension;
 using PELDEBEX.ServerCluster.IM;

@@ -18,6 +18,10 @@ namespace PELDEBEX.ServerCluster.Client
 
         CompanyLong Save(CompanyLong companyLong, bool replicateMode);
 
+        CompanyLong Update(CompanyLong companyLong);
+
+        void Delete(Guid id);
+
         IList<string> LoadAllCompanyNames(IList<Guid> ids);
     }
 }
@@ -81,6 +85,29 @@ namespace PELDEBEX.ServerCluster.Module
             _propertyRelationDao.SaveProperties(EntityType.Company, id, PropertyType.PhoneNumber, companyLong.PhoneNumbers, _phoneNumberDao);
             _propertyRelationDao.SaveProperties(EntityType.Company, id, PropertyType.PostAddress, companyLong.PostAddresses, _postAddressDao);
             return companyLong;
+        }
+
+        /// <summary>The stored company takes the CompanyLong's fields and properties.</summary>
+        [Transaction(System.Data.IsolationLevel.RepeatableRead)]
+        public CompanyLong Update(CompanyLong companyLong)
+        {
+            var company = _companyDao.Get(companyLong.Company.Id);
+            company.Name = companyLong.Company.CompanyName;
+            company.IsDisabled = companyLong.Company.IsDisabled;
+            company.IsPurchased = companyLong.Company.IsPurchased;
+            company.Priority = companyLong.Company.Priority;
+            company.OwnerId = companyLong.OwnerEntity?.Id ?? companyLong.Company.OwnerId;
+            _companyDao.Update(company);
+            _propertyRelationDao.SaveProperties(EntityType.Company, company.Id, PropertyType.EmailAddress, companyLong.EmailAddresses, _emailAddressDao);
+            _propertyRelationDao.SaveProperties(EntityType.Company, company.Id, PropertyType.PhoneNumber, companyLong.PhoneNumbers, _phoneNumberDao);
+            _propertyRelationDao.SaveProperties(EntityType.Company, company.Id, PropertyType.PostAddress, companyLong.PostAddresses, _postAddressDao);
+            return companyLong;
+        }
+
+        [Transaction]
+        public void Delete(Guid id)
+        {
+            _companyDao.Delete(id);
         }
 
         [Transaction(ReadOnly = true)]

@@ -33,6 +33,10 @@ namespace PELDEBEX.ServerCluster.Module
         [DataMember][Field("Complete")]
         public int Complete { get; set; }
 
+        /// <summary>The status colour, as the WordPress task status step reads and writes it.</summary>
+        [DataMember][Field("Color")]
+        public string Color { get; set; }
+
         public override string ToString()
         {
             return this.Name;

@@ -76,6 +76,16 @@ namespace PELDEBEX.ServerCluster.Module
 			e => new InvoiceToContactSyncHeader { Id = e.Id, ContactId = e.ContactId, InvoiceId = e.InvoiceId, IsRemoved = e.IsRemoved, LastUpdate = e.Timestamp };
 	}
 
+	public class InvoiceProductSyncHeaderService : ObjectSyncHeaderService<InvoiceProduct, InvoiceProductSyncHeader>, IInvoiceProductSyncHeaderService
+	{
+		public InvoiceProductSyncHeaderService(IInvoiceProductDao dao) : base(dao)
+		{
+		}
+
+		protected override Expression<Func<InvoiceProduct, InvoiceProductSyncHeader>> ObjectToSyncHeader =>
+			e => new InvoiceProductSyncHeader { Id = e.Id, Name = e.Name, UnitPrice = e.UnitPrice, IsRemoved = e.IsRemoved, LastUpdate = e.Timestamp };
+	}
+
 	public class NoteSyncHeaderService : ObjectSyncHeaderService<Note, NoteSyncHeader>, INoteSyncHeaderService
 	{
 		public NoteSyncHeaderService(INoteDao dao) : base(dao)

@@ -63,6 +63,20 @@ namespace PELDEBEX.ServerCluster.Module
 	}
 
 	/// <summary>
+	/// Sync header of a invoice product.
+	/// </summary>
+	[Serializable]
+	[DataContract]
+	public class InvoiceProductSyncHeader : GuidIdSyncHeader
+	{
+		[DataMember]
+		public string Name { get; set; }
+
+		[DataMember]
+		public decimal UnitPrice { get; set; }
+	}
+
+	/// <summary>
 	/// Sync header of a opportunity to note.
 	/// </summary>
 	[Serializable]
@@ -307,6 +321,13 @@ namespace PELDEBEX.ServerCluster.Module
 	/// Loads InvoicePaymentMethodSyncHeader headers changed since a time or by id.
 	/// </summary>
 	public interface IInvoicePaymentMethodSyncHeaderService : IObjectHeaderService<InvoicePaymentMethodSyncHeader>
+	{
+	}
+
+	/// <summary>
+	/// Loads InvoiceProductSyncHeader headers changed since a time or by id.
+	/// </summary>
+	public interface IInvoiceProductSyncHeaderService : IObjectHeaderService<InvoiceProductSyncHeader>
 	{
 	}
 

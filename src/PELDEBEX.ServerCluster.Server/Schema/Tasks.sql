@@ -36,8 +36,12 @@ CREATE TABLE IF NOT EXISTS TaskStatus (
     IsDefault TINYINT(1),
     OrderIndex INTEGER,
     Complete INTEGER,
+    Color VARCHAR(255),
     primary key (Id)
 ) ENGINE=InnoDB;
+
+-- The status colour of the WordPress task status step, also on a table made before it.
+ALTER TABLE TaskStatus ADD COLUMN IF NOT EXISTS Color VARCHAR(255);
 
 CREATE TABLE IF NOT EXISTS TaskPriority (
     Id BINARY(16) not null,

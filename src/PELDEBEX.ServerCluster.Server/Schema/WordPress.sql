@@ -928,3 +928,132 @@ CREATE TABLE IF NOT EXISTS WordPressTaskHeaderPair (
     HeaderPairState INTEGER,
     primary key (Id)
 ) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressProduct (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    Title VARCHAR(255),
+    UnitPrice DECIMAL(19,5),
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressProductHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressTaskStatus (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    Name VARCHAR(255),
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressTaskStatusHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressCompany (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    CompanyName VARCHAR(255),
+    EmailAddresses TEXT,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressCompanyHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressInvoiceToContact (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    ContactId BIGINT,
+    InvoiceId BIGINT,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressInvoiceToContactHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS JalneLixWordPressInvoiceToCompany (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    CompanyId BIGINT,
+    InvoiceId BIGINT,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressInvoiceToCompanyHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
