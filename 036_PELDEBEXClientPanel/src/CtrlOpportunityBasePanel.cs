@@ -31,6 +31,7 @@ using PELDEBEX.Library.FormLibrary;
 using PELDEBEX.Library.ClientLibrary;
 using PELDEBEX.Utils.Common;
 using PELDEBEX.ServerCluster.Permission;
+using AccessRight = PELDEBEX.Client.Access.Cache.Shared.AccessRight;
 
 namespace PELDEBEX.Client.Panel
 {
@@ -615,7 +616,7 @@ namespace PELDEBEX.Client.Panel
 				IEntityItem item = CommonDB.GetEntityItem(entity);
 				if (item != null)
 				{
-					Client.Entity.ItemAction.TaskTemplate(new List<IEntityItem> { item });
+					ItemAction.TaskTemplate(new List<IEntityItem> { item });
 					return;
 				}
 			}

@@ -54,7 +54,9 @@ namespace PELDEBEX.Client.Access.Cache.Shared
         Delete,
         Admin,
         Write,
-        Member
+        Member,
+        Control,
+        Change
     }
 
     /// <summary>

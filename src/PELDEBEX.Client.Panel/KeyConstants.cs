@@ -60,6 +60,7 @@ namespace PELDEBEX.Client.Config
         public static string Document => LanguageService.GetString(nameof(Document));
         public static string DocumentPlural => LanguageService.GetString(nameof(DocumentPlural));
         public static string Email => LanguageService.GetString(nameof(Email));
+        public static string Estimate => LanguageService.GetString(nameof(Estimate));
         public static string EmailPlural => LanguageService.GetString(nameof(EmailPlural));
         public static string Gathering => LanguageService.GetString(nameof(Gathering));
         public static string GatheringPlural => LanguageService.GetString(nameof(GatheringPlural));

@@ -112,3 +112,86 @@ namespace PELDEBEX.Client.Framework.Accounting
         public System.Guid OpportunityId { get; }
     }
 }
+
+namespace PELDEBEX.Client.Panel
+{
+    /// <summary>The opportunity list's columns: each the name of the list view's property that the column shows.</summary>
+    public static class OpportunityField
+    {
+        public const string Name = nameof(ServerCluster.Module.OpportunityListView.Name);
+        public const string CloseDate = nameof(ServerCluster.Module.OpportunityListView.ExpiryDate);
+        public const string FollowUpDate = nameof(ServerCluster.Module.OpportunityListView.FollowUpDate);
+        public const string SalesAmount = nameof(ServerCluster.Module.OpportunityListView.SaleAmount);
+        public const string Type = nameof(ServerCluster.Module.OpportunityListView.Type);
+        public const string Stage = nameof(ServerCluster.Module.OpportunityListView.Stage);
+        public const string Currency = nameof(ServerCluster.Module.OpportunityListView.Currency);
+        public const string AssignedTo = nameof(ServerCluster.Module.OpportunityListView.Assignees);
+        public const string Probability = nameof(ServerCluster.Module.OpportunityListView.Probability);
+        public const string Custom1 = nameof(ServerCluster.Module.OpportunityListView.CustomField1);
+        public const string Custom2 = nameof(ServerCluster.Module.OpportunityListView.CustomField2);
+        public const string Custom3 = nameof(ServerCluster.Module.OpportunityListView.CustomField3);
+        public const string Custom4 = nameof(ServerCluster.Module.OpportunityListView.CustomField4);
+        public const string Custom5 = nameof(ServerCluster.Module.OpportunityListView.CustomField5);
+        public const string Custom6 = nameof(ServerCluster.Module.OpportunityListView.CustomField6);
+        public const string Custom7 = nameof(ServerCluster.Module.OpportunityListView.CustomField7);
+        public const string Custom8 = nameof(ServerCluster.Module.OpportunityListView.CustomField8);
+    }
+
+    /// <summary>Columns that several lists share, by the list views' property name.</summary>
+    public static class CommonField
+    {
+        public const string Currency = nameof(ServerCluster.Module.OpportunityListView.Currency);
+    }
+
+    /// <summary>The opportunity screens' module and action keys: the previewer's [Module] name and the action it registers.</summary>
+    public static class FrameworkKeys
+    {
+        public static class Opportunity
+        {
+            public static class Modules
+            {
+                public const string OpportunityViewPanel = "Opportunity.Modules.Previewer";
+            }
+
+            public static class Actions
+            {
+                /// <summary>The previewer's action that shows one opportunity (CtrlBasePreviewer's "SHOW_DETAIL").</summary>
+                public const string SelectId = "SHOW_DETAIL";
+                /// <summary>The instance of the previewer that the log addresses.</summary>
+                public const string RefreshLayout = nameof(RefreshLayout);
+            }
+        }
+    }
+
+    /// <summary>The names under which the opportunity panels keep their grid layouts.</summary>
+    public static class LayoutKeys
+    {
+        public static class Opportunity
+        {
+            public static class Layouts
+            {
+                public const string Log2 = "OpportunityLog";
+            }
+        }
+    }
+}
+
+namespace PELDEBEX.Client.Framework.Main.Shell.EventArgs
+{
+    /// <summary>The calendar's folder requests: the module that answers them (and lists the shared calendars).</summary>
+    public class CreateFolderArgs : System.EventArgs
+    {
+        public const string MODULENAME = ModuleInfo.CalendarModule;
+    }
+
+    /// <summary>Hands several navigator items (e.g. the contacts of the chosen opportunities) to a module.</summary>
+    public class MultiEntityArgs : System.EventArgs
+    {
+        public MultiEntityArgs(System.Collections.Generic.IList<PELDEBEX.Client.Framework.Business.IEntityItem> items)
+        {
+            Items = items;
+        }
+
+        public System.Collections.Generic.IList<PELDEBEX.Client.Framework.Business.IEntityItem> Items { get; }
+    }
+}

@@ -15,7 +15,7 @@ namespace PELDEBEX.Client.Icon
             Checkmark = 53, Comment = 54, Reply = 55, Ticket = 56, Transparent = 57, CustomFields = 58,
             Waybill = 59, Refresh = 60, Preview = 61, CompanyLocal = 62, CompanyPurchased = 63, SharedCompany = 64, SharedCompanyPurchased = 65,
             AllView = 66, Print = 67, Settings = 68,
-            Category = CategoryNode, SearchSaved = Search, SearchConfig = Settings;
+            Category = CategoryNode, SearchSaved = Search, SearchConfig = Settings, OpportunityBoth = AllView, BulkEmail = Email;
         public const int PhoneCallList = PhoneCall, VoicemailList = Play, CallIncoming = Incoming, CallOutgoing = Outgoing,
             CallIncomingRecording = Incoming, CallOutgoingRecording = Outgoing;
 

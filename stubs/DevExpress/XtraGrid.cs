@@ -81,6 +81,13 @@ namespace DevExpress.XtraGrid.Views.Base
             return row?.Index ?? listSourceIndex;
         }
 
+        /// <summary>The value of a field of the record at a data source index (the grid's row of that index).</summary>
+        public object GetListSourceRowCellValue(int listSourceRowIndex, string fieldName)
+        {
+            var row = GetRowCore(listSourceRowIndex);
+            return row?.GetType().GetProperty(fieldName)?.GetValue(row);
+        }
+
         internal object GetRowCore(int rowHandle) => rowHandle >= 0 && rowHandle < Grid.Rows.Count ? Grid.Rows[rowHandle].DataBoundItem : null;
         internal int[] GetSelectedRowsCore() => Grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).OrderBy(i => i).ToArray();
         public void ClearSelection() => Grid.ClearSelection();
