@@ -20,91 +20,91 @@ public partial class CtrlOpportunityPreviewer : CtrlOpportunityPreviewerBase
         // The label column starts at 100 pixels and grows to the right edge of the widest visible
         // label, capped at 250 below.
         int width = 100;
-        width = Math.Max(width, AfDIElWcu2.Right);
+        width = Math.Max(width, m_lblName.Right);
         m_pnlType.Visible = OpportunityFieldsConfig.InstanceOf().TypeField.IsVisible;
         if (m_pnlType.Visible)
         {
-            width = Math.Max(width, CUDIOnie6t.Right);
+            width = Math.Max(width, m_lblType.Right);
         }
         m_pnlStage.Visible = OpportunityFieldsConfig.InstanceOf().StageField.IsVisible;
         if (m_pnlStage.Visible)
         {
-            width = Math.Max(width, RpII69Pr7K.Right);
+            width = Math.Max(width, m_lblStage.Right);
         }
         m_pnlSalesAmount.Visible = OpportunityFieldsConfig.InstanceOf().SalesAmountField.IsVisible;
         if (m_pnlSalesAmount.Visible)
         {
-            width = Math.Max(width, XKAIzVGvBI.Right);
+            width = Math.Max(width, m_lblSalesAmount.Right);
         }
         m_pnlProbability.Visible = OpportunityFieldsConfig.InstanceOf().ProbabilityField.IsVisible;
         if (m_pnlProbability.Visible)
         {
-            width = Math.Max(width, t5if1PGgKh.Right);
+            width = Math.Max(width, m_lblProbability.Right);
         }
         m_pnlCloseDate.Visible = OpportunityFieldsConfig.InstanceOf().CloseDateField.IsVisible;
         if (m_pnlCloseDate.Visible)
         {
-            width = Math.Max(width, mulIeZXGBW.Right);
+            width = Math.Max(width, m_lblCloseDate.Right);
         }
-        Gp6f3InRKB.Visible = OpportunityFieldsConfig.InstanceOf().FollowUpDateField.IsVisible;
-        if (Gp6f3InRKB.Visible)
+        m_pnlExtra.Visible = OpportunityFieldsConfig.InstanceOf().FollowUpDateField.IsVisible;
+        if (m_pnlExtra.Visible)
         {
-            width = Math.Max(width, om2fcNN3d7.Right);
+            width = Math.Max(width, m_lblExtra.Right);
         }
-        RK0fBwUCmG.Visible = OpportunityFieldsConfig.InstanceOf().CustomField1Field.IsVisible;
-        if (RK0fBwUCmG.Visible)
+        m_pnlField1.Visible = OpportunityFieldsConfig.InstanceOf().CustomField1Field.IsVisible;
+        if (m_pnlField1.Visible)
         {
-            width = Math.Max(width, CBQf2Ptqbx.Right);
+            width = Math.Max(width, m_lblField1.Right);
         }
-        KmNfHXXnBR.Visible = OpportunityFieldsConfig.InstanceOf().CustomField2Field.IsVisible;
-        if (KmNfHXXnBR.Visible)
+        m_pnlField2.Visible = OpportunityFieldsConfig.InstanceOf().CustomField2Field.IsVisible;
+        if (m_pnlField2.Visible)
         {
-            width = Math.Max(width, HuGfxgCfjP.Right);
+            width = Math.Max(width, m_lblField2.Right);
         }
-        blNf50RapG.Visible = OpportunityFieldsConfig.InstanceOf().CustomField3Field.IsVisible;
-        if (blNf50RapG.Visible)
+        m_pnlField3.Visible = OpportunityFieldsConfig.InstanceOf().CustomField3Field.IsVisible;
+        if (m_pnlField3.Visible)
         {
-            width = Math.Max(width, aflfy1IELW.Right);
+            width = Math.Max(width, m_lblField3.Right);
         }
-        DQTfvZAQ86.Visible = OpportunityFieldsConfig.InstanceOf().CustomField4Field.IsVisible;
-        if (DQTfvZAQ86.Visible)
+        m_pnlField4.Visible = OpportunityFieldsConfig.InstanceOf().CustomField4Field.IsVisible;
+        if (m_pnlField4.Visible)
         {
-            width = Math.Max(width, dRHfC5MHjD.Right);
+            width = Math.Max(width, m_lblField4.Right);
         }
-        WXdfD0LRj6.Visible = OpportunityFieldsConfig.InstanceOf().CustomField5Field.IsVisible;
-        if (WXdfD0LRj6.Visible)
+        m_pnlField5.Visible = OpportunityFieldsConfig.InstanceOf().CustomField5Field.IsVisible;
+        if (m_pnlField5.Visible)
         {
-            width = Math.Max(width, JaUfU20sS6.Right);
+            width = Math.Max(width, m_lblField5.Right);
         }
-        mJxfgU4u5J.Visible = OpportunityFieldsConfig.InstanceOf().CustomField6Field.IsVisible;
-        if (mJxfgU4u5J.Visible)
+        m_pnlField6.Visible = OpportunityFieldsConfig.InstanceOf().CustomField6Field.IsVisible;
+        if (m_pnlField6.Visible)
         {
-            width = Math.Max(width, w44f8cxwwL.Right);
+            width = Math.Max(width, m_lblField6.Right);
         }
-        iJPfqVjNgv.Visible = OpportunityFieldsConfig.InstanceOf().CustomField7Field.IsVisible;
-        if (iJPfqVjNgv.Visible)
+        m_pnlField7.Visible = OpportunityFieldsConfig.InstanceOf().CustomField7Field.IsVisible;
+        if (m_pnlField7.Visible)
         {
-            width = Math.Max(width, WthfX6rUEr.Right);
+            width = Math.Max(width, m_lblField7.Right);
         }
-        HT9foWk5qE.Visible = OpportunityFieldsConfig.InstanceOf().CustomField8Field.IsVisible;
-        if (HT9foWk5qE.Visible)
+        m_pnlField8.Visible = OpportunityFieldsConfig.InstanceOf().CustomField8Field.IsVisible;
+        if (m_pnlField8.Visible)
         {
-            width = Math.Max(width, hBGfQrsX9I.Right);
+            width = Math.Max(width, m_lblField8.Right);
         }
         // Above 250, every label loses auto-size and is cut to the same width, so the value boxes
         // can line up at one left edge.
         if (width > 250)
         {
             width = 250;
-            AjsffIl6Sa.AutoSizeMode = f2qfngeoDF.AutoSizeMode = LabelAutoSizeMode.None;
-            hBGfQrsX9I.AutoSizeMode = WthfX6rUEr.AutoSizeMode = w44f8cxwwL.AutoSizeMode = JaUfU20sS6.AutoSizeMode = dRHfC5MHjD.AutoSizeMode = aflfy1IELW.AutoSizeMode = HuGfxgCfjP.AutoSizeMode = CBQf2Ptqbx.AutoSizeMode = t5if1PGgKh.AutoSizeMode = XKAIzVGvBI.AutoSizeMode = om2fcNN3d7.AutoSizeMode = mulIeZXGBW.AutoSizeMode = RpII69Pr7K.AutoSizeMode = CUDIOnie6t.AutoSizeMode = AfDIElWcu2.AutoSizeMode = LabelAutoSizeMode.None;
-            AjsffIl6Sa.Width = f2qfngeoDF.Width = hBGfQrsX9I.Width = WthfX6rUEr.Width = w44f8cxwwL.Width = JaUfU20sS6.Width = dRHfC5MHjD.Width = aflfy1IELW.Width = HuGfxgCfjP.Width = CBQf2Ptqbx.Width = t5if1PGgKh.Width = XKAIzVGvBI.Width = om2fcNN3d7.Width = mulIeZXGBW.Width = RpII69Pr7K.Width = CUDIOnie6t.Width = AfDIElWcu2.Width = width - AfDIElWcu2.Left;
+            m_lblCreatedBy.AutoSizeMode = m_lblCreatedOn.AutoSizeMode = LabelAutoSizeMode.None;
+            m_lblField8.AutoSizeMode = m_lblField7.AutoSizeMode = m_lblField6.AutoSizeMode = m_lblField5.AutoSizeMode = m_lblField4.AutoSizeMode = m_lblField3.AutoSizeMode = m_lblField2.AutoSizeMode = m_lblField1.AutoSizeMode = m_lblProbability.AutoSizeMode = m_lblSalesAmount.AutoSizeMode = m_lblExtra.AutoSizeMode = m_lblCloseDate.AutoSizeMode = m_lblStage.AutoSizeMode = m_lblType.AutoSizeMode = m_lblName.AutoSizeMode = LabelAutoSizeMode.None;
+            m_lblCreatedBy.Width = m_lblCreatedOn.Width = m_lblField8.Width = m_lblField7.Width = m_lblField6.Width = m_lblField5.Width = m_lblField4.Width = m_lblField3.Width = m_lblField2.Width = m_lblField1.Width = m_lblProbability.Width = m_lblSalesAmount.Width = m_lblExtra.Width = m_lblCloseDate.Width = m_lblStage.Width = m_lblType.Width = m_lblName.Width = width - m_lblName.Left;
         }
         // A 6 pixel gap separates the label column from the value boxes; the boxes take the rest
         // of the row, less 6 on the right, using the probability panel's width as the row width.
         width += 6;
-        XaSfR6NRhX.Left = VgafI36pkv.Left = RVxfkJWvY8.Left = AO7fbnsCfT.Left = p2CfMXMdLX.Left = RIOfi2JSrS.Left = l35faEUUU0.Left = J5WfWaoTPE.Left = BG3fwDJnSl.Left = xKFfsZQKCE.Left = zqTISZHILB.Left = CAGf0kbfTJ.Left = GD9fjmQw00.Left = ijkIuhl9pp.Left = qBeItWX9t3.Left = LiCINaJM5P.Left = NL1ImAe01F.Left = width;
-        NL1ImAe01F.Width = LiCINaJM5P.Width = qBeItWX9t3.Width = ijkIuhl9pp.Width = GD9fjmQw00.Width = zqTISZHILB.Width = CAGf0kbfTJ.Width = XaSfR6NRhX.Width = xKFfsZQKCE.Width = BG3fwDJnSl.Width = J5WfWaoTPE.Width = l35faEUUU0.Width = RIOfi2JSrS.Width = p2CfMXMdLX.Width = AO7fbnsCfT.Width = RVxfkJWvY8.Width = VgafI36pkv.Width = m_pnlProbability.Width - width - 6;
+        m_txtName.Left = m_txtType.Left = m_txtStage.Left = m_txtCloseDate.Left = m_txtExtra.Left = m_txtSalesAmount.Left = m_pbProbability.Left = m_txtField1.Left = m_txtField2.Left = m_txtField3.Left = m_txtField4.Left = m_txtField5.Left = m_txtField6.Left = m_txtField7.Left = m_txtField8.Left = m_txtCreatedBy.Left = m_txtCreatedOn.Left = width;
+        m_txtCreatedOn.Width = m_txtCreatedBy.Width = m_txtField8.Width = m_txtField7.Width = m_txtField6.Width = m_txtField4.Width = m_txtField5.Width = m_txtName.Width = m_txtField3.Width = m_txtField2.Width = m_txtField1.Width = m_pbProbability.Width = m_txtSalesAmount.Width = m_txtExtra.Width = m_txtCloseDate.Width = m_txtStage.Width = m_txtType.Width = m_pnlProbability.Width - width - 6;
         // The shared links/assigned-to panel shows if either of its two parts is enabled; each
         // part then follows its own setting.
         if (OpportunityFieldsConfig.InstanceOf().LinkedToField.IsVisible || OpportunityFieldsConfig.InstanceOf().AssignToField.IsVisible)
@@ -144,7 +144,7 @@ public partial class CtrlOpportunityPreviewer : CtrlOpportunityPreviewerBase
             buildInY += height;
         }
 
-        if (Gp6f3InRKB.Visible)
+        if (m_pnlExtra.Visible)
         {
             buildInY += height;
         }
@@ -159,42 +159,42 @@ public partial class CtrlOpportunityPreviewer : CtrlOpportunityPreviewerBase
             buildInY += height;
         }
 
-        if (RK0fBwUCmG.Visible)
+        if (m_pnlField1.Visible)
         {
             buildInY += height;
         }
 
-        if (KmNfHXXnBR.Visible)
+        if (m_pnlField2.Visible)
         {
             buildInY += height;
         }
 
-        if (blNf50RapG.Visible)
+        if (m_pnlField3.Visible)
         {
             buildInY += height;
         }
 
-        if (DQTfvZAQ86.Visible)
+        if (m_pnlField4.Visible)
         {
             buildInY += height;
         }
 
-        if (WXdfD0LRj6.Visible)
+        if (m_pnlField5.Visible)
         {
             buildInY += height;
         }
 
-        if (mJxfgU4u5J.Visible)
+        if (m_pnlField6.Visible)
         {
             buildInY += height;
         }
 
-        if (iJPfqVjNgv.Visible)
+        if (m_pnlField7.Visible)
         {
             buildInY += height;
         }
 
-        if (HT9foWk5qE.Visible)
+        if (m_pnlField8.Visible)
         {
             buildInY += height;
         }
@@ -264,7 +264,7 @@ public partial class CtrlOpportunityPreviewer : CtrlOpportunityPreviewerBase
         // Labels and boxes are rebuilt from scratch on every load.
         m_pnlCustomField.Controls.Clear();
 
-        foreach (IEntityMeta opportunityMeta in opportunityMetas.OrderBy(_metadata => _metadata.Position))
+        foreach (IEntityMeta opportunityMeta in opportunityMetas.OrderBy(_metadata => _metadata.OrderIndex))
         {
             int lines;
             // Only fields that have a non-null value on this entity get a row; the rest are
@@ -291,7 +291,7 @@ public partial class CtrlOpportunityPreviewer : CtrlOpportunityPreviewerBase
                 if (value is DateTime && (DateTime)value == SqlDateTime.MinValue.Value)
                     continue;
 
-                string caption = opportunityMeta.Description + l3rIkXdjST;
+                string caption = opportunityMeta.Description + LabelSuffix;
                 string valueText = CustomField.GetValue(opportunityMeta, value);
 
                 LabelControl label = CreateLabel();
@@ -365,13 +365,13 @@ public partial class CtrlOpportunityPreviewer : CtrlOpportunityPreviewerBase
 
     private void OnTrackingCustomColumnDisplayText(object sender, CustomColumnDisplayTextEventArgs e)
     {
-        if (e.Column == o7IfAOOgFF)
+        if (e.Column == m_colTracking3)
         {
             // Tracking dates are taken as UTC and shown in local time with the localized format.
             var date = (DateTime)e.Value;
             e.DisplayText = date.ToLocalTime().ToString(LangResx.q8);
         }
-        else if (e.Column == pHAf9b0bk5 && e.Value != null)
+        else if (e.Column == m_colTracking2 && e.Value != null)
         {
             var contactId = (Guid)e.Value;
             e.DisplayText = GetUsername(contactId);

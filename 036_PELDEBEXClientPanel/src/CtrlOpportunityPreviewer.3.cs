@@ -6,7 +6,6 @@ using PELDEBEX.Client.Framework.Workers;
 using PELDEBEX.Client.Framework.Interface;
 using PELDEBEX.Client.Framework.CustomEventArgs;
 using PELDEBEX.Client.Framework.Global;
-using PELDEBEX.Client.Framework.Event;
 using PELDEBEX.Client.Language;
 using PELDEBEX.Client.Panel;
 using DevExpress.XtraGrid.Columns;
@@ -39,23 +38,23 @@ namespace PELDEBEX.Client.Panel
             // Each label and its tooltip get the same configured field name. A label clipped by
             // its layout still shows the full text on hover. Renaming a field in
             // OpportunityFieldsConfig changes both the label and its tooltip.
-            AfDIElWcu2.Text = AfDIElWcu2.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().NameField);
-            CUDIOnie6t.Text = CUDIOnie6t.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().TypeField);
-            RpII69Pr7K.Text = RpII69Pr7K.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().StageField);
-            XKAIzVGvBI.Text = XKAIzVGvBI.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().SalesAmountField);
-            t5if1PGgKh.Text = t5if1PGgKh.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().ProbabilityField);
-            mulIeZXGBW.Text = mulIeZXGBW.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().CloseDateField);
-            om2fcNN3d7.Text = om2fcNN3d7.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().FollowUpDateField);
-            CBQf2Ptqbx.Text = CBQf2Ptqbx.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().CustomField1Field);
-            HuGfxgCfjP.Text = HuGfxgCfjP.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().CustomField2Field);
-            aflfy1IELW.Text = aflfy1IELW.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().CustomField3Field);
-            dRHfC5MHjD.Text = dRHfC5MHjD.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().CustomField4Field);
-            JaUfU20sS6.Text = JaUfU20sS6.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().CustomField5Field);
-            w44f8cxwwL.Text = w44f8cxwwL.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().CustomField6Field);
-            WthfX6rUEr.Text = WthfX6rUEr.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().CustomField7Field);
-            hBGfQrsX9I.Text = hBGfQrsX9I.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().CustomField8Field);
-            nygIPwLeFh.Text = nygIPwLeFh.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().AttachmentField);
-            FcdflcAVlQ.Text = FcdflcAVlQ.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().ViewHistoryField);
+            m_lblName.Text = m_lblName.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().NameField);
+            m_lblType.Text = m_lblType.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().TypeField);
+            m_lblStage.Text = m_lblStage.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().StageField);
+            m_lblSalesAmount.Text = m_lblSalesAmount.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().SalesAmountField);
+            m_lblProbability.Text = m_lblProbability.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().ProbabilityField);
+            m_lblCloseDate.Text = m_lblCloseDate.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().CloseDateField);
+            m_lblExtra.Text = m_lblExtra.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().FollowUpDateField);
+            m_lblField1.Text = m_lblField1.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().CustomField1Field);
+            m_lblField2.Text = m_lblField2.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().CustomField2Field);
+            m_lblField3.Text = m_lblField3.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().CustomField3Field);
+            m_lblField4.Text = m_lblField4.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().CustomField4Field);
+            m_lblField5.Text = m_lblField5.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().CustomField5Field);
+            m_lblField6.Text = m_lblField6.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().CustomField6Field);
+            m_lblField7.Text = m_lblField7.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().CustomField7Field);
+            m_lblField8.Text = m_lblField8.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().CustomField8Field);
+            m_lblAttachment.Text = m_lblAttachment.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().AttachmentField);
+            m_lblTracking.Text = m_lblTracking.ToolTip = ConfigUtils.GetLabelText(OpportunityFieldsConfig.InstanceOf().ViewHistoryField);
 
             #endregion
 
@@ -63,9 +62,9 @@ namespace PELDEBEX.Client.Panel
 
             // The history grid headings come from the language resources, not the field
             // configuration, so they follow the display language and ignore field renames.
-            o7IfAOOgFF.Caption = LanguageService.GetString(LanguageTag.LABEL_NAME);
-            wD1fTlwGcI.Caption = LanguageService.GetString(LanguageTag.LABEL_DATE);
-            pHAf9b0bk5.Caption = LanguageService.GetString(LanguageTag.LABEL_DESCRIPTION);
+            m_colTracking3.Caption = LanguageService.GetString(LanguageTag.LABEL_NAME);
+            m_colTracking1.Caption = LanguageService.GetString(LanguageTag.LABEL_DATE);
+            m_colTracking2.Caption = LanguageService.GetString(LanguageTag.LABEL_DESCRIPTION);
             #endregion
 
             #endregion
@@ -74,9 +73,9 @@ namespace PELDEBEX.Client.Panel
         {
             // Managed components are disposed only on an explicit Dispose call. The null check
             // covers a control whose designer components were never created.
-            if (disposing && (vtCIFfPg1R != null))
+            if (disposing && (m_components != null))
             {
-                vtCIFfPg1R.Dispose();
+                m_components.Dispose();
             }
             // Base disposal runs last, after the owned components are released, so the base class
             // still exists while they shut down. It also runs when disposing is false, which is

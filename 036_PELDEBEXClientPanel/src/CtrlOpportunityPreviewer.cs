@@ -16,12 +16,10 @@ using PELDEBEX.Client.Framework.Base;
 using PELDEBEX.Client.GlobalResource;
 using PELDEBEX.Client.Global;
 using PELDEBEX.Library.FormLibrary;
-using PELDEBEX.Client.Library.WindowsAPILibrary;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.Client.Extension.Classes.SaveHelper;
 using PELDEBEX.Client.Utils.Common;
 using PELDEBEX.Client.Config;
-using PELDEBEX.Client.Library;
 using PELDEBEX.Client.Access.Cache.SystemCode;
 using PELDEBEX.ServerCluster.Access;
 using PELDEBEX.ServerCluster.DataAccess;
@@ -36,10 +34,7 @@ using PELDEBEX.ServerCluster.Document.DataAccess;
 using PELDEBEX.ServerCluster.DocumentEntity.Module;
 using PELDEBEX.ServerCluster.Global;
 using PELDEBEX.ServerCluster.DocumentEntity.DataAccess;
-using PELDEBEX.Client.Framework.Actions.Ribbon;
 using PELDEBEX.Client.Extension;
-using PELDEBEX.Client.Library.Localization;
-using PELDEBEX.Client.Library.ClientLibrary;
 using PELDEBEX.Client.Property;
 using PELDEBEX.ServerCluster;
 using PELDEBEX.ServerCluster.Extension.Module;
@@ -56,86 +51,7 @@ namespace PELDEBEX.Client.Panel
 
         private readonly IEntityDB<Opportunity, OpportunityListView> m_OpportunityDB;
 
-        private IContainer components;
-        private LabelControl m_lblLinksItems;
-        private PanelControl m_pnlLinksItems;
-        private LabelControl m_lblComment;
-        private MemoEdit m_txtComment;
-        private PanelControl m_pnlComments;
-        private PanelControl m_pnlCustomField;
-        private FlowLayoutPanel m_flpContent;
-        private PanelControl m_pnlAssignedTo;
-        private PanelControl m_pnlLinkedTo;
-        private PanelControl m_pnlLinksAndAssignedTo;
-        private FlowLayoutPanel m_flpBuildInFields;
-        private PanelControl m_pnlName;
-        private TextEdit m_txtName;
-        private LabelControl m_lblName;
-        private PanelControl m_pnlType;
-        private TextEdit m_txtType;
-        private LabelControl m_lblType;
-        private PanelControl m_pnlStage;
-        private TextEdit m_txtStage;
-        private LabelControl m_lblStage;
-        private PanelControl m_pnlCloseDate;
-        private TextEdit m_txtCloseDate;
-        private LabelControl m_lblCloseDate;
-        private PanelControl m_pnlSalesAmount;
-        private TextEdit m_txtSaleAmount;
-        private LabelControl m_lblSaleAmount;
-        private PanelControl m_pnlProbability;
-        private ProgressBarControl m_prgProbability;
-        private LabelControl m_lblProbability;
-        private PanelControl m_pnlCreatedBy;
-        private TextEdit m_txtCreatedBy;
-        private LabelControl m_lblCreatedBy;
-        private PanelControl m_pnlCreatedOn;
-        private TextEdit m_txtCreatedOn;
-        private LabelControl m_lblCreatedOn;
-        private PanelControl m_pnlBuildInFields;
-        private PanelControl m_pnlAttachment;
-        private PanelControl m_pnlTracking;
-        private LabelControl m_lblTracking;
-        private GridControl m_grdTracking;
-        private GridView m_grvTracking;
-        private GridColumn m_clmDetails;
-        private RepositoryItemTextEdit m_repTextEdit;
-        private RepositoryItemProgressBar m_repProgressBar;
-        private GridColumn m_clmEvent;
-        private GridColumn m_clmDate;
-        private BindingSource m_bdsTracking;
-        private CtrlLinkedItem m_ctrlLinkedItem;
-        private BindingSource m_bdsLinks;
-        private CtrlOpportunityAttachment m_ctrlOpportunityAttachment;
-        private CtrlOpportunityLinkTo m_CtrlLinkToTop;
-        private CtrlOpportunityAssignTo m_CtrlAssignToTop;
-        private PanelControl m_pnlCustomField1;
-        private TextEdit m_txtCustomField1;
-        private LabelControl m_lblCustomField1;
-        private PanelControl m_pnlCustomField2;
-        private TextEdit m_txtCustomField2;
-        private LabelControl m_lblCustomField2;
-        private PanelControl m_pnlCustomField3;
-        private TextEdit m_txtCustomField3;
-        private LabelControl m_lblCustomField3;
-        private PanelControl m_pnlFollowUpDate;
-        private TextEdit m_txtFollowUpDate;
-        private LabelControl m_lblFollowUpDate;
-        private PanelControl m_pnlCustomField4;
-        private TextEdit m_txtCustomField4;
-        private LabelControl m_lblCustomField4;
-        private PanelControl m_pnlCustomField5;
-        private TextEdit m_txtCustomField5;
-        private LabelControl m_lblCustomField5;
-        private PanelControl m_pnlCustomField6;
-        private TextEdit m_txtCustomField6;
-        private LabelControl m_lblCustomField6;
-        private PanelControl m_pnlCustomField7;
-        private TextEdit m_txtCustomField7;
-        private LabelControl m_lblCustomField7;
-        private PanelControl m_pnlCustomField8;
-        private TextEdit m_txtCustomField8;
-        private LabelControl m_lblCustomField8;
+        // The controls are the designer's (CtrlOpportunityPreviewer.4.cs).
 
         protected override IEntityDB<Opportunity, OpportunityListView> EntityDB
         {
@@ -212,44 +128,44 @@ namespace PELDEBEX.Client.Panel
         private void InitializeDataBinding()
         {
             m_txtName.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.Name), true, DataSourceUpdateMode.OnPropertyChanged);
-            m_txtCreatedOn.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.CreatedOnUtc), true, DataSourceUpdateMode.OnPropertyChanged);
+            m_txtCreatedOn.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.CreatedOn), true, DataSourceUpdateMode.OnPropertyChanged);
             // Dates are stored in UTC; the Format handler converts them for display, so each date
             // binding needs it attached right after it is added, while it is the control's only
             // binding at index 0.
             m_txtCreatedOn.DataBindings[0].Format += BindingUtils.SwitchToLocalTime;
-            m_txtCloseDate.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.CloseDateUtc), true, DataSourceUpdateMode.OnPropertyChanged);
+            m_txtCloseDate.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.ExpiryDate), true, DataSourceUpdateMode.OnPropertyChanged);
             m_txtCloseDate.DataBindings[0].Format += BindingUtils.SwitchToLocalTime;
-            m_txtFollowUpDate.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.FollowUpDateUtc), true, DataSourceUpdateMode.OnPropertyChanged);
-            m_txtFollowUpDate.DataBindings[0].Format += BindingUtils.SwitchToLocalTime;
-            m_prgProbability.DataBindings.Add(nameof(ProgressBarControl.EditValue), m_bdsEntity, nameof(Opportunity.Probability), true, DataSourceUpdateMode.OnPropertyChanged);
-            m_txtStage.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.StageName), true, DataSourceUpdateMode.OnPropertyChanged);
-            m_txtType.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.TypeName), true, DataSourceUpdateMode.OnPropertyChanged);
-            m_txtCustomField1.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.CustomField1), true, DataSourceUpdateMode.OnPropertyChanged);
-            m_txtCustomField2.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.CustomField2), true, DataSourceUpdateMode.OnPropertyChanged);
-            m_txtCustomField3.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.CustomField3), true, DataSourceUpdateMode.OnPropertyChanged);
-            m_txtCustomField4.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.CustomField4), true, DataSourceUpdateMode.OnPropertyChanged);
-            m_txtCustomField5.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.CustomField5), true, DataSourceUpdateMode.OnPropertyChanged);
-            m_txtCustomField6.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.CustomField6), true, DataSourceUpdateMode.OnPropertyChanged);
-            m_txtCustomField7.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.CustomField7), true, DataSourceUpdateMode.OnPropertyChanged);
-            m_txtCustomField8.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.CustomField8), true, DataSourceUpdateMode.OnPropertyChanged);
-            m_txtComment.DataBindings.Add(nameof(MemoEdit.Text), m_bdsEntity, nameof(Opportunity.Comment), true, DataSourceUpdateMode.OnPropertyChanged);
+            m_txtExtra.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.FollowUpDate), true, DataSourceUpdateMode.OnPropertyChanged);
+            m_txtExtra.DataBindings[0].Format += BindingUtils.SwitchToLocalTime;
+            m_pbProbability.DataBindings.Add(nameof(ProgressBarControl.EditValue), m_bdsEntity, nameof(Opportunity.Probability), true, DataSourceUpdateMode.OnPropertyChanged);
+            m_txtStage.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.Stage), true, DataSourceUpdateMode.OnPropertyChanged);
+            m_txtType.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.Type), true, DataSourceUpdateMode.OnPropertyChanged);
+            m_txtField1.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.CustomField1), true, DataSourceUpdateMode.OnPropertyChanged);
+            m_txtField2.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.CustomField2), true, DataSourceUpdateMode.OnPropertyChanged);
+            m_txtField3.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.CustomField3), true, DataSourceUpdateMode.OnPropertyChanged);
+            m_txtField4.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.CustomField4), true, DataSourceUpdateMode.OnPropertyChanged);
+            m_txtField5.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.CustomField5), true, DataSourceUpdateMode.OnPropertyChanged);
+            m_txtField6.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.CustomField6), true, DataSourceUpdateMode.OnPropertyChanged);
+            m_txtField7.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.CustomField7), true, DataSourceUpdateMode.OnPropertyChanged);
+            m_txtField8.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.CustomField8), true, DataSourceUpdateMode.OnPropertyChanged);
+            m_txtComments.DataBindings.Add(nameof(MemoEdit.Text), m_bdsEntity, nameof(Opportunity.Comment), true, DataSourceUpdateMode.OnPropertyChanged);
 
             // Chained to the entity source so the links follow whichever entity is current without
             // rebinding.
-            m_bdsLinks.DataSource = m_bdsEntity;
-            m_bdsLinks.DataMember = nameof(Opportunity.RelatedItems);
+            m_bdsExtra1.DataSource = m_bdsEntity;
+            m_bdsExtra1.DataMember = nameof(Opportunity.RelatedItems);
 
             // Same chaining as the links: the history grid follows the current entity's activity
             // list.
-            m_bdsTracking.DataSource = m_bdsEntity;
-            m_bdsTracking.DataMember = nameof(Opportunity.ActivityHistorys);
+            m_bdsExtra2.DataSource = m_bdsEntity;
+            m_bdsExtra2.DataMember = nameof(Opportunity.Trackings);
 
-            m_grdTracking.DataSource = m_bdsTracking;
-            m_clmDate.FieldName = nameof(ActivityHistoryView.DateUtc);
-            m_clmEvent.FieldName = nameof(ActivityHistoryView.Event);
-            m_clmDetails.FieldName = nameof(ActivityHistoryView.Details);
+            m_grdTracking.DataSource = m_bdsExtra2;
+            m_colTracking3.FieldName = nameof(OpportunityTracking.ModifiedOn);
+            m_colTracking1.FieldName = nameof(OpportunityTracking.Stage);
+            m_colTracking2.FieldName = nameof(OpportunityTracking.UserId);
 
-            m_txtCreatedBy.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.OwnerName), true, DataSourceUpdateMode.OnPropertyChanged);
+            m_txtCreatedBy.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.OwnerId), true, DataSourceUpdateMode.OnPropertyChanged);
             // The bound owner value is turned into a user name for display only; the created-by
             // binding must stay at index 0 for this handler to attach to it.
             m_txtCreatedBy.DataBindings[0].Format += EntityBindingUtils.SwitchToUserName;
@@ -257,7 +173,7 @@ namespace PELDEBEX.Client.Panel
 
         private void RegisterEventHandler()
         {
-            m_grvTracking.CustomColumnDisplayText += m_grvTracking_CustomColumnDisplayText;
+            m_grvTracking.CustomColumnDisplayText += OnTrackingCustomColumnDisplayText;
         }
         #endregion
         /// <summary>
@@ -266,18 +182,19 @@ namespace PELDEBEX.Client.Panel
         /// </summary>
         protected override void OnLoaded()
         {
-            PrepareLoadedUI();
+            ApplyFieldVisibility();
+            LoadCustomFields();
 
-            m_CtrlAssignToTop.Bind(m_bdsEntity);
-            m_CtrlAssignToTop.SetReadOnly();
-            m_CtrlAssignToTop.Caption = OpportunityFieldsConfig.InstanceOf().AssignToField.ToString();
+            m_ctrlAssignTo.Bind(m_bdsEntity);
+            m_ctrlAssignTo.SetReadOnly();
+            m_ctrlAssignTo.Caption = OpportunityFieldsConfig.InstanceOf().AssignToField.ToString();
             // Unlike the linked-to check below, this dereferences Entity and Assignees without
             // null checks, so both must be set by the time OnLoaded runs.
             bool haveAssigness = Entity.Assignees.Count > 0;
 
-            m_CtrlLinkToTop.Bind(m_bdsEntity);
-            m_CtrlLinkToTop.SetReadOnly();
-            m_CtrlLinkToTop.Caption = OpportunityFieldsConfig.InstanceOf().LinkedToField.ToString();
+            m_ctrlLinkTo.Bind(m_bdsEntity);
+            m_ctrlLinkTo.SetReadOnly();
+            m_ctrlLinkTo.Caption = OpportunityFieldsConfig.InstanceOf().LinkedToField.ToString();
             // Relies on short-circuiting: Any is reached only when RelatedEntities is not null.
             bool haveLinkedTo = Entity?.RelatedEntities != null && Entity?.RelatedEntities.Any() == true;
 
@@ -302,15 +219,15 @@ namespace PELDEBEX.Client.Panel
             // Attachments must be both configured as visible and present; an empty list hides the
             // panel.
             m_pnlAttachment.Visible = OpportunityFieldsConfig.InstanceOf().AttachmentField.IsVisible && Entity.Attachments.Count > 0;
-            m_ctrlOpportunityAttachment.SetReadOnly();
+            m_ctrlAttachment.SetReadOnly();
             // Read-only is set before binding so the control never shows editable state for the
             // new view model.
-            m_ctrlOpportunityAttachment.Bind(new OpportunityViewModel(Entity, OpportunityGlobal.OpportunityTypes, OpportunityGlobal.OpportunityStages, PropertyGlobal.Currencies));
+            m_ctrlAttachment.Bind(new OpportunityViewModel(Entity, OpportunityGlobal.OpportunityTypes, OpportunityGlobal.OpportunityStages, PropertyGlobal.Currencies));
 
             // An unsaved opportunity has an empty Id, so amount and probability are hidden for it;
             // the panels below can still be shown by field configuration, but these two controls
             // stay hidden inside them.
-            m_prgProbability.Visible = m_txtSaleAmount.Visible = Entity.Id != Guid.Empty;
+            m_pbProbability.Visible = m_txtSalesAmount.Visible = Entity.Id != Guid.Empty;
 
             // The linked items control is bound only when it will be shown, so a hidden panel
             // never binds to the links source.
@@ -319,7 +236,7 @@ namespace PELDEBEX.Client.Panel
             m_pnlLinksItems.Visible = visibleLinkedItems;
             if (visibleLinkedItems)
             {
-                m_ctrlLinkedItem.Bind(m_bdsLinks);
+                m_ctrlLinkedItem.Bind(m_bdsExtra1);
                 m_ctrlLinkedItem.OwnerItem = new OwnerItem(ItemType.Opportunity, Entity.OwnerId);
                 m_ctrlLinkedItem.Entity = new Entity(EntityType.Opportunity, Entity.Id);
                 m_ctrlLinkedItem.Caption = OpportunityFieldsConfig.InstanceOf().LinkedItemsField.ToString();
@@ -331,7 +248,7 @@ namespace PELDEBEX.Client.Panel
             // The amount text is set by hand rather than bound so the currency symbol can lead it;
             // with no currency the null-conditional yields an empty first part, so an amount of
             // 1500 shows as " 1500" with a leading space.
-            m_txtSaleAmount.Text = string.Format("{0} {1}", Entity.Currency?.Symbol, Entity.SaleAmount);
+            m_txtSalesAmount.Text = string.Format("{0} {1}", Entity.Currency?.Symbol, Entity.SaleAmount);
 
             // These panels follow only field configuration, not whether their field has data, so a
             // visible custom field with no value shows blank.
@@ -341,19 +258,19 @@ namespace PELDEBEX.Client.Panel
             m_pnlSalesAmount.Visible = OpportunityFieldsConfig.InstanceOf().SalesAmountField.IsVisible;
             m_pnlProbability.Visible = OpportunityFieldsConfig.InstanceOf().ProbabilityField.IsVisible;
             m_pnlCloseDate.Visible = OpportunityFieldsConfig.InstanceOf().CloseDateField.IsVisible;
-            m_pnlFollowUpDate.Visible = OpportunityFieldsConfig.InstanceOf().FollowUpDateField.IsVisible;
-            m_pnlCustomField1.Visible = OpportunityFieldsConfig.InstanceOf().CustomField1Field.IsVisible;
-            m_pnlCustomField2.Visible = OpportunityFieldsConfig.InstanceOf().CustomField2Field.IsVisible;
-            m_pnlCustomField3.Visible = OpportunityFieldsConfig.InstanceOf().CustomField3Field.IsVisible;
-            m_pnlCustomField4.Visible = OpportunityFieldsConfig.InstanceOf().CustomField4Field.IsVisible;
-            m_pnlCustomField5.Visible = OpportunityFieldsConfig.InstanceOf().CustomField5Field.IsVisible;
-            m_pnlCustomField6.Visible = OpportunityFieldsConfig.InstanceOf().CustomField6Field.IsVisible;
-            m_pnlCustomField7.Visible = OpportunityFieldsConfig.InstanceOf().CustomField7Field.IsVisible;
-            m_pnlCustomField8.Visible = OpportunityFieldsConfig.InstanceOf().CustomField8Field.IsVisible;
+            m_pnlExtra.Visible = OpportunityFieldsConfig.InstanceOf().FollowUpDateField.IsVisible;
+            m_pnlField1.Visible = OpportunityFieldsConfig.InstanceOf().CustomField1Field.IsVisible;
+            m_pnlField2.Visible = OpportunityFieldsConfig.InstanceOf().CustomField2Field.IsVisible;
+            m_pnlField3.Visible = OpportunityFieldsConfig.InstanceOf().CustomField3Field.IsVisible;
+            m_pnlField4.Visible = OpportunityFieldsConfig.InstanceOf().CustomField4Field.IsVisible;
+            m_pnlField5.Visible = OpportunityFieldsConfig.InstanceOf().CustomField5Field.IsVisible;
+            m_pnlField6.Visible = OpportunityFieldsConfig.InstanceOf().CustomField6Field.IsVisible;
+            m_pnlField7.Visible = OpportunityFieldsConfig.InstanceOf().CustomField7Field.IsVisible;
+            m_pnlField8.Visible = OpportunityFieldsConfig.InstanceOf().CustomField8Field.IsVisible;
             m_pnlTracking.Visible = OpportunityFieldsConfig.InstanceOf().ViewHistoryField.IsVisible;
 
             // Runs last so the layout sees every visibility change made above.
-            UpdatePanelLayout();
+            ArrangePanels();
         }
     }
 }

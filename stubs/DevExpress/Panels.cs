@@ -195,6 +195,11 @@ namespace DevExpress.XtraGrid.Views.Base
     {
         public bool AllowFilter { get; set; } = true;
         public bool AllowAutoFilter { get; set; } = true;
+        public bool AllowColumnMRUFilterList { get; set; } = true;
+        public bool AllowFilterEditor { get; set; } = true;
+        public bool AllowFilterIncrementalSearch { get; set; } = true;
+        public bool AllowMRUFilterList { get; set; } = true;
+        public bool AllowMultiSelectInCheckedFilterPopup { get; set; } = true;
     }
 
     public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedRow, ShowForFocusedCell, ShowOnlyInEditor }

@@ -715,6 +715,7 @@ namespace DevExpress.XtraEditors.Repository
         public System.Drawing.Color StartColor { get; set; }
         public System.Drawing.Color EndColor { get; set; }
         public DevExpress.XtraEditors.Controls.ProgressViewStyle ProgressViewStyle { get; set; }
+        public System.Windows.Forms.Padding ProgressPadding { get; set; }
     }
 }
 

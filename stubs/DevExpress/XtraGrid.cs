@@ -112,6 +112,20 @@ namespace DevExpress.XtraGrid.Views.Base
 
 namespace DevExpress.XtraGrid.Views.Grid
 {
+    public class GridOptionsDetail
+    {
+        public bool AllowZoomDetail { get; set; } = true;
+        public bool AutoZoomDetail { get; set; }
+        public bool EnableMasterViewMode { get; set; } = true;
+        public bool ShowDetailTabs { get; set; } = true;
+        public bool SmartDetailExpand { get; set; } = true;
+    }
+
+    public class GridOptionsFind
+    {
+        public bool AllowFindPanel { get; set; } = true;
+    }
+
     public partial class GridOptionsBehavior
     {
         public bool Editable { get; set; } = true;
@@ -121,5 +135,8 @@ namespace DevExpress.XtraGrid.Views.Grid
     public partial class GridView : ColumnView
     {
         public GridOptionsBehavior OptionsBehavior { get; } = new GridOptionsBehavior();
+        /// <summary>Master-detail and find-panel settings: this grid shows no detail views and no find panel.</summary>
+        public GridOptionsDetail OptionsDetail { get; } = new GridOptionsDetail();
+        public GridOptionsFind OptionsFind { get; } = new GridOptionsFind();
     }
 }
