@@ -81,6 +81,13 @@ namespace DevExpress.XtraGrid.Views.Base
             return row?.Index ?? listSourceIndex;
         }
 
+        /// <summary>The value of a field of the record at a data source index (the grid's row of that index).</summary>
+        public object GetListSourceRowCellValue(int listSourceRowIndex, string fieldName)
+        {
+            var row = GetRowCore(listSourceRowIndex);
+            return row?.GetType().GetProperty(fieldName)?.GetValue(row);
+        }
+
         internal object GetRowCore(int rowHandle) => rowHandle >= 0 && rowHandle < Grid.Rows.Count ? Grid.Rows[rowHandle].DataBoundItem : null;
         internal int[] GetSelectedRowsCore() => Grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).OrderBy(i => i).ToArray();
         public void ClearSelection() => Grid.ClearSelection();
@@ -105,6 +112,20 @@ namespace DevExpress.XtraGrid.Views.Base
 
 namespace DevExpress.XtraGrid.Views.Grid
 {
+    public class GridOptionsDetail
+    {
+        public bool AllowZoomDetail { get; set; } = true;
+        public bool AutoZoomDetail { get; set; }
+        public bool EnableMasterViewMode { get; set; } = true;
+        public bool ShowDetailTabs { get; set; } = true;
+        public bool SmartDetailExpand { get; set; } = true;
+    }
+
+    public class GridOptionsFind
+    {
+        public bool AllowFindPanel { get; set; } = true;
+    }
+
     public partial class GridOptionsBehavior
     {
         public bool Editable { get; set; } = true;
@@ -114,5 +135,8 @@ namespace DevExpress.XtraGrid.Views.Grid
     public partial class GridView : ColumnView
     {
         public GridOptionsBehavior OptionsBehavior { get; } = new GridOptionsBehavior();
+        /// <summary>Master-detail and find-panel settings: this grid shows no detail views and no find panel.</summary>
+        public GridOptionsDetail OptionsDetail { get; } = new GridOptionsDetail();
+        public GridOptionsFind OptionsFind { get; } = new GridOptionsFind();
     }
 }
