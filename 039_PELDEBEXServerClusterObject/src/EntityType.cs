@@ -51,5 +51,6 @@ public enum EntityType
     KnowledgeBaseItem,
     ClientContact,
     Issue,
-    Compound
+    Compound,
+    InvoiceBase
 }

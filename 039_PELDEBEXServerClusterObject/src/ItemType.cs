@@ -60,5 +60,11 @@ public enum ItemType
     Book,
     Bill,
     WhatsApp,
-    Img
+    Img,
+    Category,
+    Image,
+    Channel,
+    SubScription,
+    Reseller,
+    InvoiceBase
 }

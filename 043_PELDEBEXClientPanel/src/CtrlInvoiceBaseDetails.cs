@@ -22,6 +22,7 @@ using PELDEBEX.Library.FormLibrary;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Property;
+using BaseView = DevExpress.XtraGrid.Views.Base.BaseView;
 
 namespace PELDEBEX.Client.Panel
 {

@@ -13,8 +13,6 @@ using PELDEBEX.Client.Config;
 using PELDEBEX.Client.Property;
 using PELDEBEX.Client.Icon;
 using PELDEBEX.Client.Panel;
-using PELDEBEX.Client.Item;
-using PELDEBEX.Client.Library;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Core;
 using DevExpress.XtraEditors.Controls;

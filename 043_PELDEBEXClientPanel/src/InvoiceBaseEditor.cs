@@ -1,8 +1,8 @@
 using System.Linq;
+using Shared = PELDEBEX.Client.Access.Cache.Shared;
 using System.Windows.Forms;
 using PELDEBEX.Client.Access.Cache;
 using PELDEBEX.Client.Config;
-using PELDEBEX.Client.Control;
 using PELDEBEX.Client.Framework.Accounting;
 using PELDEBEX.Client.Framework.Attributes;
 using PELDEBEX.Client.Framework.Default.EventArgs;

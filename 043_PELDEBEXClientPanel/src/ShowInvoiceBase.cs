@@ -1,4 +1,3 @@
-using PELDEBEX.Client.Control;
 using PELDEBEX.ServerCluster.Module;
 
 namespace PELDEBEX.Client.Panel

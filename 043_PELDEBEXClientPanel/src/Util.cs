@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using DevExpress.XtraCharts;
 using DevExpress.XtraPrinting;
 using PELDEBEX.Client.Language;
-using PELDEBEX.Client.Library;
 using PELDEBEX.Utils.Common;
 using PELDEBEX.Utils.Json;
 using PELDEBEX.Utils.Web;

@@ -10,6 +10,7 @@ namespace PELDEBEX.ServerCluster.Module
 {
     [Serializable]
     [DataContract]
+    [Newtonsoft.Json.JsonConverter(typeof(InvoiceBaseJsonConverter))]
     public class InvoiceBase : EntityBase, IEquatable<InvoiceBase>, IIndex, ISharedToUsers
     {
         private Currency m_displayCurrency;

@@ -3,6 +3,6 @@ namespace PELDEBEX.ServerCluster.Module {
 		/// <summary>
 		/// None is 0, the default for an unset field.
 		/// </summary>
-		None,Percentage,Value
+		None,Percentage,Value,Percent = Percentage,Amount = Value
 	}
 }

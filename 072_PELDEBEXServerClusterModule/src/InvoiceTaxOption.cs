@@ -3,6 +3,6 @@ namespace PELDEBEX.ServerCluster.Module {
 		/// <summary>
 		/// TaxPerInvoice is 0, so it is the default value.
 		/// </summary>
-		TaxPerInvoice,TaxPerProduct
+		TaxPerInvoice,TaxPerProduct,Default,TaxPerLineItem = TaxPerProduct
 	}
 }

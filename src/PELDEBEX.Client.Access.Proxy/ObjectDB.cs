@@ -49,11 +49,11 @@ namespace PELDEBEX.Client.Access.Proxy
         protected readonly string Controller;
         protected readonly string Service;
 
-        public ObjectDB(ServerConnection connection, string name)
+        public ObjectDB(ServerConnection connection, string name, string service = null)
         {
             Connection = connection;
             Controller = "api/" + name;
-            Service = "I" + name + "Service";
+            Service = service ?? "I" + name + "Service";
         }
 
         public virtual TObject Get(Guid id) => Connection.Send<TObject>(HttpMethod.Get, $"{Controller}/{id}");
@@ -99,7 +99,7 @@ namespace PELDEBEX.Client.Access.Proxy
     public class EntityDB<TEntity, TListView> : ObjectDB<TEntity>, IEntityDB<TEntity, TListView>
         where TEntity : class, IObjectBase where TListView : IId
     {
-        public EntityDB(ServerConnection connection, string name) : base(connection, name)
+        public EntityDB(ServerConnection connection, string name, string service = null) : base(connection, name, service)
         {
         }
 

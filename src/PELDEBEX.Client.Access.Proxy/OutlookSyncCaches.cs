@@ -95,15 +95,19 @@ namespace PELDEBEX.Client.Access.Cache.Shared
     {
         private const string Service = "IEntityRelationService";
 
+        /// <summary>Whether the entity is an item of its own, not a reference to another entity (whose address it then lacks).</summary>
+        public static bool IfOwnEntity(EntityType entityType, Guid entityId) =>
+            CommonDB.GetEntityItem(new Entity(entityType, entityId))?.Entity is Entity entity && entity.EntityType == entityType && entity.Id == entityId;
+
         public static bool Contains(EntityRelationItem item) =>
             ServerProvider.Server.Connection.Invoke<bool>(Service, "Exists", item.LeftType, item.LeftId, item.RightType, item.RightId, item.RelationType);
 
         public static void Insert(string logText, EntityRelationItem item) =>
             ServerProvider.Server.Connection.Invoke<Relation.EntityRelation>(Service, "Insert", new Relation.EntityRelation(item.LeftType, item.LeftId, item.RightType, item.RightId, item.RelationType));
 
-        public static IList<Guid> ListAllIds(EntityType leftEntityType, Guid leftEntityId, EntityType rightEntityType, EntityRelationType entityRelationType) =>
+        public static Guid[] ListAllIds(EntityType leftEntityType, Guid leftEntityId, EntityType rightEntityType, EntityRelationType entityRelationType) =>
             ServerProvider.Server.Connection.Invoke<ListResponse<Relation.EntityRelation>>(Service, "LoadAll", new PageSortFilter(new[] { new Filter("LeftId", leftEntityId.ToString()) }, null, 0, 1))
-                .Data.Where(r => !r.IsRemoved && r.LeftType == leftEntityType && r.RightType == rightEntityType && r.Type == entityRelationType).Select(r => r.RightId).ToList();
+                .Data.Where(r => !r.IsRemoved && r.LeftType == leftEntityType && r.RightType == rightEntityType && r.Type == entityRelationType).Select(r => r.RightId).ToArray();
     }
 }
 

@@ -53,6 +53,9 @@ namespace PELDEBEX.Client.Access.Proxy
     {
         /// <summary>Fetches a stored file; returns the path of the local copy.</summary>
         string DownloadFromServerToClient(Guid binaryFileId);
+
+        /// <summary>A stored file's content.</summary>
+        byte[] OpenStreamFile(Guid binaryFileId);
     }
 
     /// <summary>A source of the signed-in server connection.</summary>
@@ -93,6 +96,7 @@ namespace PELDEBEX.Client.Access.Proxy
             ItemRelationDB = (IItemRelationDB)NoteSettingsDB;
             BinaryFileTransferImpl = (IBinaryFileTransfer)NoteSettingsDB;
             Tickets(connection);
+            Invoices(connection);
         }
 
         public IContactDB ContactDB { get; }
@@ -163,9 +167,11 @@ namespace PELDEBEX.Client.Access.Proxy
             public IList<ItemRelation> ListAllShared(Guid userId, ItemType itemType, Guid entityId) => ListAll(userId, itemType, entityId);
 
             /// <summary>The stored file (IBinaryFileService), written under the client's temporary folder.</summary>
+            public byte[] OpenStreamFile(Guid binaryFileId) => connection.Invoke<byte[]>("IBinaryFileService", "Read", binaryFileId);
+
             public string DownloadFromServerToClient(Guid binaryFileId)
             {
-                var content = connection.Invoke<byte[]>("IBinaryFileService", "Read", binaryFileId);
+                var content = OpenStreamFile(binaryFileId);
                 if (content == null)
                 {
                     return null;

@@ -5,6 +5,14 @@ namespace PELDEBEX.Client.Language
     public static class LanguageConstant
     {
         public const string INFORMATION_TITLE = nameof(INFORMATION_TITLE);
+        public const string TITLE_WARNING = nameof(TITLE_WARNING);
+        public const string TITLE_SHARING = nameof(TITLE_SHARING);
+        public const string TITLE_PAYMENT_HISTORY = nameof(TITLE_PAYMENT_HISTORY);
+        public const string TITLE_MEMO = nameof(TITLE_MEMO);
+        public const string TITLE_CONTACT_AND_ADDRESS = nameof(TITLE_CONTACT_AND_ADDRESS);
+        public const string TITLE_COMMENT = nameof(TITLE_COMMENT);
+        public const string MSG_INVOICE_PAYMENT_METHOD_BLANK = nameof(MSG_INVOICE_PAYMENT_METHOD_BLANK);
+        public const string MSG_BOUND_INFORMATION = nameof(MSG_BOUND_INFORMATION);
         public const string CAP_INFORMATION = nameof(CAP_INFORMATION);
         public const string MS_5005004 = nameof(MS_5005004);
         public const string Creator = nameof(Creator);

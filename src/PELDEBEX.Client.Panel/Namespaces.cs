@@ -12,3 +12,9 @@ namespace PELDEBEX.ServerCluster.Default.EventArgs { }
 namespace PELDEBEX.ServerCluster.Object.Mail { }
 namespace DevExpress.Utils.Menu { }
 namespace DevExpress.XtraEditors.Container { }
+namespace PELDEBEX.Client.Framework.Helper { }
+namespace PELDEBEX.Client.Framework.Models { }
+namespace PELDEBEX.Client.Property { }
+namespace PELDEBEX.ServerCluster.Enum { }
+namespace PELDEBEX.Client.Framework.Accounting.Global { }
+namespace DevExpress.XtraEditors.Mask { }

@@ -98,9 +98,10 @@ namespace PELDEBEX.Client.Framework.Calendar.Editor.EventArgs
 namespace PELDEBEX.Client.Framework.Accounting
 {
     /// <summary>Asks the invoice module for a new invoice or estimate for an entity, following up an opportunity.</summary>
-    public class CreateInvoiceBaseEventArgs : System.EventArgs
+    public class CreateInvoiceBaseEventArgs : PELDEBEX.Client.Panel.CreateEntityEventArgs
     {
         public CreateInvoiceBaseEventArgs(PELDEBEX.ServerCluster.Object.Entity entity, PELDEBEX.ServerCluster.Module.InvoiceType invoiceType, System.Guid opportunityId)
+            : base(null, entity == null ? null : new System.Collections.Generic.List<PELDEBEX.ServerCluster.Object.Entity> { entity })
         {
             Entity = entity;
             InvoiceType = invoiceType;

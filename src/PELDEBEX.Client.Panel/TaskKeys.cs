@@ -46,7 +46,7 @@ namespace PELDEBEX.Client.Panel
     }
 
     /// <summary>Editor modules, and the actions that create a record in them.</summary>
-    public static class ActionName
+    public static partial class ActionName
     {
         public const string NOTE_EDITOR = "Note.Modules.Editor";
         public const string OPPORTUNITY_EDITOR = "Opportunity.Modules.Editor";

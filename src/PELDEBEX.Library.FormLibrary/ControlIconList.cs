@@ -14,12 +14,12 @@ namespace PELDEBEX.Client.Icon
             Assign = 16, Attachment = 17, CategorySharing = 18, ColumnChooser = 19, Copy = 20, Cut = 21, Date = 22, Edit = 23, EditItem = 24, Filter = 25, FindEntity = 26, Incoming = 27, IncomingOutgoing = 28, Known = 29, KnownUnknown = 30, Link = 31, Minus = 32, MoveDown = 33, NewItem = 34, NewItems = 35, Open = 36, Outgoing = 37, Paste = 38, Play = 39, Plus = 40, Remove = 41, RemoveBlack = 42, Save = 43, Search = 44, Star = 45, Unknown = 46, Details = 47, Excel = 48, Gathering = 49, Report = 50, Roster = 51, Sync = 52,
             Checkmark = 53, Comment = 54, Reply = 55, Ticket = 56, Transparent = 57, CustomFields = 58,
             Waybill = 59, Refresh = 60, Preview = 61, CompanyLocal = 62, CompanyPurchased = 63, SharedCompany = 64, SharedCompanyPurchased = 65,
-            AllView = 66, Print = 67, Settings = 68,
+            AllView = 66, Print = 67, Settings = 68, Chart = 69, Memo = 70,
             Category = CategoryNode, SearchSaved = Search, SearchConfig = Settings;
         public const int PhoneCallList = PhoneCall, VoicemailList = Play, CallIncoming = Incoming, CallOutgoing = Outgoing,
             CallIncomingRecording = Incoming, CallOutgoingRecording = Outgoing;
 
-        private const int Count = 69;
+        private const int Count = 71;
         private static ImageList imageList;
 
         public static ImageList ImageList => imageList ??= BlankImages.Create(16, Count);
@@ -36,11 +36,11 @@ namespace PELDEBEX.Client.Icon
     {
         public const int Note = 0, Gathering = 1, Ticket = 2, TicketReply = 3, Task = 4, Waybill = 5, Opportunity = 6, Roster = 8;
         public const int Phone = 7;
-        public const int SavedSearch = 9;
+        public const int SavedSearch = 9, Invoice = 10, Estimate = 11;
 
         private static ImageList imageList;
 
-        public static ImageList ImageList => imageList ??= BlankImages.Create(32, 10);
+        public static ImageList ImageList => imageList ??= BlankImages.Create(32, 12);
     }
 
     internal static class BlankImages

@@ -26,6 +26,10 @@ namespace PELDEBEX.ServerCluster.Module
         [DataMember][Field("OrderIndex")]
         public int OrderIndex { get; set; }
 
+        /// <summary>The kind of document the status belongs to (the screens offer an invoice only invoice statuses).</summary>
+        [DataMember][Field("Type")]
+        public InvoiceType Type { get; set; }
+
         public override string ToString()
         {
             return this.Name;
@@ -79,21 +83,23 @@ namespace PELDEBEX.ServerCluster.Module
 
         [DataMember][Field("OrderIndex")]
         public int OrderIndex { get; set; }
+
+        /// <summary>The stored file (HTML) that the invoice preview lays a document out from.</summary>
+        [DataMember][Field("BinaryId")]
+        public Guid BinaryId { get; set; }
     }
 
     /// <summary>
-    /// A tax applied to invoices.
+    /// A tax applied to an invoice as a whole: the tax's name and rate as they were when it was applied (as
+    /// InvoiceItemTax for a line).
     /// </summary>
     [Serializable]
     [DataContract]
     [Item("InvoiceTax")]
     public class InvoiceTax : ObjectBase
     {
-        [DataMember][Field("Name")]
-        public string Name { get; set; }
-
-        [DataMember][Field("Rate")]
-        public decimal Rate { get; set; }
+        [DataMember]
+        public PELDEBEX.ServerCluster.Property.Tax Tax { get; set; }
     }
 
     /// <summary>

@@ -122,6 +122,8 @@ namespace DevExpress.XtraEditors.Repository
     {
         internal readonly CheckedListBoxControl List = new CheckedListBoxControl { CheckOnClick = true, Dock = DockStyle.Fill };
         public char SeparatorChar { get; set; } = ',';
+        public EditValueTypeCollection EditValueType { get; set; }
+        public bool SelectAllItemVisible { get; set; } = true;
         public CheckedListBoxItemCollection Items => List.Items;
         public CheckedListBoxItemCollection GetItems() => List.Items;
     }

@@ -108,6 +108,8 @@ namespace DevExpress.XtraGrid.Columns
         public DevExpress.XtraGrid.Views.Base.ColumnView View { get; internal set; }
         public DevExpress.XtraGrid.Views.Base.ShowButtonModeEnum ShowButtonMode { get; set; }
         public GridColumnSummaryItemCollection Summary { get; } = new GridColumnSummaryItemCollection();
+        /// <summary>The column's first total (made on first use).</summary>
+        public GridSummaryItem SummaryItem { get { if (Summary.Count == 0) Summary.Add(new GridSummaryItem()); return Summary[0]; } }
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public Data.UnboundColumnType UnboundType { get; set; }
         public Data.ColumnSortOrder SortOrder { get; set; }
@@ -248,6 +250,7 @@ namespace DevExpress.XtraGrid.Views.Base
             };
             grid.MouseDoubleClick += (s, e) => DoubleClick?.Invoke(this, e);
             grid.Click += (s, e) => (this as Grid.GridView)?.RaiseClick(e);
+            grid.CellValueChanged += (s, e) => (this as Grid.GridView)?.OnCellValueChanged(e.RowIndex, e.ColumnIndex < 0 ? null : Columns[grid.Columns[e.ColumnIndex].DataPropertyName]);
             grid.CurrentCellChanged += (s, e) =>
             {
                 int row = grid.CurrentRow?.Index ?? -1;
@@ -615,6 +618,7 @@ namespace DevExpress.XtraEditors.Controls
     public class ImageComboBoxItem
     {
         public ImageComboBoxItem() { }
+        public ImageComboBoxItem(object value) { Value = value; }
         public ImageComboBoxItem(string description, object value) { Description = description; Value = value; }
         public ImageComboBoxItem(string description, object value, int imageIndex) : this(description, value) { ImageIndex = imageIndex; }
         public string Description { get; set; }

@@ -64,6 +64,7 @@ namespace DevExpress.XtraEditors
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
         public void Add(object value, string description, CheckState checkState, bool enabled) =>
             owner.Items.Add(new CheckedListBoxItem(value, description, checkState), checkState);
+        public void Add(object value, string description) => Add(value, description, CheckState.Unchecked, true);
         public void Add(object value, bool isChecked) => Add(value, null, isChecked ? CheckState.Checked : CheckState.Unchecked, true);
         public int Add(object value) => owner.Items.Add(new CheckedListBoxItem(value));
         public System.Collections.Generic.List<object> GetCheckedValues() => this.Where(i => i.CheckState == CheckState.Checked).Select(i => i.Value).ToList();

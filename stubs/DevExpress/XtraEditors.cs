@@ -644,6 +644,7 @@ namespace DevExpress.XtraEditors.Repository
     {
         public string EditMask { get; set; }
         public bool UseMaskAsDisplayFormat { get; set; }
+        public DevExpress.XtraEditors.Mask.MaskType MaskType { get; set; }
     }
 
     public class RepositoryItemPictureEdit : RepositoryItem
@@ -670,11 +671,15 @@ namespace DevExpress.XtraEditors.Repository
 
         /// <summary>Raised when one of the Buttons is clicked (in a grid cell, by the grid that shows the editor).</summary>
         public event ButtonPressedEventHandler ButtonClick;
+        public event EventHandler Click;
         public void RaiseButtonClick(EditorButton button) => ButtonClick?.Invoke(OwnerEdit ?? (object)this, new ButtonPressedEventArgs(button));
     }
 
     public class RepositoryItemComboBox : RepositoryItemButtonEdit
     {
+        public event EventHandler SelectedIndexChanged;
+        public event CancelEventHandler QueryCloseUp;
+        public event CancelEventHandler QueryPopUp;
         private ComboBoxItemCollection items;
         public ComboBoxItemCollection Items => items ??= new ComboBoxItemCollection { Target = (OwnerEdit as ComboBoxEdit)?.Combo.Items };
     }
@@ -754,4 +759,48 @@ namespace DevExpress.XtraEditors.DXErrorProvider
     {
         public virtual bool Validate(Control control, object value) => value != null && Convert.ToString(value).Length > 0;
     }
+}
+
+namespace DevExpress.XtraEditors
+{
+    /// <summary>A group of option buttons laid out in a row; EditValue is the chosen item's value.</summary>
+    public class RadioGroup : BaseEdit
+    {
+        protected override DevExpress.XtraEditors.Repository.RepositoryItem CreateProperties() => new DevExpress.XtraEditors.Repository.RepositoryItemRadioGroup();
+        public new DevExpress.XtraEditors.Repository.RepositoryItemRadioGroup Properties => (DevExpress.XtraEditors.Repository.RepositoryItemRadioGroup)base.Properties;
+    }
+}
+
+namespace DevExpress.XtraEditors.Repository
+{
+    public class RepositoryItemRadioGroup : RepositoryItem
+    {
+        public List<DevExpress.XtraEditors.Controls.RadioGroupItem> Items { get; } = new List<DevExpress.XtraEditors.Controls.RadioGroupItem>();
+        public DevExpress.XtraEditors.RadioGroupItemsLayout ItemsLayout { get; set; }
+    }
+}
+
+namespace DevExpress.XtraEditors.Controls
+{
+    public class RadioGroupItem
+    {
+        public object Value { get; set; }
+        public string Description { get; set; }
+    }
+}
+
+namespace DevExpress.XtraEditors
+{
+    public enum RadioGroupItemsLayout { Default, Column, Flow }
+}
+
+namespace DevExpress.XtraEditors.Mask
+{
+    public enum MaskType { None, Numeric, DateTime, DateTimeAdvancingCaret, RegEx, Regular, Simple, Custom }
+}
+
+namespace DevExpress.XtraEditors.Repository
+{
+    /// <summary>What a checked combo box's EditValue holds: the checked values joined as text, or as a list.</summary>
+    public enum EditValueTypeCollection { CSV, List }
 }

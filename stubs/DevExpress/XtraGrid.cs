@@ -114,5 +114,32 @@ namespace DevExpress.XtraGrid.Views.Grid
     public partial class GridView : ColumnView
     {
         public GridOptionsBehavior OptionsBehavior { get; } = new GridOptionsBehavior();
+
+        public event Base.CellValueChangedEventHandler CellValueChanged;
+        internal void OnCellValueChanged(int rowHandle, DevExpress.XtraGrid.Columns.GridColumn column) =>
+            CellValueChanged?.Invoke(this, new Base.CellValueChangedEventArgs(rowHandle, column, column == null ? null : GetRowCellValue(rowHandle, column)));
+
+        private System.Collections.IList List => DataSource as System.Collections.IList;
+
+        /// <summary>A field of the data source's row at the index, whatever the grid's order.</summary>
+        public object GetListSourceRowCellValue(int listSourceRowIndex, string fieldName)
+        {
+            var row = List?[listSourceRowIndex];
+            return row?.GetType().GetProperty(fieldName)?.GetValue(row);
+        }
+
+        public void CloseEditor() => GridControl?.Grid.EndEdit();
+
+        public int ViewRowHandleToDataSourceIndex(int rowHandle)
+        {
+            var row = GetRow(rowHandle);
+            return row == null || List == null ? -1 : List.IndexOf(row);
+        }
+
+        public void DeleteSelectedRows()
+        {
+            foreach (var index in GetSelectedRows().Select(ViewRowHandleToDataSourceIndex).Where(i => i >= 0).OrderByDescending(i => i).ToList())
+                List.RemoveAt(index);
+        }
     }
 }

@@ -76,3 +76,12 @@ namespace DevExpress.XtraPrintingLinks
         }
     }
 }
+
+namespace DevExpress.XtraPrinting
+{
+    /// <summary>The printable link of a control, as DevExpress.XtraPrinting names it.</summary>
+    public class PrintableComponentLink : DevExpress.XtraPrintingLinks.PrintableComponentLink
+    {
+        public PrintableComponentLink(PrintingSystem printingSystem) : base(printingSystem) { }
+    }
+}

@@ -62,6 +62,38 @@ namespace DevExpress.XtraRichEdit
 
         public RichEditControl() { Document = new Document(this); }
 
+        /// <summary>Writes the shown text as a PDF file: one page per 60 lines, in Helvetica 10.</summary>
+        public void ExportToPdf(string path)
+        {
+            var lines = Text.Replace("\r", "").Split('\n');
+            var pages = Enumerable.Range(0, Math.Max(1, (lines.Length + 59) / 60)).Select(p => lines.Skip(p * 60).Take(60).ToList()).ToList();
+            var objects = new List<string> { "<< /Type /Catalog /Pages 2 0 R >>", null, "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>" };
+            var kids = new List<string>();
+            foreach (var page in pages)
+            {
+                var content = new StringBuilder("BT /F1 10 Tf 50 800 Td 12 TL");
+                foreach (var line in page)
+                    content.Append(" (").Append(line.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)")).Append(") '");
+                content.Append(" ET");
+                objects.Add($"<< /Length {Encoding.ASCII.GetByteCount(content.ToString())} >>\nstream\n{content}\nendstream");
+                objects.Add($"<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Resources << /Font << /F1 3 0 R >> >> /Contents {objects.Count} 0 R >>");
+                kids.Add($"{objects.Count} 0 R");
+            }
+            objects[1] = $"<< /Type /Pages /Kids [{string.Join(" ", kids)}] /Count {kids.Count} >>";
+            var pdf = new StringBuilder("%PDF-1.4\n");
+            var offsets = new List<int>();
+            for (var i = 0; i < objects.Count; i++)
+            {
+                offsets.Add(Encoding.ASCII.GetByteCount(pdf.ToString()));
+                pdf.Append($"{i + 1} 0 obj\n{objects[i]}\nendobj\n");
+            }
+            var xref = Encoding.ASCII.GetByteCount(pdf.ToString());
+            pdf.Append($"xref\n0 {objects.Count + 1}\n0000000000 65535 f \n");
+            foreach (var offset in offsets) pdf.Append($"{offset:D10} 00000 n \n");
+            pdf.Append($"trailer\n<< /Size {objects.Count + 1} /Root 1 0 R >>\nstartxref\n{xref}\n%%EOF\n");
+            File.WriteAllBytes(path, Encoding.ASCII.GetBytes(pdf.ToString()));
+        }
+
         public Document Document { get; }
         public RichEditControlOptions Options { get; } = new RichEditControlOptions();
         public RichEditViewType ActiveViewType { get; set; }
@@ -160,7 +192,14 @@ namespace DevExpress.XtraRichEdit.API.Native
         public string RtfText { get => owner.Rtf; set { owner.Rtf = value; blocks.Clear(); } }
         public DocumentRange Range { get; } = new DocumentRange();
         public string GetHtmlText(DocumentRange range, IUriProvider provider) => owner.HtmlText;
+        /// <summary>The unit of the section margins.</summary>
+        public DevExpress.Office.DocumentUnit Unit { get; set; }
     }
+}
+
+namespace DevExpress.Office
+{
+    public enum DocumentUnit { Document, Inch, Millimeter, Centimeter, Point }
 }
 
 namespace DevExpress.XtraRichEdit.Export

@@ -122,6 +122,7 @@ CREATE TABLE IF NOT EXISTS InvoiceStatus (
     IconIndex INTEGER,
     IsDefault TINYINT(1),
     OrderIndex INTEGER,
+    Type INTEGER,
     primary key (Id)
 ) ENGINE=InnoDB;
 
@@ -132,6 +133,7 @@ CREATE TABLE IF NOT EXISTS InvoiceTemplate (
     IsRemoved TINYINT(1),
     Name VARCHAR(255),
     Layout MEDIUMTEXT,
+    BinaryId BINARY(16),
     IsDefault TINYINT(1),
     OrderIndex INTEGER,
     primary key (Id)
@@ -284,13 +286,13 @@ CREATE TABLE IF NOT EXISTS Tax (
 ) ENGINE=InnoDB;
 
 -- The statuses that InvoiceUtils.CalculateStatus hands out (InvoiceConstants), as Guid.ToByteArray() bytes.
-INSERT IGNORE INTO InvoiceStatus (Id, Version, IsRemoved, Name, IconIndex, IsDefault, OrderIndex) VALUES
-    (X'5F8600A177C033438CF20B74FC8DBACF', 1, 0, 'Unpaid', 0, 1, 0),
-    (X'B2225F17BE3CFE418662A7BFBCF68751', 1, 0, 'Partially paid', 1, 0, 1),
-    (X'051F14F6D7FFE14E9E17D98E492D339D', 1, 0, 'Paid', 2, 0, 2),
-    (X'18B6E7A756B98E4397B113CFA097F256', 1, 0, 'Overdue', 3, 0, 3),
-    (X'2A9FD5173A727B499DC0ED416368DC60', 1, 0, 'Estimate not overdue', 4, 0, 4),
-    (X'A5DE4453DFA4884E8D7962B913202F67', 1, 0, 'Estimate overdue', 5, 0, 5);
+INSERT IGNORE INTO InvoiceStatus (Id, Version, IsRemoved, Name, IconIndex, IsDefault, OrderIndex, Type) VALUES
+    (X'5F8600A177C033438CF20B74FC8DBACF', 1, 0, 'Unpaid', 0, 1, 0, 1),
+    (X'B2225F17BE3CFE418662A7BFBCF68751', 1, 0, 'Partially paid', 1, 0, 1, 1),
+    (X'051F14F6D7FFE14E9E17D98E492D339D', 1, 0, 'Paid', 2, 0, 2, 1),
+    (X'18B6E7A756B98E4397B113CFA097F256', 1, 0, 'Overdue', 3, 0, 3, 1),
+    (X'2A9FD5173A727B499DC0ED416368DC60', 1, 0, 'Estimate not overdue', 4, 1, 4, 2),
+    (X'A5DE4453DFA4884E8D7962B913202F67', 1, 0, 'Estimate overdue', 5, 0, 5, 2);
 
 -- A deleted invoice's id waits in InvoiceIndexHistory until the indexer removes its document (Schema/Index.sql).
 CREATE TRIGGER IF NOT EXISTS InvoiceIndexDelete AFTER DELETE ON Invoice FOR EACH ROW
