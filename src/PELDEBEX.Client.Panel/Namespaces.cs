@@ -38,3 +38,8 @@ namespace PELDEBEX.ServerCluster.DocumentEntity.DataAccess { }
 namespace PELDEBEX.Client.Extension { }
 namespace PELDEBEX.Client.Property { }
 namespace PELDEBEX.ServerCluster.Extension.Module { }
+namespace PELDEBEX.Client.Framework.Helper { }
+namespace PELDEBEX.Client.Framework.Models { }
+namespace PELDEBEX.ServerCluster.Enum { }
+namespace PELDEBEX.Client.Framework.Accounting.Global { }
+namespace DevExpress.XtraEditors.Mask { }
