@@ -28,6 +28,9 @@ namespace PELDEBEX.ServerCluster.Relation {
             Direction = ItemDirection.Surface;
         }
 
+        /// <summary>A deep copy of the relation.</summary>
+        public new ItemRelation Clone() => (ItemRelation)((ICloneable)this).Clone();
+
         public ItemRelation(EntityType type1, Guid id1, ItemType type2, Guid id2) 
 		{
             LeftType = type1;

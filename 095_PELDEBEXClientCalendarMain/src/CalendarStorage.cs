@@ -58,6 +58,7 @@ namespace PELDEBEX.Client.Calendar.Main
     using Calendar = PELDEBEX.ServerCluster.Calendar.Calendar;
     using RecurrenceType = PELDEBEX.ServerCluster.Calendar.RecurrenceType;
     using Reminder = PELDEBEX.ServerCluster.Calendar.Reminder;
+    using Event = PELDEBEX.Utils.Mail.Event;
 
     [Module("Calendar.Main.Modules.Storage")]
     public sealed class CalendarStorage : BaseClass, ICalendarStorage
@@ -563,7 +564,7 @@ namespace PELDEBEX.Client.Calendar.Main
             }
             else
             {
-                longCalendar.Calendar.CalendarType = CalendarType.Personal;
+                longCalendar.Calendar.CalendarType = CalendarType.Appointment;
             }
 
             // The worker is expected to set the Calendar Id, which is then copied to the reminders
@@ -594,11 +595,11 @@ namespace PELDEBEX.Client.Calendar.Main
                 if (relation.LeftType == EntityType.User)
                 {
                     var contactId = ServerProvider.Server.ContactDB.ReadContactIdFromUserId(CurrentUserId, relation.LeftId);
-                    var contact = ServerProvider.Server.ContactDB.ContactFromContactId(contactId);
+                    var contact = ContactDB.ContactFromContactId(contactId);
                     participants.Add(new Participant(
                         contact.EmailAddress,
                         string.Format(LanguageService.GetString("COMMON_FULLNAME_FORMAT"), contact.FirstName, contact.LastName),
-                        ParticipantStatus.NeedsAction));
+                        ParticipantStatus.Action));
                 }
                 else if (relation.LeftType != EntityType.Group)
                 {
@@ -624,7 +625,7 @@ namespace PELDEBEX.Client.Calendar.Main
                         {
                             // Without an entity item, only contacts get a name; other entity types
                             // are invited with a null name.
-                            name = ServerProvider.Server.ContactDB.ContactFromContactId(entity.Id).ToString();
+                            name = ContactDB.ContactFromContactId(entity.Id).ToString();
                         }
                     }
                     else
@@ -632,7 +633,7 @@ namespace PELDEBEX.Client.Calendar.Main
                         name = entityItem.Name;
                     }
 
-                    participants.Add(new Participant(emailAddress.Email, name, ParticipantStatus.NeedsAction));
+                    participants.Add(new Participant(emailAddress.Email, name, ParticipantStatus.Action));
                 }
             }
 
@@ -1133,9 +1134,9 @@ namespace PELDEBEX.Client.Calendar.Main
             }
 
             var args = (ItemUpdatedEventArgs<NewCalendarEventArgs>)e;
-            if (args.Type == ItemUpdatedType.Updated)
+            if (args.Type == ItemUpdatedType.Update)
             {
-                foreach (var item in args.Args)
+                foreach (var item in new[] { args.Item })
                 {
                     var longCalendar = GetCalendarItemLong(item.Calendar.Id, false);
                     if (longCalendar != null)
@@ -1428,7 +1429,7 @@ namespace PELDEBEX.Client.Calendar.Main
         {
             Appointment appointment;
             // A Pattern with no Recurrence is loaded as a Normal appointment.
-            if (longCalendar.Calendar.RecurrenceType == RecurrenceType.Pattern && longCalendar.Recurrence != null)
+            if (longCalendar.Calendar.RecurrenceType == RecurrenceType.InSeries && longCalendar.Recurrence != null)
             {
                 appointment = _schedulerStorage.CreateAppointment(AppointmentType.Pattern);
             }
@@ -1488,7 +1489,7 @@ namespace PELDEBEX.Client.Calendar.Main
                             {
                                 foreach (var reminder in exception.CalendarLong.Reminders)
                                 {
-                                    if (reminder.ReminderType == ReminderType.AudioAlarm)
+                                    if (reminder.ReminderType == ReminderType.Popup)
                                     {
                                         occurrence.HasReminder = true;
                                         // TimeBeforeStart is in minutes. If several audio alarms
@@ -1536,7 +1537,7 @@ namespace PELDEBEX.Client.Calendar.Main
             {
                 foreach (var reminder in longCalendar.Reminders)
                 {
-                    if (reminder.ReminderType == ReminderType.AudioAlarm)
+                    if (reminder.ReminderType == ReminderType.Popup)
                     {
                         appointment.HasReminder = true;
                         appointment.Reminder.TimeBeforeStart = new TimeSpan(0, reminder.TimeBeforeStart, 0);
@@ -1612,7 +1613,7 @@ namespace PELDEBEX.Client.Calendar.Main
                 if (appointmentType == AppointmentType.DeletedOccurrence)
                 {
                     var longCalendar = (CalendarLong)appointment.CustomFields["LongCalendar"];
-                    if (longCalendar.Calendar.RecurrenceType == RecurrenceType.Pattern)
+                    if (longCalendar.Calendar.RecurrenceType == RecurrenceType.InSeries)
                     {
                         var recurr = (CalendarLong)appointment.RecurrencePattern.CustomFields["LongCalendar"];
                         var originalDate = recurr.Recurrence.GetOriginalDate(appointment.RecurrenceIndex);
@@ -1627,7 +1628,7 @@ namespace PELDEBEX.Client.Calendar.Main
                         // with an empty Id, and it is added to the pattern's exception list so the
                         // series knows about it.
                         calendar.Id = Guid.Empty;
-                        calendar.RecurrenceType = RecurrenceType.DeletedOccurrence;
+                        calendar.RecurrenceType = RecurrenceType.OutOfSeries;
                         calendar.OriginalDate = originalDate;
                         longCalendar = new CalendarLong
                         {
@@ -1643,9 +1644,9 @@ namespace PELDEBEX.Client.Calendar.Main
                         recurr.Recurrence.RecurrenceExceptions.Add(recurrenceException);
                         appointment.CustomFields["LongCalendar"] = longCalendar;
                     }
-                    else if (longCalendar.Calendar.RecurrenceType == RecurrenceType.ChangedOccurrence)
+                    else if (longCalendar.Calendar.RecurrenceType == RecurrenceType.OutOfSeriesException)
                     {
-                        longCalendar.Calendar.RecurrenceType = RecurrenceType.DeletedOccurrence;
+                        longCalendar.Calendar.RecurrenceType = RecurrenceType.OutOfSeries;
                     }
 
                     return longCalendar;
@@ -1687,7 +1688,7 @@ namespace PELDEBEX.Client.Calendar.Main
                                 {
                                     Calendar = new Calendar
                                     {
-                                        CalendarType = CalendarType.Personal,
+                                        CalendarType = CalendarType.Appointment,
                                     }
                                 };
                             }
@@ -1725,7 +1726,7 @@ namespace PELDEBEX.Client.Calendar.Main
                             {
                                 occurrence.Calendar = new Calendar
                                 {
-                                    CalendarType = CalendarType.Personal
+                                    CalendarType = CalendarType.Appointment
                                 };
                             }
                         }
@@ -1761,7 +1762,7 @@ namespace PELDEBEX.Client.Calendar.Main
                     calendar2.Organizer = recurr.Calendar.Organizer;
                     calendar2.OriginalDate = originalDate;
                     calendar2.CalendarType = recurr.Calendar.CalendarType;
-                    calendar2.RecurrenceType = RecurrenceType.ChangedOccurrence;
+                    calendar2.RecurrenceType = RecurrenceType.OutOfSeriesException;
                     calendar2.RecurrenceId = recurr.Calendar.RecurrenceId;
                     if (isNew)
                     {
@@ -1786,7 +1787,7 @@ namespace PELDEBEX.Client.Calendar.Main
                         {
                             Calendar = new Calendar
                             {
-                                CalendarType = CalendarType.Personal,
+                                CalendarType = CalendarType.Appointment,
                             }
                         };
                     }
@@ -1797,7 +1798,7 @@ namespace PELDEBEX.Client.Calendar.Main
                         {
                             longCalendar2.Calendar = new Calendar
                             {
-                                CalendarType = CalendarType.Personal
+                                CalendarType = CalendarType.Appointment
                             };
                         }
                     }
@@ -1831,7 +1832,7 @@ namespace PELDEBEX.Client.Calendar.Main
                     longCalendar2.Recurrence = CreateRecurrenceFromInfo(longCalendar2.Recurrence, appointment.RecurrenceInfo);
                     // The scheduler's appointment type name must match a RecurrenceType name for
                     // this parse to succeed.
-                    longCalendar2.Calendar.RecurrenceType = EquatableUtils.ParseEnum<RecurrenceType>(appointment.Type.ToString());
+                    longCalendar2.Calendar.RecurrenceType = SchedulerUtils.GetRecurrenceType(appointment.Type);
 
                     appointment.CustomFields["LongCalendar"] = longCalendar2;
 
@@ -1897,22 +1898,22 @@ namespace PELDEBEX.Client.Calendar.Main
                 recurrence.EndTime = ToUtc(recurrenceInfo.End);
             }
             recurrence.TimeZoneInfoId = recurrenceInfo.TimeZoneId;
-            recurrence.RecurrenceFrequency = recurrenceInfo.Type;
-            recurrence.DayOfWeek = recurrenceInfo.WeekDays;
+            recurrence.RecurrenceFrequency = (RecurrenceFrequency)recurrenceInfo.Type;
+            recurrence.DayOfWeek = (PELDEBEX.ServerCluster.Calendar.DayOfWeek)recurrenceInfo.WeekDays;
             recurrence.DayOfMonth = recurrenceInfo.DayNumber;
-            recurrence.WeekOfMonth = recurrenceInfo.WeekOfMonth;
+            recurrence.WeekOfMonth = (PELDEBEX.ServerCluster.Calendar.WeekOfMonth)recurrenceInfo.WeekOfMonth;
             recurrence.MonthOfYear = recurrenceInfo.Month;
             recurrence.OccurrenceCount = recurrenceInfo.OccurrenceCount;
             recurrence.Periodicity = recurrenceInfo.Periodicity;
-            recurrence.Range = recurrenceInfo.Range;
+            recurrence.Range = (PELDEBEX.ServerCluster.Calendar.RecurrenceRange)recurrenceInfo.Range;
 
             return recurrence;
         }
 
         private static void CreateRecurrenceInfo(Recurrence r, IRecurrenceInfo ri)
         {
-            ri.Type = r.RecurrenceFrequency;
-            ri.Range = r.Range;
+            ri.Type = (DevExpress.XtraScheduler.RecurrenceType)r.RecurrenceFrequency;
+            ri.Range = (DevExpress.XtraScheduler.RecurrenceRange)r.Range;
             ri.AllDay = r.AllDay;
             ri.DayNumber = Convert.ToInt32(r.DayOfMonth);
             ((IInternalRecurrenceInfo)ri).SetTimeZoneId(r.TimeZoneInfoId);
@@ -1930,8 +1931,8 @@ namespace PELDEBEX.Client.Calendar.Main
             // A count of 0 leaves the scheduler's own occurrence count in place.
             if (r.OccurrenceCount != 0) ri.OccurrenceCount = r.OccurrenceCount;
             ri.Periodicity = r.Periodicity;
-            ri.WeekDays = r.DayOfWeek;
-            ri.WeekOfMonth = r.WeekOfMonth;
+            ri.WeekDays = (WeekDays)r.DayOfWeek;
+            ri.WeekOfMonth = (DevExpress.XtraScheduler.WeekOfMonth)r.WeekOfMonth;
             ri.Periodicity = r.Periodicity;
         }
 
@@ -2013,7 +2014,7 @@ namespace PELDEBEX.Client.Calendar.Main
 
                     if (calendarLong.TempLoc != null)
                     {
-                        var args = new FileUploadArgs(_fileUploadEntity, BinaryFileUploadType.StringContent,
+                        var args = new FileUploadArgs(_fileUploadEntity, BinaryFileUploadType.BodyBinaryFile,
                             calendarLong.TempLoc);
                         calendarLong.FileUploadArgs = args;
                     }
@@ -2026,7 +2027,7 @@ namespace PELDEBEX.Client.Calendar.Main
                             {
                                 if (re.CalendarLong.TempLoc != null)
                                 {
-                                    var args = new FileUploadArgs(_fileUploadEntity, BinaryFileUploadType.StringContent,
+                                    var args = new FileUploadArgs(_fileUploadEntity, BinaryFileUploadType.BodyBinaryFile,
                                         re.CalendarLong.TempLoc);
                                     re.CalendarLong.FileUploadArgs = args;
                                 }
@@ -2287,7 +2288,7 @@ namespace PELDEBEX.Client.Calendar.Main
                 var isNew = longCalendar == null;
                 // Declining an invite that is not in the calendar only sends the reply; nothing is
                 // stored locally.
-                if (isNew && status == ParticipantStatus.Declined)
+                if (isNew && status == ParticipantStatus.Decline)
                 {
                     var address = FindUserPreferredEntity(recipientAddressList);
                     var evt1 = new CalendarReplyEventArgs(status, evt, address);
@@ -2320,7 +2321,7 @@ namespace PELDEBEX.Client.Calendar.Main
                     if (!string.IsNullOrEmpty(htmlFile) && File.Exists(htmlFile))
                     {
                         longCalendar.TempLoc = MhtUtils.ConvertHtmlFileToMhtFile(htmlFile, Path.GetDirectoryName(htmlFile));
-                        var args = new FileUploadArgs(_fileUploadEntity, BinaryFileUploadType.StringContent,
+                        var args = new FileUploadArgs(_fileUploadEntity, BinaryFileUploadType.BodyBinaryFile,
                             longCalendar.TempLoc);
                         longCalendar.FileUploadArgs = args;
                     }
@@ -2336,12 +2337,12 @@ namespace PELDEBEX.Client.Calendar.Main
 
                         appointmentItem = SchedulerUtils.GetCalendarAppointment(_schedulerStorage, evt);
                         appointmentItem.CustomFields["LongCalendar"] = longCalendar;
-                        if (status == ParticipantStatus.Tentative)
+                        if (status == ParticipantStatus.Maybe)
                         {
                             // Status keys 2 and 1 are set for tentative and accepted.
                             appointmentItem.StatusKey = 2;
                         }
-                        else if (status == ParticipantStatus.Accepted)
+                        else if (status == ParticipantStatus.Accept)
                         {
                             appointmentItem.StatusKey = 1;
                         }
@@ -2352,7 +2353,7 @@ namespace PELDEBEX.Client.Calendar.Main
                             longCalendar.TempLoc = MhtUtils.ConvertHtmlFileToMhtFile(htmlFile, Path.GetDirectoryName(htmlFile));
                             var systemContactId = ServerProvider.Server.ContactDB.GetOwnedSystemContactId();
                             var entity = new Entity(EntityType.Contact, systemContactId);
-                            longCalendar.FileUploadArgs = new FileUploadArgs(entity, BinaryFileUploadType.StringContent,
+                            longCalendar.FileUploadArgs = new FileUploadArgs(entity, BinaryFileUploadType.BodyBinaryFile,
                                 longCalendar.TempLoc);
                         }
                     }
@@ -2389,8 +2390,8 @@ namespace PELDEBEX.Client.Calendar.Main
                     AddToLookup(longCalendar.Calendar.Id, longCalendar.Calendar.UID, longCalendar.Calendar.OutlookUID, appointmentItem);
                 }
 
-                if (status == ParticipantStatus.Tentative ||
-                    status == ParticipantStatus.Accepted)
+                if (status == ParticipantStatus.Maybe ||
+                    status == ParticipantStatus.Accept)
                 {
                     if (isNew)
                     {
@@ -2401,7 +2402,7 @@ namespace PELDEBEX.Client.Calendar.Main
                         _control.UpdateUpcomingList(longCalendar);
                     }
                 }
-                else if (status == ParticipantStatus.Declined &&
+                else if (status == ParticipantStatus.Decline &&
                         longCalendar.Calendar != null &&
                         longCalendar.Calendar.Id != Guid.Empty)
                 {
@@ -2484,14 +2485,14 @@ namespace PELDEBEX.Client.Calendar.Main
                     {
                         Name = attend.Name,
                         Email = attend.Email,
-                        Status = myEmailList.Any(e => StringUtils.EqualsInvariant(e.Address, attend.Email)) ? status : ParticipantStatus.NeedsAction
+                        Status = myEmailList.Any(e => StringUtils.EqualsInvariant(e.Address, attend.Email)) ? status : ParticipantStatus.Action
                     };
                     pList.Add(participant);
                 }
                 longCalendar.Calendar.Participants = pList.ToArray();
 
                 longCalendar.Recurrence = CreateRecurrenceFromInfo(longCalendar.Recurrence, appointment.RecurrenceInfo);
-                longCalendar.Calendar.RecurrenceType = EquatableUtils.ParseEnum<RecurrenceType>(appointment.Type.ToString());
+                longCalendar.Calendar.RecurrenceType = SchedulerUtils.GetRecurrenceType(appointment.Type);
                 longCalendar.BodyText = evt.Description;
                 if (longCalendar.TempLoc == null || !File.Exists(longCalendar.TempLoc))
                 {
@@ -2503,14 +2504,14 @@ namespace PELDEBEX.Client.Calendar.Main
 
                 var systemContactId = ServerProvider.Server.ContactDB.GetOwnedSystemContactId();
                 var entity2 = new Entity(EntityType.Contact, systemContactId);
-                longCalendar.FileUploadArgs = new FileUploadArgs(entity2, BinaryFileUploadType.StringContent, longCalendar.TempLoc);
+                longCalendar.FileUploadArgs = new FileUploadArgs(entity2, BinaryFileUploadType.BodyBinaryFile, longCalendar.TempLoc);
                 if (longCalendar.Recurrence != null)
                 {
                     foreach (var re in longCalendar.Recurrence.RecurrenceExceptions)
                     {
                         if (re.CalendarLong.TempLoc != null)
                         {
-                            var args = new FileUploadArgs(entity2, BinaryFileUploadType.StringContent,
+                            var args = new FileUploadArgs(entity2, BinaryFileUploadType.BodyBinaryFile,
                                 re.CalendarLong.TempLoc);
                             re.CalendarLong.FileUploadArgs = args;
                         }
@@ -2523,7 +2524,7 @@ namespace PELDEBEX.Client.Calendar.Main
                 var reminder = new Reminder
                 {
                     CalendarId = longCalendar.Calendar.Id,
-                    ReminderType = ReminderType.AudioAlarm,
+                    ReminderType = ReminderType.Popup,
                     TimeBeforeStart = 15
                 };
                 list.Add(reminder);
@@ -2533,11 +2534,11 @@ namespace PELDEBEX.Client.Calendar.Main
                 longCalendar.Calendar.VisualLabelId = Guid.Empty;
                 appointment.CustomFields["LongCalendar"] = longCalendar;
 
-                if (status == ParticipantStatus.Tentative)
+                if (status == ParticipantStatus.Maybe)
                 {
                     appointment.StatusKey = 2;
                 }
-                else if (status == ParticipantStatus.Accepted)
+                else if (status == ParticipantStatus.Accept)
                 {
                     appointment.StatusKey = 1;
                 }
@@ -2578,14 +2579,14 @@ namespace PELDEBEX.Client.Calendar.Main
                     longCalendar.Calendar.CreatedOn = createDate;
                 }
                 longCalendar.Recurrence = CreateRecurrenceFromInfo(longCalendar.Recurrence, appointment.RecurrenceInfo);
-                longCalendar.Calendar.RecurrenceType = EquatableUtils.ParseEnum<RecurrenceType>(appointment.Type.ToString());
+                longCalendar.Calendar.RecurrenceType = SchedulerUtils.GetRecurrenceType(appointment.Type);
                 longCalendar.BodyText = appointment.Description;
 
                 var list = new List<Reminder>();
                 var reminder = new Reminder
                 {
                     CalendarId = longCalendar.Calendar.Id,
-                    ReminderType = ReminderType.AudioAlarm,
+                    ReminderType = ReminderType.Popup,
                     TimeBeforeStart = 15
                 };
                 list.Add(reminder);

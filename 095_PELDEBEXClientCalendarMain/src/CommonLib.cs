@@ -18,6 +18,10 @@ using PELDEBEX.Utils.Mail;
 using DayOfWeek = PELDEBEX.Utils.Mail.DayOfWeek;
 using MailWeekOfMonth = PELDEBEX.Utils.Mail.WeekOfMonth;
 using WeekOfMonth = PELDEBEX.ServerCluster.Calendar.WeekOfMonth;
+using RecurrenceDayOfWeek = PELDEBEX.ServerCluster.Calendar.DayOfWeek;
+using FrequencyType = Ical.Net.FrequencyType;
+using RecurrenceRange = PELDEBEX.ServerCluster.Calendar.RecurrenceRange;
+using EmailAddressItem = PELDEBEX.ServerCluster.Module.EmailAddressItem;
 using Event = PELDEBEX.Utils.Mail.Event;
 
 namespace PELDEBEX.Client.Calendar.Main
@@ -72,7 +76,7 @@ namespace PELDEBEX.Client.Calendar.Main
 			}
 			// Start and end are stored in UTC and converted to local time for the ICS. The event
 			// is built first and then wrapped in an .eml file under the outgoing path.
-			string emlFileName = CalendarUtils.ConvertICSToEml(CalendarUtils.CreateEvent(CalendarMethod.REQUEST, itemLong.Calendar.UID, ZonedDateTime.BuildFromUtcDateTime(itemLong.Calendar.StartTime, TimeZoneInfo.Local), ZonedDateTime.BuildFromUtcDateTime(itemLong.Calendar.EndTime, TimeZoneInfo.Local), itemLong.Calendar.Subject, itemLong.Calendar.Location, itemLong.BodyText, GetRecurrencePattern(itemLong.Recurrence), new NameAddress(itemLong.Calendar.OrganizerName, itemLong.Calendar.Organizer), requiredParticipants, fromAddress, ParticipationStatus.NeedsAction, ifSaveToLocal: true), itemLong.Calendar.Subject, itemLong.BodyText, new NameAddress(itemLong.Calendar.OrganizerName, itemLong.Calendar.Organizer), requiredParticipants, fromAddress, Global.Global.OutgoingEmailPath);
+			string emlFileName = CalendarUtils.ConvertICSToEml(CalendarUtils.CreateEvent(CalendarMethod.REQUEST, itemLong.Calendar.UID, ZonedDateTime.BuildFromUtcDateTime(itemLong.Calendar.StartTime, TimeZoneInfo.Local), ZonedDateTime.BuildFromUtcDateTime(itemLong.Calendar.EndTime, TimeZoneInfo.Local), itemLong.Calendar.Subject, itemLong.Calendar.Location, itemLong.BodyText, GetRecurrencePattern(itemLong.Recurrence), new NameAddress(itemLong.Calendar.OrganizerName, itemLong.Calendar.Organizer), requiredParticipants, fromAddress, ParticipationStatus.NeedsAction), itemLong.Calendar.Subject, itemLong.BodyText, new NameAddress(itemLong.Calendar.OrganizerName, itemLong.Calendar.Organizer), requiredParticipants, fromAddress, Global.Global.OutgoingEmailPath);
 			// The local .eml file is removed only after a successful upload. If the upload throws,
 			// the file stays in the outgoing folder.
 			_server.EmailFileTransferImpl.UploadFile(emlFileName);
@@ -114,9 +118,9 @@ namespace PELDEBEX.Client.Calendar.Main
 			else if (c.RecurrenceFrequency == RecurrenceFrequency.Monthly)
 			{
 				r.FrequencyType = FrequencyType.Monthly;
-				// WeekOfMonth.None means a fixed day number, such as the 15th. Otherwise the rule
+				// WeekOfMonth.Zero means a fixed day number, such as the 15th. Otherwise the rule
 				// is relative, such as the second Tuesday, and needs day-of-week flags.
-				if (c.WeekOfMonth == WeekOfMonth.None)
+				if (c.WeekOfMonth == WeekOfMonth.Zero)
 				{
 					r.DayOfMonth = c.DayOfMonth;
 				}
@@ -158,7 +162,7 @@ namespace PELDEBEX.Client.Calendar.Main
 					return null;
 				}
 				r.FrequencyType = FrequencyType.Yearly;
-				if (c.WeekOfMonth == WeekOfMonth.None)
+				if (c.WeekOfMonth == WeekOfMonth.Zero)
 				{
 					r.MonthOfYear = c.MonthOfYear;
 					r.DayOfMonth = c.DayOfMonth;
@@ -249,7 +253,7 @@ namespace PELDEBEX.Client.Calendar.Main
 			}
 			// Same build as the invitation, but with method CANCEL and a "Canceled: " subject
 			// prefix in both the ICS and the mail.
-			string emlFileName = CalendarUtils.ConvertICSToEml(CalendarUtils.CreateEvent(CalendarMethod.CANCEL, itemLong.Calendar.UID, ZonedDateTime.BuildFromUtcDateTime(itemLong.Calendar.StartTime, TimeZoneInfo.Local), ZonedDateTime.BuildFromUtcDateTime(itemLong.Calendar.EndTime, TimeZoneInfo.Local), $"Canceled: {itemLong.Calendar.Subject}", itemLong.Calendar.Location, itemLong.BodyText, GetRecurrencePattern(itemLong.Recurrence), new NameAddress(itemLong.Calendar.OrganizerName, itemLong.Calendar.Organizer), toParticipants, fromAddress, ParticipationStatus.NeedsAction, ifSaveToLocal: true), $"Canceled: {itemLong.Calendar.Subject}", itemLong.BodyText, new NameAddress(itemLong.Calendar.OrganizerName, itemLong.Calendar.Organizer), toParticipants, fromAddress, Global.Global.OutgoingEmailPath);
+			string emlFileName = CalendarUtils.ConvertICSToEml(CalendarUtils.CreateEvent(CalendarMethod.CANCEL, itemLong.Calendar.UID, ZonedDateTime.BuildFromUtcDateTime(itemLong.Calendar.StartTime, TimeZoneInfo.Local), ZonedDateTime.BuildFromUtcDateTime(itemLong.Calendar.EndTime, TimeZoneInfo.Local), $"Canceled: {itemLong.Calendar.Subject}", itemLong.Calendar.Location, itemLong.BodyText, GetRecurrencePattern(itemLong.Recurrence), new NameAddress(itemLong.Calendar.OrganizerName, itemLong.Calendar.Organizer), toParticipants, fromAddress, ParticipationStatus.NeedsAction), $"Canceled: {itemLong.Calendar.Subject}", itemLong.BodyText, new NameAddress(itemLong.Calendar.OrganizerName, itemLong.Calendar.Organizer), toParticipants, fromAddress, Global.Global.OutgoingEmailPath);
 			_server.EmailFileTransferImpl.UploadFile(emlFileName);
 			File.Delete(emlFileName);
 		}
@@ -258,7 +262,7 @@ namespace PELDEBEX.Client.Calendar.Main
 		{
 			// A reply lists only the responding attendee with their status. The ICS organizer and
 			// sender are blank, and the mail goes from the responder to the event organizer.
-			Event evCancel = CalendarUtils.CreateEvent(CalendarMethod.REPLY, @event.UID, @event.Start, @event.End, $"Reply [{participationStatus}] [{@event.Subject}]", @event.Location, @event.Description, null, new NameAddress("", ""), new List<NameAddress> { nameAddress }, new NameAddress("", ""), participationStatus, ifSaveToLocal: true);
+			Event evCancel = CalendarUtils.CreateEvent(CalendarMethod.REPLY, @event.UID, @event.Start, @event.End, $"Reply [{participationStatus}] [{@event.Subject}]", @event.Location, @event.Description, null, new NameAddress("", ""), new List<NameAddress> { nameAddress }, new NameAddress("", ""), participationStatus);
 			string emlFileName = CalendarUtils.ConvertICSToEml(evCancel, $"Reply [{participationStatus}] [{@event.Subject}]", @event.Description, nameAddress, new List<NameAddress>
 			{
 				new NameAddress(@event.Organizer.Name, @event.Organizer.Email)

@@ -36,6 +36,7 @@ using PELDEBEX.ServerCluster.Relation;
 
 using RecurrenceType = PELDEBEX.ServerCluster.Calendar.RecurrenceType;
 using RecurrenceRange = PELDEBEX.ServerCluster.Calendar.RecurrenceRange;
+using Action = System.Action;
 
 namespace PELDEBEX.Client.Calendar.Main
 {
@@ -248,12 +249,12 @@ namespace PELDEBEX.Client.Calendar.Main
             // Every selected appointment must carry a CalendarLong under "Item". A missing field
             // makes the cast throw.
             var hasOwn = m_scheduler.SelectedAppointments.Any(a =>
-                ((CalendarLong)a.CustomFields["Item"]).Calendar.OwnerId == Global.Global.LoginUserId);
+                ((CalendarLong)a.CustomFields["LongCalendar"]).Calendar.OwnerId == Global.Global.LoginUserId);
             var hasShared = m_scheduler.SelectedAppointments.Any(a =>
-                ((CalendarLong)a.CustomFields["Item"]).Calendar.OwnerId != Global.Global.LoginUserId);
+                ((CalendarLong)a.CustomFields["LongCalendar"]).Calendar.OwnerId != Global.Global.LoginUserId);
             var hasPrivate = m_scheduler.SelectedAppointments.Any(a =>
-                ((CalendarLong)a.CustomFields["Item"]).Calendar.OwnerId != Global.Global.LoginUserId
-                && ((CalendarLong)a.CustomFields["Item"]).Calendar.IsPrivate);
+                ((CalendarLong)a.CustomFields["LongCalendar"]).Calendar.OwnerId != Global.Global.LoginUserId
+                && ((CalendarLong)a.CustomFields["LongCalendar"]).Calendar.IsPrivate);
 
             bool canModify = false;
             bool canDelete = false;
@@ -490,7 +491,7 @@ namespace PELDEBEX.Client.Calendar.Main
             var oinfl = new List<CalendarLong>();
             foreach (var a in m_scheduler.Storage.Appointments.Items)
             {
-                var c = (CalendarLong)a.CustomFields["Item"];
+                var c = (CalendarLong)a.CustomFields["LongCalendar"];
                 if (IsActivityComing(c))
                     oinfl.Add(c);
             }
@@ -776,7 +777,7 @@ namespace PELDEBEX.Client.Calendar.Main
             Appointment tmpcal = null;
             foreach (var a in m_scheduler.Storage.Appointments.Items)
                 if (((CalendarLong)item.Tag).Calendar.Id ==
-                    ((CalendarLong)a.CustomFields["Item"]).Calendar.Id)
+                    ((CalendarLong)a.CustomFields["LongCalendar"]).Calendar.Id)
                 {
                     tmpcal = a;
                     break;
@@ -822,7 +823,7 @@ namespace PELDEBEX.Client.Calendar.Main
             Appointment tmpcal = null;
             foreach (var a in m_scheduler.Storage.Appointments.Items)
             {
-                if (itemId == ((CalendarLong)a.CustomFields["Item"]).Calendar.Id)
+                if (itemId == ((CalendarLong)a.CustomFields["LongCalendar"]).Calendar.Id)
                 {
                     tmpcal = a;
                     break;

@@ -27,8 +27,8 @@ internal class InsertWorker : AsyncWorker<InsertCalEventArgs, bool>
     if (calendarLong1.ItemRelations != null && calendarLong1.ItemRelations.Count > 0)
       relationEntity = new Entity(calendarLong1.ItemRelations[0].LeftType, calendarLong1.ItemRelations[0].LeftId);
     if (calendarLong1.TempLoc != null && File.Exists(calendarLong1.TempLoc))
-      calendarLong1.FileUploadArgs = new FileUploadArgs(relationEntity, BinaryFileUploadType.MailBodyBinaryFile, calendarLong1.TempLoc);
-    CalendarLong calendarLong2 = calendarLong1.Clone<CalendarLong>();
+      calendarLong1.FileUploadArgs = new FileUploadArgs(relationEntity, BinaryFileUploadType.BodyBinaryFile, calendarLong1.TempLoc);
+    CalendarLong calendarLong2 = calendarLong1.Clone();
     if (calendarLong1.Calendar.RecurrenceType == RecurrenceType.SingleEvent)
     {
       // Single events are inserted without a new-item record.

@@ -23,26 +23,26 @@ internal class ReplyWorker : AsyncWorker<CalendarReplyEventArgs, CalendarLong>
   protected override CalendarLong _Run(CalendarReplyEventArgs param)
   {
     this.Reply = param;
-    if (param.Method == ParticipantStatus.accepted)
+    if (param.Method == ParticipantStatus.Accept)
       return this.Accept();
-    if (param.Method == ParticipantStatus.declined)
+    if (param.Method == ParticipantStatus.Decline)
       return this.Decline();
     // Any other reply method does nothing and returns null, so callers must handle a null result.
-    return param.Method == ParticipantStatus.tentative ? this.AcceptTentatively() : (CalendarLong) null;
+    return param.Method == ParticipantStatus.Maybe ? this.AcceptTentatively() : (CalendarLong) null;
   }
 
   private CalendarLong Accept()
   {
     // The event is saved before the response is sent, so a failed save means no mail goes out.
     this.SaveCalendar();
-    CommonLib.InstanceOf().SendResponse(this.Reply.CalendarEvent, ParticipationStatus.accepted, this.Reply.Sender);
+    CommonLib.InstanceOf().SendResponse(this.Reply.CalendarEvent, ParticipationStatus.Accepted, this.Reply.Sender);
     return this.Reply.ItemLong;
   }
 
   private CalendarLong AcceptTentatively()
   {
     this.SaveCalendar();
-    CommonLib.InstanceOf().SendResponse(this.Reply.CalendarEvent, ParticipationStatus.tentative, this.Reply.Sender);
+    CommonLib.InstanceOf().SendResponse(this.Reply.CalendarEvent, ParticipationStatus.Tentative, this.Reply.Sender);
     return this.Reply.ItemLong;
   }
 
@@ -51,7 +51,7 @@ internal class ReplyWorker : AsyncWorker<CalendarReplyEventArgs, CalendarLong>
     // Decline removes the stored event first and only then sends the declined response.
     CalendarLong itemLong = this.Reply.ItemLong;
     this.RemoveCalendar(itemLong);
-    CommonLib.InstanceOf().SendResponse(this.Reply.CalendarEvent, ParticipationStatus.declined, this.Reply.Sender);
+    CommonLib.InstanceOf().SendResponse(this.Reply.CalendarEvent, ParticipationStatus.Declined, this.Reply.Sender);
     return this.Reply.ItemLong;
   }
 
@@ -72,9 +72,9 @@ internal class ReplyWorker : AsyncWorker<CalendarReplyEventArgs, CalendarLong>
     {
       // Accepted maps to visual status 2 and tentative to 1; any other method keeps the status the
       // event already has.
-      if (this.Reply.Method == ParticipantStatus.accepted)
+      if (this.Reply.Method == ParticipantStatus.Accept)
         itemLong.Calendar.VisualStatusId = 2;
-      else if (this.Reply.Method == ParticipantStatus.tentative)
+      else if (this.Reply.Method == ParticipantStatus.Maybe)
         itemLong.Calendar.VisualStatusId = 1;
       itemNew = new PELDEBEX.ServerCluster.Relation.ItemNew(itemLong.Calendar.OwnerId, ItemType.Calendar, Guid.Empty, ItemDirection.Incoming, itemLong.ItemRelations.Count > 0, false);
       CalendarLong calendarLong = calendarDb.Insert(itemLong, itemNew);
@@ -87,9 +87,9 @@ internal class ReplyWorker : AsyncWorker<CalendarReplyEventArgs, CalendarLong>
     }
     else
     {
-      if (this.Reply.Method == ParticipantStatus.accepted)
+      if (this.Reply.Method == ParticipantStatus.Accept)
         itemLong.Calendar.VisualStatusId = 2;
-      else if (this.Reply.Method == ParticipantStatus.tentative)
+      else if (this.Reply.Method == ParticipantStatus.Maybe)
         itemLong.Calendar.VisualStatusId = 1;
       calendarDb.Update(this.Reply.ItemLong);
     }

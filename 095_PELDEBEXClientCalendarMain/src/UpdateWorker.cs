@@ -31,12 +31,12 @@ internal class UpdateWorker : AsyncWorker<UpdateCalendarEventArgs, bool>
         relationEntity = new Entity(calendarLong1.ItemRelations[0].LeftType, calendarLong1.ItemRelations[0].LeftId);
       if (calendarLong1.TempLoc != null && File.Exists(calendarLong1.TempLoc))
       {
-        calendarLong1.FileUploadArgs = new FileUploadArgs(relationEntity, BinaryFileUploadType.MailBodyBinaryFile, calendarLong1.TempLoc);
+        calendarLong1.FileUploadArgs = new FileUploadArgs(relationEntity, BinaryFileUploadType.BodyBinaryFile, calendarLong1.TempLoc);
         // Clearing the body file id lets the upload given in the upload arguments take its place.
         calendarLong1.Calendar.BodyBinaryFileId = Guid.Empty;
       }
       // A clone is sent to the server so the caller's object is not altered by the update call.
-      CalendarLong calendarLong2 = calendarLong1.Clone<CalendarLong>();
+      CalendarLong calendarLong2 = calendarLong1.Clone();
       calendarDb.Update(calendarLong2);
       // The event is read back so the caller sees the values held on the server after the update.
       CalendarLong calendarLong3 = calendarDb.Read(calendarLong2.Calendar.Id, true);

@@ -15,6 +15,8 @@ namespace PELDEBEX.Client.Access.Proxy
 
         void Delete(EntityType leftType, Guid leftId, ItemType rightType, Guid rightId);
 
+        void Delete(System.Collections.Generic.IList<ItemRelation> relations);
+
         /// <summary>Moves the relation's item from the entity moveFrom to the relation's left entity.</summary>
         void Move(ItemRelation relation, PELDEBEX.ServerCluster.Object.Entity moveFrom);
 

@@ -42,6 +42,8 @@ namespace PELDEBEX.Client.Access.Proxy
     {
         /// <summary>The id of the contact that stands for the signed-in user.</summary>
         Guid GetOwnedSystemContactId();
+        /// <summary>The id of the contact that stands for a user (as the user ownerId sees it).</summary>
+        Guid ReadContactIdFromUserId(Guid ownerId, Guid userId);
         IList<ContactSyncHeader> LoadAllContactHeaders(Guid userId, DateTime lastSyncedDateTime);
         IList<ContactSyncHeader> LoadAllContactHeaders(Guid userId, IList<Guid> ids);
     }
@@ -73,7 +75,7 @@ namespace PELDEBEX.Client.Access.Proxy
         public ICalendarCategoryDB CalendarCategoryDB => OutlookSyncCalls;
         public ICategoryDB CategoryDB => OutlookSyncCalls;
         public IEmailDB EmailDB => OutlookSyncCalls;
-        public IItemNewDB ItemNewDB => OutlookSyncCalls;
+        public IItemNewDB ItemNewDB => new ItemNews(connection);
         public IEmailFileTransfer EmailFileTransferImpl => OutlookSyncCalls;
 
         private static NotSupportedException Fail(string call) => new NotSupportedException($"The server's REST API offers no call to {call}.");
@@ -84,6 +86,8 @@ namespace PELDEBEX.Client.Access.Proxy
             public ContactObjectDB(ServerConnection connection) : base(connection, "Contact") { }
             public Guid GetOwnedSystemContactId() =>
                 Connection.Invoke<ServerCluster.Permission.SystemUser>("IPermissionService", "GetUserFromCache", Global.Global.LoginUserId).SystemContactId;
+            public Guid ReadContactIdFromUserId(Guid ownerId, Guid userId) =>
+                Connection.Invoke<ServerCluster.Permission.SystemUser>("IPermissionService", "GetUserFromCache", userId).SystemContactId;
             public IList<ContactSyncHeader> LoadAllContactHeaders(Guid userId, DateTime lastSyncedDateTime) =>
                 Connection.Invoke<Dictionary<Guid, ContactSyncHeader>>("IContactSyncHeaderService", "LoadAll", userId, lastSyncedDateTime).Values.ToList();
             public IList<ContactSyncHeader> LoadAllContactHeaders(Guid userId, IList<Guid> ids) =>
@@ -165,7 +169,7 @@ namespace PELDEBEX.Client.Access.Proxy
                 connection.Invoke<Dictionary<Guid, CalendarSyncHeader>>("ICalendarSyncHeaderService", "LoadAll", userId, ids).Values.ToList();
         }
 
-        private class OutlookSyncNotOffered : ICalendarDB, ICalendarCategoryDB, ICategoryDB, IEmailDB, IItemNewDB, IEmailFileTransfer
+        private class OutlookSyncNotOffered : ICalendarDB, ICalendarCategoryDB, ICategoryDB, IEmailDB, IEmailFileTransfer
         {
             public virtual IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, DateTime lastSyncedDateTime) => throw Fail("read calendar sync headers");
             public virtual IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, IList<Guid> ids) => throw Fail("read calendar sync headers");
@@ -184,7 +188,6 @@ namespace PELDEBEX.Client.Access.Proxy
             public IList<EmailSyncHeader> LoadAllEmailSyncHeaders(Guid userId, DateTime lastSyncedDateTime) => throw Fail("read e-mail sync headers");
             public IList<EmailSyncHeader> LoadAllEmailSyncHeaders(Guid userId, IList<Guid> ids) => throw Fail("read e-mail sync headers");
             public EmailLong Read(Guid id, bool withBinaryFile, bool withAttachments) => throw Fail("read an e-mail with its message file");
-            public ItemNew Read(Guid itemId, ItemType itemType, Guid userId, ItemDirection direction) => throw Fail("read an item record");
             public void UploadFile(string filePath) => throw Fail("import uploaded e-mail files");
         }
     }
@@ -272,6 +275,7 @@ namespace PELDEBEX.Client.Access.Proxy
     public interface IItemNewDB
     {
         ItemNew Read(Guid itemId, ItemType itemType, Guid userId, ItemDirection direction);
+        void Update(ItemNew itemNew);
     }
 
     public interface IEmailFileTransfer

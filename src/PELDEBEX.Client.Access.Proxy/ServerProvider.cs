@@ -159,6 +159,12 @@ namespace PELDEBEX.Client.Access.Proxy
                 connection.Invoke<ListResponse<ItemRelation>>("IItemRelationService", "LoadAll", new PageSortFilter(new List<Filter> { new Filter("RightId", entityId.ToString()) }, null, 0, 0))
                     .Data.Where(r => r.RightType == itemType).ToList();
 
+            public void Delete(IList<ItemRelation> relations)
+            {
+                foreach (var relation in relations ?? new List<ItemRelation>())
+                    Delete(relation.LeftType, relation.LeftId, relation.RightType, relation.RightId);
+            }
+
             /// <summary>The item's relations that the user sees: with no owner on the rows, the same as ListAll.</summary>
             public IList<ItemRelation> ListAllShared(Guid userId, ItemType itemType, Guid entityId) => ListAll(userId, itemType, entityId);
 

@@ -35,6 +35,9 @@ namespace PELDEBEX.Client.Access.Proxy
         void DismissPopupReminders(IList<Guid> taskIds);
 
         void Snooze(IList<Guid> taskIds, TimeSpan snoozeDuration);
+
+        /// <summary>The latest (by start) of the tasks that are not completed, at most count of them.</summary>
+        IList<TaskListView> LoadAllTopLatestNotCompletedTasks(int count);
     }
 
     public interface IServerSettingDB
@@ -96,6 +99,18 @@ namespace PELDEBEX.Client.Access.Proxy
                     rows.AddRange(response.Data.Where(r => r.StartDate >= dateFrom && r.StartDate < dateTo));
                     if (response.Data.Count == 0 || page * PageSize >= response.Total)
                         return new ListResponse<TaskListView>(rows.Skip((pageNumber - 1) * PageSize).Take(PageSize).ToList(), rows.Count);
+                }
+            }
+
+            public IList<TaskListView> LoadAllTopLatestNotCompletedTasks(int count)
+            {
+                var rows = new List<TaskListView>();
+                for (int page = 1; ; page++)
+                {
+                    var response = LoadAllListView(page);
+                    rows.AddRange(response.Data.Where(r => r.PercentComplete < 100 && r.Status?.IsCompleted != true));
+                    if (response.Data.Count == 0 || page * PageSize >= response.Total)
+                        return rows.OrderByDescending(r => r.StartDate).Take(count).ToList();
                 }
             }
 

@@ -97,9 +97,17 @@ namespace PELDEBEX.Client.Framework.Email.Action.EventArgs
 
 namespace PELDEBEX.Client.Framework.Calendar.Action.EventArgs
 {
-    /// <summary>A new appointment, as a list drags it.</summary>
+    /// <summary>A new or changed appointment, as a list drags it and as the calendar announces it.</summary>
     public class NewCalendarEventArgs : System.EventArgs
     {
+        public PELDEBEX.ServerCluster.Calendar.Calendar Calendar { get; set; }
+        public ItemDirection ItemDirection { get; set; }
+        public DateTime ItemNewTimestamp { get; set; }
+        public bool IsRead { get; set; }
+        public bool IsKnown { get; set; }
+        public Guid CommentId { get; set; }
+        /// <summary>The local copy of the appointment's body file.</summary>
+        public string BinaryFilePath { get; set; }
     }
 }
 

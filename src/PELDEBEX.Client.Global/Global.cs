@@ -105,6 +105,12 @@ namespace PELDEBEX.Client.Global
         /// <summary>Whether a phone line (the phone system's) is set up for the signed-in user.</summary>
         public static bool IfLineEnabled { get; set; }
 
+        /// <summary>The phone line account of the signed-in user (empty when none).</summary>
+        public static string LineAccount { get; set; } = "";
+
+        /// <summary>Whether the calendar shows a calendar that another user shares.</summary>
+        public static bool IsViewingSharedCalendar { get; set; }
+
         /// <summary>Whether the roster's print-label window offers its layout settings (kept on the server per user).</summary>
         public static bool ShowRosterPrintSettings { get; set; }
     }

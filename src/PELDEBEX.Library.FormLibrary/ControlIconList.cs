@@ -28,6 +28,9 @@ namespace PELDEBEX.Client.Icon
         public static ImageList TaskStatusIcons => ImageList;
         public static ImageList TaskPriorityIcons => ImageList;
 
+        /// <summary>A calendar category's icon, by its IconIndex (the icon list's image of that index).</summary>
+        public static Image GetCalendarCategoryIconsImage(int iconIndex) => ImageList.Images[iconIndex >= 0 && iconIndex < Count ? iconIndex : Calendar];
+
         public static System.Drawing.Icon ToIcon(Image image) => System.Drawing.Icon.FromHandle(new Bitmap(image).GetHicon());
     }
 

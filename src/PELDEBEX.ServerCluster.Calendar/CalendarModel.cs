@@ -10,10 +10,10 @@ namespace PELDEBEX.ServerCluster.Calendar
     // The server calendar's records as the desktop client exchanges them (the calendar module of the
     // server is not in the first commit): an appointment with its series, reminders and links.
 
-    public enum CalendarType { Appointment, Meeting }
+    public enum CalendarType { Appointment, Meeting, Invitation }
 
     /// <summary>Where an appointment stands in a series: none, the series itself, or one changed or deleted occurrence.</summary>
-    public enum RecurrenceType { NonRecurring, InSeries, OutOfSeries, OutOfSeriesException }
+    public enum RecurrenceType { NonRecurring, InSeries, OutOfSeries, OutOfSeriesException, SingleEvent, Yearly, YearlyRegeneration }
 
     public enum MeetingStatus { None, Sent, Received, Canceled, Declined }
 
@@ -68,7 +68,7 @@ namespace PELDEBEX.ServerCluster.Calendar
 
     [Serializable]
     [DataContract]
-    public class Participant
+    public partial class Participant
     {
         [DataMember] public string Email { get; set; }
         [DataMember] public string Name { get; set; }
@@ -87,7 +87,7 @@ namespace PELDEBEX.ServerCluster.Calendar
 
     [Serializable]
     [DataContract]
-    public class CalendarCategory
+    public partial class CalendarCategory
     {
         [DataMember] public Guid Id { get; set; }
         [DataMember] public string Name { get; set; }

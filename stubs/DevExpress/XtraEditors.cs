@@ -105,6 +105,7 @@ namespace DevExpress.XtraEditors
 
     public class SimpleButton : Button
     {
+        public bool AllowFocus { get => GetStyle(ControlStyles.Selectable); set => SetStyle(ControlStyles.Selectable, value); }
         private AppearanceObject appearance;
         public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
         public SimpleButtonImageOptions ImageOptions => imageOptions ??= new SimpleButtonImageOptions(this);
@@ -505,7 +506,8 @@ namespace DevExpress.XtraEditors.Controls
     public enum StringId
     {
         XtraMessageBoxOkButtonText, XtraMessageBoxCancelButtonText, XtraMessageBoxYesButtonText, XtraMessageBoxNoButtonText,
-        XtraMessageBoxAbortButtonText, XtraMessageBoxRetryButtonText, XtraMessageBoxIgnoreButtonText, LookUpEditValueIsNull
+        XtraMessageBoxAbortButtonText, XtraMessageBoxRetryButtonText, XtraMessageBoxIgnoreButtonText, LookUpEditValueIsNull,
+        DateEditToday
     }
 
     public class ChangingEventArgs : CancelEventArgs
@@ -568,7 +570,8 @@ namespace DevExpress.XtraEditors.Controls
             { StringId.XtraMessageBoxOkButtonText, "OK" }, { StringId.XtraMessageBoxCancelButtonText, "Cancel" },
             { StringId.XtraMessageBoxYesButtonText, "Yes" }, { StringId.XtraMessageBoxNoButtonText, "No" },
             { StringId.XtraMessageBoxAbortButtonText, "Abort" }, { StringId.XtraMessageBoxRetryButtonText, "Retry" },
-            { StringId.XtraMessageBoxIgnoreButtonText, "Ignore" }, { StringId.LookUpEditValueIsNull, "[EditValue is null]" }
+            { StringId.XtraMessageBoxIgnoreButtonText, "Ignore" }, { StringId.LookUpEditValueIsNull, "[EditValue is null]" },
+            { StringId.DateEditToday, "Today" }
         };
 
         public static Localizer Active { get; set; } = new Localizer();
