@@ -73,7 +73,6 @@ namespace PELDEBEX.Client.Config
 
     public static partial class ItemName
     {
-        public static string Estimate => LanguageService.GetString(nameof(Estimate));
         public static string EstimatePlural => LanguageService.GetString(nameof(EstimatePlural));
     }
 }
