@@ -12,6 +12,9 @@ namespace PELDEBEX.ServerCluster.Sync.Import
     public abstract class DefaultSyncJalneLixEntityService<TJalneLixId, TJalneLixHeader, TJalneLixEntity> :
         ISyncJalneLixEntityService<TJalneLixId, TJalneLixHeader, TJalneLixEntity>
     {
+        /// <summary>The context header under which a save runs as the account's owner.</summary>
+        protected const string HEADER_OWNER_ID = Utils.Common.ContextHeader.UserIdHeaderName;
+
         public abstract Task<TJalneLixEntity> Get(AccountBase account, TJalneLixId id);
         public abstract Task<TJalneLixEntity> Save(AccountBase account, TJalneLixEntity entity);
         public abstract Task<TJalneLixEntity> Update(AccountBase account, TJalneLixEntity entity);

@@ -15,6 +15,9 @@ namespace PELDEBEX.ServerCluster.Module
     [Item("EmailAccount")]
     public class EmailAccount : AccountBase, ISignature, IEquatable<EmailAccount>
     {
+        /// <summary>The name under which the server's own monitors transfer files.</summary>
+        public const string BuiltInMonitorAccountName = "Monitor";
+
         /// <summary>
         /// Holds the encrypted form of the outgoing password. Only the OutgoingPassword property
         /// encrypts and decrypts it, so code outside that property must not write plain text here.

@@ -9,7 +9,7 @@ using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Module
 {
-    public class BinaryFileService : IBinaryFileService
+    public class BinaryFileService : IBinaryFileService, PELDEBEX.ServerCluster.BinaryFile.Delegate.IFileTransferServer
     {
         private readonly IBinaryDepotService binaryDepotService;
         private readonly IBinaryFileDao binaryFileDao;

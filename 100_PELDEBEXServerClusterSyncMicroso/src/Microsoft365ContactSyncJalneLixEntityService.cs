@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using PELDEBEX.ServerCluster.Client;
 using PELDEBEX.ServerCluster.Entity;
-using PELDEBEX.ServerCluster.Gateway;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Property;
 using PELDEBEX.ServerCluster.Sync.Import;
@@ -31,14 +30,14 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
             m_contactSyncService = contactSyncService;
             m_CompanySyncService = companySyncService;
             m_fileTransferClient =
-                new BinaryFile.Delegate.FileTransferClient(fileTransferServer, EmailAccount.BuiltInMonitorAccountName);
+                new BinaryFile.Delegate.FileTransferClient(fileTransferServer, Module.EmailAccount.BuiltInMonitorAccountName);
         }
 
         public override async Task<JalneLixContact> Get(Module.AccountBase account, System.Guid id)
         {
             ContactLong contactLongOfDotNet = await m_contactSyncService.Get(id);
 
-            IList<System.Guid> clientIdList = contactLongOfDotNet.BusinessEntities.Where(e => e.EntityType == EntityType.Client).Select(e => e.Id).ToList();
+            IList<System.Guid> clientIdList = contactLongOfDotNet.BusinessEntities.Where(e => e.EntityType == EntityType.Company).Select(e => e.Id).ToList();
             IList<string> companyNames = await m_CompanySyncService.LoadAllCompanyNames(clientIdList);
             
             // get photo bytes from file transfer server
@@ -80,7 +79,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
                     companyId = await CreateCompany(ownerId, companyName);
                 }
 
-                businessEntities.Add(new Object.Entity(EntityType.Client, companyId));
+                businessEntities.Add(new Object.Entity(EntityType.Company, companyId));
             }
 
             // The set is turned back into a list, which replaces the contact's list; the order of
@@ -96,7 +95,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
                 {
                     CompanyName = companyName
                 },
-                OwnerEntity = new Object.Entity(EntityType.Account, ownerId)
+                OwnerEntity = new Object.Entity(EntityType.WebUser, ownerId)
             };
 
             companyLong = await m_CompanySyncService.Save(companyLong);
@@ -165,7 +164,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
                     // so after this the list holds both.
                     if (!entity.ContactLong.Photos[0].PictureStream.EqualTo(entity.PhotoBytes))
                     {
-                        entity.ContactLong.Photos[0].PictureChangeType = ChangeType.Updated;
+                        entity.ContactLong.Photos[0].PictureChangeType = Object.ChangeType.Update;
                         UploadPhoto(entity);
                     }
                 }
@@ -179,7 +178,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
                 // user removes photo, we need to handle this situation
                 if (entity.ContactLong.Photos.Count > 0)
                 {
-                    entity.ContactLong.Photos[0].PictureChangeType = ChangeType.Updated;
+                    entity.ContactLong.Photos[0].PictureChangeType = Object.ChangeType.Update;
                 }
             }
         }
@@ -202,7 +201,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
                 {
                     BinaryFileId = photoBinaryFileId
                 },
-                PictureChangeType = ChangeType.Add
+                PictureChangeType = Object.ChangeType.New
             };
             // The uploaded photo is appended after any existing photos, so Photos[0] is still the
             // previous picture.

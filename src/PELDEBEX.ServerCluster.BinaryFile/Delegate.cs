@@ -23,6 +23,68 @@ namespace PELDEBEX.ServerCluster.BinaryFile.Delegate
         string GetDepotPath();
     }
 
+    /// <summary>The server's side of a file transfer: a file put into the depot, and a stored file's content.</summary>
+    public interface IFileTransferServer
+    {
+        Guid DepotFile(BinaryFileUploadType type, string path);
+
+        byte[] Read(Guid binaryFileId);
+    }
+
+    /// <summary>A file transfer of a sender that runs on the server's machine: it hands files over by their local path.</summary>
+    public interface ILocalFileTransferClient
+    {
+        string GetFile(Guid binaryFileId);
+
+        byte[] GetFileBytes(Guid binaryFileId);
+
+        Guid UploadFile(TransferFileInfo transferFileInfo);
+
+        Guid UploadFileBytes(TransferFileInfo transferFileInfo, byte[] bytes);
+    }
+
+    /// <summary>
+    /// The file transfer of one sender on the server's machine: a file taken out of the depot is written under the
+    /// sender's folder of the temporary folder; a file or bytes handed in are put into the depot.
+    /// </summary>
+    public class FileTransferClient : ILocalFileTransferClient
+    {
+        private readonly IFileTransferServer _server;
+        private readonly string _folder;
+
+        public FileTransferClient(IFileTransferServer server, string senderKey)
+        {
+            _server = server;
+            _folder = Path.Combine(Path.GetTempPath(), senderKey);
+        }
+
+        public string GetFile(Guid binaryFileId)
+        {
+            Directory.CreateDirectory(_folder);
+            var filename = Path.Combine(_folder, binaryFileId.ToString("N"));
+            File.WriteAllBytes(filename, _server.Read(binaryFileId));
+            return filename;
+        }
+
+        public byte[] GetFileBytes(Guid binaryFileId)
+        {
+            return _server.Read(binaryFileId);
+        }
+
+        public Guid UploadFile(TransferFileInfo transferFileInfo)
+        {
+            return _server.DepotFile(transferFileInfo.FileType, transferFileInfo.SourceFilename);
+        }
+
+        public Guid UploadFileBytes(TransferFileInfo transferFileInfo, byte[] bytes)
+        {
+            Directory.CreateDirectory(_folder);
+            var filename = Path.Combine(_folder, Guid.NewGuid().ToString("N") + Path.GetExtension(transferFileInfo.DestFilename));
+            File.WriteAllBytes(filename, bytes);
+            return _server.DepotFile(transferFileInfo.FileType, filename);
+        }
+    }
+
     /// <summary>
     /// A file on its way into the depot. A new file goes to its own folder under the folder of
     /// its upload type (&lt;type&gt;/&lt;folder&gt;/&lt;name&gt;, relative to the depot root); a
@@ -34,8 +96,15 @@ namespace PELDEBEX.ServerCluster.BinaryFile.Delegate
         private readonly string _folder;
 
         public TransferFileInfo(string filename, Object.Entity authorEntity, BinaryFileUploadType fileType)
+            : this(filename, null, authorEntity, fileType)
         {
-            DestFilename = Path.GetFileName(filename);
+        }
+
+        /// <summary>The file <paramref name="filename"/> stored under the name <paramref name="destFilename"/> (its own name when null).</summary>
+        public TransferFileInfo(string filename, string destFilename, Object.Entity authorEntity, BinaryFileUploadType fileType)
+        {
+            SourceFilename = filename;
+            DestFilename = destFilename ?? Path.GetFileName(filename);
             AuthorEntity = authorEntity;
             FileType = fileType;
             _folder = Path.Combine(fileType.ToString(), Guid.NewGuid().ToString("N"));
@@ -47,6 +116,8 @@ namespace PELDEBEX.ServerCluster.BinaryFile.Delegate
         }
 
         public Guid BinaryFileId { get; set; }
+
+        public string SourceFilename { get; }
 
         public Object.Entity AuthorEntity { get; set; }
 

@@ -54,13 +54,15 @@ namespace PELDEBEX.ServerCluster.Sync
         DeleteJalneLix,
         DeleteExternal,
         Remove,
-        RemoveJalneLix,
-        RemoveExternal,
-        Retry,
+        // The account-sync engine's state service names the steps that its entity service carries out under
+        // other names: each pair is one step.
+        RemoveJalneLix = DeleteJalneLix,
+        RemoveExternal = DeleteExternal,
+        Retry = Remove + 1,
         SetAsSyncSuccess,
-        Skipped,
+        Skipped = SetAsSyncSuccess,
         SkippedOnAutoAddFromJalneLixDisabled,
-        SyncFromJalneLixToExternal,
-        SyncFromExternalToJalneLix
+        SyncFromJalneLixToExternal = AddExternal,
+        SyncFromExternalToJalneLix = AddJalneLix
     }
 }

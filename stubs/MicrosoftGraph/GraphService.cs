@@ -3,9 +3,12 @@
 // and client_secret answers a new access token and a new refresh token (JSON access_token, refresh_token, expires_in);
 // the refresh token it answered last is the only one it takes, so a stale one is refused (400, invalid_grant).
 // "POST <graph>/me/sendMail" with the access token in force as bearer keeps the message (JSON) as sent; another
-// token is refused (401).
+// token is refused (401). The mailbox's contacts: "GET <graph>/me/contacts/delta" lists the contacts changed since the
+// delta link's token (all without one) and answers a delta link back to itself; "GET|PATCH|DELETE
+// <graph>/me/contacts/{id}", "POST <graph>/me/contacts" and "GET|PUT <graph>/me/contacts/{id}/photo/$value"
+// (404 ErrorItemNotFound without a photo), each with the access token in force.
 // Run by hand: MicrosoftGraph.StandIn <port> <client id> <client secret> <refresh token>; an input line
-// "token" prints the refresh token in force, an empty line stops it.
+// "token" prints the refresh token in force, a contact's JSON adds it to the mailbox, an empty line stops it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -52,6 +55,30 @@ namespace MicrosoftGraph.StandIn
 
         public int Refused { get; private set; }
 
+        /// <summary>The mailbox's contacts by id (Graph's JSON), each with the change number that the delta links count.</summary>
+        public IDictionary<string, JObject> Contacts { get; } = new Dictionary<string, JObject>();
+
+        private readonly IDictionary<string, int> _changes = new Dictionary<string, int>();
+        private readonly IDictionary<string, byte[]> _photos = new Dictionary<string, byte[]>();
+        private int _change;
+
+        /// <summary>Adds or changes a contact of the mailbox, as its owner does in Outlook.</summary>
+        public JObject SaveContact(JObject contact)
+        {
+            lock (this)
+            {
+                var id = (string)contact["id"] ?? Guid.NewGuid().ToString("N");
+                if (!Contacts.TryGetValue(id, out var saved))
+                {
+                    Contacts[id] = saved = new JObject { ["id"] = id };
+                }
+                saved.Merge(contact);
+                saved["lastModifiedDateTime"] = DateTime.UtcNow.ToString("o");
+                _changes[id] = ++_change;
+                return saved;
+            }
+        }
+
         private void Serve()
         {
             while (_listener.IsListening)
@@ -68,24 +95,23 @@ namespace MicrosoftGraph.StandIn
                 using (var response = context.Response)
                 {
                     var answer = Answer(context.Request, out var status);
-                    var bytes = Encoding.UTF8.GetBytes(answer.ToString());
+                    var bytes = answer.TryGetValue("$value", out var raw) ? Convert.FromBase64String((string)raw) : Encoding.UTF8.GetBytes(answer.ToString());
                     response.StatusCode = status;
-                    response.ContentType = "application/json";
-                    response.OutputStream.Write(bytes, 0, bytes.Length);
+                    response.ContentType = raw != null ? "application/octet-stream" : "application/json";
+                    if (status != 204)
+                    {
+                        response.OutputStream.Write(bytes, 0, bytes.Length);
+                    }
                 }
             }
         }
 
         private JObject Answer(HttpListenerRequest request, out int status)
         {
-            string body;
+            var content = new MemoryStream();
             // Graph's client sends its request bodies compressed.
-            using (var reader = new StreamReader(request.Headers["Content-Encoding"] == "gzip" ? new GZipStream(request.InputStream, CompressionMode.Decompress) : request.InputStream))
-            {
-                body = reader.ReadToEnd();
-            }
-            var form = body.Split('&').Select(p => p.Split(new[] { '=' }, 2))
-                .ToDictionary(p => Uri.UnescapeDataString(p[0]), p => p.Length > 1 ? Uri.UnescapeDataString(p[1].Replace('+', ' ')) : "");
+            (request.Headers["Content-Encoding"] == "gzip" ? new GZipStream(request.InputStream, CompressionMode.Decompress) : request.InputStream).CopyTo(content);
+            var body = Encoding.UTF8.GetString(content.ToArray());
             lock (this)
             {
                 if (request.HttpMethod == "POST" && request.Url.AbsolutePath == new Uri(GraphUrl).AbsolutePath + "/me/sendMail")
@@ -100,6 +126,19 @@ namespace MicrosoftGraph.StandIn
                     status = 202;
                     return new JObject();
                 }
+                var contacts = new Uri(GraphUrl).AbsolutePath + "/me/contacts";
+                if (request.Url.AbsolutePath.StartsWith(contacts))
+                {
+                    if (request.Headers["Authorization"] != "Bearer " + AccessToken || AccessToken == null)
+                    {
+                        Refused++;
+                        status = 401;
+                        return new JObject { ["error"] = new JObject { ["code"] = "InvalidAuthenticationToken" } };
+                    }
+                    return Contact(request, request.Url.AbsolutePath.Substring(contacts.Length).Trim('/').Split('/'), body, content.ToArray(), out status);
+                }
+                var form = body.Split('&').Select(p => p.Split(new[] { '=' }, 2))
+                    .ToDictionary(p => Uri.UnescapeDataString(p[0]), p => p.Length > 1 ? Uri.UnescapeDataString(p[1].Replace('+', ' ')) : "");
                 if (request.HttpMethod != "POST" || request.Url.AbsolutePath != new Uri(BaseUrl).AbsolutePath + "/token"
                     || !form.TryGetValue("grant_type", out var grant) || grant != "refresh_token"
                     || !form.TryGetValue("client_id", out var id) || id != _clientId
@@ -117,6 +156,55 @@ namespace MicrosoftGraph.StandIn
             }
         }
 
+        private JObject Contact(HttpListenerRequest request, string[] path, string body, byte[] content, out int status)
+        {
+            status = 200;
+            if (path[0] == "delta" || path[0] == "delta()")
+            {
+                var since = int.TryParse(request.QueryString["$deltatoken"], out var token) ? token : 0;
+                return new JObject
+                {
+                    ["value"] = new JArray(Contacts.Where(c => _changes[c.Key] > since).Select(c => c.Value)),
+                    ["@odata.deltaLink"] = GraphUrl + "/me/contacts/delta?$deltatoken=" + _change
+                };
+            }
+            if (path[0] == "" && request.HttpMethod == "POST")
+            {
+                status = 201;
+                var contact = JObject.Parse(body);
+                contact.Remove("id");
+                return SaveContact(contact);
+            }
+            if (!Contacts.ContainsKey(path[0]) || path.Length > 1 && request.HttpMethod == "GET" && !_photos.ContainsKey(path[0]))
+            {
+                status = 404;
+                return new JObject { ["error"] = new JObject { ["code"] = "ErrorItemNotFound", ["message"] = "The specified object was not found in the store." } };
+            }
+            if (path.Length > 1)
+            {
+                if (request.HttpMethod == "PUT")
+                {
+                    _photos[path[0]] = content;
+                    return new JObject();
+                }
+                return new JObject { ["$value"] = Convert.ToBase64String(_photos[path[0]]) };
+            }
+            switch (request.HttpMethod)
+            {
+                case "PATCH":
+                    var contact = JObject.Parse(body);
+                    contact["id"] = path[0];
+                    return SaveContact(contact);
+                case "DELETE":
+                    Contacts.Remove(path[0]);
+                    _changes.Remove(path[0]);
+                    status = 204;
+                    return new JObject();
+                default:
+                    return Contacts[path[0]];
+            }
+        }
+
         public void Dispose()
         {
             _listener.Close();
@@ -126,10 +214,10 @@ namespace MicrosoftGraph.StandIn
         {
             using (var login = new GraphService(int.Parse(args[0]), args[1], args[2], args[3]))
             {
-                Console.WriteLine("Microsoft 365 login stand-in at " + login.BaseUrl + ", Graph at " + login.GraphUrl + "; \"token\" prints the refresh token, Enter stops it.");
-                while (Console.ReadLine() == "token")
+                Console.WriteLine("Microsoft 365 login stand-in at " + login.BaseUrl + ", Graph at " + login.GraphUrl + "; \"token\" prints the refresh token, a contact's JSON adds it, Enter stops it.");
+                for (var line = Console.ReadLine(); !string.IsNullOrEmpty(line); line = Console.ReadLine())
                 {
-                    Console.WriteLine(login.RefreshToken);
+                    Console.WriteLine(line == "token" ? login.RefreshToken : (string)login.SaveContact(JObject.Parse(line))["id"]);
                 }
             }
         }

@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using Newtonsoft.Json.Linq;
+using PELDEBEX.ServerCluster.Client;
+using PELDEBEX.ServerCluster.Property;
 using PELDEBEX.ServerCluster.License;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Sync.Integration;
@@ -14,7 +18,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
     /// <summary>
     /// The Microsoft 365 sync from the server's object graph: its accounts and tokens stored, the user's licence that
     /// the account factory asks (refused without a licence file), the token refresh and
-    /// mail sent through the mailbox against the Graph stand-in.
+    /// mail sent through the mailbox and a contact pass each way against the Graph stand-in.
     /// </summary>
     [Collection("Server")]
     public sealed class Microsoft365Tests
@@ -93,6 +97,30 @@ namespace PELDEBEX.ServerCluster.Server.Tests
 
                 Assert.Equal("Hello 365", (string)graph.Sent.Single()["subject"]);
                 Assert.Equal(graph.RefreshToken, Get<ISyncAccountService>().GetMicrosoft365Token(account.Id).RefreshToken);
+            }
+        }
+
+        [Fact]
+        public void ContactsPassBothWays()
+        {
+            using (var graph = StandIn())
+            {
+                var account = SaveAccount();
+                account.Enabled = true;
+                account.Config = new Microsoft365Config { ContactSyncConfig = { IsEnabled = true, IsSyncAddFromExternal = true, IsSyncAddFromJalneLix = true } };
+                graph.SaveContact(new JObject { ["givenName"] = "Mia", ["emailAddresses"] = new JArray(new JObject { ["address"] = "mia@mailbox.test" }) });
+                Get<Client.IContactService>().Save(new ContactLong
+                {
+                    Contact = new Entity.Contact { FirstName = "Carl", OwnerId = account.OwnerId },
+                    EmailAddresses = { new EmailAddress { Email = "carl@crm.test" } },
+                    OwnerEntity = new Object.Entity(Object.EntityType.WebUser, account.OwnerId)
+                }, false);
+
+                Get<IMicrosoft365ContactSyncService>().Sync(account, Get<ISyncAccountProgressServiceFactory>().Get(account.Id), CancellationToken.None).Wait();
+
+                var crm = Get<IContactSyncService>().LoadAllHeaders(account.OwnerId, DateTime.MinValue).Result;
+                Assert.Contains(crm, h => h.EmailAddresses.Contains("mia@mailbox.test"));
+                Assert.Contains(graph.Contacts.Values, c => (string)c["emailAddresses"][0]["address"] == "carl@crm.test" && (string)c["givenName"] == "Carl");
             }
         }
     }
