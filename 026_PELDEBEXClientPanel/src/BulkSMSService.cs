@@ -22,6 +22,7 @@ namespace PELDEBEX.Client.Panel
         /// of Contact or Company.
         /// </summary>
         Contact = 0,
-        Company = 1
+        Company = 1,
+        Member = Contact
     }
 }

@@ -9,12 +9,8 @@ namespace PELDEBEX.Client.Panel
   using DevExpress.XtraEditors;
   using DevExpress.XtraEditors.DXErrorProvider;
   using PELDEBEX.Client.Access;
-  using PELDEBEX.Client.Common;
-  using PELDEBEX.Client.Entity.Item;
   using PELDEBEX.Client.Icon;
   using PELDEBEX.Client.Language;
-  using PELDEBEX.Client.Library;
-  using PELDEBEX.Client.Object.Interface;
   using PELDEBEX.ServerCluster;
   using PELDEBEX.ServerCluster.Access.Proxy;
   using PELDEBEX.ServerCluster.Entity.Interface;
@@ -58,7 +54,7 @@ namespace PELDEBEX.Client.Panel
     {
 	    // Bound to the entity source rather than the view model, so edits go straight into
 	    // SMSMain.SMSTextMessage.
-	    this.m_txtSMSTextMessage.DataBindings.Add("EditValue", this.m_bdsEntity, nameof(SMSMain.SMSTextMessage), true,
+	    this.m_txtSMSTextMessage.DataBindings.Add("EditValue", this.m_bdsEntity, nameof(SMSMain.LastMessageSummary), true,
 		    DataSourceUpdateMode.OnPropertyChanged);
     }
 

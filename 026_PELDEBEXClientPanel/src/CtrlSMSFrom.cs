@@ -1,6 +1,7 @@
 namespace PELDEBEX.Client.Panel
 {
   using System;
+  using Action = System.Action;
   using System.Collections;
   using System.Collections.Generic;
   using System.ComponentModel;
@@ -14,13 +15,9 @@ namespace PELDEBEX.Client.Panel
   using DevExpress.XtraEditors.Repository;
   using DevExpress.XtraGrid;
   using PELDEBEX.Client.Access;
-  using PELDEBEX.Client.Common;
-  using PELDEBEX.Client.Entity.Item;
   using PELDEBEX.Client.Framework;
   using PELDEBEX.Client.Icon;
   using PELDEBEX.Client.Language;
-  using PELDEBEX.Client.Library;
-  using PELDEBEX.Client.Object.Interface;
   using PELDEBEX.Client.Panel;
   using PELDEBEX.Client.Print;
   using PELDEBEX.ServerCluster;
@@ -67,7 +64,7 @@ namespace PELDEBEX.Client.Panel
 
     private void InitialDataBindings()
     {
-      this.m_cbbFromNumber.DataBindings.Add("EditValue", this.m_bdsViewModel, "FromNumber", true, DataSourceUpdateMode.OnPropertyChanged);
+      this.m_cbbFromNumber.DataBindings.Add("EditValue", this.m_bdsViewModel, nameof(CtrlSMSFromViewModel.SelectedSMSNumber), true, DataSourceUpdateMode.OnPropertyChanged);
     }
 
     private void InitialEventListener()
@@ -107,7 +104,7 @@ namespace PELDEBEX.Client.Panel
         throw new ApplicationException(LanguageService.GetString("MsgFailNoSMSRule"));
       }
 
-      // Items are ValueWithDisplayName objects; FromNumber receives the chosen object itself.
+      // Items are ValueWithDisplayName objects; SelectedSMSNumber receives the chosen object itself.
       foreach (var number in numbers)
       {
         this.m_cbbFromNumber.Properties.Items.Add(number);

@@ -13,6 +13,7 @@ using PELDEBEX.Client.Framework.Main.Shell;
 using PELDEBEX.Client.Global;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Object;
+using Task = System.Threading.Tasks.Task;
 
 namespace PELDEBEX.Client.Panel;
 

@@ -1,7 +1,6 @@
 namespace PELDEBEX.Client.Panel {
 	using Access.Proxy;
 	using Client.Framework;
-	using Client.Item;
 	using Client.Language;
 	using DevExpress.XtraEditors;
 	using Framework;
@@ -16,6 +15,7 @@ namespace PELDEBEX.Client.Panel {
 	using ServerCluster.Module;
 	using ServerCluster.Object;
 	using System;
+	using Action = System.Action;
 	using System.Collections.Generic;
 	using System.Data;
 	using System.Drawing;
@@ -23,9 +23,10 @@ namespace PELDEBEX.Client.Panel {
 	using System.Text;
 	using System.Threading;
 	using System.Threading.Tasks;
+	using Task = System.Threading.Tasks.Task;
 	using System.Windows.Forms;
 	using Threading;
-	using Utils.Common;
+	using PELDEBEX.Utils.Common;
 	using BindingSource = System.Windows.Forms.BindingSource;
 	using Container = PELDEBEX.Framework.Container;
 

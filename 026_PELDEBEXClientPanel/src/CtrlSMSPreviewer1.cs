@@ -1,6 +1,7 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraWaitForm;
 using System;
+using Action = System.Action;
 using System.ComponentModel;
 using System.Windows.Forms;
 using PELDEBEX.Client.Framework;
@@ -40,6 +41,7 @@ namespace PELDEBEX.Client.Panel
         {
             SuspendLayout();
             m_bdsViewModel.DataSource = m_viewModel;
+            BindingRefresh.Follow(this, m_viewModel);
 
             m_ctrlSMSMessages.IsLogPreview = m_isLogPreview;
             m_ctrlSMSMessages.Bind(m_viewModel.CtrlSMSMessagesViewModel);
@@ -54,11 +56,10 @@ namespace PELDEBEX.Client.Panel
 
         private void InitializeBinding()
         {
-            m_mmMessagesWritten.DataBindings.Add(nameof(m_mmMessagesWritten.Text), m_bdsViewModel, nameof(m_viewModel.MessageWritten), true, DataSourceUpdateMode.OnPropertyChanged);
-            // The button text is bound to Action, and InitializeLanguage also sets it directly.
-            // Whichever runs last decides the shown text.
-            m_btnSend.DataBindings.Add(nameof(m_btnSend.Text), m_bdsViewModel, nameof(m_viewModel.Action), true, DataSourceUpdateMode.OnPropertyChanged);
-            m_lblWarnMessageParts.DataBindings.Add(nameof(m_lblWarnMessageParts.Text), m_bdsViewModel, nameof(m_viewModel.MessagePartsWarning), true, DataSourceUpdateMode.OnPropertyChanged);
+            m_mmMessagesWritten.DataBindings.Add(nameof(m_mmMessagesWritten.Text), m_bdsViewModel, nameof(m_viewModel.Message), true, DataSourceUpdateMode.OnPropertyChanged);
+            // The button is enabled while there is text to send; InitializeLanguage sets its text.
+            m_btnSend.DataBindings.Add(nameof(m_btnSend.Enabled), m_bdsViewModel, nameof(m_viewModel.SendButtonEnabled), true, DataSourceUpdateMode.OnPropertyChanged);
+            m_lblWarnMessageParts.DataBindings.Add(nameof(m_lblWarnMessageParts.Text), m_bdsViewModel, nameof(m_viewModel.TooManyCharactersLabelText), true, DataSourceUpdateMode.OnPropertyChanged);
         }
 
         private void RegisterUIEvents()

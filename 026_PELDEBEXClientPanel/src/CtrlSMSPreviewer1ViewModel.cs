@@ -5,11 +5,13 @@ namespace PELDEBEX.Client.Panel
     using System.Runtime.CompilerServices;
     using System.Threading;
     using System.Threading.Tasks;
+    using Task = System.Threading.Tasks.Task;
     using PELDEBEX.Client.Access.Cache.Shared;
     using PELDEBEX.Client.Access.EntityDB;
     using PELDEBEX.Client.Access.Proxy;
     using PELDEBEX.Client.Framework.Business;
     using PELDEBEX.Client.Global;
+    using Global = PELDEBEX.Client.Global;
     using PELDEBEX.Client.Language;
     using PELDEBEX.Library.FormLibrary;
     using PELDEBEX.ServerCluster.Entity;
@@ -244,7 +246,7 @@ namespace PELDEBEX.Client.Panel
         {
             // Only a change of the selected template rewrites the message; other template property
             // changes are ignored.
-            if (e.PropertyName != nameof(CtrlSMSTemplateViewModel.TemplateForSMSMessage))
+            if (e.PropertyName != nameof(CtrlSMSTemplateViewModel.SelectedTemplateName))
                 return;
 
             var body = CtrlSMSTemplateViewModel.GetBody();

@@ -2,7 +2,6 @@ namespace PELDEBEX.Client.Panel
 {
   using DevExpress.XtraEditors.Repository;
   using DevExpress.XtraGrid;
-  using PELDEBEX.Client.Common;
   using PELDEBEX.Client.Icon;
   using PELDEBEX.Client.Language;
   using PELDEBEX.ServerCluster.Module;
@@ -10,9 +9,6 @@ namespace PELDEBEX.Client.Panel
   using System.ComponentModel;
   using System.Windows.Forms;
   using PELDEBEX.Client.Access; 
-  using PELDEBEX.Client.Entity.Item; 
-  using PELDEBEX.Client.Library; 
-  using PELDEBEX.Client.Object.Interface; 
   using PELDEBEX.Client.Print; 
   using PELDEBEX.ServerCluster.Object; 
  

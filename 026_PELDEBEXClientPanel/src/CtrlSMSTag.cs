@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using PELDEBEX.Client.Item;
 using PELDEBEX.ServerCluster.Object;
 
 namespace PELDEBEX.Client.Panel;

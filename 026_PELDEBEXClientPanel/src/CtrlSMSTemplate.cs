@@ -9,6 +9,7 @@ using PELDEBEX.Client.Icon;
 using PELDEBEX.Client.Language;
 using PELDEBEX.Client.SMS.Interface;
 using PELDEBEX.ServerCluster.Object;
+using Constants = PELDEBEX.Client.Framework.SMS.Constants;
 
 namespace PELDEBEX.Client.Panel;
 
@@ -54,7 +55,7 @@ public class CtrlSMSTemplate : CtrlBase, IBindable<CtrlSMSTemplateViewModel>
 		m_bdsViewModel.DataSource = typeof(CtrlSMSTemplateViewModel);
 		// OnPropertyChanged pushes a newly picked template into the view model at once rather than
 		// on leaving the box.
-		cboTemplates.DataBindings.Add("EditValue", m_bdsViewModel, "TemplateName", formattingEnabled: true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged);
+		cboTemplates.DataBindings.Add("EditValue", m_bdsViewModel, nameof(CtrlSMSTemplateViewModel.SelectedTemplateName), formattingEnabled: true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged);
 	}
 
 	/// <summary>
@@ -70,10 +71,10 @@ public class CtrlSMSTemplate : CtrlBase, IBindable<CtrlSMSTemplateViewModel>
 	{
 		// Reuses the primary preference module when one exists, otherwise creates it as the
 		// primary module.
-		IModule pref = ModuleInfoCollection.InstanceOf()["Preference"].PrimaryModule ?? ModuleInfoCollection.InstanceOf()["Preference"].CreateModule(ModuleInfoCollection.DefaultModule, isCreatePrimaryModule: true);
+		IModule pref = ModuleInfoCollection.InstanceOf()["Preference"].PrimaryModule ?? ModuleInfoCollection.InstanceOf()["Preference"].CreateModule(ModuleInfoCollection.DefaultModule, true);
 		// Selects the SMS panel before showing, so the window opens on that page.
 		pref?.PerformAction(Constants.PreferenceSelectPanelType, this, new PreferenceTypeEventArgs(PreferenceType.SMS));
-		pref?.ShowUI(isModal: false, base.ParentForm, true);
+		pref?.ShowUI(false, base.ParentForm, true);
 	}
 
 	public void Bind(CtrlSMSTemplateViewModel viewModel)

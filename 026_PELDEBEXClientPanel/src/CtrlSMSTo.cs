@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using PELDEBEX.Client.Icon;
-using PELDEBEX.Client.Item;
 using PELDEBEX.Library.FormLibrary;
 using PELDEBEX.ServerCluster.Object;
 

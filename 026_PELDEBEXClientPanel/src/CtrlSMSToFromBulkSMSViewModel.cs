@@ -105,7 +105,7 @@ public class CtrlSMSToFromBulkSMSViewModel : ViewModelBase
             }
             // An unknown tag throws instead of being replaced by an empty value, so the send fails
             // rather than going out with a missing value.
-            throw new ApplicationException(LanguageService.GetString(Language.String.EntityItemTagParserCannotFindTag, nameName));
+            throw new ApplicationException(LanguageService.GetString(LanguageID.EntityItemTagParserCannotFindTag, nameName));
         });
     }
 }

@@ -1,6 +1,7 @@
 namespace PELDEBEX.Client.Panel
 {
   using System;
+  using Action = System.Action;
   using System.ComponentModel;
   using System.Data;
   using System.Drawing;
@@ -12,13 +13,9 @@ namespace PELDEBEX.Client.Panel
   using DevExpress.XtraEditors.Repository;
   using DevExpress.XtraGrid;
   using PELDEBEX.Client.Access;
-  using PELDEBEX.Client.Common;
-  using PELDEBEX.Client.Entity.Item;
   using PELDEBEX.Client.Framework;
   using PELDEBEX.Client.Icon;
   using PELDEBEX.Client.Language;
-  using PELDEBEX.Client.Library;
-  using PELDEBEX.Client.Object.Interface;
   using PELDEBEX.Client.Panel;
   using PELDEBEX.Client.Print;
   using PELDEBEX.ServerCluster;
@@ -67,7 +64,7 @@ namespace PELDEBEX.Client.Panel
 
     private void InitialDataBindings()
     {
-      this.m_txtText.DataBindings.Add("EditValue", this.m_bdsViewModel, "Text", true, DataSourceUpdateMode.OnPropertyChanged);
+      this.m_txtText.DataBindings.Add("EditValue", this.m_bdsViewModel, nameof(CtrlSMSToFromEmptyViewModel.ToNumber), true, DataSourceUpdateMode.OnPropertyChanged);
     }
 
     private void InitialEventListener()

@@ -1,6 +1,7 @@
 namespace PELDEBEX.Client.Panel
 {
   using System;
+  using Action = System.Action;
   using System.Collections;
   using System.Collections.Generic;
   using System.ComponentModel;
@@ -14,13 +15,9 @@ namespace PELDEBEX.Client.Panel
   using DevExpress.XtraEditors.Repository;
   using DevExpress.XtraGrid;
   using PELDEBEX.Client.Access;
-  using PELDEBEX.Client.Common;
-  using PELDEBEX.Client.Entity.Item;
   using PELDEBEX.Client.Framework;
   using PELDEBEX.Client.Icon;
   using PELDEBEX.Client.Language;
-  using PELDEBEX.Client.Library;
-  using PELDEBEX.Client.Object.Interface;
   using PELDEBEX.Client.Panel;
   using PELDEBEX.Client.Print;
   using PELDEBEX.ServerCluster;
@@ -66,7 +63,7 @@ namespace PELDEBEX.Client.Panel
 
     private void InitialDataBindings()
     {
-      this.m_cbbEntityItems.DataBindings.Add("EditValue", this.m_bdsViewModel, "To", true, DataSourceUpdateMode.OnPropertyChanged);
+      this.m_cbbEntityItems.DataBindings.Add("EditValue", this.m_bdsViewModel, nameof(CtrlSMSToFromEntityItemViewModel.SelectedNumber), true, DataSourceUpdateMode.OnPropertyChanged);
     }
 
     private void InitialEventListener()

@@ -128,7 +128,7 @@ public class CtrlSMSToFromEntityItemViewModel : ViewModelBase
         }
         catch (Exception)
         {
-            throw new ApplicationException(LanguageService.GetString(Language.String.EntityItemTagParserCannotFindTag, name));
+            throw new ApplicationException(LanguageService.GetString(LanguageID.EntityItemTagParserCannotFindTag, name));
         }
     }
 }

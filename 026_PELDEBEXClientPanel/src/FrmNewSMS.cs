@@ -122,13 +122,13 @@ namespace PELDEBEX.Client.Panel {
             m_chkTopMost.DataBindings.Add(nameof(m_chkTopMost.Checked), this, nameof(FrmNewSMSViewModel.TopMost), true, DataSourceUpdateMode.OnPropertyChanged);
 
             // SMS Body
-            m_memoSMSBody.DataBindings.Add("Text", m_bdsViewModel, nameof(FrmNewSMSViewModel.Body), true, DataSourceUpdateMode.OnPropertyChanged);
+            m_memoSMSBody.DataBindings.Add("Text", m_bdsViewModel, nameof(FrmNewSMSViewModel.Text), true, DataSourceUpdateMode.OnPropertyChanged);
 
             // Send button
-            m_btn_Ok.DataBindings.Add("Enabled", m_bdsViewModel, nameof(FrmNewSMSViewModel.IsValidToSend), true, DataSourceUpdateMode.OnPropertyChanged);
+            m_btn_Ok.DataBindings.Add("Enabled", m_bdsViewModel, nameof(FrmNewSMSViewModel.SendButtonEnabled), true, DataSourceUpdateMode.OnPropertyChanged);
 
             // SMS Parts warning
-            m_lblWarnMessageParts.DataBindings.Add("Visible", m_bdsViewModel, nameof(FrmNewSMSViewModel.IsWarnMessageParts), true, DataSourceUpdateMode.OnPropertyChanged);
+            m_lblWarnMessageParts.DataBindings.Add("Text", m_bdsViewModel, nameof(FrmNewSMSViewModel.TooManyCharactersLabelText), true, DataSourceUpdateMode.OnPropertyChanged);
 
             // receive language changed events
             LanguageService.LanguageChanged += new LanguageChangedDlg(LanguageService_LanguageChanged);
@@ -196,6 +196,7 @@ namespace PELDEBEX.Client.Panel {
 
             // set view model as data source
             m_bdsViewModel.DataSource = viewModel;
+            BindingRefresh.Follow(this, viewModel);
 
             // topmost
             TopMost = m_chkTopMost.Checked = viewModel.TopMost;

@@ -5,6 +5,7 @@ namespace PELDEBEX.Client.Panel {
     using System.Linq;
     using System.Runtime.Serialization;
     using System.Threading.Tasks;
+    using Task = System.Threading.Tasks.Task;
     using System.Windows.Forms;
     using PELDEBEX.Client.Access.Proxy;
     using PELDEBEX.Client.Framework.SMS;
@@ -224,7 +225,7 @@ namespace PELDEBEX.Client.Panel {
         private void OnTemplatePropertyChanged(object sender, PropertyChangedEventArgs e) {
             // Only a change of the selected template replaces the body; other template property
             // changes are ignored.
-            if (e.PropertyName != "SelectedMessageTemplateValue") {
+            if (e.PropertyName != nameof(CtrlSMSTemplateViewModel.SelectedTemplateName)) {
                 return;
             }
             var textTemplate = this.CtrlSMSTemplateViewModel.GetBody();

@@ -27,6 +27,7 @@ using PELDEBEX.Client.Framework.Business;
 using PELDEBEX.Client.Language;
 using System.Linq.Expressions;
 using Microsoft.Extensions.Logging;
+using Constants = PELDEBEX.Client.Framework.SMS.Constants;
 
 namespace PELDEBEX.Client.Panel
 {
@@ -284,7 +285,7 @@ namespace PELDEBEX.Client.Panel
 
                     if (bulkSMSType == BulkSMSType.Member)
                     {
-                        entityType = EntityType.Member;
+                        entityType = EntityType.Contact;
                     }
                     else if (bulkSMSType == BulkSMSType.Company)
                     {
@@ -454,7 +455,7 @@ namespace PELDEBEX.Client.Panel
         private CtrlSMSTagViewModel CreateCtrlSMSTagViewModel(EntityType entityType)
         {
             IList<BulkSMSTagInfo> bulkSMSTagInfos;
-            if (entityType == EntityType.Member)
+            if (entityType == EntityType.Contact)
             {
                 bulkSMSTagInfos
                     = new List<BulkSMSTagInfo>

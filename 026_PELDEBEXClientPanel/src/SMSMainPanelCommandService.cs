@@ -17,6 +17,7 @@ namespace PELDEBEX.Client.Panel
     using PELDEBEX.Client.Framework.Container;
     using PELDEBEX.Client.Framework.Contact;
     using PELDEBEX.Client.Global;
+    using Global = PELDEBEX.Client.Global;
     using PELDEBEX.Client.Interface;
     using PELDEBEX.Client.Language;
     using PELDEBEX.Library.FormLibrary;
@@ -26,6 +27,8 @@ namespace PELDEBEX.Client.Panel
     using PELDEBEX.ServerCluster.Object;
     using PELDEBEX.ServerCluster.Property;
     using PELDEBEX.Utils.Common;
+    using PELDEBEX.Client.Framework;
+    using Task = System.Threading.Tasks.Task;
 
     public class SMSMainPanelCommandService : BasePanelCommandService<SMSMainListView>, ISMSMainPanelCommandService
     {
@@ -181,7 +184,7 @@ namespace PELDEBEX.Client.Panel
             {
                 sMSMain.Id
             };
-            ServerProvider.Server.RelationDB.Save(source, ItemType.SMSMain, targetId);
+            ServerProvider.Server.RelationDB.Save(source, ItemType.SMS, targetId);
         }
 
         private PhoneNumber GetPhoneNumber(SMSMain sMSMain, string label = null)
@@ -221,7 +224,7 @@ namespace PELDEBEX.Client.Panel
             {
                 sMSMain.Id
             };
-            ServerProvider.Server.RelationDB.Save(source, ItemType.SMSMain, targetId);
+            ServerProvider.Server.RelationDB.Save(source, ItemType.SMS, targetId);
         }
     }
 }

@@ -6,6 +6,8 @@ namespace PELDEBEX.ServerCluster.Module
         /// Values are implicit, so inserting a member before MMS changes its number.
         /// </summary>
         SMS,
-        MMS
+        MMS,
+        /// <summary>A text that a user wrote and sent.</summary>
+        Manual
     }
 }

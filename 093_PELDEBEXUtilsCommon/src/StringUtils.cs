@@ -114,7 +114,7 @@ public static class StringUtils
     /// <summary>
     /// FormatString
     /// </summary>
-    static public string FormatString(string originalStr, Func<string, string> convertFunc)
+    static public string FormatString(this string originalStr, Func<string, string> convertFunc)
     {
         if (string.IsNullOrWhiteSpace(originalStr))
         {

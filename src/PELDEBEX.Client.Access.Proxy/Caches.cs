@@ -131,5 +131,12 @@ namespace PELDEBEX.Client.Access.Cache.Shared
                 default: return null;
             }
         }
+
+        /// <summary>
+        /// The items of a type that a bulk message goes to from a chosen item: the item itself when it is of that type
+        /// (the client's caches hold no members of categories).
+        /// </summary>
+        public static IList<IEntityItem> GetBulkEntityItems(IEntityItem entityItem, EntityType entityType) =>
+            entityItem.EntityType == entityType ? new List<IEntityItem> { entityItem } : new List<IEntityItem>();
     }
 }

@@ -16,6 +16,7 @@ namespace PELDEBEX.Client.Icon
             Waybill = 59, Refresh = 60, Preview = 61, CompanyLocal = 62, CompanyPurchased = 63, SharedCompany = 64, SharedCompanyPurchased = 65,
             AllView = 66, Print = 67, Settings = 68,
             Category = CategoryNode, SearchSaved = Search, SearchConfig = Settings;
+        public const int SMS = Comment;
         public const int PhoneCallList = PhoneCall, VoicemailList = Play, CallIncoming = Incoming, CallOutgoing = Outgoing,
             CallIncomingRecording = Incoming, CallOutgoingRecording = Outgoing;
 
@@ -37,6 +38,7 @@ namespace PELDEBEX.Client.Icon
         public const int Note = 0, Gathering = 1, Ticket = 2, TicketReply = 3, Task = 4, Waybill = 5, Opportunity = 6, Roster = 8;
         public const int Phone = 7;
         public const int SavedSearch = 9;
+        public const int SMS = TicketReply;
 
         private static ImageList imageList;
 

@@ -59,7 +59,14 @@ namespace PELDEBEX.ServerCluster.Server
                 try
                 {
                     var result = candidate.Invoke(target, values);
-                    return candidate.ReturnType == typeof(void) ? (IActionResult)Ok() : new JsonResult(result);
+                    if (result is System.Threading.Tasks.Task task)
+                    {
+                        // An asynchronous method answers once it has finished, with its task's result.
+                        task.GetAwaiter().GetResult();
+                        result = candidate.ReturnType.IsGenericType ? candidate.ReturnType.GetProperty("Result").GetValue(task) : null;
+                    }
+                    return candidate.ReturnType == typeof(void) || result == null && candidate.ReturnType == typeof(System.Threading.Tasks.Task)
+                        ? (IActionResult)Ok() : new JsonResult(result);
                 }
                 catch (TargetInvocationException e)
                 {

@@ -11,10 +11,13 @@ namespace DevExpress.Utils
     public enum HorzAlignment { Default, Near, Center, Far }
     public enum VertAlignment { Default, Top, Center, Bottom }
 
+    public enum WordWrap { Default, Wrap, NoWrap }
+
     public class TextOptions
     {
         public HorzAlignment HAlignment { get; set; }
         public VertAlignment VAlignment { get; set; }
+        public WordWrap WordWrap { get; set; }
     }
 
     public class FormatInfo

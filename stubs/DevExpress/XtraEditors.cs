@@ -43,10 +43,28 @@ namespace DevExpress.XtraEditors
         private AppearanceObject appearance;
     }
 
+    public enum ScrollOrientation { HorizontalScroll, VerticalScroll }
+
+    public class XtraScrollEventArgs : EventArgs
+    {
+        public XtraScrollEventArgs(ScrollOrientation scrollOrientation) { ScrollOrientation = scrollOrientation; }
+        public ScrollOrientation ScrollOrientation { get; }
+    }
+
+    public delegate void XtraScrollEventHandler(object sender, XtraScrollEventArgs e);
+
     public class XtraScrollableControl : ScrollableControl
     {
         public XtraScrollableControl() { AutoScroll = true; }
+        /// <summary>Raised when the user scrolls, with the scrolled direction.</summary>
+        public new event XtraScrollEventHandler Scroll;
+        protected override void OnScroll(ScrollEventArgs se)
+        {
+            base.OnScroll(se);
+            Scroll?.Invoke(this, new XtraScrollEventArgs(se.ScrollOrientation == System.Windows.Forms.ScrollOrientation.VerticalScroll ? ScrollOrientation.VerticalScroll : ScrollOrientation.HorizontalScroll));
+        }
         public bool AlwaysScrollActiveControlIntoView { get; set; } = true;
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
         private AppearanceObject appearance;
     }
@@ -199,6 +217,12 @@ namespace DevExpress.XtraEditors
         public int SelectionLength { get => box.SelectionLength; set => box.SelectionLength = value; }
         public int SelectionStart { get => box.SelectionStart; set => box.SelectionStart = value; }
         public string SelectedText { get => box.SelectedText; set => box.SelectedText = value; }
+        public bool ReadOnly { get => Properties.ReadOnly; set => Properties.ReadOnly = value; }
+        public new BorderStyles BorderStyle
+        {
+            get => box.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Simple;
+            set => box.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
+        }
         public void SelectAll() => box.SelectAll();
         public new bool Focus() => box.Focus();
         internal override void ApplyProperties() { box.ReadOnly = Properties.ReadOnly; }
@@ -315,6 +339,46 @@ namespace DevExpress.XtraEditors
             check.Text = Properties.Caption;
             check.Enabled = !Properties.ReadOnly;
             if (Properties.AutoWidth) Width = TextRenderer.MeasureText(check.Text ?? "", Font).Width + 24;
+        }
+    }
+
+    /// <summary>Option buttons, one per item of Properties.Items; EditValue is the chosen item's value.</summary>
+    public class RadioGroup : BaseEdit
+    {
+        private readonly FlowLayoutPanel panel = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown };
+
+        public RadioGroup()
+        {
+            Size = new Size(100, 60);
+            Controls.Add(panel);
+        }
+
+        protected override RepositoryItem CreateProperties() => new RepositoryItemRadioGroup();
+        public new RepositoryItemRadioGroup Properties => (RepositoryItemRadioGroup)base.Properties;
+
+        public int SelectedIndex
+        {
+            get => Properties.Items.FindIndex(item => Equals(item.Value, EditValue));
+            set => EditValue = value >= 0 && value < Properties.Items.Count ? Properties.Items[value].Value : null;
+        }
+
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            ApplyProperties();
+        }
+
+        protected override void OnEditValueChanged() => ApplyProperties();
+
+        internal override void ApplyProperties()
+        {
+            panel.Controls.Clear();
+            foreach (var item in Properties.Items)
+            {
+                var button = new RadioButton { Text = item.Description, AutoSize = true, Checked = Equals(item.Value, EditValue), Enabled = !Properties.ReadOnly };
+                button.CheckedChanged += (s, e) => { if (button.Checked) SetValueFromUser(item.Value); };
+                panel.Controls.Add(button);
+            }
         }
     }
 
@@ -609,8 +673,20 @@ namespace DevExpress.XtraEditors
     }
 }
 
+namespace DevExpress.XtraEditors.Controls
+{
+    public class RadioGroupItem
+    {
+        public RadioGroupItem(object value, string description) { Value = value; Description = description; }
+        public object Value { get; set; }
+        public string Description { get; set; }
+    }
+}
+
 namespace DevExpress.XtraEditors.Repository
 {
+    using DevExpress.XtraEditors.Controls;
+
     /// <summary>Editor settings; each change is applied to the editor that owns them.</summary>
     public class RepositoryItem : Component, ISupportInitialize
     {
@@ -695,6 +771,14 @@ namespace DevExpress.XtraEditors.Repository
             return args.Value;
         }
     }
+
+    public class RepositoryItemRadioGroup : RepositoryItem
+    {
+        public int Columns { get; set; }
+        public List<RadioGroupItem> Items { get; } = new RadioGroupItemCollection();
+    }
+
+    public class RadioGroupItemCollection : List<RadioGroupItem> { }
 
     public class RepositoryItemCheckEdit : RepositoryItem
     {
