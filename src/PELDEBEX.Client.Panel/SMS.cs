@@ -497,3 +497,88 @@ namespace PELDEBEX.Utils.Common
         }
     }
 }
+
+namespace PELDEBEX.Client.Panel
+{
+    using PELDEBEX.Client.Framework;
+    using PELDEBEX.Client.Framework.Attributes;
+    using PELDEBEX.Client.Framework.Preference.EventArgs;
+    using PELDEBEX.Client.Language;
+
+    /// <summary>
+    /// The Preference window (module "Preference") on its SMS page, which the template picker opens: the message
+    /// templates, a new one or a changed one saved on the server, after which the SMS lists reload them.
+    /// </summary>
+    [Module("Preference")]
+    public class FrmPreference : BaseForm
+    {
+        private readonly ListBox lstTemplates = new ListBox { Name = nameof(lstTemplates), Dock = DockStyle.Left, Width = 180 };
+        private readonly TextBox txtName = new TextBox { Name = nameof(txtName), Dock = DockStyle.Top };
+        private readonly TextBox txtBody = new TextBox { Name = nameof(txtBody), Dock = DockStyle.Fill, Multiline = true };
+        private readonly Button btnNew = new Button { Name = nameof(btnNew), Dock = DockStyle.Left };
+        private readonly Button btnSave = new Button { Name = nameof(btnSave), Dock = DockStyle.Right };
+
+        public FrmPreference()
+        {
+            var buttons = new System.Windows.Forms.Panel { Dock = DockStyle.Bottom, Height = 30 };
+            buttons.Controls.Add(btnNew);
+            buttons.Controls.Add(btnSave);
+            var editor = new System.Windows.Forms.Panel { Dock = DockStyle.Fill };
+            editor.Controls.Add(txtBody);
+            editor.Controls.Add(txtName);
+            Controls.Add(editor);
+            Controls.Add(lstTemplates);
+            Controls.Add(buttons);
+            Size = new Size(560, 360);
+            Text = LanguageService.GetString("Preference");
+            btnNew.Text = LanguageService.GetString("New");
+            btnSave.Text = LanguageService.GetString("Save");
+            lstTemplates.DisplayMember = nameof(MessageTemplate.Name);
+            lstTemplates.SelectedIndexChanged += (s, e) => Show(lstTemplates.SelectedItem as MessageTemplate);
+            btnNew.Click += (s, e) => { lstTemplates.ClearSelected(); Show(null); };
+            btnSave.Click += (s, e) => Save();
+        }
+
+        public override void Initialize()
+        {
+            base.Initialize();
+            RegisterHandlers();
+        }
+
+        public override void RegisterHandlers()
+        {
+            base.RegisterHandlers();
+            AddSupportedAction(Framework.SMS.Constants.PreferenceSelectPanelType, SelectPanelType, true);
+        }
+
+        /// <summary>Shows the page asked for; the SMS page lists the templates.</summary>
+        private System.EventArgs SelectPanelType(string key, object sender, System.EventArgs e)
+        {
+            if (e is PreferenceTypeEventArgs) Reload(null);
+            return System.EventArgs.Empty;
+        }
+
+        private void Reload(Guid? selected)
+        {
+            lstTemplates.Items.Clear();
+            foreach (var template in ServerProvider.Server.SMSTemplateDB.LoadAll().OrderBy(m => m.OrderIndex)) lstTemplates.Items.Add(template);
+            lstTemplates.SelectedItem = lstTemplates.Items.Cast<MessageTemplate>().FirstOrDefault(m => m.Id == selected);
+        }
+
+        private void Show(MessageTemplate template)
+        {
+            txtName.Text = template?.Name ?? "";
+            txtBody.Text = template?.Body ?? "";
+        }
+
+        private void Save()
+        {
+            var template = lstTemplates.SelectedItem as MessageTemplate ?? new MessageTemplate { OrderIndex = lstTemplates.Items.Count };
+            template.Name = txtName.Text;
+            template.Body = txtBody.Text;
+            var saved = ServerProvider.Server.SMSTemplateDB.SaveOrUpdate(template);
+            Reload(saved?.Id);
+            ModuleInfoCollection.DefaultModule.RaiseSupportedEvent(Framework.Main.Shell.Keys.TabPageMessageTemplates, this, System.EventArgs.Empty);
+        }
+    }
+}

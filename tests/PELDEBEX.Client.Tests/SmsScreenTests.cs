@@ -139,5 +139,19 @@ namespace PELDEBEX.Client.Tests
             Assert.Equal(new[] { $"{number} {customer} Your order is ready" }, sent);
             Assert.Equal(new[] { "Your order is ready", "Thanks, on my way" }, shown);
         }
+
+        /// <summary>The part count that the SMS forms warn of: 160 GSM characters (153 a part beyond), 70 others (67 a part beyond).</summary>
+        [Fact]
+        public void ATextSplitsIntoPartsByItsAlphabet()
+        {
+            var parts = new TelnyxSMSService();
+            Assert.Equal(1, parts.GetPartNum(new string('a', 160)));
+            Assert.Equal(2, parts.GetPartNum(new string('a', 161)));
+            Assert.Equal(2, parts.GetPartNum(new string('[', 81)));
+            Assert.Equal(3, parts.GetPartNum(new string('a', 307)));
+            Assert.Equal(1, parts.GetPartNum(new string('é', 70)));
+            Assert.Equal(2, parts.GetPartNum(new string('é', 71)));
+            Assert.Equal(0, parts.GetPartNum(null));
+        }
     }
 }
