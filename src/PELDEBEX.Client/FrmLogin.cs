@@ -63,6 +63,10 @@ namespace PELDEBEX.Client
             Global.Global.LoginUserPassword = txtPassword.Text;
             Global.Global.IsClientConnected = true;
             ServerProvider.Server = new ClientImpl(connection);
+            // The SMS screens complete and offer numbers by the server's SMS setting.
+            var sms = connection.Invoke<PELDEBEX.ServerCluster.Module.SMSSetting>("ISMSSettingService", "Get");
+            Global.Global.CurrentCountryCode = sms?.CurrentCountryCode;
+            Global.Global.AllowSendSMSToAllPhoneNumbers = sms?.AllowSendSMSToAllPhoneNumbers == true;
             DialogResult = DialogResult.OK;
         }
 

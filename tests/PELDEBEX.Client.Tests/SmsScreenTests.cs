@@ -18,8 +18,8 @@ namespace PELDEBEX.Client.Tests
 {
     /// <summary>
     /// The SMS screens from the client's start (behind the licence's SMS gate, which no licence opens here): a text
-    /// written in the new-SMS form reaches the provider's gateway, and the reply that arrives there shows in the
-    /// conversation's list of texts.
+    /// written in the new-SMS form to a local number (completed by the server's SMS country code) reaches the
+    /// provider's gateway, and the reply that arrives there shows in the conversation's list of texts.
     /// </summary>
     [Collection("Server")]
     public class SmsScreenTests
@@ -87,7 +87,7 @@ namespace PELDEBEX.Client.Tests
                             step = 1;
                             Actions.PerformAction("SMS.Modules.Editor", Framework.SMS.Constants.NewSMS, main, new NewSMSFromEmptyEventArgs());
                             var form = Application.OpenForms.OfType<FrmNewSMS>().Single();
-                            Named<Control>(form, "m_txtText").Text = customer;
+                            Named<Control>(form, "m_txtText").Text = customer.Substring(2);
                             Named<Control>(form, "m_memoSMSBody").Text = "Your order is ready";
                             Named<Button>(form, "m_btn_Ok").PerformClick();
                         }
