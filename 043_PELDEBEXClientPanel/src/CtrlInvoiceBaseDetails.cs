@@ -148,7 +148,7 @@ namespace PELDEBEX.Client.Panel
             // These bindings write back on every property change, not on validation. The entity
             // therefore reflects edits as soon as they are made.
             _ddlDisplayCurrency.DataBindings.Add("Text", m_bdsEntity, "DisplayCurrency", true, DataSourceUpdateMode.OnPropertyChanged);
-            _txtRef.DataBindings.Add("Text", m_bdsEntity, "Number", true, DataSourceUpdateMode.OnPropertyChanged);
+            _txtRef.DataBindings.Add("Text", m_bdsEntity, "InvoiceNumber", true, DataSourceUpdateMode.OnPropertyChanged);
             _ddlTerm.DataBindings.Add("Text", m_bdsEntity, "Term", true, DataSourceUpdateMode.OnPropertyChanged);
             _dteInvoiceDate.DataBindings.Add("Text", m_bdsEntity, "Date", true, DataSourceUpdateMode.OnPropertyChanged);
             _dteDueDate.DataBindings.Add("Text", m_bdsEntity, "DueDate", true, DataSourceUpdateMode.OnPropertyChanged);

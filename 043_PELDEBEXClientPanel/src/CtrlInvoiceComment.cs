@@ -34,12 +34,12 @@ namespace PELDEBEX.Client.Panel
             // model arrives.
             m_bdsViewModel.DataSource = typeof(InvoiceBaseViewModel);
             m_bdsEntity.DataSource = m_bdsViewModel;
-            // The editor follows the view model's Module entity, so a new Module shows up without
+            // The editor follows the view model's Entity, so a new entity shows up without
             // rebinding.
-            m_bdsEntity.DataMember = "Module";
-            // Same wiring as the memo control, but bound to RTFTextComment, which keeps the two
+            m_bdsEntity.DataMember = "Entity";
+            // Same wiring as the memo control, but bound to Comment, which keeps the two
             // boxes on separate fields.
-            m_txtComment.DataBindings.Add("EditValue", m_bdsEntity, "RTFTextComment", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged);
+            m_txtComment.DataBindings.Add("EditValue", m_bdsEntity, "Comment", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged);
         }
 
         #endregion

@@ -37,12 +37,12 @@ namespace PELDEBEX.Client.Panel
             // instance is assigned.
             m_bdsViewModel.DataSource = typeof(InvoiceBaseViewModel);
             m_bdsEntity.DataSource = m_bdsViewModel;
-            // The editor binds to the view model's Module entity, so replacing Module on the view
+            // The editor binds to the view model's Entity, so replacing Entity on the view
             // model re-points the editor without rebinding.
-            m_bdsEntity.DataMember = "Module";
-            // OnPropertyChanged writes each edit straight into RTFTextMemo instead of waiting for
+            m_bdsEntity.DataMember = "Entity";
+            // OnPropertyChanged writes each edit straight into Memo instead of waiting for
             // the editor to lose focus.
-            m_txtComment.DataBindings.Add("EditValue", m_bdsEntity, "RTFTextMemo", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged);
+            m_txtComment.DataBindings.Add("EditValue", m_bdsEntity, "Memo", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged);
         }
 
         #endregion

@@ -101,6 +101,9 @@ namespace PELDEBEX.Client.Access.Proxy
             public InvoiceProductObjectDB(ServerConnection connection) : base(connection, "InvoiceProduct") { }
 
             InvoiceProduct IInvoiceProductDB.Save(InvoiceProduct product) => Save(product);
+
+            /// <summary>api/InvoiceProduct only lists: a new product is saved through IInvoiceProductService.</summary>
+            protected override InvoiceProduct Save(InvoiceProduct product) => Connection.Invoke<InvoiceProduct>(Service, "Save", product);
         }
 
         private sealed class InvoiceServices : IInvoiceNumberDB, IInvoiceCompanyDB

@@ -73,11 +73,13 @@ namespace DevExpress.XtraEditors
 
     public class XtraPanel : Panel { }
 
-    public class GroupControl : GroupBox
+    public class GroupControl : GroupBox, ISupportInitialize
     {
         private AppearanceObject appearance;
         public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel();
+        public void BeginInit() { }
+        public void EndInit() { }
     }
 
     public class LabelControl : Label

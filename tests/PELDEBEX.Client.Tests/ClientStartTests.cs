@@ -69,7 +69,8 @@ namespace PELDEBEX.Client.Tests
                 foreach (string name in screens.Items)
                 {
                     screens.SelectedItem = name;
-                    shown[name] = (content.Controls[0] as IModule)?.ModuleInfo.Name;
+                    // A screen that does not open (see the README) leaves the area empty.
+                    shown[name] = (content.Controls.Cast<Control>().FirstOrDefault() as IModule)?.ModuleInfo.Name;
                 }
                 Actions.PerformAction("Ticket.Modules.Editor", Actions.Edit, this, new IdEventArgs(ticket));
                 main.MainMenuStrip.Items[0].PerformClick();
