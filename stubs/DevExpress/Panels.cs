@@ -501,19 +501,28 @@ namespace DevExpress.XtraTab
         public XtraTabControl() { TabPages = new XtraTabPageCollection(this); }
         public new XtraTabPageCollection TabPages { get; }
         public object Images { get => ImageList; set => ImageList = value as ImageList; }
-        public XtraTabPage SelectedTabPage { get => SelectedTab as XtraTabPage; set => SelectedTab = value; }
+        public XtraTabPage SelectedTabPage { get => SelectedIndex >= 0 && SelectedIndex < base.TabPages.Count ? SelectedTab as XtraTabPage : null; set => SelectedTab = value; }
         public event TabPageChangedEventHandler SelectedPageChanged;
+
+        /// <summary>Set while the strip is rebuilt: the page being cleared away is no change of page.</summary>
+        private bool showing;
 
         internal void ShowPages()
         {
-            var selected = SelectedTab;
-            base.TabPages.Clear();
-            foreach (var page in TabPages.Where(p => p.PageVisible)) base.TabPages.Add(page);
+            var selected = SelectedTabPage;
+            showing = true;
+            try
+            {
+                base.TabPages.Clear();
+                foreach (var page in TabPages.Where(p => p.PageVisible)) base.TabPages.Add(page);
+            }
+            finally { showing = false; }
             if (selected != null && base.TabPages.Contains(selected)) SelectedTab = selected;
         }
 
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
+            if (showing) return;
             base.OnSelectedIndexChanged(e);
             SelectedPageChanged?.Invoke(this, new TabPageChangedEventArgs(previous, SelectedTabPage));
             previous = SelectedTabPage;

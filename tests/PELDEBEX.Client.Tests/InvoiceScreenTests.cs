@@ -14,7 +14,7 @@ using Xunit;
 namespace PELDEBEX.Client.Tests
 {
     /// <summary>Invoices and estimates from the client's start: made through the client's access objects with a product
-    /// and a payment, and opened in the invoice form (totals, payments).</summary>
+    /// and a payment, and opened in the invoice form (totals, payments, the payment method check on saving).</summary>
     [Collection("Server")]
     public class InvoiceScreenTests
     {
@@ -27,31 +27,24 @@ namespace PELDEBEX.Client.Tests
 
         private static T Named<T>(Control root, string name) where T : Control => (T)root.Controls.Find(name, true).First();
 
-        private static void Until(Func<bool> done)
-        {
-            for (var end = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < end;)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(50);
-            }
-        }
-
-        [Fact]
-        public void AnInvoiceAndAnEstimateWithAProductAndAPaymentShowTheirTotalsInTheInvoiceForm()
+        /// <summary>
+        /// Signs a new user in through the client's start and, once the main window shows, makes the document with a
+        /// product line (2 x 50) and a payment of 40 through the client's access objects, opens it in the invoice
+        /// form through the invoice editor module and hands the form on. Message boxes are noted and closed.
+        /// </summary>
+        private List<string> Run(Action<FrmInvoiceBase, InvoiceBase>[] steps, params InvoiceBase[] documents)
         {
             var user = "invoice" + Guid.NewGuid().ToString("N").Substring(0, 8);
             server.Login(user);
             var term = server.Host.Context.GetObject<IInvoiceTermDao>("InvoiceTermDao").Save(new InvoiceTerm { Name = user, DueDay = 30 });
             var currency = server.Host.Context.GetObject<ICurrencyDao>("CurrencyDao").Save(new Currency { CurrencyName = user, Code = "CAD", Symbol = "$", IsShow = true });
-            var totals = new Dictionary<InvoiceType, string>();
-            var payments = 0;
-            var dialogs = new List<string>();
+            var messages = new List<string>();
             var closer = new Timer { Interval = 300 };
             closer.Tick += (s, e) =>
             {
                 foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is FrmLogin)).ToList())
                 {
-                    dialogs.Add(string.Join(" ", dialog.Controls.Cast<Control>().Select(c => c.Text)));
+                    messages.Add(string.Join(" ", dialog.Controls.Cast<Control>().Select(c => c.Text)));
                     dialog.Close();
                 }
             };
@@ -69,38 +62,34 @@ namespace PELDEBEX.Client.Tests
                 var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
                 if (main == null) return;
                 timer.Stop();
-                var step = "start";
                 try
                 {
                     var db = ServerProvider.Server;
-                    var product = db.InvoiceProductDB.Save(new InvoiceProduct { Name = "Desk " + user, UnitPrice = 50m });
-                    foreach (InvoiceBase document in new InvoiceBase[] { new Invoice(), new Estimate() })
+                    var product = db.InvoiceProductDB.Save(new InvoiceProduct { Name = "Desk", UnitPrice = 50m });
+                    for (var i = 0; i < documents.Length; i++)
                     {
+                        var document = documents[i];
                         document.InvoiceNumber = db.InvoiceNumberDB.GetNewInvoiceNumber(document.Type) + user;
                         document.Date = DateTime.Today;
                         document.DueDate = DateTime.Today.AddDays(term.DueDay);
                         document.Term = term;
                         document.Currency = document.DisplayCurrency = currency;
                         document.ExchangeRate = 1;
-                        document.FirstName = "Ann";
                         document.Status = InvoiceGlobal.InvoiceStatuses.Single(status => status.IsDefault && status.Type == document.Type);
                         document.Items.Add(new InvoiceItem { Name = product.Name, UnitPrice = product.UnitPrice, Quantity = 2 });
                         document.SubTotal = document.Total = 100m;
                         document.Payments.Add(new InvoicePayment { Date = DateTime.Today, Amount = 40m });
-                        step = "save " + document.Type;
                         var saved = db.InvoiceBaseDB.SaveOrUpdate(document);
-                        step = "edit";
 
                         Actions.PerformAction("Accounting.Modules.Editor", Actions.Edit, this, new IdEventArgs(saved.Id));
                         var form = Application.OpenForms.OfType<FrmInvoiceBase>().Last();
-                        totals[saved.Type] = Named<Control>(form, "_txtTotal").Text;
-                        payments += ((System.Collections.ICollection)Named<DevExpress.XtraGrid.GridControl>(Named<CtrlInvoiceBasePaymentHistory>(form, "m_ctrlPaymentHistory"), "m_gridControl").DataSource).Count;
+                        steps[i](form, saved);
                         form.Dispose();
                     }
                 }
                 catch (Exception ex)
                 {
-                    dialogs.Add(step + ": " + ex);
+                    messages.Add(ex.ToString());
                 }
                 finally
                 {
@@ -113,11 +102,46 @@ namespace PELDEBEX.Client.Tests
             Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
             timer.Dispose();
             closer.Dispose();
+            return messages;
+        }
 
-            Assert.True(dialogs.Count == 0, string.Join("\n", dialogs));
-            Assert.Equal("$100.00", totals[InvoiceType.Invoice]);
-            Assert.Equal("$100.00", totals[InvoiceType.Estimate]);
-            Assert.Equal(2, payments);
+        private static IList<InvoicePayment> Payments(Control form) =>
+            (IList<InvoicePayment>)Named<DevExpress.XtraGrid.GridControl>(Named<CtrlInvoiceBasePaymentHistory>(form, "m_ctrlPaymentHistory"), "m_gridControl").DataSource;
+
+        [Fact]
+        public void AnInvoiceAndAnEstimateWithAProductAndAPaymentShowTheirTotalsInTheInvoiceForm()
+        {
+            var shown = new List<string>();
+            Action<FrmInvoiceBase, InvoiceBase> read = (form, saved) =>
+                shown.Add($"{saved.Type} {Named<Control>(form, "_txtSubTotal").Text} {Named<Control>(form, "_txtTotal").Text} {Payments(form).Single().Amount:0.00} {saved.Balance:0.00}");
+
+            var messages = Run(new[] { read, read }, new Invoice(), new Estimate());
+
+            Assert.True(messages.Count == 0, string.Join("\n", messages));
+            Assert.Equal(new[] { "Invoice $100.00 $100.00 40.00 60.00", "Estimate $100.00 $100.00 40.00 60.00" }, shown);
+        }
+
+        [Fact]
+        public void APaymentWithNoMethodIsNotSavedUntilItsMethodIsChosen()
+        {
+            var method = server.Host.Context.GetObject<IInvoicePaymentMethodDao>("InvoicePaymentMethodDao").Save(new InvoicePaymentMethod { Name = "Cheque" + Guid.NewGuid().ToString("N") });
+            var memos = new List<string>();
+            Action<FrmInvoiceBase, InvoiceBase> edit = (form, saved) =>
+            {
+                Named<DevExpress.XtraTab.XtraTabControl>(form, "m_tabMain").SelectedTabPage = Named<DevExpress.XtraTab.XtraTabPage>(form, "m_tpgMemo");
+                Named<DevExpress.XtraEditors.MemoEdit>(Named<CtrlInvoiceMemo>(form, "m_ctrlMemo"), "m_txtComment").EditValue = "Deliver by noon";
+                Named<Button>(form, "m_btnApply").PerformClick();
+                memos.Add(ServerProvider.Server.InvoiceBaseDB.Get(saved.Id).Memo);
+                Payments(form)[0].PaymentMethod = method;
+                Named<Button>(form, "m_btnApply").PerformClick();
+                memos.Add(ServerProvider.Server.InvoiceBaseDB.Get(saved.Id).Memo);
+            };
+
+            var messages = Run(new[] { edit }, new Invoice());
+
+            Assert.True(messages.Count == 1, string.Join("\n", messages));
+            Assert.Contains("MSG_INVOICE_PAYMENT_METHOD_BLANK", messages[0]);
+            Assert.Equal(new[] { null, "Deliver by noon" }, memos);
         }
     }
 }
