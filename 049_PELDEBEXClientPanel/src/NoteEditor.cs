@@ -103,7 +103,7 @@ namespace PELDEBEX.Client.Panel {
 						string title = Language.LanguageService.GetString(LanguageStringId.Appointment) + ": " + subject;
 						// Appointments go through the calendar module's note action, not the
 						// default module used for tasks and opportunities.
-						Actions.PerformAction(CalendarModule.ComposeNewNoteAppointment, CalendarModule.Note, module, new ComposeNewNoteAppointmentArgs(title, linkedEntities, noteListView.Id, userId));
+						Actions.PerformAction(CalendarModule.Note, CalendarModule.ComposeNewNoteAppointment, module, new ComposeNewNoteAppointmentArgs(title, linkedEntities, noteListView.Id, userId));
 						break;
 					}
 					case LinkedItemType.Opportunity: {

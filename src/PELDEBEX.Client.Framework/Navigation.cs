@@ -198,3 +198,20 @@ namespace PELDEBEX.Client.Config
         public static string ProjectPlural => LanguageService.GetString(nameof(ProjectPlural));
     }
 }
+
+namespace PELDEBEX.Client.Framework.Default
+{
+    /// <summary>The desktop modules that the Outlook sync updates.</summary>
+    public static class ModuleTitles
+    {
+        public const string CALENDAR = "Calendar.Modules.Main";
+    }
+
+    /// <summary>Actions of the calendar module: which user's calendar it shows, and adding or removing an appointment.</summary>
+    public static class ModuleConstants
+    {
+        public const string GET_USER_ID = nameof(GET_USER_ID);
+        public const string ADD_CALENDAR = nameof(ADD_CALENDAR);
+        public const string DELETE_CALENDAR = nameof(DELETE_CALENDAR);
+    }
+}

@@ -4,6 +4,8 @@ using System.Linq;
 using System.Windows.Forms;
 using PELDEBEX.Client.Framework;
 using PELDEBEX.Client.Framework.Default.EventArgs;
+using PELDEBEX.Client.Framework.Main.Shell.EventArgs;
+using PELDEBEX.Client.Framework.Main.Shell.Types;
 using PELDEBEX.Client.Language;
 
 namespace PELDEBEX.Client
@@ -18,7 +20,7 @@ namespace PELDEBEX.Client
     public class FrmMain : Form
     {
         /// <summary>The screen modules, by the end of their names.</summary>
-        private static readonly string[] ScreenModules = { ".ListPanel", ".LogPanel", "WordPressSite.Modules.CtrlMain", "Search.Modules.Search" };
+        private static readonly string[] ScreenModules = { ".ListPanel", ".LogPanel", "WordPressSite.Modules.CtrlMain", "Search.Modules.Search", "Calendar.Modules.Main" };
 
         private readonly System.Windows.Forms.Panel navigatorArea = new System.Windows.Forms.Panel { Name = "navigatorArea", Dock = DockStyle.Fill };
         private readonly ListBox lstScreens = new ListBox { Name = "lstScreens", Dock = DockStyle.Bottom, Height = 220 };
@@ -56,6 +58,8 @@ namespace PELDEBEX.Client
             Global.Global.FrmMain = this;
             ModuleInfoCollection.DefaultModule.AddSupportedAction("Main_Loading", Main_Loading, true);
             ModuleInfoCollection.DefaultModule.AddSupportedAction("Main_SetStatusCount", Main_SetStatusCount, true);
+            // The calendar asks the shell for its screen before it opens an appointment there.
+            ModuleInfoCollection.DefaultModule.AddSupportedAction("ACTION_OPEN_ChildFormDisplay", (k, sender, e) => (e as ShowNavBarItemArgs)?.NavBarItemType == NavBarItemType.Calendar ? ShowScreen("Calendar.Modules.Main") == null ? null : e : null, true);
             var navigator = ModuleInfoCollection.InstanceOf()[(short)EnumPrimaryModule.BusinessPanel];
             if (navigator.Name.Length > 0)
                 (navigator.PrimaryModule ?? navigator.CreateModule(true))?.ShowUI(false, navigatorArea);

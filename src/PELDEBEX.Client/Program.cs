@@ -23,7 +23,8 @@ namespace PELDEBEX.Client
         /// <summary>The modules that run from the start, by the end of their names, in the order they are created.</summary>
         private static readonly string[] StartModules =
         {
-            ".Modules.Global", ".Editor", ".ReplyEditor", ".Reminder", "Background.Modules.BackgroundManager", "Outlook.Modules.OutlookSync"
+            ".Modules.Global", ".Editor", ".ReplyEditor", ".Reminder", "Background.Modules.BackgroundManager", "Outlook.Modules.OutlookSync",
+            "Calendar.Main.Modules.Storage", "Calendar", "Calendar.Modules.Main", "Calendar.Modules.Note"
         };
 
         [STAThread]
