@@ -128,7 +128,7 @@ internal class ReplyWorker : AsyncWorker<CalendarReplyEventArgs, CalendarLong>
     PELDEBEX.ServerCluster.Relation.ItemNew itemNew = obj;
     // The record is built here rather than read, so it carries only the fields set above together
     // with the removed flag.
-    this.server.ItemNewDB.Update(itemNew);
+    this.server.ItemNewDBIdle.Update(itemNew);
     NewCalendarEventArgs eventArgs = new NewCalendarEventArgs();
     eventArgs.Calendar = cal.Calendar;
     PELDEBEX.Client.Framework.ModuleInfoCollection.DefaultModule.RaiseSupportedEvent("CancelCalendar", (object) this, (EventArgs) eventArgs);

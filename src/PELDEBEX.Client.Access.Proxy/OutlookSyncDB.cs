@@ -75,7 +75,7 @@ namespace PELDEBEX.Client.Access.Proxy
         public ICalendarCategoryDB CalendarCategoryDB => OutlookSyncCalls;
         public ICategoryDB CategoryDB => OutlookSyncCalls;
         public IEmailDB EmailDB => OutlookSyncCalls;
-        public IItemNewDB ItemNewDB => new ItemNews(connection);
+        public IItemNewDB ItemNewDB => OutlookSyncCalls;
         public IEmailFileTransfer EmailFileTransferImpl => OutlookSyncCalls;
 
         private static NotSupportedException Fail(string call) => new NotSupportedException($"The server's REST API offers no call to {call}.");
@@ -169,7 +169,7 @@ namespace PELDEBEX.Client.Access.Proxy
                 connection.Invoke<Dictionary<Guid, CalendarSyncHeader>>("ICalendarSyncHeaderService", "LoadAll", userId, ids).Values.ToList();
         }
 
-        private class OutlookSyncNotOffered : ICalendarDB, ICalendarCategoryDB, ICategoryDB, IEmailDB, IEmailFileTransfer
+        private class OutlookSyncNotOffered : ICalendarDB, ICalendarCategoryDB, ICategoryDB, IEmailDB, IItemNewDB, IEmailFileTransfer
         {
             public virtual IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, DateTime lastSyncedDateTime) => throw Fail("read calendar sync headers");
             public virtual IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, IList<Guid> ids) => throw Fail("read calendar sync headers");
@@ -188,6 +188,7 @@ namespace PELDEBEX.Client.Access.Proxy
             public IList<EmailSyncHeader> LoadAllEmailSyncHeaders(Guid userId, DateTime lastSyncedDateTime) => throw Fail("read e-mail sync headers");
             public IList<EmailSyncHeader> LoadAllEmailSyncHeaders(Guid userId, IList<Guid> ids) => throw Fail("read e-mail sync headers");
             public EmailLong Read(Guid id, bool withBinaryFile, bool withAttachments) => throw Fail("read an e-mail with its message file");
+            public ItemNew Read(Guid itemId, ItemType itemType, Guid userId, ItemDirection direction) => throw Fail("read an item record");
             public void UploadFile(string filePath) => throw Fail("import uploaded e-mail files");
         }
     }
@@ -275,7 +276,6 @@ namespace PELDEBEX.Client.Access.Proxy
     public interface IItemNewDB
     {
         ItemNew Read(Guid itemId, ItemType itemType, Guid userId, ItemDirection direction);
-        void Update(ItemNew itemNew);
     }
 
     public interface IEmailFileTransfer
