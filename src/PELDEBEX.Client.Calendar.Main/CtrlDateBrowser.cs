@@ -19,7 +19,6 @@ namespace PELDEBEX.Client.DateBrowser
     public class CtrlDateBrowser : BaseUserControl
     {
         private readonly TreeView tree = new TreeView { Name = "tvDates", Dock = DockStyle.Fill, HideSelection = false };
-        private bool firstSelection;
         private readonly List<DateRangeType> rangeTypes = new List<DateRangeType> { DateRangeType.AllDates, DateRangeType.Today };
 
         public CtrlDateBrowser()
@@ -28,10 +27,7 @@ namespace PELDEBEX.Client.DateBrowser
             Height = 300;
             Controls.Add(tree);
             tree.BeforeExpand += (s, e) => AddChildren(e.Node);
-            // The tree selects a node by itself when it first gets the focus: only a later selection, or one by mouse or
-            // keyboard, is the user's choice.
-            tree.BeforeSelect += (s, e) => firstSelection = tree.SelectedNode == null && e.Action == TreeViewAction.Unknown;
-            tree.AfterSelect += (s, e) => { if (!firstSelection) Choose(e.Node); };
+            tree.AfterSelect += (s, e) => Choose(e.Node);
             Build();
         }
 
