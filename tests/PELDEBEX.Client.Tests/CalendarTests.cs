@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using PELDEBEX.Client.Calendar.Main;
+using PELDEBEX.Client.Config;
+using PELDEBEX.Client.DateBrowser;
+using PELDEBEX.Client.Framework;
+using PELDEBEX.Client.Framework.Calendar.Editor.EventArgs;
+using PELDEBEX.Library.BaseSchedulerControl.SchedulerViews;
+using PELDEBEX.ServerCluster.Server.Tests;
+using Xunit;
+
+namespace PELDEBEX.Client.Tests
+{
+    /// <summary>The calendar from the client's start: a list panel's date browser switches days, and an appointment
+    /// made through the calendar is stored and shown when the calendar loads again.</summary>
+    [Collection("Server")]
+    public class CalendarTests
+    {
+        private readonly ServerFixture server;
+
+        public CalendarTests(ServerFixture server)
+        {
+            this.server = server;
+        }
+
+        private static IEnumerable<Control> Descendants(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+
+        private static T Named<T>(Control root, string name) where T : Control => Descendants(root).OfType<T>().First(c => c.Name == name);
+
+        private static TreeNode Expand(TreeNode node, string text)
+        {
+            node.Expand();
+            return node.Nodes.Cast<TreeNode>().First(n => n.Text == text);
+        }
+
+        [Fact]
+        public void TheDateBrowserSwitchesDaysAndTheCalendarShowsAnAppointmentMadeInIt()
+        {
+            var user = "calendar" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var subject = "Call back " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            server.Login(user);
+            var chosenDays = new List<DateTime>();
+            var dialogs = new List<string>();
+            IList<string> stored = null, shown = null;
+            var busy = false;
+            // The appointment window is filled in and confirmed; any other window (a refusal) but the progress of the
+            // calendar's server calls is noted and closed.
+            var closer = new Timer { Interval = 300 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is FrmLogin) && !(f is Library.FormLibrary.FrmProgressDialog)).ToList())
+                {
+                    if (dialog is FrmAppointment)
+                    {
+                        Named<TextBox>(dialog, "txtSubject").Text = subject;
+                        Named<Button>(dialog, "btnOK").PerformClick();
+                        continue;
+                    }
+                    dialogs.Add(string.Join(" ", Descendants(dialog).Select(c => c.Text)));
+                    dialog.Close();
+                }
+            };
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                var signIn = Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible);
+                if (signIn != null)
+                {
+                    Named<TextBox>(signIn, "txtUser").Text = user;
+                    Named<TextBox>(signIn, "txtPassword").Text = "pw";
+                    Named<Button>(signIn, "btnOK").PerformClick();
+                    return;
+                }
+                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
+                if (main == null || busy) return;
+                busy = true;
+                timer.Stop();
+                try
+                {
+                    System.IO.File.AppendAllText("/tmp/i33_trace.txt", "main\n");
+                    var notes = (Control)main.ShowScreen("Note.Modules.ListPanel");
+                    var dates = Named<TreeView>(Descendants(notes).OfType<CtrlDateBrowser>().Single(), "tvDates");
+                    var today = DateTime.Today;
+                    var week = Expand(Expand(Expand(dates.Nodes.Cast<TreeNode>().Last(), today.Year.ToString()), today.ToString("MMMM")),
+                        today.AddDays(-(int)today.DayOfWeek).ToString("d") + " - " + today.AddDays(6 - (int)today.DayOfWeek).ToString("d"));
+                    foreach (var day in new[] { today, today.AddDays(today.DayOfWeek == DayOfWeek.Saturday ? -1 : 1) })
+                    {
+                        dates.SelectedNode = Expand(week, day.ToString("ddd d"));
+                        chosenDays.Add(ItemList.Note.DateValue.From);
+                    }
+
+                    System.IO.File.AppendAllText("/tmp/i33_trace.txt", "days " + string.Join(",", chosenDays) + "\n");
+                    main.ShowScreen(ModuleInfo.CalendarModule);
+                    System.IO.File.AppendAllText("/tmp/i33_trace.txt", "shown\n");
+                    var calendar = Descendants(main).OfType<CtrlCalendar>().Single();
+                    Actions.PerformAction(ModuleInfo.CalendarModule, "CreateLocal", main,
+                        new ComposeNewPhoneAppointmentArgs(subject, new List<ServerCluster.Object.Entity>(), Guid.Empty, Guid.Empty));
+                    Actions.PerformAction(ModuleInfo.CalendarModule, ActionNames.ACTION_SHOW_CalendarForUser, main, EventArgs.Empty);
+                    stored = calendar.SchedulerStorage.Appointments.Items.Select(a => a.Subject).ToList();
+                    shown = calendar.SchedulerControl.GetAppointments(today, today.AddDays(2)).Select(a => a.Subject).ToList();
+                }
+                finally
+                {
+                    main.Close();
+                }
+            };
+            closer.Start();
+            timer.Start();
+
+            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
+            timer.Dispose();
+            closer.Dispose();
+
+            Assert.Equal(new[] { DateTime.Today, DateTime.Today.AddDays(DateTime.Today.DayOfWeek == DayOfWeek.Saturday ? -1 : 1) }, chosenDays);
+            Assert.Empty(dialogs);
+            Assert.Equal(new[] { subject }, stored);
+            Assert.Contains(subject, shown);
+        }
+    }
+}
