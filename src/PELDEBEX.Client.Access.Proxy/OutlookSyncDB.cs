@@ -295,7 +295,6 @@ namespace PELDEBEX.Client.Access.Proxy
     public interface IItemNewDB
     {
         ItemNew Read(Guid itemId, ItemType itemType, Guid userId, ItemDirection direction);
-        void Update(ItemNew itemNew);
     }
 
     public interface IEmailFileTransfer
