@@ -81,7 +81,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 		}
 
 		protected override Expression<Func<JalneLixWordPressCompany, WordPressCompanySyncHeader>> EntityToSyncHeader() =>
-			e => new WordPressCompanySyncHeader { Id = e.ExternalId, LastUpdate = e.ModifiedOn, IsRemoved = e.IsRemoved, OwnerId = e.UserId };
+			e => new WordPressCompanySyncHeader { Id = e.ExternalId, LastUpdate = e.ModifiedOn, IsRemoved = e.IsRemoved, EmailAddresses = e.EmailAddresses, OwnerId = e.UserId };
 	}
 
 	/// <summary>Local copies of site CompanyToCategory records.</summary>

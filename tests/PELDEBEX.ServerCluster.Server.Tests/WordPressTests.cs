@@ -20,7 +20,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
     [Collection("Server")]
     public sealed class WordPressTests : IDisposable
     {
-        private const int UserForm = 47, ContactForm = 3, TicketForm = 5, TicketToContactForm = 7;
+        private const int UserForm = 47, ContactForm = 3, TicketForm = 5, TicketToContactForm = 7, CompanyForm = 9;
         private readonly ServerFixture _server;
         private readonly string _name = "wp" + Guid.NewGuid().ToString("N");
         private readonly FormSite _site = new FormSite(Loopback.FreePort(), "ck_test", "cs_test");
@@ -33,7 +33,8 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             _site.AddForm(ContactForm, Fields("FirstName", "LastName", "Comment", "CreatedBy", "ModifiedBy"));
             _site.AddForm(TicketForm, Fields("subject", "message", "firstName", "lastName", "CreatedBy", "ModifiedBy", "status", "category"));
             _site.AddForm(TicketToContactForm, Fields("TicketId", "ContactId", "CreatedBy", "ModifiedBy"));
-            _config = new PELDEBEX.ServerCluster.Sync.WordPressConfig { TicketToContactFormId = TicketToContactForm, BaseUrl = _site.BaseUrl, PublicKey = "ck_test", PrivateKey = "cs_test", UserFormId = UserForm, ContactFormId = ContactForm, TicketFormId = TicketForm };
+            _site.AddForm(CompanyForm, Fields("CompanyName", "Website", "CreatedBy", "ModifiedBy"));
+            _config = new PELDEBEX.ServerCluster.Sync.WordPressConfig { TicketToContactFormId = TicketToContactForm, BaseUrl = _site.BaseUrl, PublicKey = "ck_test", PrivateKey = "cs_test", UserFormId = UserForm, ContactFormId = ContactForm, CompanyFormId = CompanyForm, TicketFormId = TicketForm };
         }
 
         private static JArray Fields(params string[] labels) =>
@@ -105,6 +106,20 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Step<IWordPressContactSyncService>(Get<IWordPressContactService>());
             Assert.Equal((string)site["date_updated"], (string)_site.GetEntry((long)entry["id"])["date_updated"]);
             Assert.Equal(version, (int)_server.Call(login, HttpMethod.Get, uri)["version"]);
+        }
+
+        [Fact]
+        public void CompanyFromTheSite()
+        {
+            var login = _server.Login(_name);
+            _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
+            var entry = _site.AddEntry(CompanyForm, new JObject { ["1"] = "Acme " + _name, ["3"] = "site" + _name, ["4"] = "site" + _name });
+            PairUsers();
+
+            Step<IWordPressCompanySyncService>(Get<IWordPressCompanyService>());
+
+            var company = _server.Call(login, HttpMethod.Get, "api/Company/" + Paired<WordPressCompanyHeaderPair>(entry));
+            Assert.Equal("Acme " + _name, (string)company["name"]);
         }
 
         [Fact]
