@@ -56,7 +56,7 @@ public class WordPressCompanyToProjectConvertService : SyncEntityConvertService<
     {
         // A new relation gets project on the left and company on the right; a passed-in relation
         // keeps its types and only has its ids overwritten.
-        entityRelation ??= new EntityRelation {LeftType = EntityType.Project, RightType = EntityType.Company, Type = EntityRelationType.Business};
+        entityRelation ??= new EntityRelation {LeftType = EntityType.Project, RightType = EntityType.Company, Type = EntityRelationType.Member};
 
         var companyId = _wordPressCompanyHeaderPairRepositoryService.GetJalneLixId(wordPressCompanyToProject.CompanyId);
         var projectId = _wordPressProjectHeaderPairRepositoryService.GetJalneLixId(wordPressCompanyToProject.ProjectId);

@@ -86,7 +86,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 {
                     LeftType = EntityType.Project,
                     RightType = EntityType.Contact,
-                    Type = EntityRelationType.Business
+                    Type = EntityRelationType.Member
                 };
             }
 

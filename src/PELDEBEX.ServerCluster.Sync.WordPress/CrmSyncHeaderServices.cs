@@ -7,6 +7,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Property;
+using PELDEBEX.ServerCluster.Relation;
 using PELDEBEX.Utils.Common;
 using Spring.Transaction.Interceptor;
 
@@ -25,10 +26,13 @@ namespace PELDEBEX.ServerCluster.Module
 
 		protected abstract Expression<Func<TObject, THeader>> ObjectToSyncHeader { get; }
 
+		/// <summary>The records of the kind among the DAO's (all of them, unless a kind shares its table).</summary>
+		protected virtual Expression<Func<TObject, bool>> Filter => e => true;
+
 		[Transaction(ReadOnly = true)]
 		public IDictionary<Guid, THeader> LoadAll(DateTime lastSyncedDateTime)
 		{
-			return dao.GetQuery().Where(e => e.Timestamp >= lastSyncedDateTime).Select(ObjectToSyncHeader).ToDictionary(e => e.Id);
+			return dao.GetQuery().Where(Filter).Where(e => e.Timestamp >= lastSyncedDateTime).Select(ObjectToSyncHeader).ToDictionary(e => e.Id);
 		}
 
 		[Transaction(ReadOnly = true)]
@@ -37,13 +41,41 @@ namespace PELDEBEX.ServerCluster.Module
 			var result = new Dictionary<Guid, THeader>();
 			foreach (var tempIdList in idList.Split(2000))
 			{
-				foreach (var header in dao.GetQuery().Where(e => tempIdList.Contains(e.Id)).Select(ObjectToSyncHeader))
+				foreach (var header in dao.GetQuery().Where(Filter).Where(e => tempIdList.Contains(e.Id)).Select(ObjectToSyncHeader))
 				{
 					result[header.Id] = header;
 				}
 			}
 			return result;
 		}
+	}
+
+	/// <summary>The category links of companies (category on the left, CategoryOf), as the company-to-category converter writes them.</summary>
+	public class CompanyToCategorySyncHeaderService : ObjectSyncHeaderService<EntityRelation, CompanyToCategorySyncHeader>, ICompanyToCategorySyncHeaderService
+	{
+		public CompanyToCategorySyncHeaderService(IEntityRelationDao dao) : base(dao)
+		{
+		}
+
+		protected override Expression<Func<EntityRelation, bool>> Filter =>
+			e => e.LeftType == EntityType.Category && e.RightType == EntityType.Company && e.Type == EntityRelationType.CategoryOf;
+
+		protected override Expression<Func<EntityRelation, CompanyToCategorySyncHeader>> ObjectToSyncHeader =>
+			e => new CompanyToCategorySyncHeader { Id = e.Id, CategoryId = e.LeftId, CompanyId = e.RightId, IsRemoved = e.IsRemoved, LastUpdate = e.Timestamp };
+	}
+
+	/// <summary>The category links of contacts (category on the left, CategoryOf), as the contact-to-category converter writes them.</summary>
+	public class ContactToCategorySyncHeaderService : ObjectSyncHeaderService<EntityRelation, ContactToCategorySyncHeader>, IContactToCategorySyncHeaderService
+	{
+		public ContactToCategorySyncHeaderService(IEntityRelationDao dao) : base(dao)
+		{
+		}
+
+		protected override Expression<Func<EntityRelation, bool>> Filter =>
+			e => e.LeftType == EntityType.Category && e.RightType == EntityType.Contact && e.Type == EntityRelationType.CategoryOf;
+
+		protected override Expression<Func<EntityRelation, ContactToCategorySyncHeader>> ObjectToSyncHeader =>
+			e => new ContactToCategorySyncHeader { Id = e.Id, CategoryId = e.LeftId, ContactId = e.RightId, IsRemoved = e.IsRemoved, LastUpdate = e.Timestamp };
 	}
 
 	public class CurrencySyncHeaderService : ObjectSyncHeaderService<Currency, CurrencySyncHeader>, ICurrencySyncHeaderService
