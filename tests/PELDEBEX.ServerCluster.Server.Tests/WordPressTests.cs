@@ -20,7 +20,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
     [Collection("Server")]
     public sealed class WordPressTests : IDisposable
     {
-        private const int UserForm = 47, ContactForm = 3, TicketForm = 5, TicketToContactForm = 7, CompanyForm = 9;
+        private const int UserForm = 47, ContactForm = 3, TicketForm = 5, TicketToContactForm = 7, CompanyForm = 9, PackageTypeForm = 11;
         private readonly ServerFixture _server;
         private readonly string _name = "wp" + Guid.NewGuid().ToString("N");
         private readonly FormSite _site = new FormSite(Loopback.FreePort(), "ck_test", "cs_test");
@@ -34,7 +34,8 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             _site.AddForm(TicketForm, Fields("subject", "message", "firstName", "lastName", "CreatedBy", "ModifiedBy", "status", "category"));
             _site.AddForm(TicketToContactForm, Fields("TicketId", "ContactId", "CreatedBy", "ModifiedBy"));
             _site.AddForm(CompanyForm, Fields("CompanyName", "Website", "CreatedBy", "ModifiedBy"));
-            _config = new PELDEBEX.ServerCluster.Sync.WordPressConfig { TicketToContactFormId = TicketToContactForm, BaseUrl = _site.BaseUrl, PublicKey = "ck_test", PrivateKey = "cs_test", UserFormId = UserForm, ContactFormId = ContactForm, CompanyFormId = CompanyForm, TicketFormId = TicketForm };
+            _site.AddForm(PackageTypeForm, Fields("Name", "IsDefault", "OrderIndex"));
+            _config = new PELDEBEX.ServerCluster.Sync.WordPressConfig { TicketToContactFormId = TicketToContactForm, BaseUrl = _site.BaseUrl, PublicKey = "ck_test", PrivateKey = "cs_test", UserFormId = UserForm, ContactFormId = ContactForm, CompanyFormId = CompanyForm, WaybillPackageTypeFormId = PackageTypeForm, TicketFormId = TicketForm };
         }
 
         private static JArray Fields(params string[] labels) =>
@@ -120,6 +121,19 @@ namespace PELDEBEX.ServerCluster.Server.Tests
 
             var company = _server.Call(login, HttpMethod.Get, "api/Company/" + Paired<WordPressCompanyHeaderPair>(entry));
             Assert.Equal("Acme " + _name, (string)company["name"]);
+        }
+
+        [Fact]
+        public void LookupListEntryFromTheSite()
+        {
+            _server.Login(_name);
+            _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
+            _site.AddEntry(PackageTypeForm, new JObject { ["1"] = "Crate " + _name, ["2"] = "false", ["3"] = "1" });
+            PairUsers();
+
+            Step<IWordPressWaybillPackageTypeSyncService>(Get<IWordPressWaybillPackageTypeService>());
+
+            Assert.Single(Get<IWaybillPackageTypeDao>().LoadAll(), e => e.Name == "Crate " + _name);
         }
 
         [Fact]

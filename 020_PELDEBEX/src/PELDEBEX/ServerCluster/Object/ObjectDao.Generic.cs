@@ -64,9 +64,26 @@ namespace PELDEBEX.ServerCluster.Object
             // Exists to the filtered rows.
             if (RequireFilteredSession())
             {
-                return FilteredSessionHelper.ApplyTenantFilter(this.Session).Query<T>();
+                return Sorted(FilteredSessionHelper.ApplyTenantFilter(this.Session).Query<T>());
             }
-            return this.Session.Query<T>();
+            return Sorted(this.Session.Query<T>());
+        }
+
+        private System.Linq.Expressions.LambdaExpression defaultSort;
+
+        /// <summary>
+        /// Orders GetQuery by the named property (its name in any case), for a DAO whose readers depend on the order.
+        /// </summary>
+        protected void InitDefaultSort(string propertyName)
+        {
+            var e = System.Linq.Expressions.Expression.Parameter(typeof(T), "e");
+            defaultSort = System.Linq.Expressions.Expression.Lambda(System.Linq.Expressions.Expression.Property(e, propertyName), e);
+        }
+
+        private IQueryable<T> Sorted(IQueryable<T> query)
+        {
+            return defaultSort == null ? query : query.Provider.CreateQuery<T>(System.Linq.Expressions.Expression.Call(typeof(Queryable), "OrderBy",
+                new[] { typeof(T), defaultSort.ReturnType }, query.Expression, System.Linq.Expressions.Expression.Quote(defaultSort)));
         }
         /// <summary>
         /// 返回可进行 Linq 操作的查询对象。
