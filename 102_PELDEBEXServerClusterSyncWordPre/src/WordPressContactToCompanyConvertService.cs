@@ -15,6 +15,12 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     {
         private static readonly ILogger Logger = AppLogger.CreateLogger(System.Reflection.MethodInfo.GetCurrentMethod()?.DeclaringType);
 
+        // The messages of a link whose contact or company has no id on the other side.
+        private const string MapCategoryIdNotFound = "Id mapping not found. ";
+        private const string MapContactIdNotFound = "Contact {0} or company {1} has no site id.";
+        private const string CompanyNotFoundMessage = "Site contact {0} ";
+        private const string NewsLetterNotFoundMessage = "or site company {0} has no server id.";
+
         private readonly IWordPressContactHeaderPairRepositoryService _wordPressContactHeaderPairRepositoryService;
         private readonly IWordPressCompanyHeaderPairRepositoryService _wordPressCompanyHeaderPairRepositoryService;
 
@@ -80,14 +86,14 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             EntityRelation entityRelation = null)
         {
             // New relations are created as Company on the left and Contact on the right with
-            // standard type.
+            // the Member type.
             if (entityRelation == null)
             {
                 entityRelation = new EntityRelation()
                 {
                     LeftType = EntityType.Company,
                     RightType = EntityType.Contact,
-                    Type = EntityRelationType.Standard
+                    Type = EntityRelationType.Member
                 };
             }
             

@@ -88,9 +88,9 @@ public class WordPressProjectToCategoryConvertService : SyncEntityConvertService
             {
                 entityRelation = new EntityRelation
                 {
-                    LeftType = EntityType.PROJECT_TYPE,
-                    RightType = EntityType.PROJECT,
-                    Type = EntityRelationType.TYPE
+                    LeftType = EntityType.Category,
+                    RightType = EntityType.Project,
+                    Type = EntityRelationType.Link
                 };
             }
 

@@ -118,7 +118,7 @@ namespace PELDEBEX.ServerCluster.Module
         public string Name { get; set; }
 
         [DataMember][Field("Type")]
-        public InvoiceDiscountType Type { get; set; }
+        public WaybillDiscountType Type { get; set; }
 
         [DataMember][Field("Value")]
         public decimal Value { get; set; }

@@ -20,7 +20,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
     [Collection("Server")]
     public sealed class WordPressTests : IDisposable
     {
-        private const int UserForm = 47, ContactForm = 3, TicketForm = 5, TicketToContactForm = 7, CompanyForm = 9, PackageTypeForm = 11;
+        private const int UserForm = 47, ContactForm = 3, TicketForm = 5, TicketToContactForm = 7, CompanyForm = 9, PackageTypeForm = 11, ContactToCompanyForm = 13;
         private readonly ServerFixture _server;
         private readonly string _name = "wp" + Guid.NewGuid().ToString("N");
         private readonly FormSite _site = new FormSite(Loopback.FreePort(), "ck_test", "cs_test");
@@ -35,7 +35,8 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             _site.AddForm(TicketToContactForm, Fields("TicketId", "ContactId", "CreatedBy", "ModifiedBy"));
             _site.AddForm(CompanyForm, Fields("CompanyName", "Website", "CreatedBy", "ModifiedBy"));
             _site.AddForm(PackageTypeForm, Fields("Name", "IsDefault", "OrderIndex"));
-            _config = new PELDEBEX.ServerCluster.Sync.WordPressConfig { TicketToContactFormId = TicketToContactForm, BaseUrl = _site.BaseUrl, PublicKey = "ck_test", PrivateKey = "cs_test", UserFormId = UserForm, ContactFormId = ContactForm, CompanyFormId = CompanyForm, WaybillPackageTypeFormId = PackageTypeForm, TicketFormId = TicketForm };
+            _site.AddForm(ContactToCompanyForm, Fields("ContactId", "CompanyId", "CreatedBy", "ModifiedBy"));
+            _config = new PELDEBEX.ServerCluster.Sync.WordPressConfig { TicketToContactFormId = TicketToContactForm, BaseUrl = _site.BaseUrl, PublicKey = "ck_test", PrivateKey = "cs_test", UserFormId = UserForm, ContactFormId = ContactForm, CompanyFormId = CompanyForm, WaybillPackageTypeFormId = PackageTypeForm, ContactToCompanyFormId = ContactToCompanyForm, TicketFormId = TicketForm };
         }
 
         private static JArray Fields(params string[] labels) =>
@@ -121,6 +122,25 @@ namespace PELDEBEX.ServerCluster.Server.Tests
 
             var company = _server.Call(login, HttpMethod.Get, "api/Company/" + Paired<WordPressCompanyHeaderPair>(entry));
             Assert.Equal("Acme " + _name, (string)company["name"]);
+        }
+
+        [Fact]
+        public void ContactToCompanyLinkFromTheSiteIsAServerLink()
+        {
+            _server.Login(_name);
+            _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
+            var contact = _site.AddEntry(ContactForm, new JObject { ["1"] = "Ann", ["2"] = "Lee" + _name, ["4"] = "site" + _name, ["5"] = "site" + _name });
+            var company = _site.AddEntry(CompanyForm, new JObject { ["1"] = "Acme " + _name, ["3"] = "site" + _name, ["4"] = "site" + _name });
+            _site.AddEntry(ContactToCompanyForm, new JObject { ["1"] = contact["id"], ["2"] = company["id"], ["3"] = "site" + _name, ["4"] = "site" + _name });
+            PairUsers();
+
+            Step<IWordPressContactSyncService>(Get<IWordPressContactService>());
+            Step<IWordPressCompanySyncService>(Get<IWordPressCompanyService>());
+            Step<IWordPressContactToCompanySyncService>(Get<IWordPressContactToCompanyService>());
+
+            var contactId = Paired<WordPressContactHeaderPair>(contact);
+            Assert.Contains(Get<IContactToCompanySyncHeaderService>().LoadAll(DateTime.MinValue).Values,
+                h => h.ContactId == contactId && h.CompanyId == Paired<WordPressCompanyHeaderPair>(company));
         }
 
         [Fact]
