@@ -9,6 +9,10 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         Percentage,
 
-        Value
+        Value,
+
+        Price,
+
+        Quantity
     }
 }

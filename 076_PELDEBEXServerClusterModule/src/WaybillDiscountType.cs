@@ -7,6 +7,8 @@ namespace PELDEBEX.ServerCluster.Module
 	{
 		None,
 		Percentage,
-		Value
+		Value,
+		Price,
+		Quantity
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using PELDEBEX.ServerCluster.Client.Item;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.Utils.Common;
 namespace PELDEBEX.ServerCluster.Sync.WordPress

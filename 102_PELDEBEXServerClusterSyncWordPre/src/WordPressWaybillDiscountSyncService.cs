@@ -1,4 +1,3 @@
-using PELDEBEX.ServerCluster.Client.Item;
 using PELDEBEX.ServerCluster.Module;
 
 namespace PELDEBEX.ServerCluster.Sync.WordPress

@@ -348,6 +348,16 @@ namespace PELDEBEX.ServerCluster.Module
 			e => new WaybillSyncHeader { Id = e.Id, WaybillNumber = e.WaybillNumber, IsRemoved = e.IsRemoved, LastUpdate = e.Timestamp };
 	}
 
+	public class WaybillDiscountSyncHeaderService : ObjectSyncHeaderService<WaybillDiscount, WaybillDiscountSyncHeader>, IWaybillDiscountSyncHeaderService
+	{
+		public WaybillDiscountSyncHeaderService(IWaybillDiscountDao dao) : base(dao)
+		{
+		}
+
+		protected override Expression<Func<WaybillDiscount, WaybillDiscountSyncHeader>> ObjectToSyncHeader =>
+			e => new WaybillDiscountSyncHeader { Id = e.Id, IsRemoved = e.IsRemoved, LastUpdate = e.Timestamp };
+	}
+
 	public class WaybillPackageTypeSyncHeaderService : ObjectSyncHeaderService<WaybillPackageType, WaybillPackageTypeSyncHeader>, IWaybillPackageTypeSyncHeaderService
 	{
 		public WaybillPackageTypeSyncHeaderService(IWaybillPackageTypeDao dao) : base(dao)
