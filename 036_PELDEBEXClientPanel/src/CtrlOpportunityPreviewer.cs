@@ -150,15 +150,8 @@ namespace PELDEBEX.Client.Panel
             m_txtField8.DataBindings.Add(nameof(TextEdit.Text), m_bdsEntity, nameof(Opportunity.CustomField8), true, DataSourceUpdateMode.OnPropertyChanged);
             m_txtComments.DataBindings.Add(nameof(MemoEdit.Text), m_bdsEntity, nameof(Opportunity.Comment), true, DataSourceUpdateMode.OnPropertyChanged);
 
-            // Chained to the entity source so the links follow whichever entity is current without
-            // rebinding.
-            m_bdsExtra1.DataSource = m_bdsEntity;
-            m_bdsExtra1.DataMember = nameof(Opportunity.RelatedItems);
-
-            // Same chaining as the links: the history grid follows the current entity's activity
-            // list.
-            m_bdsExtra2.DataSource = m_bdsEntity;
-            m_bdsExtra2.DataMember = nameof(Opportunity.Trackings);
+            // The links and the history grid get the loaded entity's lists in OnLoaded: under Mono a source chained to
+            // the entity source by DataMember fails when that source is given the next entity.
 
             m_grdTracking.DataSource = m_bdsExtra2;
             m_colTracking3.FieldName = nameof(OpportunityTracking.ModifiedOn);
@@ -182,6 +175,8 @@ namespace PELDEBEX.Client.Panel
         /// </summary>
         protected override void OnLoaded()
         {
+            m_bdsExtra1.DataSource = Entity.RelatedItems.ToList();
+            m_bdsExtra2.DataSource = Entity.Trackings;
             ApplyFieldVisibility();
             LoadCustomFields();
 

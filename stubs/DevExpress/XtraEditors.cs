@@ -379,6 +379,8 @@ namespace DevExpress.XtraEditors
         public new ImageListBoxItemCollection Items { get; }
         public ImageList ImageList { get; set; }
         public int ItemCount => base.Items.Count;
+        /// <summary>An index outside the items selects nothing (as the editor does) rather than throwing.</summary>
+        public override int SelectedIndex { get => base.SelectedIndex; set => base.SelectedIndex = value >= 0 && value < base.Items.Count ? value : -1; }
         public new BorderStyles BorderStyle
         {
             get => base.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Simple;

@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Net.Http;
+using System.Windows.Forms;
+using Newtonsoft.Json.Linq;
+using PELDEBEX.Client.Framework;
+using PELDEBEX.Client.Panel;
+using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.Server.Tests;
+using Xunit;
+
+namespace PELDEBEX.Client.Tests
+{
+    /// <summary>The opportunity list from the client's start, on opportunities made through the API: it lists them, and its previewer shows the focused one.</summary>
+    [Collection("Server")]
+    public class OpportunityScreenTests
+    {
+        private readonly ServerFixture server;
+
+        public OpportunityScreenTests(ServerFixture server)
+        {
+            this.server = server;
+        }
+
+        private static IEnumerable<Control> Descendants(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+
+        [Fact]
+        public void OpportunityListShowsOpportunitiesMadeThroughTheApiAndPreviewsOne()
+        {
+            var user = "opp" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var login = server.Login(user);
+            var names = new[] { "Deal A " + user, "Deal B " + user };
+            foreach (var name in names)
+                server.Call(login, HttpMethod.Post, "api/Service/IOpportunityService/Save", new JArray(new JObject { ["Name"] = name, ["SaleAmount"] = 1500 }).ToString());
+
+            IModule opened = null;
+            IList<string> listed = new List<string>();
+            string previewed = null;
+            IList<string> previewTexts = new List<string>(), errors = new List<string>();
+            var watch = Stopwatch.StartNew();
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                if (Application.OpenForms.OfType<PELDEBEX.Library.FormLibrary.FrmMessageBox>().FirstOrDefault() is Form box)
+                {
+                    errors.Add(string.Join(" ", Descendants(box).Select(c => c.Text)));
+                    box.Close();
+                    return;
+                }
+                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
+                if (Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
+                {
+                    signIn.Controls.Find("txtUser", true).Single().Text = user;
+                    signIn.Controls.Find("txtPassword", true).Single().Text = "pw";
+                    ((Button)signIn.Controls.Find("btnOK", true).Single()).PerformClick();
+                    return;
+                }
+                if (main == null) return;
+                if (opened == null)
+                {
+                    opened = main.ShowScreen("Opportunity.Modules.ListPanel");
+                    return;
+                }
+                var grid = Descendants((Control)opened).OfType<DataGridView>().FirstOrDefault(g => g.Rows.Cast<DataGridViewRow>().Any(r => r.DataBoundItem is OpportunityListView));
+                if (grid == null) return;
+                listed = grid.Rows.Cast<DataGridViewRow>().Select(r => (r.DataBoundItem as OpportunityListView)?.Name).ToList();
+                var row = grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (r.DataBoundItem as OpportunityListView)?.Name == names[1]);
+                if (row != null && grid.CurrentCell?.RowIndex != row.Index)
+                    grid.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                var previewer = Descendants((Control)opened).OfType<CtrlOpportunityPreviewer>().Single();
+                previewTexts = Descendants(previewer).Select(c => c.Text).ToList();
+                previewed = previewTexts.FirstOrDefault(t => names.Contains(t));
+                if (previewed == names[1] && previewTexts.Any(t => t.Contains("1500")) || watch.Elapsed > TimeSpan.FromSeconds(40))
+                {
+                    timer.Stop();
+                    main.Close();
+                }
+            };
+            timer.Start();
+
+            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
+            timer.Dispose();
+
+            Assert.IsType<CtrlOpportunityList>(opened);
+            Assert.Subset(new HashSet<string>(listed), new HashSet<string>(names));
+            Assert.Empty(errors);
+            Assert.Equal(names[1], previewed);
+            Assert.Contains(previewTexts, t => t.Trim().StartsWith("1500"));
+        }
+    }
+}
