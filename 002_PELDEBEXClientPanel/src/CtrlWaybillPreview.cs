@@ -334,9 +334,9 @@ namespace PELDEBEX.Client.Panel
             {
                 // Exactly one pay-account box gets an X, matching the party that is charged. Any
                 // other AccountCharged value leaves all three boxes empty.
-                if (Entity.AccountCharged == AccountCharged.Sender)
+                if (Entity.AccountCharged == AccountCharged.PickupAt)
                 { PickPayAccount = "X"; }
-                else if (Entity.AccountCharged == AccountCharged.Receiever)
+                else if (Entity.AccountCharged == AccountCharged.DeliverTo)
                 { DelPayAccount = "X"; }
                 else if (Entity.AccountCharged == AccountCharged.ThirdParty)
                 { ThiPayAccount = "X"; }
@@ -511,11 +511,11 @@ namespace PELDEBEX.Client.Panel
                 // Any other type leaves the amount empty but still adds the row.
                 if (Entity.Discount != null && Entity.Discount.Value != 0.0m)
                 {
-                    if (Entity.Discount.Type == WaybillDiscountType.Percentage)
+                    if (Entity.Discount.Type == InvoiceDiscountType.Percentage)
                     {
                         discountAmount = (Entity.SubTotal * Entity.Discount.Value / 100).ToString("F");
                     }
-                    else if (Entity.Discount.Type == WaybillDiscountType.Amount)
+                    else if (Entity.Discount.Type == InvoiceDiscountType.Value)
                     {
                         discountAmount = Entity.Discount.Value.ToString("F");
                     }
@@ -575,9 +575,9 @@ namespace PELDEBEX.Client.Panel
                         // later odd rows use TemplateTracking, and the second, fourth and later
                         // even rows use TemplateTracking2.
                         var waybillTrackingListHtml = index++ % 2 == 0 ? Resources.TemplateTracking : Resources.TemplateTracking2;
-                        var waybillTrackingListEntry = waybillTrackingListHtml.Replace("[StaticDate]", item.Date.ToShortDateString())
+                        var waybillTrackingListEntry = waybillTrackingListHtml.Replace("[StaticDate]", item.TrackingTime.ToShortDateString())
                             .Replace("[StaticTrackingId]", item.Status.ToString())
-                            .Replace("[StaticEmployeeId]", item.DriverIdentifier.ToString());
+                            .Replace("[StaticEmployeeId]", item.UserId.ToString());
                         waybillTrackingHistoryListHTML.AppendLine(waybillTrackingListEntry);
                     }
                     waybillTrackingHistoryHTML = Resources.TemplateTrackingHistory.Replace("[WaybillTrackingList]", waybillTrackingHistoryListHTML.ToString());

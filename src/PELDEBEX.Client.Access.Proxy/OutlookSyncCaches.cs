@@ -95,6 +95,10 @@ namespace PELDEBEX.Client.Access.Cache.Shared
     {
         private const string Service = "IEntityRelationService";
 
+        /// <summary>Whether the entity is the system's own (the local company, a built-in category).</summary>
+        public static bool IfOwnEntity(EntityType entityType, Guid entityId) =>
+            CommonDB.GetEntityItem(new Entity(entityType, entityId))?.IfSystem == true;
+
         public static bool Contains(EntityRelationItem item) =>
             ServerProvider.Server.Connection.Invoke<bool>(Service, "Exists", item.LeftType, item.LeftId, item.RightType, item.RightId, item.RelationType);
 

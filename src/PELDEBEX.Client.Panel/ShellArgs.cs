@@ -162,11 +162,11 @@ namespace PELDEBEX.Client.Framework.Email.Editor.EventArgs
         {
         }
 
-        public ComposeNewEmailEventArgs(IList<PELDEBEX.Utils.Mail.EmailRecipient> recipients, string subject, List<string> attachedFiles)
+        public ComposeNewEmailEventArgs(IList<PELDEBEX.Utils.Mail.EmailRecipient> recipients, string subject, IEnumerable<string> attachedFiles)
         {
             Recipients = recipients;
             Subject = subject;
-            AttachedFiles = attachedFiles;
+            AttachedFiles = attachedFiles == null ? null : new List<string>(attachedFiles);
         }
 
         public IList<PELDEBEX.Utils.Mail.EmailRecipient> Recipients { get; set; } = new List<PELDEBEX.Utils.Mail.EmailRecipient>();

@@ -86,3 +86,62 @@ namespace PELDEBEX.Client.Panel
         public const string WaybillDetailInfoAction_WaybillChanged = nameof(WaybillDetailInfoAction_WaybillChanged);
     }
 }
+
+namespace PELDEBEX.Client.Panel
+{
+    /// <summary>The waybill preview's HTML layout, when one is set; without one the preview uses its built-in template.</summary>
+    public static class WaybillGlobal
+    {
+        public static string WaybillPreviewString { get; set; }
+    }
+
+    /// <summary>The mail module's key for a message composed in the background (a key is its own name).</summary>
+    public static class FMConstants
+    {
+        public const string ActionComposeNewEmailInBackground = nameof(ActionComposeNewEmailInBackground);
+        public const string ComponentEmail = nameof(ComponentEmail);
+    }
+}
+
+namespace PELDEBEX.Client.Config
+{
+    /// <summary>The titles of the waybill preview's sections (WaybillTitleFieldsConfig.xml in the client's data folder).</summary>
+    public class WaybillTitleFieldsConfig : ConfigFile<WaybillTitleFieldsConfig>
+    {
+        public FieldConfig PickupAt { get; set; } = new FieldConfig("Pickup At");
+        public FieldConfig DeliverTo { get; set; } = new FieldConfig("Deliver To");
+        public FieldConfig ThirdParty { get; set; } = new FieldConfig("Third Party");
+        public FieldConfig ParcelDetails { get; set; } = new FieldConfig("Parcel Details");
+        public FieldConfig SpecialInstructions { get; set; } = new FieldConfig("Special Instructions");
+    }
+
+    /// <summary>The labels of the waybill preview's fields (WaybillItemFieldsConfig.xml in the client's data folder).</summary>
+    public class WaybillItemFieldsConfig : ConfigFile<WaybillItemFieldsConfig>
+    {
+        public FieldConfig Company { get; set; } = new FieldConfig("Company");
+        public FieldConfig Contact { get; set; } = new FieldConfig("Contact");
+        public FieldConfig Address { get; set; } = new FieldConfig("Street Address");
+        public FieldConfig City { get; set; } = new FieldConfig("City");
+        public FieldConfig PostalCode { get; set; } = new FieldConfig("Postal Code");
+        public FieldConfig Phone { get; set; } = new FieldConfig("Phone");
+        public FieldConfig PriceCode { get; set; } = new FieldConfig("Price Code");
+        public FieldConfig AddressSuite { get; set; } = new FieldConfig("Address / Suite");
+        public FieldConfig ServiceType { get; set; } = new FieldConfig("Service Type");
+        public FieldConfig PackageType { get; set; } = new FieldConfig("Package Type");
+        public FieldConfig NumberOfPieces { get; set; } = new FieldConfig("Number of Pieces");
+        public FieldConfig TotalWeight { get; set; } = new FieldConfig("Total Weight");
+        public FieldConfig CallTime { get; set; } = new FieldConfig("Call Time");
+        public FieldConfig AvailableDate { get; set; } = new FieldConfig("Available Date");
+        public FieldConfig AvailableTime { get; set; } = new FieldConfig("Available Time");
+        public FieldConfig DeliveryAvailable { get; set; } = new FieldConfig("Delivery Date");
+        public FieldConfig DeliveryTime { get; set; } = new FieldConfig("Delivery Time");
+        public FieldConfig Created { get; set; } = new FieldConfig("Created");
+        public FieldConfig Discount { get; set; } = new FieldConfig("Discount");
+        public FieldConfig Taxes { get; set; } = new FieldConfig("Taxes");
+        public FieldConfig WeightCharges { get; set; } = new FieldConfig("Weight Charges");
+        public FieldConfig SurchargeRate { get; set; } = new FieldConfig("Surcharge Rate");
+        public FieldConfig SubTotal { get; set; } = new FieldConfig("Subtotal");
+        public FieldConfig Tax { get; set; } = new FieldConfig("Tax");
+        public FieldConfig Total { get; set; } = new FieldConfig("Total");
+    }
+}

@@ -33,6 +33,12 @@ namespace PELDEBEX.Client.Language
 
     public static class LanguageConstants
     {
+        public const string Information = nameof(Information);
+        public const string MessageInvalidItemObjectPrintWithoutItemInfo = nameof(MessageInvalidItemObjectPrintWithoutItemInfo);
+        public const string LabelWaybillNumberHasBeenStatusAt = nameof(LabelWaybillNumberHasBeenStatusAt);
+        public const string LabelEmailWaybill = nameof(LabelEmailWaybill);
+        public const string LabelPrintWaybill = nameof(LabelPrintWaybill);
+        public const string LabelSaveAsWaybill = nameof(LabelSaveAsWaybill);
         public const string ADD_CAPTION = nameof(ADD_CAPTION);
         public const string ADDRESSES = nameof(ADDRESSES);
         public const string CANCEL = nameof(CANCEL);

@@ -55,7 +55,7 @@ namespace DevExpress.XtraRichEdit
     public delegate void BeforeExportEventHandler(object sender, DevExpress.XtraRichEdit.Export.BeforeExportEventArgs e);
 
     /// <summary>Rich text box holding an HTML document: the HTML set is kept until the text is edited, then rebuilt from the text.</summary>
-    public class RichEditControl : RichTextBox
+    public partial class RichEditControl : RichTextBox
     {
         private string html = "";
         private string shownText = "";
