@@ -51,5 +51,9 @@ public enum EntityType
     KnowledgeBaseItem,
     ClientContact,
     Issue,
-    Compound
+    Compound,
+    AttributeType,
+    LocationType,
+    ObjectType,
+    RelationshipType
 }

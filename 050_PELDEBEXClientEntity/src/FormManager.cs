@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using PELDEBEX.Client.Framework;
-using PELDEBEX.Client.Framework.Action;
 using PELDEBEX.Client.Framework.Attributes;
 using PELDEBEX.Client.Framework.Entity.EntityDetail.EventArgs;
 using PELDEBEX.Client.Global;

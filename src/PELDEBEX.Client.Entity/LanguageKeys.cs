@@ -25,5 +25,34 @@ namespace ACL2009.Util
         public const string ENTITYDETAIL_DELETE_COMMENT = nameof(ENTITYDETAIL_DELETE_COMMENT);
         public const string MENUITEM_ENTITYTYPE_SETDEFAULT = nameof(MENUITEM_ENTITYTYPE_SETDEFAULT);
         public const string APP_DEFAULT = nameof(APP_DEFAULT);
+        /// <summary>The edit modules of the attribute, location, object and relationship types (modules are named by their key).</summary>
+        public const string ATTRIBUTETYPE_EDIT = nameof(ATTRIBUTETYPE_EDIT);
+        public const string LOCATIONTYPE_EDIT = nameof(LOCATIONTYPE_EDIT);
+        public const string OBJECTTYPE_EDIT = nameof(OBJECTTYPE_EDIT);
+        public const string RELATIONSHIPTYPE_EDIT = nameof(RELATIONSHIPTYPE_EDIT);
+    }
+}
+
+namespace PELDEBEX.Client.Framework
+{
+    /// <summary>The entity form manager's actions (an action key is its own name).</summary>
+    public static class ActionID
+    {
+        public const string Entity_New = nameof(Entity_New);
+        public const string Entity_Update = nameof(Entity_Update);
+    }
+}
+
+namespace PELDEBEX.Client.Framework.Entity.EntityDetail.EventArgs
+{
+    /// <summary>Asks the form manager for the form that makes a new entity of a type.</summary>
+    public class NewFormArgs : System.EventArgs
+    {
+        public NewFormArgs(PELDEBEX.ServerCluster.Object.EntityType entityType)
+        {
+            EntityType = entityType;
+        }
+
+        public PELDEBEX.ServerCluster.Object.EntityType EntityType { get; }
     }
 }
