@@ -104,7 +104,7 @@ namespace PELDEBEX.Client.Entity
 
                         switch (metadata.DataType)
                         {
-                            case DataType.SMALL_INTEGER:
+                            case DataType.Short:
                                 var numberShort = (SpinEdit)companyUntil;
                                 // Inside the switch, `continue` moves to the next row. The stored
                                 // value is left untouched instead of being overwritten with null.
@@ -114,37 +114,37 @@ namespace PELDEBEX.Client.Entity
                                 // to the type the field declares.
                                 _data.Extension.Extensions[metadata.Name] = (short)numberShort.Value;
                                 break;
-                            case DataType.INTEGER:
+                            case DataType.Integer:
                                 var numberInt = (SpinEdit)companyUntil;
                                 if (numberInt.EditValue == null)
                                     continue;
                                 _data.Extension.Extensions[metadata.Name] = (int)numberInt.Value;
                                 break;
-                            case DataType.LONG:
+                            case DataType.Long:
                                 var numberLong = (SpinEdit)companyUntil;
                                 if (numberLong.EditValue == null)
                                     continue;
                                 _data.Extension.Extensions[metadata.Name] = (long)numberLong.Value;
                                 break;
-                            case DataType.FLOAT:
+                            case DataType.Float:
                                 var numberFloat = (SpinEdit)companyUntil;
                                 if (numberFloat.EditValue == null)
                                     continue;
                                 _data.Extension.Extensions[metadata.Name] = (float)numberFloat.Value;
                                 break;
-                            case DataType.DOUBLE:
+                            case DataType.Double:
                                 var numberDouble = (SpinEdit)companyUntil;
                                 if (numberDouble.EditValue == null)
                                     continue;
                                 _data.Extension.Extensions[metadata.Name] = (double)numberDouble.Value;
                                 break;
-                            case DataType.DECIMAL:
+                            case DataType.Currency:
                                 var numberDecimal = (SpinEdit)companyUntil;
                                 if (numberDecimal.EditValue == null)
                                     continue;
                                 _data.Extension.Extensions[metadata.Name] = numberDecimal.Value;
                                 break;
-                            case DataType.CHAR:
+                            case DataType.Guid:
                                 var txtFont = (TextEdit)companyUntil;
                                 // CHAR fields hold identifiers and are stored as Guid. An empty
                                 // box leaves the stored value unchanged. Validation has already
@@ -153,34 +153,34 @@ namespace PELDEBEX.Client.Entity
                                     continue;
                                 _data.Extension.Extensions[metadata.Name] = new System.Guid(Convert.ToString(txtFont.EditValue));
                                 break;
-                            case DataType.STRING:
-                            case DataType.MEMO:
+                            case DataType.String:
+                            case DataType.XmlString:
                                 var txt = (TextEdit)companyUntil;
                                 // Text is always written, even when empty. Clearing the box stores
                                 // "" rather than keeping the old value.
                                 _data.Extension.Extensions[metadata.Name] = txt.Text;
                                 break;
-                            case DataType.BOOLEAN:
-                            case DataType.YESNO:
+                            case DataType.Boolean:
+                            case DataType.YesNo:
                                 var ckBolleans = (CheckEdit)companyUntil;
                                 // EditValue is stored as it is, usually a boxed bool, because the
                                 // editor is initialised with `valueObject ?? false`.
                                 _data.Extension.Extensions[metadata.Name] = ckBolleans.EditValue;
                                 break;
-                            case DataType.DATE:
+                            case DataType.Date:
                                 var dateEdit = (DateEdit)companyUntil;
                                 if (dateEdit.EditValue == null)
                                     continue;
                                 _data.Extension.Extensions[metadata.Name] = dateEdit.DateTime;
                                 break;
-                            case DataType.TIME:
+                            case DataType.Time:
                                 var timeEdit = (TimeEdit)companyUntil;
                                 if (timeEdit.EditValue == null)
                                     continue;
                                 _data.Extension.Extensions[metadata.Name] = timeEdit.Time;
                                 break;
-                            case DataType.DATE_TIME:
-                            case DataType.DURATION:
+                            case DataType.GeneralDateTime:
+                            case DataType.ApplicationTime:
                                 var flowLayoutPanel = (FlowLayoutPanel)companyUntil;
                                 var dateEdit1 = (DateEdit)flowLayoutPanel.Controls[0];
                                 var timeEdit2 = (TimeEdit)flowLayoutPanel.Controls[1];
@@ -193,7 +193,7 @@ namespace PELDEBEX.Client.Entity
                                 // 2020-03-05 and a time of 14:07:09.500 give 2020-03-05 14:07:09.
                                 _data.Extension.Extensions[metadata.Name] = new DateTime(dateEdit1.DateTime.Year, dateEdit1.DateTime.Month, dateEdit1.DateTime.Day, timeEdit2.Time.Hour, timeEdit2.Time.Minute, timeEdit2.Time.Second);
                                 break;
-                            case DataType.LIST:
+                            case DataType.List:
                                 // LIST values are always stored as an IList<string>, whether the
                                 // field allows one choice or several.
                                 if (metadata.AllowMultipleSelect)
@@ -303,10 +303,10 @@ namespace PELDEBEX.Client.Entity
 
                             switch (metadata.DataType)
                             {
-                                case DataType.SMALL_INTEGER:
-                                case DataType.INTEGER:
-                                case DataType.LONG:
-                                case DataType.DECIMAL:
+                                case DataType.Short:
+                                case DataType.Integer:
+                                case DataType.Long:
+                                case DataType.Currency:
                                     var numberDecimal = new SpinEdit { Width = 205 };
                                     // Integer and decimal fields share one editor with
                                     // whole-number stepping.
@@ -314,11 +314,11 @@ namespace PELDEBEX.Client.Entity
                                     numberDecimal.Tag = metadata;
                                     if (valueObject != null)
                                     {
-                                        if (metadata.DataType == DataType.DECIMAL)
+                                        if (metadata.DataType == DataType.Currency)
                                             numberDecimal.Value = (decimal)valueObject;
-                                        else if (metadata.DataType == DataType.LONG)
+                                        else if (metadata.DataType == DataType.Long)
                                             numberDecimal.Value = (long)valueObject;
-                                        else if (metadata.DataType == DataType.INTEGER)
+                                        else if (metadata.DataType == DataType.Integer)
                                             numberDecimal.Value = (int)valueObject;
                                         else
                                             numberDecimal.Value = (short)valueObject;
@@ -328,8 +328,8 @@ namespace PELDEBEX.Client.Entity
                                     tableLayoutPanel.Controls.Add(numberDecimal, 1, count);
                                     _dicCustomFieldController.Add(metadata.Name, numberDecimal);
                                     break;
-                                case DataType.FLOAT:
-                                case DataType.DOUBLE:
+                                case DataType.Float:
+                                case DataType.Double:
                                     var numberFloat = new SpinEdit();
                                     numberFloat.Properties.IsFloatValue = true;
                                     numberFloat.Tag = metadata;
@@ -339,9 +339,9 @@ namespace PELDEBEX.Client.Entity
                                     tableLayoutPanel.Controls.Add(numberFloat, 1, count);
                                     _dicCustomFieldController.Add(metadata.Name, numberFloat);
                                     break;
-                                case DataType.CHAR:
-                                case DataType.MEMO:
-                                case DataType.STRING:
+                                case DataType.Guid:
+                                case DataType.XmlString:
+                                case DataType.String:
                                     var txt = new TextEdit { Width = 205, Tag = metadata };
                                     if (valueObject != null)
                                         txt.Text = Convert.ToString(valueObject);
@@ -349,8 +349,8 @@ namespace PELDEBEX.Client.Entity
                                     tableLayoutPanel.Controls.Add(txt, 1, count);
                                     _dicCustomFieldController.Add(metadata.Name, txt);
                                     break;
-                                case DataType.BOOLEAN:
-                                case DataType.YESNO:
+                                case DataType.Boolean:
+                                case DataType.YesNo:
                                     var ckBooleans = new CheckEdit { Tag = metadata, Text = "" };
                                     // A missing value shows as unchecked. This writes false into
                                     // EditValue, so the getter later stores false instead of null.
@@ -358,7 +358,7 @@ namespace PELDEBEX.Client.Entity
                                     tableLayoutPanel.Controls.Add(ckBooleans, 1, count);
                                     _dicCustomFieldController.Add(metadata.Name, ckBooleans);
                                     break;
-                                case DataType.DATE:
+                                case DataType.Date:
                                     var dateEdit = new DateEdit { Width = 205 };
                                     dateEdit.Properties.NullDate = DATE_NOT_SET;
                                     dateEdit.Properties.NullText = ResourceUtil.BLANK;
@@ -370,7 +370,7 @@ namespace PELDEBEX.Client.Entity
                                     tableLayoutPanel.Controls.Add(dateEdit, 1, count);
                                     _dicCustomFieldController.Add(metadata.Name, dateEdit);
                                     break;
-                                case DataType.TIME:
+                                case DataType.Time:
                                     var timeEdit = new TimeEdit();
                                     timeEdit.Properties.NullText = "";
                                     // The editor starts empty, but the user cannot clear it back
@@ -383,8 +383,8 @@ namespace PELDEBEX.Client.Entity
                                     tableLayoutPanel.Controls.Add(timeEdit, 1, count);
                                     _dicCustomFieldController.Add(metadata.Name, timeEdit);
                                     break;
-                                case DataType.DATE_TIME:
-                                case DataType.DURATION:
+                                case DataType.GeneralDateTime:
+                                case DataType.ApplicationTime:
                                     var flowLayoutPanel = new FlowLayoutPanel { Padding = new Padding(0), Margin = new Padding(0), Dock = DockStyle.Fill, Tag = metadata };
                                     var dateEdit1 = new DateEdit();
                                     dateEdit1.Properties.NullDate = DATE_NOT_SET;
@@ -430,7 +430,7 @@ namespace PELDEBEX.Client.Entity
                                     // order.
                                     _dicCustomFieldController.Add(metadata.Name, flowLayoutPanel);
                                     break;
-                                case DataType.LIST:
+                                case DataType.List:
                                     HashSet<string> selectedValues = new HashSet<string>();
                                     // Stored values of any other shape select nothing.
                                     if (valueObject is IList<string> list)
@@ -515,55 +515,55 @@ namespace PELDEBEX.Client.Entity
                         var valueObject = _data.Extension?.Extensions[metadata.Name];
                         switch (metadata.DataType)
                         {
-                            case DataType.SMALL_INTEGER:
-                            case DataType.INTEGER:
-                            case DataType.LONG:
-                            case DataType.DECIMAL:
+                            case DataType.Short:
+                            case DataType.Integer:
+                            case DataType.Long:
+                            case DataType.Currency:
                                 var numberdecimal = (SpinEdit)control;
                                 if (valueObject == null)
                                     continue;
 
-                                if (metadata.DataType == DataType.DECIMAL)
+                                if (metadata.DataType == DataType.Currency)
                                     numberdecimal.Value = (decimal)valueObject;
-                                else if (metadata.DataType == DataType.LONG)
+                                else if (metadata.DataType == DataType.Long)
                                     numberdecimal.Value = (long)valueObject;
-                                else if (metadata.DataType == DataType.INTEGER)
+                                else if (metadata.DataType == DataType.Integer)
                                     numberdecimal.Value = (int)valueObject;
                                 else
                                     numberdecimal.Value = (short)valueObject;
                                 break;
-                            case DataType.FLOAT:
-                            case DataType.DOUBLE:
+                            case DataType.Float:
+                            case DataType.Double:
                                 var numberFloat = (SpinEdit)control;
                                 if (valueObject == null)
                                     continue;
                                 numberFloat.Value = (decimal)(double)valueObject;
                                 break;
-                            case DataType.CHAR:
-                            case DataType.MEMO:
-                            case DataType.STRING:
+                            case DataType.Guid:
+                            case DataType.XmlString:
+                            case DataType.String:
                                 var txt = (TextEdit)control;
                                 if (valueObject == null)
                                     continue;
                                 txt.Text = valueObject.ToString();
                                 break;
-                            case DataType.BOOLEAN:
-                            case DataType.YESNO:
+                            case DataType.Boolean:
+                            case DataType.YesNo:
                                 var ckBooleans = (CheckEdit)control;
                                 ckBooleans.EditValue = valueObject ?? false;
                                 break;
-                            case DataType.DATE:
+                            case DataType.Date:
                                 var dateEdit = (DateEdit)control;
                                 dateEdit.EditValue = valueObject ?? dateEdit.Properties.NullDate;
                                 break;
-                            case DataType.TIME:
+                            case DataType.Time:
                                 var timeEdit = (TimeEdit)control;
                                 if (valueObject == null)
                                     continue;
                                 timeEdit.EditValue = valueObject;
                                 break;
-                            case DataType.DATE_TIME:
-                            case DataType.DURATION:
+                            case DataType.GeneralDateTime:
+                            case DataType.ApplicationTime:
                                 var flowLayoutPanel = (FlowLayoutPanel)control;
                                 var dateEdit1 = (DateEdit)flowLayoutPanel.Controls[0];
                                 var timeEdit2 = (TimeEdit)flowLayoutPanel.Controls[1];
@@ -578,7 +578,7 @@ namespace PELDEBEX.Client.Entity
                                 }
 
                                 break;
-                            case DataType.LIST:
+                            case DataType.List:
                                 HashSet<string> selectedValues = new HashSet<string>();
                                 if (valueObject is IList<string> checkedValue)
                                 {
@@ -666,7 +666,7 @@ namespace PELDEBEX.Client.Entity
             var valueEntity = (IEntityMeta)((Control)sender).Tag;
             switch (valueEntity.DataType)
             {
-                case DataType.SMALL_INTEGER:
+                case DataType.Short:
                     var numberDecimal = ((SpinEdit)sender).Value;
                     // SpinEdit.Value is decimal, so values beyond the short range can be entered.
                     // For example, 40000 is above short.MaxValue (32767) and is rejected here
@@ -677,7 +677,7 @@ namespace PELDEBEX.Client.Entity
                         e.Cancel = true;
                     }
                     break;
-                case DataType.INTEGER:
+                case DataType.Integer:
                     var numberInteger = ((SpinEdit)sender).Value;
                     if (numberInteger < int.MinValue || numberInteger > int.MaxValue)
                     {
@@ -685,7 +685,7 @@ namespace PELDEBEX.Client.Entity
                         e.Cancel = true;
                     }
                     break;
-                case DataType.FLOAT:
+                case DataType.Float:
                     var numberFloat = ((SpinEdit)sender).Value;
                     // Compared as double because float.MinValue and float.MaxValue lie outside the
                     // decimal range.
@@ -695,7 +695,7 @@ namespace PELDEBEX.Client.Entity
                         e.Cancel = true;
                     }
                     break;
-                case DataType.CHAR:
+                case DataType.Guid:
                     var valueSqlGuid = ((TextEdit)sender).Text;
                     // An empty box is accepted and stored as "no value".
                     if (!string.IsNullOrEmpty(valueSqlGuid))
@@ -714,8 +714,8 @@ namespace PELDEBEX.Client.Entity
                         }
                     }
                     break;
-                case DataType.MEMO:
-                case DataType.STRING:
+                case DataType.XmlString:
+                case DataType.String:
                     var valueString = ((TextEdit)sender).Text;
                     // The length is limited by the field's ColumnLength. For example, with
                     // ColumnLength 10, an 11-character entry is rejected.
@@ -726,7 +726,7 @@ namespace PELDEBEX.Client.Entity
                         e.Cancel = true;
                     }
                     break;
-                case DataType.LIST:
+                case DataType.List:
                     IList<string> temp = new List<string>();
                     if (valueEntity.AllowMultipleSelect)
                     {

@@ -56,3 +56,18 @@ namespace PELDEBEX.Client.Framework.Entity.EntityDetail.EventArgs
         public PELDEBEX.ServerCluster.Object.EntityType EntityType { get; }
     }
 }
+
+namespace PELDEBEX.Resource
+{
+    /// <summary>The custom-field editors' texts: the empty editor's text, and message keys (a key is its own name).</summary>
+    public static class ResourceUtil
+    {
+        public const string BLANK = "";
+        public const string CUSTOM_FIELD_ERROR = nameof(CUSTOM_FIELD_ERROR);
+        public const string CUSTOM_FIELD_ERROR_GUID = nameof(CUSTOM_FIELD_ERROR_GUID);
+        public const string CUSTOM_FIELD_ERROR_MAX_LENGTH = nameof(CUSTOM_FIELD_ERROR_MAX_LENGTH);
+        public const string INVALID_VALUE = nameof(INVALID_VALUE);
+        public const string INVALID_GUID = nameof(INVALID_GUID);
+        public const string INVALID_LENGTH = nameof(INVALID_LENGTH);
+    }
+}
