@@ -52,5 +52,9 @@ public enum EntityType
     ClientContact,
     Issue,
     Compound,
-    InvoiceBase
+    InvoiceBase,
+    AttributeType,
+    LocationType,
+    ObjectType,
+    RelationshipType
 }
