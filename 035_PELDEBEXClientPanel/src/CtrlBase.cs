@@ -44,6 +44,20 @@ namespace PELDEBEX.Client.Panel
 		{
 			OnLanguageChanged();
 		}
+
+		/// <summary>
+		/// Mono's binding source tells the sources chained to it (by a DataMember) that it holds a new list before
+		/// it moves its position onto that list, and they read its current item then: attached before them, this
+		/// moves the position first.
+		/// </summary>
+		public static void MovePositionFirst(BindingSource source)
+		{
+			source.CurrencyManager.MetaDataChanged += (s, e) =>
+			{
+				if (source.Count > 0 && (source.Position < 0 || source.Position >= source.Count))
+					source.Position = 0;
+			};
+		}
 		#endregion
 
 		#region Abstract/Virtual members

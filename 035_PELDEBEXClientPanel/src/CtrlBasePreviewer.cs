@@ -70,6 +70,7 @@ namespace PELDEBEX.Client.Panel
 
         private void InitializeDataSource()
         {
+            CtrlBase.MovePositionFirst(m_bdsEntity);
             m_bdsEntity.DataSource = typeof(TEntity);
         }
 

@@ -39,6 +39,8 @@ namespace PELDEBEX.Client.Panel
 		{
 			// Binding to the type gives design-time schema before any instance exists; Bind later
 			// swaps in the real view model.
+			MovePositionFirst(m_bdsViewModel);
+			MovePositionFirst(m_bdsEntity);
 			m_bdsViewModel.DataSource = typeof(TViewModel);
 			m_bdsEntity.DataSource = m_bdsViewModel;
 			// Must match the view model's property name exactly, or the entity source cannot
@@ -84,12 +86,7 @@ namespace PELDEBEX.Client.Panel
 		#region Methods
 		public virtual void Bind(TViewModel viewModel)
 		{
-			// Mono's BindingSource reads the view model source's current row while it swaps the
-			// first view model in, before that row exists: the entity source lets go of its member
-			// meanwhile.
-			m_bdsEntity.DataMember = null;
 			m_bdsViewModel.DataSource = viewModel;
-			m_bdsEntity.DataMember = "Entity";
 			OnBound();
 		}
 

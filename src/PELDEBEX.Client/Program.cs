@@ -46,6 +46,7 @@ namespace PELDEBEX.Client
             builder.RegisterInstance(AppLogger.LoggerFactory);
             builder.AddOutlookManagerDependency();
             builder.AddOutlookSyncDependency();
+            builder.RegisterType<Framework.Contact.ContactEditService>().As<Framework.Contact.IContactEditService>();
             ApplicationDependencyInjection.ServiceProvider = new Utils.AutoFacDependencyInjection.ServiceProvider(builder);
             ModuleInfoCollection.RegisterPlugins();
             foreach (var info in ModuleInfoCollection.InstanceOf().GetAllModuleInfos()

@@ -5,13 +5,14 @@ using System.Net.Http;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using PELDEBEX.Client.Framework.Main.BusinessPanel;
+using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Server.Tests;
 using Xunit;
 
 namespace PELDEBEX.Client.Tests
 {
-    /// <summary>The navigator in the main window: the server's categories, companies, contacts and projects, and a chosen company's new-item entries and content tabs.</summary>
+    /// <summary>The navigator in the main window: the server's categories, companies, contacts and projects, and a chosen company's new-item entries, content tabs and items in the list screen.</summary>
     [Collection("Server")]
     public class NavigatorTests
     {
@@ -40,17 +41,19 @@ namespace PELDEBEX.Client.Tests
                 [EntityType.Contact] = new[] { "Ann " + user, "Bob " + user },
                 [EntityType.Project] = new[] { "Proj A " + user, "Proj B " + user }
             };
-            foreach (var name in made[EntityType.Company])
-                Make("api/Company", new { Name = name });
+            var companies = made[EntityType.Company].Select(name => (string)Make("api/Company", new { Name = name })["id"]).ToList();
             foreach (var name in made[EntityType.Category])
                 Make("api/Service/PELDEBEX.ServerCluster.Module.ICategoryDao/Save", new[] { new { Name = name, Path = name } });
             foreach (var name in made[EntityType.Contact])
                 Make("api/Contact", new { FirstName = name.Split(' ')[0], LastName = user });
             foreach (var name in made[EntityType.Project])
                 Make("api/Service/PELDEBEX.ServerCluster.Module.IProjectService/Save", new[] { new { Name = name } });
+            foreach (var subject in new[] { "Call " + user, "Visit " + user })
+                Make("api/Note", new { Subject = subject, CompanyIds = new[] { companies[0] } });
 
             var listed = new Dictionary<EntityType, IList<string>>();
             IList<ItemType> newItems = null, contentItems = null;
+            IList<string> notes = null;
             var timer = new Timer { Interval = 200 };
             var start = DateTime.Now;
             timer.Tick += (s, e) =>
@@ -68,6 +71,7 @@ namespace PELDEBEX.Client.Tests
                 var navigator = Descendants(main).OfType<CtrlBusinessPanel>().Single();
                 if (listed.Count == 0)
                 {
+                    main.ShowScreen("Note.Modules.ListPanel");
                     foreach (var entityType in made.Keys)
                     {
                         navigator.ShowEntities(entityType);
@@ -79,7 +83,9 @@ namespace PELDEBEX.Client.Tests
                 }
                 newItems = navigator.NewItems;
                 contentItems = navigator.ContentItems;
-                if (contentItems.Count > 0 || DateTime.Now - start > TimeSpan.FromMinutes(1))
+                var grid = Descendants(main.Controls.Find("contentArea", true).Single()).OfType<DevExpress.XtraGrid.GridControl>().First(g => g.Name == "m_grdMain");
+                notes = (grid.DataSource as System.Collections.IEnumerable)?.OfType<NoteListView>().Select(n => n.Subject).OrderBy(n => n).ToList();
+                if (contentItems.Count > 0 && notes?.Count == 2 || DateTime.Now - start > TimeSpan.FromMinutes(1))
                 {
                     timer.Stop();
                     main.Close();
@@ -97,6 +103,7 @@ namespace PELDEBEX.Client.Tests
             // No licence ships: of the company's new-item entries and content tabs only those that no licensed feature gates are on.
             Assert.Equal(new[] { ItemType.Opportunity, ItemType.Task }, newItems);
             Assert.Equal(new[] { ItemType.Compound, ItemType.Task, ItemType.Img }, contentItems);
+            Assert.Equal(new[] { "Call " + user, "Visit " + user }, notes);
         }
     }
 }

@@ -26,7 +26,7 @@ namespace PELDEBEX.Client.Tests
             this.server = server;
         }
 
-        [Fact(Skip = "Hangs since the navigator's list-panel mends (035 CtrlBasePanel) met the roster list; see README")]
+        [Fact]
         public void RosterListOpensOnARosterOfContactsMadeThroughTheApi()
         {
             var user = "roster" + Guid.NewGuid().ToString("N").Substring(0, 8);

@@ -135,3 +135,7 @@ CREATE TRIGGER IF NOT EXISTS SMSMainIndexDelete AFTER DELETE ON SMSMain FOR EACH
 -- The setting that the desktop client's opportunity globals read at its start: the custom-field tab's name (its default when empty).
 INSERT INTO ServerSetting (Id, Version, IsRemoved, `Key`, `Value`)
 SELECT UNHEX(MD5('OPPORTUNITY_CUSTOM_FIELDS_NAME')), 1, 0, 'OPPORTUNITY_CUSTOM_FIELDS_NAME', '' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM ServerSetting WHERE `Key` = 'OPPORTUNITY_CUSTOM_FIELDS_NAME');
+
+-- The setting that the desktop client's task globals read at its start: the custom-field tab's name (its default when empty).
+INSERT INTO ServerSetting (Id, Version, IsRemoved, `Key`, `Value`)
+SELECT UNHEX(MD5('TASK_CUSTOM_FIELDS_TAB_NAME')), 1, 0, 'TASK_CUSTOM_FIELDS_TAB_NAME', '' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM ServerSetting WHERE `Key` = 'TASK_CUSTOM_FIELDS_TAB_NAME');

@@ -14,7 +14,9 @@ namespace PELDEBEX.Client.Panel
     {
         #region Field
 
-        private readonly RosterFilter m_configRosterFilter;
+        // Filter settings come from a shared config instance, so changes here are seen by every user of
+        // RosterFilter; set by the initializer, before the base constructor reads the filter properties.
+        private readonly RosterFilter m_configRosterFilter = RosterFilter.InstanceOf();
 
         private System.ComponentModel.IContainer components;
 
@@ -24,10 +26,6 @@ namespace PELDEBEX.Client.Panel
 
         public CtrlRosterLog()
         {
-            // Filter settings come from a shared config instance, so changes here are seen by
-            // every user of RosterFilter.
-            m_configRosterFilter = RosterFilter.InstanceOf();
-
             InitializeComponent();
 
             Init();
