@@ -684,6 +684,7 @@ namespace DevExpress.XtraEditors.Controls
 {
     public class RadioGroupItem
     {
+        public RadioGroupItem() { }
         public RadioGroupItem(object value, string description) { Value = value; Description = description; }
         public object Value { get; set; }
         public string Description { get; set; }
@@ -788,6 +789,7 @@ namespace DevExpress.XtraEditors.Repository
     {
         public int Columns { get; set; }
         public List<RadioGroupItem> Items { get; } = new RadioGroupItemCollection();
+        public DevExpress.XtraEditors.RadioGroupItemsLayout ItemsLayout { get; set; }
     }
 
     public class RadioGroupItemCollection : List<RadioGroupItem> { }
@@ -850,34 +852,6 @@ namespace DevExpress.XtraEditors.DXErrorProvider
     public class ValidationRule
     {
         public virtual bool Validate(Control control, object value) => value != null && Convert.ToString(value).Length > 0;
-    }
-}
-
-namespace DevExpress.XtraEditors
-{
-    /// <summary>A group of option buttons laid out in a row; EditValue is the chosen item's value.</summary>
-    public class RadioGroup : BaseEdit
-    {
-        protected override DevExpress.XtraEditors.Repository.RepositoryItem CreateProperties() => new DevExpress.XtraEditors.Repository.RepositoryItemRadioGroup();
-        public new DevExpress.XtraEditors.Repository.RepositoryItemRadioGroup Properties => (DevExpress.XtraEditors.Repository.RepositoryItemRadioGroup)base.Properties;
-    }
-}
-
-namespace DevExpress.XtraEditors.Repository
-{
-    public class RepositoryItemRadioGroup : RepositoryItem
-    {
-        public List<DevExpress.XtraEditors.Controls.RadioGroupItem> Items { get; } = new List<DevExpress.XtraEditors.Controls.RadioGroupItem>();
-        public DevExpress.XtraEditors.RadioGroupItemsLayout ItemsLayout { get; set; }
-    }
-}
-
-namespace DevExpress.XtraEditors.Controls
-{
-    public class RadioGroupItem
-    {
-        public object Value { get; set; }
-        public string Description { get; set; }
     }
 }
 
