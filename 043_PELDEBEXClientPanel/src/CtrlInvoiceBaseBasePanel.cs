@@ -185,7 +185,7 @@ namespace PELDEBEX.Client.Panel
             if (listView == null)
                 return;
 
-            Actions.PerformAction("EditItem", "ControlInvoice",
+            Actions.PerformAction("Accounting.Modules.Editor", Actions.Edit,
                 this, new IdEventArgs(listView.Id));
         }
 
