@@ -49,6 +49,12 @@ namespace PELDEBEX.Client.Tests
                     box.Close();
                     return;
                 }
+                if (watch.Elapsed > TimeSpan.FromSeconds(40))
+                {
+                    timer.Stop();
+                    foreach (var form in Application.OpenForms.Cast<Form>().ToList()) form.Close();
+                    return;
+                }
                 var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
                 if (Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
                 {
@@ -72,7 +78,7 @@ namespace PELDEBEX.Client.Tests
                 var previewer = Descendants((Control)opened).OfType<CtrlOpportunityPreviewer>().Single();
                 previewTexts = Descendants(previewer).Select(c => c.Text).ToList();
                 previewed = previewTexts.FirstOrDefault(t => names.Contains(t));
-                if (previewed == names[1] && previewTexts.Any(t => t.Contains("1500")) || watch.Elapsed > TimeSpan.FromSeconds(40))
+                if (previewed == names[1] && previewTexts.Any(t => t.Contains("1500")))
                 {
                     timer.Stop();
                     main.Close();
