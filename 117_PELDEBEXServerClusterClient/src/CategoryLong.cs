@@ -24,24 +24,28 @@ namespace PELDEBEX.ServerCluster.Client
 
         private List<Guid> m_sharedToUsers;
 
+        [System.Runtime.Serialization.DataMember]
         public Category Category
         {
             get { return m_category; }
             set { m_category = value; }
         }
 
+        [System.Runtime.Serialization.DataMember]
         public PELDEBEX.ServerCluster.Object.Entity OwnerEntity
         {
             get { return m_ownerEntity; }
             set { m_ownerEntity = value; }
         }
 
+        [System.Runtime.Serialization.DataMember]
         public List<PELDEBEX.ServerCluster.Object.Entity> BusinessEntities
         {
             get { return m_businessEntities; }
             set { m_businessEntities = value; }
         }
 
+        [System.Runtime.Serialization.DataMember]
         public List<Guid> SharedToUsers
         {
             get { return m_sharedToUsers; }

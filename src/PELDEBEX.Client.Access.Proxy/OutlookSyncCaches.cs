@@ -76,19 +76,22 @@ namespace PELDEBEX.Client.Access.Cache.Shared
 
     public static partial class CategoryDB
     {
-        public static Guid GetRootCategoryId() => throw UserDB.NotOffered("read the root category");
+        private const string Service = "PELDEBEX.ServerCluster.Client.ICategoryService";
 
-        public static Guid GetParentId(Guid categoryId) => throw UserDB.NotOffered("read a category's parent");
+        /// <summary>The category that all top-level categories hang under.</summary>
+        public static Guid GetRootCategoryId() => ServerCluster.Entity.Constants.RootCategoryId;
 
-        public static string GetCategoryName(Guid categoryId) => throw UserDB.NotOffered("read a category's name");
+        public static Guid GetParentId(Guid categoryId) => Read(categoryId).Category.ParentId;
 
-        public static CategoryLong Read(Guid categoryId) => throw UserDB.NotOffered("read a category");
+        public static string GetCategoryName(Guid categoryId) => Read(categoryId).Category?.Name;
 
-        public static Guid Insert(string logText, CategoryLong category) => throw UserDB.NotOffered("add a category");
+        public static CategoryLong Read(Guid categoryId) => ServerProvider.Server.CategoryDB.Read(categoryId);
 
-        public static void Update(string logText, CategoryLong category) => throw UserDB.NotOffered("change a category");
+        public static Guid Insert(string logText, CategoryLong category) => ServerProvider.Server.Connection.Invoke<CategoryLong>(Service, "Save", category, false).Category.Id;
 
-        public static void Delete(object sender, Guid categoryId) => throw UserDB.NotOffered("remove a category");
+        public static void Update(string logText, CategoryLong category) => ServerProvider.Server.Connection.Invoke<CategoryLong>(Service, "Update", category);
+
+        public static void Delete(object sender, Guid categoryId) => ServerProvider.Server.Connection.Invoke<object>(Service, "Delete", categoryId);
     }
 
     public static class EntityRelationDB

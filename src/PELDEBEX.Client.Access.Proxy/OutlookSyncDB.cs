@@ -74,7 +74,7 @@ namespace PELDEBEX.Client.Access.Proxy
         public ServerConnection Connection => connection;
         public ICalendarDB CalendarDB => new CalendarCalls(connection);
         public ICalendarCategoryDB CalendarCategoryDB => new CalendarCalls(connection);
-        public ICategoryDB CategoryDB => OutlookSyncCalls;
+        public ICategoryDB CategoryDB => new CategoryCalls(connection);
         public IEmailDB EmailDB => OutlookSyncCalls;
         public IItemNewDB ItemNewDB => new ItemNews(connection);
         public IEmailFileTransfer EmailFileTransferImpl => OutlookSyncCalls;
@@ -189,7 +189,34 @@ namespace PELDEBEX.Client.Access.Proxy
             public override IList<CalendarCategory> ReadAll() => connection.Invoke<List<CalendarCategory>>("ICalendarCategoryService", "LoadAll");
         }
 
-        private class OutlookSyncNotOffered : ICalendarDB, ICalendarCategoryDB, ICategoryDB, IEmailDB, IEmailFileTransfer
+        /// <summary>
+        /// The categories through the server's category service (ICategoryService), their sync headers through the category
+        /// sync header service; a category's children from the category records.
+        /// </summary>
+        private sealed class CategoryCalls : ICategoryDB
+        {
+            private readonly ServerConnection connection;
+            public CategoryCalls(ServerConnection connection) { this.connection = connection; }
+            public IList<CategorySyncHeader> LoadAllCategorySyncHeaders(Guid userId, DateTime lastSyncedDateTime) =>
+                connection.Invoke<Dictionary<Guid, CategorySyncHeader>>("ICategorySyncHeaderService", "LoadAll", userId, lastSyncedDateTime).Values.ToList();
+            public IList<CategorySyncHeader> LoadAllCategorySyncHeaders(Guid userId, IList<Guid> ids) =>
+                connection.Invoke<Dictionary<Guid, CategorySyncHeader>>("ICategorySyncHeaderService", "LoadAll", userId, ids).Values.ToList();
+            /// <summary>The category; its Timestamp, no data member of the record, is the one its sync header reads.</summary>
+            public CategoryLong Read(Guid id)
+            {
+                var category = connection.Invoke<CategoryLong>("PELDEBEX.ServerCluster.Client.ICategoryService", "Get", id);
+                var header = category.Category == null ? null : LoadAllCategorySyncHeaders(category.Category.OwnerId, new[] { id }).SingleOrDefault();
+                if (header?.LastUpdate != null)
+                {
+                    category.Category.Timestamp = header.LastUpdate.Value;
+                }
+                return category;
+            }
+            public IList<Guid> CategoriesFromParentId(Guid parentId) =>
+                connection.Invoke<List<ServerCluster.Entity.Category>>(typeof(ICategoryDao).FullName, "LoadAll").Where(c => c.ParentId == parentId && !c.IsRemoved).Select(c => c.Id).ToList();
+        }
+
+        private class OutlookSyncNotOffered : ICalendarDB, ICalendarCategoryDB, IEmailDB, IEmailFileTransfer
         {
             public virtual IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, DateTime lastSyncedDateTime) => throw Fail("read calendar sync headers");
             public virtual IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, IList<Guid> ids) => throw Fail("read calendar sync headers");
@@ -201,10 +228,6 @@ namespace PELDEBEX.Client.Access.Proxy
             public virtual void Delete(Guid id) => throw Fail("remove an appointment");
             public virtual string DownloadCalendarFile(Guid binaryFileId) => throw Fail("download an appointment's body");
             public virtual IList<CalendarCategory> ReadAll() => throw Fail("read the calendar categories");
-            public IList<CategorySyncHeader> LoadAllCategorySyncHeaders(Guid userId, DateTime lastSyncedDateTime) => throw Fail("read category sync headers");
-            public IList<CategorySyncHeader> LoadAllCategorySyncHeaders(Guid userId, IList<Guid> ids) => throw Fail("read category sync headers");
-            public CategoryLong Read(Guid id) => throw Fail("read a category");
-            public IList<Guid> CategoriesFromParentId(Guid parentId) => throw Fail("list a category's children");
             public IList<EmailSyncHeader> LoadAllEmailSyncHeaders(Guid userId, DateTime lastSyncedDateTime) => throw Fail("read e-mail sync headers");
             public IList<EmailSyncHeader> LoadAllEmailSyncHeaders(Guid userId, IList<Guid> ids) => throw Fail("read e-mail sync headers");
             public EmailLong Read(Guid id, bool withBinaryFile, bool withAttachments) => throw Fail("read an e-mail with its message file");

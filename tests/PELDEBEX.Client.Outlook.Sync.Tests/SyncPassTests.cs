@@ -178,6 +178,26 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
         }
 
         [Fact]
+        public void CategoriesGoEachWay()
+        {
+            var account = sync.Account(c => c.CategorySyncConfig, c => c.ContactSyncFolders);
+            var categories = sync.Provider.GetService<IOutlookSyncCategoryService>();
+            var none = new OutlookFolder { Id = new OutlookFolderId("empty", "empty") }; // categories are in no folder: the sync's placeholder
+            categories.Initialize(new OutlookSyncConfig { Url = sync.Url, Profile = "Outlook", OutlookFolders = new List<OutlookFolder> { none }, DefaultFolder = none });
+            var red = categories.Save(new OutlookSyncCategory { OutlookCategory = new OutlookCategory { Name = "Red" + name } }).Id;
+            var blue = Access.Cache.Shared.CategoryDB.Insert("", new ServerCluster.Client.CategoryLong
+            {
+                Category = new ServerCluster.Entity.Category { Name = "Blue" + name, ParentId = ServerCluster.Entity.Constants.RootCategoryId, OwnerId = sync.UserId }
+            });
+
+            sync.Pass(account);
+
+            var pairs = ServerProvider.Server.OutlookCategoryHeaderPairDB.LoadAll(sync.UserId);
+            Assert.Equal("Red" + name, ServerProvider.Server.CategoryDB.Read(pairs.Single(p => p.ExternalId == red.EntryId).JalneLixId).Category.Name);
+            Assert.Equal("Blue" + name, categories.Get(new OutlookEntryId(red.StoreId, pairs.Single(p => p.JalneLixId == blue).ExternalId)).OutlookCategory.Name);
+        }
+
+        [Fact]
         public void TheUsersAppointmentsReachTheClientAsSyncHeaders()
         {
             ContextHeader.AddHeader(ContextHeader.UserIdHeaderName, sync.UserId);
