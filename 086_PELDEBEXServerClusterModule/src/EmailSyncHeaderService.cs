@@ -39,7 +39,7 @@ namespace PELDEBEX.ServerCluster.Module
             var emails = (
                     from e in m_objectDao.GetQuery<Email>()
                     join i in m_itemNewDao.GetQuery<ItemNew>() on e.Id equals i.ItemId
-                    where i.UserId == userId && (int) i.ItemType == (int) EntityType.Email
+                    where i.UserId == userId && i.ItemType == ItemType.Email
                     select new
                     {
                         e.Id,
@@ -92,7 +92,7 @@ namespace PELDEBEX.ServerCluster.Module
             var emails = (
                     from e in m_objectDao.GetQuery<Email>()
                     join i in m_itemNewDao.GetQuery<ItemNew>() on e.Id equals i.ItemId
-                    where i.UserId == userId && (int) i.ItemType == (int) EntityType.Email
+                    where i.UserId == userId && i.ItemType == ItemType.Email
                     select new
                     {
                         e.Id,

@@ -12,8 +12,7 @@ namespace PELDEBEX.Client.Access.Proxy
 {
     // The server calls of the desktop client's Outlook sync (folder 058) and calendar (095), as their callers use them: the
     // Outlook header-pair and exclusion services of ServerCluster.OutlookSync, the sync-header reads, the server calendar (and the
-    // background daemon's appointment files) and the item records through api/Service; the calls whose server service is not in the first commit (CRM categories,
-    // e-mail import) refuse, naming it.
+    // background daemon's appointment files), the CRM categories, the e-mail intake and the item records through api/Service.
 
     public partial interface IClientImpl
     {
@@ -57,8 +56,6 @@ namespace PELDEBEX.Client.Access.Proxy
 
     public partial class ClientImpl
     {
-        private static readonly OutlookSyncNotOffered OutlookSyncCalls = new OutlookSyncNotOffered();
-
         public IOutlookEmailHeaderPairDB OutlookEmailHeaderPairDB => new EmailHeaderPairs(connection);
         public IOutlookContactHeaderPairDB OutlookContactHeaderPairDB => new ContactHeaderPairs(connection);
         public IOutlookCategoryHeaderPairDB OutlookCategoryHeaderPairDB => new CategoryHeaderPairs(connection);
@@ -75,9 +72,9 @@ namespace PELDEBEX.Client.Access.Proxy
         public ICalendarDB CalendarDB => new CalendarCalls(connection);
         public ICalendarCategoryDB CalendarCategoryDB => new CalendarCalls(connection);
         public ICategoryDB CategoryDB => new CategoryCalls(connection);
-        public IEmailDB EmailDB => OutlookSyncCalls;
+        public IEmailDB EmailDB => new EmailCalls(connection);
         public IItemNewDB ItemNewDB => new ItemNews(connection);
-        public IEmailFileTransfer EmailFileTransferImpl => OutlookSyncCalls;
+        public IEmailFileTransfer EmailFileTransferImpl => new EmailCalls(connection);
 
         private static NotSupportedException Fail(string call) => new NotSupportedException($"The server's REST API offers no call to {call}.");
 
@@ -216,7 +213,37 @@ namespace PELDEBEX.Client.Access.Proxy
                 connection.Invoke<List<ServerCluster.Entity.Category>>(typeof(ICategoryDao).FullName, "LoadAll").Where(c => c.ParentId == parentId && !c.IsRemoved).Select(c => c.Id).ToList();
         }
 
-        private class OutlookSyncNotOffered : ICalendarDB, ICalendarCategoryDB, IEmailDB, IEmailFileTransfer
+        /// <summary>
+        /// The e-mail files filed to the CRM and their message files through the server's e-mail intake (IEmailFileTransferService),
+        /// the e-mails through their DAO, their sync headers through the e-mail sync header service.
+        /// </summary>
+        private sealed class EmailCalls : IEmailDB, IEmailFileTransfer
+        {
+            private const string Service = "IEmailFileTransferService";
+            private readonly ServerConnection connection;
+            public EmailCalls(ServerConnection connection) { this.connection = connection; }
+            public IList<EmailSyncHeader> LoadAllEmailSyncHeaders(Guid userId, DateTime lastSyncedDateTime) =>
+                connection.Invoke<Dictionary<Guid, EmailSyncHeader>>("IEmailSyncHeaderService", "LoadAll", userId, lastSyncedDateTime).Values.ToList();
+            public IList<EmailSyncHeader> LoadAllEmailSyncHeaders(Guid userId, IList<Guid> ids) =>
+                connection.Invoke<Dictionary<Guid, EmailSyncHeader>>("IEmailSyncHeaderService", "LoadAll", userId, ids).Values.ToList();
+            /// <summary>The e-mail; with its message file, written under the client's temporary folder.</summary>
+            public EmailLong Read(Guid id, bool withBinaryFile, bool withAttachments)
+            {
+                var email = new EmailLong { Email = connection.Invoke<Email>(typeof(IEmailDao).FullName, "Get", id) };
+                var content = withBinaryFile ? connection.Invoke<byte[]>(Service, "Read", id) : null;
+                if (content != null)
+                {
+                    email.BinaryFilePath = System.IO.Path.Combine(Global.Global.TempPath, id.ToString("N") + ".eml");
+                    System.IO.Directory.CreateDirectory(Global.Global.TempPath);
+                    System.IO.File.WriteAllBytes(email.BinaryFilePath, content);
+                }
+                return email;
+            }
+            public void UploadFile(string filePath) =>
+                connection.Invoke<List<Guid>>(Service, "UploadFile", System.IO.Path.GetFileName(filePath), System.IO.File.ReadAllBytes(filePath));
+        }
+
+        private class OutlookSyncNotOffered : ICalendarDB, ICalendarCategoryDB
         {
             public virtual IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, DateTime lastSyncedDateTime) => throw Fail("read calendar sync headers");
             public virtual IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, IList<Guid> ids) => throw Fail("read calendar sync headers");
@@ -228,10 +255,6 @@ namespace PELDEBEX.Client.Access.Proxy
             public virtual void Delete(Guid id) => throw Fail("remove an appointment");
             public virtual string DownloadCalendarFile(Guid binaryFileId) => throw Fail("download an appointment's body");
             public virtual IList<CalendarCategory> ReadAll() => throw Fail("read the calendar categories");
-            public IList<EmailSyncHeader> LoadAllEmailSyncHeaders(Guid userId, DateTime lastSyncedDateTime) => throw Fail("read e-mail sync headers");
-            public IList<EmailSyncHeader> LoadAllEmailSyncHeaders(Guid userId, IList<Guid> ids) => throw Fail("read e-mail sync headers");
-            public EmailLong Read(Guid id, bool withBinaryFile, bool withAttachments) => throw Fail("read an e-mail with its message file");
-            public void UploadFile(string filePath) => throw Fail("import uploaded e-mail files");
         }
     }
 

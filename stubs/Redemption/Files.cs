@@ -2,7 +2,8 @@
 // machine). This file: the files that SaveAs writes and Import reads.
 //  - olMSGUnicode: the item itself (the stand-in's own message file, read by GetMessageFromMsgFile);
 //  - olXMLHTML, olXMLHTMLOverwriteCurrentFormat: an HTML page, subject in <title>, the internet
-//    message id in <meta name="Message-ID">, the body in <body>;
+//    message id in <meta name="Message-ID">, the body in <body>, written as a web archive (a MIME
+//    message, which the desktop sync reads as one) and read either way;
 //  - 1028 (web archive) and 1031 (message file): a MIME message, written and read with MimeKit.
 using System;
 using System.IO;
@@ -33,19 +34,14 @@ namespace Redemption
                     var body = string.IsNullOrEmpty(mail.HTMLBody)
                         ? "<pre>" + WebUtility.HtmlEncode(mail.Body ?? "") + "</pre>"
                         : Regex.Match(mail.HTMLBody, @"<body[^>]*>(.*)</body>", RegexOptions.IgnoreCase | RegexOptions.Singleline) is var m && m.Success ? m.Groups[1].Value : mail.HTMLBody;
-                    File.WriteAllText(path, "<html><head><meta charset=\"utf-8\"><title>" + WebUtility.HtmlEncode(mail.Subject ?? "") + "</title>"
+                    var page = "<html><head><meta charset=\"utf-8\"><title>" + WebUtility.HtmlEncode(mail.Subject ?? "") + "</title>"
                         + "<meta name=\"Message-ID\" content=\"" + WebUtility.HtmlEncode(mail.Fields["InternetMessageID"] as string ?? "") + "\"></head><body>"
-                        + body + "</body></html>", Encoding.UTF8);
+                        + body + "</body></html>";
+                    Archive(mail, new BodyBuilder { HtmlBody = page }).WriteTo(path);
                     break;
                 case WebArchive:
                 case MimeMessage:
-                    var message = new MimeKit.MimeMessage { Subject = mail.Subject ?? "" };
-                    if (mail.Fields["InternetMessageID"] is string id && id.Length > 0)
-                    {
-                        message.MessageId = id.Trim('<', '>');
-                    }
-                    message.Body = new BodyBuilder { HtmlBody = mail.HTMLBody, TextBody = mail.Body }.ToMessageBody();
-                    message.WriteTo(path);
+                    Archive(mail, new BodyBuilder { HtmlBody = mail.HTMLBody, TextBody = mail.Body }).WriteTo(path);
                     break;
                 default:
                     throw new System.Runtime.InteropServices.COMException($"Save-as type {type} is not supported.");
@@ -61,6 +57,10 @@ namespace Redemption
                 case (int)rdoSaveAsType.olXMLHTML:
                 case (int)rdoSaveAsType.olXMLHTMLOverwriteCurrentFormat:
                     var page = File.ReadAllText(path);
+                    if (!page.TrimStart().StartsWith("<"))
+                    {
+                        goto case MimeMessage; // the page as a web archive, as Write makes it
+                    }
                     subject = WebUtility.HtmlDecode(Regex.Match(page, @"<title>(.*?)</title>", RegexOptions.IgnoreCase | RegexOptions.Singleline).Groups[1].Value);
                     messageId = WebUtility.HtmlDecode(Regex.Match(page, @"<meta\s+name=""Message-ID""\s+content=""([^""]*)""", RegexOptions.IgnoreCase).Groups[1].Value);
                     html = page;
@@ -79,6 +79,18 @@ namespace Redemption
             mail.Set("InternetMessageID", string.IsNullOrEmpty(messageId) ? null : messageId);
             mail.Set("MessageClass", "IPM.Note");
             mail.HTMLBody = html;
+        }
+
+        /// <summary>A MIME message of the item's subject and message id with the body.</summary>
+        private static MimeKit.MimeMessage Archive(RDOMail mail, BodyBuilder body)
+        {
+            var message = new MimeKit.MimeMessage { Subject = mail.Subject ?? "" };
+            if (mail.Fields["InternetMessageID"] is string id && id.Length > 0)
+            {
+                message.MessageId = id.Trim('<', '>');
+            }
+            message.Body = body.ToMessageBody();
+            return message;
         }
 
         /// <summary>The text of an HTML page: head, scripts and tags dropped, entities decoded.</summary>

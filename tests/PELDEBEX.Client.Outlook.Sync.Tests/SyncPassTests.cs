@@ -198,6 +198,29 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
         }
 
         [Fact]
+        public void AnEmailIsFiledToTheCrm()
+        {
+            var account = sync.Account(c => c.EmailSyncConfig, c => c.IncomingEmailSyncFolders, "Inbox");
+            var inbox = sync.Folders.Single(f => f.Name == "Inbox");
+            var emails = sync.Provider.GetService<IOutlookSyncEmailService>();
+            emails.Initialize(new OutlookSyncConfig
+            {
+                Url = sync.Url, Profile = "Outlook", OutlookFolders = new List<OutlookFolder> { inbox }, IncomingEmailFolders = new List<OutlookFolder> { inbox },
+                OutgoingEmailFolders = new List<OutlookFolder>(), DefaultIncomingFolder = inbox
+            });
+            var page = Path.Combine(Path.GetTempPath(), name + ".html");
+            File.WriteAllText(page, $"<html><head><title>Offer {name}</title></head><body>Our offer {name}</body></html>");
+            emails.Save(new OutlookSyncEmail { OutlookEmail = new OutlookEmail(), FileName = page, EmailDirection = Utils.Mail.EmailDirection.Incoming });
+
+            sync.Pass(account);
+
+            // The e-mail reaches the user's e-mail sync headers with its message file.
+            var filed = ServerProvider.Server.EmailDB.LoadAllEmailSyncHeaders(sync.UserId, ServerCluster.Sync.Constants.MinSyncDate)
+                .Select(h => ServerProvider.Server.EmailDB.Read(h.Id, true, false)).Single(e => e.Email.Subject == "Offer " + name);
+            Assert.Contains("Our offer " + name, File.ReadAllText(filed.BinaryFilePath));
+        }
+
+        [Fact]
         public void TheUsersAppointmentsReachTheClientAsSyncHeaders()
         {
             ContextHeader.AddHeader(ContextHeader.UserIdHeaderName, sync.UserId);

@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Relation;
+using PELDEBEX.Utils.Common;
+using PELDEBEX.Utils.Mail;
+using PELDEBEX.Utils.Zip;
+using Spring.Transaction.Interceptor;
+
+namespace PELDEBEX.ServerCluster.Module
+{
+    /// <summary>
+    /// The e-mail files that the desktop client files to the CRM (IEmailFileTransfer.UploadFile: an .eml, or a zip of .eml files from
+    /// the Outlook sync) and their message files read back (IEmailDB.Read).
+    /// </summary>
+    public interface IEmailFileTransferService
+    {
+        /// <summary>Stores each e-mail of the uploaded file; returns the ids of the stored e-mails.</summary>
+        IList<Guid> UploadFile(string fileName, byte[] content);
+
+        /// <summary>The stored message file of the e-mail; null for an e-mail without one.</summary>
+        byte[] Read(Guid emailId);
+    }
+
+    /// <summary>
+    /// Each message becomes an e-mail record (Message-ID, subject, date, size, attachments), its file an EmailBinaryFile under the
+    /// e-mail's id in the file depot, and the e-mail an item of the user its internal header names (else the caller), in the direction
+    /// that header names, so that the user's e-mail sync headers list it.
+    /// </summary>
+    public class EmailFileTransferService : IEmailFileTransferService
+    {
+        private readonly IEmailDao _emailDao;
+        private readonly IEmailBinaryFileDao _emailBinaryFileDao;
+        private readonly IItemNewDao _itemNewDao;
+        private readonly IBinaryDepotService _binaryDepotService;
+
+        public EmailFileTransferService(IEmailDao emailDao, IEmailBinaryFileDao emailBinaryFileDao, IItemNewDao itemNewDao, IBinaryDepotService binaryDepotService)
+        {
+            _emailDao = emailDao;
+            _emailBinaryFileDao = emailBinaryFileDao;
+            _itemNewDao = itemNewDao;
+            _binaryDepotService = binaryDepotService;
+        }
+
+        [Transaction(System.Data.IsolationLevel.RepeatableRead)]
+        public IList<Guid> UploadFile(string fileName, byte[] content)
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "EmailUpload", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                var path = Path.Combine(folder, Path.GetFileName(fileName));
+                File.WriteAllBytes(path, content);
+                if (string.Equals(Path.GetExtension(path), ".zip", StringComparison.OrdinalIgnoreCase))
+                {
+                    new ZipService().ExtractToDirectory(path, folder);
+                    File.Delete(path);
+                }
+                return Directory.GetFiles(folder, "*.eml", System.IO.SearchOption.AllDirectories).OrderBy(file => file).Select(Import).ToList();
+            }
+            finally
+            {
+                Disk.SafeDeleteDirectory(folder);
+            }
+        }
+
+        [Transaction(ReadOnly = true)]
+        public byte[] Read(Guid emailId)
+        {
+            var file = _emailBinaryFileDao.Get(emailId);
+            return file == null ? null : File.ReadAllBytes(Path.Combine(_binaryDepotService.GetDepotPath(), file.Path));
+        }
+
+        private Guid Import(string path)
+        {
+            var size = new FileInfo(path).Length;
+            Email email;
+            Guid userId;
+            ItemDirection direction;
+            using (var message = new MailMessage(path))
+            {
+                email = new Email
+                {
+                    MessageId = message.MessageId, Subject = message.Subject, SentOn = message.Date.ToUniversalTime(), Size = size,
+                    HasAttachment = message.HasAttachment, IndexUpdate = DBIndexUpdateMethod.KeepModifiedDate
+                };
+                userId = message.UserId;
+                direction = message.EmailDirection == EmailDirection.Outgoing ? ItemDirection.Outgoing : ItemDirection.Incoming;
+            }
+            email.OwnerId = userId != Guid.Empty ? userId : ContextHeader.GetHeader<Guid>(ContextHeader.UserIdHeaderName);
+            _emailDao.Save(email);
+
+            var objectPath = Path.Combine("objects", BinaryFileUploadType.Email.ToString(), email.Id + ".eml");
+            var fullPath = Path.Combine(_binaryDepotService.GetDepotPath(), objectPath);
+            Disk.SafeCreateDirectory(Path.GetDirectoryName(fullPath));
+            File.Copy(path, fullPath, true);
+            using (var md5 = MD5.Create())
+            using (var stream = File.OpenRead(fullPath))
+            {
+                _emailBinaryFileDao.Save(new EmailBinaryFile
+                {
+                    Id = email.Id, DepotId = _binaryDepotService.GetActiveDepotId(), Path = objectPath, Filename = Path.GetFileName(path),
+                    Extension = ".eml", Size = size, Checksum = new Guid(md5.ComputeHash(stream))
+                });
+            }
+            _itemNewDao.Save(new ItemNew(email.OwnerId, ItemType.Email, email.Id, direction, true, direction == ItemDirection.Outgoing));
+            return email.Id;
+        }
+    }
+}
+
+namespace PELDEBEX.ServerCluster.Module
+{
+    public interface IEmailBinaryFileDao : IObjectDao<EmailBinaryFile>
+    {
+    }
+
+    /// <summary>The e-mails' message files, each under its e-mail's id.</summary>
+    public class EmailBinaryFileDao : ObjectDao<EmailBinaryFile>, IEmailBinaryFileDao
+    {
+    }
+}
