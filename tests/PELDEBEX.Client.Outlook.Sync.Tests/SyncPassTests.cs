@@ -218,6 +218,12 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
             var filed = ServerProvider.Server.EmailDB.LoadAllEmailSyncHeaders(sync.UserId, ServerCluster.Sync.Constants.MinSyncDate)
                 .Select(h => ServerProvider.Server.EmailDB.Read(h.Id, true, false)).Single(e => e.Email.Subject == "Offer " + name);
             Assert.Contains("Our offer " + name, File.ReadAllText(filed.BinaryFilePath));
+
+            // A second pass pairs the Outlook e-mail with the CRM's by its message id, and files it no second time.
+            sync.Pass(account);
+
+            Assert.Contains(ServerProvider.Server.OutlookEmailHeaderPairDB.LoadAll(sync.UserId), p => p.JalneLixId == filed.Email.Id);
+            Assert.Single(ServerProvider.Server.EmailDB.LoadAllEmailSyncHeaders(sync.UserId, ServerCluster.Sync.Constants.MinSyncDate), h => h.MessageId == filed.Email.MessageId);
         }
 
         [Fact]
