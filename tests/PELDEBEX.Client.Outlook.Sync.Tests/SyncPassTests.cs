@@ -178,6 +178,55 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
         }
 
         [Fact]
+        public void CategoriesGoEachWay()
+        {
+            var account = sync.Account(c => c.CategorySyncConfig, c => c.ContactSyncFolders);
+            var categories = sync.Provider.GetService<IOutlookSyncCategoryService>();
+            var none = new OutlookFolder { Id = new OutlookFolderId("empty", "empty") }; // categories are in no folder: the sync's placeholder
+            categories.Initialize(new OutlookSyncConfig { Url = sync.Url, Profile = "Outlook", OutlookFolders = new List<OutlookFolder> { none }, DefaultFolder = none });
+            var red = categories.Save(new OutlookSyncCategory { OutlookCategory = new OutlookCategory { Name = "Red" + name } }).Id;
+            var blue = Access.Cache.Shared.CategoryDB.Insert("", new ServerCluster.Client.CategoryLong
+            {
+                Category = new ServerCluster.Entity.Category { Name = "Blue" + name, ParentId = ServerCluster.Entity.Constants.RootCategoryId, OwnerId = sync.UserId }
+            });
+
+            sync.Pass(account);
+
+            var pairs = ServerProvider.Server.OutlookCategoryHeaderPairDB.LoadAll(sync.UserId);
+            Assert.Equal("Red" + name, ServerProvider.Server.CategoryDB.Read(pairs.Single(p => p.ExternalId == red.EntryId).JalneLixId).Category.Name);
+            Assert.Equal("Blue" + name, categories.Get(new OutlookEntryId(red.StoreId, pairs.Single(p => p.JalneLixId == blue).ExternalId)).OutlookCategory.Name);
+        }
+
+        [Fact]
+        public void AnEmailIsFiledToTheCrm()
+        {
+            var account = sync.Account(c => c.EmailSyncConfig, c => c.IncomingEmailSyncFolders, "Inbox");
+            var inbox = sync.Folders.Single(f => f.Name == "Inbox");
+            var emails = sync.Provider.GetService<IOutlookSyncEmailService>();
+            emails.Initialize(new OutlookSyncConfig
+            {
+                Url = sync.Url, Profile = "Outlook", OutlookFolders = new List<OutlookFolder> { inbox }, IncomingEmailFolders = new List<OutlookFolder> { inbox },
+                OutgoingEmailFolders = new List<OutlookFolder>(), DefaultIncomingFolder = inbox
+            });
+            var page = Path.Combine(Path.GetTempPath(), name + ".html");
+            File.WriteAllText(page, $"<html><head><title>Offer {name}</title></head><body>Our offer {name}</body></html>");
+            emails.Save(new OutlookSyncEmail { OutlookEmail = new OutlookEmail(), FileName = page, EmailDirection = Utils.Mail.EmailDirection.Incoming });
+
+            sync.Pass(account);
+
+            // The e-mail reaches the user's e-mail sync headers with its message file.
+            var filed = ServerProvider.Server.EmailDB.LoadAllEmailSyncHeaders(sync.UserId, ServerCluster.Sync.Constants.MinSyncDate)
+                .Select(h => ServerProvider.Server.EmailDB.Read(h.Id, true, false)).Single(e => e.Email.Subject == "Offer " + name);
+            Assert.Contains("Our offer " + name, File.ReadAllText(filed.BinaryFilePath));
+
+            // A second pass pairs the Outlook e-mail with the CRM's by its message id, and files it no second time.
+            sync.Pass(account);
+
+            Assert.Contains(ServerProvider.Server.OutlookEmailHeaderPairDB.LoadAll(sync.UserId), p => p.JalneLixId == filed.Email.Id);
+            Assert.Single(ServerProvider.Server.EmailDB.LoadAllEmailSyncHeaders(sync.UserId, ServerCluster.Sync.Constants.MinSyncDate), h => h.MessageId == filed.Email.MessageId);
+        }
+
+        [Fact]
         public void TheUsersAppointmentsReachTheClientAsSyncHeaders()
         {
             ContextHeader.AddHeader(ContextHeader.UserIdHeaderName, sync.UserId);
