@@ -65,7 +65,7 @@ namespace PELDEBEX.ServerCluster.Sync.Integration
             var isLink = calendarLong.ItemRelations is { Count: > 0 };
             // New items are always appointments owned by the calendar's owner, with an empty third
             // argument and no direction.
-            var itemNew = new ItemNew(calendarLong.Calendar.OwnerId, ItemType.Appointment, Guid.Empty, ItemDirection.None, isLink, false);
+            var itemNew = new ItemNew(calendarLong.Calendar.OwnerId, ItemType.Appointment, Guid.Empty, ItemDirection.Surface, isLink, false);
             return Task.FromResult(_calendarSyncService.Save(calendarLong, itemNew));
         }
 

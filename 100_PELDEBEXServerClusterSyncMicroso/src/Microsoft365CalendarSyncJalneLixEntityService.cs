@@ -14,16 +14,18 @@ using PELDEBEX.ServerCluster.Sync.Import;
 using PELDEBEX.ServerCluster.Sync.Integration;
 using PELDEBEX.Utils.Common;
 using PELDEBEX.Utils.Mail;
+using CalendarType = PELDEBEX.ServerCluster.Calendar.CalendarType;
+using RecurrenceType = PELDEBEX.ServerCluster.Calendar.RecurrenceType;
 
 namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 {
     public class Microsoft365CalendarSyncJalneLixEntityService : DefaultSyncJalneLixEntityService<System.Guid, JalneLixCalendarHeader, JalneLixCalendar>, IMicrosoft365CalendarSyncJalneLixEntityService
     {
-        private readonly ICalendarSyncService _calendarSyncService;
+        private readonly Integration.ICalendarSyncService _calendarSyncService;
 
         private readonly ILocalFileTransferClient _fileTransferClient;
 
-        public Microsoft365CalendarSyncJalneLixEntityService(ICalendarSyncService calendarSyncService, IFileTransferServer fileTransferServer)
+        public Microsoft365CalendarSyncJalneLixEntityService(Integration.ICalendarSyncService calendarSyncService, IFileTransferServer fileTransferServer)
         {
             _calendarSyncService = calendarSyncService;
             _fileTransferClient = new FileTransferClient(fileTransferServer, "calendar_body");
@@ -92,7 +94,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 
                 // Only entries of type EXCEPTION get their body uploaded; any other entry is saved
                 // with whatever BodyBinaryFileId it already carries.
-                if (calendarLongRE.Calendar.RecurrenceType == RecurrenceType.EXCEPTION)
+                if (calendarLongRE.Calendar.RecurrenceType == RecurrenceType.OutOfSeriesException)
                 {
                     InitializeBinaryFile(calendarLongRE);
                 }
@@ -136,7 +138,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
             foreach (var recurrenceException in recurrenceExceptions)
             {
                 var calendarLongRE = recurrenceException.CalendarLong;
-                if (calendarLongRE.Calendar.RecurrenceType == RecurrenceType.EXCEPTION)
+                if (calendarLongRE.Calendar.RecurrenceType == RecurrenceType.OutOfSeriesException)
                 {
                     InitializeBinaryFile(calendarLongRE);
                 }
@@ -212,7 +214,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
                 // The MHT file is built under the process working directory with the same
                 // "calendar_body" name that the transfer client uses.
                 var mhtFilePath = Path.Combine(currentDirectory, "calendar_body");
-                var fileInfo = new TransferFileInfo(MhtUtils.ConvertHtmlBodyToMhtFile(htmlBody, mhtFilePath), null, new Entity { EntityType = EntityType.CALENDAR }, BinaryFileUploadType.BodyBinaryFile);
+                var fileInfo = new TransferFileInfo(MhtUtils.ConvertHtmlBodyToMhtFile(htmlBody, mhtFilePath), null, new Object.Entity { EntityType = EntityType.Calendar }, BinaryFileUploadType.BodyBinaryFile);
                 Guid bodyBinaryFileId = _fileTransferClient.UploadFile(fileInfo);
                 calendar.BodyBinaryFileId = bodyBinaryFileId;
             }
@@ -229,16 +231,16 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
         /// duplicates when one entity matches several addresses or is found by both lookups. All
         /// lookups share one database access that is disposed after the loop.
         /// </summary>
-        private IEnumerable<Entity> LoadEntityRecipients(Guid userId, IEnumerable<string> recipientEmailAddresses)
+        private IEnumerable<Object.Entity> LoadEntityRecipients(Guid userId, IEnumerable<string> recipientEmailAddresses)
         {
-            ISet<Entity> collectedEntities = new HashSet<Entity>();
+            ISet<Object.Entity> collectedEntities = new HashSet<Object.Entity>();
 
             // all recipients can be also in our server
             using (Access access = Access.NewAccess("EntityRelations.LoadEntityRecipients"))
             {
                 foreach (string recipientEmailAddress in recipientEmailAddresses)
                 {
-                    IList<Entity> entities = EmailAddressOps.LoadAllEntitiesByEmailAddress(access, userId, recipientEmailAddress);
+                    IList<Object.Entity> entities = EmailAddressOps.LoadAllEntitiesByEmailAddress(access, userId, recipientEmailAddress);
                     collectedEntities.AddRange(entities);
 
                     entities = EmailAddressOps.LoadAllSharedEntitiesByEmailAddress(access, userId, recipientEmailAddress);
@@ -248,13 +250,13 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
             }
         }
 
-        private IEnumerable<Entity> LoadEntityRecipient(Guid userId, string recipientEmailAddress)
+        private IEnumerable<Object.Entity> LoadEntityRecipient(Guid userId, string recipientEmailAddress)
         {
             return LoadEntityRecipients(userId, new List<string> { recipientEmailAddress });
         }
 
         /// <summary>
-        /// Builds event relations only for user calendars. If the account owner is the organizer,
+        /// Builds event relations only for meetings (events with attendees). If the account owner is the organizer,
         /// every matching participant is linked as INCOMING. Otherwise the organizer's matching
         /// entities are linked as OUTGOING. Other calendar types, and an empty organizer that is
         /// not the account address, produce an empty list.
@@ -267,7 +269,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 
             IList<ItemRelation> itemRelations = new List<ItemRelation>();
 
-            if (calendar.CalendarType == CalendarType.USER)
+            if (calendar.CalendarType == CalendarType.Meeting)
             {
                 var userEmailAddress = calendar.Organizer;
 
@@ -280,15 +282,15 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
                         // Participant e-mail addresses are passed to the lookup exactly as they
                         // are, with no filtering of empty values.
                         IEnumerable<string> recipientEmailAddresses = calendar.Participants.Select(obj => obj.Email);
-                        IEnumerable<Entity> recipientEntities = LoadEntityRecipients(userId, recipientEmailAddresses);
-                        foreach (Entity recipientEntity in recipientEntities)
+                        IEnumerable<Object.Entity> recipientEntities = LoadEntityRecipients(userId, recipientEmailAddresses);
+                        foreach (Object.Entity recipientEntity in recipientEntities)
                         {
                             var itemRelation = new ItemRelation
                             {
-                                RightType = ItemType.EVENT,
+                                RightType = ItemType.Calendar,
                                 LeftType = recipientEntity.EntityType,
                                 LeftId = recipientEntity.Id,
-                                Direction = ItemDirection.INCOMING
+                                Direction = ItemDirection.Incoming
                             };
                             itemRelations.Add(itemRelation);
                         }
@@ -297,15 +299,15 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
                 else if (!string.IsNullOrWhiteSpace(userEmailAddress))
                 {
                     // organizer is recipient/entity email address
-                    IEnumerable<Entity> organizerEntities = LoadEntityRecipient(userId, userEmailAddress);
-                    foreach (Entity organizerEntity in organizerEntities)
+                    IEnumerable<Object.Entity> organizerEntities = LoadEntityRecipient(userId, userEmailAddress);
+                    foreach (Object.Entity organizerEntity in organizerEntities)
                     {
                         var itemRelation = new ItemRelation
                         {
-                            RightType = ItemType.EVENT,
+                            RightType = ItemType.Calendar,
                             LeftType = organizerEntity.EntityType,
                             LeftId = organizerEntity.Id,
-                            Direction = ItemDirection.OUTGOING
+                            Direction = ItemDirection.Outgoing
                         };
                         itemRelations.Add(itemRelation);
                     }

@@ -62,6 +62,43 @@ namespace PELDEBEX.ServerCluster.Database
                 return reader != null && reader.Read() ? new Object.Entity(EntityType.Contact, reader.GetGuid(0)) : null;
             }
         }
+
+        /// <summary>The user's live contacts and companies that have this e-mail address.</summary>
+        public static IList<Object.Entity> LoadAllEntitiesByEmailAddress(Access db, Guid accountId, string emailAddress)
+        {
+            return LoadEntitiesByEmailAddress(db, accountId, emailAddress, "o.OwnerId = @userId");
+        }
+
+        /// <summary>The live contacts and companies of other owners, shared with the user, that have this e-mail address.</summary>
+        public static IList<Object.Entity> LoadAllSharedEntitiesByEmailAddress(Access db, Guid accountId, string emailAddress)
+        {
+            return LoadEntitiesByEmailAddress(db, accountId, emailAddress, @"o.OwnerId <> @userId AND EXISTS (SELECT 1 FROM SharedEntity s
+                WHERE s.EntityId = o.Id AND s.UserId = @userId AND NOT s.IsRemoved)");
+        }
+
+        private static IList<Object.Entity> LoadEntitiesByEmailAddress(Access db, Guid userId, string emailAddress, string owner)
+        {
+            var parameters = new Parameters();
+            parameters.Add("@email", emailAddress);
+            parameters.Add("@userId", userId);
+            parameters.Add("@contactType", (int)EntityType.Contact);
+            parameters.Add("@companyType", (int)EntityType.Company);
+            parameters.Add("@emailType", (int)PropertyType.EmailAddress);
+            db.Query(@"SELECT o.EntityType, o.Id FROM (SELECT @contactType AS EntityType, Id, OwnerId, IsRemoved FROM Contact
+                UNION ALL SELECT @companyType, Id, OwnerId, IsRemoved FROM Company) o
+                INNER JOIN PropertyRelation pr ON pr.LeftId = o.Id AND pr.LeftType = o.EntityType AND pr.RightType = @emailType AND NOT pr.IsRemoved
+                INNER JOIN EmailAddress e ON e.Id = pr.RightId AND NOT e.IsRemoved
+                WHERE e.Email = @email AND NOT o.IsRemoved AND " + owner, parameters);
+            var entities = new List<Object.Entity>();
+            using (var reader = db.Connection.ADOReader)
+            {
+                while (reader != null && reader.Read())
+                {
+                    entities.Add(new Object.Entity((EntityType)Convert.ToInt32(reader.GetValue(0)), reader.GetGuid(1)));
+                }
+            }
+            return entities;
+        }
     }
 }
 
