@@ -38,7 +38,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 
         public override bool Equals(object obj)
         {
-            if (obj == this)
+            if (ReferenceEquals(obj, this))
             {
                 return true;
             }

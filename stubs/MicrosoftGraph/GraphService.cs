@@ -1,12 +1,14 @@
 // Stand-in for the Microsoft 365 login (a sign-in service, not rebuilt) and Microsoft Graph: written from the calls of
-// the server's Microsoft365TokenRefreshService and Microsoft365EmailApiService. "POST <base>/token" with the form grant_type=refresh_token, refresh_token, client_id
+// the server's Microsoft365TokenRefreshService and Microsoft365{Email,Contact,Calendar}ApiService. "POST <base>/token" with the form grant_type=refresh_token, refresh_token, client_id
 // and client_secret answers a new access token and a new refresh token (JSON access_token, refresh_token, expires_in);
 // the refresh token it answered last is the only one it takes, so a stale one is refused (400, invalid_grant).
 // "POST <graph>/me/sendMail" with the access token in force as bearer keeps the message (JSON) as sent; another
 // token is refused (401). The mailbox's contacts: "GET <graph>/me/contacts/delta" lists the contacts changed since the
 // delta link's token (all without one) and answers a delta link back to itself; "GET|PATCH|DELETE
 // <graph>/me/contacts/{id}", "POST <graph>/me/contacts" and "GET|PUT <graph>/me/contacts/{id}/photo/$value"
-// (404 ErrorItemNotFound without a photo), each with the access token in force.
+// (404 ErrorItemNotFound without a photo), each with the access token in force. The mailbox's events:
+// "GET|POST <graph>/me/calendars/{id}/events" (a calendar's events; a new one gets its id and iCalUId) and
+// "GET|PATCH|DELETE <graph>/me/events/{id}", each new or changed event stamped with its lastModifiedDateTime.
 // Run by hand: MicrosoftGraph.StandIn <port> <client id> <client secret> <refresh token>; an input line
 // "token" prints the refresh token in force, a contact's JSON adds it to the mailbox, an empty line stops it.
 using System;
@@ -114,14 +116,20 @@ namespace MicrosoftGraph.StandIn
             var body = Encoding.UTF8.GetString(content.ToArray());
             lock (this)
             {
-                if (request.HttpMethod == "POST" && request.Url.AbsolutePath == new Uri(GraphUrl).AbsolutePath + "/me/sendMail")
+                var me = new Uri(GraphUrl).AbsolutePath + "/me/";
+                if (request.Url.AbsolutePath.StartsWith(me) && (request.Headers["Authorization"] != "Bearer " + AccessToken || AccessToken == null))
                 {
-                    if (request.Headers["Authorization"] != "Bearer " + AccessToken || AccessToken == null)
-                    {
-                        Refused++;
-                        status = 401;
-                        return new JObject { ["error"] = new JObject { ["code"] = "InvalidAuthenticationToken" } };
-                    }
+                    Refused++;
+                    status = 401;
+                    return new JObject { ["error"] = new JObject { ["code"] = "InvalidAuthenticationToken" } };
+                }
+                var path = request.Url.AbsolutePath.StartsWith(me) ? request.Url.AbsolutePath.Substring(me.Length).Split('/') : new string[0];
+                if (path.Length > 1 && (path[0] == "events" || path[0] == "calendars" && path.Length > 2 && path[2] == "events"))
+                {
+                    return Event(request, path, body, out status);
+                }
+                if (request.HttpMethod == "POST" && request.Url.AbsolutePath == me + "sendMail")
+                {
                     Sent.Add((JObject)JObject.Parse(body).GetValue("message", StringComparison.OrdinalIgnoreCase));
                     status = 202;
                     return new JObject();
@@ -129,12 +137,6 @@ namespace MicrosoftGraph.StandIn
                 var contacts = new Uri(GraphUrl).AbsolutePath + "/me/contacts";
                 if (request.Url.AbsolutePath.StartsWith(contacts))
                 {
-                    if (request.Headers["Authorization"] != "Bearer " + AccessToken || AccessToken == null)
-                    {
-                        Refused++;
-                        status = 401;
-                        return new JObject { ["error"] = new JObject { ["code"] = "InvalidAuthenticationToken" } };
-                    }
                     return Contact(request, request.Url.AbsolutePath.Substring(contacts.Length).Trim('/').Split('/'), body, content.ToArray(), out status);
                 }
                 var form = body.Split('&').Select(p => p.Split(new[] { '=' }, 2))
@@ -202,6 +204,59 @@ namespace MicrosoftGraph.StandIn
                     return new JObject();
                 default:
                     return Contacts[path[0]];
+            }
+        }
+
+        /// <summary>The mailbox's events by id (Graph's JSON), each with its calendar's id in "calendarId".</summary>
+        public IDictionary<string, JObject> Events { get; } = new Dictionary<string, JObject>();
+
+        /// <summary>Adds or changes an event of the mailbox's calendar, as its owner does in Outlook; a new one gets its id and iCalUId.</summary>
+        public JObject SaveEvent(string calendarId, JObject @event)
+        {
+            lock (this)
+            {
+                var id = (string)@event["id"] ?? Guid.NewGuid().ToString("N");
+                if (!Events.TryGetValue(id, out var saved))
+                {
+                    Events[id] = saved = new JObject { ["id"] = id, ["iCalUId"] = Guid.NewGuid().ToString("N"), ["calendarId"] = calendarId };
+                }
+                saved.Merge(@event);
+                saved["lastModifiedDateTime"] = DateTime.UtcNow.ToString("o");
+                return saved;
+            }
+        }
+
+        private JObject Event(HttpListenerRequest request, string[] path, string body, out int status)
+        {
+            status = 200;
+            if (path[0] == "calendars")
+            {
+                if (request.HttpMethod == "POST")
+                {
+                    status = 201;
+                    var @event = JObject.Parse(body);
+                    @event.Remove("id");
+                    return SaveEvent(path[1], @event);
+                }
+                return new JObject { ["value"] = new JArray(Events.Values.Where(e => (string)e["calendarId"] == path[1])) };
+            }
+            if (!Events.ContainsKey(path[1]))
+            {
+                status = 404;
+                return new JObject { ["error"] = new JObject { ["code"] = "ErrorItemNotFound", ["message"] = "The specified object was not found in the store." } };
+            }
+            switch (request.HttpMethod)
+            {
+                case "PATCH":
+                    var @event = JObject.Parse(body);
+                    @event["id"] = path[1];
+                    return SaveEvent(null, @event);
+                case "DELETE":
+                    Events.Remove(path[1]);
+                    status = 204;
+                    return new JObject();
+                default:
+                    return Events[path[1]];
             }
         }
 

@@ -18,7 +18,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
     /// <summary>
     /// The Microsoft 365 sync from the server's object graph: its accounts and tokens stored, the user's licence that
     /// the account factory asks (refused without a licence file), the token refresh and
-    /// mail sent through the mailbox and a contact pass each way against the Graph stand-in.
+    /// mail sent through the mailbox and a contact and a calendar pass each way against the Graph stand-in.
     /// </summary>
     [Collection("Server")]
     public sealed class Microsoft365Tests
@@ -121,6 +121,36 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 var crm = Get<IContactSyncService>().LoadAllHeaders(account.OwnerId, DateTime.MinValue).Result;
                 Assert.Contains(crm, h => h.EmailAddresses.Contains("mia@mailbox.test"));
                 Assert.Contains(graph.Contacts.Values, c => (string)c["emailAddresses"][0]["address"] == "carl@crm.test" && (string)c["givenName"] == "Carl");
+            }
+        }
+
+        [Fact]
+        public void CalendarPassBothWays()
+        {
+            using (var graph = StandIn())
+            {
+                var account = SaveAccount();
+                account.Enabled = true;
+                account.Config = new Microsoft365Config
+                {
+                    CalendarSyncConfig = { IsEnabled = true, IsSyncAddFromExternal = true, IsSyncAddFromJalneLix = true, DefaultTimeZone = "UTC" },
+                    CalendarSyncFolders = { new Microsoft365Folder { Id = "calendar", IsDefault = true } }
+                };
+                graph.SaveEvent("calendar", new JObject
+                {
+                    ["subject"] = "Review", ["start"] = new JObject { ["dateTime"] = "2026-12-21T09:00:00.0000000", ["timeZone"] = "UTC" },
+                    ["end"] = new JObject { ["dateTime"] = "2026-12-21T10:00:00.0000000", ["timeZone"] = "UTC" }
+                });
+                Get<Calendar.ICalendarLongService>().Save(new Calendar.CalendarLong
+                {
+                    Calendar = new Calendar.Calendar { Subject = "Lunch", OwnerId = account.OwnerId, StartTime = new DateTime(2026, 12, 22, 12, 0, 0), EndTime = new DateTime(2026, 12, 22, 13, 0, 0) }
+                }, null);
+
+                Get<IMicrosoft365CalendarSyncService>().Sync(account, Get<ISyncAccountProgressServiceFactory>().Get(account.Id), CancellationToken.None).Wait();
+
+                var crm = Get<Calendar.ICalendarLongService>().ReadAllCalendarItemLong(account.OwnerId, new DateTime(2026, 12, 1), new DateTime(2027, 1, 1));
+                Assert.Contains(crm, c => c.Calendar.Subject == "Review" && c.Calendar.StartTime == new DateTime(2026, 12, 21, 9, 0, 0));
+                Assert.Contains(graph.Events.Values, e => (string)e["subject"] == "Lunch" && (string)e["calendarId"] == "calendar");
             }
         }
     }
