@@ -2,11 +2,18 @@
 namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 {
     /// <summary>
-    /// Fixed host and port values; changing them requires a rebuild.
+    /// The relay's address and the subscriptions' notification address, from the server's settings.
     /// </summary>
     public class Microsoft365JalneLixInfoService : IMicrosoft365JalneLixInfoService
     {
-        public string JalneLixAddress => "api.service.example:58080";
-        public string NotificationUrl => "http://api.service.example:58090/BILLING_API_NEW/GraphSubscription/Notification";
+        private readonly Server.Config.ILocalAppSettingsDao _localAppSettingsDao;
+
+        public Microsoft365JalneLixInfoService(Server.Config.ILocalAppSettingsDao localAppSettingsDao)
+        {
+            _localAppSettingsDao = localAppSettingsDao;
+        }
+
+        public string JalneLixAddress => _localAppSettingsDao.Microsoft365RelayAddress;
+        public string NotificationUrl => _localAppSettingsDao.Microsoft365NotificationAddress;
     }
 }

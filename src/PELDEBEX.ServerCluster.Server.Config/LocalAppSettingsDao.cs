@@ -16,6 +16,9 @@ namespace PELDEBEX.ServerCluster.Server.Config
         string Microsoft365LoginAddress { get; }
         /// <summary>The address of Microsoft Graph that the Microsoft 365 sync calls.</summary>
         string Microsoft365GraphAddress { get; }
+        /// <summary>The vendor's relay of Microsoft 365 change notifications, and the address its subscriptions notify.</summary>
+        string Microsoft365RelayAddress { get; }
+        string Microsoft365NotificationAddress { get; }
         string PublicSubscriptionAccessKey { get; }
         string PublicSubscriptionAccessSecret { get; }
         bool RunIndex { get; }
@@ -28,7 +31,7 @@ namespace PELDEBEX.ServerCluster.Server.Config
     /// <summary>
     /// Reads the local settings from the server's settings, each under its own name. Unset, the
     /// indexer runs every minute, the switches are off
-    /// and the Microsoft 365 login and Graph are Microsoft's.
+    /// the Microsoft 365 login and Graph are Microsoft's and its relay the vendor's.
     /// </summary>
     public class LocalAppSettingsDao : ILocalAppSettingsDao
     {
@@ -45,6 +48,8 @@ namespace PELDEBEX.ServerCluster.Server.Config
         public string Microsoft365OAuthClientSecret => _configuration[nameof(Microsoft365OAuthClientSecret)];
         public string Microsoft365LoginAddress => _configuration[nameof(Microsoft365LoginAddress)] ?? "https://login.microsoftonline.com/common/oauth2/v2.0";
         public string Microsoft365GraphAddress => _configuration[nameof(Microsoft365GraphAddress)] ?? "https://graph.microsoft.com/v1.0";
+        public string Microsoft365RelayAddress => _configuration[nameof(Microsoft365RelayAddress)] ?? "api.service.example:58080";
+        public string Microsoft365NotificationAddress => _configuration[nameof(Microsoft365NotificationAddress)] ?? "http://api.service.example:58090/BILLING_API_NEW/GraphSubscription/Notification";
         public string PublicSubscriptionAccessKey => _configuration[nameof(PublicSubscriptionAccessKey)];
         public string PublicSubscriptionAccessSecret => _configuration[nameof(PublicSubscriptionAccessSecret)];
         public bool RunIndex => GetBool(nameof(RunIndex), true);
