@@ -1,6 +1,7 @@
 using System;
 using PELDEBEX.Client.Global;
 using PELDEBEX.ServerCluster.Relation;
+using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Scan.DB.Interface;
 using PELDEBEX.ServerCluster.Sync.WordPress;
 
@@ -79,10 +80,12 @@ namespace PELDEBEX.Client.Access.Proxy
         public IWordPressConfigService WordPressAccountDB => new WordPressAccountCalls(connection);
 
         /// <summary>The item records through the server's IItemNewService.</summary>
-        private sealed class ItemNews : IItemNewUpdateDB
+        private sealed class ItemNews : IItemNewUpdateDB, IItemNewDB
         {
             private readonly ServerConnection connection;
             public ItemNews(ServerConnection connection) { this.connection = connection; }
+            public ItemNew Read(Guid itemId, ItemType itemType, Guid userId, ItemDirection direction) =>
+                connection.Invoke<ItemNew>("IItemNewService", nameof(Read), itemId, itemType, userId, direction);
             public void Update(ItemNew itemNew) => connection.Invoke<object>("IItemNewService", "Update", itemNew);
         }
 
