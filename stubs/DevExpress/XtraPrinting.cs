@@ -40,11 +40,11 @@ namespace DevExpress.XtraPrintingLinks
     using DevExpress.XtraPrinting;
 
     /// <summary>Prints the component's text, page by page.</summary>
-    public class PrintableComponentLink
+    public class PrintableComponentLinkBase
     {
         private string remaining;
 
-        public PrintableComponentLink(PrintingSystem printingSystem)
+        public PrintableComponentLinkBase(PrintingSystem printingSystem)
         {
             PrintingSystem = printingSystem;
             printingSystem.Document.BeginPrint += (s, e) => remaining = (Component as Control)?.Text ?? "";
@@ -79,8 +79,7 @@ namespace DevExpress.XtraPrintingLinks
 
 namespace DevExpress.XtraPrinting
 {
-    /// <summary>The printable link of a control, as DevExpress.XtraPrinting names it.</summary>
-    public class PrintableComponentLink : DevExpress.XtraPrintingLinks.PrintableComponentLink
+    public class PrintableComponentLink : DevExpress.XtraPrintingLinks.PrintableComponentLinkBase
     {
         public PrintableComponentLink(PrintingSystem printingSystem) : base(printingSystem) { }
     }
