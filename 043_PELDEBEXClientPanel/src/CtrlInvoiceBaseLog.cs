@@ -14,7 +14,7 @@ namespace PELDEBEX.Client.Panel {
     public class CtrlInvoiceBaseLog : CtrlInvoiceBaseBasePanel {
 
         #region ====PRIVATE FIELDS====
-        private readonly InvoiceFilter _invoiceFilter;
+        private readonly InvoiceFilter _invoiceFilter = InvoiceFilter.InstanceOf();
         private IContainer components;
         #endregion
 

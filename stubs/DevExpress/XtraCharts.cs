@@ -8,8 +8,11 @@ using DevExpress.Utils;
 
 namespace DevExpress.XtraCharts
 {
-    public class ChartControl : Control
+    public class ChartControl : Control, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
+
         public ChartControl() { DoubleBuffered = true; }
 
         public SeriesCollection Series { get; } = new SeriesCollection();
@@ -47,8 +50,11 @@ namespace DevExpress.XtraCharts
         public DefaultBoolean Visibility { get; set; }
     }
 
-    public class Series
+    public class Series : ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
+
         public string Name { get; set; }
         public SeriesLabelBase Label { get; set; }
         public DefaultBoolean LabelsVisibility { get; set; }
