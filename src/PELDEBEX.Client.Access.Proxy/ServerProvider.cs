@@ -87,7 +87,7 @@ namespace PELDEBEX.Client.Access.Proxy
             WaybillDB = new EntityDB<Waybill, WaybillListView>(connection, "Waybill");
             GatheringDB = new GatheringEntityDB(connection);
             NoteTypeDB = new ObjectDB<NoteType>(connection, "NoteType");
-            SavedSearchDB = new EntityDB<SavedSearch, SavedSearchListView>(connection, "SavedSearch");
+            SavedSearchDB = new ServiceEntityDB<SavedSearch, SavedSearchListView>(connection, "SavedSearch");
             NoteSettingsDB = new Services(connection);
             RelationDB = (IRelationDB)NoteSettingsDB;
             ItemRelationDB = (IItemRelationDB)NoteSettingsDB;

@@ -51,6 +51,8 @@ namespace PELDEBEX.Client.Tests
             foreach (var subject in new[] { "Call " + user, "Visit " + user })
                 Make("api/Note", new { Subject = subject, CompanyIds = new[] { companies[0] } });
 
+            // The note list shows all dates, whatever range an earlier run left in the client's settings.
+            Config.ItemList.Note.DateValue = new Config.DateValue(Config.DateRangeType.AllDates);
             var listed = new Dictionary<EntityType, IList<string>>();
             IList<ItemType> newItems = null, contentItems = null;
             IList<string> notes = null;
