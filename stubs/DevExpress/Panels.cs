@@ -522,6 +522,11 @@ namespace DevExpress.XtraTab
                 foreach (var page in TabPages.Where(p => p.PageVisible)) base.TabPages.Add(page);
             }
             finally { showing = false; }
+            var selected = SelectedTab;
+            // Pages already shown stay: clearing a focused tab strip makes Mono select a tab of none.
+            if (base.TabPages.Cast<TabPage>().SequenceEqual(TabPages.Where(p => p.PageVisible))) return;
+            base.TabPages.Clear();
+            foreach (var page in TabPages.Where(p => p.PageVisible)) base.TabPages.Add(page);
             if (selected != null && base.TabPages.Contains(selected)) SelectedTab = selected;
         }
 
