@@ -7,32 +7,8 @@ using PELDEBEX.ServerCluster.Property;
 
 namespace PELDEBEX.Client.Access.Proxy
 {
-    // The calls of the desktop calendar (folder 095) on contact details: an entity's phone numbers and default e-mail
-    // address, read with the contact's details through the server's contact service.
-
-    public partial interface IClientImpl
-    {
-        IPhoneNumberDB PhoneNumberDB { get; }
-    }
-
-    public interface IPhoneNumberDB
-    {
-        IList<PhoneNumber> ReadAll(Entity entity);
-    }
-
-    public partial class ClientImpl
-    {
-        public IPhoneNumberDB PhoneNumberDB => new ContactPhoneNumbers();
-
-        /// <summary>A contact's phone numbers; the server's REST API offers no call for other entities' numbers.</summary>
-        private sealed class ContactPhoneNumbers : IPhoneNumberDB
-        {
-            public IList<PhoneNumber> ReadAll(Entity entity) =>
-                entity.EntityType == EntityType.Contact
-                    ? Cache.Shared.ContactDB.Read(entity.Id).PhoneNumbers ?? new List<PhoneNumber>()
-                    : throw UserDB.NotOffered("read the phone numbers of a " + entity.EntityType);
-        }
-    }
+    // The calls of the desktop calendar (folder 095) on contact details: an entity's phone numbers (PhoneNumberDB, in
+    // SMSDB.cs) and default e-mail address, read with the contact's details through the server's contact service.
 }
 
 namespace PELDEBEX.Client.Access.Cache.Shared

@@ -79,10 +79,12 @@ namespace PELDEBEX.Client.Access.Proxy
         public IWordPressConfigService WordPressAccountDB => new WordPressAccountCalls(connection);
 
         /// <summary>The item records through the server's IItemNewService.</summary>
-        private sealed class ItemNews : IItemNewUpdateDB
+        private sealed class ItemNews : IItemNewUpdateDB, IItemNewDB
         {
             private readonly ServerConnection connection;
             public ItemNews(ServerConnection connection) { this.connection = connection; }
+            public ItemNew Read(Guid itemId, ServerCluster.Object.ItemType itemType, Guid userId, ServerCluster.Object.ItemDirection direction) =>
+                connection.Invoke<ItemNew>("IItemNewService", nameof(Read), itemId, itemType, userId, direction);
             public void Update(ItemNew itemNew) => connection.Invoke<object>("IItemNewService", "Update", itemNew);
         }
 
