@@ -511,11 +511,11 @@ namespace PELDEBEX.Client.Panel
                 // Any other type leaves the amount empty but still adds the row.
                 if (Entity.Discount != null && Entity.Discount.Value != 0.0m)
                 {
-                    if (Entity.Discount.Type == InvoiceDiscountType.Percentage)
+                    if (Entity.Discount.Type == WaybillDiscountType.Percentage)
                     {
                         discountAmount = (Entity.SubTotal * Entity.Discount.Value / 100).ToString("F");
                     }
-                    else if (Entity.Discount.Type == InvoiceDiscountType.Value)
+                    else if (Entity.Discount.Type == WaybillDiscountType.Value)
                     {
                         discountAmount = Entity.Discount.Value.ToString("F");
                     }

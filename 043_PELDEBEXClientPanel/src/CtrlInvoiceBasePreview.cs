@@ -149,7 +149,7 @@ namespace PELDEBEX.Client.Panel
 			}
 
 			StringBuilder pTemplate = new StringBuilder(System.String.IsNullOrWhiteSpace(InvoiceGlobal.InvoicePreviewString)
-				? Resources.Template
+				? Resources.InvoiceTemplate
 				: InvoiceGlobal.InvoicePreviewString);
 
 			string strLogo = String.Empty;

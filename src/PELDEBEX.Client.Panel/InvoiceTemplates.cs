@@ -4,13 +4,14 @@ namespace PELDEBEX.Client.Panel
     /// The invoice previewer's HTML templates, which no file of the first commit holds, in their plainest working
     /// form: each place that the previewer fills is marked with what the previewer replaces there, the literal
     /// "$(…)" names and, where the previewer names a place through its hidden-string table, that table's stand-in
-    /// name (GdhavA32Dt(n), Invoice.cs). The paid stamp is a blank placeholder image.
+    /// name (GdhavA32Dt(n), Invoice.cs). The paid stamp is a blank placeholder image. The whole page is InvoiceTemplate:
+    /// Resources.Template is the waybill preview's (002), as both parts' resources are one class in this assembly.
     /// </summary>
     public static partial class Resources
     {
         private static string Place(int index) => qdS8QKaABWWr9qFf17.GUYhe3iZ8LDmngLvQ7.GdhavA32Dt(index);
 
-        public static string Template =>
+        public static string InvoiceTemplate =>
             "<html><body>" + Place(13248) + Place(13312) + Place(13808) + Place(13896) + Place(14852) + Place(14260) + Place(14454)
             + Place(14904) + Place(14956) + Place(15722) + Place(15916) + "<p>" + Place(15974) + "</p></body></html>";
 

@@ -17,7 +17,7 @@ namespace DevExpress.XtraRichEdit.UI
     {
         protected override void Execute(RichEditControl control)
         {
-            var link = new DevExpress.XtraPrintingLinks.PrintableComponentLink(new DevExpress.XtraPrinting.PrintingSystem()) { Component = control };
+            var link = new DevExpress.XtraPrinting.PrintableComponentLink(new DevExpress.XtraPrinting.PrintingSystem()) { Component = control };
             link.CreateDocument();
             link.ShowRibbonPreview(null);
         }

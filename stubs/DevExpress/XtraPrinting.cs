@@ -39,12 +39,12 @@ namespace DevExpress.XtraPrintingLinks
 {
     using DevExpress.XtraPrinting;
 
-    /// <summary>Prints the component's text, page by page.</summary>
-    public class PrintableComponentLink
+    /// <summary>Prints the component's text, page by page (the base of DevExpress.XtraPrinting.PrintableComponentLink).</summary>
+    public class PrintableComponentLinkBase
     {
         private string remaining;
 
-        public PrintableComponentLink(PrintingSystem printingSystem)
+        public PrintableComponentLinkBase(PrintingSystem printingSystem)
         {
             PrintingSystem = printingSystem;
             printingSystem.Document.BeginPrint += (s, e) => remaining = (Component as Control)?.Text ?? "";
@@ -80,7 +80,7 @@ namespace DevExpress.XtraPrintingLinks
 namespace DevExpress.XtraPrinting
 {
     /// <summary>The printable link of a control, as DevExpress.XtraPrinting names it.</summary>
-    public class PrintableComponentLink : DevExpress.XtraPrintingLinks.PrintableComponentLink
+    public class PrintableComponentLink : DevExpress.XtraPrintingLinks.PrintableComponentLinkBase
     {
         public PrintableComponentLink(PrintingSystem printingSystem) : base(printingSystem) { }
     }
