@@ -201,22 +201,6 @@ namespace PELDEBEX.Client.Framework.Calendar.Main.EventArgs
     }
 }
 
-namespace PELDEBEX.Client.Framework.SMS
-{
-    /// <summary>Asks the SMS module for a new message to a contact, with the contact's numbers.</summary>
-    public class NewSMSFromEntityItemEventArgs : System.EventArgs
-    {
-        public NewSMSFromEntityItemEventArgs(PELDEBEX.Client.Framework.Business.ContactItem contact, IList<PELDEBEX.ServerCluster.Property.PhoneNumber> phoneNumbers)
-        {
-            Contact = contact;
-            PhoneNumbers = phoneNumbers;
-        }
-
-        public PELDEBEX.Client.Framework.Business.ContactItem Contact { get; }
-        public IList<PELDEBEX.ServerCluster.Property.PhoneNumber> PhoneNumbers { get; }
-    }
-}
-
 namespace PELDEBEX.Client.Framework.Phone.LineManager.EventArgs
 {
     /// <summary>Asks the phone line manager to dial a number.</summary>
