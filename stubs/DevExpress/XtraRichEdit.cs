@@ -55,7 +55,7 @@ namespace DevExpress.XtraRichEdit
     public delegate void BeforeExportEventHandler(object sender, DevExpress.XtraRichEdit.Export.BeforeExportEventArgs e);
 
     /// <summary>Rich text box holding an HTML document: the HTML set is kept until the text is edited, then rebuilt from the text.</summary>
-    public partial class RichEditControl : RichTextBox
+    public class RichEditControl : RichTextBox
     {
         private string html = "";
         private string shownText = "";
@@ -95,6 +95,7 @@ namespace DevExpress.XtraRichEdit
         }
 
         public Document Document { get; }
+        public bool EnableToolTips { get; set; }
         public RichEditControlOptions Options { get; } = new RichEditControlOptions();
         public RichEditViewType ActiveViewType { get; set; }
         public object MenuManager { get; set; }
