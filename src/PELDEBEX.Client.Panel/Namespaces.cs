@@ -43,3 +43,22 @@ namespace PELDEBEX.Client.Framework.Models { }
 namespace PELDEBEX.ServerCluster.Enum { }
 namespace PELDEBEX.Client.Framework.Accounting.Global { }
 namespace DevExpress.XtraEditors.Mask { }
+// Imported by the SMS screens (026).
+namespace PELDEBEX.Client.Access.EntityDB { }
+namespace PELDEBEX.Client.Command { }
+namespace PELDEBEX.Client.Communication.Service { }
+namespace PELDEBEX.Client.Framework.ComponentModel { }
+namespace PELDEBEX.Client.Framework.DefaultActions { }
+namespace PELDEBEX.Client.Framework.Forms { }
+namespace PELDEBEX.Client.Framework.SubmitData.Message { }
+namespace PELDEBEX.Client.Interface { }
+namespace PELDEBEX.Client.Print { }
+namespace PELDEBEX.Client.SMS.Interface { }
+namespace PELDEBEX.Framework.Container { }
+namespace PELDEBEX.Library.Control { }
+namespace PELDEBEX.ServerCluster.Access.Proxy { }
+namespace PELDEBEX.ServerCluster.Entity.Interface { }
+namespace PELDEBEX.ServerCluster.Helper { }
+namespace PELDEBEX.ServerCluster.Language { }
+namespace PELDEBEX.ServerCluster.Utils { }
+namespace PELDEBEX.Client.Threading { }
