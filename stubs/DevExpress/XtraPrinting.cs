@@ -40,6 +40,7 @@ namespace DevExpress.XtraPrintingLinks
     using DevExpress.XtraPrinting;
 
     /// <summary>Prints the component's text, page by page.</summary>
+    /// <summary>Prints the component's text, page by page (the base of DevExpress.XtraPrinting.PrintableComponentLink).</summary>
     public class PrintableComponentLinkBase
     {
         private string remaining;
@@ -79,6 +80,7 @@ namespace DevExpress.XtraPrintingLinks
 
 namespace DevExpress.XtraPrinting
 {
+    /// <summary>The printable link of a control, as DevExpress.XtraPrinting names it.</summary>
     public class PrintableComponentLink : DevExpress.XtraPrintingLinks.PrintableComponentLinkBase
     {
         public PrintableComponentLink(PrintingSystem printingSystem) : base(printingSystem) { }
