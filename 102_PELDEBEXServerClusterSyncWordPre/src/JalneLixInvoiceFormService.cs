@@ -126,7 +126,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             Guid accountId = new Guid("680B7775-48AC-4DDF-8C4E-45FF9D45DF38");
             using (var db = Access.NewAccess("WordPress"))
             {
-                IList<Entity> entities = EmailAddressOps.LoadAllEntitiesByEmailAddress(
+                IList<Object.Entity> entities = EmailAddressOps.LoadAllEntitiesByEmailAddress(
                     db: db,
                     accountId: accountId,
                     emailAddress: emailAddress.Trim());
