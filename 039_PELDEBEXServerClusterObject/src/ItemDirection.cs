@@ -10,5 +10,6 @@ public enum ItemDirection
     Both,
     Surface,
     Inbound = Incoming,
-    Outbound = Outgoing
+    Outbound = Outgoing,
+    Internal = Surface + 1
 }

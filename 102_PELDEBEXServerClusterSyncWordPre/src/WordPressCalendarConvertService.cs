@@ -12,7 +12,7 @@ using PELDEBEX.ServerCluster.Sync;
 using PELDEBEX.ServerCluster.Sync.WordPress.Properties;
 using PELDEBEX.ServerCluster.Utils.Mail;
 using PELDEBEX.Utils.Common;
-using DispositionType = PELDEBEX.ServerCluster.Object.DispositionType;
+using PELDEBEX.Utils.Mail;
 
 namespace PELDEBEX.ServerCluster.Sync.WordPress
 {
@@ -157,7 +157,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             // update never changes the owner or creator of an existing calendar.
             calendarLong ??= new CalendarLong
             {
-                Calendar = new Calendar
+                Calendar = new Calendar.Calendar
                 {
                     OwnerId   = createdBy,
                     CreatedOn = wordPressCalendar.CreatedOn,
@@ -176,7 +176,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             // A new body file is written on every conversion, even when the description did not
             // change, and its id replaces BodyBinaryFileId.
             var localPathMhtFile = MhtUtils.ConvertHtmlBodyToMhtFile(calendarBody, "html");
-            var fileUploadArgs = new FileUploadArgs(new Entity(EntityType.Calendar, createdBy),
+            var fileUploadArgs = new FileUploadArgs(new Object.Entity(EntityType.Calendar, createdBy),
                                                     BinaryFileUploadType.Base, localPathMhtFile);
             var fileToTransfer = new TransferFileInfo(fileUploadArgs);
             var destinationPath = mFileStorageManager.GetFilename(fileToTransfer);

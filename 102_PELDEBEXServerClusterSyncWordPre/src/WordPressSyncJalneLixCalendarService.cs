@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using PELDEBEX.ServerCluster.Calendar;
 using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Relation;
 using PELDEBEX.ServerCluster.Sync;
 
 namespace PELDEBEX.ServerCluster.Sync.WordPress
@@ -16,7 +17,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// <summary>
         ///     The calendar service.
         /// </summary>
-        private readonly ICalendarService mCalendarService;
+        private readonly ICalendarLongService mCalendarService;
         #endregion
 
         #region constructors
@@ -24,7 +25,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// <summary>
         ///     Create a new instance of the WordPressSyncJalneLixCalendarService class.
         /// </summary>
-        public WordPressSyncJalneLixCalendarService(ICalendarService calendarService)
+        public WordPressSyncJalneLixCalendarService(ICalendarLongService calendarService)
         {
             mCalendarService = calendarService;
         }

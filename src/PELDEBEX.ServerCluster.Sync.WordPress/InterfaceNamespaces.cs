@@ -24,3 +24,4 @@ namespace PELDEBEX.ServerCluster.WordPress.Servlet { }
 namespace PELDEBEX.ServerCluster.Library { }
 namespace PELDEBEX.ServerCluster.Client.Domain { }
 namespace PELDEBEX.ServerCluster.Library.String { }
+namespace PELDEBEX.ServerCluster.Contact.Api { }

@@ -20,7 +20,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
     [Collection("Server")]
     public sealed class WordPressTests : IDisposable
     {
-        private const int UserForm = 47, ContactForm = 3, TicketForm = 5, TicketToContactForm = 7, CompanyForm = 9, PackageTypeForm = 11, ContactToCompanyForm = 13;
+        private const int UserForm = 47, ContactForm = 3, TicketForm = 5, TicketToContactForm = 7, CompanyForm = 9, PackageTypeForm = 11, ContactToCompanyForm = 13, CalendarForm = 15;
         private readonly ServerFixture _server;
         private readonly string _name = "wp" + Guid.NewGuid().ToString("N");
         private readonly FormSite _site = new FormSite(Loopback.FreePort(), "ck_test", "cs_test");
@@ -36,7 +36,8 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             _site.AddForm(CompanyForm, Fields("CompanyName", "Website", "CreatedBy", "ModifiedBy"));
             _site.AddForm(PackageTypeForm, Fields("Name", "IsDefault", "OrderIndex"));
             _site.AddForm(ContactToCompanyForm, Fields("ContactId", "CompanyId", "CreatedBy", "ModifiedBy"));
-            _config = new PELDEBEX.ServerCluster.Sync.WordPressConfig { TicketToContactFormId = TicketToContactForm, BaseUrl = _site.BaseUrl, PublicKey = "ck_test", PrivateKey = "cs_test", UserFormId = UserForm, ContactFormId = ContactForm, CompanyFormId = CompanyForm, WaybillPackageTypeFormId = PackageTypeForm, ContactToCompanyFormId = ContactToCompanyForm, TicketFormId = TicketForm };
+            _site.AddForm(CalendarForm, Fields("Subject", "StartTime", "EndTime", "Location", "Description", "CreatedBy", "ModifiedBy"));
+            _config = new PELDEBEX.ServerCluster.Sync.WordPressConfig { TicketToContactFormId = TicketToContactForm, BaseUrl = _site.BaseUrl, PublicKey = "ck_test", PrivateKey = "cs_test", UserFormId = UserForm, ContactFormId = ContactForm, CompanyFormId = CompanyForm, WaybillPackageTypeFormId = PackageTypeForm, ContactToCompanyFormId = ContactToCompanyForm, CalendarFormId = CalendarForm, TicketFormId = TicketForm };
         }
 
         private static JArray Fields(params string[] labels) =>
@@ -122,6 +123,21 @@ namespace PELDEBEX.ServerCluster.Server.Tests
 
             var company = _server.Call(login, HttpMethod.Get, "api/Company/" + Paired<WordPressCompanyHeaderPair>(entry));
             Assert.Equal("Acme " + _name, (string)company["name"]);
+        }
+
+        [Fact]
+        public void AppointmentFromTheSite()
+        {
+            _server.Login(_name);
+            _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
+            var entry = _site.AddEntry(CalendarForm, new JObject { ["1"] = "Visit " + _name, ["2"] = "2026-12-17 10:00:00", ["3"] = "2026-12-17 11:00:00", ["5"] = "<p>Agenda</p>", ["6"] = "site" + _name, ["7"] = "site" + _name });
+            PairUsers();
+
+            Step<IWordPressCalendarSyncService>(Get<IWordPressCalendarService>());
+
+            var appointment = Get<PELDEBEX.ServerCluster.Calendar.ICalendarLongService>().Get(Paired<WordPressCalendarHeaderPair>(entry)).Calendar;
+            Assert.Equal("Visit " + _name, appointment.Subject);
+            Assert.Equal(new DateTime(2026, 12, 17, 10, 0, 0), appointment.StartTime);
         }
 
         [Fact]

@@ -929,6 +929,33 @@ CREATE TABLE IF NOT EXISTS WordPressTaskHeaderPair (
     primary key (Id)
 ) ENGINE=InnoDB;
 
+CREATE TABLE IF NOT EXISTS JalneLixWordPressCalendar (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    ExternalId BIGINT,
+    ModifiedOn DATETIME,
+    Entity TEXT,
+    Subject VARCHAR(255),
+    StartTime DATETIME,
+    EndTime DATETIME,
+    primary key (Id)
+) ENGINE=InnoDB;
+
+CREATE TABLE IF NOT EXISTS WordPressCalendarHeaderPair (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    JalneLixId BINARY(16),
+    JalneLixLastSync DATETIME,
+    ExternalId BIGINT,
+    ExternalLastSync DATETIME,
+    HeaderPairState INTEGER,
+    primary key (Id)
+) ENGINE=InnoDB;
+
 CREATE TABLE IF NOT EXISTS JalneLixWordPressProduct (
     Id BINARY(16) not null,
     Version INTEGER not null,
