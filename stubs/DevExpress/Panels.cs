@@ -514,6 +514,8 @@ namespace DevExpress.XtraTab
 
         internal void ShowPages()
         {
+            // Pages already shown stay: clearing a focused tab strip makes Mono select a tab of none.
+            if (base.TabPages.Cast<TabPage>().SequenceEqual(TabPages.Where(p => p.PageVisible))) return;
             var selected = SelectedTabPage;
             showing = true;
             try
@@ -522,11 +524,6 @@ namespace DevExpress.XtraTab
                 foreach (var page in TabPages.Where(p => p.PageVisible)) base.TabPages.Add(page);
             }
             finally { showing = false; }
-            var selected = SelectedTab;
-            // Pages already shown stay: clearing a focused tab strip makes Mono select a tab of none.
-            if (base.TabPages.Cast<TabPage>().SequenceEqual(TabPages.Where(p => p.PageVisible))) return;
-            base.TabPages.Clear();
-            foreach (var page in TabPages.Where(p => p.PageVisible)) base.TabPages.Add(page);
             if (selected != null && base.TabPages.Contains(selected)) SelectedTab = selected;
         }
 
