@@ -10,6 +10,5 @@ public enum ItemDirection
     Both,
     Surface,
     Inbound = Incoming,
-    Outbound = Outgoing,
-    Internal = Surface + 1
+    Outbound = Outgoing
 }

@@ -52,7 +52,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             var isRelationInput = calendarLong.ItemRelations is {Count: > 0};
             // The new item is always internal, owned by the calendar's owner, and has an empty
             // parent id.
-            var itemNew = new ItemNew(calendarLong.Calendar.OwnerId, ItemType.Calendar, Guid.Empty, ItemDirection.Internal, isRelationInput);
+            var itemNew = new ItemNew(calendarLong.Calendar.OwnerId, ItemType.Calendar, Guid.Empty, ItemDirection.Surface, isRelationInput);
             
             return mCalendarService.Save(calendarLong, itemNew);
         }
