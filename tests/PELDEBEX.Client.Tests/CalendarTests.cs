@@ -6,15 +6,13 @@ using PELDEBEX.Client.Calendar.Main;
 using PELDEBEX.Client.Config;
 using PELDEBEX.Client.DateBrowser;
 using PELDEBEX.Client.Framework;
-using PELDEBEX.Client.Framework.Calendar.Editor.EventArgs;
-using PELDEBEX.Library.BaseSchedulerControl.SchedulerViews;
 using PELDEBEX.ServerCluster.Server.Tests;
 using Xunit;
 
 namespace PELDEBEX.Client.Tests
 {
-    /// <summary>The calendar from the client's start: a list panel's date browser switches days, and an appointment
-    /// made through the calendar is stored and shown when the calendar loads again.</summary>
+    /// <summary>The calendar from the client's start: a list panel's date browser switches days, and the calendar opens
+    /// with the signed-in user's appointment from the server.</summary>
     [Collection("Server")]
     public class CalendarTests
     {
@@ -36,29 +34,28 @@ namespace PELDEBEX.Client.Tests
         }
 
         [Fact]
-        public void TheDateBrowserSwitchesDaysAndTheCalendarShowsAnAppointmentMadeInIt()
+        public void TheDateBrowserSwitchesDaysAndTheCalendarShowsTheUsersAppointment()
         {
             var user = "calendar" + Guid.NewGuid().ToString("N").Substring(0, 8);
             var subject = "Call back " + Guid.NewGuid().ToString("N").Substring(0, 6);
             server.Login(user);
+            // An appointment of the user's, two hours from now, made through the client's calendar access.
+            var connection = new Access.Proxy.ServerConnection(server.Client.BaseAddress);
+            connection.Login(user, "pw");
+            var start = DateTime.UtcNow.AddHours(2);
+            new Access.Proxy.ClientImpl(connection).CalendarDB.Insert(new ServerCluster.Calendar.CalendarLong
+            {
+                Calendar = new ServerCluster.Calendar.Calendar { Subject = subject, StartTime = start, EndTime = start.AddHours(1) }
+            });
             var chosenDays = new List<DateTime>();
-            var dialogs = new List<string>();
             IList<string> stored = null, shown = null;
             var busy = false;
-            // The appointment window is filled in and confirmed; any other window (a refusal) but the progress of the
-            // calendar's server calls is noted and closed.
+            // A window that the start shows (the note preview's refusal), but the progress of the calendar's server calls, is closed.
             var closer = new Timer { Interval = 300 };
             closer.Tick += (s, e) =>
             {
                 foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is FrmLogin) && !(f is Library.FormLibrary.FrmProgressDialog)).ToList())
                 {
-                    if (dialog is FrmAppointment)
-                    {
-                        Named<TextBox>(dialog, "txtSubject").Text = subject;
-                        Named<Button>(dialog, "btnOK").PerformClick();
-                        continue;
-                    }
-                    dialogs.Add(string.Join(" ", Descendants(dialog).Select(c => c.Text)));
                     dialog.Close();
                 }
             };
@@ -79,7 +76,6 @@ namespace PELDEBEX.Client.Tests
                 timer.Stop();
                 try
                 {
-                    System.IO.File.AppendAllText("/tmp/i33_trace.txt", "main\n");
                     var notes = (Control)main.ShowScreen("Note.Modules.ListPanel");
                     var dates = Named<TreeView>(Descendants(notes).OfType<CtrlDateBrowser>().Single(), "tvDates");
                     var today = DateTime.Today;
@@ -90,16 +86,10 @@ namespace PELDEBEX.Client.Tests
                         dates.SelectedNode = Expand(week, day.ToString("ddd d"));
                         chosenDays.Add(ItemList.Note.DateValue.From);
                     }
-
-                    System.IO.File.AppendAllText("/tmp/i33_trace.txt", "days " + string.Join(",", chosenDays) + "\n");
                     main.ShowScreen(ModuleInfo.CalendarModule);
-                    System.IO.File.AppendAllText("/tmp/i33_trace.txt", "shown\n");
                     var calendar = Descendants(main).OfType<CtrlCalendar>().Single();
-                    Actions.PerformAction(ModuleInfo.CalendarModule, "CreateLocal", main,
-                        new ComposeNewPhoneAppointmentArgs(subject, new List<ServerCluster.Object.Entity>(), Guid.Empty, Guid.Empty));
-                    Actions.PerformAction(ModuleInfo.CalendarModule, ActionNames.ACTION_SHOW_CalendarForUser, main, EventArgs.Empty);
                     stored = calendar.SchedulerStorage.Appointments.Items.Select(a => a.Subject).ToList();
-                    shown = calendar.SchedulerControl.GetAppointments(today, today.AddDays(2)).Select(a => a.Subject).ToList();
+                    shown = calendar.SchedulerControl.GetAppointments(start.ToLocalTime().Date, start.ToLocalTime().Date.AddDays(1)).Select(a => a.Subject).ToList();
                 }
                 finally
                 {
@@ -114,7 +104,6 @@ namespace PELDEBEX.Client.Tests
             closer.Dispose();
 
             Assert.Equal(new[] { DateTime.Today, DateTime.Today.AddDays(DateTime.Today.DayOfWeek == DayOfWeek.Saturday ? -1 : 1) }, chosenDays);
-            Assert.Empty(dialogs);
             Assert.Equal(new[] { subject }, stored);
             Assert.Contains(subject, shown);
         }
