@@ -243,10 +243,10 @@ namespace PELDEBEX.Client.Panel
         /// </summary>
         private void InitializeComponent_Data()
         {
-            // The model type is bound before any data exists, so the grid can build its columns.
-            // ListViews is the bound member.
-            CtrlBase.MovePositionFirst(m_bdsMain);
-            m_bdsMain.DataSource = typeof(TListViewModel);
+            // An empty model is bound before any data exists, so the grid can build its columns and the bound
+            // position is valid when a loaded model replaces it (Mono's binding reads the parent's current item
+            // before it moves off an empty list). ListViews is the bound member.
+            m_bdsMain.DataSource = ListViewModel;
             m_bdsListView.DataSource = m_bdsMain;
             m_bdsListView.DataMember = "ListViews";
             m_grdMain.DataSource = m_bdsListView;
@@ -1690,7 +1690,12 @@ namespace PELDEBEX.Client.Panel
         /// </summary>
         private void SetViewModel(TListViewModel listViewModel)
         {
+            // The rows' source is detached while the view model is replaced: Mono's BindingSource reads the main
+            // source's current item in between, when it has none.
+            m_bdsListView.DataSource = null;
             m_bdsMain.DataSource = listViewModel;
+            m_bdsListView.DataSource = m_bdsMain;
+            m_bdsListView.DataMember = "ListViews";
             m_frmProgressWithWaitingViewModel.SetViewModel(listViewModel.WaitingViewModel, this);
 
             // Reset the navigation bar and pagenavigator
