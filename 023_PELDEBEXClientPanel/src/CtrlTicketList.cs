@@ -63,7 +63,7 @@ namespace PELDEBEX.Client.Panel
 
             // The viewer is looked up by module name and cast to UserControl, so the module
             // registered under that name must be a UserControl to fill the preview pane.
-            viewerModule = ModuleInfoCollection.InstanceOf()["Ticket.Modules.Viewer"].CreateModule(this);
+            viewerModule = ModuleInfoCollection.InstanceOf()["Ticket.Modules.Previewer"].CreateModule(this);
             UserControl mdlViewer = (UserControl)viewerModule;
             mdlViewer.Dock = DockStyle.Fill;
             m_splMain.Panel2.Controls.Add(mdlViewer);
@@ -112,7 +112,7 @@ namespace PELDEBEX.Client.Panel
 
             if (m_mnuShowPreview.Down)
             {
-                viewerModule?.PerformAction("Ticket.Actions.ShowTicket", this, new IdEventArgs(listView?.Id ?? Guid.Empty));
+                viewerModule?.PerformAction("SHOW_DETAIL", this, new IdEventArgs(listView?.Id ?? Guid.Empty));
             }
         }
 

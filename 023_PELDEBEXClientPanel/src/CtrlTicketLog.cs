@@ -159,7 +159,7 @@ namespace PELDEBEX.Client.Panel
         {
             base.OnFocusedRowChanged(listView);
 			
-            Actions.PerformAction("Ticket.Modules.Viewer", "Ticket.Modules.LogPanel", "Ticket.Actions.ShowTicket", this, new IdEventArgs(listView?.Id ?? Guid.Empty));
+            Actions.PerformAction("Ticket.Modules.Previewer", "Ticket.Modules.LogPanel", "SHOW_DETAIL", this, new IdEventArgs(listView?.Id ?? Guid.Empty));
         }
 
         private void CtrlTicketLog_Load(object sender, EventArgs e)

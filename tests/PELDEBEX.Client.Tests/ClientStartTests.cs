@@ -93,7 +93,7 @@ namespace PELDEBEX.Client.Tests
             Assert.NotNull(ServerCluster.Module.PhoneGlobal.PhoneStages);
             Assert.NotNull(Panel.OpportunityGlobal.OpportunityStages);
             Assert.NotNull(Panel.OpportunityGlobal.CustomFieldsTabName);
-            foreach (var name in new[] { "Note.Modules.ListPanel", "Note.Modules.LogPanel", "Roster.Modules.LogPanel", "Task.Modules.ListPanel", "Task.Modules.LogPanel", "Ticket.Modules.LogPanel", "Waybill.Modules.LogPanel", "Accounting.Modules.LogPanel", "WordPressSite.Modules.CtrlMain" })
+            foreach (var name in new[] { "Note.Modules.ListPanel", "Note.Modules.LogPanel", "Roster.Modules.LogPanel", "Task.Modules.ListPanel", "Task.Modules.LogPanel", "Ticket.Modules.ListPanel", "Ticket.Modules.LogPanel", "Waybill.Modules.LogPanel", "Accounting.Modules.LogPanel", "WordPressSite.Modules.CtrlMain" })
             {
                 Assert.Equal(name, shown[name]);
             }
