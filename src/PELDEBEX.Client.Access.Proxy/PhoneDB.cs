@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using PELDEBEX.ServerCluster.Client;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Property;
@@ -54,13 +55,28 @@ namespace PELDEBEX.Client.Access.Proxy
 
 namespace PELDEBEX.Client.Access.Proxy
 {
-    /// <summary>Numbers that the call and text lists paste onto a contact or company: no server service adds them.</summary>
+    /// <summary>Numbers that the call and text lists paste onto a contact or company: the server's contact or company service reads the
+    /// whole record, which takes the numbers it does not hold yet and is updated; those numbers are returned, null for no such record.</summary>
     public static class PhoneNumberCalls
     {
         public static IList<PhoneNumber> AddPhoneNumbers(this IContactDB contactDB, Guid contactId, IList<PhoneNumber> phoneNumbers) =>
-            throw new NotSupportedException("The server offers no call to add phone numbers to a contact.");
+            AddTo<ContactLong>("PELDEBEX.ServerCluster.Client.IContactService", contactId, phoneNumbers, contact => contact.Contact == null ? null : contact.PhoneNumbers);
 
         public static IList<PhoneNumber> AddPhoneNumbers(this ICompanyDB companyDB, Guid companyId, IList<PhoneNumber> phoneNumbers) =>
-            throw new NotSupportedException("The server offers no call to add phone numbers to a company.");
+            AddTo<CompanyLong>("PELDEBEX.ServerCluster.Client.ICompanyService", companyId, phoneNumbers, company => company.Company == null ? null : company.PhoneNumbers);
+
+        private static IList<PhoneNumber> AddTo<T>(string service, Guid id, IList<PhoneNumber> phoneNumbers, Func<T, IList<PhoneNumber>> heldNumbers)
+        {
+            var record = ServerProvider.Server.Connection.Invoke<T>(service, "Get", id);
+            var held = heldNumbers(record);
+            if (held == null)
+            {
+                return null;
+            }
+            var added = phoneNumbers.Where(number => held.All(h => h.FullNumber != number.FullNumber)).GroupBy(number => number.FullNumber).Select(g => g.First()).ToList();
+            added.ForEach(held.Add);
+            ServerProvider.Server.Connection.Invoke<T>(service, "Update", record);
+            return added;
+        }
     }
 }

@@ -161,6 +161,23 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         [Fact]
+        public void PhoneNumbersPastedOntoAContactAndACompany()
+        {
+            ServerProvider.Server = _client;
+            var contact = _client.ContactDB.SaveOrUpdate(new Contact { FirstName = "Max" }).Id;
+            Property.PhoneNumber Number(string local) => new Property.PhoneNumber("1", "212", local, "") { Label = "Work" };
+            Assert.Equal(new[] { "12125550001", "12125550002" }, _client.ContactDB.AddPhoneNumbers(contact, new[] { Number("5550001"), Number("5550002"), Number("5550001") }).Select(n => n.FullNumber));
+            // A number the contact holds already is not added twice.
+            Assert.Equal(new[] { "12125550003" }, _client.ContactDB.AddPhoneNumbers(contact, new[] { Number("5550002"), Number("5550003") }).Select(n => n.FullNumber));
+            Assert.Equal(3, _client.Connection.Invoke<Client.ContactLong>("PELDEBEX.ServerCluster.Client.IContactService", "Get", contact).PhoneNumbers.Count);
+
+            var company = _client.Connection.Invoke<Client.CompanyLong>("PELDEBEX.ServerCluster.Client.ICompanyService", "Save", new Client.CompanyLong { Company = new Entity.Company { CompanyName = "Initech" } }, false).Company.Id;
+            _client.CompanyDB.AddPhoneNumbers(company, new[] { Number("5550004") });
+            Assert.Equal("12125550004", PELDEBEX.Client.Access.Cache.Shared.CompanyDB.Read(company).PhoneNumbers.Single().FullNumber);
+            Assert.Null(_client.CompanyDB.AddPhoneNumbers(Guid.NewGuid(), new[] { Number("5550005") }));
+        }
+
+        [Fact]
         public void EventAttendeesFromTheirRoster()
         {
             var roster = _server.Host.Context.GetObject<IRosterDao>("RosterDao").Save(new Roster { Name = "Guests" });
