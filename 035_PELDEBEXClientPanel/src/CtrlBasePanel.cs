@@ -84,7 +84,7 @@ namespace PELDEBEX.Client.Panel
         private readonly AutoResetEvent _areaRefreshedEvent = new AutoResetEvent(false);
         private Action<LoadingEventArgs> _beginInvokeAction;
 
-        private DateValue m_dateCriteria;
+        private DateValue m_dateCriteria = new DateValue(DateRangeType.AllDates);
 
         private EntityLevel _entityLevelShowOptions = EntityLevel.Deep;//全局值，界面上选择了“深度”或者“本级”保存到当前这个变量里
 
