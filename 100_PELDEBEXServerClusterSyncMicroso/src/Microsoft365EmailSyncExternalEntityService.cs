@@ -33,9 +33,9 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
             var microsoft365Acount = (Microsoft365Account) account;
             
             var message = await _microsoft365EmailApiService.Get(microsoft365Acount.Token.Id, id);
-            // Cast fails unless the API service put the message body stream under "$value" in the
+            // Cast fails unless the API service put the message body stream under "stream" in the
             // additional data.
-            var emlFileObservable = (Stream) message.AdditionalData["$value"];
+            var emlFileObservable = (Stream) message.AdditionalData["stream"];
             // File name is random per call, so fetching the same message twice writes two files
             // rather than overwriting one.
             var emlFilePath = _microsoft365SyncTempFolderService.GetRandomFileNameInFolder(microsoft365Acount.EmailAddress, "eml", null);

@@ -6,8 +6,8 @@ namespace PELDEBEX.ServerCluster.Server
 {
     /// <summary>
     /// The capture folders and worker limits from the server's settings, each under its own name ("MailFolder",
-    /// "TempFolder", ...). Unset, the folders are Mail and MailTemp under the system's temporary folder and each
-    /// pool has one worker.
+    /// "TempFolder", ...), made when missing. Unset, the folders are Mail and MailTemp under the system's temporary
+    /// folder and each pool has one worker.
     /// </summary>
     public class EmailCaptureConfig : IEmailCaptureConfig
     {
@@ -18,8 +18,8 @@ namespace PELDEBEX.ServerCluster.Server
             _configuration = configuration;
         }
 
-        public string MailFolder => _configuration[nameof(MailFolder)] ?? Path.Combine(Path.GetTempPath(), "Mail");
-        public string TempFolder => _configuration[nameof(TempFolder)] ?? Path.Combine(Path.GetTempPath(), "MailTemp");
+        public string MailFolder => Directory.CreateDirectory(_configuration[nameof(MailFolder)] ?? Path.Combine(Path.GetTempPath(), "Mail")).FullName;
+        public string TempFolder => Directory.CreateDirectory(_configuration[nameof(TempFolder)] ?? Path.Combine(Path.GetTempPath(), "MailTemp")).FullName;
         public int MaxInboxWorker => int.TryParse(_configuration[nameof(MaxInboxWorker)], out var value) ? value : 1;
         public int MaxOtherWorker => int.TryParse(_configuration[nameof(MaxOtherWorker)], out var value) ? value : 1;
     }

@@ -8,9 +8,12 @@
 // <graph>/me/contacts/{id}", "POST <graph>/me/contacts" and "GET|PUT <graph>/me/contacts/{id}/photo/$value"
 // (404 ErrorItemNotFound without a photo), each with the access token in force. The mailbox's events:
 // "GET|POST <graph>/me/calendars/{id}/events" (a calendar's events; a new one gets its id and iCalUId) and
-// "GET|PATCH|DELETE <graph>/me/events/{id}", each new or changed event stamped with its lastModifiedDateTime.
+// "GET|PATCH|DELETE <graph>/me/events/{id}", each new or changed event stamped with its lastModifiedDateTime. The
+// mailbox's messages: "GET <graph>/me/mailFolders/{id}/messages/delta" (a folder's messages received from the
+// $filter's date on, or since the delta link's token) and "GET <graph>/me/messages/{id}[/$value]" (its MIME text).
 // Run by hand: MicrosoftGraph.StandIn <port> <client id> <client secret> <refresh token>; an input line
-// "token" prints the refresh token in force, a contact's JSON adds it to the mailbox, an empty line stops it.
+// "token" prints the refresh token in force, a contact's JSON adds it to the mailbox, "<folder id> <.eml file>" a
+// message to that folder, an empty line stops it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -127,6 +130,10 @@ namespace MicrosoftGraph.StandIn
                 if (path.Length > 1 && (path[0] == "events" || path[0] == "calendars" && path.Length > 2 && path[2] == "events"))
                 {
                     return Event(request, path, body, out status);
+                }
+                if (path.Length > 1 && (path[0] == "messages" || path[0] == "mailFolders" && path.Length > 3 && path[2] == "messages"))
+                {
+                    return Message(request, path, out status);
                 }
                 if (request.HttpMethod == "POST" && request.Url.AbsolutePath == me + "sendMail")
                 {
@@ -260,6 +267,50 @@ namespace MicrosoftGraph.StandIn
             }
         }
 
+        /// <summary>The mailbox's messages by id (Graph's JSON), each with its folder's id in "parentFolderId".</summary>
+        public IDictionary<string, JObject> Messages { get; } = new Dictionary<string, JObject>();
+
+        private readonly IDictionary<string, byte[]> _mime = new Dictionary<string, byte[]>();
+
+        /// <summary>A message (its MIME text) arrives in a folder of the mailbox, received now.</summary>
+        public JObject ReceiveMessage(string folderId, string mime)
+        {
+            lock (this)
+            {
+                var id = Guid.NewGuid().ToString("N");
+                var subject = mime.Split('\n').Select(l => l.TrimEnd('\r')).TakeWhile(l => l != "").FirstOrDefault(l => l.StartsWith("Subject:", StringComparison.OrdinalIgnoreCase));
+                var now = DateTime.UtcNow.ToString("o");
+                Messages[id] = new JObject { ["id"] = id, ["parentFolderId"] = folderId, ["subject"] = subject?.Substring(8).Trim(), ["receivedDateTime"] = now, ["sentDateTime"] = now, ["lastModifiedDateTime"] = now };
+                _mime[id] = Encoding.UTF8.GetBytes(mime);
+                _changes[id] = ++_change;
+                return Messages[id];
+            }
+        }
+
+        private JObject Message(HttpListenerRequest request, string[] path, out int status)
+        {
+            status = 200;
+            if (path[0] == "mailFolders")
+            {
+                // A folder's messages received from the date of "$filter=receivedDateTime ge <date>" on, or those that arrived
+                // since the delta link's token.
+                var since = int.TryParse(request.QueryString["$deltatoken"], out var token) ? token : 0;
+                var filter = request.QueryString["$filter"] ?? "";
+                var after = DateTime.TryParse(filter.Split(new[] { " ge " }, 2, StringSplitOptions.None).Last(), out var date) ? date : DateTime.MinValue;
+                return new JObject
+                {
+                    ["value"] = new JArray(Messages.Values.Where(m => (string)m["parentFolderId"] == path[1] && _changes[(string)m["id"]] > since && (DateTime)m["receivedDateTime"] >= after)),
+                    ["@odata.deltaLink"] = GraphUrl + "/me/mailFolders/" + path[1] + "/messages/delta?$deltatoken=" + _change
+                };
+            }
+            if (!Messages.ContainsKey(path[1]))
+            {
+                status = 404;
+                return new JObject { ["error"] = new JObject { ["code"] = "ErrorItemNotFound", ["message"] = "The specified object was not found in the store." } };
+            }
+            return path.Length > 2 && path[2] == "$value" ? new JObject { ["$value"] = Convert.ToBase64String(_mime[path[1]]) } : Messages[path[1]];
+        }
+
         public void Dispose()
         {
             _listener.Close();
@@ -272,7 +323,9 @@ namespace MicrosoftGraph.StandIn
                 Console.WriteLine("Microsoft 365 login stand-in at " + login.BaseUrl + ", Graph at " + login.GraphUrl + "; \"token\" prints the refresh token, a contact's JSON adds it, Enter stops it.");
                 for (var line = Console.ReadLine(); !string.IsNullOrEmpty(line); line = Console.ReadLine())
                 {
-                    Console.WriteLine(line == "token" ? login.RefreshToken : (string)login.SaveContact(JObject.Parse(line))["id"]);
+                    var message = line.Split(new[] { ' ' }, 2);
+                    Console.WriteLine(line == "token" ? login.RefreshToken : line.StartsWith("{") ? (string)login.SaveContact(JObject.Parse(line))["id"]
+                        : (string)login.ReceiveMessage(message[0], File.ReadAllText(message[1]))["id"]);
                 }
             }
         }

@@ -101,6 +101,23 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         [Fact]
+        public void MailboxMessageWrittenToTheCaptureFolder()
+        {
+            using (var graph = StandIn())
+            {
+                var account = SaveAccount();
+                account.Config = new Microsoft365Config { EmailSyncConfig = { IsEnabled = true, SyncAfter = DateTime.Now.AddDays(-1) }, EmailSyncFolders = { new Microsoft365Folder { Id = "inbox" } } };
+                var subject = "Order " + Guid.NewGuid().ToString("N");
+                graph.ReceiveMessage("inbox", "From: friend@crm.test\r\nTo: " + account.EmailAddress + "\r\nSubject: " + subject + "\r\n\r\nHi\r\n");
+
+                Get<IMicrosoft365EmailSyncService>().Sync(account, Get<ISyncAccountProgressServiceFactory>().Get(account.Id), CancellationToken.None).Wait();
+
+                var eml = Directory.GetFiles(Get<IEmailSyncService>().MailFolder, "*.eml").Select(File.ReadAllText).Single(t => t.Contains(subject));
+                Assert.Contains(account.OwnerId.ToString(), eml);
+            }
+        }
+
+        [Fact]
         public void ContactsPassBothWays()
         {
             using (var graph = StandIn())
