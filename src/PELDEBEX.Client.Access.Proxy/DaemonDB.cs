@@ -41,8 +41,8 @@ namespace PELDEBEX.Client.Access.Proxy
 {
     // The server calls of the background daemon (040) and the WordPress site panel (030), as their callers use them.
     // Item records reach the server's IItemNewService and the WordPress account calls its WordPressConfigService, both
-    // through api/Service, appointment files through the server calendar and the stored files; the server holds no scan
-    // records (its scan module is not in the first commit), so the scan download refuses, naming the call.
+    // through api/Service, appointment files through the server calendar and the stored files; a scan is a stored file of
+    // upload type Scan (BinaryFileUploadType.Scan, IBinaryFileService.DepotFile), read by its id.
 
     public partial interface IClientImpl
     {
@@ -68,13 +68,12 @@ namespace PELDEBEX.Client.Access.Proxy
 
     public partial class ClientImpl
     {
-        private static readonly DaemonNotOffered DaemonCalls = new DaemonNotOffered();
         private IItemNewUpdateDB itemNewDB;
 
         public bool IfIdle => connection.IsIdle;
 
         public IEmailDB EmailDBIdle => EmailDB;
-        public IScanDB ScanDBIdle => DaemonCalls;
+        public IScanDB ScanDBIdle => new Services(connection);
         public ICalendarFileDB CalendarDBIdle => new CalendarCalls(connection);
         public IItemNewUpdateDB ItemNewDBIdle => itemNewDB ??= new ItemNews(connection);
         public IWordPressConfigService WordPressAccountDB => new WordPressAccountCalls(connection);
@@ -102,12 +101,6 @@ namespace PELDEBEX.Client.Access.Proxy
             public void SaveOrUpdate(WordPressAccount account) => connection.Invoke<object>(nameof(IWordPressConfigService), nameof(SaveOrUpdate), account);
             public PELDEBEX.ServerCluster.Object.VerifyResult Verify(WordPressAccount account) =>
                 connection.Invoke<PELDEBEX.ServerCluster.Object.VerifyResult>(nameof(IWordPressConfigService), nameof(Verify), account);
-        }
-
-        private sealed class DaemonNotOffered : IScanDB
-        {
-            private static NotSupportedException Refuse(string call) => new NotSupportedException($"The server's REST API offers no call to {call}.");
-            public string ReadPath(Guid scanId) => throw Refuse("download a scan");
         }
     }
 }

@@ -121,9 +121,9 @@ namespace PELDEBEX.Client.Access.Proxy
 
         /// <summary>
         /// The note settings (INoteSettingsService), links of items to entities (IRelationService), item relations
-        /// (api/ItemRelation, listed through IItemRelationService) and stored files (IBinaryFileService).
+        /// (api/ItemRelation, listed through IItemRelationService) and stored files (IBinaryFileService), scans among them.
         /// </summary>
-        private sealed class Services : INoteSettingsDB, IRelationDB, IItemRelationDB, IBinaryFileTransfer
+        private sealed class Services : INoteSettingsDB, IRelationDB, IItemRelationDB, IBinaryFileTransfer, ServerCluster.Scan.DB.Interface.IScanDB
         {
             private readonly ServerConnection connection;
             public Services(ServerConnection connection) { this.connection = connection; }
@@ -174,6 +174,9 @@ namespace PELDEBEX.Client.Access.Proxy
 
             /// <summary>The stored file (IBinaryFileService), written under the client's temporary folder.</summary>
             public byte[] OpenStreamFile(Guid binaryFileId) => connection.Invoke<byte[]>("IBinaryFileService", "Read", binaryFileId);
+
+            /// <summary>A scan's file: scans are stored files of upload type Scan (IBinaryFileService.DepotFile).</summary>
+            public string ReadPath(Guid scanId) => DownloadFromServerToClient(scanId);
 
             public string DownloadFromServerToClient(Guid binaryFileId)
             {

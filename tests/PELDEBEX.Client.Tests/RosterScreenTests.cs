@@ -26,27 +26,43 @@ namespace PELDEBEX.Client.Tests
             this.server = server;
         }
 
+        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+
+        private static System.Collections.Generic.List<T> Rows<T>(Control root) => Descendants(root).OfType<DataGridView>()
+            .SelectMany(g => g.Rows.Cast<DataGridViewRow>()).Select(r => r.DataBoundItem).OfType<T>().ToList();
+
         [Fact]
-        public void RosterListOpensOnARosterOfContactsMadeThroughTheApi()
+        public void RosterListShowsRostersMadeThroughTheApiOpensOneWithItsMembersAndMergesTwo()
         {
             var user = "roster" + Guid.NewGuid().ToString("N").Substring(0, 8);
             var login = server.Login(user);
-            var contacts = new[] { "Ann", "Bob" }.Select(name => (string)server.Call(login, HttpMethod.Post, "api/Contact", $"{{\"firstName\":\"{name}\"}}")["id"]);
-            var roster = server.Call(login, HttpMethod.Post, "api/Service/IRosterService/CreateContactRoster",
-                $"[\"Fair {user}\", [\"{string.Join("\",\"", contacts)}\"], null, {{}}]");
-            var rosterId = Guid.Parse((string)roster["id"]);
+            Guid Roster(string name, params string[] members)
+            {
+                var contacts = members.Select(member => (string)server.Call(login, HttpMethod.Post, "api/Contact", $"{{\"firstName\":\"{member}\"}}")["id"]);
+                return Guid.Parse((string)server.Call(login, HttpMethod.Post, "api/Service/IRosterService/CreateContactRoster",
+                    $"[\"{name} {user}\", [\"{string.Join("\",\"", contacts)}\"], null, {{}}]")["id"]);
+            }
+            var rosterId = Roster("Fair", "Ann", "Bob");
+            Roster("Ball", "Cy");
 
             IModule opened = null;
             var stage = 0;
+            System.Collections.Generic.List<string> listed = null, members = null, refusals = new System.Collections.Generic.List<string>();
             var watch = Stopwatch.StartNew();
-            var timer = new Timer { Interval = 100 };
+            var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
                 var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
-                if (watch.Elapsed > TimeSpan.FromSeconds(20))
+                var merge = Application.OpenForms.OfType<FrmMergeRoster>().FirstOrDefault();
+                if (watch.Elapsed > TimeSpan.FromSeconds(40))
                 {
                     timer.Stop();
                     foreach (var form in Application.OpenForms.Cast<Form>().ToList()) form.Close();
+                }
+                else if (Application.OpenForms.OfType<PELDEBEX.Library.FormLibrary.FrmMessageBox>().FirstOrDefault() is Form box)
+                {
+                    refusals.Add(string.Join(" ", Descendants(box).Select(c => c.Text)));
+                    box.Close();
                 }
                 else if (stage == 0 && Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
                 {
@@ -60,7 +76,30 @@ namespace PELDEBEX.Client.Tests
                     opened = main.ShowScreen("Roster.Modules.ListPanel");
                     stage = 2;
                 }
-                else if (stage == 2)
+                else if (stage == 2 && Rows<PELDEBEX.ServerCluster.Module.RosterListView>((Control)opened).Count(r => r.Name.EndsWith(user)) == 2)
+                {
+                    listed = Rows<PELDEBEX.ServerCluster.Module.RosterListView>((Control)opened).Select(r => r.Name).ToList();
+                    Actions.PerformAction("Roster.Modules.Editor", Actions.Edit, this, new IdEventArgs(rosterId));
+                    stage = 3;
+                }
+                else if (stage == 3 && Application.OpenForms.OfType<FrmRoster>().FirstOrDefault() is FrmRoster form)
+                {
+                    members = Rows<PELDEBEX.ServerCluster.Module.RosterMember>(form).Select(m => m.FirstName).OrderBy(n => n).ToList();
+                    form.Close();
+                    var grid = Descendants((Control)opened).OfType<DataGridView>().First(g => g.Rows.Count > 0);
+                    foreach (DataGridViewRow row in grid.Rows) row.Selected = (row.DataBoundItem as PELDEBEX.ServerCluster.Module.RosterListView)?.Name.EndsWith(user) == true;
+                    Descendants((Control)opened).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Merge Roster...").PerformClick();
+                    stage = 4;
+                }
+                else if ((stage == 4 || stage == 5 && refusals.Count == 1) && merge != null)
+                {
+                    // An empty name is refused; the merge runs once the window has a name.
+                    Descendants(merge).Single(c => c.Name == "edtName").Text = stage == 4 ? " " : "Merged " + user;
+                    var ok = Descendants(merge).OfType<Button>().Single(c => c.Name == "btnOK");
+                    main.BeginInvoke((MethodInvoker)ok.PerformClick);
+                    stage++;
+                }
+                else if (stage == 6 && merge == null)
                 {
                     timer.Stop();
                     main.Close();
@@ -72,10 +111,11 @@ namespace PELDEBEX.Client.Tests
             timer.Dispose();
 
             Assert.IsType<CtrlRosterList>(opened);
-            Assert.Contains(ServerProvider.Server.RosterDB.LoadAll_().Data, row => row.Id == rosterId && row.Name == "Fair " + user);
-            Assert.Equal(new[] { "Ann", "Bob" }, ServerProvider.Server.RosterDB.Get(rosterId).Members.Select(member => member.FirstName).OrderBy(name => name));
+            Assert.Equal(new[] { "Ball " + user, "Fair " + user }, listed.Where(n => n.EndsWith(user)).OrderBy(n => n));
+            Assert.Equal(new[] { "Ann", "Bob" }, members);
+            Assert.Single(refusals);
+            var merged = ServerProvider.Server.RosterDB.LoadAll_().Data.Single(row => row.Name == "Merged " + user);
+            Assert.Equal(new[] { "Ann", "Bob", "Cy" }, ServerProvider.Server.RosterDB.Get(merged.Id).Members.Select(member => member.FirstName).OrderBy(name => name));
         }
     }
 }
-
-

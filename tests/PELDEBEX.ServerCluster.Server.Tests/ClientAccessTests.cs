@@ -131,17 +131,19 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         [Fact]
-        public void StoredFilesDownload()
+        public void StoredFilesAndScansDownload()
         {
-            var files = new[] { "first", "second" }.Select(text =>
+            var files = new[] { "first", "second", "scan" }.Select((text, i) =>
             {
                 var path = System.IO.Path.GetTempFileName();
                 System.IO.File.WriteAllText(path, text);
-                return _server.Host.Context.GetObject<IBinaryFileService>().DepotFile(BinaryFileUploadType.Document, path);
+                return _server.Host.Context.GetObject<IBinaryFileService>().DepotFile(i == 2 ? BinaryFileUploadType.Scan : BinaryFileUploadType.Document, path);
             }).ToList();
             Assert.Equal("second", System.IO.File.ReadAllText(_client.BinaryFileTransferImpl.DownloadFromServerToClient(files[1])));
             Assert.Equal("first", System.IO.File.ReadAllText(_client.BinaryFileTransferImpl.DownloadFromServerToClient(files[0])));
             Assert.Null(_client.BinaryFileTransferImpl.DownloadFromServerToClient(Guid.NewGuid()));
+            Assert.Equal("scan", System.IO.File.ReadAllText(_client.ScanDBIdle.ReadPath(files[2])));
+            Assert.Null(_client.ScanDBIdle.ReadPath(Guid.NewGuid()));
         }
 
         [Fact]
