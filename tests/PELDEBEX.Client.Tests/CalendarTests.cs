@@ -2,17 +2,21 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using PELDEBEX.Client.Access.Proxy;
 using PELDEBEX.Client.Calendar.Main;
 using PELDEBEX.Client.Config;
 using PELDEBEX.Client.DateBrowser;
 using PELDEBEX.Client.Framework;
+using PELDEBEX.Library.BaseSchedulerControl;
+using PELDEBEX.Library.BaseSchedulerControl.SchedulerViews;
+using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Server.Tests;
 using Xunit;
 
 namespace PELDEBEX.Client.Tests
 {
-    /// <summary>The calendar from the client's start: a list panel's date browser switches days, and the calendar opens
-    /// with the signed-in user's appointment from the server.</summary>
+    /// <summary>The calendar from the client's start: a list panel's date browser switches days, the calendar opens
+    /// with the signed-in user's appointment from the server, and its appointment window makes, moves and deletes one.</summary>
     [Collection("Server")]
     public class CalendarTests
     {
@@ -106,6 +110,132 @@ namespace PELDEBEX.Client.Tests
             Assert.Equal(new[] { DateTime.Today, DateTime.Today.AddDays(DateTime.Today.DayOfWeek == DayOfWeek.Saturday ? -1 : 1) }, chosenDays);
             Assert.Equal(new[] { subject }, stored);
             Assert.Contains(subject, shown);
+        }
+
+        /// <summary>Starts the client as the user and opens the calendar; the job then runs on it from the main loop (so that
+        /// its windows are modal there), the appointment window is answered once, and the client is closed when no
+        /// window but the main one is left. The texts of the message boxes shown are handed back.</summary>
+        private IList<string> WithCalendar(string user, Action<CtrlCalendar> job, Action<FrmAppointment> answer)
+        {
+            var boxes = new List<string>();
+            CtrlCalendar calendar = null;
+            var answered = false;
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                var signIn = Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible);
+                if (signIn != null)
+                {
+                    Named<TextBox>(signIn, "txtUser").Text = user;
+                    Named<TextBox>(signIn, "txtPassword").Text = "pw";
+                    Named<Button>(signIn, "btnOK").PerformClick();
+                    return;
+                }
+                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
+                if (main == null) return;
+                if (Application.OpenForms.OfType<Library.FormLibrary.FrmMessageBox>().FirstOrDefault(f => f.Visible) is Form box)
+                {
+                    boxes.Add(string.Join(" ", Descendants(box).Select(c => c.Text)));
+                    box.Close();
+                }
+                else if (calendar == null)
+                {
+                    main.ShowScreen(ModuleInfo.CalendarModule);
+                    calendar = Descendants(main).OfType<CtrlCalendar>().Single();
+                    main.BeginInvoke(new MethodInvoker(() => job(calendar)));
+                }
+                else if (!answered && Application.OpenForms.OfType<FrmAppointment>().FirstOrDefault(f => f.Visible) is FrmAppointment window)
+                {
+                    answered = true;
+                    window.BeginInvoke(new MethodInvoker(() => answer(window)));
+                }
+                else if (answered && Application.OpenForms.Cast<Form>().All(f => f == main || !f.Visible) || watch.Elapsed > TimeSpan.FromSeconds(60))
+                {
+                    timer.Stop();
+                    main.Close();
+                }
+            };
+            timer.Start();
+            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
+            timer.Dispose();
+            return boxes;
+        }
+
+        /// <summary>Signs the user in to the server and makes an appointment of the user's through the client's calendar access.</summary>
+        private (ClientImpl, Guid, ServerCluster.Calendar.CalendarLong) Appointment(string user, string subject, DateTime start)
+        {
+            server.Login(user);
+            var connection = new ServerConnection(server.Client.BaseAddress);
+            var userId = connection.Login(user, "pw");
+            var client = new ClientImpl(connection);
+            return (client, userId, client.CalendarDB.Insert(new ServerCluster.Calendar.CalendarLong
+            {
+                Calendar = new ServerCluster.Calendar.Calendar { Subject = subject, StartTime = start, EndTime = start.AddHours(1) }
+            }));
+        }
+
+        [Fact]
+        public void AMeetingMadeInTheAppointmentWindowIsSavedWithItsParticipantAndInvitation()
+        {
+            var user = "calendar" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var subject = "Visit " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var (client, userId, _) = Appointment(user, "Earlier", DateTime.UtcNow.AddDays(-3));
+            var contact = client.Connection.Invoke<ServerCluster.Client.ContactLong>("PELDEBEX.ServerCluster.Client.IContactService", "Save", new ServerCluster.Client.ContactLong
+            {
+                Contact = new ServerCluster.Entity.Contact { FirstName = "Anna" },
+                EmailAddresses = { new ServerCluster.Property.EmailAddress { Email = "anna@client.test" } }
+            }, false).Contact.Id;
+            IList<string> stored = null;
+
+            var boxes = WithCalendar(user,
+                calendar => calendar.NewCalendarItem(new NewAppointmentEventArgs("", new[] { new ServerCluster.Object.Entity(EntityType.Contact, contact) })),
+                window =>
+                {
+                    Named<TextBox>(window, "txtSubject").Text = subject;
+                    Named<CheckBox>(window, "chkInvite").Checked = true;
+                    Named<Button>(window, "btnOK").PerformClick();
+                    stored = Descendants(Application.OpenForms.OfType<FrmMain>().Single()).OfType<CtrlCalendar>().Single().SchedulerStorage.Appointments.Items.Select(a => a.Subject).ToList();
+                });
+
+            Assert.Empty(boxes);
+            Assert.Contains(subject, stored);
+            var saved = client.CalendarDB.ReadAllCalendarItemLong(userId, DateTime.UtcNow.AddDays(-1), DateTime.UtcNow.AddDays(2)).Single(c => c.Calendar.Subject == subject);
+            Assert.Equal(ServerCluster.Calendar.CalendarType.Meeting, saved.Calendar.CalendarType);
+            Assert.Equal("anna@client.test", saved.Calendar.Participants.Single().Email);
+            // The invitation is filed to the server's e-mails.
+            Assert.Contains(client.Connection.Invoke<List<ServerCluster.Module.Email>>(typeof(ServerCluster.Module.IEmailDao).FullName, "LoadAll"), m => m.Subject == subject);
+        }
+
+        [Fact]
+        public void AnAppointmentMovedInTheAppointmentWindowIsSavedMoved()
+        {
+            var user = "calendar" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var start = DateTime.UtcNow.Date.AddHours(10);
+            var (client, _, made) = Appointment(user, "Review", start);
+
+            var boxes = WithCalendar(user, calendar => calendar.OpenCalendarItem(made.Id), window =>
+            {
+                Named<DateTimePicker>(window, "dtEnd").Value = start.ToLocalTime().AddDays(1).AddHours(1);
+                Named<DateTimePicker>(window, "dtStart").Value = start.ToLocalTime().AddDays(1);
+                Named<Button>(window, "btnOK").PerformClick();
+            });
+
+            Assert.Empty(boxes);
+            Assert.Equal(start.AddDays(1), client.CalendarDB.Read(made.Id, false).Calendar.StartTime);
+        }
+
+        [Fact]
+        public void AnAppointmentDeletedInTheAppointmentWindowIsGone()
+        {
+            var user = "calendar" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var start = DateTime.UtcNow.Date.AddHours(10);
+            var (client, userId, made) = Appointment(user, "Lunch", start);
+
+            var boxes = WithCalendar(user, calendar => calendar.OpenCalendarItem(made.Id), window => Named<Button>(window, "btnDelete").PerformClick());
+
+            Assert.Empty(boxes);
+            Assert.DoesNotContain(client.CalendarDB.ReadAllCalendarItemLong(userId, start.AddDays(-1), start.AddDays(1)), c => c.Id == made.Id);
         }
     }
 }
