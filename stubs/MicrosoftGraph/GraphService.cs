@@ -22,6 +22,7 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace MicrosoftGraph.StandIn
@@ -77,7 +78,7 @@ namespace MicrosoftGraph.StandIn
                 {
                     Contacts[id] = saved = new JObject { ["id"] = id };
                 }
-                saved.Merge(contact);
+                saved.Merge(contact, new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace });
                 saved["lastModifiedDateTime"] = DateTime.UtcNow.ToString("o");
                 _changes[id] = ++_change;
                 return saved;
@@ -227,7 +228,7 @@ namespace MicrosoftGraph.StandIn
                 {
                     Events[id] = saved = new JObject { ["id"] = id, ["iCalUId"] = Guid.NewGuid().ToString("N"), ["calendarId"] = calendarId };
                 }
-                saved.Merge(@event);
+                saved.Merge(@event, new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace });
                 saved["lastModifiedDateTime"] = DateTime.UtcNow.ToString("o");
                 return saved;
             }
@@ -247,10 +248,29 @@ namespace MicrosoftGraph.StandIn
                 }
                 return new JObject { ["value"] = new JArray(Events.Values.Where(e => (string)e["calendarId"] == path[1])) };
             }
-            if (!Events.ContainsKey(path[1]))
+            var series = Events.TryGetValue(path[1].Split('-')[0], out var master) && master["recurrence"]?.Type == JTokenType.Object ? master : null;
+            var occurrence = series == null || Events.ContainsKey(path[1]) ? null : Occurrences(series).FirstOrDefault(o => (string)o["id"] == path[1]);
+            if (path.Length > 2 && series != null)
+            {
+                // A series' occurrences that overlap the window, its changed ones alone with "$filter=type eq 'exception'".
+                var from = DateTime.Parse(request.QueryString["startDateTime"]);
+                var to = DateTime.Parse(request.QueryString["endDateTime"]);
+                var exceptions = request.QueryString["$filter"] == "type eq 'exception'";
+                return new JObject
+                {
+                    ["value"] = new JArray(Occurrences(series).Where(o => DateTime.Parse((string)o["start"]["dateTime"]) < to && DateTime.Parse((string)o["end"]["dateTime"]) > from
+                        && (!exceptions || (string)o["type"] == "exception")).Take(int.TryParse(request.QueryString["$top"], out var top) ? top : int.MaxValue))
+                };
+            }
+            if (!Events.ContainsKey(path[1]) && occurrence == null)
             {
                 status = 404;
                 return new JObject { ["error"] = new JObject { ["code"] = "ErrorItemNotFound", ["message"] = "The specified object was not found in the store." } };
+            }
+            if (occurrence != null && request.HttpMethod != "GET")
+            {
+                status = request.HttpMethod == "PATCH" ? 200 : 204;
+                return SaveOccurrence(path[1], request.HttpMethod == "PATCH" ? JObject.Parse(body) : null);
             }
             switch (request.HttpMethod)
             {
@@ -260,10 +280,100 @@ namespace MicrosoftGraph.StandIn
                     return SaveEvent(null, @event);
                 case "DELETE":
                     Events.Remove(path[1]);
+                    foreach (var id in _occurrences.Keys.Where(k => k.StartsWith(path[1] + "-")).ToList())
+                    {
+                        _occurrences.Remove(id);
+                    }
                     status = 204;
                     return new JObject();
                 default:
-                    return Events[path[1]];
+                    return occurrence ?? Events[path[1]];
+            }
+        }
+
+        /// <summary>
+        /// Changes an occurrence of a series (its id is the series' id and the date, "-yyyyMMdd") or, without a change,
+        /// deletes it, as its owner does in Outlook: it is kept as the series' exception, and the series counts as changed.
+        /// </summary>
+        public JObject SaveOccurrence(string id, JObject change)
+        {
+            lock (this)
+            {
+                var series = Events[id.Split('-')[0]];
+                var occurrence = Occurrences(series).First(o => (string)o["id"] == id);
+                var originalStart = occurrence["originalStart"];
+                occurrence.Merge(change ?? new JObject(), new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace });
+                occurrence["id"] = id;
+                occurrence["type"] = "exception";
+                occurrence["originalStart"] = originalStart;
+                _occurrences[id] = change != null ? occurrence : null;
+                series["lastModifiedDateTime"] = occurrence["lastModifiedDateTime"] = DateTime.UtcNow.ToString("o");
+                return occurrence;
+            }
+        }
+
+        /// <summary>A series' changed (its JSON) and deleted (null) occurrences by id.</summary>
+        private readonly IDictionary<string, JObject> _occurrences = new Dictionary<string, JObject>();
+
+        /// <summary>
+        /// The occurrences of a series as its pattern (daily, weekly, absolute or relative monthly or yearly, every
+        /// "interval" days, weeks, months or years) and range (to an end date, a number of occurrences or without end,
+        /// capped at a hundred years) make them, changed ones as changed, deleted ones left out. Each is the series'
+        /// copy with its id (the series' id and the date), "seriesMasterId", "type" and "originalStart", its start and
+        /// end in UTC.
+        /// </summary>
+        public IEnumerable<JObject> Occurrences(JObject series)
+        {
+            var pattern = series["recurrence"]["pattern"];
+            var range = series["recurrence"]["range"];
+            var zone = TimeZoneInfo.FindSystemTimeZoneById((string)series["start"]["timeZone"] ?? "UTC");
+            var start = DateTime.Parse((string)series["start"]["dateTime"]);
+            var length = DateTime.Parse((string)series["end"]["dateTime"]) - start;
+            var first = DateTime.Parse((string)range["startDate"]);
+            var last = (string)range["type"] == "endDate" ? DateTime.Parse((string)range["endDate"]) : first.AddYears(100);
+            var count = (string)range["type"] == "numbered" ? (int)range["numberOfOccurrences"] : int.MaxValue;
+            var interval = Math.Max(1, (int?)pattern["interval"] ?? 1);
+            var days = pattern["daysOfWeek"]?.Select(d => (string)d).ToList() ?? new List<string>();
+            var index = Array.IndexOf(new[] { "first", "second", "third", "fourth" }, (string)pattern["index"] ?? "first");
+            for (var day = first; day <= last && count > 0; day = day.AddDays(1))
+            {
+                var months = (day.Year - first.Year) * 12 + day.Month - first.Month;
+                var weekday = days.Contains(day.DayOfWeek.ToString(), StringComparer.OrdinalIgnoreCase);
+                var nth = (string)pattern["index"] == "last" ? day.AddDays(7).Month != day.Month : (day.Day - 1) / 7 == index;
+                var month = (int?)pattern["month"] == day.Month && months % (12 * interval) == 0;
+                switch ((string)pattern["type"])
+                {
+                    case "daily" when (day - first).Days % interval == 0:
+                    case "weekly" when weekday && (day - first.AddDays(-(int)first.DayOfWeek)).Days / 7 % interval == 0:
+                    case "absoluteMonthly" when day.Day == (int?)pattern["dayOfMonth"] && months % interval == 0:
+                    case "relativeMonthly" when weekday && nth && months % interval == 0:
+                    case "absoluteYearly" when month && day.Day == (int?)pattern["dayOfMonth"]:
+                    case "relativeYearly" when month && weekday && nth:
+                        break;
+                    default:
+                        continue;
+                }
+                count--;
+                var id = series["id"] + "-" + day.ToString("yyyyMMdd");
+                if (_occurrences.TryGetValue(id, out var changed))
+                {
+                    if (changed != null)
+                    {
+                        yield return changed;
+                    }
+                    continue;
+                }
+                var utc = TimeZoneInfo.ConvertTimeToUtc(day + start.TimeOfDay, zone);
+                var occurrence = (JObject)series.DeepClone();
+                occurrence.Remove("recurrence");
+                occurrence.Merge(new JObject
+                {
+                    ["id"] = id, ["seriesMasterId"] = series["id"], ["type"] = "occurrence",
+                    ["originalStart"] = utc.ToString("yyyy-MM-ddTHH:mm:ssZ"), ["originalStartTimeZone"] = zone.Id,
+                    ["start"] = new JObject { ["dateTime"] = utc.ToString("yyyy-MM-ddTHH:mm:ss.0000000"), ["timeZone"] = "UTC" },
+                    ["end"] = new JObject { ["dateTime"] = (utc + length).ToString("yyyy-MM-ddTHH:mm:ss.0000000"), ["timeZone"] = "UTC" }
+                });
+                yield return occurrence;
             }
         }
 

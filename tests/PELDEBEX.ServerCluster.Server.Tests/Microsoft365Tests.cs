@@ -142,6 +142,37 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         [Fact]
+        public void ContactEditsCarriedOverOnTheNextPass()
+        {
+            using (var graph = StandIn())
+            {
+                var account = SaveAccount();
+                account.Enabled = true;
+                account.Config = new Microsoft365Config { ContactSyncConfig = { IsEnabled = true, IsSyncAddFromExternal = true, IsSyncAddFromJalneLix = true, IsSyncUpdateFromExternal = true, IsSyncUpdateFromJalneLix = true } };
+                var mia = graph.SaveContact(new JObject { ["givenName"] = "Mia", ["emailAddresses"] = new JArray(new JObject { ["address"] = "mia@mailbox.test" }) });
+                var carl = Get<Client.IContactService>().Save(new ContactLong
+                {
+                    Contact = new Entity.Contact { FirstName = "Carl", OwnerId = account.OwnerId },
+                    EmailAddresses = { new EmailAddress { Email = "carl@crm.test" } },
+                    OwnerEntity = new Object.Entity(Object.EntityType.WebUser, account.OwnerId)
+                }, false);
+                Action pass = () => Get<IMicrosoft365ContactSyncService>().Sync(account, Get<ISyncAccountProgressServiceFactory>().Get(account.Id), CancellationToken.None).Wait();
+                pass();
+                Thread.Sleep(1000); // the CRM keeps its changes' times to the second
+
+                graph.SaveContact(new JObject { ["id"] = mia["id"], ["givenName"] = "Mina" });
+                carl = Get<Client.IContactService>().Get(carl.Contact.Id);
+                carl.Contact.FirstName = "Carlo";
+                Get<Client.IContactService>().Update(carl);
+                pass();
+
+                var crm = Get<IContactSyncService>().LoadAllHeaders(account.OwnerId, DateTime.MinValue).Result.Single(h => h.EmailAddresses.Contains("mia@mailbox.test"));
+                Assert.Equal("Mina", Get<Client.IContactService>().Get(crm.Id).Contact.FirstName);
+                Assert.Equal("Carlo", (string)graph.Contacts.Values.Single(c => (string)c["emailAddresses"][0]["address"] == "carl@crm.test")["givenName"]);
+            }
+        }
+
+        [Fact]
         public void CalendarPassBothWays()
         {
             using (var graph = StandIn())
@@ -168,6 +199,52 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 var crm = Get<Calendar.ICalendarLongService>().ReadAllCalendarItemLong(account.OwnerId, new DateTime(2026, 12, 1), new DateTime(2027, 1, 1));
                 Assert.Contains(crm, c => c.Calendar.Subject == "Review" && c.Calendar.StartTime == new DateTime(2026, 12, 21, 9, 0, 0));
                 Assert.Contains(graph.Events.Values, e => (string)e["subject"] == "Lunch" && (string)e["calendarId"] == "calendar");
+            }
+        }
+
+        [Fact]
+        public void SeriesWithChangedAndDeletedOccurrencesPassBothWays()
+        {
+            using (var graph = StandIn())
+            {
+                var account = SaveAccount();
+                account.Enabled = true;
+                account.Config = new Microsoft365Config
+                {
+                    CalendarSyncConfig = { IsEnabled = true, IsSyncAddFromExternal = true, IsSyncAddFromJalneLix = true, DefaultTimeZone = "UTC" },
+                    CalendarSyncFolders = { new Microsoft365Folder { Id = "calendar", IsDefault = true } }
+                };
+                var series = graph.SaveEvent("calendar", new JObject
+                {
+                    ["subject"] = "Standup", ["start"] = new JObject { ["dateTime"] = "2026-12-21T09:00:00.0000000", ["timeZone"] = "UTC" },
+                    ["end"] = new JObject { ["dateTime"] = "2026-12-21T09:15:00.0000000", ["timeZone"] = "UTC" },
+                    ["recurrence"] = JObject.Parse("{pattern:{type:'weekly',interval:1,daysOfWeek:['monday']},range:{type:'numbered',startDate:'2026-12-21',numberOfOccurrences:3,recurrenceTimeZone:'UTC'}}")
+                });
+                graph.SaveOccurrence(series["id"] + "-20261228", new JObject { ["subject"] = "Standup moved" });
+                graph.SaveOccurrence(series["id"] + "-20270104", null);
+                var calendars = Get<Calendar.ICalendarLongService>();
+                var wednesday = new DateTime(2026, 12, 23, 14, 0, 0);
+                var retro = calendars.Save(new Calendar.CalendarLong
+                {
+                    Calendar = new Calendar.Calendar { Subject = "Retro", OwnerId = account.OwnerId, StartTime = wednesday, EndTime = wednesday.AddHours(1), RecurrenceType = Calendar.RecurrenceType.InSeries },
+                    Recurrence = new Calendar.Recurrence { RecurrenceFrequency = Calendar.RecurrenceFrequency.Weekly, DayOfWeek = Calendar.DayOfWeek.Wednesday, Range = Calendar.RecurrenceRange.SeriesLength, OccurrenceCount = 3, StartTime = wednesday, EndTime = wednesday.AddHours(1), TimeZoneInfoId = "UTC" }
+                }, null);
+                calendars.Save(new Calendar.CalendarLong
+                {
+                    Calendar = new Calendar.Calendar { Subject = "Retro moved", OwnerId = account.OwnerId, StartTime = wednesday.AddDays(7).AddHours(1), EndTime = wednesday.AddDays(7).AddHours(2), RecurrenceType = Calendar.RecurrenceType.OutOfSeriesException, RecurrenceId = retro.Recurrence.Id, OriginalDate = wednesday.Date.AddDays(7) }
+                }, null);
+
+                Get<IMicrosoft365CalendarSyncService>().Sync(account, Get<ISyncAccountProgressServiceFactory>().Get(account.Id), CancellationToken.None).Wait();
+
+                var crm = calendars.ReadAllCalendarItemLong(account.OwnerId, new DateTime(2026, 12, 1), new DateTime(2027, 2, 1)).Single(c => c.Calendar.Subject == "Standup");
+                Assert.Equal(3, crm.Recurrence.OccurrenceCount);
+                var exceptions = crm.Recurrence.RecurrenceExceptions.OrderBy(e => e.OriginalDate).ToList();
+                Assert.Equal(new[] { new DateTime(2026, 12, 28), new DateTime(2027, 1, 4) }, exceptions.Select(e => e.OriginalDate));
+                Assert.Equal("Standup moved", exceptions[0].CalendarLong.Calendar.Subject);
+                Assert.True(exceptions[1].Deleted);
+                var occurrences = graph.Occurrences(graph.Events.Values.Single(e => (string)e["subject"] == "Retro")).ToList();
+                Assert.Equal(new[] { "Retro", "Retro moved", "Retro" }, occurrences.Select(o => (string)o["subject"]));
+                Assert.Equal(new DateTime(2026, 12, 30, 15, 0, 0), (DateTime)occurrences[1]["start"]["dateTime"]);
             }
         }
     }
