@@ -32,10 +32,10 @@ namespace PELDEBEX.ServerCluster.Server.Tests
 
         private T Get<T>() => _server.Host.Context.GetObject<T>();
 
-        private Microsoft365Account SaveAccount()
+        private Microsoft365Account SaveAccount(Guid? ownerId = null)
         {
             var address = "m" + Guid.NewGuid().ToString("N") + "@mailbox.test";
-            var account = new Microsoft365Account { OwnerId = Guid.NewGuid(), EmailAddress = address, AutoSync = true, Token = new Microsoft365Token { RefreshToken = "r1", AccessToken = "a1", ExpiredDate = DateTime.Now.AddHours(-1) } };
+            var account = new Microsoft365Account { OwnerId = ownerId ?? Guid.NewGuid(), EmailAddress = address, AutoSync = true, Token = new Microsoft365Token { RefreshToken = "r1", AccessToken = "a1", ExpiredDate = DateTime.Now.AddHours(-1) } };
             Get<IAccountService>().Save(account);
             return account;
         }
@@ -122,7 +122,8 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         {
             using (var graph = StandIn())
             {
-                var account = SaveAccount();
+                var owner = _server.Login("m365" + Guid.NewGuid().ToString("N").Substring(0, 8));
+                var account = SaveAccount(Guid.Parse(owner.Headers.GetValues(ContextHeader.COOKIE_USER).Single()));
                 account.Enabled = true;
                 account.Config = new Microsoft365Config { ContactSyncConfig = { IsEnabled = true, IsSyncAddFromExternal = true, IsSyncAddFromJalneLix = true } };
                 graph.SaveContact(new JObject { ["givenName"] = "Mia", ["emailAddresses"] = new JArray(new JObject { ["address"] = "mia@mailbox.test" }) });
@@ -135,8 +136,8 @@ namespace PELDEBEX.ServerCluster.Server.Tests
 
                 Get<IMicrosoft365ContactSyncService>().Sync(account, Get<ISyncAccountProgressServiceFactory>().Get(account.Id), CancellationToken.None).Wait();
 
-                var crm = Get<IContactSyncService>().LoadAllHeaders(account.OwnerId, DateTime.MinValue).Result;
-                Assert.Contains(crm, h => h.EmailAddresses.Contains("mia@mailbox.test"));
+                var crm = Get<IContactSyncService>().LoadAllHeaders(account.OwnerId, DateTime.MinValue).Result.Single(h => h.EmailAddresses.Contains("mia@mailbox.test"));
+                Assert.Equal("Mia", (string)_server.Call(owner, System.Net.Http.HttpMethod.Get, "api/Contact/" + crm.Id)["firstName"]);
                 Assert.Contains(graph.Contacts.Values, c => (string)c["emailAddresses"][0]["address"] == "carl@crm.test" && (string)c["givenName"] == "Carl");
             }
         }
