@@ -93,7 +93,11 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 var eml = Path.GetTempFileName();
                 File.WriteAllText(eml, "From: Owner <" + account.EmailAddress + ">\r\nTo: friend@crm.test\r\nSubject: Hello 365\r\nContent-Type: text/html\r\n\r\n<p>Hi</p>\r\n");
 
-                Get<IMicrosoft365EmailSendService>().SendEmail(account.Id, eml).Wait();
+                using (var sender = new Microsoft365AccountEmailSendService(account, Get<IEmailSyncEventService>(), Get<IMicrosoft365EmailSendService>()))
+                {
+                    sender.Init();
+                    Get<ISyncAccountEmailSendService>().SendEmail(account.Id, eml).Wait();
+                }
 
                 Assert.Equal("Hello 365", (string)graph.Sent.Single()["subject"]);
                 Assert.Equal(graph.RefreshToken, Get<ISyncAccountService>().GetMicrosoft365Token(account.Id).RefreshToken);
@@ -200,6 +204,44 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 var crm = Get<Calendar.ICalendarLongService>().ReadAllCalendarItemLong(account.OwnerId, new DateTime(2026, 12, 1), new DateTime(2027, 1, 1));
                 Assert.Contains(crm, c => c.Calendar.Subject == "Review" && c.Calendar.StartTime == new DateTime(2026, 12, 21, 9, 0, 0));
                 Assert.Contains(graph.Events.Values, e => (string)e["subject"] == "Lunch" && (string)e["calendarId"] == "calendar");
+            }
+        }
+
+        [Fact]
+        public void AppointmentEditsCarriedOverOnTheNextPass()
+        {
+            using (var graph = StandIn())
+            {
+                var account = SaveAccount();
+                account.Enabled = true;
+                account.Config = new Microsoft365Config
+                {
+                    CalendarSyncConfig = { IsEnabled = true, IsSyncAddFromExternal = true, IsSyncAddFromJalneLix = true, IsSyncUpdateFromExternal = true, IsSyncUpdateFromJalneLix = true, DefaultTimeZone = "UTC" },
+                    CalendarSyncFolders = { new Microsoft365Folder { Id = "calendar", IsDefault = true } }
+                };
+                var review = graph.SaveEvent("calendar", new JObject
+                {
+                    ["subject"] = "Review", ["start"] = new JObject { ["dateTime"] = "2026-12-21T09:00:00.0000000", ["timeZone"] = "UTC" },
+                    ["end"] = new JObject { ["dateTime"] = "2026-12-21T10:00:00.0000000", ["timeZone"] = "UTC" }
+                });
+                var calendars = Get<Calendar.ICalendarLongService>();
+                var lunch = calendars.Save(new Calendar.CalendarLong
+                {
+                    Calendar = new Calendar.Calendar { Subject = "Lunch", OwnerId = account.OwnerId, StartTime = new DateTime(2026, 12, 22, 12, 0, 0), EndTime = new DateTime(2026, 12, 22, 13, 0, 0) }
+                }, null);
+                Action pass = () => Get<IMicrosoft365CalendarSyncService>().Sync(account, Get<ISyncAccountProgressServiceFactory>().Get(account.Id), CancellationToken.None).Wait();
+                pass();
+                Thread.Sleep(1000); // the CRM keeps its changes' times to the second
+
+                graph.SaveEvent(null, new JObject { ["id"] = review["id"], ["subject"] = "Review moved" });
+                lunch = calendars.Get(lunch.Calendar.Id);
+                lunch.Calendar.Subject = "Lunch moved";
+                calendars.Update(lunch);
+                pass();
+
+                var crm = calendars.ReadAllCalendarItemLong(account.OwnerId, new DateTime(2026, 12, 1), new DateTime(2027, 1, 1));
+                Assert.Equal(new[] { "Lunch moved", "Review moved" }, crm.Select(c => c.Calendar.Subject).OrderBy(n => n));
+                Assert.Equal(new[] { "Lunch moved", "Review moved" }, graph.Events.Values.Select(e => (string)e["subject"]).OrderBy(n => n));
             }
         }
 
