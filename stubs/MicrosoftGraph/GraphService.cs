@@ -430,7 +430,7 @@ namespace MicrosoftGraph.StandIn
         {
             using (var login = new GraphService(int.Parse(args[0]), args[1], args[2], args[3]))
             {
-                Console.WriteLine("Microsoft 365 login stand-in at " + login.BaseUrl + ", Graph at " + login.GraphUrl + "; \"token\" prints the refresh token, a contact's JSON adds it, Enter stops it.");
+                Console.WriteLine("Microsoft 365 login stand-in at " + login.BaseUrl + ", Graph at " + login.GraphUrl + "; \"token\" prints the refresh token, a contact's JSON adds it, \"<folder id> <.eml file>\" a message, Enter stops it.");
                 for (var line = Console.ReadLine(); !string.IsNullOrEmpty(line); line = Console.ReadLine())
                 {
                     var message = line.Split(new[] { ' ' }, 2);

@@ -114,10 +114,14 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 var subject = "Order " + Guid.NewGuid().ToString("N");
                 graph.ReceiveMessage("inbox", "From: friend@crm.test\r\nTo: " + account.EmailAddress + "\r\nSubject: " + subject + "\r\n\r\nHi\r\n");
 
-                Get<IMicrosoft365EmailSyncService>().Sync(account, Get<ISyncAccountProgressServiceFactory>().Get(account.Id), CancellationToken.None).Wait();
+                Action pass = () => Get<IMicrosoft365EmailSyncService>().Sync(account, Get<ISyncAccountProgressServiceFactory>().Get(account.Id), CancellationToken.None).Wait();
+                pass();
+                graph.ReceiveMessage("inbox", "From: friend@crm.test\r\nSubject: Re: " + subject + "\r\n\r\nHi\r\n");
+                pass();
 
-                var eml = Directory.GetFiles(Get<IEmailSyncService>().MailFolder, "*.eml").Select(File.ReadAllText).Single(t => t.Contains(subject));
-                Assert.Contains(account.OwnerId.ToString(), eml);
+                var emls = Directory.GetFiles(Get<IEmailSyncService>().MailFolder, "*.eml").Select(File.ReadAllText).Where(t => t.Contains(subject)).ToList();
+                Assert.Equal(2, emls.Count);
+                Assert.All(emls, eml => Assert.Contains(account.OwnerId.ToString(), eml));
             }
         }
 
