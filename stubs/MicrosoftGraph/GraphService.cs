@@ -8,7 +8,9 @@
 // <graph>/me/contacts/{id}", "POST <graph>/me/contacts" and "GET|PUT <graph>/me/contacts/{id}/photo/$value"
 // (404 ErrorItemNotFound without a photo), each with the access token in force. The mailbox's events:
 // "GET|POST <graph>/me/calendars/{id}/events" (a calendar's events; a new one gets its id and iCalUId) and
-// "GET|PATCH|DELETE <graph>/me/events/{id}", each new or changed event stamped with its lastModifiedDateTime. The
+// "GET|PATCH|DELETE <graph>/me/events/{id}", each new or changed event stamped with its lastModifiedDateTime; a
+// series' occurrences, made from its pattern and range: "GET <graph>/me/events/{id}/instances" over a window, and
+// "GET|PATCH|DELETE <graph>/me/events/{occurrence id}" (a changed or deleted one kept as the series' exception). The
 // mailbox's messages: "GET <graph>/me/mailFolders/{id}/messages/delta" (a folder's messages received from the
 // $filter's date on, or since the delta link's token) and "GET <graph>/me/messages/{id}[/$value]" (its MIME text).
 // Run by hand: MicrosoftGraph.StandIn <port> <client id> <client secret> <refresh token>; an input line
