@@ -32,10 +32,10 @@ namespace PELDEBEX.ServerCluster.Server.Tests
 
         private T Get<T>() => _server.Host.Context.GetObject<T>();
 
-        private Microsoft365Account SaveAccount()
+        private Microsoft365Account SaveAccount(Guid? ownerId = null)
         {
             var address = "m" + Guid.NewGuid().ToString("N") + "@mailbox.test";
-            var account = new Microsoft365Account { OwnerId = Guid.NewGuid(), EmailAddress = address, AutoSync = true, Token = new Microsoft365Token { RefreshToken = "r1", AccessToken = "a1", ExpiredDate = DateTime.Now.AddHours(-1) } };
+            var account = new Microsoft365Account { OwnerId = ownerId ?? Guid.NewGuid(), EmailAddress = address, AutoSync = true, Token = new Microsoft365Token { RefreshToken = "r1", AccessToken = "a1", ExpiredDate = DateTime.Now.AddHours(-1) } };
             Get<IAccountService>().Save(account);
             return account;
         }
@@ -93,7 +93,11 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 var eml = Path.GetTempFileName();
                 File.WriteAllText(eml, "From: Owner <" + account.EmailAddress + ">\r\nTo: friend@crm.test\r\nSubject: Hello 365\r\nContent-Type: text/html\r\n\r\n<p>Hi</p>\r\n");
 
-                Get<IMicrosoft365EmailSendService>().SendEmail(account.Id, eml).Wait();
+                using (var sender = new Microsoft365AccountEmailSendService(account, Get<IEmailSyncEventService>(), Get<IMicrosoft365EmailSendService>()))
+                {
+                    sender.Init();
+                    Get<ISyncAccountEmailSendService>().SendEmail(account.Id, eml).Wait();
+                }
 
                 Assert.Equal("Hello 365", (string)graph.Sent.Single()["subject"]);
                 Assert.Equal(graph.RefreshToken, Get<ISyncAccountService>().GetMicrosoft365Token(account.Id).RefreshToken);
@@ -110,10 +114,14 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 var subject = "Order " + Guid.NewGuid().ToString("N");
                 graph.ReceiveMessage("inbox", "From: friend@crm.test\r\nTo: " + account.EmailAddress + "\r\nSubject: " + subject + "\r\n\r\nHi\r\n");
 
-                Get<IMicrosoft365EmailSyncService>().Sync(account, Get<ISyncAccountProgressServiceFactory>().Get(account.Id), CancellationToken.None).Wait();
+                Action pass = () => Get<IMicrosoft365EmailSyncService>().Sync(account, Get<ISyncAccountProgressServiceFactory>().Get(account.Id), CancellationToken.None).Wait();
+                pass();
+                graph.ReceiveMessage("inbox", "From: friend@crm.test\r\nSubject: Re: " + subject + "\r\n\r\nHi\r\n");
+                pass();
 
-                var eml = Directory.GetFiles(Get<IEmailSyncService>().MailFolder, "*.eml").Select(File.ReadAllText).Single(t => t.Contains(subject));
-                Assert.Contains(account.OwnerId.ToString(), eml);
+                var emls = Directory.GetFiles(Get<IEmailSyncService>().MailFolder, "*.eml").Select(File.ReadAllText).Where(t => t.Contains(subject)).ToList();
+                Assert.Equal(2, emls.Count);
+                Assert.All(emls, eml => Assert.Contains(account.OwnerId.ToString(), eml));
             }
         }
 
@@ -122,7 +130,8 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         {
             using (var graph = StandIn())
             {
-                var account = SaveAccount();
+                var owner = _server.Login("m365" + Guid.NewGuid().ToString("N").Substring(0, 8));
+                var account = SaveAccount(Guid.Parse(owner.Headers.GetValues(ContextHeader.COOKIE_USER).Single()));
                 account.Enabled = true;
                 account.Config = new Microsoft365Config { ContactSyncConfig = { IsEnabled = true, IsSyncAddFromExternal = true, IsSyncAddFromJalneLix = true } };
                 graph.SaveContact(new JObject { ["givenName"] = "Mia", ["emailAddresses"] = new JArray(new JObject { ["address"] = "mia@mailbox.test" }) });
@@ -135,9 +144,40 @@ namespace PELDEBEX.ServerCluster.Server.Tests
 
                 Get<IMicrosoft365ContactSyncService>().Sync(account, Get<ISyncAccountProgressServiceFactory>().Get(account.Id), CancellationToken.None).Wait();
 
-                var crm = Get<IContactSyncService>().LoadAllHeaders(account.OwnerId, DateTime.MinValue).Result;
-                Assert.Contains(crm, h => h.EmailAddresses.Contains("mia@mailbox.test"));
+                var crm = Get<IContactSyncService>().LoadAllHeaders(account.OwnerId, DateTime.MinValue).Result.Single(h => h.EmailAddresses.Contains("mia@mailbox.test"));
+                Assert.Equal("Mia", (string)_server.Call(owner, System.Net.Http.HttpMethod.Get, "api/Contact/" + crm.Id)["firstName"]);
                 Assert.Contains(graph.Contacts.Values, c => (string)c["emailAddresses"][0]["address"] == "carl@crm.test" && (string)c["givenName"] == "Carl");
+            }
+        }
+
+        [Fact]
+        public void ContactEditsCarriedOverOnTheNextPass()
+        {
+            using (var graph = StandIn())
+            {
+                var account = SaveAccount();
+                account.Enabled = true;
+                account.Config = new Microsoft365Config { ContactSyncConfig = { IsEnabled = true, IsSyncAddFromExternal = true, IsSyncAddFromJalneLix = true, IsSyncUpdateFromExternal = true, IsSyncUpdateFromJalneLix = true } };
+                var mia = graph.SaveContact(new JObject { ["givenName"] = "Mia", ["emailAddresses"] = new JArray(new JObject { ["address"] = "mia@mailbox.test" }) });
+                var carl = Get<Client.IContactService>().Save(new ContactLong
+                {
+                    Contact = new Entity.Contact { FirstName = "Carl", OwnerId = account.OwnerId },
+                    EmailAddresses = { new EmailAddress { Email = "carl@crm.test" } },
+                    OwnerEntity = new Object.Entity(Object.EntityType.WebUser, account.OwnerId)
+                }, false);
+                Action pass = () => Get<IMicrosoft365ContactSyncService>().Sync(account, Get<ISyncAccountProgressServiceFactory>().Get(account.Id), CancellationToken.None).Wait();
+                pass();
+                Thread.Sleep(1000); // the CRM keeps its changes' times to the second
+
+                graph.SaveContact(new JObject { ["id"] = mia["id"], ["givenName"] = "Mina" });
+                carl = Get<Client.IContactService>().Get(carl.Contact.Id);
+                carl.Contact.FirstName = "Carlo";
+                Get<Client.IContactService>().Update(carl);
+                pass();
+
+                var crm = Get<IContactSyncService>().LoadAllHeaders(account.OwnerId, DateTime.MinValue).Result.Single(h => h.EmailAddresses.Contains("mia@mailbox.test"));
+                Assert.Equal("Mina", Get<Client.IContactService>().Get(crm.Id).Contact.FirstName);
+                Assert.Equal("Carlo", (string)graph.Contacts.Values.Single(c => (string)c["emailAddresses"][0]["address"] == "carl@crm.test")["givenName"]);
             }
         }
 
@@ -168,6 +208,90 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 var crm = Get<Calendar.ICalendarLongService>().ReadAllCalendarItemLong(account.OwnerId, new DateTime(2026, 12, 1), new DateTime(2027, 1, 1));
                 Assert.Contains(crm, c => c.Calendar.Subject == "Review" && c.Calendar.StartTime == new DateTime(2026, 12, 21, 9, 0, 0));
                 Assert.Contains(graph.Events.Values, e => (string)e["subject"] == "Lunch" && (string)e["calendarId"] == "calendar");
+            }
+        }
+
+        [Fact]
+        public void AppointmentEditsCarriedOverOnTheNextPass()
+        {
+            using (var graph = StandIn())
+            {
+                var account = SaveAccount();
+                account.Enabled = true;
+                account.Config = new Microsoft365Config
+                {
+                    CalendarSyncConfig = { IsEnabled = true, IsSyncAddFromExternal = true, IsSyncAddFromJalneLix = true, IsSyncUpdateFromExternal = true, IsSyncUpdateFromJalneLix = true, DefaultTimeZone = "UTC" },
+                    CalendarSyncFolders = { new Microsoft365Folder { Id = "calendar", IsDefault = true } }
+                };
+                var review = graph.SaveEvent("calendar", new JObject
+                {
+                    ["subject"] = "Review", ["start"] = new JObject { ["dateTime"] = "2026-12-21T09:00:00.0000000", ["timeZone"] = "UTC" },
+                    ["end"] = new JObject { ["dateTime"] = "2026-12-21T10:00:00.0000000", ["timeZone"] = "UTC" }
+                });
+                var calendars = Get<Calendar.ICalendarLongService>();
+                var lunch = calendars.Save(new Calendar.CalendarLong
+                {
+                    Calendar = new Calendar.Calendar { Subject = "Lunch", OwnerId = account.OwnerId, StartTime = new DateTime(2026, 12, 22, 12, 0, 0), EndTime = new DateTime(2026, 12, 22, 13, 0, 0) }
+                }, null);
+                Action pass = () => Get<IMicrosoft365CalendarSyncService>().Sync(account, Get<ISyncAccountProgressServiceFactory>().Get(account.Id), CancellationToken.None).Wait();
+                pass();
+                Thread.Sleep(1000); // the CRM keeps its changes' times to the second
+
+                graph.SaveEvent(null, new JObject { ["id"] = review["id"], ["subject"] = "Review moved" });
+                lunch = calendars.Get(lunch.Calendar.Id);
+                lunch.Calendar.Subject = "Lunch moved";
+                calendars.Update(lunch);
+                pass();
+
+                var crm = calendars.ReadAllCalendarItemLong(account.OwnerId, new DateTime(2026, 12, 1), new DateTime(2027, 1, 1));
+                Assert.Equal(new[] { "Lunch moved", "Review moved" }, crm.Select(c => c.Calendar.Subject).OrderBy(n => n));
+                Assert.Equal(new[] { "Lunch moved", "Review moved" }, graph.Events.Values.Select(e => (string)e["subject"]).OrderBy(n => n));
+            }
+        }
+
+        [Fact]
+        public void SeriesWithChangedAndDeletedOccurrencesPassBothWays()
+        {
+            using (var graph = StandIn())
+            {
+                var account = SaveAccount();
+                account.Enabled = true;
+                account.Config = new Microsoft365Config
+                {
+                    CalendarSyncConfig = { IsEnabled = true, IsSyncAddFromExternal = true, IsSyncAddFromJalneLix = true, DefaultTimeZone = "UTC" },
+                    CalendarSyncFolders = { new Microsoft365Folder { Id = "calendar", IsDefault = true } }
+                };
+                var series = graph.SaveEvent("calendar", new JObject
+                {
+                    ["subject"] = "Standup", ["start"] = new JObject { ["dateTime"] = "2026-12-21T09:00:00.0000000", ["timeZone"] = "UTC" },
+                    ["end"] = new JObject { ["dateTime"] = "2026-12-21T09:15:00.0000000", ["timeZone"] = "UTC" },
+                    ["recurrence"] = JObject.Parse("{pattern:{type:'weekly',interval:1,daysOfWeek:['monday']},range:{type:'numbered',startDate:'2026-12-21',numberOfOccurrences:3,recurrenceTimeZone:'UTC'}}")
+                });
+                graph.SaveOccurrence(series["id"] + "-20261228", new JObject { ["subject"] = "Standup moved" });
+                graph.SaveOccurrence(series["id"] + "-20270104", null);
+                var calendars = Get<Calendar.ICalendarLongService>();
+                var wednesday = new DateTime(2026, 12, 23, 14, 0, 0);
+                var retro = calendars.Save(new Calendar.CalendarLong
+                {
+                    Calendar = new Calendar.Calendar { Subject = "Retro", OwnerId = account.OwnerId, StartTime = wednesday, EndTime = wednesday.AddHours(1), RecurrenceType = Calendar.RecurrenceType.InSeries },
+                    Recurrence = new Calendar.Recurrence { RecurrenceFrequency = Calendar.RecurrenceFrequency.Weekly, DayOfWeek = Calendar.DayOfWeek.Wednesday, Range = Calendar.RecurrenceRange.SeriesLength, OccurrenceCount = 3, StartTime = wednesday, EndTime = wednesday.AddHours(1), TimeZoneInfoId = "UTC" }
+                }, null);
+                calendars.Save(new Calendar.CalendarLong
+                {
+                    Calendar = new Calendar.Calendar { Subject = "Retro moved", OwnerId = account.OwnerId, StartTime = wednesday.AddDays(7).AddHours(1), EndTime = wednesday.AddDays(7).AddHours(2), RecurrenceType = Calendar.RecurrenceType.OutOfSeriesException, RecurrenceId = retro.Recurrence.Id, OriginalDate = wednesday.Date.AddDays(7) }
+                }, null);
+
+                Get<IMicrosoft365CalendarSyncService>().Sync(account, Get<ISyncAccountProgressServiceFactory>().Get(account.Id), CancellationToken.None).Wait();
+
+                var crm = calendars.ReadAllCalendarItemLong(account.OwnerId, new DateTime(2026, 12, 1), new DateTime(2027, 2, 1)).Single(c => c.Calendar.Subject == "Standup");
+                Assert.Equal(3, crm.Recurrence.OccurrenceCount);
+                var exceptions = crm.Recurrence.RecurrenceExceptions.OrderBy(e => e.OriginalDate).ToList();
+                Assert.Equal(new[] { new DateTime(2026, 12, 28), new DateTime(2027, 1, 4) }, exceptions.Select(e => e.OriginalDate));
+                Assert.Equal("Standup moved", exceptions[0].CalendarLong.Calendar.Subject);
+                Assert.True(exceptions[1].Deleted);
+                var occurrences = graph.Occurrences(graph.Events.Values.Single(e => (string)e["subject"] == "Retro")).ToList();
+                Assert.Equal(new[] { "Retro", "Retro moved", "Retro" }, occurrences.Select(o => (string)o["subject"]));
+                Assert.Equal(new DateTime(2026, 12, 30, 15, 0, 0), (DateTime)occurrences[1]["start"]["dateTime"]);
             }
         }
     }
