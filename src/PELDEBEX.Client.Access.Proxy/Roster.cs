@@ -47,7 +47,8 @@ namespace PELDEBEX.Client.Access.Proxy
 
         /// <summary>
         /// Rosters through the server's roster service (IRosterService; api/Roster only reads one roster). The progress
-        /// and cancellation of a call stay on this side: the service runs each call to its end.
+        /// and cancellation of a call stay on this side: the service runs each call to its end, and a merge's or sync's
+        /// progress hears of that end (a progress window closes on it).
         /// </summary>
         public IRosterDB RosterDB => rosterDB ?? (rosterDB = new RosterObjectDB(connection));
 
@@ -72,6 +73,12 @@ namespace PELDEBEX.Client.Access.Proxy
 
             private T Call<T>(string method, params object[] arguments) => Connection.Invoke<T>(Service, method, arguments);
 
+            private static T Done<T>(IProgress<AsyncRequestProgress> progress, T result)
+            {
+                progress?.Report(new AsyncRequestProgress(AsyncRequestStatus.Success, 100, 100, null));
+                return result;
+            }
+
             public Roster Get(Guid id, bool loadExtraFields, CancellationToken token = default(CancellationToken)) => Call<Roster>(nameof(Get), id, loadExtraFields);
             public Roster GetNonExtraFields(Guid id) => Get(id, false);
             public new ListResponse<RosterListView> LoadAllListView(int pageNumber) =>
@@ -90,8 +97,8 @@ namespace PELDEBEX.Client.Access.Proxy
             public Roster AddCompanyToRoster(Guid rosterId, IList<Guid> companyIds) => Call<Roster>(nameof(AddCompanyToRoster), rosterId, companyIds, null, NoToken);
             public IList<RosterMember> UpdateRosterMembers(IList<RosterMember> rosterMembers, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken)) => Call<List<RosterMember>>("UpdateMembers", rosterMembers, null, NoToken);
             public void RemoveRosterMembers(IList<RosterMember> rosterMembers, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken)) => Call<object>("RemoveMembers", rosterMembers, null, NoToken);
-            public Roster Merge(string name, IList<RosterListView> rosterListViews, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken)) => Call<Roster>(nameof(Merge), name, rosterListViews, null, NoToken);
-            public void SyncRosterMembers(Guid rosterId, IList<Guid> deletedRosterMemberIds = null, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken)) => Call<object>(nameof(SyncRosterMembers), rosterId, deletedRosterMemberIds, null, NoToken);
+            public Roster Merge(string name, IList<RosterListView> rosterListViews, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken)) => Done(progress, Call<Roster>(nameof(Merge), name, rosterListViews, null, NoToken));
+            public void SyncRosterMembers(Guid rosterId, IList<Guid> deletedRosterMemberIds = null, IProgress<AsyncRequestProgress> progress = null, CancellationToken token = default(CancellationToken)) => Done(progress, Call<object>(nameof(SyncRosterMembers), rosterId, deletedRosterMemberIds, null, NoToken));
             public IList<RosterMember> FindDeletedRosterMembers(Guid rosterId) => Call<List<RosterMember>>(nameof(FindDeletedRosterMembers), rosterId);
             public Gathering CreateGathering(GatheringListView gathering) => Connection.Invoke<Gathering>("IGatheringService", nameof(CreateGathering), gathering, null, NoToken);
         }

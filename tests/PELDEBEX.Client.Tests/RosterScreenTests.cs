@@ -13,8 +13,8 @@ using Xunit;
 namespace PELDEBEX.Client.Tests
 {
     /// <summary>
-    /// The roster screens from the client's start, on a roster of two contacts made through the API: the list panel
-    /// opens with its previewer, and the roster access object lists the roster and reads its members.
+    /// The roster screens from the client's start, on rosters of contacts made through the API: the list shows them,
+    /// the roster form a roster's members, and the merge window merges two.
     /// </summary>
     [Collection("Server")]
     public class RosterScreenTests
@@ -99,7 +99,7 @@ namespace PELDEBEX.Client.Tests
                     main.BeginInvoke((MethodInvoker)ok.PerformClick);
                     stage++;
                 }
-                else if (stage == 6 && merge == null)
+                else if (stage == 6 && merge == null && !Application.OpenForms.OfType<PELDEBEX.Library.FormLibrary.FrmProgress>().Any())
                 {
                     timer.Stop();
                     main.Close();
