@@ -177,7 +177,7 @@ namespace DevExpress.XtraScheduler
         public object StatusKey { get => statusKey; set => Change(() => statusKey = value); }
         public string TimeZoneId { get; set; }
         public CustomFieldCollection CustomFields { get; } = new CustomFieldCollection();
-        public IRecurrenceInfo RecurrenceInfo { get; private set; }
+        public IRecurrenceInfo RecurrenceInfo { get; internal set; }
         /// <summary>The series of an occurrence or exception.</summary>
         public Appointment RecurrencePattern { get; private set; }
         public int RecurrenceIndex { get; private set; } = -1;
@@ -822,6 +822,9 @@ namespace DevExpress.XtraScheduler.UI
         private readonly DateTimePicker start = new DateTimePicker { Name = "dtStart", Format = DateTimePickerFormat.Custom, CustomFormat = "g", Width = 200 };
         private readonly DateTimePicker end = new DateTimePicker { Name = "dtEnd", Format = DateTimePickerFormat.Custom, CustomFormat = "g", Width = 200 };
         private readonly CheckBox allDay = new CheckBox { Name = "chkAllDay", Text = "All day" };
+        private readonly CheckBox recurring = new CheckBox { Name = "chkRecurring", Text = "Recurring" };
+        private readonly ComboBox recurrence = new ComboBox { Name = "cmbRecurrence", DropDownStyle = ComboBoxStyle.DropDownList };
+        private readonly NumericUpDown occurrences = new NumericUpDown { Name = "numOccurrences", Minimum = 1, Maximum = 999, Value = 10 };
         protected readonly FlowLayoutPanel Fields = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown };
 
         public AppointmentForm(SchedulerControl control, Appointment appointment)
@@ -836,6 +839,11 @@ namespace DevExpress.XtraScheduler.UI
             end.Value = appointment.End;
             allDay.Checked = appointment.AllDay;
             Fields.Controls.AddRange(new System.Windows.Forms.Control[] { new Label { Text = "Subject" }, subject, new Label { Text = "Location" }, location, new Label { Text = "Start" }, start, new Label { Text = "End" }, end, allDay });
+            // A new appointment may become a series: how often it repeats and how many times (the recurrence part).
+            recurrence.Items.AddRange(Enum.GetValues(typeof(RecurrenceType)).Cast<object>().ToArray());
+            recurrence.SelectedIndex = 0;
+            if (appointment.Type == AppointmentType.Normal && !IsStored)
+                Fields.Controls.AddRange(new System.Windows.Forms.Control[] { recurring, recurrence, new Label { Text = "Occurrences" }, occurrences });
             var ok = new Button { Name = "btnOK", Text = "OK" };
             var delete = new Button { Name = "btnDelete", Text = "Delete", Enabled = IsStored };
             var cancel = new Button { Name = "btnCancel", Text = "Cancel", DialogResult = DialogResult.Cancel };
@@ -857,6 +865,13 @@ namespace DevExpress.XtraScheduler.UI
             appointment.AllDay = allDay.Checked;
             appointment.Start = start.Value;
             appointment.End = end.Value;
+            if (!recurring.Checked) return;
+            appointment.Type = AppointmentType.Pattern;
+            appointment.RecurrenceInfo = new RecurrenceInfo
+            {
+                Type = (RecurrenceType)recurrence.SelectedItem, Range = RecurrenceRange.OccurrenceCount, OccurrenceCount = (int)occurrences.Value,
+                Start = start.Value, End = end.Value, WeekDays = (WeekDays)(1 << (int)start.Value.DayOfWeek), DayNumber = start.Value.Day, Month = start.Value.Month
+            };
         }
 
         /// <summary>Writes the fields into the appointment: a new one is added to the storage (which may refuse it), an

@@ -208,6 +208,32 @@ namespace PELDEBEX.Client.Tests
         }
 
         [Fact]
+        public void AWeeklySeriesMadeInTheAppointmentWindowIsSavedAndShownEachWeek()
+        {
+            var user = "calendar" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var subject = "Stand-up " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var (client, userId, _) = Appointment(user, "Earlier", DateTime.UtcNow.AddDays(-3));
+            IList<DateTime> shown = null;
+
+            var boxes = WithCalendar(user, calendar => calendar.NewCalendarItem(new NewAppointmentEventArgs(subject, null)), window =>
+            {
+                Named<CheckBox>(window, "chkRecurring").Checked = true;
+                Named<ComboBox>(window, "cmbRecurrence").SelectedItem = DevExpress.XtraScheduler.RecurrenceType.Weekly;
+                Named<NumericUpDown>(window, "numOccurrences").Value = 3;
+                Named<Button>(window, "btnOK").PerformClick();
+                shown = Descendants(Application.OpenForms.OfType<FrmMain>().Single()).OfType<CtrlCalendar>().Single().SchedulerControl
+                    .GetAppointments(DateTime.Today, DateTime.Today.AddDays(35)).Where(a => a.Subject == subject).Select(a => a.Start.Date).ToList();
+            });
+
+            Assert.Empty(boxes);
+            Assert.Equal(new[] { 0, 7, 14 }.Select(d => shown[0].AddDays(d)), shown);
+            var saved = client.CalendarDB.ReadAllCalendarItemLong(userId, DateTime.UtcNow.AddDays(-1), DateTime.UtcNow.AddDays(30)).Single(c => c.Calendar.Subject == subject);
+            Assert.Equal(ServerCluster.Calendar.RecurrenceType.InSeries, saved.Calendar.RecurrenceType);
+            Assert.Equal(ServerCluster.Calendar.RecurrenceFrequency.Weekly, saved.Recurrence.RecurrenceFrequency);
+            Assert.Equal(3, saved.Recurrence.OccurrenceCount);
+        }
+
+        [Fact]
         public void AnAppointmentMovedInTheAppointmentWindowIsSavedMoved()
         {
             var user = "calendar" + Guid.NewGuid().ToString("N").Substring(0, 8);
