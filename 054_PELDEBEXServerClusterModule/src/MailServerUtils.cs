@@ -92,32 +92,7 @@ namespace PELDEBEX.ServerCluster.Module
                 message.SetFrom(fromAddress, account.FullName);
                 message.AddTo(account.EmailAddress, account.FullName);
 
-                using (var smtp = new MailBeeSmtp())
-                {
-                    smtp.SmtpHost = account.OutgoingServer.Name;
-                    smtp.SmtpPort = account.OutgoingServer.Port;
-                    // SslTls and StartTls are mutually exclusive, so at most one of these two
-                    // flags is true; None leaves both false.
-                    smtp.SmtpSSL = account.OutgoingServer.SslMode == SslStartupMode.SslTls;
-                    smtp.SmtpTSL = account.OutgoingServer.SslMode == SslStartupMode.StartTls;
-                    if (account.OutgoingServer.RequireAuthentication)
-                    {
-                        // When the outgoing server shares the incoming login, the incoming
-                        // username and password are reused instead of the outgoing ones.
-                        if (account.OutgoingServer.UseIncomingAccount)
-                        {
-                            smtp.SmtpUsername = account.Username;
-                            smtp.SmtpPassword = account.Password;
-                        }
-                        else
-                        {
-                            smtp.SmtpUsername = account.OutgoingUsername;
-                            smtp.SmtpPassword = account.OutgoingPassword;
-                        }
-                    }
-
-                    smtp.Send(message);
-                }
+                Send(account, message);
 
                 result.Successful = true;
                 return result;
@@ -128,6 +103,40 @@ namespace PELDEBEX.ServerCluster.Module
                 result.ErrorType = VerifyErrorType.Unknown;
                 result.Message = ex.Message;
                 return result;
+            }
+        }
+
+        /// <summary>
+        /// Sends the message through the account's outgoing server (the calendar's invitations, cancellations and replies as
+        /// the server's e-mail intake receives them, and the test message).
+        /// </summary>
+        public void Send(EmailAccount account, MailMessage message)
+        {
+            using (var smtp = new MailBeeSmtp())
+            {
+                smtp.SmtpHost = account.OutgoingServer.Name;
+                smtp.SmtpPort = account.OutgoingServer.Port;
+                // SslTls and StartTls are mutually exclusive, so at most one of these two
+                // flags is true; None leaves both false.
+                smtp.SmtpSSL = account.OutgoingServer.SslMode == SslStartupMode.SslTls;
+                smtp.SmtpTSL = account.OutgoingServer.SslMode == SslStartupMode.StartTls;
+                if (account.OutgoingServer.RequireAuthentication)
+                {
+                    // When the outgoing server shares the incoming login, the incoming
+                    // username and password are reused instead of the outgoing ones.
+                    if (account.OutgoingServer.UseIncomingAccount)
+                    {
+                        smtp.SmtpUsername = account.Username;
+                        smtp.SmtpPassword = account.Password;
+                    }
+                    else
+                    {
+                        smtp.SmtpUsername = account.OutgoingUsername;
+                        smtp.SmtpPassword = account.OutgoingPassword;
+                    }
+                }
+
+                smtp.Send(message);
             }
         }
 

@@ -18,7 +18,7 @@ namespace PELDEBEX.ServerCluster.Module
     /// </summary>
     public interface IEmailFileTransferService
     {
-        /// <summary>Stores each e-mail of the uploaded file; returns the ids of the stored e-mails.</summary>
+        /// <summary>Stores each e-mail of the uploaded file (a single message is also sent); returns the ids of the stored e-mails.</summary>
         IList<Guid> UploadFile(string fileName, byte[] content);
 
         /// <summary>The stored message file of the e-mail; null for an e-mail without one.</summary>
@@ -36,9 +36,12 @@ namespace PELDEBEX.ServerCluster.Module
         private readonly IEmailBinaryFileDao _emailBinaryFileDao;
         private readonly IItemNewDao _itemNewDao;
         private readonly IBinaryDepotService _binaryDepotService;
+        private readonly IAccountService _accountService;
 
-        public EmailFileTransferService(IEmailDao emailDao, IEmailBinaryFileDao emailBinaryFileDao, IItemNewDao itemNewDao, IBinaryDepotService binaryDepotService)
+        public EmailFileTransferService(IEmailDao emailDao, IEmailBinaryFileDao emailBinaryFileDao, IItemNewDao itemNewDao, IBinaryDepotService binaryDepotService,
+            IAccountService accountService)
         {
+            _accountService = accountService;
             _emailDao = emailDao;
             _emailBinaryFileDao = emailBinaryFileDao;
             _itemNewDao = itemNewDao;
@@ -54,12 +57,18 @@ namespace PELDEBEX.ServerCluster.Module
             {
                 var path = Path.Combine(folder, Path.GetFileName(fileName));
                 File.WriteAllBytes(path, content);
-                if (string.Equals(Path.GetExtension(path), ".zip", StringComparison.OrdinalIgnoreCase))
+                var zip = string.Equals(Path.GetExtension(path), ".zip", StringComparison.OrdinalIgnoreCase);
+                if (zip)
                 {
                     new ZipService().ExtractToDirectory(path, folder);
                     File.Delete(path);
                 }
-                return Directory.GetFiles(folder, "*.eml", System.IO.SearchOption.AllDirectories).OrderBy(file => file).Select(Import).ToList();
+                var ids = Directory.GetFiles(folder, "*.eml", System.IO.SearchOption.AllDirectories).OrderBy(file => file).Select(Import).ToList();
+                if (!zip)
+                {
+                    Send(path);
+                }
+                return ids;
             }
             finally
             {
@@ -72,6 +81,28 @@ namespace PELDEBEX.ServerCluster.Module
         {
             var file = _emailBinaryFileDao.Get(emailId);
             return file == null ? null : File.ReadAllBytes(Path.Combine(_binaryDepotService.GetDepotPath(), file.Path));
+        }
+
+        /// <summary>
+        /// A single message, not the Outlook sync's zip, is one of the calendar's invitations, cancellations or replies (CommonLib): it
+        /// goes out through the caller's e-mail account (the default one first), from the account's address when it names no sender.
+        /// </summary>
+        private void Send(string path)
+        {
+            var account = _accountService.LoadAll(ContextHeader.GetHeader<Guid>(ContextHeader.UserIdHeaderName)).OfType<EmailAccount>()
+                .OrderByDescending(a => a.IsDefault).FirstOrDefault();
+            if (account == null)
+            {
+                return;
+            }
+            using (var message = new MailMessage(path))
+            {
+                if (string.IsNullOrEmpty(message.FromAddress))
+                {
+                    message.SetFrom(account.EmailAddress, account.FullName);
+                }
+                new MailServerUtils().Send(account, message);
+            }
         }
 
         private Guid Import(string path)

@@ -11,6 +11,7 @@ using PELDEBEX.Library.BaseSchedulerControl;
 using PELDEBEX.Library.BaseSchedulerControl.SchedulerViews;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Server.Tests;
+using PELDEBEX.Utils.Mail.Tests;
 using Xunit;
 
 namespace PELDEBEX.Client.Tests
@@ -176,35 +177,54 @@ namespace PELDEBEX.Client.Tests
         }
 
         [Fact]
-        public void AMeetingMadeInTheAppointmentWindowIsSavedWithItsParticipantAndInvitation()
+        public void AMeetingMadeInTheAppointmentWindowIsSavedWithItsParticipantWhoGetsTheInvitation()
         {
             var user = "calendar" + Guid.NewGuid().ToString("N").Substring(0, 8);
             var subject = "Visit " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var participant = DovecotServer.User + "@client.test";
             var (client, userId, _) = Appointment(user, "Earlier", DateTime.UtcNow.AddDays(-3));
             var contact = client.Connection.Invoke<ServerCluster.Client.ContactLong>("PELDEBEX.ServerCluster.Client.IContactService", "Save", new ServerCluster.Client.ContactLong
             {
                 Contact = new ServerCluster.Entity.Contact { FirstName = "Anna" },
-                EmailAddresses = { new ServerCluster.Property.EmailAddress { Email = "anna@client.test" } }
+                EmailAddresses = { new ServerCluster.Property.EmailAddress { Email = participant } }
             }, false).Contact.Id;
             IList<string> stored = null;
-
-            var boxes = WithCalendar(user,
-                calendar => calendar.NewCalendarItem(new NewAppointmentEventArgs("", new[] { new ServerCluster.Object.Entity(EntityType.Contact, contact) })),
-                window =>
+            using (var mailServer = new DovecotServer())
+            using (var smtp = new SmtpSink())
+            {
+                // The user's e-mail account sends through a local SMTP listener, which hands what it receives to the mail server.
+                server.Host.Context.GetObject<ServerCluster.Module.IAccountDao>().Save(new ServerCluster.Module.EmailAccount
                 {
-                    Named<TextBox>(window, "txtSubject").Text = subject;
-                    Named<CheckBox>(window, "chkInvite").Checked = true;
-                    Named<Button>(window, "btnOK").PerformClick();
-                    stored = Descendants(Application.OpenForms.OfType<FrmMain>().Single()).OfType<CtrlCalendar>().Single().SchedulerStorage.Appointments.Items.Select(a => a.Subject).ToList();
+                    OwnerId = userId, EmailAddress = user + "@peldebex.test", FullName = user, OutgoingServer = { Name = "127.0.0.1", Port = smtp.Port }
                 });
 
-            Assert.Empty(boxes);
-            Assert.Contains(subject, stored);
-            var saved = client.CalendarDB.ReadAllCalendarItemLong(userId, DateTime.UtcNow.AddDays(-1), DateTime.UtcNow.AddDays(2)).Single(c => c.Calendar.Subject == subject);
-            Assert.Equal(ServerCluster.Calendar.CalendarType.Meeting, saved.Calendar.CalendarType);
-            Assert.Equal("anna@client.test", saved.Calendar.Participants.Single().Email);
-            // The invitation is filed to the server's e-mails.
-            Assert.Contains(client.Connection.Invoke<List<ServerCluster.Module.Email>>(typeof(ServerCluster.Module.IEmailDao).FullName, "LoadAll"), m => m.Subject == subject);
+                var boxes = WithCalendar(user,
+                    calendar => calendar.NewCalendarItem(new NewAppointmentEventArgs("", new[] { new ServerCluster.Object.Entity(EntityType.Contact, contact) })),
+                    window =>
+                    {
+                        Named<TextBox>(window, "txtSubject").Text = subject;
+                        Named<CheckBox>(window, "chkInvite").Checked = true;
+                        Named<Button>(window, "btnOK").PerformClick();
+                        stored = Descendants(Application.OpenForms.OfType<FrmMain>().Single()).OfType<CtrlCalendar>().Single().SchedulerStorage.Appointments.Items.Select(a => a.Subject).ToList();
+                    });
+
+                Assert.Empty(boxes);
+                Assert.Contains(subject, stored);
+                var saved = client.CalendarDB.ReadAllCalendarItemLong(userId, DateTime.UtcNow.AddDays(-1), DateTime.UtcNow.AddDays(2)).Single(c => c.Calendar.Subject == subject);
+                Assert.Equal(ServerCluster.Calendar.CalendarType.Meeting, saved.Calendar.CalendarType);
+                Assert.Equal(participant, saved.Calendar.Participants.Single().Email);
+                // The invitation is filed to the server's e-mails and arrives in the participant's mailbox.
+                Assert.Contains(client.Connection.Invoke<List<ServerCluster.Module.Email>>(typeof(ServerCluster.Module.IEmailDao).FullName, "LoadAll"), m => m.Subject == subject);
+                Assert.True(smtp.Received.Wait(10000));
+                Assert.Equal(new[] { participant }, smtp.Recipients);
+                mailServer.Deliver(DovecotServer.User, smtp.Data);
+                var imap = new Utils.Mail.MailBeeImap();
+                imap.New();
+                Assert.True(imap.Connect("127.0.0.1", mailServer.ImapPort) && imap.Login(DovecotServer.User, DovecotServer.Password) && imap.SelectFolder("INBOX"));
+                var invitation = imap.DownloadEntireMessages(imap.GetMessageIndexSet(imap.Search())).Cast<Utils.Mail.MailMessage>().Single();
+                Assert.Equal(subject, invitation.Subject);
+                Assert.Equal(user + "@peldebex.test", invitation.FromAddress);
+            }
         }
 
         [Fact]

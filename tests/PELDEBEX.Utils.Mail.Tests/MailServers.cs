@@ -90,6 +90,17 @@ service anvil {{
         public int ImapPort { get; }
         public int Pop3Port { get; }
 
+        /// <summary>Hands a received message to the server's local delivery agent, which files it in the user's inbox.</summary>
+        public void Deliver(string user, string message)
+        {
+            using (var lda = Process.Start(new ProcessStartInfo("/usr/lib/dovecot/dovecot-lda", $"-c {folder}/dovecot.conf -d {user}") { UseShellExecute = false, RedirectStandardInput = true }))
+            {
+                lda.StandardInput.Write(message);
+                lda.StandardInput.Close();
+                lda.WaitForExit();
+            }
+        }
+
         public void Dispose()
         {
             if (!process.HasExited) process.Kill();

@@ -19,6 +19,10 @@ CREATE TABLE IF NOT EXISTS Account (
 -- The Microsoft 365 account's columns (Mappings/Microsoft365.hbm.xml), also on an account table made before them.
 ALTER TABLE Account ADD COLUMN IF NOT EXISTS EmailAddress VARCHAR(255), ADD COLUMN IF NOT EXISTS FullName VARCHAR(255),
     ADD COLUMN IF NOT EXISTS SignatureBinaryFileId BINARY(16), ADD COLUMN IF NOT EXISTS AutoSync TINYINT(1);
+-- The IMAP e-mail account's columns (Mappings/Email.hbm.xml).
+ALTER TABLE Account ADD COLUMN IF NOT EXISTS Username VARCHAR(255), ADD COLUMN IF NOT EXISTS Password VARCHAR(255),
+    ADD COLUMN IF NOT EXISTS OutgoingUsername VARCHAR(255), ADD COLUMN IF NOT EXISTS OutgoingPassword VARCHAR(255),
+    ADD COLUMN IF NOT EXISTS IncomingServer TEXT, ADD COLUMN IF NOT EXISTS OutgoingServer TEXT;
 
 CREATE TABLE IF NOT EXISTS JalneLixWordPressUser (
     Id BINARY(16) not null,
