@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
+using System.Threading;
+using System.Windows.Forms;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Win32;
 using PELDEBEX.Utils.DependencyInjection;
@@ -42,6 +44,25 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
             PELDEBEX.Client.Global.Global.LoginUserId = UserId = connection.Login(name, "pw");
             ServerProvider.Server = new ClientImpl(connection);
             Provider = OutlookSyncTests.Compose();
+            // The desktop's calendar modules, registered from plugins.config and created on the window's thread as the client's
+            // start creates them; the sync passes call them from another thread, as the monitor does.
+            File.WriteAllText(Path.Combine(Directory.CreateDirectory(home).FullName, "plugins.config"), "<ArrayOfString><string>PELDEBEX.Client.Calendar.Main</string></ArrayOfString>");
+            var (ready, previous) = (new ManualResetEventSlim(), Environment.CurrentDirectory);
+            var window = new Thread(() =>
+            {
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                Environment.CurrentDirectory = home;
+                Framework.ModuleInfoCollection.Init();
+                Framework.ModuleInfoCollection.RegisterPlugins();
+                foreach (var module in new[] { "Calendar.Main.Modules.Storage", "Calendar", "Calendar.Modules.Main", "Calendar.Modules.Note" })
+                    Framework.ModuleInfoCollection.InstanceOf()[module].CreateModule(true);
+                ready.Set();
+                Application.Run();
+            }) { IsBackground = true };
+            window.SetApartmentState(ApartmentState.STA);
+            window.Start();
+            ready.Wait();
+            Environment.CurrentDirectory = previous;
             Manager = Provider.GetService<IOutlookAgentManageService>();
             Url = OutlookSyncTests.StartAgent(Manager);
             var agent = new Uri(Url);
@@ -168,11 +189,10 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
 
             sync.Pass(account);
 
-            // The Outlook appointment reaches the server calendar (its pair waits on the desktop's Calendar module, which the
-            // sync tells of the new appointment); the CRM appointment reaches Outlook, paired.
+            // Each appointment reaches the other side, paired.
             var onServer = ServerProvider.Server.CalendarDB.ReadAllCalendarItemLong(sync.UserId, start.ToUniversalTime().AddHours(-1), start.ToUniversalTime().AddHours(2));
-            Assert.Contains(onServer, c => c.Calendar.Subject == "Lunch " + name);
             var pairs = ServerProvider.Server.OutlookCalendarHeaderPairDB.LoadAll(sync.UserId);
+            Assert.Equal(onServer.Single(c => c.Calendar.Subject == "Lunch " + name).Calendar.Id, pairs.Single(p => p.ExternalId == lunch.EntryId).JalneLixId);
             var reviewInOutlook = new OutlookEntryId(lunch.StoreId, pairs.Single(p => p.JalneLixId == review.Id).ExternalId);
             Assert.Equal("Review " + name, calendars.Get(reviewInOutlook).OutlookCalendar.Subject);
         }
@@ -231,9 +251,9 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
         {
             ContextHeader.AddHeader(ContextHeader.UserIdHeaderName, sync.UserId);
             var calendars = sync.Server.Host.Context.GetObject<ICalendarDao>();
-            var mine = calendars.Save(new Calendar { Subject = "Standup " + name, StartTime = DateTime.UtcNow, EndTime = DateTime.UtcNow.AddHours(1) });
+            var mine = calendars.Save(new ServerCluster.Module.Calendar { Subject = "Standup " + name, StartTime = DateTime.UtcNow, EndTime = DateTime.UtcNow.AddHours(1) });
             ContextHeader.AddHeader(ContextHeader.UserIdHeaderName, Guid.NewGuid());
-            calendars.Save(new Calendar { Subject = "Others' " + name, StartTime = DateTime.UtcNow, EndTime = DateTime.UtcNow.AddHours(1) });
+            calendars.Save(new ServerCluster.Module.Calendar { Subject = "Others' " + name, StartTime = DateTime.UtcNow, EndTime = DateTime.UtcNow.AddHours(1) });
 
             var header = ServerProvider.Server.CalendarDB.LoadAllCalendarSyncHeaders(sync.UserId, ServerCluster.Sync.Constants.MinSyncDate).Single(h => h.Subject.EndsWith(name));
 
