@@ -112,7 +112,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                         // If this string drifts from the constructor's parameter name, the
                         // parameter is resolved by type. It would then receive the unnamed
                         // default, the e-mail data service.
-                        return pi.Name == "dataService";
+                        return pi.Name == "outlookExclusionDataService";
                     },
                     (pi, ctx) =>
                     {
@@ -124,7 +124,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                     {
                         // Same rule as above: the string must equal the constructor's parameter
                         // name exactly.
-                        return pi.Name == "outlookDataService";
+                        return pi.Name == "outlookExclusionOutlookDataService";
                     },
                     (pi, ctx) =>
                     {
@@ -292,7 +292,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                 {
                     new ResolvedParameter((pi, ctx) =>
                     {
-                        return pi.Name == "dataService";
+                        return pi.Name == "outlookExclusionDataService";
                     },
                     (pi, ctx) =>
                     {
@@ -301,7 +301,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                     }),
                     new ResolvedParameter((pi, ctx) =>
                     {
-                        return pi.Name == "outlookDataService";
+                        return pi.Name == "outlookExclusionOutlookDataService";
                     },
                     (pi, ctx) =>
                     {
@@ -457,7 +457,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                 {
                     new ResolvedParameter((pi, ctx) =>
                     {
-                        return pi.Name == "dataService";
+                        return pi.Name == "outlookExclusionDataService";
                     },
                     (pi, ctx) =>
                     {
@@ -466,7 +466,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                     }),
                     new ResolvedParameter((pi, ctx) =>
                     {
-                        return pi.Name == "outlookDataService";
+                        return pi.Name == "outlookExclusionOutlookDataService";
                     },
                     (pi, ctx) =>
                     {
@@ -631,7 +631,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                 {
                     new ResolvedParameter((pi, ctx) =>
                     {
-                        return pi.Name == "dataService";
+                        return pi.Name == "outlookExclusionDataService";
                     },
                     (pi, ctx) =>
                     {
@@ -640,7 +640,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                     }),
                     new ResolvedParameter((pi, ctx) =>
                     {
-                        return pi.Name == "outlookDataService";
+                        return pi.Name == "outlookExclusionOutlookDataService";
                     },
                     (pi, ctx) =>
                     {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
 using System.Threading;
 using System.Windows.Forms;
@@ -172,6 +173,33 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
             Assert.DoesNotContain(ServerProvider.Server.OutlookContactHeaderPairDB.LoadAll(sync.UserId), p => p.ExternalId == eve.EntryId);
             Assert.Equal("Elsewhere" + name, contacts.Get(eve).OutlookContact.LastName);
         }
+
+        [Fact]
+        public void AContactDeletedInOutlookLeavesTheCrmUnlessItIsExcluded()
+        {
+            var account = sync.Account(c => c.ContactSyncConfig, c => c.ContactSyncFolders, "Contacts");
+            var folder = sync.Folders.Single(f => f.Name == "Contacts");
+            var contacts = sync.Provider.GetService<IOutlookSyncContactService>();
+            contacts.Initialize(new OutlookSyncConfig { Url = sync.Url, Profile = "Outlook", OutlookFolders = new List<OutlookFolder> { folder }, DefaultFolder = folder });
+            var (kay, lee) = (NewContact("Kay"), NewContact("Lee"));
+            sync.Pass(account);
+            var pairs = ServerProvider.Server.OutlookContactHeaderPairDB.LoadAll(sync.UserId).Where(p => p.JalneLixId == kay || p.JalneLixId == lee).ToList();
+            foreach (var pair in pairs)
+                contacts.Delete(new OutlookEntryId(folder.Id.StoreId, pair.ExternalId));
+            ServerProvider.Server.OutlookContactExclusionDB.Save(new ServerCluster.Outlook.SyncHeader.OutlookContactExclusion { OwnerId = sync.UserId, EntityId = kay });
+            // The user's "don't ask again": the deletions that are not excluded go ahead without the confirmation window.
+            Config.ClientPrompt.OutlookSyncNoPrompt = true;
+            Config.ClientPrompt.InstanceOf().SaveConfig();
+
+            sync.Pass(account);
+
+            Assert.Equal(2, pairs.Count);
+            Assert.Equal(HttpStatusCode.OK, sync.Server.Signed(HttpMethod.Get, $"api/Contact/{kay}", sync.Login).StatusCode);
+            Assert.Equal(HttpStatusCode.NotFound, sync.Server.Signed(HttpMethod.Get, $"api/Contact/{lee}", sync.Login).StatusCode);
+        }
+
+        private Guid NewContact(string firstName) =>
+            Guid.Parse((string)sync.Server.Call(sync.Login, HttpMethod.Post, "api/Contact", $"{{\"firstName\":\"{firstName}\",\"lastName\":\"Crm{name}\",\"ownerId\":\"{sync.UserId}\"}}")["id"]);
 
         [Fact]
         public void AppointmentsGoEachWay()
