@@ -64,8 +64,9 @@ namespace PELDEBEX.Client.Panel
             // Setting a type as the data source lets the bindings below be created before any view
             // model exists.
             m_bdsViewModel.DataSource = typeof(TViewModel);
-            // Apply is enabled only while the view model reports unsaved changes.
-            m_btnApply.DataBindings.Add("Enabled",m_bdsViewModel,"IsChanged");
+            // Apply is enabled only while the view model reports unsaved changes; the button never writes the flag
+            // (Mono validates every bound control on close, which would write a stale Enabled back).
+            m_btnApply.DataBindings.Add("Enabled",m_bdsViewModel,"IsChanged",false,DataSourceUpdateMode.Never);
             // The binding writes on every property change, so toggling the checkbox changes
             // topmost at once.
             m_chkTopMost.DataBindings.Add("Checked",this,"TopMost",true,DataSourceUpdateMode.OnPropertyChanged);

@@ -75,11 +75,22 @@ namespace PELDEBEX.Client.Access.Cache.Shared
             items.All(i => IsAuthorized(i, accessRight));
     }
 
-    /// <summary>The users the client knows: the signed-in user.</summary>
+    /// <summary>The users the client knows: the server's system users (ISystemUserService), read once for the signed-in user.</summary>
     public static partial class UserDB
     {
-        public static IList<UserItem> ReadAll() =>
-            Global.Global.LoginUserId == Guid.Empty ? new List<UserItem>() : new List<UserItem> { new UserItem(Global.Global.LoginUserId, Global.Global.LoginUserName, true) };
+        private static Guid readFor;
+        private static IList<UserItem> users = new List<UserItem>();
+
+        public static IList<UserItem> ReadAll()
+        {
+            if (Global.Global.LoginUserId != readFor)
+            {
+                users = Global.Global.LoginUserId == Guid.Empty ? new List<UserItem>() : ServerProvider.Server.Connection.Invoke<List<PELDEBEX.ServerCluster.Permission.SystemUser>>("ISystemUserService", "LoadAll")
+                    .Select(u => new UserItem(u.Id, u.FullName ?? u.Username, u.IsEnabled, new PELDEBEX.ServerCluster.Permission.Role { Id = u.RoleId })).ToList();
+                readFor = Global.Global.LoginUserId;
+            }
+            return users;
+        }
 
         public static UserItem UserFromUserId(Guid userId) => ReadAll().FirstOrDefault(u => u.Id == userId);
     }

@@ -90,7 +90,7 @@ namespace PELDEBEX.Client.Access.Proxy
             WaybillDB = new EntityDB<Waybill, WaybillListView>(connection, "Waybill");
             GatheringDB = new GatheringEntityDB(connection);
             NoteTypeDB = new ObjectDB<NoteType>(connection, "NoteType");
-            SavedSearchDB = new ServiceEntityDB<SavedSearch, SavedSearchListView>(connection, "SavedSearch");
+            SavedSearchDB = new SavedSearchEntityDB(connection);
             NoteSettingsDB = new Services(connection);
             RelationDB = (IRelationDB)NoteSettingsDB;
             ItemRelationDB = (IItemRelationDB)NoteSettingsDB;
@@ -110,6 +110,16 @@ namespace PELDEBEX.Client.Access.Proxy
         public IRelationDB RelationDB { get; }
         public IItemRelationDB ItemRelationDB { get; }
         public IBinaryFileTransfer BinaryFileTransferImpl { get; }
+
+        /// <summary>Saved searches through ISavedSearchService: api/SavedSearch reads none, answers a save as a list and deletes by a query id.</summary>
+        private sealed class SavedSearchEntityDB : ServiceEntityDB<SavedSearch, SavedSearchListView>
+        {
+            public SavedSearchEntityDB(ServerConnection connection) : base(connection, "SavedSearch") { }
+            public override SavedSearch Get(Guid id) => Connection.Invoke<SavedSearch>(Service, "Get", id);
+            protected override SavedSearch Save(SavedSearch obj) => Connection.Invoke<SavedSearch>(Service, "Save", obj);
+            public override SavedSearch Update(SavedSearch obj) => Connection.Invoke<SavedSearch>(Service, "Update", obj);
+            public override void Delete(IList<SavedSearchListView> listViews) => Connection.Invoke<object>(Service, "Delete", listViews);
+        }
 
         private sealed class GatheringEntityDB : EntityDB<Gathering, GatheringListView>, IGatheringDB
         {

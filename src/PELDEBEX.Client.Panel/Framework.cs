@@ -43,11 +43,16 @@ namespace PELDEBEX.Client.Panel
         public IList<Entity> Entities { get; }
     }
 
-    /// <summary>Opens an editor form on a view model; the form is brought forward if it shows the record already.</summary>
+    /// <summary>Opens an editor form on a view model, on the main window's thread (a list opens its rows from a worker thread).</summary>
     public class ShowEntity<TForm, TViewModel> where TForm : Form, IBindable<TViewModel>, new() where TViewModel : ViewModelBase
     {
         public virtual void Show(TViewModel viewModel)
         {
+            if (Global.Global.FrmMain?.InvokeRequired == true)
+            {
+                Global.Global.FrmMain.Invoke(new MethodInvoker(() => Show(viewModel)));
+                return;
+            }
             var form = new TForm();
             form.Bind(viewModel);
             form.Show(Global.Global.FrmMain);

@@ -142,7 +142,7 @@ namespace PELDEBEX.Client.Search.Main
         }
     }
 
-    /// <summary>The advanced search's conditions, one query each; Add appends an empty one.</summary>
+    /// <summary>The advanced search's conditions, one query each; Add appends an empty one. Only the user's edits raise ValueChanged.</summary>
     public class CtrlSearchAdvanced : BaseUserControl
     {
         private readonly Label lblTitle = new Label { Name = "lblTitle", Text = "Advanced Search", Dock = DockStyle.Top };
@@ -152,7 +152,11 @@ namespace PELDEBEX.Client.Search.Main
         public CtrlSearchAdvanced()
         {
             Controls.AddRange(new Control[] { pnlQueries, btnAdd, lblTitle });
-            btnAdd.Click += (s, e) => AddQuery(new Condition());
+            btnAdd.Click += (s, e) =>
+            {
+                AddQuery(new Condition());
+                ValueChanged?.Invoke(this, EventArgs.Empty);
+            };
         }
 
         public event EventHandler<EventArgs> ValueChanged;
@@ -173,7 +177,6 @@ namespace PELDEBEX.Client.Search.Main
             var query = new CtrlQuery { Condition = condition };
             query.ValueChanged += (s, e) => ValueChanged?.Invoke(this, e);
             pnlQueries.Controls.Add(query);
-            ValueChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 

@@ -59,11 +59,14 @@ namespace DevExpress.XtraEditors
         public int Count => owner.Items.Count;
         public CheckedListBoxItem this[int index] => (CheckedListBoxItem)owner.Items[index];
         public void Clear() => owner.Items.Clear();
-        public void AddRange(CheckedListBoxItem[] items) => owner.Items.AddRange(items);
+        /// <summary>Items are added with their check state and, as DevExpress does, raise no ItemCheck.</summary>
+        public void AddRange(CheckedListBoxItem[] items) { foreach (var item in items) Add(item); }
+        internal bool Adding;
+        private void Add(CheckedListBoxItem item) { Adding = true; try { owner.Items.Add(item, item.CheckState); } finally { Adding = false; } }
         public System.Collections.Generic.IEnumerator<CheckedListBoxItem> GetEnumerator() { for (var i = 0; i < Count; i++) yield return this[i]; }
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
         public void Add(object value, string description, CheckState checkState, bool enabled) =>
-            owner.Items.Add(new CheckedListBoxItem(value, description, checkState), checkState);
+            Add(new CheckedListBoxItem(value, description, checkState));
         public void Add(object value, string description) => Add(value, description, CheckState.Unchecked, true);
         public void Add(object value, bool isChecked) => Add(value, null, isChecked ? CheckState.Checked : CheckState.Unchecked, true);
         public int Add(object value) => owner.Items.Add(new CheckedListBoxItem(value));
@@ -89,6 +92,7 @@ namespace DevExpress.XtraEditors
             if (base.Items[e.Index] is CheckedListBoxItem item) item.CheckState = e.NewValue;
             else if (CheckMember != null) base.Items[e.Index].GetType().GetProperty(CheckMember)?.SetValue(base.Items[e.Index], e.NewValue == CheckState.Checked);
             var args = new DevExpress.XtraEditors.Controls.ItemCheckEventArgs(e.Index, e.NewValue);
+            if (Items?.Adding == true) return;
             if (IsHandleCreated) BeginInvoke(new Action(() => ItemCheck?.Invoke(this, args)));
             else ItemCheck?.Invoke(this, args);
         }

@@ -7,7 +7,9 @@ using Newtonsoft.Json.Linq;
 using PELDEBEX.Client.Framework;
 using PELDEBEX.Client.Panel;
 using PELDEBEX.Client.Search.Main;
+using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Search;
+using PELDEBEX.Utils.Common;
 using PELDEBEX.ServerCluster.Server.Tests;
 using Xunit;
 
@@ -84,6 +86,128 @@ namespace PELDEBEX.Client.Tests
 
             Assert.Equal(new[] { "Note: Budget " + word }, byKeyword);
             Assert.Equal(new[] { "Note: Budget " + word }, byCondition);
+        }
+
+        /// <summary>From the start: two searches saved (one with an empty name), listed, one opened, renamed and shared with
+        /// another user, the other deleted; the confirmation is answered by the timer, the clicks are posted.</summary>
+        [Fact]
+        public void AUserSavesSearchesSeesThemListedChangesSharesAndDeletesOne()
+        {
+            var user = "saver" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var reader = server.Login("reader" + user).Headers.GetValues(ContextHeader.COOKIE_USER).Single();
+            var userId = Guid.Parse(server.Login(user).Headers.GetValues(ContextHeader.COOKIE_USER).Single());
+            string name = "Budget " + user, changed = "Budget this year " + user, opened = null;
+            var step = 0;
+            Control list = null;
+            IList<SavedSearchListView> listed = new List<SavedSearchListView>(), shown = null;
+            var messages = new List<string>();
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            var timer = new Timer { Interval = 300 };
+            timer.Tick += (s, e) =>
+            {
+                if (watch.Elapsed > TimeSpan.FromSeconds(60))
+                {
+                    timer.Stop();
+                    Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Close());
+                    return;
+                }
+                if (Application.OpenForms.OfType<PELDEBEX.Library.FormLibrary.FrmMessageBox>().FirstOrDefault() is PELDEBEX.Library.FormLibrary.FrmMessageBox box)
+                {
+                    messages.Add(Descendants(box).OfType<Label>().First().Text);
+                    box.Buttons.First(b => b.DialogResult == DialogResult.Yes || b.DialogResult == DialogResult.OK).PerformClick();
+                    return;
+                }
+                if (Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
+                {
+                    Named<TextBox>(signIn, "txtUser").Text = user;
+                    Named<TextBox>(signIn, "txtPassword").Text = "pw";
+                    Named<Button>(signIn, "btnOK").PerformClick();
+                    return;
+                }
+                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
+                if (main == null) return;
+                var editor = Application.OpenForms.OfType<FrmSavedSearch>().FirstOrDefault(f => f.Visible);
+                var grid = list == null ? null : Descendants(list).OfType<DataGridView>().First();
+                listed = grid?.Rows.Cast<DataGridViewRow>().Select(r => r.DataBoundItem).OfType<SavedSearchListView>().Where(r => r.OwnerId == userId).ToList() ?? listed;
+                void Click(string caption, string rowName)
+                {
+                    grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => listed.Contains(r.DataBoundItem) && ((SavedSearchListView)r.DataBoundItem).Name == rowName).Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                    var item = Descendants(list).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == caption);
+                    main.BeginInvoke(new MethodInvoker(item.PerformClick));
+                }
+                switch (step)
+                {
+                    case 0:
+                    case 2:
+                        var search = (Control)main.ShowScreen("Search.Modules.Search");
+                        if (step == 0)
+                        {
+                            Named<Button>(search, "btnAdd").PerformClick();
+                            Descendants(search).OfType<CtrlQuery>().Single().Condition = new Condition { Type = ResultType.Note, Field = FieldNames.IndexFields.Subject, Operator = RelationalOperator.BeginWith, Value = "Budget" };
+                        }
+                        step++;
+                        main.BeginInvoke(new MethodInvoker(Named<Button>(search, "btnSave").PerformClick));
+                        break;
+                    case 1:
+                    case 3:
+                        if (editor == null) return;
+                        Descendants(editor).First(c => c.Name == "txb_Name").Text = step == 1 ? name : "";
+                        step++;
+                        main.BeginInvoke(new MethodInvoker(((IButtonControl)editor.AcceptButton).PerformClick));
+                        break;
+                    case 4:
+                        if (editor != null) return;
+                        list = (Control)main.ShowScreen("Search.Modules.LogPanel");
+                        step++;
+                        break;
+                    case 5:
+                        if (listed.Count < 2) return;
+                        shown = listed;
+                        step++;
+                        Click("MsgEdit", name);
+                        break;
+                    case 6:
+                        if (editor == null) return;
+                        opened = Descendants(editor).OfType<CtrlQuery>().Single().Condition.Value as string;
+                        Descendants(editor).First(c => c.Name == "txb_Name").Text = changed;
+                        var users = Descendants(editor).OfType<DevExpress.XtraEditors.CheckedListBoxControl>().Single();
+                        users.SetItemChecked(users.Items.ToList().FindIndex(i => i.Value.ToString() == reader), true);
+                        step++;
+                        main.BeginInvoke(new MethodInvoker(((IButtonControl)editor.AcceptButton).PerformClick));
+                        break;
+                    case 7:
+                    case 8:
+                        // The list is shown again (as the navigator does) until it holds the change, then the deletion.
+                        if (editor != null) return;
+                        if (step == 7 ? !listed.Any(r => r.Name == changed) : listed.Any(r => r.Name == ""))
+                        {
+                            main.ShowScreen("Search.Modules.LogPanel");
+                        }
+                        else if (step++ == 7)
+                        {
+                            Click("MsgDelete", "");
+                        }
+                        else
+                        {
+                            timer.Stop();
+                            main.Close();
+                        }
+                        break;
+                }
+            };
+            timer.Start();
+
+            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
+            timer.Dispose();
+
+            var saved = server.Host.Context.GetObject<ISavedSearchService>("SavedSearchServiceImpl");
+            Assert.Equal(new[] { "MsgDeleteItem" }, messages);
+            Assert.Equal(new[] { "", name }, shown.Select(r => r.Name).OrderBy(n => n));
+            Assert.Equal("Budget", opened);
+            var kept = listed.Single();
+            Assert.Equal(changed, kept.Name);
+            Assert.Equal(new[] { Guid.Parse(reader) }, saved.Get(kept.Id).SharedToUsers);
+            Assert.Null(saved.Get(shown.Single(r => r.Name == "").Id));
         }
     }
 }
