@@ -16,6 +16,8 @@ namespace PELDEBEX.Utils.Mail
     {
         private const string ConstHtmlExtension = ".html";
         private const string ConstMhtExtension = ".mht";
+        /// <summary>The folder name, under the temporary folder, of the HTML and MHT files that the sync converters make.</summary>
+        public const string HtmlType = "html";
 
         /// <summary>
         /// Converts the HTML body to MHT file.

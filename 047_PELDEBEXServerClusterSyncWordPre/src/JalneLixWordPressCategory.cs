@@ -47,7 +47,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         public override bool Equals(object obj)
         {
             // The same reference is trivially equal.
-            if (obj == this)
+            if (obj == (object)this)
                 return true;
 
             if (obj == null)
@@ -217,7 +217,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         public override bool Equals(object obj)
         {
             // Identity means equality.
-            if (obj == this)
+            if (obj == (object)this)
                 return true;
 
             if (obj == null)

@@ -100,7 +100,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         public override bool Equals(object obj)
         {
             // The same reference short-circuits to true.
-            if (obj == this)
+            if (obj == (object)this)
                 return true;
 
             if (obj == null)

@@ -87,7 +87,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         public override bool Equals(object obj)
         {
             // The same reference is equal without comparing fields.
-            if (obj == this)
+            if (obj == (object)this)
                 return true;
 
             if (obj == null)

@@ -83,7 +83,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
 			// Guid.Empty and the root id both mean a top-level category, so no parent lookup is
 			// made.
-			if (categoryLong.Category.ParentId != Guid.Empty && categoryLong.Category.ParentId != Constants.RootCategoryId)
+			if (categoryLong.Category.ParentId != Guid.Empty && categoryLong.Category.ParentId != PELDEBEX.ServerCluster.Entity.Constants.RootCategoryId)
 			{
 				long wordPressParentCategoryId = _categoryHeaderPairRepositoryService.GetExternalId(categoryLong.Category.ParentId);
 				// A parent that has no site id yet makes the child fail, which is why new
@@ -213,7 +213,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 			}
 			else
 			{
-				categoryLong.Category.ParentId = Constants.RootCategoryId;
+				categoryLong.Category.ParentId = PELDEBEX.ServerCluster.Entity.Constants.RootCategoryId;
 			}
 
 			categoryLong.SharedToUsers.Clear();

@@ -282,13 +282,13 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
       {
         projectLong = new ProjectLong()
         {
-          Project = new Project()
+          Project = new PELDEBEX.ServerCluster.Entity.Project()
           {
             OwnerId = createdBy,
             CreatedOn = wordPressProject.Timestamp,
             CreatedBy = createdBy
           },
-          OwnerEntity = new Object.Entity(EntityType.RoleUser, createdBy)
+          OwnerEntity = new Object.Entity(EntityType.User, createdBy)
         };
       }
       
@@ -378,7 +378,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
               if (meta != null)
               {
-                if (meta.DataType == DataType.Select)
+                if (meta.DataType == DataType.SingleSelect)
                 {
                   if (meta.AllowMultipleSelect)
                   {

@@ -318,6 +318,36 @@ namespace PELDEBEX.ServerCluster.Module
 			e => new TaskToContactSyncHeader { Id = e.Id, ContactId = e.ContactId, TaskId = e.TaskId, IsRemoved = e.IsRemoved, LastUpdate = e.Timestamp };
 	}
 
+	public class TaskToProjectSyncHeaderService : ObjectSyncHeaderService<TaskToProject, TaskToProjectSyncHeader>, ITaskToProjectSyncHeaderService
+	{
+		public TaskToProjectSyncHeaderService(ITaskToProjectDao dao) : base(dao)
+		{
+		}
+
+		protected override Expression<Func<TaskToProject, TaskToProjectSyncHeader>> ObjectToSyncHeader =>
+			e => new TaskToProjectSyncHeader { Id = e.Id, ProjectId = e.ProjectId, TaskId = e.TaskId, IsRemoved = e.IsRemoved, LastUpdate = e.Timestamp };
+	}
+
+	public class ProjectStatusSyncHeaderService : ObjectSyncHeaderService<ProjectStatus, Entity.ProjectStatusSyncHeader>, Entity.IProjectStatusSyncHeaderService
+	{
+		public ProjectStatusSyncHeaderService(IObjectDao<ProjectStatus> dao) : base(dao)
+		{
+		}
+
+		protected override Expression<Func<ProjectStatus, Entity.ProjectStatusSyncHeader>> ObjectToSyncHeader =>
+			e => new Entity.ProjectStatusSyncHeader { Id = e.Id, Name = e.Name, IsRemoved = e.IsRemoved, LastUpdate = e.Timestamp };
+	}
+
+	public class ProjectPrioritySyncHeaderService : ObjectSyncHeaderService<ProjectPriority, Entity.ProjectPrioritySyncHeader>, Entity.IProjectPrioritySyncHeaderService
+	{
+		public ProjectPrioritySyncHeaderService(IObjectDao<ProjectPriority> dao) : base(dao)
+		{
+		}
+
+		protected override Expression<Func<ProjectPriority, Entity.ProjectPrioritySyncHeader>> ObjectToSyncHeader =>
+			e => new Entity.ProjectPrioritySyncHeader { Id = e.Id, Name = e.Name, IsRemoved = e.IsRemoved, LastUpdate = e.Timestamp };
+	}
+
 	public class TaskTypeSyncHeaderService : ObjectSyncHeaderService<TaskType, TaskTypeSyncHeader>, ITaskTypeSyncHeaderService
 	{
 		public TaskTypeSyncHeaderService(ITaskTypeDao dao) : base(dao)

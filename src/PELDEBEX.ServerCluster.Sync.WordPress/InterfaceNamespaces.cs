@@ -25,3 +25,6 @@ namespace PELDEBEX.ServerCluster.Library { }
 namespace PELDEBEX.ServerCluster.Client.Domain { }
 namespace PELDEBEX.ServerCluster.Library.String { }
 namespace PELDEBEX.ServerCluster.Contact.Api { }
+namespace PELDEBEX.Object.Interface { }
+namespace PELDEBEX.Object.Service.Api { }
+namespace PELDEBEX.ServerCluster.Log { }

@@ -535,6 +535,17 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 			e => new WordPressTaskToCompanySyncHeader { Id = e.ExternalId, LastUpdate = e.ModifiedOn, IsRemoved = e.IsRemoved, TaskId = e.TaskId, CompanyId = e.CompanyId };
 	}
 
+	/// <summary>Local copies of site TaskToProject records.</summary>
+	public class JalneLixWordPressTaskToProjectService : JalneLixWordPressObjectService<JalneLixWordPressTaskToProject, WordPressTaskToProject, WordPressTaskToProjectSyncHeader>, IJalneLixWordPressTaskToProjectService
+	{
+		public JalneLixWordPressTaskToProjectService(IJalneLixWordPressTaskToProjectDao dao) : base(dao, new DateTimeSystem())
+		{
+		}
+
+		protected override Expression<Func<JalneLixWordPressTaskToProject, WordPressTaskToProjectSyncHeader>> EntityToSyncHeader() =>
+			e => new WordPressTaskToProjectSyncHeader { Id = e.ExternalId, LastUpdate = e.ModifiedOn, IsRemoved = e.IsRemoved, TaskId = e.TaskId, ProjectId = e.ProjectId };
+	}
+
 	/// <summary>Local copies of site TaskToContact records.</summary>
 	public class JalneLixWordPressTaskToContactService : JalneLixWordPressObjectService<JalneLixWordPressTaskToContact, WordPressTaskToContact, WordPressTaskToContactSyncHeader>, IJalneLixWordPressTaskToContactService
 	{

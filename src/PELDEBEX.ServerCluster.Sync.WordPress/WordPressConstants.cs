@@ -17,3 +17,22 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 		public const string TimeFormat = "yyyy-MM-dd HH:mm:ss";
 	}
 }
+
+namespace PELDEBEX.ServerCluster.Sync
+{
+	/// <summary>
+	/// Log message templates of the sync steps (WordPressCategoryConvertService): the step's class name, then the message.
+	/// </summary>
+	public static class LoggerConstants
+	{
+		public static class Wordpress
+		{
+			public const string WordpressLogTemplate = "{Service}: {Message}";
+		}
+
+		public static class Jalnelix
+		{
+			public const string JalnelixEntityLogTemplate = "{Service}: {Message}";
+		}
+	}
+}

@@ -179,6 +179,20 @@ namespace PELDEBEX.ServerCluster.Module
 	}
 
 	/// <summary>
+	/// Sync header of a task to project.
+	/// </summary>
+	[Serializable]
+	[DataContract]
+	public class TaskToProjectSyncHeader : GuidIdSyncHeader
+	{
+		[DataMember]
+		public Guid ProjectId { get; set; }
+
+		[DataMember]
+		public Guid TaskId { get; set; }
+	}
+
+	/// <summary>
 	/// Sync header of a ticket category.
 	/// </summary>
 	[Serializable]
@@ -458,6 +472,13 @@ namespace PELDEBEX.ServerCluster.Module
 	}
 
 	/// <summary>
+	/// Loads TaskToProjectSyncHeader headers changed since a time or by id.
+	/// </summary>
+	public interface ITaskToProjectSyncHeaderService : IObjectHeaderService<TaskToProjectSyncHeader>
+	{
+	}
+
+	/// <summary>
 	/// Loads ProjectTypeSyncHeader headers changed since a time or by id.
 	/// </summary>
 	public interface IProjectTypeSyncHeaderService : IObjectHeaderService<ProjectTypeSyncHeader>
@@ -605,6 +626,24 @@ namespace PELDEBEX.ServerCluster.Property
 	/// Loads CurrencySyncHeader headers changed since a time or by id.
 	/// </summary>
 	public interface ICurrencySyncHeaderService : IObjectHeaderService<CurrencySyncHeader>
+	{
+	}
+}
+
+// The server entities' sync headers of project statuses and priorities stand in Entity, where their callers look.
+namespace PELDEBEX.ServerCluster.Entity
+{
+	/// <summary>
+	/// Loads ProjectStatusSyncHeader headers changed since a time or by id.
+	/// </summary>
+	public interface IProjectStatusSyncHeaderService : IObjectHeaderService<ProjectStatusSyncHeader>
+	{
+	}
+
+	/// <summary>
+	/// Loads ProjectPrioritySyncHeader headers changed since a time or by id.
+	/// </summary>
+	public interface IProjectPrioritySyncHeaderService : IObjectHeaderService<ProjectPrioritySyncHeader>
 	{
 	}
 }

@@ -20,7 +20,8 @@ namespace PELDEBEX.ServerCluster.Server.Tests
     [Collection("Server")]
     public sealed class WordPressTests : IDisposable
     {
-        private const int UserForm = 47, ContactForm = 3, TicketForm = 5, TicketToContactForm = 7, CompanyForm = 9, PackageTypeForm = 11, ContactToCompanyForm = 13, CalendarForm = 15;
+        private const int UserForm = 47, ContactForm = 3, TicketForm = 5, TicketToContactForm = 7, CompanyForm = 9, PackageTypeForm = 11, ContactToCompanyForm = 13, CalendarForm = 15,
+            ProjectStatusForm = 17, ProjectForm = 19, NoteTypeForm = 21, NoteForm = 23, CategoryForm = 25, TaskPriorityForm = 27, TaskStatusForm = 29, TaskTypeForm = 31, TaskForm = 33, TaskToProjectForm = 35;
         private readonly ServerFixture _server;
         private readonly string _name = "wp" + Guid.NewGuid().ToString("N");
         private readonly FormSite _site = new FormSite(Loopback.FreePort(), "ck_test", "cs_test");
@@ -37,7 +38,20 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             _site.AddForm(PackageTypeForm, Fields("Name", "IsDefault", "OrderIndex"));
             _site.AddForm(ContactToCompanyForm, Fields("ContactId", "CompanyId", "CreatedBy", "ModifiedBy"));
             _site.AddForm(CalendarForm, Fields("Subject", "StartTime", "EndTime", "Location", "Description", "CreatedBy", "ModifiedBy"));
-            _config = new PELDEBEX.ServerCluster.Sync.WordPressConfig { TicketToContactFormId = TicketToContactForm, BaseUrl = _site.BaseUrl, PublicKey = "ck_test", PrivateKey = "cs_test", UserFormId = UserForm, ContactFormId = ContactForm, CompanyFormId = CompanyForm, WaybillPackageTypeFormId = PackageTypeForm, ContactToCompanyFormId = ContactToCompanyForm, CalendarFormId = CalendarForm, TicketFormId = TicketForm };
+            _site.AddForm(ProjectStatusForm, Fields("Name", "IconIndex"));
+            _site.AddForm(ProjectForm, Fields("ProjectName", "PercentComplete", "Comment", "TicketId", "StartDate", "DueDate", "TypeId", "StatusId", "PriorityId", "CreatedBy", "ModifiedBy"));
+            _site.AddForm(NoteTypeForm, Fields("Name", "IsDefault", "OrderIndex"));
+            _site.AddForm(NoteForm, Fields("TypeId", "Subject", "Body", "CreatedBy", "ModifiedBy"));
+            _site.AddForm(CategoryForm, Fields("Name", "Path", "ParentId", "Comment", "CreatedBy", "ModifiedBy"));
+            foreach (var form in new[] { TaskPriorityForm, TaskStatusForm, TaskTypeForm })
+            {
+                _site.AddForm(form, Fields("Name", "IsDefault", "OrderIndex"));
+            }
+            _site.AddForm(TaskForm, Fields("Subject", "StartDateTime", "EndDateTime", "PriorityId", "StatusId", "TypeId", "CreatedBy", "ModifiedBy"));
+            _site.AddForm(TaskToProjectForm, Fields("taskid", "projectid", "CreatedBy", "ModifiedBy"));
+            _config = new PELDEBEX.ServerCluster.Sync.WordPressConfig { TicketToContactFormId = TicketToContactForm, BaseUrl = _site.BaseUrl, PublicKey = "ck_test", PrivateKey = "cs_test", UserFormId = UserForm, ContactFormId = ContactForm, CompanyFormId = CompanyForm, WaybillPackageTypeFormId = PackageTypeForm, ContactToCompanyFormId = ContactToCompanyForm, CalendarFormId = CalendarForm, TicketFormId = TicketForm,
+                ProjectStatusFormId = ProjectStatusForm, ProjectFormId = ProjectForm, NoteTypeFormId = NoteTypeForm, NoteFormId = NoteForm, CategoryFormId = CategoryForm,
+                TaskPriorityFormId = TaskPriorityForm, TaskStatusFormId = TaskStatusForm, TaskTypeFormId = TaskTypeForm, TaskFormId = TaskForm, TaskToProjectFormId = TaskToProjectForm };
         }
 
         private static JArray Fields(params string[] labels) =>
@@ -193,6 +207,92 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.Equal("Printer " + _name, (string)ticket["subject"]);
             var link = Get<ITicketToContactService>().LoadAllWithContactId(Paired<WordPressContactHeaderPair>(contact)).Single();
             Assert.Equal(ticketId, link.TicketId);
+        }
+
+        private JObject Project(JObject status) =>
+            _site.AddEntry(ProjectForm, new JObject { ["1"] = "Pump " + _name, ["2"] = "10", ["4"] = "T" + _name, ["5"] = "2026-12-17 00:00:00", ["6"] = "2026-12-31 00:00:00", ["7"] = "0", ["8"] = status?["id"] ?? "0", ["9"] = "0", ["10"] = "site" + _name, ["11"] = "site" + _name });
+
+        [Fact]
+        public void ProjectAndItsStatusFromTheSite()
+        {
+            _server.Login(_name);
+            _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
+            var status = _site.AddEntry(ProjectStatusForm, new JObject { ["1"] = "Won " + _name, ["2"] = "2" });
+            var entry = Project(status);
+            PairUsers();
+
+            Step<IWordPressProjectStatusSyncService>(Get<IWordPressProjectStatusService>());
+            Step<IWordPressProjectSyncService>(Get<IWordPressProjectService>());
+
+            var statusId = Paired<WordPressProjectStatusHeaderPair>(status);
+            Assert.Equal("Won " + _name, Get<PELDEBEX.ServerCluster.Client.IProjectPropertyService>().Get(statusId).Name);
+            var project = Get<IWordPressSyncJalneLixProjectService>().Get(Paired<WordPressProjectHeaderPair>(entry)).Project;
+            Assert.Equal("Pump " + _name, project.Name);
+            Assert.Equal(statusId, project.Status);
+        }
+
+        [Fact]
+        public void ProjectWithAnUnpairedStatusStaysOff()
+        {
+            _server.Login(_name);
+            _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
+            var entry = Project(new JObject { ["id"] = 99999 });
+            PairUsers();
+
+            Step<IWordPressProjectSyncService>(Get<IWordPressProjectService>());
+
+            Assert.Equal(Guid.Empty, Paired<WordPressProjectHeaderPair>(entry));
+        }
+
+        [Fact]
+        public void NoteFromTheSite()
+        {
+            var login = _server.Login(_name);
+            _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
+            var type = _site.AddEntry(NoteTypeForm, new JObject { ["1"] = "Memo " + _name, ["2"] = "false", ["3"] = "1" });
+            var entry = _site.AddEntry(NoteForm, new JObject { ["1"] = type["id"], ["2"] = "Call back " + _name, ["3"] = "<p>Tomorrow</p>", ["4"] = "site" + _name, ["5"] = "site" + _name });
+            PairUsers();
+
+            Step<IWordPressNoteTypeSyncService>(Get<IWordPressNoteTypeService>());
+            Step<IWordPressNoteSyncService>(Get<IWordPressNoteService>());
+
+            var note = _server.Call(login, HttpMethod.Get, "api/Note/" + Paired<WordPressNoteHeaderPair>(entry));
+            Assert.Equal("Call back " + _name, (string)note["subject"]);
+        }
+
+        [Fact]
+        public void CategoryFromTheSite()
+        {
+            _server.Login(_name);
+            _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
+            var entry = _site.AddEntry(CategoryForm, new JObject { ["1"] = "Blue " + _name, ["2"] = "Blue " + _name, ["3"] = "0", ["5"] = "site" + _name, ["6"] = "site" + _name });
+            PairUsers();
+
+            Step<IWordPressCategorySyncService>(Get<IWordPressCategoryService>());
+
+            Assert.Equal("Blue " + _name, Get<PELDEBEX.ServerCluster.Client.ICategoryService>().Get(Paired<WordPressCategoryHeaderPair>(entry)).Category.Name);
+        }
+
+        [Fact]
+        public void TaskToProjectLinkFromTheSite()
+        {
+            var login = _server.Login(_name);
+            _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
+            var lookups = new[] { TaskPriorityForm, TaskStatusForm, TaskTypeForm }.Select(form => _site.AddEntry(form, new JObject { ["1"] = "Kind " + _name, ["2"] = "false", ["3"] = "1" })).ToList();
+            var task = _site.AddEntry(TaskForm, new JObject { ["1"] = "Fit " + _name, ["2"] = "2026-12-17 10:00:00", ["3"] = "2026-12-17 11:00:00", ["4"] = lookups[0]["id"], ["5"] = lookups[1]["id"], ["6"] = lookups[2]["id"], ["7"] = "site" + _name, ["8"] = "site" + _name });
+            var project = Project(null);
+            _site.AddEntry(TaskToProjectForm, new JObject { ["1"] = task["id"], ["2"] = project["id"], ["3"] = "site" + _name, ["4"] = "site" + _name });
+            PairUsers();
+
+            Step<IWordPressTaskPrioritySyncService>(Get<IWordPressTaskPriorityService>());
+            Step<IWordPressTaskStatusSyncService>(Get<IWordPressTaskStatusService>());
+            Step<IWordPressTaskTypeSyncService>(Get<IWordPressTaskTypeService>());
+            Step<IWordPressTaskSyncService>(Get<IWordPressTaskService>());
+            Step<IWordPressProjectSyncService>(Get<IWordPressProjectService>());
+            Step<IWordPressTaskToProjectSyncService>(Get<IWordPressTaskToProjectService>());
+
+            var projects = _server.Call(login, HttpMethod.Get, "api/Task/" + Paired<WordPressTaskHeaderPair>(task))["projects"];
+            Assert.Equal(Paired<WordPressProjectHeaderPair>(project), (Guid)projects.Single()["id"]);
         }
 
         [Fact]
