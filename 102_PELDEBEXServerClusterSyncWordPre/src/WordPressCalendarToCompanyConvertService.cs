@@ -83,7 +83,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 {
                     LeftType = EntityType.Calendar,
                     RightType = ItemType.Company,
-                    Direction = ItemDirection.LeftToRight,
+                    Direction = ItemDirection.Surface,
                 };
             }
 

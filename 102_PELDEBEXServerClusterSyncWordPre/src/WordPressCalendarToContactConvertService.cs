@@ -74,7 +74,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 {
                     LeftType = EntityType.Contact,
                     RightType = ItemType.Calendar,
-                    Direction = ItemDirection.Left
+                    Direction = ItemDirection.Surface
                 };
             }
 

@@ -82,7 +82,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 {
                     LeftType = EntityType.Project,
                     RightType = ItemType.Calendar,
-                    Direction = ItemDirection.Target
+                    Direction = ItemDirection.Surface
                 };
             }
 

@@ -38,7 +38,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// <inheritdoc />
         public ItemRelation Save(ItemRelation jalneLixEntity)
         {
-            return m_itemRelationService.Insert(jalneLixEntity);
+            return m_itemRelationService.Save(jalneLixEntity);
         }
 
         /// <inheritdoc />

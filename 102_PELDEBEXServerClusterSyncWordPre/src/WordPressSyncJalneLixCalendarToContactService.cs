@@ -8,10 +8,10 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
     public class WordPressSyncJalneLixCalendarToContactService : IWordPressSyncJalneLixCalendarToContactService
     {
         //  インスタンス変数
-        private readonly Client.IItemRelationService _itemRelationService;
+        private readonly IItemRelationService _itemRelationService;
 
         //  コンストラクタ
-        public WordPressSyncJalneLixCalendarToContactService(Client.IItemRelationService itemRelationService)
+        public WordPressSyncJalneLixCalendarToContactService(IItemRelationService itemRelationService)
         {
             this._itemRelationService = itemRelationService;
         }
@@ -32,7 +32,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         public ItemRelation Save(ItemRelation jalneLixEntity)
         {
             // Saving always inserts, so each call creates a new relation.
-            return _itemRelationService.Insert(jalneLixEntity);
+            return _itemRelationService.Save(jalneLixEntity);
         }
 
         public ItemRelation Update(ItemRelation entity)

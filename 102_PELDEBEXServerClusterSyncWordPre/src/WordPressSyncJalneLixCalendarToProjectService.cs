@@ -31,7 +31,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public ItemRelation Save(ItemRelation jalneLixEntity)
         {
-            return _itemRelationService.Insert(jalneLixEntity);
+            return _itemRelationService.Save(jalneLixEntity);
         }
 
         public ItemRelation Update(ItemRelation entity)

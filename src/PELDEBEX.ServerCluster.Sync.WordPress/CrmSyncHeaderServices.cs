@@ -78,6 +78,48 @@ namespace PELDEBEX.ServerCluster.Module
 			e => new ContactToCategorySyncHeader { Id = e.Id, CategoryId = e.LeftId, ContactId = e.RightId, IsRemoved = e.IsRemoved, LastUpdate = e.Timestamp };
 	}
 
+	/// <summary>The appointment links to companys (Calendar on the left, Company on the right, the company id left and the appointment's right), as the calendar-to-company converter writes them.</summary>
+	public class CalendarToCompanySyncHeaderService : ObjectSyncHeaderService<ItemRelation, CalendarToCompanySyncHeader>, ICalendarToCompanySyncHeaderService
+	{
+		public CalendarToCompanySyncHeaderService(IItemRelationDao dao) : base(dao)
+		{
+		}
+
+		protected override Expression<Func<ItemRelation, bool>> Filter =>
+			e => e.LeftType == EntityType.Calendar && e.RightType == ItemType.Company;
+
+		protected override Expression<Func<ItemRelation, CalendarToCompanySyncHeader>> ObjectToSyncHeader =>
+			e => new CalendarToCompanySyncHeader { Id = e.Id, CalendarId = e.RightId, CompanyId = e.LeftId, IsRemoved = e.IsRemoved, LastUpdate = e.Timestamp };
+	}
+
+	/// <summary>The appointment links to contacts (Contact on the left, Calendar on the right, the contact id left and the appointment's right), as the calendar-to-contact converter writes them.</summary>
+	public class CalendarToContactSyncHeaderService : ObjectSyncHeaderService<ItemRelation, CalendarToContactSyncHeader>, ICalendarToContactSyncHeaderService
+	{
+		public CalendarToContactSyncHeaderService(IItemRelationDao dao) : base(dao)
+		{
+		}
+
+		protected override Expression<Func<ItemRelation, bool>> Filter =>
+			e => e.LeftType == EntityType.Contact && e.RightType == ItemType.Calendar;
+
+		protected override Expression<Func<ItemRelation, CalendarToContactSyncHeader>> ObjectToSyncHeader =>
+			e => new CalendarToContactSyncHeader { Id = e.Id, CalendarId = e.RightId, ContactId = e.LeftId, IsRemoved = e.IsRemoved, LastUpdate = e.Timestamp };
+	}
+
+	/// <summary>The appointment links to projects (Project on the left, Calendar on the right, the project id left and the appointment's right), as the calendar-to-project converter writes them.</summary>
+	public class CalendarToProjectSyncHeaderService : ObjectSyncHeaderService<ItemRelation, CalendarToProjectSyncHeader>, ICalendarToProjectSyncHeaderService
+	{
+		public CalendarToProjectSyncHeaderService(IItemRelationDao dao) : base(dao)
+		{
+		}
+
+		protected override Expression<Func<ItemRelation, bool>> Filter =>
+			e => e.LeftType == EntityType.Project && e.RightType == ItemType.Calendar;
+
+		protected override Expression<Func<ItemRelation, CalendarToProjectSyncHeader>> ObjectToSyncHeader =>
+			e => new CalendarToProjectSyncHeader { Id = e.Id, CalendarId = e.RightId, ProjectId = e.LeftId, IsRemoved = e.IsRemoved, LastUpdate = e.Timestamp };
+	}
+
 	public class CurrencySyncHeaderService : ObjectSyncHeaderService<Currency, CurrencySyncHeader>, ICurrencySyncHeaderService
 	{
 		public CurrencySyncHeaderService(ICurrencyDao dao) : base(dao)

@@ -28,3 +28,5 @@ namespace PELDEBEX.ServerCluster.Contact.Api { }
 namespace PELDEBEX.Object.Interface { }
 namespace PELDEBEX.Object.Service.Api { }
 namespace PELDEBEX.ServerCluster.Log { }
+namespace PELDEBEX.ServerCluster.Client.Core { }
+namespace PELDEBEX.ServerCluster.External.WordPress { }

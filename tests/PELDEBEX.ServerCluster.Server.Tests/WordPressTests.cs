@@ -21,7 +21,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
     public sealed class WordPressTests : IDisposable
     {
         private const int UserForm = 47, ContactForm = 3, TicketForm = 5, TicketToContactForm = 7, CompanyForm = 9, PackageTypeForm = 11, ContactToCompanyForm = 13, CalendarForm = 15,
-            ProjectStatusForm = 17, ProjectForm = 19, NoteTypeForm = 21, NoteForm = 23, CategoryForm = 25, TaskPriorityForm = 27, TaskStatusForm = 29, TaskTypeForm = 31, TaskForm = 33, TaskToProjectForm = 35;
+            ProjectStatusForm = 17, ProjectForm = 19, NoteTypeForm = 21, NoteForm = 23, CategoryForm = 25, TaskPriorityForm = 27, TaskStatusForm = 29, TaskTypeForm = 31, TaskForm = 33, TaskToProjectForm = 35, CalendarToContactForm = 37;
         private readonly ServerFixture _server;
         private readonly string _name = "wp" + Guid.NewGuid().ToString("N");
         private readonly FormSite _site = new FormSite(Loopback.FreePort(), "ck_test", "cs_test");
@@ -49,9 +49,10 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             }
             _site.AddForm(TaskForm, Fields("Subject", "StartDateTime", "EndDateTime", "PriorityId", "StatusId", "TypeId", "CreatedBy", "ModifiedBy"));
             _site.AddForm(TaskToProjectForm, Fields("taskid", "projectid", "CreatedBy", "ModifiedBy"));
+            _site.AddForm(CalendarToContactForm, Fields("calendarid", "contactid", "CreatedBy", "ModifiedBy"));
             _config = new PELDEBEX.ServerCluster.Sync.WordPressConfig { TicketToContactFormId = TicketToContactForm, BaseUrl = _site.BaseUrl, PublicKey = "ck_test", PrivateKey = "cs_test", UserFormId = UserForm, ContactFormId = ContactForm, CompanyFormId = CompanyForm, WaybillPackageTypeFormId = PackageTypeForm, ContactToCompanyFormId = ContactToCompanyForm, CalendarFormId = CalendarForm, TicketFormId = TicketForm,
                 ProjectStatusFormId = ProjectStatusForm, ProjectFormId = ProjectForm, NoteTypeFormId = NoteTypeForm, NoteFormId = NoteForm, CategoryFormId = CategoryForm,
-                TaskPriorityFormId = TaskPriorityForm, TaskStatusFormId = TaskStatusForm, TaskTypeFormId = TaskTypeForm, TaskFormId = TaskForm, TaskToProjectFormId = TaskToProjectForm };
+                TaskPriorityFormId = TaskPriorityForm, TaskStatusFormId = TaskStatusForm, TaskTypeFormId = TaskTypeForm, TaskFormId = TaskForm, TaskToProjectFormId = TaskToProjectForm, CalendarToContactFormId = CalendarToContactForm };
         }
 
         private static JArray Fields(params string[] labels) =>
@@ -152,6 +153,25 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var appointment = Get<PELDEBEX.ServerCluster.Calendar.ICalendarLongService>().Get(Paired<WordPressCalendarHeaderPair>(entry)).Calendar;
             Assert.Equal("Visit " + _name, appointment.Subject);
             Assert.Equal(new DateTime(2026, 12, 17, 10, 0, 0), appointment.StartTime);
+        }
+
+        [Fact]
+        public void AppointmentToContactLinkFromTheSite()
+        {
+            _server.Login(_name);
+            _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
+            var contact = _site.AddEntry(ContactForm, new JObject { ["1"] = "Ann", ["2"] = "Lee" + _name, ["4"] = "site" + _name, ["5"] = "site" + _name });
+            var appointment = _site.AddEntry(CalendarForm, new JObject { ["1"] = "Visit " + _name, ["2"] = "2026-12-17 10:00:00", ["3"] = "2026-12-17 11:00:00", ["6"] = "site" + _name, ["7"] = "site" + _name });
+            _site.AddEntry(CalendarToContactForm, new JObject { ["1"] = appointment["id"], ["2"] = contact["id"], ["3"] = "site" + _name, ["4"] = "site" + _name });
+            PairUsers();
+
+            Step<IWordPressContactSyncService>(Get<IWordPressContactService>());
+            Step<IWordPressCalendarSyncService>(Get<IWordPressCalendarService>());
+            Step<IWordPressCalendarToContactSyncService>(Get<IWordPressCalendarToContactService>());
+
+            var calendarId = Paired<WordPressCalendarHeaderPair>(appointment);
+            Assert.Contains(Get<ICalendarToContactSyncHeaderService>().LoadAll(DateTime.MinValue).Values,
+                h => h.CalendarId == calendarId && h.ContactId == Paired<WordPressContactHeaderPair>(contact));
         }
 
         [Fact]
