@@ -91,12 +91,16 @@ namespace PELDEBEX.Client.Panel
 
         private void InitData()
         {
-            // The grid binds to the entity's Attachments member through the shared entity binding
-            // source. Adds and removes must go through mattachmentsBindingSource so the grid and
-            // the entity list stay in step.
-            mattachmentsBindingSource.DataSource = m_bdsEntity;
-            mattachmentsBindingSource.DataMember = nameof(Attachments);
+            // The grid binds to the entity's Attachments list, handed over in OnBound (under Mono a source chained to the
+            // entity source by DataMember fails). Adds and removes must go through mattachmentsBindingSource so the grid
+            // and the entity list stay in step. Its item type is known from the start, which gives the grid its columns.
+            mattachmentsBindingSource.DataSource = typeof(TAttachment);
             grdAttachment.DataSource = mattachmentsBindingSource;
+        }
+
+        protected override void OnBound()
+        {
+            mattachmentsBindingSource.DataSource = ViewModel?.Entity?.Attachments;
         }
 
         private void InitEvent()

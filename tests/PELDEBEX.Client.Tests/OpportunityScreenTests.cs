@@ -13,7 +13,7 @@ using Xunit;
 
 namespace PELDEBEX.Client.Tests
 {
-    /// <summary>The opportunity list from the client's start, on opportunities made through the API: it lists them, and its previewer shows the focused one.</summary>
+    /// <summary>The opportunity list from the client's start, on opportunities made through the API: it lists them, and its previewer shows the focused one with its documents.</summary>
     [Collection("Server")]
     public class OpportunityScreenTests
     {
@@ -27,17 +27,22 @@ namespace PELDEBEX.Client.Tests
         private static IEnumerable<Control> Descendants(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
         [Fact]
-        public void OpportunityListShowsOpportunitiesMadeThroughTheApiAndPreviewsOne()
+        public void OpportunityListShowsOpportunitiesMadeThroughTheApiAndPreviewsOneWithItsDocuments()
         {
             var user = "opp" + Guid.NewGuid().ToString("N").Substring(0, 8);
             var login = server.Login(user);
             var names = new[] { "Deal A " + user, "Deal B " + user };
+            // The second has a document attached: a stored file.
+            var path = System.IO.Path.GetTempFileName();
+            var file = server.Host.Context.GetObject<IBinaryFileService>().DepotFile(PELDEBEX.ServerCluster.Object.BinaryFileUploadType.Document, path);
             foreach (var name in names)
-                server.Call(login, HttpMethod.Post, "api/Service/IOpportunityService/Save", new JArray(new JObject { ["Name"] = name, ["SaleAmount"] = 1500 }).ToString());
+                server.Call(login, HttpMethod.Post, "api/Service/IOpportunityService/Save", new JArray(new JObject { ["Name"] = name, ["SaleAmount"] = 1500,
+                    ["Attachments"] = name == names[1] ? new JArray(new JObject { ["AttachmentName"] = "Quote.pdf", ["BinaryFileId"] = file }) : new JArray() }).ToString());
 
             IModule opened = null;
             IList<string> listed = new List<string>();
             string previewed = null;
+            IList<string> documents = null;
             IList<string> previewTexts = new List<string>(), errors = new List<string>();
             var watch = Stopwatch.StartNew();
             var timer = new Timer { Interval = 200 };
@@ -78,7 +83,8 @@ namespace PELDEBEX.Client.Tests
                 var previewer = Descendants((Control)opened).OfType<CtrlOpportunityPreviewer>().Single();
                 previewTexts = Descendants(previewer).Select(c => c.Text).ToList();
                 previewed = previewTexts.FirstOrDefault(t => names.Contains(t));
-                if (previewed == names[1] && previewTexts.Any(t => t.Contains("1500")))
+                documents = Descendants(previewer).OfType<DataGridView>().SelectMany(g => g.Rows.Cast<DataGridViewRow>()).Select(r => (r.DataBoundItem as OpportunityAttachment)?.AttachmentName).Where(n => n != null).ToList();
+                if (previewed == names[1] && previewTexts.Any(t => t.Contains("1500")) && documents.Count > 0)
                 {
                     timer.Stop();
                     main.Close();
@@ -94,6 +100,7 @@ namespace PELDEBEX.Client.Tests
             Assert.Empty(errors);
             Assert.Equal(names[1], previewed);
             Assert.Contains(previewTexts, t => t.Trim().StartsWith("1500"));
+            Assert.Equal(new[] { "Quote.pdf" }, documents);
         }
     }
 }
