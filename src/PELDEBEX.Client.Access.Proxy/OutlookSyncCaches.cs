@@ -29,7 +29,9 @@ namespace PELDEBEX.Client.Access.Cache.Shared
     {
         public static void UpdateAccount(OutlookAccount account) => throw NotOffered("save an Outlook account");
 
-        public static IList<EmailAddressItem> CurrentUserAddressList() => throw NotOffered("list the signed-in user's e-mail addresses");
+        /// <summary>The addresses of the signed-in user's e-mail accounts (each account read for its address, name and default mark).</summary>
+        public static IList<EmailAddressItem> CurrentUserAddressList() => AccountGlobal.GetEmailAddresses(
+            ServerProvider.Server.Connection.Invoke<List<EmailAccount>>("IAccountService", "LoadAll", Global.Global.LoginUserId, false));
 
         internal static NotSupportedException NotOffered(string call) => new NotSupportedException($"The server's REST API offers no call to {call}.");
     }

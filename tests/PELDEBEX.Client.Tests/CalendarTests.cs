@@ -138,7 +138,10 @@ namespace PELDEBEX.Client.Tests
                 if (Application.OpenForms.OfType<Library.FormLibrary.FrmMessageBox>().FirstOrDefault(f => f.Visible) is Form box)
                 {
                     boxes.Add(string.Join(" ", Descendants(box).Select(c => c.Text)));
-                    box.Close();
+                    // A question is answered No.
+                    var no = Descendants(box).OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.No);
+                    if (no != null) no.PerformClick();
+                    else box.Close();
                 }
                 else if (calendar == null)
                 {
@@ -282,6 +285,31 @@ namespace PELDEBEX.Client.Tests
 
             Assert.Empty(boxes);
             Assert.DoesNotContain(client.CalendarDB.ReadAllCalendarItemLong(userId, start.AddDays(-1), start.AddDays(1)), c => c.Id == made.Id);
+        }
+   
+        [Fact]
+        public void DeletingTheUsersOwnMeetingIsRefusedWhenItsQuestionIsAnsweredNo()
+        {
+            var user = "calendar" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var start = DateTime.UtcNow.Date.AddHours(10);
+            var (client, userId, _) = Appointment(user, "Lunch", start.AddDays(-3));
+            server.Host.Context.GetObject<ServerCluster.Module.IAccountDao>().Save(new ServerCluster.Module.EmailAccount { OwnerId = userId, EmailAddress = user + "@peldebex.test" });
+            var meeting = client.CalendarDB.Insert(new ServerCluster.Calendar.CalendarLong
+            {
+                Calendar = new ServerCluster.Calendar.Calendar
+                {
+                    Subject = "Board", StartTime = start, EndTime = start.AddHours(1), CalendarType = ServerCluster.Calendar.CalendarType.Meeting, Organizer = user + "@peldebex.test"
+                }
+            });
+
+            var boxes = WithCalendar(user, calendar => calendar.OpenCalendarItem(meeting.Id), window =>
+            {
+                Named<Button>(window, "btnDelete").PerformClick();
+                Named<Button>(window, "btnCancel").PerformClick();
+            });
+
+            Assert.Contains("CALENDAR_DELETE_MEETING_CONFIRM", Assert.Single(boxes));
+            Assert.Contains(client.CalendarDB.ReadAllCalendarItemLong(userId, start.AddDays(-1), start.AddDays(1)), c => c.Id == meeting.Id);
         }
     }
 }
