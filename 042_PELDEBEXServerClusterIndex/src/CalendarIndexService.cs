@@ -10,6 +10,7 @@ using PELDEBEX.Utils.Common;
 using PELDEBEX.Utils.Mail;
 using PELDEBEX.ServerCluster.Search;
 using PELDEBEX.ServerCluster.Object;
+using static PELDEBEX.ServerCluster.Search.FieldNames;
 
 namespace PELDEBEX.ServerCluster.Index
 {
@@ -29,13 +30,13 @@ namespace PELDEBEX.ServerCluster.Index
             _permissionDao = permissionDao;
             _calendarIndexFieldService = calendarIndexFieldService;
         }
-        protected override ResultType Type => ResultType.List_Calendar;
+        protected override ResultType Type => ResultType.EVENT;
 
         public override IList<IndexInfo> LoadAll(DBIndexUpdateMethod indexUpdate)
         {
             // One tenant access stays open for the whole batch, including the per-item Sleep
             // calls.
-            using (var access = Access.NewAccess(DatabaseNames.Tenant))
+            using (var access = Access.NewAccess(ClusterOps.Options))
             {
                 var indexInfos = new List<IndexInfo>();
 
@@ -76,7 +77,7 @@ namespace PELDEBEX.ServerCluster.Index
                             indexInfo.Fields.Add(new IndexField(fieldInfos[IndexFields.MeetingStatus], mhtAttachmentText));
                             indexInfo.Fields.Add(new IndexField(fieldInfos[IndexFields.Categories], calendarIndex.MeetingStatus));
                             indexInfo.Fields.Add(new IndexField(fieldInfos[IndexFields.Comment], mhtContentText));
-                            indexInfo.Fields.Add(new IndexField(fieldInfos[IndexFields.OwnerId], IndexUtils.GetEmployeeViewId(calendarIndex.OwnerId)));
+                            indexInfo.Fields.Add(new IndexField(fieldInfos[IndexFields.OwnerId], IndexUtils.QualifyUserId(calendarIndex.OwnerId)));
                             indexInfo.Fields.Add(new IndexField(fieldInfos[IndexFields.VisualLabelId], calendarIndex.VisualLabelId));
                             indexInfo.Fields.Add(new IndexField(fieldInfos[IndexFields.Figures], figures));
                             indexInfo.Fields.Add(new IndexField(fieldInfos[IndexFields.Permission], result));
@@ -123,7 +124,7 @@ namespace PELDEBEX.ServerCluster.Index
 
         protected override IList<Guid> GetAllRequireIndexIds()
         {
-            using (var access = Access.NewAccess(DatabaseNames.Tenant))
+            using (var access = Access.NewAccess(ClusterOps.Options))
                 return CalendarOps.GetAllRequireIndexCalendarIds(access);
         }
 
@@ -188,7 +189,7 @@ namespace PELDEBEX.ServerCluster.Index
 
         public override void UpdateIndexFields(Guid entityId)
         {
-            using (var access = Access.NewAccess(DatabaseNames.Tenant))
+            using (var access = Access.NewAccess(ClusterOps.Options))
             {
                 CalendarOps.UpdateIndexField(access, entityId);
             }

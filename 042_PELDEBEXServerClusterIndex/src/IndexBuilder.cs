@@ -296,7 +296,7 @@ namespace PELDEBEX.ServerCluster.Index
             Optimize(ResultType.AccountTrans);
             Optimize(ResultType.Gathering);
             Optimize(ResultType.Ticket);
-            Optimize(ResultType.Event);
+            Optimize(ResultType.EVENT);
             Optimize(ResultType.Waybill);
             Optimize(ResultType.Note);
             Optimize(ResultType.SMS);
@@ -356,7 +356,7 @@ namespace PELDEBEX.ServerCluster.Index
                     Index(ResultType.Roster);
                     Index(ResultType.Gathering);
                     Index(ResultType.Ticket);
-                    Index(ResultType.Event);
+                    Index(ResultType.EVENT);
                     Index(ResultType.Waybill);
                     Index(ResultType.Note);
                     Index(ResultType.SMS);

@@ -19,6 +19,7 @@ using PELDEBEX.ServerCluster.Server.Config;
 using PELDEBEX.ServerCluster.Search;
 using PELDEBEX.Utils.Common;
 using Convert = System.Convert;
+using CalendarType = PELDEBEX.ServerCluster.Calendar.CalendarType;
 
 namespace PELDEBEX.ServerCluster.Index
 {

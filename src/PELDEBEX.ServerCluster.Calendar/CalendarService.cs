@@ -28,10 +28,13 @@ namespace PELDEBEX.ServerCluster.Calendar
         IList<CalendarCategory> LoadAll();
     }
 
-    public partial class Calendar
+    public partial class Calendar : IIndex
     {
         /// <summary>The reminders as stored with the appointment; CalendarLong carries them to the callers.</summary>
         internal IList<Reminder> StoredReminders { get; set; } = new List<Reminder>();
+
+        /// <summary>The search index's flag: Add when stored, Update once changed (the entity event listener), Ready once indexed.</summary>
+        public IndexStatus IndexStatus { get; set; }
     }
 
     /// <summary>Appointments with their series rows and categories.</summary>

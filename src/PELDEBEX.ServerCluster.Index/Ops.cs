@@ -285,3 +285,75 @@ namespace PELDEBEX.ServerCluster.Database
         public const string Options = "Cluster";
     }
 }
+
+namespace PELDEBEX.ServerCluster.Calendar
+{
+    using PELDEBEX.Utils.Common;
+
+    /// <summary>
+    /// An appointment as the search index reads it, with its body file and participants (appointments store no
+    /// attachment file, so BinaryFileDepotId stays empty).
+    /// </summary>
+    [Item]
+    public class CalendarIndex
+    {
+        [Field("Id")] public Guid Id { get; set; }
+        [Field("OwnerId")] public Guid OwnerId { get; set; }
+        [Field("CalendarType")] public CalendarType CalendarType { get; set; }
+        [Field("Subject")] public string Subject { get; set; }
+        [Field("Location")] public string Location { get; set; }
+        [Field("AllDay")] public bool AllDay { get; set; }
+        [Field("StartTime")] public DateTime StartTime { get; set; }
+        [Field("EndTime")] public DateTime EndTime { get; set; }
+        [Field("CreatedOn")] public DateTime CreatedOn { get; set; }
+        [Field("ModifiedOn")] public DateTime ModifiedOn { get; set; }
+        [Field("Organizer")] public string Organizer { get; set; }
+        [Field("MeetingStatus")] public MeetingStatus MeetingStatus { get; set; }
+        [Field("VisualLabelId")] public Guid VisualLabelId { get; set; }
+        [Field("CommentDepotId")] public Guid CommentDepotId { get; set; }
+        [Field("CommentPath")] public string CommentPath { get; set; }
+        public Guid BinaryFileDepotId { get; set; }
+        public string BinaryFilePath { get; set; }
+        public IList<Participant> Participants { get; } = new List<Participant>();
+    }
+
+    /// <summary>
+    /// Appointments read through the raw database access; their index flag is the IndexStatus that the entity
+    /// event listener sets on each update.
+    /// </summary>
+    public static class CalendarOps
+    {
+        /// <summary>
+        /// The live appointments whose flag is the given method (matched by name), with their participants.
+        /// </summary>
+        public static IList<CalendarIndex> GetCalendarsForIndex(Access access, DBIndexUpdateMethod indexUpdate)
+        {
+            var parameters = new Parameters();
+            parameters.Add("@IndexStatus", (int)indexUpdate.ToString().ParseEnum<Entity.IndexStatus>());
+            var calendars = EntityDao.LoadAll<CalendarIndex>(access, "SELECT c.*, b.DepotId AS CommentDepotId, b.ObjectPath AS CommentPath FROM Calendar c"
+                + " LEFT JOIN BinaryFile b ON b.Id = c.BodyBinaryFileId WHERE c.IndexStatus = @IndexStatus AND c.IsRemoved = 0", parameters);
+            foreach (var calendar in calendars)
+            {
+                var calendarId = new Parameters();
+                calendarId.Add("@CalendarId", calendar.Id);
+                access.Query("SELECT Email, Name, Status FROM CalendarParticipant WHERE CalendarId = @CalendarId ORDER BY OrderIndex", calendarId);
+                using (var reader = access.Connection.ADOReader)
+                {
+                    while (reader.Read())
+                        calendar.Participants.Add(new Participant { Email = reader["Email"] as string, Name = reader["Name"] as string, Status = (ParticipantStatus)Convert.ToInt32(reader["Status"]) });
+                }
+            }
+            return calendars;
+        }
+
+        public static IList<Guid> GetAllRequireIndexCalendarIds(Access access) => Entity.IndexUpdateOps.Ids(access, "SELECT Id FROM Calendar WHERE IsRemoved = 0", new Parameters());
+
+        public static void UpdateIndexField(Access access, Guid calendarId)
+        {
+            var parameters = new Parameters();
+            parameters.Add("@IndexStatus", (int)Entity.IndexStatus.Ready);
+            parameters.Add("@Id", calendarId);
+            access.Update("UPDATE Calendar SET IndexStatus = @IndexStatus WHERE Id = @Id", parameters);
+        }
+    }
+}

@@ -68,7 +68,7 @@ namespace PELDEBEX.ServerCluster.Search
         CONTACT = Contact,
         DOCUMENT = Document,
         EMAIL = Email,
-        EVENT = Event,
+        EVENT = Calendar,
         GATHERING = Gathering,
         INVOICE = Invoice,
         NOTE = Note,

@@ -10,6 +10,7 @@ using Lucene.Net.Index;
 using Lucene.Net.Search;
 using Lucene.Net.Store;
 using Newtonsoft.Json.Linq;
+using PELDEBEX.Client.Access.Proxy;
 using PELDEBEX.ServerCluster.Search;
 using PELDEBEX.Utils.Common;
 using Xunit;
@@ -172,6 +173,30 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var found = Indexed((Guid)ticket["ownerId"], word, r => r != null, ResultType.Ticket);
             Assert.Equal((Guid)ticket["id"], Assert.Single(found.Results).Id);
             Assert.Null(Search(Guid.NewGuid(), word, ResultType.Ticket));
+        }
+
+        [Fact]
+        public void AnAppointmentSavedThroughTheCalendarIsFoundByItsOwnersSearchUntilDeleted()
+        {
+            var name = "amy" + Guid.NewGuid().ToString("N");
+            _server.Login(name);
+            var connection = new ServerConnection(_server.Client.BaseAddress);
+            var owner = connection.Login(name, "pw");
+            var calendar = new ClientImpl(connection).CalendarDB;
+            string old = "w" + Guid.NewGuid().ToString("N"), word = "w" + Guid.NewGuid().ToString("N");
+            Calendar.CalendarLong Appointment(string subject) => calendar.Insert(new Calendar.CalendarLong { Calendar = new Calendar.Calendar
+                { Subject = subject, StartTime = DateTime.UtcNow.Date, EndTime = DateTime.UtcNow.Date.AddHours(1) } });
+            var visit = Appointment("Visit " + old);
+            Appointment("Lunch");
+            Assert.Equal(visit.Id, Assert.Single(Indexed(owner, old, r => r != null, ResultType.Calendar).Results).Id);
+            Assert.Null(Search(Guid.NewGuid(), old, ResultType.Calendar));
+
+            visit.Calendar.Subject = "Visit " + word;
+            calendar.Update(visit);
+            Assert.Equal("Visit " + word, Assert.Single(Assert.Single(Indexed(owner, word, r => r != null, ResultType.Calendar).Results).Fields).Value);
+            Assert.Null(Search(owner, old, ResultType.Calendar));
+            calendar.Delete(visit.Id);
+            Assert.Null(Indexed(owner, word, r => r == null, ResultType.Calendar));
         }
 
         // The ids that the user's search for the word finds in the index of a category that SearchService doesn't read.

@@ -31,6 +31,7 @@ CREATE TABLE IF NOT EXISTS Calendar (
     RecurrenceId BINARY(16),
     OriginalDate DATETIME,
     BodyBinaryFileId BINARY(16) not null default X'00000000000000000000000000000000',
+    IndexStatus INTEGER not null default 0,
     primary key (Id)
 ) ENGINE=InnoDB;
 CREATE TABLE IF NOT EXISTS CalendarParticipant (
