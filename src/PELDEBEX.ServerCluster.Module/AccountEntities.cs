@@ -165,7 +165,7 @@ namespace PELDEBEX.ServerCluster.Module
         public GoogleToken Token { get; set; }
 
         [DataMember]
-        public ServerFile SignatureServerFile { get; set; }
+        public ServerFile SignatureServerFile { get; set; } = new ServerFile();
     }
 
     /// <summary>
@@ -188,7 +188,7 @@ namespace PELDEBEX.ServerCluster.Module
         public Microsoft365Token Token { get; set; }
 
         [DataMember]
-        public ServerFile SignatureServerFile { get; set; }
+        public ServerFile SignatureServerFile { get; set; } = new ServerFile();
 
         [DataMember]
         public bool AutoSync { get; set; }
