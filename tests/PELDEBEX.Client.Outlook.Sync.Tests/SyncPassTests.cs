@@ -47,7 +47,7 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
             Provider = OutlookSyncTests.Compose();
             // The desktop's calendar modules, registered from plugins.config and created on the window's thread as the client's
             // start creates them; the sync passes call them from another thread, as the monitor does.
-            File.WriteAllText(Path.Combine(Directory.CreateDirectory(home).FullName, "plugins.config"), "<ArrayOfString><string>PELDEBEX.Client.Calendar.Main</string></ArrayOfString>");
+            File.WriteAllText(Path.Combine(Directory.CreateDirectory(home).FullName, "plugins.config"), "<ArrayOfString><string>PELDEBEX.Client.Calendar.Main</string><string>PELDEBEX.Client.Outlook.Sync</string></ArrayOfString>");
             var (ready, previous) = (new ManualResetEventSlim(), Environment.CurrentDirectory);
             var window = new Thread(() =>
             {
@@ -290,13 +290,21 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
         }
 
         [Fact]
-        public void TheModuleStartsTheAgentThroughTheManagerAndKnowsItsAddress()
+        public void TheModuleStartsTheAgentThroughTheManagerAndKnowsItsAddressButSyncsNothingWithoutALicence()
         {
             PELDEBEX.Client.Global.Global.AllowMultipleOutlookAgent = true;
             var address = sync.Provider.GetService<IOutlookAgentAddressService>();
             address.SetOutlookAgentUrlAddress(null, 0);
+            // An account that syncs the Outlook contacts on its own, with a contact waiting to be carried to the CRM.
+            var account = sync.Account(c => c.ContactSyncConfig, c => c.ContactSyncFolders, "Contacts");
+            account.AutoSync = true;
+            var folder = sync.Folders.Single(f => f.Name == "Contacts");
+            var contacts = sync.Provider.GetService<IOutlookSyncContactService>();
+            contacts.Initialize(new OutlookSyncConfig { Url = sync.Url, Profile = "Outlook", OutlookFolders = new List<OutlookFolder> { folder }, DefaultFolder = folder });
+            var zed = contacts.Save(new OutlookSyncContact { OutlookContact = new OutlookContact { FirstName = "Zed", LastName = "Unlicensed" + name } }).Id;
+            PELDEBEX.Client.Global.Global.OutlookSyncAccount = account;
             ApplicationDependencyInjection.ServiceProvider = (IExtendServiceProvider)sync.Provider;
-            new OutlookSync().Initialize();
+            Assert.NotNull(Framework.ModuleInfoCollection.InstanceOf()["Outlook.Modules.OutlookSync"].CreateModule(true));
             string url = null;
             try
             {
@@ -306,9 +314,17 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
                 }
                 Assert.NotEqual(sync.Url, url);
                 Assert.True(sync.Manager.IsAgentRunning(url).Result);
+
+                // The menu's sync start; the monitor's next ticks stop at the licence check (no MSOutlookSync feature here).
+                Framework.Actions.PerformAction("Outlook.Modules.OutlookSync", Framework.Actions.SCHEDULESTART, null, EventArgs.Empty);
+                Thread.Sleep(3000);
+                Assert.False(sync.Provider.GetService<IOutlookSyncService>().HasLicense());
+                Assert.DoesNotContain(ServerProvider.Server.OutlookContactHeaderPairDB.LoadAll(sync.UserId), p => p.ExternalId == zed.EntryId);
             }
             finally
             {
+                PELDEBEX.Client.Global.Global.OutlookSyncAccount = null;
+                contacts.Delete(zed);
                 sync.Provider.GetService<IOutlookSyncMonitor>().Stop();
                 // The agent may take longer to end than the manager waits for.
                 for (var i = 0; i < 3 && url != null && sync.Manager.IsAgentRunning(url).Result; i++)
