@@ -1,13 +1,14 @@
 namespace PELDEBEX.ServerCluster.Sync.WordPress
 {
     /// <summary>
-    /// No member has the value 0, so default(WordPressInvoiceType) names neither estimate nor
-    /// invoice.
+    /// None (0), the default, names neither estimate nor invoice.
     /// </summary>
     public enum WordPressInvoiceType
     {
         Estimate = 1,
 
-        Invoice = 2
+        Invoice = 2,
+
+        None = 0
     }
 }

@@ -159,7 +159,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress {
 
             // Only a fixed discount is copied; any other discount type leaves DiscountRate at its
             // previous value.
-            if (invoiceBase.Discount.Type == InvoiceDiscountType.Fixed) {
+            if (invoiceBase.Discount.Type == InvoiceDiscountType.Value) {
                 wordPressInvoice.DiscountRate = invoiceBase.Discount.Value;
             }
 
@@ -311,10 +311,10 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress {
             // A positive rate means a fixed discount; a new discount object is made only when the
             // current one differs, so an unchanged discount keeps its identity.
             if (wordPressInvoice.DiscountRate > 0) {
-                if (invoiceBase.Discount == null || invoiceBase.Discount.Type != InvoiceDiscountType.Fixed ||
+                if (invoiceBase.Discount == null || invoiceBase.Discount.Type != InvoiceDiscountType.Value ||
                     invoiceBase.Discount.Value != wordPressInvoice.DiscountRate) {
                     invoiceBase.Discount = new InvoiceDiscount {
-                        Type = InvoiceDiscountType.Fixed,
+                        Type = InvoiceDiscountType.Value,
                         Name = "",
                         Value = wordPressInvoice.DiscountRate
                     };

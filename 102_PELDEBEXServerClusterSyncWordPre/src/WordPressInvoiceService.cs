@@ -91,11 +91,11 @@ public class WordPressInvoiceService : WordPressEntityService<WordPressInvoice, 
         }
 
         IList<WordPressInvoice> estimates = new List<WordPressInvoice>();
-        if (EstimateFormId != 0)
+        if (wordPressConfig.EstimateFormId != 0)
         {
             using (new MeasureExecutionTime(nameof(estimates)))
             {
-                estimates = LoadByFormId(wordPressConfig, EstimateFormId, BuildDateSearch(lastSync, null));
+                estimates = LoadByFormId(wordPressConfig, wordPressConfig.EstimateFormId, BuildDateSearch(lastSync, null));
             }
             foreach (var estimate in estimates)
             {

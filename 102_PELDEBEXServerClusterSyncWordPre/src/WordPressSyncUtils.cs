@@ -106,8 +106,8 @@ public static partial class WordPressSyncUtils
         String region,
         String zip,
         String country,
-        String label,
-        Boolean isDefault,
+        String label = null,
+        Boolean isDefault = false,
         PostAddress postAddress = null)
     {
         // Unlike the e-mail mapping, a whitespace-only label is also replaced with "Default" here.

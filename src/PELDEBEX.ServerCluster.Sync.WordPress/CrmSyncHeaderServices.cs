@@ -130,6 +130,32 @@ namespace PELDEBEX.ServerCluster.Module
 			e => new CurrencySyncHeader { Id = e.Id, Code = e.Code, IsRemoved = e.IsRemoved, LastUpdate = e.Timestamp };
 	}
 
+	/// <summary>The invoices and estimates changed since a time or by id (their kind read from the loaded record); the owner-bound reads take one owner's.</summary>
+	public class InvoiceSyncHeaderService : IInvoiceSyncHeaderService
+	{
+		private readonly IInvoiceBaseDao dao;
+
+		public InvoiceSyncHeaderService(IInvoiceBaseDao dao)
+		{
+			this.dao = dao;
+		}
+
+		private static IDictionary<Guid, InvoiceSyncHeader> Headers(IEnumerable<InvoiceBase> invoices) =>
+			invoices.ToList().ToDictionary(e => e.Id, e => new InvoiceSyncHeader { Id = e.Id, InvoiceNumber = e.InvoiceNumber, InvoiceType = e.Type, IsRemoved = e.IsRemoved, LastUpdate = e.Timestamp });
+
+		[Transaction(ReadOnly = true)]
+		public IDictionary<Guid, InvoiceSyncHeader> LoadAll(DateTime lastSyncedDateTime) => Headers(dao.GetQuery().Where(e => e.Timestamp >= lastSyncedDateTime));
+
+		[Transaction(ReadOnly = true)]
+		public IDictionary<Guid, InvoiceSyncHeader> LoadAll(IList<Guid> idList) => Headers(idList.Split(2000).SelectMany(ids => dao.GetQuery().Where(e => ids.Contains(e.Id)).ToList()));
+
+		[Transaction(ReadOnly = true)]
+		public IDictionary<Guid, InvoiceSyncHeader> LoadAll(Guid userId, DateTime lastSyncedDateTime) => Headers(dao.GetQuery().Where(e => e.OwnerId == userId && e.Timestamp >= lastSyncedDateTime));
+
+		[Transaction(ReadOnly = true)]
+		public IDictionary<Guid, InvoiceSyncHeader> LoadAll(Guid userId, IList<Guid> idList) => Headers(LoadAll(idList).Keys.Select(dao.Get).Where(e => e.OwnerId == userId));
+	}
+
 	public class InvoiceToCompanySyncHeaderService : ObjectSyncHeaderService<InvoiceToCompany, InvoiceToCompanySyncHeader>, IInvoiceToCompanySyncHeaderService
 	{
 		public InvoiceToCompanySyncHeaderService(IInvoiceToCompanyDao dao) : base(dao)

@@ -2,7 +2,10 @@
 // commit holds: each keeps its kind's cache table through its DAO and projects a row onto the kind's sync
 // header (the site id, the cache time, removal and the header's own columns).
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Linq.Expressions;
+using Spring.Transaction.Interceptor;
 using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Sync.WordPress
@@ -170,6 +173,42 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
 		protected override Expression<Func<JalneLixWordPressCurrency, WordPressCurrencySyncHeader>> EntityToSyncHeader() =>
 			e => new WordPressCurrencySyncHeader { Id = e.ExternalId, LastUpdate = e.ModifiedOn, IsRemoved = e.IsRemoved, Code = e.Code };
+	}
+
+	/// <summary>Local copies of site Invoice (and estimate) records.</summary>
+	public class JalneLixWordPressInvoiceService : JalneLixWordPressObjectService<JalneLixWordPressInvoice, WordPressInvoice, WordPressInvoiceSyncHeader>, IJalneLixWordPressInvoiceService
+	{
+		public JalneLixWordPressInvoiceService(IJalneLixWordPressInvoiceDao dao) : base(dao, new DateTimeSystem())
+		{
+		}
+
+		protected override Expression<Func<JalneLixWordPressInvoice, WordPressInvoiceSyncHeader>> EntityToSyncHeader() =>
+			e => new WordPressInvoiceSyncHeader { Id = e.ExternalId, LastUpdate = e.ModifiedOn, IsRemoved = e.IsRemoved, InvoiceNumber = e.InvoiceNumber, WordPressInvoiceType = e.WordPressInvoiceType };
+
+		/// <summary>The headers of the invoices that the given payments belong to.</summary>
+		public IDictionary<long, WordPressInvoiceSyncHeader> LoadAllHeader(IQueryable<JalneLixWordPressInvoicePayment> invoicePayments) =>
+			LoadAllHeader(invoicePayments.Select(p => p.InvoiceId).Distinct().ToList());
+	}
+
+	/// <summary>Local copies of site invoice payment records.</summary>
+	public class JalneLixWordPressInvoicePaymentService : JalneLixWordPressObjectService<JalneLixWordPressInvoicePayment, WordPressInvoicePayment, WordPressInvoicePaymentHeader>, IJalneLixWordPressInvoicePaymentService
+	{
+		public JalneLixWordPressInvoicePaymentService(IJalneLixWordPressInvoicePaymentDao dao) : base(dao, new DateTimeSystem())
+		{
+		}
+
+		protected override Expression<Func<JalneLixWordPressInvoicePayment, WordPressInvoicePaymentHeader>> EntityToSyncHeader() =>
+			e => new WordPressInvoicePaymentHeader { Id = e.ExternalId, LastUpdate = e.ModifiedOn, IsRemoved = e.IsRemoved };
+
+		/// <summary>The payments changed since a time (read at once: the caller reads them after this call's session).</summary>
+		[Transaction(ReadOnly = true)]
+		public IQueryable<JalneLixWordPressInvoicePayment> GetInvoiceId(DateTime lastSync) =>
+			m_objectDao.GetQuery<JalneLixWordPressInvoicePayment>().Where(p => p.ModifiedOn >= lastSync).ToList().AsQueryable();
+
+		[Transaction(ReadOnly = true)]
+		public IList<WordPressInvoicePayment> GetInvoicePayments(WordPressInvoiceType wordPressInvoiceType, long invoiceId) =>
+			m_objectDao.GetQuery<JalneLixWordPressInvoicePayment>().Where(p => p.InvoiceId == invoiceId && p.WordPressInvoiceType == wordPressInvoiceType && !p.IsRemoved)
+				.ToList().Select(p => p.Entity).ToList();
 	}
 
 	/// <summary>Local copies of site InvoiceDiscount records.</summary>

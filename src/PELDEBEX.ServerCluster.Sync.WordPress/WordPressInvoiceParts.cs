@@ -103,5 +103,20 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 	[DataContract]
 	public class WordPressInvoiceSyncHeader : LongIdSyncHeader
 	{
+		[DataMember]
+		public string InvoiceNumber { get; set; }
+
+		[DataMember]
+		public WordPressInvoiceType WordPressInvoiceType { get; set; }
+	}
+
+	/// <summary>
+	/// An invoice or estimate of the site by its id and type (WordPressInvoiceHeaderService keys payment times by it).
+	/// </summary>
+	public struct WordPressInvoiceIdentifer
+	{
+		public long Id { get; set; }
+
+		public WordPressInvoiceType WordPressInvoiceType { get; set; }
 	}
 }

@@ -11,6 +11,15 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 		public const string JalneLixToWordPressGetErrorMessage = "No WordPress id is paired with the linked records. ";
 	}
 
+	public static class LanguageEN
+	{
+		public const string ConversionErrorMsg = ": conversion error: ";
+		public const string ConversionParamErrorMsg = "A value to convert is missing.";
+		public const string EntityNullMsg = "The payment is missing.";
+		public const string InvoiceNullMsg = "The invoice is missing.";
+		public const string KeyDataNotFoundErrorMsg = " was not found.";
+	}
+
 	public static class SystemLanguage
 	{
 		public const string InvoiceTermNotFound = "Invoice term not found.";

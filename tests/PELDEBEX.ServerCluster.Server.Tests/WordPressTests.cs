@@ -21,7 +21,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
     public sealed class WordPressTests : IDisposable
     {
         private const int UserForm = 47, ContactForm = 3, TicketForm = 5, TicketToContactForm = 7, CompanyForm = 9, PackageTypeForm = 11, ContactToCompanyForm = 13, CalendarForm = 15,
-            ProjectStatusForm = 17, ProjectForm = 19, NoteTypeForm = 21, NoteForm = 23, CategoryForm = 25, TaskPriorityForm = 27, TaskStatusForm = 29, TaskTypeForm = 31, TaskForm = 33, TaskToProjectForm = 35, CalendarToContactForm = 37;
+            ProjectStatusForm = 17, ProjectForm = 19, NoteTypeForm = 21, NoteForm = 23, CategoryForm = 25, TaskPriorityForm = 27, TaskStatusForm = 29, TaskTypeForm = 31, TaskForm = 33, TaskToProjectForm = 35, CalendarToContactForm = 37, InvoiceForm = 39;
         private readonly ServerFixture _server;
         private readonly string _name = "wp" + Guid.NewGuid().ToString("N");
         private readonly FormSite _site = new FormSite(Loopback.FreePort(), "ck_test", "cs_test");
@@ -50,9 +50,10 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             _site.AddForm(TaskForm, Fields("Subject", "StartDateTime", "EndDateTime", "PriorityId", "StatusId", "TypeId", "CreatedBy", "ModifiedBy"));
             _site.AddForm(TaskToProjectForm, Fields("taskid", "projectid", "CreatedBy", "ModifiedBy"));
             _site.AddForm(CalendarToContactForm, Fields("calendarid", "contactid", "CreatedBy", "ModifiedBy"));
+            _site.AddForm(InvoiceForm, Fields("InvoiceNumber", "FirstName", "LastName", "Date", "DueDate", "Total", "Comment", "CreatedBy", "ModifiedBy", "Items", "Currency", "InvoiceStatus"));
             _config = new PELDEBEX.ServerCluster.Sync.WordPressConfig { TicketToContactFormId = TicketToContactForm, BaseUrl = _site.BaseUrl, PublicKey = "ck_test", PrivateKey = "cs_test", UserFormId = UserForm, ContactFormId = ContactForm, CompanyFormId = CompanyForm, WaybillPackageTypeFormId = PackageTypeForm, ContactToCompanyFormId = ContactToCompanyForm, CalendarFormId = CalendarForm, TicketFormId = TicketForm,
                 ProjectStatusFormId = ProjectStatusForm, ProjectFormId = ProjectForm, NoteTypeFormId = NoteTypeForm, NoteFormId = NoteForm, CategoryFormId = CategoryForm,
-                TaskPriorityFormId = TaskPriorityForm, TaskStatusFormId = TaskStatusForm, TaskTypeFormId = TaskTypeForm, TaskFormId = TaskForm, TaskToProjectFormId = TaskToProjectForm, CalendarToContactFormId = CalendarToContactForm };
+                TaskPriorityFormId = TaskPriorityForm, TaskStatusFormId = TaskStatusForm, TaskTypeFormId = TaskTypeForm, TaskFormId = TaskForm, TaskToProjectFormId = TaskToProjectForm, CalendarToContactFormId = CalendarToContactForm, InvoiceFormId = InvoiceForm };
         }
 
         private static JArray Fields(params string[] labels) =>
@@ -172,6 +173,27 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var calendarId = Paired<WordPressCalendarHeaderPair>(appointment);
             Assert.Contains(Get<ICalendarToContactSyncHeaderService>().LoadAll(DateTime.MinValue).Values,
                 h => h.CalendarId == calendarId && h.ContactId == Paired<WordPressContactHeaderPair>(contact));
+        }
+
+        [Fact]
+        public void InvoiceFromTheSite()
+        {
+            var login = _server.Login(_name);
+            _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
+            // The converter gives a new invoice the default term, the currency of its code and the status of its name, which the server asks of every invoice.
+            var terms = _server.Host.Context.GetObject<IInvoiceTermDao>("InvoiceTermDao");
+            if (!terms.LoadAll().Any(t => t.IsDefault && !t.IsRemoved))
+            {
+                terms.Save(new InvoiceTerm { Name = "Net 30 " + _name, DueDay = 30, IsDefault = true });
+            }
+            _server.Host.Context.GetObject<PELDEBEX.ServerCluster.Property.ICurrencyDao>("CurrencyDao").Save(new PELDEBEX.ServerCluster.Property.Currency { CurrencyName = _name, Code = "CHF" });
+            var entry = _site.AddEntry(InvoiceForm, new JObject { ["1"] = "W" + _name.Substring(2, 8), ["2"] = "Ann", ["3"] = "Lee", ["4"] = "2026-12-17 00:00:00", ["5"] = "2026-12-31 00:00:00", ["6"] = "0", ["7"] = "Pumps " + _name, ["8"] = "site" + _name, ["9"] = "site" + _name, ["10"] = "[{\"Name\":\"Pump\",\"UnitPrice\":5,\"Quantity\":2}]", ["11"] = "CHF", ["12"] = "Unpaid" });
+            PairUsers();
+
+            Step<IWordPressInvoiceSyncService>(Get<IWordPressInvoiceService>());
+
+            var invoice = _server.Call(login, HttpMethod.Get, "api/Invoice/" + Paired<WordPressInvoiceHeaderPair>(entry));
+            Assert.Equal("Pumps " + _name, (string)invoice["comment"]);
         }
 
         [Fact]
