@@ -368,6 +368,24 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         [Fact]
+        public void PassFromTheServerStartStopsAtTheLicence()
+        {
+            var login = _server.Login(_name);
+            foreach (var old in Get<IAccountService>().LoadAll<WordPressAccount>(true))
+            {
+                Get<IAccountService>().Delete(old.Id);
+            }
+            _config.PrivateKey = "wrong";
+            var account = new WordPressAccount { Type = AccountType.WordPress, OwnerId = Guid.NewGuid(), Config = _config, Enabled = true, CheckIntervalBySeconds = 1 };
+            _server.Call(login, HttpMethod.Post, "api/Service/IWordPressConfigService/SaveOrUpdate", new JArray(JObject.FromObject(account)).ToString());
+
+            // The pass started with the server wakes every 10 s; without a licence it reaches no site call (each would be refused here).
+            Thread.Sleep(11000);
+
+            Assert.Equal(0, _site.Refused);
+        }
+
+        [Fact]
         public void WrongKeyIsRefused()
         {
             _config.PrivateKey = "wrong";
