@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using PELDEBEX.ServerCluster.Client;
 using PELDEBEX.ServerCluster.Entity;
 using Spring.Transaction.Interceptor;
@@ -23,15 +24,36 @@ namespace PELDEBEX.ServerCluster.Client
 namespace PELDEBEX.ServerCluster.Module
 {
     /// <summary>
-    /// Keeps a CategoryLong: the category row.
+    /// Keeps a CategoryLong: the category row and the users it is shared to (SharedEntity rows of the category).
     /// </summary>
     public class CategoryLongService : Client.ICategoryService
     {
         private readonly ICategoryDao _categoryDao;
+        private readonly Relation.ISharedEntityDao _sharedEntityDao;
 
-        public CategoryLongService(ICategoryDao categoryDao)
+        public CategoryLongService(ICategoryDao categoryDao, Relation.ISharedEntityDao sharedEntityDao)
         {
             _categoryDao = categoryDao;
+            _sharedEntityDao = sharedEntityDao;
+        }
+
+        private IQueryable<Relation.SharedEntity> Shares(Guid id) =>
+            _sharedEntityDao.GetQuery().Where(e => e.EntityType == Object.EntityType.Category && e.EntityId == id && !e.IsRemoved);
+
+        /// <summary>The category's shares become those of the CategoryLong: missing users are added, users no longer listed removed.</summary>
+        private void SaveShares(CategoryLong categoryLong)
+        {
+            var id = categoryLong.Category.Id;
+            var users = categoryLong.SharedToUsers ?? new System.Collections.Generic.List<Guid>();
+            var shares = Shares(id).ToList();
+            foreach (var share in shares.Where(e => !users.Contains(e.UserId)))
+            {
+                _sharedEntityDao.Delete(share);
+            }
+            foreach (var userId in users.Where(u => shares.All(e => e.UserId != u)))
+            {
+                _sharedEntityDao.Save(new Relation.SharedEntity { EntityType = Object.EntityType.Category, EntityId = id, UserId = userId });
+            }
         }
 
         /// <summary>An unknown or removed id gives a CategoryLong whose Category is null.</summary>
@@ -43,7 +65,7 @@ namespace PELDEBEX.ServerCluster.Module
             {
                 return new CategoryLong();
             }
-            return new CategoryLong { Category = category };
+            return new CategoryLong { Category = category, SharedToUsers = Shares(id).Select(e => e.UserId).ToList() };
         }
 
         [Transaction(System.Data.IsolationLevel.RepeatableRead)]
@@ -55,6 +77,7 @@ namespace PELDEBEX.ServerCluster.Module
                 ParentId = categoryLong.Category.ParentId, OwnerId = categoryLong.Category.OwnerId
             };
             categoryLong.Category.Id = _categoryDao.Save(category).Id;
+            SaveShares(categoryLong);
             return categoryLong;
         }
 
@@ -68,6 +91,7 @@ namespace PELDEBEX.ServerCluster.Module
             category.Path = categoryLong.Category.Path;
             category.ParentId = categoryLong.Category.ParentId;
             _categoryDao.Update(category);
+            SaveShares(categoryLong);
             return categoryLong;
         }
 

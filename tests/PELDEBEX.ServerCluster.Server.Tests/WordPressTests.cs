@@ -42,7 +42,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             _site.AddForm(ProjectForm, Fields("ProjectName", "PercentComplete", "Comment", "TicketId", "StartDate", "DueDate", "TypeId", "StatusId", "PriorityId", "CreatedBy", "ModifiedBy"));
             _site.AddForm(NoteTypeForm, Fields("Name", "IsDefault", "OrderIndex"));
             _site.AddForm(NoteForm, Fields("TypeId", "Subject", "Body", "CreatedBy", "ModifiedBy"));
-            _site.AddForm(CategoryForm, Fields("Name", "Path", "ParentId", "Comment", "CreatedBy", "ModifiedBy"));
+            _site.AddForm(CategoryForm, Fields("Name", "Path", "ParentId", "Comment", "CreatedBy", "ModifiedBy", "SharedUsers"));
             foreach (var form in new[] { TaskPriorityForm, TaskStatusForm, TaskTypeForm })
             {
                 _site.AddForm(form, Fields("Name", "IsDefault", "OrderIndex"));
@@ -306,13 +306,15 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         public void CategoryFromTheSite()
         {
             _server.Login(_name);
-            _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
-            var entry = _site.AddEntry(CategoryForm, new JObject { ["1"] = "Blue " + _name, ["2"] = "Blue " + _name, ["3"] = "0", ["5"] = "site" + _name, ["6"] = "site" + _name });
+            var user = _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
+            var entry = _site.AddEntry(CategoryForm, new JObject { ["1"] = "Blue " + _name, ["2"] = "Blue " + _name, ["3"] = "0", ["5"] = "site" + _name, ["6"] = "site" + _name, ["7"] = user["id"].ToString() });
             PairUsers();
 
             Step<IWordPressCategorySyncService>(Get<IWordPressCategoryService>());
 
-            Assert.Equal("Blue " + _name, Get<PELDEBEX.ServerCluster.Client.ICategoryService>().Get(Paired<WordPressCategoryHeaderPair>(entry)).Category.Name);
+            var category = Get<PELDEBEX.ServerCluster.Client.ICategoryService>().Get(Paired<WordPressCategoryHeaderPair>(entry));
+            Assert.Equal("Blue " + _name, category.Category.Name);
+            Assert.Equal(category.Category.OwnerId, category.SharedToUsers.Single());
         }
 
         [Fact]
