@@ -21,7 +21,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
     public sealed class WordPressTests : IDisposable
     {
         private const int UserForm = 47, ContactForm = 3, TicketForm = 5, TicketToContactForm = 7, CompanyForm = 9, PackageTypeForm = 11, ContactToCompanyForm = 13, CalendarForm = 15,
-            ProjectStatusForm = 17, ProjectForm = 19, NoteTypeForm = 21, NoteForm = 23, CategoryForm = 25, TaskPriorityForm = 27, TaskStatusForm = 29, TaskTypeForm = 31, TaskForm = 33, TaskToProjectForm = 35, CalendarToContactForm = 37, InvoiceForm = 39;
+            ProjectStatusForm = 17, ProjectForm = 19, NoteTypeForm = 21, NoteForm = 23, CategoryForm = 25, TaskPriorityForm = 27, TaskStatusForm = 29, TaskTypeForm = 31, TaskForm = 33, TaskToProjectForm = 35, CalendarToContactForm = 37, InvoiceForm = 39, CalendarToCompanyForm = 41, CalendarToProjectForm = 43;
         private readonly ServerFixture _server;
         private readonly string _name = "wp" + Guid.NewGuid().ToString("N");
         private readonly FormSite _site = new FormSite(Loopback.FreePort(), "ck_test", "cs_test");
@@ -50,10 +50,12 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             _site.AddForm(TaskForm, Fields("Subject", "StartDateTime", "EndDateTime", "PriorityId", "StatusId", "TypeId", "CreatedBy", "ModifiedBy"));
             _site.AddForm(TaskToProjectForm, Fields("taskid", "projectid", "CreatedBy", "ModifiedBy"));
             _site.AddForm(CalendarToContactForm, Fields("calendarid", "contactid", "CreatedBy", "ModifiedBy"));
+            _site.AddForm(CalendarToCompanyForm, Fields("calendarid", "companyid", "CreatedBy", "ModifiedBy"));
+            _site.AddForm(CalendarToProjectForm, Fields("calendarid", "projectid", "CreatedBy", "ModifiedBy"));
             _site.AddForm(InvoiceForm, Fields("InvoiceNumber", "FirstName", "LastName", "Date", "DueDate", "Total", "Comment", "CreatedBy", "ModifiedBy", "Items", "Currency", "InvoiceStatus"));
             _config = new PELDEBEX.ServerCluster.Sync.WordPressConfig { TicketToContactFormId = TicketToContactForm, BaseUrl = _site.BaseUrl, PublicKey = "ck_test", PrivateKey = "cs_test", UserFormId = UserForm, ContactFormId = ContactForm, CompanyFormId = CompanyForm, WaybillPackageTypeFormId = PackageTypeForm, ContactToCompanyFormId = ContactToCompanyForm, CalendarFormId = CalendarForm, TicketFormId = TicketForm,
                 ProjectStatusFormId = ProjectStatusForm, ProjectFormId = ProjectForm, NoteTypeFormId = NoteTypeForm, NoteFormId = NoteForm, CategoryFormId = CategoryForm,
-                TaskPriorityFormId = TaskPriorityForm, TaskStatusFormId = TaskStatusForm, TaskTypeFormId = TaskTypeForm, TaskFormId = TaskForm, TaskToProjectFormId = TaskToProjectForm, CalendarToContactFormId = CalendarToContactForm, InvoiceFormId = InvoiceForm };
+                TaskPriorityFormId = TaskPriorityForm, TaskStatusFormId = TaskStatusForm, TaskTypeFormId = TaskTypeForm, TaskFormId = TaskForm, TaskToProjectFormId = TaskToProjectForm, CalendarToContactFormId = CalendarToContactForm, CalendarToCompanyFormId = CalendarToCompanyForm, CalendarToProjectFormId = CalendarToProjectForm, InvoiceFormId = InvoiceForm };
         }
 
         private static JArray Fields(params string[] labels) =>
@@ -157,22 +159,35 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         [Fact]
-        public void AppointmentToContactLinkFromTheSite()
+        public void AppointmentLinksToContactCompanyAndProjectFromTheSite()
         {
             _server.Login(_name);
             _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
             var contact = _site.AddEntry(ContactForm, new JObject { ["1"] = "Ann", ["2"] = "Lee" + _name, ["4"] = "site" + _name, ["5"] = "site" + _name });
+            var company = _site.AddEntry(CompanyForm, new JObject { ["1"] = "Acme " + _name, ["3"] = "site" + _name, ["4"] = "site" + _name });
+            var project = Project(null);
             var appointment = _site.AddEntry(CalendarForm, new JObject { ["1"] = "Visit " + _name, ["2"] = "2026-12-17 10:00:00", ["3"] = "2026-12-17 11:00:00", ["6"] = "site" + _name, ["7"] = "site" + _name });
-            _site.AddEntry(CalendarToContactForm, new JObject { ["1"] = appointment["id"], ["2"] = contact["id"], ["3"] = "site" + _name, ["4"] = "site" + _name });
+            foreach (var (form, other) in new[] { (CalendarToContactForm, contact), (CalendarToCompanyForm, company), (CalendarToProjectForm, project) })
+            {
+                _site.AddEntry(form, new JObject { ["1"] = appointment["id"], ["2"] = other["id"], ["3"] = "site" + _name, ["4"] = "site" + _name });
+            }
             PairUsers();
 
             Step<IWordPressContactSyncService>(Get<IWordPressContactService>());
+            Step<IWordPressCompanySyncService>(Get<IWordPressCompanyService>());
+            Step<IWordPressProjectSyncService>(Get<IWordPressProjectService>());
             Step<IWordPressCalendarSyncService>(Get<IWordPressCalendarService>());
             Step<IWordPressCalendarToContactSyncService>(Get<IWordPressCalendarToContactService>());
+            Step<IWordPressCalendarToCompanySyncService>(Get<IWordPressCalendarToCompanyService>());
+            Step<IWordPressCalendarToProjectSyncService>(Get<IWordPressCalendarToProjectService>());
 
             var calendarId = Paired<WordPressCalendarHeaderPair>(appointment);
             Assert.Contains(Get<ICalendarToContactSyncHeaderService>().LoadAll(DateTime.MinValue).Values,
                 h => h.CalendarId == calendarId && h.ContactId == Paired<WordPressContactHeaderPair>(contact));
+            Assert.Contains(Get<ICalendarToCompanySyncHeaderService>().LoadAll(DateTime.MinValue).Values,
+                h => h.CalendarId == calendarId && h.CompanyId == Paired<WordPressCompanyHeaderPair>(company));
+            Assert.Contains(Get<ICalendarToProjectSyncHeaderService>().LoadAll(DateTime.MinValue).Values,
+                h => h.CalendarId == calendarId && h.ProjectId == Paired<WordPressProjectHeaderPair>(project));
         }
 
         [Fact]
