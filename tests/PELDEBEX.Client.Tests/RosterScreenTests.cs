@@ -14,7 +14,7 @@ namespace PELDEBEX.Client.Tests
 {
     /// <summary>
     /// The roster screens from the client's start, on rosters of contacts made through the API: the list shows them,
-    /// the roster form a roster's members, and the merge window merges two.
+    /// its previewer and the roster form a roster's members, and the merge window merges two.
     /// </summary>
     [Collection("Server")]
     public class RosterScreenTests
@@ -47,7 +47,7 @@ namespace PELDEBEX.Client.Tests
 
             IModule opened = null;
             var stage = 0;
-            System.Collections.Generic.List<string> listed = null, members = null, refusals = new System.Collections.Generic.List<string>();
+            System.Collections.Generic.List<string> listed = null, previewed = null, members = null, refusals = new System.Collections.Generic.List<string>();
             var watch = Stopwatch.StartNew();
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
@@ -79,6 +79,12 @@ namespace PELDEBEX.Client.Tests
                 else if (stage == 2 && Rows<PELDEBEX.ServerCluster.Module.RosterListView>((Control)opened).Count(r => r.Name.EndsWith(user)) == 2)
                 {
                     listed = Rows<PELDEBEX.ServerCluster.Module.RosterListView>((Control)opened).Select(r => r.Name).ToList();
+                    // The previewer shows the focused roster's members.
+                    var grid = Descendants((Control)opened).OfType<DataGridView>().First(g => g.Rows.Cast<DataGridViewRow>().Any(r => r.DataBoundItem is PELDEBEX.ServerCluster.Module.RosterListView));
+                    var fair = grid.Rows.Cast<DataGridViewRow>().First(r => (r.DataBoundItem as PELDEBEX.ServerCluster.Module.RosterListView)?.Name == "Fair " + user);
+                    if (grid.CurrentCell?.RowIndex != fair.Index) grid.CurrentCell = fair.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                    previewed = Rows<PELDEBEX.ServerCluster.Module.RosterMember>(Descendants((Control)opened).OfType<CtrlRosterPreviewer>().Single()).Select(m => m.FirstName).OrderBy(n => n).ToList();
+                    if (previewed.Count == 0) return;
                     Actions.PerformAction("Roster.Modules.Editor", Actions.Edit, this, new IdEventArgs(rosterId));
                     stage = 3;
                 }
@@ -86,7 +92,7 @@ namespace PELDEBEX.Client.Tests
                 {
                     members = Rows<PELDEBEX.ServerCluster.Module.RosterMember>(form).Select(m => m.FirstName).OrderBy(n => n).ToList();
                     form.Close();
-                    var grid = Descendants((Control)opened).OfType<DataGridView>().First(g => g.Rows.Count > 0);
+                    var grid = Descendants((Control)opened).OfType<DataGridView>().First(g => g.Rows.Cast<DataGridViewRow>().Any(r => r.DataBoundItem is PELDEBEX.ServerCluster.Module.RosterListView));
                     foreach (DataGridViewRow row in grid.Rows) row.Selected = (row.DataBoundItem as PELDEBEX.ServerCluster.Module.RosterListView)?.Name.EndsWith(user) == true;
                     Descendants((Control)opened).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Merge Roster...").PerformClick();
                     stage = 4;
@@ -112,6 +118,7 @@ namespace PELDEBEX.Client.Tests
 
             Assert.IsType<CtrlRosterList>(opened);
             Assert.Equal(new[] { "Ball " + user, "Fair " + user }, listed.Where(n => n.EndsWith(user)).OrderBy(n => n));
+            Assert.Equal(new[] { "Ann", "Bob" }, previewed);
             Assert.Equal(new[] { "Ann", "Bob" }, members);
             Assert.Single(refusals);
             var merged = ServerProvider.Server.RosterDB.LoadAll_().Data.Single(row => row.Name == "Merged " + user);

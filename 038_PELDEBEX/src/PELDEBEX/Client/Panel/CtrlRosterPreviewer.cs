@@ -87,10 +87,9 @@ namespace PELDEBEX.Client.Panel
 
         private void InitializeBinding()
         {
-            // Members are bound through the entity binding source's RosterMember member, so the
-            // grid follows whichever Roster m_bdsEntity holds.
-            bdsMembers.DataSource = m_bdsEntity;
-            bdsMembers.DataMember = nameof(Roster.Members);
+            // The members source takes the shown roster's Members list in OnLoading and OnLoaded (under Mono a source
+            // chained to the entity source by DataMember shows no rows); its item type gives the grid its columns.
+            bdsMembers.DataSource = typeof(RosterMember);
             m_gridControl.DataSource = this.bdsMembers;
         }
 
@@ -262,7 +261,9 @@ namespace PELDEBEX.Client.Panel
             base.OnLoading();
             // A fresh Roster keeps the member binding from pointing at the previous roster's
             // members while the new one loads.
-            m_bdsEntity.DataSource = new Roster();
+            var roster = new Roster();
+            m_bdsEntity.DataSource = roster;
+            bdsMembers.DataSource = roster.Members;
         }
 
         protected override void OnLoaded()
@@ -273,6 +274,7 @@ namespace PELDEBEX.Client.Panel
             // LocateByValue searches them.
             if (Entity != null)
             {
+                bdsMembers.DataSource = Entity.Members;
                 FindEnvId();
             }
         }
