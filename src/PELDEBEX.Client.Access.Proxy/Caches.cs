@@ -135,10 +135,13 @@ namespace PELDEBEX.Client.Access.Cache.Shared
         }
 
         /// <summary>
-        /// The items of a type that a bulk message goes to from a chosen item: the item itself when it is of that type
-        /// (the client's caches hold no members of categories).
+        /// The items of a type that a bulk message goes to from a chosen item: the item itself when it is of that type,
+        /// the contacts of a chosen category (CategoryOf) or company (Member) when contacts are asked for.
         /// </summary>
         public static IList<IEntityItem> GetBulkEntityItems(IEntityItem entityItem, EntityType entityType) =>
-            entityItem.EntityType == entityType ? new List<IEntityItem> { entityItem } : new List<IEntityItem>();
+            entityItem.EntityType == entityType ? new List<IEntityItem> { entityItem }
+            : entityType == EntityType.Contact && (entityItem.EntityType == EntityType.Category || entityItem.EntityType == EntityType.Company)
+                ? ContactDB.ContactsFromEntity(entityItem, entityItem.EntityType == EntityType.Category ? EntityRelationType.CategoryOf : EntityRelationType.Member).ToList<IEntityItem>()
+                : new List<IEntityItem>();
     }
 }

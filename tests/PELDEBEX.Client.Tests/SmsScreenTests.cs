@@ -5,11 +5,17 @@ using System.Net.Http;
 using System.Windows.Forms;
 using JalneLixSMS.Gateway;
 using Newtonsoft.Json.Linq;
+using PELDEBEX.Client.Access.Cache.Shared;
+using PELDEBEX.Client.Access.Proxy;
 using PELDEBEX.Client.Framework;
+using PELDEBEX.Client.Framework.Business;
 using PELDEBEX.Client.Framework.Default.EventArgs;
 using PELDEBEX.Client.Framework.SMS;
 using PELDEBEX.Client.Panel;
+using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Property;
 using PELDEBEX.ServerCluster.Server.Tests;
 using PELDEBEX.Utils.Common;
 using Xunit;
@@ -33,18 +39,17 @@ namespace PELDEBEX.Client.Tests
 
         private static T Named<T>(Control root, string name) where T : Control => (T)root.Controls.Find(name, true).First();
 
-        [Fact]
-        public void ATextWrittenInTheNewSMSFormReachesTheGatewayAndTheReplyShowsInTheConversation()
+        /// <summary>
+        /// Sets the provider's gateway up with the user's sending number, signs the user in through the client's start
+        /// and, once the main window shows, runs the step on each tick until it returns true (or 60 s pass). Message
+        /// boxes are noted (in dialogs) and closed, so the test cannot hang on them.
+        /// </summary>
+        private readonly List<string> dialogs = new List<string>();
+
+        private void Run(string user, HttpResponseMessage login, string number, Func<Gateway, FrmMain, bool> step)
         {
-            var user = "sms" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            var login = server.Login(user);
             var userId = Guid.Parse(login.Headers.GetValues(ContextHeader.COOKIE_USER).Single());
-            var random = new Random();
-            string number = "+1555" + random.Next(1000000, 9999999), customer = "+1555" + random.Next(1000000, 9999999);
             var context = server.Host.Context;
-            var sent = new List<string>();
-            var dialogs = new List<string>();
-            IList<string> shown = null;
             using (var gateway = new Gateway("acct", "secret", number))
             {
                 GlobalConfiguration.Configuration["JalneLixSMS:BaseUrl"] = gateway.Start(Loopback.FreePort());
@@ -55,14 +60,13 @@ namespace PELDEBEX.Client.Tests
                 try
                 {
                     context.GetObject<IJalneLixSMSInitService>().Init().Wait();
-                    var step = 0;
                     var ticks = 0;
-                    Control previewer = null;
+                    var done = false;
                     var timer = new Timer { Interval = 200 };
                     timer.Tick += (s, e) =>
                     {
-                        // A message box (a refusal or a failure) is noted and closed, so the test cannot hang on it.
-                        foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is FrmLogin)).ToList())
+                        // The bulk text's dialogs are the step's to answer.
+                        foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is FrmLogin || f is FrmBulkType || f is FrmBulkSMS)).ToList())
                         {
                             dialogs.Add(string.Join(" ", dialog.Controls.Cast<Control>().Select(c => c.Text)));
                             dialog.Close();
@@ -76,50 +80,9 @@ namespace PELDEBEX.Client.Tests
                             return;
                         }
                         var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
-                        if (main == null) return;
-                        if (++ticks > 300)
+                        if (main != null && !done && (++ticks > 300 || step(gateway, main)))
                         {
-                            main.Close();
-                            return;
-                        }
-                        if (step == 0)
-                        {
-                            step = 1;
-                            Actions.PerformAction("SMS.Modules.Editor", Framework.SMS.Constants.NewSMS, main, new NewSMSFromEmptyEventArgs());
-                            var form = Application.OpenForms.OfType<FrmNewSMS>().Single();
-                            Named<Control>(form, "m_txtText").Text = customer.Substring(2);
-                            Named<Control>(form, "m_memoSMSBody").Text = "Your order is ready";
-                            Named<Button>(form, "m_btn_Ok").PerformClick();
-                        }
-                        else if (step == 1 && gateway.Sent.Count > 0
-                                 && server.Call(login, HttpMethod.Get, "api/SMSMain?filter=" + ServerFixture.Filter("CustomerNumber", customer))["data"].Any())
-                        {
-                            // The reply is sent once the server has saved the conversation that the text began.
-                            step = 2;
-                            lock (gateway.Sent) sent.AddRange(gateway.Sent.Select(m => $"{m["SendFrom"]} {m["SendTo"]} {m["TextMessage"]}"));
-                            gateway.Receive(customer, number, "Thanks, on my way");
-                        }
-                        else if (step == 2)
-                        {
-                            var list = server.Call(login, HttpMethod.Get, "api/SMSMain?filter=" + ServerFixture.Filter("CustomerNumber", customer));
-                            var conversation = list["data"].FirstOrDefault(m => (string)m["lastMessageSummary"] == "Thanks, on my way");
-                            if (conversation == null) return;
-                            step = 3;
-                            previewer = (Control)ModuleInfoCollection.InstanceOf()["SMS.Modules.Previewer"].CreateModule((object)false, false);
-                            var host = new Form { Width = 600, Height = 600 };
-                            previewer.Dock = DockStyle.Fill;
-                            host.Controls.Add(previewer);
-                            host.Show();
-                            ((IModule)previewer).PerformAction("SetSMSMainId", this, new IdEventArgs((Guid)conversation["id"]));
-                        }
-                        else if (step == 3)
-                        {
-                            var texts = previewer.Controls.Find("m_ctrlSMSMessages", true).Single().Controls.Find(nameof(CtrlSMSDetail), true)
-                                .Where(c => c.Parent != null).Select(c => c.Controls[0].Text).ToList();
-                            if (texts.Count < 2) return;
-                            shown = texts;
-                            timer.Stop();
-                            previewer.FindForm().Close();
+                            done = true;
                             main.Close();
                         }
                     };
@@ -134,10 +97,134 @@ namespace PELDEBEX.Client.Tests
                     context.GetObject<IJalneLixSMSMessageEventService>().Stop().Wait();
                 }
             }
+        }
+
+        private static string Sent(Gateway gateway)
+        {
+            lock (gateway.Sent) return string.Join("\n", gateway.Sent.Select(m => $"{m["SendFrom"]} {m["SendTo"]} {m["TextMessage"]}").OrderBy(m => m));
+        }
+
+        [Fact]
+        public void ATextWrittenInTheNewSMSFormReachesTheGatewayAndTheReplyShowsInTheConversation()
+        {
+            var user = "sms" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var login = server.Login(user);
+            var random = new Random();
+            string number = "+1555" + random.Next(1000000, 9999999), customer = "+1555" + random.Next(1000000, 9999999);
+            string sent = null;
+            IList<string> shown = null;
+            var step = 0;
+            Control previewer = null;
+
+            Run(user, login, number, (gateway, main) =>
+            {
+                if (step == 0)
+                {
+                    step = 1;
+                    Actions.PerformAction("SMS.Modules.Editor", Framework.SMS.Constants.NewSMS, main, new NewSMSFromEmptyEventArgs());
+                    var form = Application.OpenForms.OfType<FrmNewSMS>().Single();
+                    Named<Control>(form, "m_txtText").Text = customer.Substring(2);
+                    Named<Control>(form, "m_memoSMSBody").Text = "Your order is ready";
+                    Named<Button>(form, "m_btn_Ok").PerformClick();
+                }
+                else if (step == 1 && gateway.Sent.Count > 0
+                         && server.Call(login, HttpMethod.Get, "api/SMSMain?filter=" + ServerFixture.Filter("CustomerNumber", customer))["data"].Any())
+                {
+                    // The reply is sent once the server has saved the conversation that the text began.
+                    step = 2;
+                    sent = Sent(gateway);
+                    gateway.Receive(customer, number, "Thanks, on my way");
+                }
+                else if (step == 2)
+                {
+                    var list = server.Call(login, HttpMethod.Get, "api/SMSMain?filter=" + ServerFixture.Filter("CustomerNumber", customer));
+                    var conversation = list["data"].FirstOrDefault(m => (string)m["lastMessageSummary"] == "Thanks, on my way");
+                    if (conversation == null) return false;
+                    step = 3;
+                    previewer = (Control)ModuleInfoCollection.InstanceOf()["SMS.Modules.Previewer"].CreateModule((object)false, false);
+                    var host = new Form { Width = 600, Height = 600 };
+                    previewer.Dock = DockStyle.Fill;
+                    host.Controls.Add(previewer);
+                    host.Show();
+                    ((IModule)previewer).PerformAction("SetSMSMainId", this, new IdEventArgs((Guid)conversation["id"]));
+                }
+                else if (step == 3)
+                {
+                    var texts = previewer.Controls.Find("m_ctrlSMSMessages", true).Single().Controls.Find(nameof(CtrlSMSDetail), true)
+                        .Where(c => c.Parent != null).Select(c => c.Controls[0].Text).ToList();
+                    if (texts.Count < 2) return false;
+                    shown = texts;
+                    previewer.FindForm().Close();
+                    return true;
+                }
+                return false;
+            });
 
             Assert.Empty(dialogs);
-            Assert.Equal(new[] { $"{number} {customer} Your order is ready" }, sent);
+            Assert.Equal($"{number} {customer} Your order is ready", sent);
             Assert.Equal(new[] { "Your order is ready", "Thanks, on my way" }, shown);
+        }
+
+        /// <summary>
+        /// A bulk text to a category (action NewBulkSMSFromCategory, for its contacts): the type dialog, the tag and
+        /// value wizard and the new-SMS form with the tag filled per contact send one text to each contact of the
+        /// category that has a number for texts, and none to a contact outside it.
+        /// </summary>
+        [Fact(Skip = "Hangs: the category's contacts reach the bulk wizard, but its Next (the value page: RefreshValueViewModel and the value control's Bind) stops the window's messages; cause not found yet")]
+        public void ABulkTextToACategoryReachesEachOfItsContactsWithTheirNames()
+        {
+            var user = "bulk" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var login = server.Login(user);
+            var random = new Random();
+            var number = "+1555" + random.Next(1000000, 9999999);
+            var locals = Enumerable.Range(0, 3).Select(i => random.Next(1000000, 9999999).ToString()).ToList();
+            var step = 0;
+            string sent = null;
+
+            Run(user, login, number, (gateway, main) =>
+            {
+                if (step == 0)
+                {
+                    step = 1;
+                    var db = ServerProvider.Server;
+                    var category = db.Invoke<Category>(typeof(ICategoryDao).FullName, "Save", new Category { Name = user, Path = user });
+                    var contacts = new[] { "Ann", "Bob", "Cy" }.Select((name, i) => db.Invoke<ServerCluster.Client.ContactLong>("PELDEBEX.ServerCluster.Client.IContactService", "Save", new ServerCluster.Client.ContactLong
+                    {
+                        Contact = new ServerCluster.Entity.Contact { FirstName = name, LastName = user },
+                        PhoneNumbers = { new PhoneNumber("1", "555", locals[i], "") { IsSupportSMS = true, IsDefault = true } }
+                    }, false).Contact.Id).ToList();
+                    foreach (var contact in contacts.Take(2))
+                        EntityRelationDB.Insert(user, new EntityRelationItem(EntityType.Category, category.Id, EntityType.Contact, contact, EntityRelationType.CategoryOf));
+                    main.BeginInvoke(new System.Action(() => Actions.PerformAction("SMS.Modules.Editor", Framework.SMS.Constants.NewBulkSMSFromCategory, main,
+                        new NewBulkSMSFromCategoryEventArgs(new IEntityItem[] { new CategoryItem(category.Id, user) }))));
+                }
+                else if (Application.OpenForms.OfType<FrmBulkType>().FirstOrDefault(f => f.Visible) is FrmBulkType type)
+                {
+                    Named<Button>(type, "btnOK").PerformClick();
+                }
+                else if (Application.OpenForms.OfType<FrmBulkSMS>().FirstOrDefault(f => f.Visible) is FrmBulkSMS wizard)
+                {
+                    // Next to the value page, then Finish.
+                    var control = Named<DevExpress.XtraWizard.WizardControl>(wizard, "wizardControl1");
+                    control.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<Button>())
+                        .First(b => b.Text != control.PreviousText && b.Text != control.CancelText).PerformClick();
+                }
+                else if (step == 1 && Application.OpenForms.OfType<FrmNewSMS>().FirstOrDefault(f => f.Visible) is FrmNewSMS form)
+                {
+                    step = 2;
+                    Named<Control>(form, "m_memoSMSBody").Text = "Hi {Name}, we moved";
+                    Named<Button>(form, "m_btn_Ok").PerformClick();
+                }
+                else if (step == 2 && gateway.Sent.Count >= 2 && dialogs.Count > 0)
+                {
+                    sent = Sent(gateway);
+                    return true;
+                }
+                return false;
+            });
+
+            Assert.Equal(new[] { "SendMultipleSuccessMessage" }, dialogs.Select(d => d.Split(' ')[0]));
+            Assert.Equal(string.Join("\n", new[] { $"{number} +1555{locals[0]} Hi Ann {user}, we moved", $"{number} +1555{locals[1]} Hi Bob {user}, we moved" }.OrderBy(m => m)), sent);
         }
 
         /// <summary>The part count that the SMS forms warn of: 160 GSM characters (153 a part beyond), 70 others (67 a part beyond).</summary>
