@@ -2,8 +2,11 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using System;
 using PELDEBEX.Client.Framework.Attributes;
+using PELDEBEX.Client.Access.Cache.Shared;
 using PELDEBEX.Client.Outlook.Manager;
 using PELDEBEX.Utils.DependencyInjection;
+using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.Object;
 
 namespace PELDEBEX.Client.Outlook.Sync
 {
@@ -51,6 +54,8 @@ namespace PELDEBEX.Client.Outlook.Sync
         {
             // Handlers are registered before the monitor starts.
             RegisterHandlers();
+            // The signed-in user's accounts, whose Outlook one the monitor syncs.
+            AccountGlobal.Accounts = new UpdateBag<AccountBase>(UserDB.LoadAccounts());
             _outlookSyncMonitor.Start();
         }
 

@@ -148,7 +148,7 @@ namespace PELDEBEX.Client.Outlook.Sync
 				// Runs every tick, even when no account is set up or sync is disabled.
 				CheckAgent();
 
-				var syncAccount = Global.Global.OutlookSyncAccount;
+				var syncAccount = AccountGlobal.OutlookSyncAccount;
 				if (syncAccount == null)
 				{
 					return;

@@ -29,6 +29,10 @@ namespace PELDEBEX.Client.Access.Cache.Shared
     {
         public static void UpdateAccount(OutlookAccount account) => throw NotOffered("save an Outlook account");
 
+        /// <summary>The signed-in user's enabled accounts through the server's account service, an Outlook one read as OutlookAccount.</summary>
+        public static IList<AccountBase> LoadAccounts() => ServerProvider.Server.Connection.Invoke<List<Newtonsoft.Json.Linq.JObject>>(nameof(IAccountAggregateService), "LoadAll", Global.Global.LoginUserId, false)
+            .Select(a => (AccountBase)a.ToObject(a.GetValue("Type", StringComparison.OrdinalIgnoreCase).ToObject<AccountType>() == AccountType.Outlook ? typeof(OutlookAccount) : typeof(AccountBase))).ToList();
+
         /// <summary>The addresses of the signed-in user's e-mail accounts (each account read for its address, name and default mark).</summary>
         public static IList<EmailAddressItem> CurrentUserAddressList() => AccountGlobal.GetEmailAddresses(
             ServerProvider.Server.Connection.Invoke<List<EmailAccount>>("IAccountService", "LoadAll", Global.Global.LoginUserId, false));

@@ -290,7 +290,7 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
         }
 
         [Fact]
-        public void TheModuleStartsTheAgentThroughTheManagerAndKnowsItsAddressButSyncsNothingWithoutALicence()
+        public void TheModuleStartsTheAgentThroughTheManagerAndReadsTheServersOutlookAccountButSyncsNothingWithoutALicence()
         {
             PELDEBEX.Client.Global.Global.AllowMultipleOutlookAgent = true;
             var address = sync.Provider.GetService<IOutlookAgentAddressService>();
@@ -302,9 +302,13 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
             var contacts = sync.Provider.GetService<IOutlookSyncContactService>();
             contacts.Initialize(new OutlookSyncConfig { Url = sync.Url, Profile = "Outlook", OutlookFolders = new List<OutlookFolder> { folder }, DefaultFolder = folder });
             var zed = contacts.Save(new OutlookSyncContact { OutlookContact = new OutlookContact { FirstName = "Zed", LastName = "Unlicensed" + name } }).Id;
-            PELDEBEX.Client.Global.Global.OutlookSyncAccount = account;
+            // The account saved on the server; the module's start reads it for the monitor.
+            ContextHeader.AddHeader(ContextHeader.UserIdHeaderName, sync.UserId);
+            sync.Server.Host.Context.GetObject<IAccountService>().Save(account);
             ApplicationDependencyInjection.ServiceProvider = (IExtendServiceProvider)sync.Provider;
             Assert.NotNull(Framework.ModuleInfoCollection.InstanceOf()["Outlook.Modules.OutlookSync"].CreateModule(true));
+            Assert.Equal(account.Id, AccountGlobal.OutlookSyncAccount.Id);
+            Assert.Equal(folder.Id.FolderId, AccountGlobal.OutlookSyncAccount.Config.ContactSyncFolders.Single().EntryId);
             string url = null;
             try
             {
@@ -323,7 +327,7 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
             }
             finally
             {
-                PELDEBEX.Client.Global.Global.OutlookSyncAccount = null;
+                AccountGlobal.Accounts = new ServerCluster.Object.UpdateBag<AccountBase>(new List<AccountBase>());
                 contacts.Delete(zed);
                 sync.Provider.GetService<IOutlookSyncMonitor>().Stop();
                 // The agent may take longer to end than the manager waits for.
