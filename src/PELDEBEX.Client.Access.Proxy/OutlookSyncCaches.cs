@@ -27,7 +27,13 @@ namespace PELDEBEX.Client.Access.Cache.Shared
 
     public static partial class UserDB
     {
-        public static void UpdateAccount(OutlookAccount account) => throw NotOffered("save an Outlook account");
+        /// <summary>Saves the Outlook account through the server's account service (naming its class), then reads the accounts again.</summary>
+        public static void UpdateAccount(OutlookAccount account)
+        {
+            ServerProvider.Server.Connection.Invoke<object>(typeof(IAccountService).FullName, "Update",
+                Newtonsoft.Json.Linq.JObject.FromObject(account, new Newtonsoft.Json.JsonSerializer { TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Objects }));
+            AccountGlobal.Accounts = new UpdateBag<AccountBase>(LoadAccounts());
+        }
 
         /// <summary>The signed-in user's enabled accounts through the server's account service, an Outlook one read as OutlookAccount.</summary>
         public static IList<AccountBase> LoadAccounts() => ServerProvider.Server.Connection.Invoke<List<Newtonsoft.Json.Linq.JObject>>(nameof(IAccountAggregateService), "LoadAll", Global.Global.LoginUserId, false)

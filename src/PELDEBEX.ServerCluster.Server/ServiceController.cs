@@ -53,7 +53,7 @@ namespace PELDEBEX.ServerCluster.Server
                 try
                 {
                     values = candidate.GetParameters().Select((parameter, i) =>
-                        i < arguments.Count ? arguments[i].ToObject(parameter.ParameterType, serializer) : parameter.DefaultValue).ToArray();
+                        i < arguments.Count ? arguments[i].ToObject(ArgumentType(arguments[i], parameter.ParameterType), serializer) : parameter.DefaultValue).ToArray();
                 }
                 catch (Exception e) when (e is JsonException || e is ArgumentException || e is FormatException)
                 {
@@ -80,5 +80,9 @@ namespace PELDEBEX.ServerCluster.Server
             }
             throw new MissingMethodException(service, method);
         }
+
+        /// <summary>The class an argument names ("$type") where it is one of the parameter's (an Outlook account for an account), else the parameter's.</summary>
+        private static Type ArgumentType(JToken argument, Type parameterType) =>
+            argument is JObject value && value.Value<string>("$type") is string name && Type.GetType(name) is Type type && parameterType.IsAssignableFrom(type) ? type : parameterType;
     }
 }

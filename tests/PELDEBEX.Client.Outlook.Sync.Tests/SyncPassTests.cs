@@ -290,6 +290,23 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
         }
 
         [Fact]
+        public void AnOutlookStoreThatMovedIsSavedToTheServersAccount()
+        {
+            // A disabled account, so that the module's start reads another as the one to sync.
+            var account = sync.Account(c => c.ContactSyncConfig, c => c.ContactSyncFolders, "Contacts");
+            account.Enabled = false;
+            ContextHeader.AddHeader(ContextHeader.UserIdHeaderName, sync.UserId);
+            var accounts = sync.Server.Host.Context.GetObject<IAccountService>();
+            accounts.Save(account);
+
+            new OutlookAccountStoreIdChecker().UpdateStoreId(account, new Dictionary<string, string> { [account.Config.ContactSyncFolders.Single().StoreId] = "moved" + name });
+
+            var saved = (OutlookAccount)accounts.LoadAll(sync.UserId, true).Single(a => a.Id == account.Id);
+            Assert.Equal("moved" + name, saved.Config.ContactSyncFolders.Single().StoreId);
+            Assert.Equal(account.Config.ContactSyncFolders.Single().EntryId, saved.Config.ContactSyncFolders.Single().EntryId);
+        }
+
+        [Fact]
         public void TheModuleStartsTheAgentThroughTheManagerAndReadsTheServersOutlookAccountButSyncsNothingWithoutALicence()
         {
             PELDEBEX.Client.Global.Global.AllowMultipleOutlookAgent = true;
