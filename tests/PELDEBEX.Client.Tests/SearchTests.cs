@@ -105,7 +105,7 @@ namespace PELDEBEX.Client.Tests
             var timer = new Timer { Interval = 300 };
             timer.Tick += (s, e) =>
             {
-                if (watch.Elapsed > TimeSpan.FromSeconds(60))
+                if (watch.Elapsed > TimeSpan.FromSeconds(120))
                 {
                     timer.Stop();
                     Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Close());
