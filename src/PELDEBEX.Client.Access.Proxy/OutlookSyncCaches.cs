@@ -75,15 +75,21 @@ namespace PELDEBEX.Client.Access.Cache.Shared
             ServerProvider.Server.Connection.Invoke<ListResponse<Company>>("PELDEBEX.ServerCluster.Module.ICompanyService", "LoadAll",
                 new PageSortFilter(new[] { new Filter("Name", companyName), new Filter("IsRemoved", false.ToString()) }, null, 0, 1)).Data.Select(c => c.Id).ToList();
 
-        public static Guid Insert(object sender, CompanyLong company) => throw UserDB.NotOffered("add a company with its details");
+        public static Guid Insert(object sender, CompanyLong company) =>
+            ServerProvider.Server.Connection.Invoke<CompanyLong>("PELDEBEX.ServerCluster.Client.ICompanyService", "Save", company, false).Company.Id;
     }
 
     public static partial class CommonDB
     {
         public static Entity GetEntityFromEmailAddress(Guid userId, string emailAddress) => throw UserDB.NotOffered("find an entity by e-mail address");
 
-        /// <summary>The entities of a type with the name; only the signed-in user's own, or also others' shared ones.</summary>
-        public static IList<Entity> GetEntityItemsFromName(EntityType entityType, string name, bool ownOnly) => throw UserDB.NotOffered("find entities by name");
+        /// <summary>The entities of a type with the name; only the signed-in user's own, or also others' shared ones.
+        /// Categories are read through the server's category DAO, the shares of another's through its category service.</summary>
+        public static IList<Entity> GetEntityItemsFromName(EntityType entityType, string name, bool ownOnly) => entityType != EntityType.Category ? throw UserDB.NotOffered("find entities by name") :
+            ServerProvider.Server.Connection.Invoke<List<ServerCluster.Entity.Category>>(typeof(ICategoryDao).FullName, "LoadAll")
+                .Where(c => c.Name == name && !c.IsRemoved && (c.OwnerId == Global.Global.LoginUserId || !ownOnly &&
+                    ServerProvider.Server.Connection.Invoke<CategoryLong>("PELDEBEX.ServerCluster.Client.ICategoryService", "Get", c.Id).SharedToUsers.Contains(Global.Global.LoginUserId)))
+                .Select(c => new Entity(EntityType.Category, c.Id)).ToList();
     }
 
     public static partial class CategoryDB

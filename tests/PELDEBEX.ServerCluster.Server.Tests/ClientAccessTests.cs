@@ -14,6 +14,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
     {
         private readonly ClientImpl _client;
         private readonly ServerFixture _server;
+        private readonly Guid _userId;
 
         public ClientAccessTests(ServerFixture server)
         {
@@ -21,7 +22,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var name = "cal" + Guid.NewGuid().ToString("N");
             server.Login(name);
             var connection = new ServerConnection(server.Client.BaseAddress);
-            connection.Login(name, "pw");
+            _userId = connection.Login(name, "pw");
             _client = new ClientImpl(connection);
         }
 
@@ -150,16 +151,37 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         public void CompaniesWithTheirDetails()
         {
             ServerProvider.Server = _client;
-            var companies = new[] { "Acme", "Globex" }.Select(name => _client.Connection.Invoke<Client.CompanyLong>("PELDEBEX.ServerCluster.Client.ICompanyService", "Save", new Client.CompanyLong
+            var companies = new[] { "Acme", "Globex" }.Select(name => PELDEBEX.Client.Access.Cache.Shared.CompanyDB.Insert(this, new Client.CompanyLong
             {
                 Company = new Entity.Company { CompanyName = name },
                 EmailAddresses = { new Property.EmailAddress { Email = "info@" + name + ".test" } }
-            }, false).Company.Id).ToList();
+            })).ToList();
             var globex = PELDEBEX.Client.Access.Cache.Shared.CompanyDB.Read(companies[1]);
             Assert.Equal("Globex", globex.Company.CompanyName);
             Assert.Equal("info@Globex.test", globex.EmailAddresses.Single().Email);
             Assert.Equal("Acme", PELDEBEX.Client.Access.Cache.Shared.CompanyDB.Read(companies[0]).Company.CompanyName);
             Assert.Null(PELDEBEX.Client.Access.Cache.Shared.CompanyDB.Read(Guid.NewGuid()).Company);
+        }
+
+        [Fact]
+        public void CategoriesFoundByNameOwnOrSharedToTheUser()
+        {
+            ServerProvider.Server = _client;
+            PELDEBEX.Client.Global.Global.LoginUserId = _userId;
+            var name = "Blue" + Guid.NewGuid().ToString("N");
+            var other = "oth" + Guid.NewGuid().ToString("N");
+            _server.Login(other);
+            var otherConnection = new ServerConnection(_server.Client.BaseAddress);
+            otherConnection.Login(other, "pw");
+            Guid Add(ServerConnection owner, params Guid[] shared) => owner.Invoke<Client.CategoryLong>("PELDEBEX.ServerCluster.Client.ICategoryService", "Save", new Client.CategoryLong
+            {
+                Category = new Entity.Category { Name = name, ParentId = Entity.Constants.RootCategoryId }, SharedToUsers = shared.ToList()
+            }, false).Category.Id;
+            var own = Add(_client.Connection);
+            var sharedToMe = Add(otherConnection, _userId);
+            Add(otherConnection);
+            Assert.Equal(new[] { own }, PELDEBEX.Client.Access.Cache.Shared.CommonDB.GetEntityItemsFromName(EntityType.Category, name, true).Select(e => e.Id));
+            Assert.Equal(new[] { own, sharedToMe }.OrderBy(id => id), PELDEBEX.Client.Access.Cache.Shared.CommonDB.GetEntityItemsFromName(EntityType.Category, name, false).Select(e => e.Id).OrderBy(id => id));
         }
 
         [Fact]
