@@ -6,17 +6,17 @@ using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Property;
 
 // The calls of the desktop calendar (folder 095) on contact details beside the phone numbers (SMSDB.cs): the default
-// e-mail address, read with the contact's details through the server's contact service.
+// e-mail address, read with the contact's or company's details through the server's contact or company service.
 namespace PELDEBEX.Client.Access.Cache.Shared
 {
     public static class EmailAddressDB
     {
-        /// <summary>The contact's default e-mail address (else its first), null when it has none.</summary>
+        /// <summary>The contact's or company's default e-mail address (else its first), null when it has none.</summary>
         public static EmailAddress ReadDefault(Entity entity)
         {
-            if (entity.EntityType != EntityType.Contact)
+            if (entity.EntityType != EntityType.Contact && entity.EntityType != EntityType.Company)
                 throw UserDB.NotOffered("read the e-mail addresses of a " + entity.EntityType);
-            var addresses = ContactDB.Read(entity.Id).EmailAddresses ?? new List<EmailAddress>();
+            var addresses = (entity.EntityType == EntityType.Contact ? ContactDB.Read(entity.Id).EmailAddresses : CompanyDB.Read(entity.Id).EmailAddresses) ?? new List<EmailAddress>();
             return addresses.FirstOrDefault(a => a.IsDefault) ?? addresses.FirstOrDefault();
         }
     }

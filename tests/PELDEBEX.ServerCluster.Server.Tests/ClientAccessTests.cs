@@ -159,6 +159,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var globex = PELDEBEX.Client.Access.Cache.Shared.CompanyDB.Read(companies[1]);
             Assert.Equal("Globex", globex.Company.CompanyName);
             Assert.Equal("info@Globex.test", globex.EmailAddresses.Single().Email);
+            Assert.Equal("info@Acme.test", PELDEBEX.Client.Access.Cache.Shared.EmailAddressDB.ReadDefault(new Object.Entity(EntityType.Company, companies[0])).Email);
             Assert.Equal("Acme", PELDEBEX.Client.Access.Cache.Shared.CompanyDB.Read(companies[0]).Company.CompanyName);
             Assert.Null(PELDEBEX.Client.Access.Cache.Shared.CompanyDB.Read(Guid.NewGuid()).Company);
         }
