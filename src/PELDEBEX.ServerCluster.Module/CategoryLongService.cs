@@ -76,6 +76,8 @@ namespace PELDEBEX.ServerCluster.Module
                 Name = categoryLong.Category.Name, Comment = categoryLong.Category.Comment, Path = categoryLong.Category.Path,
                 ParentId = categoryLong.Category.ParentId, OwnerId = categoryLong.Category.OwnerId
             };
+            // A category made without a path (the Outlook sync's) takes its parent's path and its name, as the WordPress sync's do ("\Name").
+            category.Path = category.Path ?? (_categoryDao.Get(category.ParentId)?.Path?.TrimEnd('\\') ?? "") + "\\" + category.Name;
             categoryLong.Category.Id = _categoryDao.Save(category).Id;
             SaveShares(categoryLong);
             return categoryLong;
