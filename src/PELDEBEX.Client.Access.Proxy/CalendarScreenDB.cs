@@ -1,28 +1,28 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using PELDEBEX.Client.Access.Cache.Shared;
+using PELDEBEX.Client.Access.Proxy;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Property;
 
-// The calls of the desktop calendar (folder 095) on contact details beside the phone numbers (SMSDB.cs): the default
-// e-mail address, read with the contact's or company's details through the server's contact or company service.
+// The calls of the desktop calendar (folder 095) and the Outlook sync (058) on e-mail addresses beside the phone numbers
+// (SMSDB.cs): an entity's default address and the entities of an address, through the server's e-mail address service.
 namespace PELDEBEX.Client.Access.Cache.Shared
 {
     public static class EmailAddressDB
     {
-        /// <summary>The contact's or company's default e-mail address (else its first), null when it has none.</summary>
-        public static EmailAddress ReadDefault(Entity entity)
-        {
-            if (entity.EntityType != EntityType.Contact && entity.EntityType != EntityType.Company)
-                throw UserDB.NotOffered("read the e-mail addresses of a " + entity.EntityType);
-            var addresses = (entity.EntityType == EntityType.Contact ? ContactDB.Read(entity.Id).EmailAddresses : CompanyDB.Read(entity.Id).EmailAddresses) ?? new List<EmailAddress>();
-            return addresses.FirstOrDefault(a => a.IsDefault) ?? addresses.FirstOrDefault();
-        }
+        internal const string Service = "PELDEBEX.ServerCluster.Module.IEmailAddressService";
+
+        /// <summary>The entity's default e-mail address (else its first), null when it has none.</summary>
+        public static EmailAddress ReadDefault(Entity entity) => ServerProvider.Server.Connection.Invoke<EmailAddress>(Service, nameof(ReadDefault), entity);
     }
 
     public static partial class CommonDB
     {
-        public static IList<Entity> GetEntitiesFromEmailAddress(Guid userId, string emailAddress) => throw UserDB.NotOffered("find the entities of an e-mail address");
+        /// <summary>The user's own contacts and companies with the address, then those shared with the user.</summary>
+        public static IList<Entity> GetEntitiesFromEmailAddress(Guid userId, string emailAddress) =>
+            ServerProvider.Server.Connection.Invoke<List<Entity>>(EmailAddressDB.Service, nameof(GetEntitiesFromEmailAddress), userId, emailAddress);
+
+        public static Entity GetEntityFromEmailAddress(Guid userId, string emailAddress) =>
+            ServerProvider.Server.Connection.Invoke<Entity>(EmailAddressDB.Service, nameof(GetEntityFromEmailAddress), userId, emailAddress);
     }
 }

@@ -76,8 +76,6 @@ namespace PELDEBEX.Client.Access.Proxy
         protected virtual TObject Save(TObject obj) => Connection.Send<TObject>(HttpMethod.Post, Controller, obj);
 
         public virtual TObject Update(TObject obj) => Connection.Send<TObject>(HttpMethod.Put, $"{Controller}/{obj.Id}", obj);
-
-        protected NotSupportedException NotOffered(string call) => new NotSupportedException($"{Controller} offers no call to {call}.");
     }
 
     /// <summary>Records of a type that no REST controller serves: the same calls to the server's service I{name}Service.</summary>

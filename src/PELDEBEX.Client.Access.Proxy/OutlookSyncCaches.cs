@@ -81,8 +81,6 @@ namespace PELDEBEX.Client.Access.Cache.Shared
 
     public static partial class CommonDB
     {
-        public static Entity GetEntityFromEmailAddress(Guid userId, string emailAddress) => throw UserDB.NotOffered("find an entity by e-mail address");
-
         /// <summary>The entities of a type with the name; only the signed-in user's own, or also others' shared ones.
         /// Categories are read through the server's category DAO, the shares of another's through its category service.</summary>
         public static IList<Entity> GetEntityItemsFromName(EntityType entityType, string name, bool ownOnly) => entityType != EntityType.Category ? throw UserDB.NotOffered("find entities by name") :

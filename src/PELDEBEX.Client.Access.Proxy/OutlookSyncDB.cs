@@ -76,8 +76,6 @@ namespace PELDEBEX.Client.Access.Proxy
         public IItemNewDB ItemNewDB => new ItemNews(connection);
         public IEmailFileTransfer EmailFileTransferImpl => new EmailCalls(connection);
 
-        private static NotSupportedException Fail(string call) => new NotSupportedException($"The server's REST API offers no call to {call}.");
-
         /// <summary>api/Contact; the user's own contact through the permission service, the sync headers through the contact sync header service.</summary>
         private sealed class ContactObjectDB : ObjectDB<Contact>, IContactDB
         {
@@ -159,31 +157,31 @@ namespace PELDEBEX.Client.Access.Proxy
         /// The appointments through the server calendar (ICalendarLongService), their sync headers through the calendar
         /// sync header service, their body files through the stored files.
         /// </summary>
-        private sealed class CalendarCalls : OutlookSyncNotOffered, ICalendarFileDB
+        private sealed class CalendarCalls : ICalendarDB, ICalendarCategoryDB, ICalendarFileDB
         {
             private const string Service = "ICalendarLongService";
             private readonly ServerConnection connection;
             public CalendarCalls(ServerConnection connection) { this.connection = connection; }
-            public override IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, DateTime lastSyncedDateTime) =>
+            public IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, DateTime lastSyncedDateTime) =>
                 connection.Invoke<Dictionary<Guid, CalendarSyncHeader>>("ICalendarSyncHeaderService", "LoadAll", userId, lastSyncedDateTime).Values.ToList();
-            public override IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, IList<Guid> ids) =>
+            public IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, IList<Guid> ids) =>
                 connection.Invoke<Dictionary<Guid, CalendarSyncHeader>>("ICalendarSyncHeaderService", "LoadAll", userId, ids).Values.ToList();
-            public override CalendarLong Read(Guid id, bool withRecurrence) =>
+            public CalendarLong Read(Guid id, bool withRecurrence) =>
                 connection.Invoke<CalendarLong>(Service, withRecurrence ? "GetWithRecurrenceExceptions" : "Get", id);
-            public override IList<CalendarLong> ReadAllCalendarItemLong(Guid userId, DateTime startTime, DateTime endTime) =>
+            public IList<CalendarLong> ReadAllCalendarItemLong(Guid userId, DateTime startTime, DateTime endTime) =>
                 connection.Invoke<List<CalendarLong>>(Service, "ReadAllCalendarItemLong", userId, startTime, endTime);
-            public override CalendarLong Insert(CalendarLong calendar) => Insert(calendar, null);
-            public override CalendarLong Insert(CalendarLong calendar, ItemNew itemNew) => connection.Invoke<CalendarLong>(Service, "Save", calendar, itemNew);
-            public override CalendarLong Update(CalendarLong calendar) => connection.Invoke<CalendarLong>(Service, "Update", calendar);
-            public override void Delete(Guid id) => connection.Invoke<object>(Service, "Delete", id);
-            public override string DownloadCalendarFile(Guid binaryFileId) => new Services(connection).DownloadFromServerToClient(binaryFileId);
+            public CalendarLong Insert(CalendarLong calendar) => Insert(calendar, null);
+            public CalendarLong Insert(CalendarLong calendar, ItemNew itemNew) => connection.Invoke<CalendarLong>(Service, "Save", calendar, itemNew);
+            public CalendarLong Update(CalendarLong calendar) => connection.Invoke<CalendarLong>(Service, "Update", calendar);
+            public void Delete(Guid id) => connection.Invoke<object>(Service, "Delete", id);
+            public string DownloadCalendarFile(Guid binaryFileId) => new Services(connection).DownloadFromServerToClient(binaryFileId);
             /// <summary>The appointment's body file (the background daemon's download), null for an appointment without one.</summary>
             public string Download(Guid calendarId)
             {
                 var fileId = Read(calendarId, false)?.Calendar.BodyBinaryFileId ?? Guid.Empty;
                 return fileId == Guid.Empty ? null : DownloadCalendarFile(fileId);
             }
-            public override IList<CalendarCategory> ReadAll() => connection.Invoke<List<CalendarCategory>>("ICalendarCategoryService", "LoadAll");
+            public IList<CalendarCategory> ReadAll() => connection.Invoke<List<CalendarCategory>>("ICalendarCategoryService", "LoadAll");
         }
 
         /// <summary>
@@ -241,20 +239,6 @@ namespace PELDEBEX.Client.Access.Proxy
             }
             public void UploadFile(string filePath) =>
                 connection.Invoke<List<Guid>>(Service, "UploadFile", System.IO.Path.GetFileName(filePath), System.IO.File.ReadAllBytes(filePath));
-        }
-
-        private class OutlookSyncNotOffered : ICalendarDB, ICalendarCategoryDB
-        {
-            public virtual IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, DateTime lastSyncedDateTime) => throw Fail("read calendar sync headers");
-            public virtual IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, IList<Guid> ids) => throw Fail("read calendar sync headers");
-            public virtual CalendarLong Read(Guid id, bool withRecurrence) => throw Fail("read an appointment");
-            public virtual IList<CalendarLong> ReadAllCalendarItemLong(Guid userId, DateTime startTime, DateTime endTime) => throw Fail("read a user's appointments");
-            public virtual CalendarLong Insert(CalendarLong calendar) => throw Fail("add an appointment");
-            public virtual CalendarLong Insert(CalendarLong calendar, ItemNew itemNew) => throw Fail("add an appointment");
-            public virtual CalendarLong Update(CalendarLong calendar) => throw Fail("change an appointment");
-            public virtual void Delete(Guid id) => throw Fail("remove an appointment");
-            public virtual string DownloadCalendarFile(Guid binaryFileId) => throw Fail("download an appointment's body");
-            public virtual IList<CalendarCategory> ReadAll() => throw Fail("read the calendar categories");
         }
     }
 

@@ -52,14 +52,16 @@ namespace PELDEBEX.Client.Access.Proxy
         /// </summary>
         public IRosterDB RosterDB => rosterDB ?? (rosterDB = new RosterObjectDB(connection));
 
-        /// <summary>The server keeps no user settings: reading or saving one throws NotSupportedException.</summary>
-        public IUserSettingDB UserSettingDB { get; } = new UserSettingObjectDB();
+        /// <summary>The signed-in user's settings through the server's user settings store (IUserSettingDao).</summary>
+        public IUserSettingDB UserSettingDB => new UserSettingObjectDB(connection);
 
         private sealed class UserSettingObjectDB : IUserSettingDB
         {
-            private static NotSupportedException NotOffered() => new NotSupportedException("The server offers no call to keep a user's settings.");
-            public PELDEBEX.ServerCluster.Server.UserSetting Get(string key) => throw NotOffered();
-            public PELDEBEX.ServerCluster.Server.UserSetting SaveOrUpdate(PELDEBEX.ServerCluster.Server.UserSetting setting) => throw NotOffered();
+            private const string Service = "PELDEBEX.ServerCluster.Server.Config.IUserSettingDao";
+            private readonly ServerConnection connection;
+            public UserSettingObjectDB(ServerConnection connection) { this.connection = connection; }
+            public PELDEBEX.ServerCluster.Server.UserSetting Get(string key) => connection.Invoke<PELDEBEX.ServerCluster.Server.UserSetting>(Service, nameof(Get), Global.Global.LoginUserId, key);
+            public PELDEBEX.ServerCluster.Server.UserSetting SaveOrUpdate(PELDEBEX.ServerCluster.Server.UserSetting setting) => connection.Invoke<PELDEBEX.ServerCluster.Server.UserSetting>(Service, nameof(SaveOrUpdate), setting);
         }
 
         private sealed class RosterObjectDB : EntityDB<Roster, RosterListView>, IRosterDB
@@ -105,13 +107,3 @@ namespace PELDEBEX.Client.Access.Proxy
     }
 }
 
-namespace PELDEBEX.ServerCluster.Server
-{
-    /// <summary>One setting of a user, by key.</summary>
-    public class UserSetting
-    {
-        public Guid UserId { get; set; }
-        public string Key { get; set; }
-        public string Value { get; set; }
-    }
-}

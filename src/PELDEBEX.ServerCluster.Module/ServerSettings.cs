@@ -19,6 +19,27 @@ namespace PELDEBEX.ServerCluster.Server
         [Field("Value")]
         public string Value { get; set; }
     }
+
+    /// <summary>
+    /// One setting of a user (the roster's print-label layout): a text value stored under a key, one per user and key.
+    /// </summary>
+    [System.Serializable]
+    [DataContract]
+    [Item("UserSetting")]
+    public class UserSetting : ObjectBase
+    {
+        [DataMember]
+        [Field("UserId")]
+        public System.Guid UserId { get; set; }
+
+        [DataMember]
+        [Field("Key")]
+        public string Key { get; set; }
+
+        [DataMember]
+        [Field("Value")]
+        public string Value { get; set; }
+    }
 }
 
 namespace PELDEBEX.ServerCluster.Server.Config
@@ -28,6 +49,11 @@ namespace PELDEBEX.ServerCluster.Server.Config
         ServerSetting Get(string key);
 
         void Delete(string key);
+    }
+
+    public interface IUserSettingDao : IObjectDao<UserSetting>
+    {
+        UserSetting Get(System.Guid userId, string key);
     }
 }
 

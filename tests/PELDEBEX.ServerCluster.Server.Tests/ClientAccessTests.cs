@@ -186,6 +186,50 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         [Fact]
+        public void EntitiesOfAnEmailAddressAndTheirDefaultAddress()
+        {
+            ServerProvider.Server = _client;
+            PELDEBEX.Client.Global.Global.LoginUserId = _userId;
+            var address = "desk" + Guid.NewGuid().ToString("N") + "@example.test";
+            Property.EmailAddress Email(string email, bool isDefault = false) => new Property.EmailAddress { Email = email, IsDefault = isDefault };
+            var contact = PELDEBEX.Client.Access.Cache.Shared.ContactDB.Insert(this, new Client.ContactLong
+            {
+                Contact = new Entity.Contact { FirstName = "Uma" }, OwnerEntity = new Object.Entity(EntityType.User, _userId), EmailAddresses = { Email("home@example.test"), Email(address, true) }
+            });
+            var company = PELDEBEX.Client.Access.Cache.Shared.CompanyDB.Insert(this, new Client.CompanyLong { Company = new Entity.Company { CompanyName = "Vance" }, EmailAddresses = { Email(address) } });
+            var other = "oth" + Guid.NewGuid().ToString("N");
+            _server.Login(other);
+            var otherConnection = new ServerConnection(_server.Client.BaseAddress);
+            var otherId = otherConnection.Login(other, "pw");
+            otherConnection.Invoke<Client.ContactLong>("PELDEBEX.ServerCluster.Client.IContactService", "Save", new Client.ContactLong
+            {
+                Contact = new Entity.Contact { FirstName = "Wes" }, OwnerEntity = new Object.Entity(EntityType.User, otherId), EmailAddresses = { Email(address) }
+            }, false);
+
+            Assert.Equal(address, PELDEBEX.Client.Access.Cache.Shared.EmailAddressDB.ReadDefault(new Object.Entity(EntityType.Contact, contact)).Email);
+            Assert.Null(PELDEBEX.Client.Access.Cache.Shared.EmailAddressDB.ReadDefault(new Object.Entity(EntityType.Project, Guid.NewGuid())));
+            // Another user's contact of the address, not shared with the user, is not found.
+            Assert.Equal(new[] { new Object.Entity(EntityType.Company, company), new Object.Entity(EntityType.Contact, contact) }.OrderBy(e => e.Id),
+                PELDEBEX.Client.Access.Cache.Shared.CommonDB.GetEntitiesFromEmailAddress(_userId, address).OrderBy(e => e.Id));
+            Assert.Contains(PELDEBEX.Client.Access.Cache.Shared.CommonDB.GetEntityFromEmailAddress(_userId, address).Id, new[] { contact, company });
+            Assert.Null(PELDEBEX.Client.Access.Cache.Shared.CommonDB.GetEntityFromEmailAddress(_userId, "nobody@example.test"));
+        }
+
+        [Fact]
+        public void PrintLabelLayoutKeptAsAUserSetting()
+        {
+            PELDEBEX.Client.Global.Global.LoginUserId = _userId;
+            foreach (var (key, value) in new[] { ("PrintLabel", "2"), ("Other", "1"), ("PrintLabel", "3") })
+            {
+                _client.UserSettingDB.SaveOrUpdate(new UserSetting { UserId = _userId, Key = key, Value = value });
+            }
+            Assert.Equal("3", _client.UserSettingDB.Get("PrintLabel").Value);
+            Assert.Equal("1", _client.UserSettingDB.Get("Other").Value);
+            Assert.Single(_server.Host.Context.GetObject<Config.IUserSettingDao>().GetQuery().Where(s => s.UserId == _userId && s.Key == "PrintLabel"));
+            Assert.Null(_client.UserSettingDB.Get("no such setting"));
+        }
+
+        [Fact]
         public void PhoneNumbersPastedOntoAContactAndACompany()
         {
             ServerProvider.Server = _client;

@@ -105,6 +105,17 @@ CREATE TABLE IF NOT EXISTS ServerSetting (
     primary key (Id)
 ) ENGINE=InnoDB;
 
+CREATE TABLE IF NOT EXISTS UserSetting (
+    Id BINARY(16) not null,
+    Version INTEGER not null,
+    Timestamp DATETIME,
+    IsRemoved TINYINT(1),
+    UserId BINARY(16),
+    `Key` VARCHAR(255),
+    `Value` TEXT,
+    primary key (Id)
+) ENGINE=InnoDB;
+
 CREATE TABLE IF NOT EXISTS PhoneNumber (
     Id BINARY(16) not null,
     Version INTEGER not null,
