@@ -79,12 +79,13 @@ namespace PELDEBEX.Client.Tests
                 else if (stage == 2 && Rows<PELDEBEX.ServerCluster.Module.RosterListView>((Control)opened).Count(r => r.Name.EndsWith(user)) == 2)
                 {
                     listed = Rows<PELDEBEX.ServerCluster.Module.RosterListView>((Control)opened).Select(r => r.Name).ToList();
-                    // The previewer shows the focused roster's members.
+                    // The previewer shows the focused roster's members, once it has loaded that roster (until then it shows the one focused before).
                     var grid = Descendants((Control)opened).OfType<DataGridView>().First(g => g.Rows.Cast<DataGridViewRow>().Any(r => r.DataBoundItem is PELDEBEX.ServerCluster.Module.RosterListView));
                     var fair = grid.Rows.Cast<DataGridViewRow>().First(r => (r.DataBoundItem as PELDEBEX.ServerCluster.Module.RosterListView)?.Name == "Fair " + user);
                     if (grid.CurrentCell?.RowIndex != fair.Index) grid.CurrentCell = fair.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
-                    previewed = Rows<PELDEBEX.ServerCluster.Module.RosterMember>(Descendants((Control)opened).OfType<CtrlRosterPreviewer>().Single()).Select(m => m.FirstName).OrderBy(n => n).ToList();
-                    if (previewed.Count == 0) return;
+                    var shown = Rows<PELDEBEX.ServerCluster.Module.RosterMember>(Descendants((Control)opened).OfType<CtrlRosterPreviewer>().Single());
+                    if (shown.Count == 0 || shown.Any(m => m.RosterId != rosterId)) return;
+                    previewed = shown.Select(m => m.FirstName).OrderBy(n => n).ToList();
                     Actions.PerformAction("Roster.Modules.Editor", Actions.Edit, this, new IdEventArgs(rosterId));
                     stage = 3;
                 }
