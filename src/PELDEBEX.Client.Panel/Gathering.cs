@@ -11,13 +11,13 @@ namespace PELDEBEX.Client.Panel
 {
     /// <summary>
     /// The screens' hidden string table (strings the code reads by number). The table itself is not part of the
-    /// program and its strings are not recovered: Get returns a marker naming the number.
+    /// program and its strings are not recovered: Get returns no text (an empty string) for every number.
     /// </summary>
     public static class LocalizedStrings
     {
         public static class Table
         {
-            public static string Get(int id) => "LocalizedStrings." + id;
+            public static string Get(int id) => string.Empty;
         }
     }
 
