@@ -114,13 +114,16 @@ namespace PELDEBEX.Client.Tests
         }
 
         /// <summary>Starts the client as the user and opens the calendar; the job then runs on it from the main loop (so that
-        /// its windows are modal there), the appointment window is answered once, and the client is closed when no
-        /// window but the main one is left. The texts of the message boxes shown are handed back.</summary>
+        /// its windows are modal there), the appointment window is answered once, and the client is closed when the job
+        /// has returned and no window but the main one is left (under Mono a confirmed window leaves the open forms before
+        /// its modal loop ends, and a main window closed inside that loop never ends the client's loop). The texts of the
+        /// message boxes shown are handed back.</summary>
         private IList<string> WithCalendar(string user, Action<CtrlCalendar> job, Action<FrmAppointment> answer)
         {
             var boxes = new List<string>();
             CtrlCalendar calendar = null;
             var answered = false;
+            var done = false;
             var watch = System.Diagnostics.Stopwatch.StartNew();
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
@@ -147,14 +150,14 @@ namespace PELDEBEX.Client.Tests
                 {
                     main.ShowScreen(ModuleInfo.CalendarModule);
                     calendar = Descendants(main).OfType<CtrlCalendar>().Single();
-                    main.BeginInvoke(new MethodInvoker(() => job(calendar)));
+                    main.BeginInvoke(new MethodInvoker(() => { job(calendar); done = true; }));
                 }
                 else if (!answered && Application.OpenForms.OfType<FrmAppointment>().FirstOrDefault(f => f.Visible) is FrmAppointment window)
                 {
                     answered = true;
                     window.BeginInvoke(new MethodInvoker(() => answer(window)));
                 }
-                else if (answered && Application.OpenForms.Cast<Form>().All(f => f == main || !f.Visible) || watch.Elapsed > TimeSpan.FromSeconds(60))
+                else if (done && Application.OpenForms.Cast<Form>().All(f => f == main || !f.Visible) || watch.Elapsed > TimeSpan.FromSeconds(60))
                 {
                     timer.Stop();
                     main.Close();
@@ -179,7 +182,7 @@ namespace PELDEBEX.Client.Tests
             }));
         }
 
-        [Fact(Skip = "Hangs now and then in a full clean-clone client run: the appointment window's InsertWorker progress dialog stays open while the invitation is sent to the one-connection SMTP sink; passes alone, cause not found yet")]
+        [Fact]
         public void AMeetingMadeInTheAppointmentWindowIsSavedWithItsParticipantWhoGetsTheInvitation()
         {
             var user = "calendar" + Guid.NewGuid().ToString("N").Substring(0, 8);

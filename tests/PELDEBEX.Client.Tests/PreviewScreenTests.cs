@@ -96,7 +96,7 @@ namespace PELDEBEX.Client.Tests
                 listed[pending.Peek()] = grid.Rows.Cast<DataGridViewRow>().Any(r => r.Cells.Cast<DataGridViewCell>().Any(c => $"{c.FormattedValue}" == names[0]));
                 if (grid.CurrentCell?.RowIndex != row.Index)
                     grid.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
-                if (Descendants(opened).Where(c => !(c is DataGridView)).Any(c => c.Text.Contains(names[1])))
+                if (Descendants(opened).Where(c => !(c is DataGridView)).Any(c => $"{c.Text}".Contains(names[1])))
                 {
                     previewed[pending.Dequeue()] = true;
                     opened = null;
