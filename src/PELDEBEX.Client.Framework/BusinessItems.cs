@@ -42,6 +42,8 @@ namespace PELDEBEX.Client.Framework.Business
         public string EmailAddress { get; }
         public string FirstName { get; }
         public string LastName { get; }
+        /// <summary>The contact's mobile number, which a bulk text's Mobile tag reads by name (empty until set).</summary>
+        public string Mobile { get; set; }
         public override string ToString() => $"{FirstName} {LastName}".Trim();
     }
 

@@ -66,11 +66,14 @@ namespace PELDEBEX.Client.Tests
                     timer.Tick += (s, e) =>
                     {
                         // The bulk text's dialogs are the step's to answer.
-                        foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is FrmLogin || f is FrmBulkType || f is FrmBulkSMS)).ToList())
+                        var boxes = Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is FrmLogin || f is FrmBulkType || f is FrmBulkSMS)).ToList();
+                        foreach (var dialog in boxes)
                         {
                             dialogs.Add(string.Join(" ", dialog.Controls.Cast<Control>().Select(c => c.Text)));
                             dialog.Close();
                         }
+                        // This tick runs in the closed box's own message loop, which would swallow the main window's close.
+                        if (boxes.Count > 0) return;
                         var signIn = Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible);
                         if (signIn != null)
                         {
@@ -170,7 +173,7 @@ namespace PELDEBEX.Client.Tests
         /// value wizard and the new-SMS form with the tag filled per contact send one text to each contact of the
         /// category that has a number for texts, and none to a contact outside it.
         /// </summary>
-        [Fact(Skip = "Hangs: the category's contacts reach the bulk wizard, but its Next (the value page: RefreshValueViewModel and the value control's Bind) stops the window's messages; cause not found yet")]
+        [Fact]
         public void ABulkTextToACategoryReachesEachOfItsContactsWithTheirNames()
         {
             var user = "bulk" + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -223,7 +226,7 @@ namespace PELDEBEX.Client.Tests
                 return false;
             });
 
-            Assert.Equal(new[] { "SendMultipleSuccessMessage" }, dialogs.Select(d => d.Split(' ')[0]));
+            Assert.True(dialogs.Count == 1 && dialogs[0].Trim().StartsWith("SendMultipleSuccessMessage"), string.Join("\n", dialogs));
             Assert.Equal(string.Join("\n", new[] { $"{number} +1555{locals[0]} Hi Ann {user}, we moved", $"{number} +1555{locals[1]} Hi Bob {user}, we moved" }.OrderBy(m => m)), sent);
         }
 
