@@ -1691,11 +1691,12 @@ namespace PELDEBEX.Client.Panel
         private void SetViewModel(TListViewModel listViewModel)
         {
             // The rows' source is detached while the view model is replaced: Mono's BindingSource reads the main
-            // source's current item in between, when it has none.
+            // source's current item in between, when it has none. Its member is set before it is attached again, so
+            // the grid never lists the main source itself (one row, the model) on the way.
             m_bdsListView.DataSource = null;
             m_bdsMain.DataSource = listViewModel;
-            m_bdsListView.DataSource = m_bdsMain;
             m_bdsListView.DataMember = "ListViews";
+            m_bdsListView.DataSource = m_bdsMain;
             m_frmProgressWithWaitingViewModel.SetViewModel(listViewModel.WaitingViewModel, this);
 
             // Reset the navigation bar and pagenavigator

@@ -11,6 +11,7 @@ using PELDEBEX.Client.Framework;
 using PELDEBEX.Client.Framework.Contact;
 using PELDEBEX.Client.Framework.Default.EventArgs;
 using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.Property;
 using PELDEBEX.Utils.Common;
 using PELDEBEX.Utils.DependencyInjection;
 using Xunit;
@@ -76,12 +77,22 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             target.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)?.GetValue(target)
             ?? target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(target);
 
-        [Fact(Skip = "Times out in the full run in CI order (passes alone); see README")]
-        public void ACallShowsInTheCallList()
+        [Fact]
+        public void ACallThatThePhoneSystemReportsShowsInTheCallList()
         {
             var login = _server.Login(_name);
-            // The phone system's calls reach the server through its monitor (TicketsTests); this one is made through the API.
-            var id = (Guid)_server.Call(login, HttpMethod.Post, "api/Phone", "{\"callerName\":\"Bo\",\"callerNumber\":\"5559876\",\"duration\":45}")["id"];
+            var user = Guid.Parse(login.Headers.GetValues(ContextHeader.COOKIE_USER).Single());
+            var extension = new Random().Next(200000, 999999).ToString();
+            _server.Host.Context.GetObject<IUserExtensionDao>("UserExtensionDao").Save(new UserExtension(user, extension));
+            var phoneSystem = TicketsTests.PhoneSystem.Value;
+            var end = DateTime.UtcNow.AddMinutes(-1).AddTicks(-(DateTime.UtcNow.Ticks % TimeSpan.TicksPerSecond));
+            phoneSystem.AddCall("call" + _name, extension, "5559876", $"\"Bo\" <{extension}>", end.AddSeconds(-45), end, "ANSWERED");
+            GlobalConfiguration.Configuration["AudioVisual:PBXBaseUrl"] = phoneSystem.BaseUrl;
+            GlobalConfiguration.Configuration["AudioVisual:PBXUserName"] = "pbx";
+            GlobalConfiguration.Configuration["AudioVisual:PBXPassword"] = "secret".EncryptRegistry();
+            // The monitor that the server started takes the call in on its next round (every 15 s).
+            var id = (Guid)ServerFixture.Until(() => _server.Call(login, HttpMethod.Get, "api/Phone?filter=" + ServerFixture.Filter("SourceNumber", extension))["data"].FirstOrDefault())["id"];
+            GlobalConfiguration.Configuration["AudioVisual:PBXUserName"] = null;
 
             StartClient();
             try
@@ -92,7 +103,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 ((IModule)log).PerformAction("Main_Loading", this, new LoadingEventArgs(null));
                 var row = Pump(() => ((IEnumerable<PhoneListView>)Member(log, "ListViews"))?.FirstOrDefault(r => r.Id == id));
                 Assert.Equal(45, row.Duration);
-                Assert.Equal("Bo", row.CallerName);
+                Assert.Equal(PhoneStatus.Answered, row.Status);
 
             }
             finally

@@ -136,6 +136,9 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.Equal(HttpStatusCode.NotFound, _server.Signed(HttpMethod.Get, uri, login).StatusCode);
         }
 
+        /// <summary>One phone system stand-in for the run: the server's PBX service keeps the first address it reads.</summary>
+        internal static readonly Lazy<PhoneSystem> PhoneSystem = new Lazy<PhoneSystem>(() => new PhoneSystem(Loopback.FreePort(), "pbx", "secret"));
+
         [Fact]
         public void ThePhoneMonitorTakesInTheCallsOfThePhoneSystem()
         {
@@ -143,27 +146,24 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var user = Guid.Parse(login.Headers.GetValues(ContextHeader.COOKIE_USER).Single());
             var extension = new Random().Next(200000, 999999).ToString();
             _server.Host.Context.GetObject<IUserExtensionDao>("UserExtensionDao").Save(new UserExtension(user, extension));
-            var port = Loopback.FreePort();
-            using (var phoneSystem = new PhoneSystem(port, "pbx", "secret"))
-            {
-                var end = DateTime.UtcNow.AddMinutes(-1).AddTicks(-(DateTime.UtcNow.Ticks % TimeSpan.TicksPerSecond));
-                phoneSystem.AddCall("call" + _name, extension, "5551234", $"\"Ann\" <{extension}>", end.AddSeconds(-90), end, "ANSWERED");
-                phoneSystem.AddCall("skip" + _name, extension, "c", "", end.AddSeconds(-90), end, "NOANSWER");
-                GlobalConfiguration.Configuration["AudioVisual:PBXBaseUrl"] = phoneSystem.BaseUrl;
-                GlobalConfiguration.Configuration["AudioVisual:PBXUserName"] = "pbx";
-                GlobalConfiguration.Configuration["AudioVisual:PBXPassword"] = "secret".EncryptRegistry();
+            var phoneSystem = PhoneSystem.Value;
+            var end = DateTime.UtcNow.AddMinutes(-1).AddTicks(-(DateTime.UtcNow.Ticks % TimeSpan.TicksPerSecond));
+            phoneSystem.AddCall("call" + _name, extension, "5551234", $"\"Ann\" <{extension}>", end.AddSeconds(-90), end, "ANSWERED");
+            phoneSystem.AddCall("skip" + _name, extension, "c", "", end.AddSeconds(-90), end, "NOANSWER");
+            GlobalConfiguration.Configuration["AudioVisual:PBXBaseUrl"] = phoneSystem.BaseUrl;
+            GlobalConfiguration.Configuration["AudioVisual:PBXUserName"] = "pbx";
+            GlobalConfiguration.Configuration["AudioVisual:PBXPassword"] = "secret".EncryptRegistry();
 
-                // The monitor that the server started takes the calls in on its next round (every 15 s).
-                var phone = ServerFixture.Until(() => _server.Call(login, HttpMethod.Get, "api/Phone?filter=" + ServerFixture.Filter("SourceNumber", extension))["data"].FirstOrDefault());
-                GlobalConfiguration.Configuration["AudioVisual:PBXUserName"] = null;
-                Assert.NotNull(phone);
-                Assert.Equal(user, (Guid)phone["ownerId"]);
-                Assert.Equal(90, (int)phone["duration"]);
-                Assert.Equal(ItemDirection.Outgoing, phone["direction"].ToObject<ItemDirection>());
-                Assert.Equal(PhoneStatus.Answered, phone["status"].ToObject<PhoneStatus>());
-                Assert.Equal("5551234", (string)phone["destinationNumber"]);
-                Assert.Contains(_server.Host.Context.GetObject<IPhoneCaptureService>("PhoneCaptureServiceImpl").LoadAll(), c => c.PhoneId == "skip" + _name);
-            }
+            // The monitor that the server started takes the calls in on its next round (every 15 s).
+            var phone = ServerFixture.Until(() => _server.Call(login, HttpMethod.Get, "api/Phone?filter=" + ServerFixture.Filter("SourceNumber", extension))["data"].FirstOrDefault());
+            GlobalConfiguration.Configuration["AudioVisual:PBXUserName"] = null;
+            Assert.NotNull(phone);
+            Assert.Equal(user, (Guid)phone["ownerId"]);
+            Assert.Equal(90, (int)phone["duration"]);
+            Assert.Equal(ItemDirection.Outgoing, phone["direction"].ToObject<ItemDirection>());
+            Assert.Equal(PhoneStatus.Answered, phone["status"].ToObject<PhoneStatus>());
+            Assert.Equal("5551234", (string)phone["destinationNumber"]);
+            Assert.Contains(_server.Host.Context.GetObject<IPhoneCaptureService>("PhoneCaptureServiceImpl").LoadAll(), c => c.PhoneId == "skip" + _name);
         }
     }
 }
