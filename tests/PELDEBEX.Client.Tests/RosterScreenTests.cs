@@ -14,7 +14,8 @@ namespace PELDEBEX.Client.Tests
 {
     /// <summary>
     /// The roster screens from the client's start, on rosters of contacts made through the API: the list shows them,
-    /// its previewer and the roster form a roster's members, and the merge window merges two.
+    /// its previewer and the roster form a roster's members, a new event from a roster has its members as attendees, and
+    /// the merge window merges two.
     /// </summary>
     [Collection("Server")]
     public class RosterScreenTests
@@ -47,7 +48,7 @@ namespace PELDEBEX.Client.Tests
 
             IModule opened = null;
             var stage = 0;
-            System.Collections.Generic.List<string> listed = null, previewed = null, members = null, refusals = new System.Collections.Generic.List<string>();
+            System.Collections.Generic.List<string> listed = null, previewed = null, members = null, attendees = null, refusals = new System.Collections.Generic.List<string>();
             var watch = Stopwatch.StartNew();
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
@@ -93,6 +94,20 @@ namespace PELDEBEX.Client.Tests
                 {
                     members = Rows<PELDEBEX.ServerCluster.Module.RosterMember>(form).Select(m => m.FirstName).OrderBy(n => n).ToList();
                     form.Close();
+                    // A new event from the roster: the list's menu item is hidden without the licence's Gathering feature, so
+                    // the test asks the roster editor as the menu does; the event form's Apply makes the event on the server.
+                    Actions.PerformAction(ActionType.CreateEvent, ActionItemType.Gathering, main, new PELDEBEX.Client.Framework.Gathering.EventArgs.ComposeNewGatheringArgs(rosterId, "Fair " + user, (Control)opened));
+                    stage = 10;
+                }
+                else if (stage == 10 && Application.OpenForms.OfType<FrmNewGathering>().FirstOrDefault(f => f.Visible) is FrmNewGathering newEvent)
+                {
+                    main.BeginInvoke((MethodInvoker)Descendants(newEvent).OfType<Button>().Single(c => c.Name == "m_btnApply").PerformClick);
+                    stage = 11;
+                }
+                else if (stage == 11 && Application.OpenForms.OfType<FrmNewGathering>().FirstOrDefault() is FrmNewGathering made && Rows<PELDEBEX.ServerCluster.Module.GatheringAttendee>(made).Count == 2)
+                {
+                    attendees = Rows<PELDEBEX.ServerCluster.Module.GatheringAttendee>(made).Select(a => a.FirstName).OrderBy(n => n).ToList();
+                    made.Close();
                     var grid = Descendants((Control)opened).OfType<DataGridView>().First(g => g.Rows.Cast<DataGridViewRow>().Any(r => r.DataBoundItem is PELDEBEX.ServerCluster.Module.RosterListView));
                     foreach (DataGridViewRow row in grid.Rows) row.Selected = (row.DataBoundItem as PELDEBEX.ServerCluster.Module.RosterListView)?.Name.EndsWith(user) == true;
                     Descendants((Control)opened).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Merge Roster...").PerformClick();
@@ -121,72 +136,12 @@ namespace PELDEBEX.Client.Tests
             Assert.Equal(new[] { "Ball " + user, "Fair " + user }, listed.Where(n => n.EndsWith(user)).OrderBy(n => n));
             Assert.Equal(new[] { "Ann", "Bob" }, previewed);
             Assert.Equal(new[] { "Ann", "Bob" }, members);
+            Assert.Equal(new[] { "Ann", "Bob" }, attendees);
+            var gathering = ServerProvider.Server.GatheringDB.LoadAll().Single(g => g.Name == "Fair " + user);
+            Assert.Equal(new[] { "Ann", "Bob" }, ServerProvider.Server.GatheringDB.Get(gathering.Id).Attendees.Select(a => a.FirstName).OrderBy(n => n));
             Assert.Single(refusals);
             var merged = ServerProvider.Server.RosterDB.LoadAll_().Data.Single(row => row.Name == "Merged " + user);
             Assert.Equal(new[] { "Ann", "Bob", "Cy" }, ServerProvider.Server.RosterDB.Get(merged.Id).Members.Select(member => member.FirstName).OrderBy(name => name));
-        }
-
-        /// <summary>
-        /// A new event from a roster: the roster list's "new event" (hidden without the licence's Gathering feature, so the
-        /// test asks the roster editor as the menu does) opens the event form, whose Apply makes the event on the server with
-        /// the roster's members as its attendees, which the form then shows.
-        /// </summary>
-        [Fact]
-        public void ANewEventFromARosterHasItsMembersAsAttendees()
-        {
-            var user = "event" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            var login = server.Login(user);
-            var contacts = new[] { "Dee", "Eve" }.Select(member => (string)server.Call(login, HttpMethod.Post, "api/Contact", $"{{\"firstName\":\"{member}\"}}")["id"]);
-            var rosterId = Guid.Parse((string)server.Call(login, HttpMethod.Post, "api/Service/IRosterService/CreateContactRoster",
-                $"[\"Gala {user}\", [\"{string.Join("\",\"", contacts)}\"], null, {{}}]")["id"]);
-
-            var stage = 0;
-            System.Collections.Generic.List<string> attendees = null;
-            var watch = Stopwatch.StartNew();
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
-                var form = Application.OpenForms.OfType<FrmNewGathering>().FirstOrDefault(f => f.Visible);
-                if (watch.Elapsed > TimeSpan.FromSeconds(40))
-                {
-                    timer.Stop();
-                    foreach (var open in Application.OpenForms.Cast<Form>().ToList()) open.Close();
-                }
-                else if (stage == 0 && Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
-                {
-                    signIn.Controls.Find("txtUser", true).Single().Text = user;
-                    signIn.Controls.Find("txtPassword", true).Single().Text = "pw";
-                    ((Button)signIn.Controls.Find("btnOK", true).Single()).PerformClick();
-                    stage = 1;
-                }
-                else if (stage == 1 && main != null)
-                {
-                    var list = (Control)main.ShowScreen("Roster.Modules.ListPanel");
-                    Actions.PerformAction(ActionType.CreateEvent, ActionItemType.Gathering, main, new PELDEBEX.Client.Framework.Gathering.EventArgs.ComposeNewGatheringArgs(rosterId, "Gala " + user, list));
-                    stage = 2;
-                }
-                else if (stage == 2 && form != null)
-                {
-                    main.BeginInvoke((MethodInvoker)Descendants(form).OfType<Button>().Single(c => c.Name == "m_btnApply").PerformClick);
-                    stage = 3;
-                }
-                else if (stage == 3 && form != null && Rows<PELDEBEX.ServerCluster.Module.GatheringAttendee>(form).Count == 2)
-                {
-                    attendees = Rows<PELDEBEX.ServerCluster.Module.GatheringAttendee>(form).Select(a => a.FirstName).OrderBy(n => n).ToList();
-                    timer.Stop();
-                    form.Close();
-                    main.Close();
-                }
-            };
-            timer.Start();
-
-            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
-            timer.Dispose();
-
-            Assert.Equal(new[] { "Dee", "Eve" }, attendees);
-            var gathering = ServerProvider.Server.GatheringDB.LoadAll().Single(g => g.Name == "Gala " + user);
-            Assert.Equal(new[] { "Dee", "Eve" }, ServerProvider.Server.GatheringDB.Get(gathering.Id).Attendees.Select(a => a.FirstName).OrderBy(n => n));
         }
     }
 }
