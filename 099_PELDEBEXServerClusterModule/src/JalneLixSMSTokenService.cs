@@ -33,7 +33,7 @@ namespace PELDEBEX.ServerCluster.Module
         }
 
         /// <summary>
-        /// forceRefresh is never read; every call with a stored refresh token goes to the provider.
+        /// forceRefresh renews the stored access token even before it expires, as after the provider refused it.
         /// </summary>
         public async Task<JalneLixSMSToken> GetToken(bool forceRefresh = false)
         {
@@ -43,7 +43,7 @@ namespace PELDEBEX.ServerCluster.Module
                 // result clears the cache, so the next call signs in again.
                 if (!string.IsNullOrWhiteSpace(_token?.RefreshToken))
                 {
-                    _token = await RefreshTokenIfNeeded(_token);
+                    _token = await RefreshTokenIfNeeded(_token, forceRefresh);
                     return _token;
                 }
 
@@ -66,11 +66,11 @@ namespace PELDEBEX.ServerCluster.Module
             return await _jalneLixSMSAuthenticationService.Login(userId, password);
         }
 
-        private async Task<JalneLixSMSToken> RefreshTokenIfNeeded(JalneLixSMSToken token)
+        private async Task<JalneLixSMSToken> RefreshTokenIfNeeded(JalneLixSMSToken token, bool forceRefresh)
         {
             try
             {
-                return await _jalneLixSMSAuthenticationService.GetAccessToken(token, false);
+                return await _jalneLixSMSAuthenticationService.GetAccessToken(token, forceRefresh);
             }
             catch (HttpRequestWithStatusCodeException ex)
             {

@@ -52,7 +52,8 @@ namespace PELDEBEX.Client.Tests
             var context = server.Host.Context;
             using (var gateway = new Gateway("acct", "secret", number))
             {
-                GlobalConfiguration.Configuration["JalneLixSMS:BaseUrl"] = gateway.Start(Loopback.FreePort());
+                // The server's own settings: a client start in this process puts its settings in GlobalConfiguration.
+                context.GetObject<Microsoft.Extensions.Configuration.IConfiguration>()["JalneLixSMS:BaseUrl"] = gateway.Start(Loopback.FreePort());
                 context.GetObject<IUserSMSNumberService>("UserSMSNumberServiceImpl").SaveOrUpdate(new UserSMSNumber { UserId = userId, SMSNumber = number }).Wait();
                 context.GetObject<ISMSSettingService>().SaveOrUpdate(new SMSSetting { CurrentCountryCode = "1" }).Wait();
                 var settings = context.GetObject<IJalneLixSMSSettingService>();
