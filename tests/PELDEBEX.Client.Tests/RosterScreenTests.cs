@@ -84,7 +84,7 @@ namespace PELDEBEX.Client.Tests
                     var fair = grid.Rows.Cast<DataGridViewRow>().First(r => (r.DataBoundItem as PELDEBEX.ServerCluster.Module.RosterListView)?.Name == "Fair " + user);
                     if (grid.CurrentCell?.RowIndex != fair.Index) grid.CurrentCell = fair.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
                     previewed = Rows<PELDEBEX.ServerCluster.Module.RosterMember>(Descendants((Control)opened).OfType<CtrlRosterPreviewer>().Single()).Select(m => m.FirstName).OrderBy(n => n).ToList();
-                    if (previewed.Count == 0) return;
+                    if (!previewed.SequenceEqual(new[] { "Ann", "Bob" })) return;
                     Actions.PerformAction("Roster.Modules.Editor", Actions.Edit, this, new IdEventArgs(rosterId));
                     stage = 3;
                 }
