@@ -83,9 +83,6 @@ namespace PELDEBEX.Client.Tests
             Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
             timer.Dispose();
             closer.Dispose();
-            // The background manager's closing progress window runs on a thread of its own and closes itself; disposed from
-            // this thread it would keep its window and loop, and the next client start would hang.
-            System.Threading.SpinWait.SpinUntil(() => !Application.OpenForms.Cast<Form>().Any(f => f.InvokeRequired), 10000);
             Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Dispose());
 
             Assert.Equal("The username and password do not match system users.", refusal);
