@@ -83,7 +83,12 @@ namespace PELDEBEX.Client.Tests
             Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
             timer.Dispose();
             closer.Dispose();
-            Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Dispose());
+            // The background manager's closing flush shows its progress window on a thread of its own after the client has
+            // closed: it is let come and go before the forms left here are disposed (the next start hung on it now and then).
+            bool Flushing() => Application.OpenForms.Cast<Form>().Any(f => f.InvokeRequired);
+            System.Threading.SpinWait.SpinUntil(Flushing, 5000);
+            System.Threading.SpinWait.SpinUntil(() => !Flushing(), 15000);
+            Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToList().ForEach(f => f.Dispose());
 
             Assert.Equal("The username and password do not match system users.", refusal);
             Assert.IsType<FrmMain>(Global.Global.FrmMain);
