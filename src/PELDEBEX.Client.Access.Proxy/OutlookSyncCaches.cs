@@ -82,11 +82,11 @@ namespace PELDEBEX.Client.Access.Cache.Shared
     public static partial class CommonDB
     {
         /// <summary>The entities of a type with the name; only the signed-in user's own, or also others' shared ones.
-        /// Categories are read through the server's category DAO, the shares of another's through its category service.</summary>
+        /// Categories are read through the server's category sync header service, which reads the user's own (and shared) ones.</summary>
         public static IList<Entity> GetEntityItemsFromName(EntityType entityType, string name, bool ownOnly) => entityType != EntityType.Category ? throw UserDB.NotOffered("find entities by name") :
-            ServerProvider.Server.Connection.Invoke<List<ServerCluster.Entity.Category>>(typeof(ICategoryDao).FullName, "LoadAll")
-                .Where(c => c.Name == name && !c.IsRemoved && (c.OwnerId == Global.Global.LoginUserId || !ownOnly &&
-                    ServerProvider.Server.Connection.Invoke<CategoryLong>("PELDEBEX.ServerCluster.Client.ICategoryService", "Get", c.Id).SharedToUsers.Contains(Global.Global.LoginUserId)))
+            ServerProvider.Server.Connection.Invoke<Dictionary<Guid, CategorySyncHeader>>("ICategorySyncHeaderService", ownOnly ? "LoadAll" : "LoadAllOwnedAndShared",
+                    Global.Global.LoginUserId, DateTime.MinValue).Values
+                .Where(c => c.Name == name && !c.IsRemoved)
                 .Select(c => new Entity(EntityType.Category, c.Id)).ToList();
     }
 
