@@ -39,13 +39,13 @@ namespace PELDEBEX.Client.Tests
 
         private static T Named<T>(Control root, string name) where T : Control => (T)root.Controls.Find(name, true).First();
 
+        private readonly List<string> dialogs = new List<string>();
+
         /// <summary>
         /// Sets the provider's gateway up with the user's sending number, signs the user in through the client's start
         /// and, once the main window shows, runs the step on each tick until it returns true (or 60 s pass). Message
         /// boxes are noted (in dialogs) and closed, so the test cannot hang on them.
         /// </summary>
-        private readonly List<string> dialogs = new List<string>();
-
         private void Run(string user, HttpResponseMessage login, string number, Func<Gateway, FrmMain, bool> step)
         {
             var userId = Guid.Parse(login.Headers.GetValues(ContextHeader.COOKIE_USER).Single());
