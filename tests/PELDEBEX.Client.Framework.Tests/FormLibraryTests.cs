@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using PELDEBEX.Library.FormLibrary;
@@ -71,13 +72,12 @@ namespace PELDEBEX.Client.Framework.Tests
         {
             var progress = new AsyncProgress(true, true);
             var form = (FrmProgressDialog)progress.Frm;
-            form.Invoke(new MethodInvoker(() =>
-            {
-                progress.Frm.Status = "Uploading";
-                Assert.True(form.Visible);
-                Assert.Contains(Ui.All<Control>(form), c => c.Text == "Uploading");
-                form.Close();
-            }));
+            progress.Frm.Status = "Uploading"; // from the test's thread, as a worker sets it; the dialog takes it on its own
+            var shown = false;
+            for (var i = 0; i < 50 && !shown; i++, Thread.Sleep(100))
+                shown = (bool)form.Invoke(new Func<bool>(() => form.Visible && Ui.All<Control>(form).Any(c => c.Text == "Uploading")));
+            form.Invoke(new MethodInvoker(form.Close));
+            Assert.True(shown);
         }
 
         [Fact]
