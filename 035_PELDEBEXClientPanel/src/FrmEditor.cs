@@ -66,7 +66,9 @@ namespace PELDEBEX.Client.Panel
             m_bdsViewModel.DataSource = typeof(TViewModel);
             // Apply is enabled only while the view model reports unsaved changes; the button never writes the flag
             // (Mono validates every bound control on close, which would write a stale Enabled back).
-            m_btnApply.DataBindings.Add("Enabled",m_bdsViewModel,"IsChanged",false,DataSourceUpdateMode.Never);
+            Binding applyEnabled=m_btnApply.DataBindings.Add("Enabled",m_bdsViewModel,"IsChanged",false,DataSourceUpdateMode.Never);
+            // Mono's bindings do not read an item again when it reports a change, so the button reads IsChanged on each.
+            m_bdsViewModel.ListChanged += (sender,e) => { if (e.ListChangedType == ListChangedType.ItemChanged) applyEnabled.ReadValue(); };
             // The binding writes on every property change, so toggling the checkbox changes
             // topmost at once.
             m_chkTopMost.DataBindings.Add("Checked",this,"TopMost",true,DataSourceUpdateMode.OnPropertyChanged);

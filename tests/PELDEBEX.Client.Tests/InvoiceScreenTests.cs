@@ -121,7 +121,7 @@ namespace PELDEBEX.Client.Tests
             Assert.Equal(new[] { "Invoice $100.00 $100.00 40.00 60.00", "Estimate $100.00 $100.00 40.00 60.00" }, shown);
         }
 
-        [Fact(Skip = "Fails now and then in a full client run (1 of 3 here, passing in the others after the same client starts): the first Apply shows no refusal box and throws nothing; in a passing run Apply is enabled, the form changed and its owner alive at the click; cause not found yet")]
+        [Fact]
         public void APaymentWithNoMethodIsNotSavedUntilItsMethodIsChosen()
         {
             var method = server.Host.Context.GetObject<IInvoicePaymentMethodDao>("InvoicePaymentMethodDao").Save(new InvoicePaymentMethod { Name = "Cheque" + Guid.NewGuid().ToString("N") });
