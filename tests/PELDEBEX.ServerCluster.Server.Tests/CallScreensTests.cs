@@ -11,7 +11,6 @@ using PELDEBEX.Client.Framework;
 using PELDEBEX.Client.Framework.Contact;
 using PELDEBEX.Client.Framework.Default.EventArgs;
 using PELDEBEX.ServerCluster.Module;
-using PELDEBEX.ServerCluster.Property;
 using PELDEBEX.Utils.Common;
 using PELDEBEX.Utils.DependencyInjection;
 using Xunit;
@@ -81,18 +80,8 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         public void ACallThatThePhoneSystemReportsShowsInTheCallList()
         {
             var login = _server.Login(_name);
-            var user = Guid.Parse(login.Headers.GetValues(ContextHeader.COOKIE_USER).Single());
-            var extension = new Random().Next(200000, 999999).ToString();
-            _server.Host.Context.GetObject<IUserExtensionDao>("UserExtensionDao").Save(new UserExtension(user, extension));
-            var phoneSystem = TicketsTests.PhoneSystem.Value;
-            var end = DateTime.UtcNow.AddMinutes(-1).AddTicks(-(DateTime.UtcNow.Ticks % TimeSpan.TicksPerSecond));
-            phoneSystem.AddCall("call" + _name, extension, "5559876", $"\"Bo\" <{extension}>", end.AddSeconds(-45), end, "ANSWERED");
-            GlobalConfiguration.Configuration["AudioVisual:PBXBaseUrl"] = phoneSystem.BaseUrl;
-            GlobalConfiguration.Configuration["AudioVisual:PBXUserName"] = "pbx";
-            GlobalConfiguration.Configuration["AudioVisual:PBXPassword"] = "secret".EncryptRegistry();
-            // The monitor that the server started takes the call in on its next round (every 15 s).
-            var id = (Guid)ServerFixture.Until(() => _server.Call(login, HttpMethod.Get, "api/Phone?filter=" + ServerFixture.Filter("SourceNumber", extension))["data"].FirstOrDefault())["id"];
-            GlobalConfiguration.Configuration["AudioVisual:PBXUserName"] = null;
+            var id = (Guid)TicketsTests.CallTakenIn(_server, login, (phoneSystem, extension, end) =>
+                phoneSystem.AddCall("call" + _name, extension, "5559876", $"\"Bo\" <{extension}>", end.AddSeconds(-45), end, "ANSWERED"))["id"];
 
             StartClient();
             try

@@ -139,24 +139,34 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         /// <summary>One phone system stand-in for the run: the server's PBX service keeps the first address it reads.</summary>
         internal static readonly Lazy<PhoneSystem> PhoneSystem = new Lazy<PhoneSystem>(() => new PhoneSystem(Loopback.FreePort(), "pbx", "secret"));
 
+        /// <summary>Gives the signed-in user a new extension, has the phone system stand-in report the calls that addCalls
+        /// adds for it (ending a minute ago, to the second), and returns the first that the server's monitor takes in on its
+        /// next round (every 15 s), as api/Phone lists it.</summary>
+        internal static JToken CallTakenIn(ServerFixture server, HttpResponseMessage login, Action<PhoneSystem, string, DateTime> addCalls)
+        {
+            var user = Guid.Parse(login.Headers.GetValues(ContextHeader.COOKIE_USER).Single());
+            var extension = new Random().Next(200000, 999999).ToString();
+            server.Host.Context.GetObject<IUserExtensionDao>("UserExtensionDao").Save(new UserExtension(user, extension));
+            var end = DateTime.UtcNow.AddMinutes(-1).AddTicks(-(DateTime.UtcNow.Ticks % TimeSpan.TicksPerSecond));
+            addCalls(PhoneSystem.Value, extension, end);
+            GlobalConfiguration.Configuration["AudioVisual:PBXBaseUrl"] = PhoneSystem.Value.BaseUrl;
+            GlobalConfiguration.Configuration["AudioVisual:PBXUserName"] = "pbx";
+            GlobalConfiguration.Configuration["AudioVisual:PBXPassword"] = "secret".EncryptRegistry();
+            var phone = ServerFixture.Until(() => server.Call(login, HttpMethod.Get, "api/Phone?filter=" + ServerFixture.Filter("SourceNumber", extension))["data"].FirstOrDefault());
+            GlobalConfiguration.Configuration["AudioVisual:PBXUserName"] = null;
+            return phone;
+        }
+
         [Fact]
         public void ThePhoneMonitorTakesInTheCallsOfThePhoneSystem()
         {
             var login = _server.Login(_name);
             var user = Guid.Parse(login.Headers.GetValues(ContextHeader.COOKIE_USER).Single());
-            var extension = new Random().Next(200000, 999999).ToString();
-            _server.Host.Context.GetObject<IUserExtensionDao>("UserExtensionDao").Save(new UserExtension(user, extension));
-            var phoneSystem = PhoneSystem.Value;
-            var end = DateTime.UtcNow.AddMinutes(-1).AddTicks(-(DateTime.UtcNow.Ticks % TimeSpan.TicksPerSecond));
-            phoneSystem.AddCall("call" + _name, extension, "5551234", $"\"Ann\" <{extension}>", end.AddSeconds(-90), end, "ANSWERED");
-            phoneSystem.AddCall("skip" + _name, extension, "c", "", end.AddSeconds(-90), end, "NOANSWER");
-            GlobalConfiguration.Configuration["AudioVisual:PBXBaseUrl"] = phoneSystem.BaseUrl;
-            GlobalConfiguration.Configuration["AudioVisual:PBXUserName"] = "pbx";
-            GlobalConfiguration.Configuration["AudioVisual:PBXPassword"] = "secret".EncryptRegistry();
-
-            // The monitor that the server started takes the calls in on its next round (every 15 s).
-            var phone = ServerFixture.Until(() => _server.Call(login, HttpMethod.Get, "api/Phone?filter=" + ServerFixture.Filter("SourceNumber", extension))["data"].FirstOrDefault());
-            GlobalConfiguration.Configuration["AudioVisual:PBXUserName"] = null;
+            var phone = CallTakenIn(_server, login, (phoneSystem, extension, end) =>
+            {
+                phoneSystem.AddCall("call" + _name, extension, "5551234", $"\"Ann\" <{extension}>", end.AddSeconds(-90), end, "ANSWERED");
+                phoneSystem.AddCall("skip" + _name, extension, "c", "", end.AddSeconds(-90), end, "NOANSWER");
+            });
             Assert.NotNull(phone);
             Assert.Equal(user, (Guid)phone["ownerId"]);
             Assert.Equal(90, (int)phone["duration"]);
