@@ -80,12 +80,21 @@ namespace PELDEBEX.ServerCluster.Extension
                 .SetParameter("name", _objectName).List<object[]>().Select(row => Read((Guid)row[0], (string)row[1])).ToList();
         }
 
-        /// <summary>The stored extension of the record, or an empty one with its id when none is stored.</summary>
+        /// <summary>
+        /// The stored extension of the record, or an empty one with its id when none is stored; it holds each field defined
+        /// for its kind (the kind's meta table, ContactMeta for ContactExtension, its fields not deleted), empty where unset.
+        /// </summary>
         public T Load(Guid id)
         {
             var data = Session.CreateSQLQuery("SELECT Data FROM ObjectExtension WHERE ObjectName = :name AND Id = :id")
                 .SetParameter("name", _objectName).SetParameter("id", id).List<string>().FirstOrDefault();
-            return data == null ? new T { Id = id } : Read(id, data);
+            var extension = data == null ? new T { Id = id } : Read(id, data);
+            foreach (var name in Session.CreateSQLQuery($"SELECT Name FROM {_objectName.Replace("Extension", "Meta")} WHERE IsDeleted = 0")
+                .List<string>().Where(name => !extension.Extensions.ContainsKey(name)))
+            {
+                extension.Extensions[name] = null;
+            }
+            return extension;
         }
 
         public Guid Save(T objectExtension)

@@ -5,6 +5,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
 using Newtonsoft.Json.Linq;
+using PELDEBEX.Client.Access.Proxy;
 using PELDEBEX.ServerCluster.Database;
 using PELDEBEX.ServerCluster.Document;
 using PELDEBEX.ServerCluster.Extension;
@@ -92,14 +93,40 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.Equal(HttpStatusCode.OK, Bearer(_server, new HttpMethod("PATCH"), "api/DrataLorOpportunity/" + id, token, $"{{\"Stage\":\"{won.Name}\"}}").StatusCode);
             Assert.Equal(won.Id, _server.Host.Context.GetObject<IOpportunityService>("OpportunityServiceImpl").Get(id).Stage.Id);
         }
+        /// <summary>
+        /// The contact that the DrataLor contact form makes, with the API setting of one referring site (its projects of the type
+        /// "Pump" and the test's name) and the contact custom field of the company group defined, as a user defines it.
+        /// </summary>
+        private Guid ContactOfTheForm(string token)
+        {
+            var settings = _server.Host.Context.GetObject<IServerSettingDao>();
+            settings.Delete(PluginGroups.DrataLorApi);
+            settings.Save(new ServerSetting { Key = PluginGroups.DrataLorApi, Value = $"[{{\"ReferringUrl\":\"group {_name}\",\"ReferringLocation\":\"ocdl-north\",\"ProjectType\":\"Pump {_name}\"}}]" });
+            var fields = _server.Host.Context.GetObject<MetaData.IContactMetaService>();
+            if (!fields.LoadAll(false).Any(field => field.Name == UserExtensionKeys.CONTACT_COMPANY_ENTITY_GROUP))
+            {
+                fields.Save(new MetaData.ContactMeta { Name = UserExtensionKeys.CONTACT_COMPANY_ENTITY_GROUP, ColumnName = UserExtensionKeys.CONTACT_COMPANY_ENTITY_GROUP, DataType = MetaData.DataType.String });
+            }
+            var contactForm = $"{{\"firstName\":\"Ann\",\"lastName\":\"Lee\",\"emailAddress\":\"{_name}@mail.test\",\"company\":\"VendTek\",\"referralPage\":\"group {_name}\",\"mobilePhone\":\"+1 415 555 0100\",\"shippingAddress\":{{\"city\":\"Oakland\"}}}}";
+            return CreatedId(Bearer(_server, HttpMethod.Post, "api/DrataLorContact", token, contactForm));
+        }
+
+        [Fact]
+        public void AnOrderForAContactWhoseGroupWasNeverSetGetsAProjectOfNoType()
+        {
+            var token = (string)Login(_server, _name)["accessToken"];
+            var contactId = ContactOfTheForm(token);
+            var id = CreatedId(Bearer(_server, HttpMethod.Post, "api/DrataLorProject", token, $"{{\"Name\":\"Order {_name}\",\"OrderStatus\":\"Pending\",\"EmailAddress\":\"{_name}@mail.test\",\"OptedInForUpgrade\":\"No\"}}"));
+            var project = _server.Host.Context.GetObject<Client.IProjectService>().Get(id);
+            Assert.Equal(Guid.Empty, project.Project.TypeId);
+            Assert.Contains(project.MemberEntities, e => e.EntityType == EntityType.Contact && e.Id == contactId);
+        }
+
         [Fact]
         public void ProjectsOfAContactCreatedPatchedGivenFilesAndDownloaded()
         {
             var token = (string)Login(_server, _name)["accessToken"];
             var context = _server.Host.Context;
-            var settings = context.GetObject<IServerSettingDao>();
-            settings.Delete(PluginGroups.DrataLorApi);
-            settings.Save(new ServerSetting { Key = PluginGroups.DrataLorApi, Value = $"[{{\"ReferringUrl\":\"group {_name}\",\"ReferringLocation\":\"ocdl-north\",\"ProjectType\":\"Pump {_name}\"}}]" });
             var type = context.GetObject<IProjectTypeDao>().Save(new ProjectType { Name = "Pump " + _name });
             var statuses = context.GetObject<IProjectStatusDao>();
             var status = new[] { "Pending", "Complete", "Authorize Error" }.ToDictionary(n => n, n => statuses.GetQuery().FirstOrDefault(s => s.Name == n) ?? statuses.Save(new ProjectStatus { Name = n }));
@@ -108,12 +135,13 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             {
                 companies.Save(new Company { Name = company });
             }
-            var contactForm = $"{{\"firstName\":\"Ann\",\"lastName\":\"Lee\",\"emailAddress\":\"{_name}@mail.test\",\"company\":\"VendTek\",\"referralPage\":\"group {_name}\",\"mobilePhone\":\"+1 415 555 0100\",\"shippingAddress\":{{\"city\":\"Oakland\"}}}}";
-            var contactId = CreatedId(Bearer(_server, HttpMethod.Post, "api/DrataLorContact", token, contactForm));
-            var contacts = context.GetObject<Client.IContactService>();
-            var contact = contacts.Get(contactId);
+            var contactId = ContactOfTheForm(token);
+            // The user gives the contact its group in the contact's custom fields, saved by the client's contact save path.
+            var connection = new ServerConnection(_server.Client.BaseAddress);
+            connection.Login(_name, "pw");
+            var contact = connection.Invoke<Client.ContactLong>("PELDEBEX.ServerCluster.Client.IContactService", "Get", contactId);
             contact.Extension.Extensions[UserExtensionKeys.CONTACT_COMPANY_ENTITY_GROUP] = "group " + _name;
-            contacts.Update(contact);
+            connection.Invoke<Client.ContactLong>("PELDEBEX.ServerCluster.Client.IContactService", "Update", contact);
 
             var form = $"{{\"Name\":\"Order {_name}\",\"OrderStatus\":\"Pending\",\"EmailAddress\":\"{_name}@mail.test\",\"InsuranceProvider\":\"Acme\",\"EntryDate\":\"2026-03-04\",\"OptedInForUpgrade\":\"No\"}}";
             var id = CreatedId(Bearer(_server, HttpMethod.Post, "api/DrataLorProject", token, form));

@@ -94,6 +94,16 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         [Fact]
+        public void ANoteLinkedToACompanyIsFoundByItsOwnersSearch()
+        {
+            var login = _server.Login("ned" + Guid.NewGuid().ToString("N"));
+            var word = "w" + Guid.NewGuid().ToString("N");
+            var company = _server.Call(login, HttpMethod.Post, "api/Company", "{\"Name\":\"Acme\"}");
+            var note = _server.Call(login, HttpMethod.Post, "api/Note", new JObject { ["Subject"] = "Visit " + word, ["CompanyIds"] = new JArray(company["id"]) }.ToString());
+            Assert.Equal((Guid)note["id"], Assert.Single(Indexed((Guid)note["ownerId"], word, r => r != null).Results).Id);
+        }
+
+        [Fact]
         public void ATaskSavedOverHttpIsFoundByItsOwnersSearchUntilDeleted()
         {
             var login = _server.Login("tom" + Guid.NewGuid().ToString("N"));

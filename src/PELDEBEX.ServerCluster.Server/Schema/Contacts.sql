@@ -127,6 +127,8 @@ CREATE TABLE IF NOT EXISTS Company (
     OwnerId BINARY(16),
     IndexUpdate INTEGER,
     Name VARCHAR(255),
+    Comment TEXT,
+    Homepage VARCHAR(255),
     IsDisabled TINYINT(1),
     IsPurchased TINYINT(1),
     Priority DECIMAL(19,5),
