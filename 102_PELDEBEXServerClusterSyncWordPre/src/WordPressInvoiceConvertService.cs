@@ -274,8 +274,8 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress {
                 InvoiceStates.FirstOrDefault(e => e.Name.EqualsInvariant(wordPressInvoice.InvoiceStatus));
             // The tax list is replaced only when no existing tax has the shop rate, so an exact
             // match keeps the current taxes. If no tax has that rate, the new entry holds a null
-            // Tax.
-            if (!invoiceBase.Taxes.Any(e => e.Tax.Rate == wordPressInvoice.TaxRate)) {
+            // Tax, which a later update of that invoice reads again (a null Tax matches no rate).
+            if (!invoiceBase.Taxes.Any(e => e.Tax?.Rate == wordPressInvoice.TaxRate)) {
                 invoiceBase.Taxes = new List<InvoiceTax>();
                 var tax = Taxes.FirstOrDefault(e => e.Rate == wordPressInvoice.TaxRate);
                 var invoiceTax = new InvoiceTax {

@@ -33,13 +33,14 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         public CategoryLong Save(CategoryLong jalneLixEntity)
         {
-            // Saving always passes true as the second argument to the category service.
-            return this._categoryService.Save(jalneLixEntity, true);
+            // Saving always passes true as the second argument to the category service. Saved and updated categories are
+            // read back as stored, with the time they were stored at.
+            return Get(this._categoryService.Save(jalneLixEntity, true).Category.Id);
         }
 
         public CategoryLong Update(CategoryLong jalneLixEntity)
         {
-            return this._categoryService.Update(jalneLixEntity);
+            return Get(this._categoryService.Update(jalneLixEntity).Category.Id);
         }
 
         public void Delete(Guid id)

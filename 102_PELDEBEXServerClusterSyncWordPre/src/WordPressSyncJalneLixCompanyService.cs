@@ -55,13 +55,13 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         public CompanyLong Save(CompanyLong jalneLixEntity)
         {
             // The true flag is passed through to the company service save; what it controls lies
-            // in that service.
-            return _companyService.Save(jalneLixEntity, true);
+            // in that service. Saved and updated companies are read back as stored, with the time they were stored at.
+            return Get(_companyService.Save(jalneLixEntity, true).Company.Id);
         }
 
         public CompanyLong Update(CompanyLong jalneLixEntity)
         {
-            return _companyService.Update(jalneLixEntity);
+            return Get(_companyService.Update(jalneLixEntity).Company.Id);
         }
 
         /// <summary>

@@ -5,6 +5,7 @@ using PELDEBEX.ServerCluster.IM;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Relation;
 using PELDEBEX.ServerCluster.Sync;
+using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Sync.WordPress
 {
@@ -51,7 +52,10 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         // Saved and updated contacts are read back as stored, so the sync pairs them with the time they were stored at.
         public ContactLong Save(ContactLong entity)
         {
-            return Get(contactService.Save(entity, true).Contact.Id);
+            var id = contactService.Save(entity, true).Contact.Id;
+            // The replicate mode (a header of the flow) holds for that save alone: the pass's later saves on this thread are stamped.
+            ContextHeader.AddHeader("ReplicateMode", false);
+            return Get(id);
         }
 
         public ContactLong Update(ContactLong entity)

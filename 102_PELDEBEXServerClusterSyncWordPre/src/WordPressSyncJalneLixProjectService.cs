@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using PELDEBEX.ServerCluster.Sync;
+using PELDEBEX.Utils.Common;
 using PELDEBEX.ServerCluster.Client;
 
 namespace PELDEBEX.ServerCluster.Sync.WordPress
@@ -29,13 +30,17 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         public ProjectLong Save(ProjectLong projectLong)
         {
-            // Save is called with fixed flags rather than values from the caller.
-            return _projectService.Save(projectLong, false, true);
+            // Save is called with fixed flags rather than values from the caller. Saved and updated projects are read back
+            // as stored, with the time they were stored at.
+            var id = _projectService.Save(projectLong, false, true).Project.Id;
+            // The replicate mode (a header of the flow) holds for that save alone: the pass's later saves on this thread are stamped.
+            ContextHeader.AddHeader("ReplicateMode", false);
+            return Get(id);
         }
 
         public ProjectLong Update(ProjectLong entity)
         {
-            return _projectService.Update(entity);
+            return Get(_projectService.Update(entity).Project.Id);
         }
 
         public void Delete(Guid id)

@@ -74,7 +74,8 @@ namespace PELDEBEX.ServerCluster.Module
             var category = new Category
             {
                 Name = categoryLong.Category.Name, Comment = categoryLong.Category.Comment, Path = categoryLong.Category.Path,
-                ParentId = categoryLong.Category.ParentId, OwnerId = categoryLong.Category.OwnerId
+                ParentId = categoryLong.Category.ParentId, OwnerId = categoryLong.Category.OwnerId,
+                CreatedBy = categoryLong.Category.CreatedBy, ModifiedBy = categoryLong.Category.ModifiedBy
             };
             // A category made without a path (the Outlook sync's) takes its parent's path and its name, as the WordPress sync's do ("\Name").
             category.Path = category.Path ?? (_categoryDao.Get(category.ParentId)?.Path?.TrimEnd('\\') ?? "") + "\\" + category.Name;
@@ -92,6 +93,8 @@ namespace PELDEBEX.ServerCluster.Module
             category.Comment = categoryLong.Category.Comment;
             category.Path = categoryLong.Category.Path;
             category.ParentId = categoryLong.Category.ParentId;
+            // Who last changed it, where the caller names them (a sync names the users it pairs).
+            category.ModifiedBy = categoryLong.Category.ModifiedBy == Guid.Empty ? category.ModifiedBy : categoryLong.Category.ModifiedBy;
             _categoryDao.Update(category);
             SaveShares(categoryLong);
             return categoryLong;

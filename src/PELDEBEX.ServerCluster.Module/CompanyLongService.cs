@@ -62,7 +62,7 @@ namespace PELDEBEX.ServerCluster.Module
             {
                 Company = new Entity.Company
                 {
-                    Id = company.Id, Version = company.Version, OwnerId = company.OwnerId, CreatedBy = company.CreatedBy, CreatedOn = company.CreatedOn,
+                    Id = company.Id, Version = company.Version, Timestamp = company.Timestamp, OwnerId = company.OwnerId, CreatedBy = company.CreatedBy, CreatedOn = company.CreatedOn,
                     ModifiedBy = company.ModifiedBy, ModifiedOn = company.ModifiedOn, CompanyName = company.Name, IsDisabled = company.IsDisabled,
                     IsPurchased = company.IsPurchased, Priority = company.Priority, IndexUpdate = company.IndexUpdate
                 },
@@ -78,7 +78,8 @@ namespace PELDEBEX.ServerCluster.Module
             var company = new Company
             {
                 Name = companyLong.Company.CompanyName, IsDisabled = companyLong.Company.IsDisabled, IsPurchased = companyLong.Company.IsPurchased,
-                Priority = companyLong.Company.Priority, OwnerId = companyLong.OwnerEntity?.Id ?? companyLong.Company.OwnerId
+                Priority = companyLong.Company.Priority, OwnerId = companyLong.OwnerEntity?.Id ?? companyLong.Company.OwnerId,
+                CreatedBy = companyLong.Company.CreatedBy, ModifiedBy = companyLong.Company.ModifiedBy
             };
             var id = companyLong.Company.Id = _companyDao.Save(company).Id;
             _propertyRelationDao.SaveProperties(EntityType.Company, id, PropertyType.EmailAddress, companyLong.EmailAddresses, _emailAddressDao);
@@ -97,6 +98,8 @@ namespace PELDEBEX.ServerCluster.Module
             company.IsPurchased = companyLong.Company.IsPurchased;
             company.Priority = companyLong.Company.Priority;
             company.OwnerId = companyLong.OwnerEntity?.Id ?? companyLong.Company.OwnerId;
+            // Who last changed it, where the caller names them (a sync names the users it pairs).
+            company.ModifiedBy = companyLong.Company.ModifiedBy == Guid.Empty ? company.ModifiedBy : companyLong.Company.ModifiedBy;
             _companyDao.Update(company);
             _propertyRelationDao.SaveProperties(EntityType.Company, company.Id, PropertyType.EmailAddress, companyLong.EmailAddresses, _emailAddressDao);
             _propertyRelationDao.SaveProperties(EntityType.Company, company.Id, PropertyType.PhoneNumber, companyLong.PhoneNumbers, _phoneNumberDao);

@@ -72,6 +72,9 @@ namespace PELDEBEX.ServerCluster.Module
                 Project = new Entity.Project
                 {
                     Id = project.Id,
+                    Timestamp = project.Timestamp,
+                    CreatedBy = project.CreatedBy,
+                    ModifiedBy = project.ModifiedBy,
                     Name = project.Name,
                     TicketId = project.TicketId,
                     Comment = project.Comment,
@@ -110,7 +113,11 @@ namespace PELDEBEX.ServerCluster.Module
         {
             ContextHeader.AddHeader("ReplicateMode", replicateMode);
             projectLong.SendNotification = sendNotification;
-            projectLong.Project.Id = _projectDao.Save(FromEntity(projectLong, new Project())).Id;
+            var project = FromEntity(projectLong, new Project());
+            // A replicated save keeps the project's own time (the object listener leaves it); one that comes without
+            // (a sync's new project) is stamped now.
+            project.Timestamp = projectLong.Project.Timestamp == DateTime.MinValue ? new DateTimeSystem().UtcNowTrimed : projectLong.Project.Timestamp;
+            projectLong.Project.Id = _projectDao.Save(project).Id;
             SaveParts(projectLong);
             return projectLong;
         }
@@ -150,6 +157,9 @@ namespace PELDEBEX.ServerCluster.Module
             project.AllowEditPercentComplete = entity.AllowEditPercentComplete;
             project.AllowEditAll = entity.AllowEditAll;
             project.OwnerId = source.OwnerEntity?.Id ?? entity.OwnerId;
+            // Who made and last changed it, where the caller names them (a sync names the users it pairs).
+            project.CreatedBy = entity.CreatedBy == Guid.Empty ? project.CreatedBy : entity.CreatedBy;
+            project.ModifiedBy = entity.ModifiedBy == Guid.Empty ? project.ModifiedBy : entity.ModifiedBy;
             return project;
         }
 

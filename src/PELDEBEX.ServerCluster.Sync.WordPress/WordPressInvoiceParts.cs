@@ -44,9 +44,16 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 		[WordPressMapping(AdminLabel = "InvoiceId")]
 		public long InvoiceId { get; set; }
 
+		/// <summary>The site's number of the type (1 estimate, 2 invoice): the analyzer reads a number, not an enum.</summary>
 		[DataMember]
 		[WordPressMapping(AdminLabel = "InvoiceType")]
-		public WordPressInvoiceType WordPressInvoiceType { get; set; }
+		public int InvoiceType { get; set; }
+
+		public WordPressInvoiceType WordPressInvoiceType
+		{
+			get => (WordPressInvoiceType)InvoiceType;
+			set => InvoiceType = (int)value;
+		}
 
 		[DataMember]
 		[WordPressMapping(AdminLabel = "PaymentMethod")]

@@ -8,7 +8,8 @@ namespace PELDEBEX.ServerCluster.Sync
         None,
         NotSync,
         Sync,
-        Success,
+        // The engine writes a pair that synced well as Sync and reads it as Success (not among the failed pairs it reads again).
+        Success = Sync,
         Failed,
         New,
         Normal,

@@ -64,8 +64,11 @@ namespace WordPressSite.StandIn
             lock (_entries)
             {
                 var now = DateTime.UtcNow.ToString(TimeFormat, CultureInfo.InvariantCulture);
-                var entry = new JObject { ["id"] = (_nextId++).ToString(), ["form_id"] = formId.ToString(), ["date_created"] = now, ["date_updated"] = now, ["status"] = "active" };
+                var id = (_nextId++).ToString();
+                var entry = new JObject { ["id"] = id, ["form_id"] = formId.ToString(), ["date_created"] = now, ["date_updated"] = now, ["status"] = "active" };
                 entry.Merge(values);
+                // A new entry has the site's own id, whatever id the posted entry names (a new record posts "0").
+                entry["id"] = id;
                 _entries[(long)entry["id"]] = entry;
                 return (JObject)entry.DeepClone();
             }

@@ -21,7 +21,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
     public sealed class WordPressTests : IDisposable
     {
         private const int UserForm = 47, ContactForm = 3, TicketForm = 5, TicketToContactForm = 7, CompanyForm = 9, PackageTypeForm = 11, ContactToCompanyForm = 13, CalendarForm = 15,
-            ProjectStatusForm = 17, ProjectForm = 19, NoteTypeForm = 21, NoteForm = 23, CategoryForm = 25, TaskPriorityForm = 27, TaskStatusForm = 29, TaskTypeForm = 31, TaskForm = 33, TaskToProjectForm = 35, CalendarToContactForm = 37, InvoiceForm = 39, CalendarToCompanyForm = 41, CalendarToProjectForm = 43;
+            ProjectStatusForm = 17, ProjectForm = 19, NoteTypeForm = 21, NoteForm = 23, CategoryForm = 25, TaskPriorityForm = 27, TaskStatusForm = 29, TaskTypeForm = 31, TaskForm = 33, TaskToProjectForm = 35, CalendarToContactForm = 37, InvoiceForm = 39, CalendarToCompanyForm = 41, CalendarToProjectForm = 43, PaymentForm = 45;
         private readonly ServerFixture _server;
         private readonly string _name = "wp" + Guid.NewGuid().ToString("N");
         private readonly FormSite _site = new FormSite(Loopback.FreePort(), "ck_test", "cs_test");
@@ -53,9 +53,10 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             _site.AddForm(CalendarToCompanyForm, Fields("calendarid", "companyid", "CreatedBy", "ModifiedBy"));
             _site.AddForm(CalendarToProjectForm, Fields("calendarid", "projectid", "CreatedBy", "ModifiedBy"));
             _site.AddForm(InvoiceForm, Fields("InvoiceNumber", "FirstName", "LastName", "Date", "DueDate", "Total", "Comment", "CreatedBy", "ModifiedBy", "Items", "Currency", "InvoiceStatus"));
+            _site.AddForm(PaymentForm, Fields("InvoiceId", "InvoiceType", "PaymentMethod", "PaymentDate", "Amount", "PaymentConfirmed"));
             _config = new PELDEBEX.ServerCluster.Sync.WordPressConfig { TicketToContactFormId = TicketToContactForm, BaseUrl = _site.BaseUrl, PublicKey = "ck_test", PrivateKey = "cs_test", UserFormId = UserForm, ContactFormId = ContactForm, CompanyFormId = CompanyForm, WaybillPackageTypeFormId = PackageTypeForm, ContactToCompanyFormId = ContactToCompanyForm, CalendarFormId = CalendarForm, TicketFormId = TicketForm,
                 ProjectStatusFormId = ProjectStatusForm, ProjectFormId = ProjectForm, NoteTypeFormId = NoteTypeForm, NoteFormId = NoteForm, CategoryFormId = CategoryForm,
-                TaskPriorityFormId = TaskPriorityForm, TaskStatusFormId = TaskStatusForm, TaskTypeFormId = TaskTypeForm, TaskFormId = TaskForm, TaskToProjectFormId = TaskToProjectForm, CalendarToContactFormId = CalendarToContactForm, CalendarToCompanyFormId = CalendarToCompanyForm, CalendarToProjectFormId = CalendarToProjectForm, InvoiceFormId = InvoiceForm };
+                TaskPriorityFormId = TaskPriorityForm, TaskStatusFormId = TaskStatusForm, TaskTypeFormId = TaskTypeForm, TaskFormId = TaskForm, TaskToProjectFormId = TaskToProjectForm, CalendarToContactFormId = CalendarToContactForm, CalendarToCompanyFormId = CalendarToCompanyForm, CalendarToProjectFormId = CalendarToProjectForm, InvoiceFormId = InvoiceForm, InvoicePaymentFormId = PaymentForm };
         }
 
         private static JArray Fields(params string[] labels) =>
@@ -99,8 +100,27 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             return result;
         }
 
-        private Guid Paired<TPair>(JObject entry) where TPair : HeaderIdPair<long> =>
-            _server.Host.Context.GetObject<IWordPressEntityHeaderPairRepositoryService<TPair>>().LoadAll().SingleOrDefault(p => p.ExternalId == (long)entry["id"])?.JalneLixId ?? Guid.Empty;
+        private TPair Pair<TPair>(JObject entry) where TPair : HeaderIdPair<long> =>
+            _server.Host.Context.GetObject<IWordPressEntityHeaderPairRepositoryService<TPair>>().LoadAll().SingleOrDefault(p => p.ExternalId == (long)entry["id"]);
+
+        private Guid Paired<TPair>(JObject entry) where TPair : HeaderIdPair<long> => Pair<TPair>(entry)?.JalneLixId ?? Guid.Empty;
+
+        /// <summary>The steps run again a second later (the site keeps times to the second), writing none of the forms' entries on the site.</summary>
+        private void NothingWrittenAgain(Action steps, params int[] forms)
+        {
+            string Site() => string.Join("\n", forms.SelectMany(_site.Entries));
+            var before = Site();
+            Thread.Sleep(1000);
+            steps();
+            Assert.Equal(before, Site());
+        }
+
+        /// <summary>The kind's step again a second later: it writes none of the form's entries on the site, and the entry's pair stays synced.</summary>
+        private void QuietAgain<TSync, TPair>(IWordPressEntityService service, int form, JObject entry) where TSync : ISyncService where TPair : HeaderIdPair<long>
+        {
+            NothingWrittenAgain(() => Step<TSync>(service), form);
+            Assert.Equal(HeaderPairState.Sync, Pair<TPair>(entry).HeaderPairState);
+        }
 
         [Fact]
         public void ContactFromTheSiteAndBackThenNothing()
@@ -141,6 +161,32 @@ namespace PELDEBEX.ServerCluster.Server.Tests
 
             var company = _server.Call(login, HttpMethod.Get, "api/Company/" + Paired<WordPressCompanyHeaderPair>(entry));
             Assert.Equal("Acme " + _name, (string)company["name"]);
+            Assert.Equal((string)company["ownerId"], (string)company["createdBy"]);
+            QuietAgain<IWordPressCompanySyncService, WordPressCompanyHeaderPair>(Get<IWordPressCompanyService>(), CompanyForm, entry);
+        }
+
+        [Fact]
+        public void NewServerContactsAndCompanyReachTheSiteEachAsItsOwnEntry()
+        {
+            var login = _server.Login(_name);
+            _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
+            var contacts = new[] { "Ann", "Bob" }.Select(name => (Guid)_server.Call(login, HttpMethod.Post, "api/Contact", $"{{\"firstName\":\"{name}\",\"lastName\":\"Lee{_name}\"}}")["id"]).ToList();
+            var company = (Guid)_server.Call(login, HttpMethod.Post, "api/Company", $"{{\"name\":\"Acme {_name}\"}}")["id"];
+            PairUsers();
+            void Steps()
+            {
+                Step<IWordPressCompanySyncService>(Get<IWordPressCompanyService>());
+                Step<IWordPressContactSyncService>(Get<IWordPressContactService>());
+            }
+
+            Steps();
+
+            var entries = _site.Entries(ContactForm);
+            Assert.Equal(new[] { "Ann", "Bob" }, entries.Select(e => (string)e["1"]).OrderBy(n => n));
+            Assert.Equal(contacts.OrderBy(id => id), entries.Select(Paired<WordPressContactHeaderPair>).OrderBy(id => id));
+            Assert.Equal(company, Paired<WordPressCompanyHeaderPair>(_site.Entries(CompanyForm).Single()));
+            NothingWrittenAgain(Steps, ContactForm, CompanyForm);
+            Assert.All(entries, e => Assert.Equal(HeaderPairState.Sync, Pair<WordPressContactHeaderPair>(e).HeaderPairState));
         }
 
         [Fact]
@@ -162,6 +208,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         public void AppointmentLinksToContactCompanyAndProjectFromTheSite()
         {
             _server.Login(_name);
+            var since = DateTime.UtcNow.AddSeconds(-1);
             _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
             var contact = _site.AddEntry(ContactForm, new JObject { ["1"] = "Ann", ["2"] = "Lee" + _name, ["4"] = "site" + _name, ["5"] = "site" + _name });
             var company = _site.AddEntry(CompanyForm, new JObject { ["1"] = "Acme " + _name, ["3"] = "site" + _name, ["4"] = "site" + _name });
@@ -172,22 +219,30 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 _site.AddEntry(form, new JObject { ["1"] = appointment["id"], ["2"] = other["id"], ["3"] = "site" + _name, ["4"] = "site" + _name });
             }
             PairUsers();
+            void Steps()
+            {
+                Step<IWordPressContactSyncService>(Get<IWordPressContactService>());
+                Step<IWordPressCompanySyncService>(Get<IWordPressCompanyService>());
+                Step<IWordPressProjectSyncService>(Get<IWordPressProjectService>());
+                Step<IWordPressCalendarSyncService>(Get<IWordPressCalendarService>());
+                Step<IWordPressCalendarToContactSyncService>(Get<IWordPressCalendarToContactService>());
+                Step<IWordPressCalendarToCompanySyncService>(Get<IWordPressCalendarToCompanyService>());
+                Step<IWordPressCalendarToProjectSyncService>(Get<IWordPressCalendarToProjectService>());
+            }
 
-            Step<IWordPressContactSyncService>(Get<IWordPressContactService>());
-            Step<IWordPressCompanySyncService>(Get<IWordPressCompanyService>());
-            Step<IWordPressProjectSyncService>(Get<IWordPressProjectService>());
-            Step<IWordPressCalendarSyncService>(Get<IWordPressCalendarService>());
-            Step<IWordPressCalendarToContactSyncService>(Get<IWordPressCalendarToContactService>());
-            Step<IWordPressCalendarToCompanySyncService>(Get<IWordPressCalendarToCompanyService>());
-            Step<IWordPressCalendarToProjectSyncService>(Get<IWordPressCalendarToProjectService>());
+            Steps();
 
             var calendarId = Paired<WordPressCalendarHeaderPair>(appointment);
-            Assert.Contains(Get<ICalendarToContactSyncHeaderService>().LoadAll(DateTime.MinValue).Values,
+            Assert.True(Get<PELDEBEX.ServerCluster.Calendar.ICalendarLongService>().Get(calendarId).Calendar.Timestamp >= since);
+            Assert.Contains(Get<ICalendarToContactSyncHeaderService>().LoadAll(since).Values,
                 h => h.CalendarId == calendarId && h.ContactId == Paired<WordPressContactHeaderPair>(contact));
-            Assert.Contains(Get<ICalendarToCompanySyncHeaderService>().LoadAll(DateTime.MinValue).Values,
+            Assert.Contains(Get<ICalendarToCompanySyncHeaderService>().LoadAll(since).Values,
                 h => h.CalendarId == calendarId && h.CompanyId == Paired<WordPressCompanyHeaderPair>(company));
-            Assert.Contains(Get<ICalendarToProjectSyncHeaderService>().LoadAll(DateTime.MinValue).Values,
+            Assert.Contains(Get<ICalendarToProjectSyncHeaderService>().LoadAll(since).Values,
                 h => h.CalendarId == calendarId && h.ProjectId == Paired<WordPressProjectHeaderPair>(project));
+            // The appointment and its links are stored with their time (read as changed since the test began); the next steps find nothing changed.
+            NothingWrittenAgain(Steps, ContactForm, CompanyForm, ProjectForm, CalendarForm, CalendarToContactForm, CalendarToCompanyForm, CalendarToProjectForm);
+            Assert.Equal(HeaderPairState.Sync, Pair<WordPressCalendarHeaderPair>(appointment).HeaderPairState);
         }
 
         [Fact]
@@ -202,13 +257,22 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 terms.Save(new InvoiceTerm { Name = "Net 30 " + _name, DueDay = 30, IsDefault = true });
             }
             _server.Host.Context.GetObject<PELDEBEX.ServerCluster.Property.ICurrencyDao>("CurrencyDao").Save(new PELDEBEX.ServerCluster.Property.Currency { CurrencyName = _name, Code = "CHF" });
-            var entry = _site.AddEntry(InvoiceForm, new JObject { ["1"] = "W" + _name.Substring(2, 8), ["2"] = "Ann", ["3"] = "Lee", ["4"] = "2026-12-17 00:00:00", ["5"] = "2026-12-31 00:00:00", ["6"] = "0", ["7"] = "Pumps " + _name, ["8"] = "site" + _name, ["9"] = "site" + _name, ["10"] = "[{\"Name\":\"Pump\",\"UnitPrice\":5,\"Quantity\":2}]", ["11"] = "CHF", ["12"] = "Unpaid" });
+            _server.Host.Context.GetObject<IInvoicePaymentMethodDao>("InvoicePaymentMethodDao").Save(new InvoicePaymentMethod { Name = _name });
+            var entry = _site.AddEntry(InvoiceForm, new JObject { ["1"] = "W" + _name.Substring(2, 8), ["2"] = "Ann", ["3"] = "Lee", ["4"] = "2026-12-17 00:00:00", ["5"] = "2026-12-31 00:00:00", ["6"] = "100", ["7"] = "Pumps " + _name, ["8"] = "site" + _name, ["9"] = "site" + _name, ["10"] = "[{\"Name\":\"Pump\",\"UnitPrice\":50,\"Quantity\":2}]", ["11"] = "CHF", ["12"] = "Unpaid" });
             PairUsers();
 
             Step<IWordPressInvoiceSyncService>(Get<IWordPressInvoiceService>());
 
-            var invoice = _server.Call(login, HttpMethod.Get, "api/Invoice/" + Paired<WordPressInvoiceHeaderPair>(entry));
+            var uri = "api/Invoice/" + Paired<WordPressInvoiceHeaderPair>(entry);
+            var invoice = _server.Call(login, HttpMethod.Get, uri);
             Assert.Equal("Pumps " + _name, (string)invoice["comment"]);
+
+            // A payment made on the site later (of the invoice type, 2) reaches the invoice on the next step.
+            Thread.Sleep(1000);
+            _site.AddEntry(PaymentForm, new JObject { ["1"] = entry["id"], ["2"] = "2", ["3"] = _name, ["4"] = "2026-12-18 00:00:00", ["5"] = "15", ["6"] = "1" });
+            Get<IWordPressInvoicePaymentService>().CacheAll(_config);
+            Step<IWordPressInvoiceSyncService>(Get<IWordPressInvoiceService>());
+            Assert.Equal((decimal)invoice["balance"] - 15, (decimal)_server.Call(login, HttpMethod.Get, uri)["balance"]);
         }
 
         [Fact]
@@ -243,15 +307,21 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.Single(Get<IWaybillPackageTypeDao>().LoadAll(), e => e.Name == "Crate " + _name);
         }
 
+        private (TicketStatus, TicketCategory) TicketStatusAndCategory() =>
+            (_server.Host.Context.GetObject<ITicketStatusDao>("TicketStatusDao").Save(new TicketStatus { Name = "Open " + _name }),
+                _server.Host.Context.GetObject<ITicketCategoryDao>("TicketCategoryDao").Save(new TicketCategory { Name = "Bug " + _name }));
+
+        private JObject SiteTicket(string subject, TicketStatus status, TicketCategory category) =>
+            _site.AddEntry(TicketForm, new JObject { ["1"] = subject + " " + _name, ["2"] = "Jammed", ["5"] = "site" + _name, ["6"] = "site" + _name, ["7"] = status.Name, ["8"] = category.Name });
+
         [Fact]
         public void TicketAndItsContactLinkFromTheSite()
         {
             var login = _server.Login(_name);
-            var status = _server.Host.Context.GetObject<ITicketStatusDao>("TicketStatusDao").Save(new TicketStatus { Name = "Open " + _name });
-            var category = _server.Host.Context.GetObject<ITicketCategoryDao>("TicketCategoryDao").Save(new TicketCategory { Name = "Bug " + _name });
+            var (status, category) = TicketStatusAndCategory();
             _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
             var contact = _site.AddEntry(ContactForm, new JObject { ["1"] = "Ann", ["2"] = "Lee" + _name, ["4"] = "site" + _name, ["5"] = "site" + _name });
-            var entry = _site.AddEntry(TicketForm, new JObject { ["1"] = "Printer " + _name, ["2"] = "Jammed", ["5"] = "site" + _name, ["6"] = "site" + _name, ["7"] = status.Name, ["8"] = category.Name });
+            var entry = SiteTicket("Printer", status, category);
             _site.AddEntry(TicketToContactForm, new JObject { ["1"] = entry["id"], ["2"] = contact["id"], ["3"] = "site" + _name, ["4"] = "site" + _name });
             PairUsers();
 
@@ -264,6 +334,24 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.Equal("Printer " + _name, (string)ticket["subject"]);
             var link = Get<ITicketToContactService>().LoadAllWithContactId(Paired<WordPressContactHeaderPair>(contact)).Single();
             Assert.Equal(ticketId, link.TicketId);
+        }
+
+        [Fact]
+        public void ServerAndSiteTicketsStandAsFourEachWithItsOwnNumber()
+        {
+            var login = _server.Login(_name);
+            var (status, category) = TicketStatusAndCategory();
+            _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
+            var server = new[] { "Printer", "Screen" }.Select(subject => (Guid)_server.Call(login, HttpMethod.Post, "api/Ticket",
+                $"{{\"subject\":\"{subject} {_name}\",\"status\":{{\"id\":\"{status.Id}\"}},\"category\":{{\"id\":\"{category.Id}\"}}}}")["id"]).ToList();
+            var site = new[] { "Fax", "Phone" }.Select(subject => SiteTicket(subject, status, category)).ToList();
+            PairUsers();
+
+            Step<IWordPressTicketSyncService>(Get<IWordPressTicketService>());
+
+            var tickets = server.Concat(site.Select(Paired<WordPressTicketHeaderPair>)).Select(id => _server.Call(login, HttpMethod.Get, "api/Ticket/" + id)).ToList();
+            Assert.Equal(new[] { "Printer", "Screen", "Fax", "Phone" }.Select(subject => subject + " " + _name), tickets.Select(t => (string)t["subject"]));
+            Assert.Equal(4, tickets.Select(t => (int)t["ticketId"]).Distinct().Count());
         }
 
         private JObject Project(JObject status) =>
@@ -286,6 +374,8 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var project = Get<IWordPressSyncJalneLixProjectService>().Get(Paired<WordPressProjectHeaderPair>(entry)).Project;
             Assert.Equal("Pump " + _name, project.Name);
             Assert.Equal(statusId, project.Status);
+            Assert.Equal(project.OwnerId, project.CreatedBy);
+            QuietAgain<IWordPressProjectSyncService, WordPressProjectHeaderPair>(Get<IWordPressProjectService>(), ProjectForm, entry);
         }
 
         [Fact]
@@ -330,6 +420,8 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var category = Get<PELDEBEX.ServerCluster.Client.ICategoryService>().Get(Paired<WordPressCategoryHeaderPair>(entry));
             Assert.Equal("Blue " + _name, category.Category.Name);
             Assert.Equal(category.Category.OwnerId, category.SharedToUsers.Single());
+            Assert.Equal(category.Category.OwnerId, category.Category.CreatedBy);
+            QuietAgain<IWordPressCategorySyncService, WordPressCategoryHeaderPair>(Get<IWordPressCategoryService>(), CategoryForm, entry);
         }
 
         [Fact]

@@ -11,7 +11,7 @@ CREATE TABLE IF NOT EXISTS Ticket (
     ModifiedBy BINARY(16),
     OwnerId BINARY(16),
     DisplayName VARCHAR(255),
-    TicketId INTEGER,
+    TicketId INTEGER not null AUTO_INCREMENT,
     CompanyName VARCHAR(255),
     FirstName VARCHAR(255),
     LastName VARCHAR(255),
@@ -26,7 +26,8 @@ CREATE TABLE IF NOT EXISTS Ticket (
     IndexStatus INTEGER,
     StatusId BINARY(16),
     CategoryId BINARY(16),
-    primary key (Id)
+    primary key (Id),
+    unique key (TicketId)
 ) ENGINE=InnoDB;
 
 CREATE TABLE IF NOT EXISTS TicketAssignee (
