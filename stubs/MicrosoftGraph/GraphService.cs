@@ -8,7 +8,8 @@
 // <graph>/me/contacts/{id}", "POST <graph>/me/contacts" and "GET|PUT <graph>/me/contacts/{id}/photo/$value"
 // (404 ErrorItemNotFound without a photo), each with the access token in force. The mailbox's events:
 // "GET|POST <graph>/me/calendars/{id}/events" (a calendar's events; a new one gets its id and iCalUId) and
-// "GET|PATCH|DELETE <graph>/me/events/{id}", each new or changed event stamped with its lastModifiedDateTime; a
+// "GET|PATCH|DELETE <graph>/me/events/{id}", each new or changed event stamped with its lastModifiedDateTime, its start
+// and end kept as a dateTime without offset in their timeZone; a
 // series' occurrences, made from its pattern and range: "GET <graph>/me/events/{id}/instances" over a window, and
 // "GET|PATCH|DELETE <graph>/me/events/{occurrence id}" (a changed or deleted one kept as the series' exception). The
 // mailbox's messages: "GET <graph>/me/mailFolders/{id}/messages/delta" (a folder's messages received from the
@@ -18,6 +19,7 @@
 // message to that folder, an empty line stops it.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -244,7 +246,7 @@ namespace MicrosoftGraph.StandIn
                 if (request.HttpMethod == "POST")
                 {
                     status = 201;
-                    var @event = JObject.Parse(body);
+                    var @event = ParseEvent(body);
                     @event.Remove("id");
                     return SaveEvent(path[1], @event);
                 }
@@ -272,12 +274,12 @@ namespace MicrosoftGraph.StandIn
             if (occurrence != null && request.HttpMethod != "GET")
             {
                 status = request.HttpMethod == "PATCH" ? 200 : 204;
-                return SaveOccurrence(path[1], request.HttpMethod == "PATCH" ? JObject.Parse(body) : null);
+                return SaveOccurrence(path[1], request.HttpMethod == "PATCH" ? ParseEvent(body) : null);
             }
             switch (request.HttpMethod)
             {
                 case "PATCH":
-                    var @event = JObject.Parse(body);
+                    var @event = ParseEvent(body);
                     @event["id"] = path[1];
                     return SaveEvent(null, @event);
                 case "DELETE":
@@ -291,6 +293,27 @@ namespace MicrosoftGraph.StandIn
                 default:
                     return occurrence ?? Events[path[1]];
             }
+        }
+
+        /// <summary>
+        /// An event's JSON as sent, its start and end kept as Graph keeps them: a dateTime without offset in the timeZone
+        /// beside it (one sent with an offset, such as "Z", taken into that zone).
+        /// </summary>
+        private static JObject ParseEvent(string body)
+        {
+            var @event = JObject.Load(new JsonTextReader(new StringReader(body)) { DateParseHandling = DateParseHandling.None });
+            foreach (var time in new[] { @event["start"], @event["end"] }.OfType<JObject>())
+            {
+                var sent = (string)time["dateTime"];
+                var dateTime = DateTime.Parse(sent, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
+                if (dateTime.Kind != DateTimeKind.Unspecified)
+                {
+                    var zone = TimeZoneInfo.FindSystemTimeZoneById((string)time["timeZone"] ?? "UTC");
+                    dateTime = TimeZoneInfo.ConvertTime(DateTimeOffset.Parse(sent, CultureInfo.InvariantCulture), zone).DateTime;
+                }
+                time["dateTime"] = dateTime.ToString("yyyy-MM-ddTHH:mm:ss.fffffff", CultureInfo.InvariantCulture);
+            }
+            return @event;
         }
 
         /// <summary>

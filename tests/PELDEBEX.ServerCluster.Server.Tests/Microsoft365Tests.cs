@@ -181,6 +181,13 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             }
         }
 
+        /// <summary>An event of the mailbox's calendar, as its owner makes it in Outlook.</summary>
+        private static JObject SaveReview(GraphService graph) => graph.SaveEvent("calendar", new JObject
+        {
+            ["subject"] = "Review", ["start"] = new JObject { ["dateTime"] = "2026-12-21T09:00:00.0000000", ["timeZone"] = "UTC" },
+            ["end"] = new JObject { ["dateTime"] = "2026-12-21T10:00:00.0000000", ["timeZone"] = "UTC" }
+        });
+
         [Fact]
         public void CalendarPassBothWays()
         {
@@ -193,11 +200,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                     CalendarSyncConfig = { IsEnabled = true, IsSyncAddFromExternal = true, IsSyncAddFromJalneLix = true, DefaultTimeZone = "UTC" },
                     CalendarSyncFolders = { new Microsoft365Folder { Id = "calendar", IsDefault = true } }
                 };
-                graph.SaveEvent("calendar", new JObject
-                {
-                    ["subject"] = "Review", ["start"] = new JObject { ["dateTime"] = "2026-12-21T09:00:00.0000000", ["timeZone"] = "UTC" },
-                    ["end"] = new JObject { ["dateTime"] = "2026-12-21T10:00:00.0000000", ["timeZone"] = "UTC" }
-                });
+                SaveReview(graph);
                 Get<Calendar.ICalendarLongService>().Save(new Calendar.CalendarLong
                 {
                     Calendar = new Calendar.Calendar { Subject = "Lunch", OwnerId = account.OwnerId, StartTime = new DateTime(2026, 12, 22, 12, 0, 0), EndTime = new DateTime(2026, 12, 22, 13, 0, 0) }
@@ -211,41 +214,83 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             }
         }
 
+        private Microsoft365Account CalendarAccount()
+        {
+            var account = SaveAccount();
+            account.Enabled = true;
+            account.Config = new Microsoft365Config
+            {
+                CalendarSyncConfig = { IsEnabled = true, IsSyncAddFromExternal = true, IsSyncAddFromJalneLix = true, IsSyncUpdateFromExternal = true, IsSyncUpdateFromJalneLix = true, DefaultTimeZone = "UTC" },
+                CalendarSyncFolders = { new Microsoft365Folder { Id = "calendar", IsDefault = true } }
+            };
+            return account;
+        }
+
+        private void CalendarPass(Microsoft365Account account) =>
+            Get<IMicrosoft365CalendarSyncService>().Sync(account, Get<ISyncAccountProgressServiceFactory>().Get(account.Id), CancellationToken.None).Wait();
+
         [Fact]
         public void AppointmentEditsCarriedOverOnTheNextPass()
         {
             using (var graph = StandIn())
             {
-                var account = SaveAccount();
-                account.Enabled = true;
-                account.Config = new Microsoft365Config
-                {
-                    CalendarSyncConfig = { IsEnabled = true, IsSyncAddFromExternal = true, IsSyncAddFromJalneLix = true, IsSyncUpdateFromExternal = true, IsSyncUpdateFromJalneLix = true, DefaultTimeZone = "UTC" },
-                    CalendarSyncFolders = { new Microsoft365Folder { Id = "calendar", IsDefault = true } }
-                };
-                var review = graph.SaveEvent("calendar", new JObject
-                {
-                    ["subject"] = "Review", ["start"] = new JObject { ["dateTime"] = "2026-12-21T09:00:00.0000000", ["timeZone"] = "UTC" },
-                    ["end"] = new JObject { ["dateTime"] = "2026-12-21T10:00:00.0000000", ["timeZone"] = "UTC" }
-                });
+                var account = CalendarAccount();
+                var review = SaveReview(graph);
                 var calendars = Get<Calendar.ICalendarLongService>();
                 var lunch = calendars.Save(new Calendar.CalendarLong
                 {
                     Calendar = new Calendar.Calendar { Subject = "Lunch", OwnerId = account.OwnerId, StartTime = new DateTime(2026, 12, 22, 12, 0, 0), EndTime = new DateTime(2026, 12, 22, 13, 0, 0) }
                 }, null);
-                Action pass = () => Get<IMicrosoft365CalendarSyncService>().Sync(account, Get<ISyncAccountProgressServiceFactory>().Get(account.Id), CancellationToken.None).Wait();
-                pass();
+                CalendarPass(account);
                 Thread.Sleep(1000); // the CRM keeps its changes' times to the second
 
                 graph.SaveEvent(null, new JObject { ["id"] = review["id"], ["subject"] = "Review moved" });
                 lunch = calendars.Get(lunch.Calendar.Id);
                 lunch.Calendar.Subject = "Lunch moved";
                 calendars.Update(lunch);
-                pass();
+                CalendarPass(account);
 
                 var crm = calendars.ReadAllCalendarItemLong(account.OwnerId, new DateTime(2026, 12, 1), new DateTime(2027, 1, 1));
                 Assert.Equal(new[] { "Lunch moved", "Review moved" }, crm.Select(c => c.Calendar.Subject).OrderBy(n => n));
                 Assert.Equal(new[] { "Lunch moved", "Review moved" }, graph.Events.Values.Select(e => (string)e["subject"]).OrderBy(n => n));
+            }
+        }
+
+        [Fact]
+        public void SecondCalendarPassChangesNoAppointmentFromTheMailbox()
+        {
+            using (var graph = StandIn())
+            {
+                var account = CalendarAccount();
+                SaveReview(graph);
+                CalendarPass(account);
+                var calendars = Get<Calendar.ICalendarLongService>();
+                var version = calendars.ReadAllCalendarItemLong(account.OwnerId, new DateTime(2026, 12, 1), new DateTime(2027, 1, 1)).Single().Calendar.Version;
+
+                CalendarPass(account);
+
+                Assert.Equal(version, calendars.ReadAllCalendarItemLong(account.OwnerId, new DateTime(2026, 12, 1), new DateTime(2027, 1, 1)).Single().Calendar.Version);
+            }
+        }
+
+        [Fact]
+        public void AppointmentFromTheCrmChangedInTheMailboxNotFailed()
+        {
+            using (var graph = StandIn())
+            {
+                var account = CalendarAccount();
+                var calendars = Get<Calendar.ICalendarLongService>();
+                var lunch = calendars.Save(new Calendar.CalendarLong
+                {
+                    Calendar = new Calendar.Calendar { Subject = "Lunch", OwnerId = account.OwnerId, StartTime = new DateTime(2026, 12, 23, 14, 0, 0), EndTime = new DateTime(2026, 12, 23, 15, 0, 0) }
+                }, null);
+                CalendarPass(account);
+
+                graph.SaveEvent(null, new JObject { ["id"] = graph.Events.Keys.Single(), ["subject"] = "Lunch changed" });
+                CalendarPass(account);
+
+                Assert.Equal("Lunch changed", calendars.Get(lunch.Calendar.Id).Calendar.Subject);
+                Assert.Equal(Sync.Import.SyncEntityState.SyncSuccess, Get<IMicrosoft365CalendarSyncEntityStateService>().LoadAll(account).Result.Single().LastCircleEntityState);
             }
         }
 
