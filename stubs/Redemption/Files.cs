@@ -81,13 +81,17 @@ namespace Redemption
             mail.HTMLBody = html;
         }
 
-        /// <summary>A MIME message of the item's subject and message id with the body.</summary>
+        /// <summary>A MIME message of the item's subject and message id (none where the item holds none) with the body.</summary>
         private static MimeKit.MimeMessage Archive(RDOMail mail, BodyBuilder body)
         {
             var message = new MimeKit.MimeMessage { Subject = mail.Subject ?? "" };
             if (mail.Fields["InternetMessageID"] is string id && id.Length > 0)
             {
                 message.MessageId = id.Trim('<', '>');
+            }
+            else
+            {
+                message.Headers.Remove(HeaderId.MessageId); // the one that MimeKit makes for a new message
             }
             message.Body = body.ToMessageBody();
             return message;

@@ -245,8 +245,8 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
             Assert.Equal("Blue" + name, categories.Get(new OutlookEntryId(red.StoreId, pairs.Single(p => p.JalneLixId == blue).ExternalId)).OutlookCategory.Name);
         }
 
-        [Fact]
-        public void AnEmailIsFiledToTheCrm()
+        /// <summary>An e-mail (its message id in the page, if any) saved to the Inbox; the account syncing the Inbox's e-mails.</summary>
+        private OutlookAccount EmailInTheInbox(string messageId)
         {
             var account = sync.Account(c => c.EmailSyncConfig, c => c.IncomingEmailSyncFolders, "Inbox");
             var inbox = sync.Folders.Single(f => f.Name == "Inbox");
@@ -257,21 +257,41 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
                 OutgoingEmailFolders = new List<OutlookFolder>(), DefaultIncomingFolder = inbox
             });
             var page = Path.Combine(Path.GetTempPath(), name + ".html");
-            File.WriteAllText(page, $"<html><head><title>Offer {name}</title></head><body>Our offer {name}</body></html>");
+            var id = messageId == null ? "" : $"<meta name=\"Message-ID\" content=\"{messageId}\">";
+            File.WriteAllText(page, $"<html><head><title>Offer {name}</title>{id}</head><body>Our offer {name}</body></html>");
             emails.Save(new OutlookSyncEmail { OutlookEmail = new OutlookEmail(), FileName = page, EmailDirection = Utils.Mail.EmailDirection.Incoming });
+            return account;
+        }
+
+        /// <summary>The CRM's e-mails of the user that came from the Inbox's e-mail.</summary>
+        private List<EmailLong> Offers() => ServerProvider.Server.EmailDB.LoadAllEmailSyncHeaders(sync.UserId, ServerCluster.Sync.Constants.MinSyncDate)
+            .Select(h => ServerProvider.Server.EmailDB.Read(h.Id, true, false)).Where(e => e.Email.Subject == "Offer " + name).ToList();
+
+        [Fact]
+        public void AnEmailIsFiledToTheCrm()
+        {
+            var account = EmailInTheInbox($"<offer.{name}@crm.test>");
 
             sync.Pass(account);
 
             // The e-mail reaches the user's e-mail sync headers with its message file.
-            var filed = ServerProvider.Server.EmailDB.LoadAllEmailSyncHeaders(sync.UserId, ServerCluster.Sync.Constants.MinSyncDate)
-                .Select(h => ServerProvider.Server.EmailDB.Read(h.Id, true, false)).Single(e => e.Email.Subject == "Offer " + name);
+            var filed = Offers().Single();
             Assert.Contains("Our offer " + name, File.ReadAllText(filed.BinaryFilePath));
 
             // A second pass pairs the Outlook e-mail with the CRM's by its message id, and files it no second time.
             sync.Pass(account);
 
             Assert.Contains(ServerProvider.Server.OutlookEmailHeaderPairDB.LoadAll(sync.UserId), p => p.JalneLixId == filed.Email.Id);
-            Assert.Single(ServerProvider.Server.EmailDB.LoadAllEmailSyncHeaders(sync.UserId, ServerCluster.Sync.Constants.MinSyncDate), h => h.MessageId == filed.Email.MessageId);
+            Assert.Single(Offers());
+        }
+
+        [Fact]
+        public void AnEmailWithoutAMessageIdIsFiledUnderTheIdThatItsEntryGives()
+        {
+            sync.Pass(EmailInTheInbox(null));
+
+            var messageId = Offers().Single().Email.MessageId;
+            Assert.Contains(ServerProvider.Server.OutlookEmailHeaderPairDB.LoadAll(sync.UserId), p => messageId == $"{p.ExternalId}.{Environment.MachineName}@oultook.com");
         }
 
         [Fact]
