@@ -435,6 +435,7 @@ namespace DevExpress.XtraBars
         public LinksInfo LinksPersistInfo { get; } = new LinksInfo();
         public event CancelEventHandler BeforePopup;
         public event EventHandler Popup;
+        private ContextMenuStrip menu;
         public void BeginInit() { }
         public void EndInit() { }
 
@@ -445,12 +446,8 @@ namespace DevExpress.XtraBars
             var cancel = new CancelEventArgs();
             BeforePopup?.Invoke(this, cancel);
             if (cancel.Cancel) return;
-            var menu = new ContextMenuStrip();
-            foreach (var link in LinksPersistInfo)
-            {
-                if (link.BeginGroup && menu.Items.Count > 0) menu.Items.Add(new ToolStripSeparator());
-                menu.Items.Add(link.Item.CreateView());
-            }
+            menu ??= new ContextMenuStrip();
+            BarItem.ShowLinks(menu.Items, LinksPersistInfo, true);
             Popup?.Invoke(this, EventArgs.Empty);
             menu.Show(screenPoint);
         }

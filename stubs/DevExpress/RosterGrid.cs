@@ -18,7 +18,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public partial class GridView
     {
-        /// <summary>Asks for a cell's editor; the stand-in's grid shows its cells read-only and never asks.</summary>
+        /// <summary>Asks for the in-place editor of a cell that is clicked.</summary>
         public event CustomRowCellEditEventHandler CustomRowCellEdit;
         public event System.EventHandler Click;
         public Base.ScrollVisibility HorzScrollVisibility { get; set; }

@@ -1,5 +1,6 @@
 // Stand-in for DevExpress.XtraBars (DevExpress WinForms, not served by any registry): a BarManager shows its top bars
 // in one System.Windows.Forms ToolStrip in the top dock control, one button per linked item; a click raises ItemClick.
+// A sub-item drops down its linked items, and a button with a DropDownControl drops down that control.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -30,30 +31,59 @@ namespace DevExpress.XtraBars
     {
         private bool enabled = true;
         private string caption = "";
-        internal ToolStripItem View;
+        /// <summary>The item's buttons and menu entries now shown, each kept in step with the item's settings.</summary>
+        private readonly List<ToolStripItem> views = new List<ToolStripItem>();
         internal BarItems Owner;
 
         public string Name { get; set; }
         public int Id { get; set; }
         public object Tag { get; set; }
         public BarItemImageOptions ImageOptions { get; } = new BarItemImageOptions();
-        public string Caption { get => caption; set { caption = value; if (View != null) View.Text = value; } }
-        public bool Enabled { get => enabled; set { enabled = value; if (View != null) View.Enabled = value; } }
+        public string Caption { get => caption; set { caption = value; views.ForEach(v => v.Text = value); } }
+        public bool Enabled { get => enabled; set { enabled = value; views.ForEach(v => v.Enabled = value); } }
         public int ImageIndex { get; set; } = -1;
         public string Hint { get; set; }
         public Guid CategoryGuid { get; set; }
         public BarItemPaintStyle PaintStyle { get; set; }
         private BarItemVisibility visibility;
-        public BarItemVisibility Visibility { get => visibility; set { visibility = value; if (View != null) View.Visible = value != BarItemVisibility.Never; } }
+        public BarItemVisibility Visibility { get => visibility; set { visibility = value; views.ForEach(v => v.Visible = value != BarItemVisibility.Never); } }
 
         public event ItemClickEventHandler ItemClick;
         protected internal virtual void OnClick() => ItemClick?.Invoke(this, new ItemClickEventArgs(this));
 
-        internal virtual ToolStripItem CreateView()
+        /// <summary>A view of the item on a tool strip or in a menu, showing the item's settings.</summary>
+        internal ToolStripItem CreateView(bool inMenu)
         {
-            View = new ToolStripButton(caption, ImageOptions.Image) { Enabled = enabled, Visible = visibility != BarItemVisibility.Never, ToolTipText = Hint };
-            View.Click += (s, e) => OnClick();
-            return View;
+            var view = NewView(inMenu);
+            view.Text = caption;
+            view.Image = ImageOptions.Image;
+            view.Enabled = enabled;
+            view.Visible = visibility != BarItemVisibility.Never;
+            view.ToolTipText = Hint;
+            views.Add(view);
+            view.Disposed += (s, e) => views.Remove(view);
+            return view;
+        }
+
+        /// <summary>A button, or a menu entry, whose click raises ItemClick.</summary>
+        internal virtual ToolStripItem NewView(bool inMenu)
+        {
+            var view = inMenu ? new ToolStripMenuItem() : (ToolStripItem)new ToolStripButton();
+            view.Click += (s, e) => OnClick();
+            return view;
+        }
+
+        /// <summary>Shows the links' items in place of the views held before (which are disposed); a link that begins a group has a separator before it.</summary>
+        internal static void ShowLinks(ToolStripItemCollection items, IEnumerable<LinkPersistInfo> links, bool inMenu)
+        {
+            var old = items.Cast<ToolStripItem>().ToList();
+            items.Clear();
+            old.ForEach(i => i.Dispose());
+            foreach (var link in links)
+            {
+                if (link.BeginGroup && items.Count > 0) items.Add(new ToolStripSeparator());
+                items.Add(link.Item.CreateView(inMenu));
+            }
         }
     }
 
@@ -79,6 +109,27 @@ namespace DevExpress.XtraBars
         public Control DropDownControl { get; set; }
         public bool ActAsDropDown { get; set; }
         protected internal override void OnClick() { if (ButtonStyle == BarButtonStyle.Check) Down = !Down; base.OnClick(); }
+
+        /// <summary>With a DropDownControl, a button that drops the control down; it goes back, hidden, to its own parent once the drop-down closes.</summary>
+        internal override ToolStripItem NewView(bool inMenu)
+        {
+            if (DropDownControl == null) return base.NewView(inMenu);
+            var view = new ToolStripDropDownButton { DropDown = new ToolStripDropDown { Padding = Padding.Empty } };
+            Control home = null;
+            view.DropDownOpening += (s, e) =>
+            {
+                home = DropDownControl.Parent;
+                DropDownControl.Visible = true;
+                view.DropDownItems.Add(new ToolStripControlHost(DropDownControl) { AutoSize = false, Size = DropDownControl.Size, Padding = Padding.Empty });
+            };
+            view.DropDownClosed += (s, e) =>
+            {
+                view.DropDownItems.Clear();
+                DropDownControl.Visible = false;
+                home?.Controls.Add(DropDownControl);
+            };
+            return view;
+        }
     }
 
     public class BarCheckItem : BarItem
@@ -111,6 +162,15 @@ namespace DevExpress.XtraBars
         public LinksInfo ItemLinks => LinksPersistInfo;
         public BarItemLinkAlignment Alignment { get; set; }
         public DevExpress.Utils.AppearanceObject Appearance { get; } = new DevExpress.Utils.AppearanceObject();
+
+        /// <summary>A button, or a menu entry, that drops down the linked items, made anew as it opens (links may be added later); opening raises ItemClick.</summary>
+        internal override ToolStripItem NewView(bool inMenu)
+        {
+            var view = inMenu ? new ToolStripMenuItem() : (ToolStripDropDownItem)new ToolStripDropDownButton();
+            ShowLinks(view.DropDownItems, LinksPersistInfo, true);
+            view.DropDownOpening += (s, e) => { ShowLinks(view.DropDownItems, LinksPersistInfo, true); OnClick(); };
+            return view;
+        }
     }
 
     public class BarEditItem : BarItem
@@ -165,20 +225,24 @@ namespace DevExpress.XtraBars
         public BarOptions OptionsBar { get; } = new BarOptions();
         public BarCanDockStyle CanDockStyle { get; set; } = BarCanDockStyle.All;
         public System.Drawing.Point FloatLocation { get; set; }
-
-        internal void AddItems(ToolStrip strip)
-        {
-            foreach (var link in LinksPersistInfo)
-            {
-                if (link.BeginGroup) strip.Items.Add(new ToolStripSeparator());
-                strip.Items.Add(link.Item.CreateView());
-            }
-        }
     }
 
     public class BarDockControl : Control
     {
         public BarManager Manager { get; set; }
+
+        /// <summary>The top dock shows its manager's top bars once, when it is first shown: the panels set their bars' links
+        /// in their constructors, after each class's InitializeComponent has ended the manager's initialisation.</summary>
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            if (Dock != DockStyle.Top || Manager == null) return;
+            var strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, LayoutStyle = ToolStripLayoutStyle.Flow };
+            BarItem.ShowLinks(strip.Items, Manager.Bars.Where(b => b.DockStyle == BarDockStyle.Top && b.Visible)
+                .SelectMany(b => b.LinksPersistInfo.Select((link, i) => i == 0 ? new LinkPersistInfo(link.Item, true) : link)), false);
+            Controls.Add(strip);
+            Height = strip.GetPreferredSize(new Size(Width, 0)).Height;
+        }
     }
 
     public class BarItems : List<BarItem>
@@ -231,21 +295,10 @@ namespace DevExpress.XtraBars
 
         public void BeginInit() { }
 
-        /// <summary>Shows the top bars in the top dock control.</summary>
+        /// <summary>Joins the dock controls to the manager; the top one shows the bars when it is first shown.</summary>
         public void EndInit()
         {
             foreach (var dock in DockControls) dock.Manager = this;
-            var top = DockControls.Find(d => d.Dock == DockStyle.Top);
-            if (top == null) return;
-            var strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, LayoutStyle = ToolStripLayoutStyle.Flow };
-            foreach (var bar in Bars)
-            {
-                if (bar.DockStyle != BarDockStyle.Top || !bar.Visible) continue;
-                if (strip.Items.Count > 0) strip.Items.Add(new ToolStripSeparator());
-                bar.AddItems(strip);
-            }
-            top.Controls.Add(strip);
-            top.Height = strip.GetPreferredSize(new Size(top.Width, 0)).Height;
         }
 
         public Font DockWindowTabFont { get; set; }

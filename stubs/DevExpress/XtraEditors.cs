@@ -156,7 +156,10 @@ namespace DevExpress.XtraEditors
         private bool updating;
         private readonly RepositoryItem properties;
 
-        public BaseEdit() { properties = CreateProperties(); properties.OwnerEdit = this; }
+        public BaseEdit() : this(null) { }
+
+        /// <summary>An editor on given settings (a grid column's in-place editor on its ColumnEdit), else on its own.</summary>
+        internal BaseEdit(RepositoryItem item) { properties = item ?? CreateProperties(); properties.OwnerEdit = this; }
 
         protected virtual RepositoryItem CreateProperties() => new RepositoryItem();
         public RepositoryItem Properties => properties;
@@ -264,22 +267,35 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemButtonEdit Properties => (RepositoryItemButtonEdit)base.Properties;
     }
 
-    /// <summary>A drop-down list (Properties.Items) whose text can also be typed unless TextEditStyle forbids it.</summary>
+    /// <summary>A drop-down list (Properties.Items) whose text can also be typed unless TextEditStyle forbids it; EditValue
+    /// is the chosen entry's value (an entry made as a ComboBoxItem or ImageComboBoxItem stands for its Value).</summary>
     public class ComboBoxEdit : BaseEdit
     {
         protected readonly ComboBox combo = new ComboBox { Dock = DockStyle.Fill };
 
-        public ComboBoxEdit()
+        public ComboBoxEdit() : this(null) { }
+
+        /// <summary>A grid's in-place editor on a column's ColumnEdit: its entries are that item's.</summary>
+        internal ComboBoxEdit(RepositoryItemComboBox item) : base(item)
         {
             Size = new Size(100, 20);
             Controls.Add(combo);
-            combo.TextChanged += (s, e) => { SetValueFromUser(combo.SelectedItem ?? combo.Text); OnTextChanged(e); };
+            if (item != null)
+            {
+                item.Items.Target = combo.Items;
+                combo.Items.AddRange(item.Items.ToArray());
+                ApplyProperties();
+            }
+            combo.TextChanged += (s, e) => { SetValueFromUser(combo.SelectedItem == null ? combo.Text : ValueOf(combo.SelectedItem)); OnTextChanged(e); };
             combo.SelectedIndexChanged += (s, e) =>
             {
-                SetValueFromUser(combo.SelectedItem);
+                SetValueFromUser(ValueOf(combo.SelectedItem));
                 SelectedIndexChanged?.Invoke(this, e);
                 SelectedValueChanged?.Invoke(this, e);
+                Properties.RaiseSelectedIndexChanged(this);
             };
+            combo.DropDown += (s, e) => { if (Properties.RaiseQueryPopUp(this)) combo.DroppedDown = false; };
+            combo.DropDownClosed += (s, e) => Properties.RaiseQueryCloseUp(this);
             combo.Validating += (s, e) => OnValidating(e);
         }
 
@@ -295,10 +311,13 @@ namespace DevExpress.XtraEditors
         public object SelectedItem { get => combo.SelectedItem; set => combo.SelectedItem = value; }
         public override string Text { get => combo.Text; set => combo.Text = value ?? ""; }
 
+        private static object ValueOf(object item) => item is ComboBoxItem entry ? entry.Value : item is ImageComboBoxItem image ? image.Value : item;
+
         protected override void OnEditValueChanged()
         {
-            var i = combo.Items.IndexOf(EditValue);
-            if (i >= 0) combo.SelectedIndex = i; else combo.Text = Convert.ToString(EditValue);
+            var i = combo.Items.Cast<object>().ToList().FindIndex(item => Equals(ValueOf(item), EditValue));
+            combo.SelectedIndex = i;
+            if (i < 0) combo.Text = Convert.ToString(EditValue);
         }
 
         internal override void ApplyProperties()
@@ -713,6 +732,11 @@ namespace DevExpress.XtraEditors.Repository
         public bool AllowFocused { get; set; } = true;
         public void BeginInit() { }
         public void EndInit() { }
+
+        private BaseEdit inplaceEditor;
+        /// <summary>The editor that a grid shows over a cell of a column with these settings (made once), or null where it shows none.</summary>
+        internal BaseEdit InplaceEditor => inplaceEditor ??= CreateEditor();
+        internal virtual BaseEdit CreateEditor() => null;
     }
 
     public class RepositoryItemTextEdit : RepositoryItem
@@ -766,6 +790,18 @@ namespace DevExpress.XtraEditors.Repository
         public event CancelEventHandler QueryPopUp;
         private ComboBoxItemCollection items;
         public ComboBoxItemCollection Items => items ??= new ComboBoxItemCollection { Target = (OwnerEdit as ComboBoxEdit)?.Combo.Items };
+        internal override BaseEdit CreateEditor() => new ComboBoxEdit(this);
+
+        /// <summary>The editor's events, raised by the editor (sender) that shows the entries.</summary>
+        internal void RaiseSelectedIndexChanged(ComboBoxEdit editor) => SelectedIndexChanged?.Invoke(editor, EventArgs.Empty);
+        internal void RaiseQueryCloseUp(ComboBoxEdit editor) => QueryCloseUp?.Invoke(editor, new CancelEventArgs());
+        /// <summary>True when a handler cancels the drop-down.</summary>
+        internal bool RaiseQueryPopUp(ComboBoxEdit editor)
+        {
+            var args = new CancelEventArgs();
+            QueryPopUp?.Invoke(editor, args);
+            return args.Cancel;
+        }
     }
 
     public class RepositoryItemFontEdit : RepositoryItemComboBox { }

@@ -1,5 +1,6 @@
 // Stand-in for DevExpress.XtraGrid (DevExpress WinForms, not served by any registry): a GridControl shows its view's
-// data source in a System.Windows.Forms.DataGridView; the view reads rows, focus and selection from it.
+// data source in a System.Windows.Forms.DataGridView; the view reads rows, focus and selection from it. The grid's
+// own cells are read-only; a click on a cell of a column with an in-place editor (its ColumnEdit) shows that editor.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -30,6 +31,7 @@ namespace DevExpress.XtraGrid
             Controls.Add(Grid);
             Grid.KeyDown += (s, e) => OnKeyDown(e);
             Grid.SelectionChanged += (s, e) => (mainView as ColumnView)?.RaiseSelectionChanged();
+            Grid.CellClick += (s, e) => (mainView as Views.Grid.GridView)?.ShowEditor(e.RowIndex, e.ColumnIndex);
         }
 
         public const int InvalidRowHandle = -2147483648;
@@ -152,7 +154,52 @@ namespace DevExpress.XtraGrid.Views.Grid
             return row?.GetType().GetProperty(fieldName)?.GetValue(row);
         }
 
-        public void CloseEditor() => GridControl?.Grid.EndEdit();
+        private DevExpress.XtraGrid.Columns.GridColumn editedColumn;
+        private int editedRow;
+        private DevExpress.XtraEditors.BaseEdit editor;
+
+        /// <summary>Shows the in-place editor of a cell (its column's ColumnEdit, or the item a CustomRowCellEdit handler
+        /// gives) over the cell with the cell's value, where the view and the column may be edited.</summary>
+        internal void ShowEditor(int rowHandle, int gridColumnIndex)
+        {
+            CloseEditor();
+            var column = gridColumnIndex < 0 ? null : Columns[GridControl.Grid.Columns[gridColumnIndex].DataPropertyName];
+            if (column == null || rowHandle < 0 || !OptionsBehavior.Editable || OptionsBehavior.ReadOnly || !column.OptionsColumn.AllowEdit || column.OptionsColumn.ReadOnly) return;
+            var args = new CustomRowCellEditEventArgs(rowHandle, column, column.ColumnEdit);
+            CustomRowCellEdit?.Invoke(this, args);
+            editor = args.RepositoryItem?.InplaceEditor;
+            if (editor == null) return;
+            editedColumn = column;
+            editedRow = rowHandle;
+            editor.Bounds = GridControl.Grid.GetCellDisplayRectangle(gridColumnIndex, rowHandle, false);
+            editor.EditValue = GetRowCellValue(rowHandle, column);
+            editor.Leave -= OnEditorLeave;
+            editor.Leave += OnEditorLeave;
+            GridControl.Grid.Controls.Add(editor);
+            editor.Visible = true;
+            (editor.Controls.Count > 0 ? editor.Controls[0] : editor).Focus();
+        }
+
+        private void OnEditorLeave(object sender, EventArgs e) => CloseEditor();
+
+        /// <summary>Ends the cell's edit: a bound column's field takes the in-place editor's value, and the editor leaves the grid.</summary>
+        public void CloseEditor()
+        {
+            GridControl?.Grid.EndEdit();
+            var column = editedColumn;
+            if (column == null) return;
+            editedColumn = null;
+            var row = GetRow(editedRow);
+            var field = row?.GetType().GetProperty(column.FieldName);
+            if (column.UnboundType == DevExpress.Data.UnboundColumnType.Bound && field?.CanWrite == true && !Equals(field.GetValue(row), editor.EditValue)
+                && (editor.EditValue == null || field.PropertyType.IsInstanceOfType(editor.EditValue)))
+            {
+                field.SetValue(row, editor.EditValue);
+                OnCellValueChanged(editedRow, column);
+            }
+            editor.Visible = false;
+            editor.Parent?.Controls.Remove(editor);
+        }
 
         public int ViewRowHandleToDataSourceIndex(int rowHandle)
         {
