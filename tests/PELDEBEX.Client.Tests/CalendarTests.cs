@@ -113,6 +113,141 @@ namespace PELDEBEX.Client.Tests
             Assert.Contains(subject, shown);
         }
 
+        private static ToolStrip Toolbar(Control panel) => panel.Controls.OfType<DevExpress.XtraBars.BarDockControl>().SelectMany(d => d.Controls.OfType<ToolStrip>()).Single();
+
+        /// <summary>Starts the client as the user and, once the main window shows, runs the step on each tick (a message box
+        /// is closed first) until the step answers that it is done, fails, or a minute has passed; then closes the client.</summary>
+        private void Run(string user, Func<FrmMain, bool> step)
+        {
+            Exception failure = null;
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                if (Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
+                {
+                    Named<TextBox>(signIn, "txtUser").Text = user;
+                    Named<TextBox>(signIn, "txtPassword").Text = "pw";
+                    Named<Button>(signIn, "btnOK").PerformClick();
+                    return;
+                }
+                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
+                if (main == null) return;
+                if (Application.OpenForms.OfType<Library.FormLibrary.FrmMessageBox>().FirstOrDefault(f => f.Visible) is Form box)
+                    box.Close();
+                else if (watch.Elapsed > TimeSpan.FromSeconds(60) || Done(step, main, ref failure))
+                {
+                    timer.Stop();
+                    main.Close();
+                }
+            };
+            timer.Start();
+            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
+            timer.Dispose();
+            Assert.Null(failure);
+        }
+
+        private static bool Done(Func<FrmMain, bool> step, FrmMain main, ref Exception failure)
+        {
+            try
+            {
+                return step(main);
+            }
+            catch (Exception ex)
+            {
+                failure = ex;
+                return true;
+            }
+        }
+
+        /// <summary>Signs the user in to the server and makes, through the API, a company named after the user and a task of the
+        /// company's for each subject; the client then starts with all dates in the task lists.</summary>
+        private void Tasks(string user, params string[] subjects)
+        {
+            var login = server.Login(user);
+            var company = server.Call(login, System.Net.Http.HttpMethod.Post, "api/Company", $"{{\"Name\":\"Co {user}\"}}")["id"];
+            var status = ((Newtonsoft.Json.Linq.JArray)server.Call(login, System.Net.Http.HttpMethod.Get, "api/TaskStatus?pageSize=10")["data"]).First(t => !(bool)t["isCompleted"]);
+            foreach (var subject in subjects)
+                server.Call(login, System.Net.Http.HttpMethod.Post, "api/Task", new Newtonsoft.Json.Linq.JObject { ["Subject"] = subject + user, ["Status"] = status, ["StartDate"] = DateTime.Today,
+                    ["EndDate"] = DateTime.Today.AddDays(1), ["Companies"] = new Newtonsoft.Json.Linq.JArray(new Newtonsoft.Json.Linq.JObject { ["Id"] = company }) }.ToString());
+            ItemList.Task.DateValue = new DateValue(DateRangeType.AllDates);
+        }
+
+        /// <summary>Shows the task screen and chooses the user's company in the navigator, as a click on it does; the screen then lists the company's tasks.</summary>
+        private static Control ShowCompanyTasks(FrmMain main, string screen, string user)
+        {
+            var tasks = (Control)main.ShowScreen(screen);
+            var navigator = Descendants(main).OfType<Framework.Main.BusinessPanel.CtrlBusinessPanel>().Single();
+            navigator.ShowEntities(EntityType.Company);
+            Descendants((Control)navigator.EntityList.LeftPanel).OfType<ListView>().First().Items.Cast<ListViewItem>().Single(i => i.Text == "Co " + user).Selected = true;
+            return tasks;
+        }
+
+        /// <summary>The grid of a list panel.</summary>
+        private static DataGridView Grid(Control panel) => Named<DevExpress.XtraGrid.GridControl>(panel, "m_grdMain").Controls.OfType<DataGridView>().Single();
+
+        [Fact]
+        public void ADateRangeChosenInTheTaskLogsDropDownListsTheTasksOfThatRange()
+        {
+            var user = "calendar" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Tasks(user, "Call ", "Visit ");
+            Control log = null;
+            ToolStripDropDownButton dates = null;
+            var listed = new List<int>();
+
+            // The company's tasks in all dates, then in last year's (none) and this year's, each chosen in the log's date drop-down on its toolbar.
+            Run(user, main =>
+            {
+                log ??= ShowCompanyTasks(main, "Task.Modules.LogPanel", user);
+                var shown = Grid(log).Rows.Cast<DataGridViewRow>().Count(r => (r.DataBoundItem as ServerCluster.Module.TaskListView)?.Subject.EndsWith(user) == true);
+                if (shown != new[] { 2, 0, 2 }[listed.Count]) return false;
+                listed.Add(shown);
+                if (listed.Count == 3) return true;
+                dates ??= Toolbar(log).Items.OfType<ToolStripDropDownButton>().Single(b => b.Text == Language.LanguageService.GetString(ItemList.Task.DateValue.ToString()));
+                dates.ShowDropDown();
+                var tree = Named<TreeView>(dates.DropDown, "tvDates");
+                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Last().Nodes.Cast<TreeNode>().Single(n => n.Text == (DateTime.Today.Year - 2 + listed.Count).ToString());
+                return false;
+            });
+
+            Assert.Equal(new[] { 2, 0, 2 }, listed);
+            Assert.Equal(new DateTime(DateTime.Today.Year, 1, 1), ItemList.Task.DateValue.From);
+        }
+
+        [Fact]
+        public void ATasksNewMenuOpensTheAppointmentWindowForTheTask()
+        {
+            var user = "calendar" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Tasks(user, "Call A ", "Call B ");
+            Control list = null;
+            string shown = null;
+            var clicked = false;
+
+            // The second task is focused in the task list, its New menu opened on the list's toolbar and Appointment chosen.
+            Run(user, main =>
+            {
+                list ??= ShowCompanyTasks(main, "Task.Modules.ListPanel", user);
+                var row = Grid(list).Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (r.DataBoundItem as ServerCluster.Module.TaskListView)?.Subject == "Call B " + user);
+                var menu = Toolbar(list).Items.OfType<ToolStripDropDownButton>().Single(b => b.Text == Language.LanguageService.GetString("CTRL_TASK_NEW") + "MENU_OBJECT_ENTITY");
+                if (Application.OpenForms.OfType<FrmAppointment>().FirstOrDefault(f => f.Visible) is FrmAppointment window)
+                {
+                    shown = Named<TextBox>(window, "txtSubject").Text;
+                    window.Close();
+                }
+                else if (row != null && Grid(list).CurrentCell?.RowIndex != row.Index)
+                    Grid(list).CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                else if (row != null && menu.Enabled && shown == null && !menu.DropDown.Visible)
+                {
+                    menu.ShowDropDown();
+                    var entry = menu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == Language.LanguageService.GetString("CTRL_TASK_APPOINT"));
+                    main.BeginInvoke((MethodInvoker)(() => { entry.PerformClick(); clicked = true; }));
+                }
+                return clicked && shown != null;
+            });
+
+            Assert.Contains("Call B " + user, shown);
+        }
+
         /// <summary>Starts the client as the user and opens the calendar; the job then runs on it from the main loop (so that
         /// its windows are modal there), the appointment window is answered once, and the client is closed when the job
         /// has returned and no window but the main one is left (under Mono a confirmed window leaves the open forms before

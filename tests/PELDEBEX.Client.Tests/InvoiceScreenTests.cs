@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using PELDEBEX.Client.Access.Proxy;
 using PELDEBEX.Client.Framework;
@@ -108,6 +109,19 @@ namespace PELDEBEX.Client.Tests
         private static IList<InvoicePayment> Payments(Control form) =>
             (IList<InvoicePayment>)Named<DevExpress.XtraGrid.GridControl>(Named<CtrlInvoiceBasePaymentHistory>(form, "m_ctrlPaymentHistory"), "m_gridControl").DataSource;
 
+        /// <summary>Opens the payments tab, clicks the first payment's method cell as the mouse does (pressed and let go)
+        /// and picks the method in the in-place list that the click shows over the cell.</summary>
+        private static void ChoosePaymentMethod(FrmInvoiceBase form, string method)
+        {
+            Named<DevExpress.XtraTab.XtraTabControl>(form, "m_tabMain").SelectedTabPage = Named<DevExpress.XtraTab.XtraTabPage>(form, "m_tabPageLogHistory");
+            var grid = Named<DevExpress.XtraGrid.GridControl>(Named<CtrlInvoiceBasePaymentHistory>(form, "m_ctrlPaymentHistory"), "m_gridControl").Controls.OfType<DataGridView>().Single();
+            var cell = grid.GetCellDisplayRectangle(grid.Columns["PaymentMethod"].Index, 0, false);
+            foreach (var press in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(DataGridView).GetMethod(press, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0) });
+            var list = grid.Controls.OfType<DevExpress.XtraEditors.ComboBoxEdit>().Single(editor => editor.Visible).Controls.OfType<ComboBox>().Single();
+            list.SelectedIndex = list.FindStringExact(method);
+        }
+
         [Fact]
         public void AnInvoiceAndAnEstimateWithAProductAndAPaymentShowTheirTotalsInTheInvoiceForm()
         {
@@ -132,7 +146,7 @@ namespace PELDEBEX.Client.Tests
                 Named<DevExpress.XtraEditors.MemoEdit>(Named<CtrlInvoiceMemo>(form, "m_ctrlMemo"), "m_txtComment").EditValue = "Deliver by noon";
                 Named<Button>(form, "m_btnApply").PerformClick();
                 memos.Add(ServerProvider.Server.InvoiceBaseDB.Get(saved.Id).Memo);
-                Payments(form)[0].PaymentMethod = method;
+                ChoosePaymentMethod(form, method.Name);
                 Named<Button>(form, "m_btnApply").PerformClick();
                 memos.Add(ServerProvider.Server.InvoiceBaseDB.Get(saved.Id).Memo);
             };

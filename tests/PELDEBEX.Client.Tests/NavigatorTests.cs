@@ -28,6 +28,17 @@ namespace PELDEBEX.Client.Tests
 
         private static IEnumerable<Control> Descendants(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
+        /// <summary>Opens the navigator's related-entities menu on its toolbar and clicks its first entry; hands back the
+        /// kind of the related entities' panel then shown beside the chosen ones.</summary>
+        private static EntityType? ShowRelated(CtrlBusinessPanel navigator)
+        {
+            var entities = navigator.EntityList;
+            var menu = entities.Controls.OfType<DevExpress.XtraBars.BarDockControl>().SelectMany(d => d.Controls.OfType<ToolStrip>()).SelectMany(t => t.Items.OfType<ToolStripDropDownButton>()).FirstOrDefault();
+            menu?.ShowDropDown();
+            menu?.DropDownItems.Cast<ToolStripItem>().FirstOrDefault(i => i.Available)?.PerformClick();
+            return entities.IfVisible(entities.RightPanel) ? entities.RightPanel.PanelEntityType : (EntityType?)null;
+        }
+
         [Fact]
         public void NavigatorListsTheServersEntitiesAndAChosenCompanysUnlicensedEntries()
         {
@@ -56,6 +67,7 @@ namespace PELDEBEX.Client.Tests
             var listed = new Dictionary<EntityType, IList<string>>();
             IList<ItemType> newItems = null, contentItems = null;
             IList<string> notes = null;
+            EntityType? related = null;
             var timer = new Timer { Interval = 200 };
             var start = DateTime.Now;
             timer.Tick += (s, e) =>
@@ -90,6 +102,7 @@ namespace PELDEBEX.Client.Tests
                 if (contentItems.Count > 0 && notes?.Count == 2 || DateTime.Now - start > TimeSpan.FromMinutes(1))
                 {
                     timer.Stop();
+                    related = ShowRelated(navigator);
                     main.Close();
                 }
             };
@@ -106,6 +119,8 @@ namespace PELDEBEX.Client.Tests
             Assert.Equal(new[] { ItemType.Opportunity, ItemType.Task }, newItems);
             Assert.Equal(new[] { ItemType.Compound, ItemType.Task, ItemType.Img }, contentItems);
             Assert.Equal(new[] { "Call " + user, "Visit " + user }, notes);
+            // The company's contacts, chosen in the related-entities menu.
+            Assert.Equal(EntityType.Contact, related);
         }
     }
 }

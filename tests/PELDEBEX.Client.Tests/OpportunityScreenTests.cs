@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
+using PELDEBEX.Client.Access.Proxy;
 using PELDEBEX.Client.Framework;
 using PELDEBEX.Client.Panel;
 using PELDEBEX.ServerCluster.Module;
@@ -101,6 +102,60 @@ namespace PELDEBEX.Client.Tests
             Assert.Equal(names[1], previewed);
             Assert.Contains(previewTexts, t => t.Trim().StartsWith("1500"));
             Assert.Equal(new[] { "Quote.pdf" }, documents);
+        }
+
+        [Fact]
+        public void AStageChosenInTheOpportunityEditorIsSavedWithItsProbability()
+        {
+            var user = "opp" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var login = server.Login(user);
+            var stages = server.Host.Context.GetObject<IOpportunityStageDao>("OpportunityStageDao");
+            stages.Save(new OpportunityStage { Name = "Lead " + user, Probability = 10 });
+            var won = stages.Save(new OpportunityStage { Name = "Won " + user, Probability = 100, IsCompletedWon = true });
+            var ids = new[] { "Deal A ", "Deal B " }.Select(name => Guid.Parse((string)server.Call(login, HttpMethod.Post, "api/Service/IOpportunityService/Save",
+                new JArray(new JObject { ["Name"] = name + user, ["SaleAmount"] = 1500 }).ToString())["id"])).ToList();
+            var errors = new List<string>();
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                if (Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
+                {
+                    signIn.Controls.Find("txtUser", true).Single().Text = user;
+                    signIn.Controls.Find("txtPassword", true).Single().Text = "pw";
+                    ((Button)signIn.Controls.Find("btnOK", true).Single()).PerformClick();
+                    return;
+                }
+                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
+                if (main == null) return;
+                timer.Stop();
+                try
+                {
+                    // The stage is chosen in the editor's stage list, as a person picks an entry, and applied.
+                    Actions.PerformAction("Opportunity.Modules.Editor", Actions.Edit, this, new PELDEBEX.Client.Framework.Default.EventArgs.IdEventArgs(ids[1]));
+                    var form = Application.OpenForms.OfType<FrmOpportunity>().Last();
+                    var stage = Descendants(form).OfType<DevExpress.XtraEditors.ComboBoxEdit>().Single(c => c.Name == "m_cboStage").Controls.OfType<ComboBox>().Single();
+                    stage.SelectedIndex = stage.FindStringExact(won.Name);
+                    Descendants(form).OfType<Button>().Single(b => b.Name == "m_btnApply").PerformClick();
+                    form.Dispose();
+                }
+                catch (Exception ex)
+                {
+                    errors.Add(ex.ToString());
+                }
+                finally
+                {
+                    main.Close();
+                }
+            };
+            timer.Start();
+
+            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
+            timer.Dispose();
+
+            Assert.True(errors.Count == 0, string.Join("\n", errors));
+            var saved = ServerProvider.Server.OpportunityDB.Get(ids[1]);
+            Assert.Equal(won.Name, saved.Stage.Name);
+            Assert.Equal(100, saved.Probability);
         }
     }
 }

@@ -47,6 +47,7 @@ namespace PELDEBEX.Client.Tests
             Roster("Ball", "Cy");
 
             IModule opened = null;
+            System.Collections.Generic.List<ToolStrip> toolbars = null;
             var stage = 0;
             System.Collections.Generic.List<string> listed = null, previewed = null, members = null, attendees = null, refusals = new System.Collections.Generic.List<string>();
             var watch = Stopwatch.StartNew();
@@ -110,7 +111,9 @@ namespace PELDEBEX.Client.Tests
                     made.Close();
                     var grid = Descendants((Control)opened).OfType<DataGridView>().First(g => g.Rows.Cast<DataGridViewRow>().Any(r => r.DataBoundItem is PELDEBEX.ServerCluster.Module.RosterListView));
                     foreach (DataGridViewRow row in grid.Rows) row.Selected = (row.DataBoundItem as PELDEBEX.ServerCluster.Module.RosterListView)?.Name.EndsWith(user) == true;
-                    Descendants((Control)opened).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Merge Roster...").PerformClick();
+                    // The list's toolbar: its bar dock holds one tool strip, the list's own.
+                    toolbars = ((Control)opened).Controls.OfType<DevExpress.XtraBars.BarDockControl>().SelectMany(d => d.Controls.OfType<ToolStrip>()).ToList();
+                    toolbars.Last().Items.Cast<ToolStripItem>().First(i => i.Text == "Merge Roster...").PerformClick();
                     stage = 4;
                 }
                 else if ((stage == 4 || stage == 5 && refusals.Count == 1) && merge != null)
@@ -140,6 +143,7 @@ namespace PELDEBEX.Client.Tests
             var gathering = ServerProvider.Server.GatheringDB.LoadAll().Single(g => g.Name == "Fair " + user);
             Assert.Equal(new[] { "Ann", "Bob" }, ServerProvider.Server.GatheringDB.Get(gathering.Id).Attendees.Select(a => a.FirstName).OrderBy(n => n));
             Assert.Single(refusals);
+            Assert.Single(toolbars);
             var merged = ServerProvider.Server.RosterDB.LoadAll_().Data.Single(row => row.Name == "Merged " + user);
             Assert.Equal(new[] { "Ann", "Bob", "Cy" }, ServerProvider.Server.RosterDB.Get(merged.Id).Members.Select(member => member.FirstName).OrderBy(name => name));
         }
