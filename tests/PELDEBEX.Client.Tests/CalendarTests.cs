@@ -113,6 +113,19 @@ namespace PELDEBEX.Client.Tests
             Assert.Contains(subject, shown);
         }
 
+        /// <summary>Signs the user in when the sign-in window shows; the main window once it shows, else null.</summary>
+        private static FrmMain SignedIn(string user)
+        {
+            if (Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
+            {
+                Named<TextBox>(signIn, "txtUser").Text = user;
+                Named<TextBox>(signIn, "txtPassword").Text = "pw";
+                Named<Button>(signIn, "btnOK").PerformClick();
+                return null;
+            }
+            return Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
+        }
+
         private static ToolStrip Toolbar(Control panel) => panel.Controls.OfType<DevExpress.XtraBars.BarDockControl>().SelectMany(d => d.Controls.OfType<ToolStrip>()).Single();
 
         /// <summary>Starts the client as the user and, once the main window shows, runs the step on each tick (a message box
@@ -124,14 +137,7 @@ namespace PELDEBEX.Client.Tests
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
-                if (Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
-                {
-                    Named<TextBox>(signIn, "txtUser").Text = user;
-                    Named<TextBox>(signIn, "txtPassword").Text = "pw";
-                    Named<Button>(signIn, "btnOK").PerformClick();
-                    return;
-                }
-                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
+                var main = SignedIn(user);
                 if (main == null) return;
                 if (Application.OpenForms.OfType<Library.FormLibrary.FrmMessageBox>().FirstOrDefault(f => f.Visible) is Form box)
                     box.Close();
@@ -263,15 +269,7 @@ namespace PELDEBEX.Client.Tests
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
-                var signIn = Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible);
-                if (signIn != null)
-                {
-                    Named<TextBox>(signIn, "txtUser").Text = user;
-                    Named<TextBox>(signIn, "txtPassword").Text = "pw";
-                    Named<Button>(signIn, "btnOK").PerformClick();
-                    return;
-                }
-                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
+                var main = SignedIn(user);
                 if (main == null) return;
                 if (Application.OpenForms.OfType<Library.FormLibrary.FrmMessageBox>().FirstOrDefault(f => f.Visible) is Form box)
                 {
