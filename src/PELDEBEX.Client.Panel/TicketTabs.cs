@@ -48,6 +48,9 @@ namespace PELDEBEX.Client.Panel
         protected override void OnBound()
         {
             base.OnBound();
+            // A ticket's change notices name no property, which a binding source reports as a reset, not as an item's
+            // change: the form hears of an edit of the ticket from the ticket itself.
+            ViewModel.Entity.PropertyChanged += (sender, e) => OnPropertyChanged(e.PropertyName);
             // The lists come with the view model; the bound value is set again once its list is there.
             cmbStatus.Properties.Items.Clear();
             cmbStatus.Properties.Items.AddRange(ViewModel.TicketStatuses.ToArray<object>());

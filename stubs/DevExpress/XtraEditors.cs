@@ -27,6 +27,26 @@ namespace DevExpress.XtraEditors
         public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
         private AppearanceObject appearance;
         public FormIconOptions IconOptions => new FormIconOptions(this);
+
+        private SizeF designedScale;
+
+        /// <summary>
+        /// Mono scales a form's controls each time a designer part sets the dimensions it was designed at, so a derived
+        /// form's InitializeComponent scaled its base form's controls a second time, past the window's edge. As in .NET,
+        /// a later part scales only what it sets itself: the window's size.
+        /// </summary>
+        public new SizeF AutoScaleDimensions
+        {
+            get => base.AutoScaleDimensions;
+            set { if (designedScale != value) base.AutoScaleDimensions = designedScale = value; }
+        }
+
+        public new Size ClientSize
+        {
+            get => base.ClientSize;
+            set => base.ClientSize = designedScale.IsEmpty || base.AutoScaleDimensions == designedScale ? value
+                : Size.Round(new SizeF(value.Width * base.AutoScaleDimensions.Width / designedScale.Width, value.Height * base.AutoScaleDimensions.Height / designedScale.Height));
+        }
     }
 
     /// <summary>The form's icon.</summary>
@@ -297,7 +317,8 @@ namespace DevExpress.XtraEditors
 
         protected override void OnEditValueChanged()
         {
-            var i = combo.Items.IndexOf(EditValue);
+            // No value (a ticket with no category) is no item: the list refuses to look for null.
+            var i = EditValue == null ? -1 : combo.Items.IndexOf(EditValue);
             if (i >= 0) combo.SelectedIndex = i; else combo.Text = Convert.ToString(EditValue);
         }
 

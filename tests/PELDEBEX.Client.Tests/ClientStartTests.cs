@@ -26,6 +26,74 @@ namespace PELDEBEX.Client.Tests
         private static T Named<T>(Control root, string name) where T : Control =>
             (T)root.Controls.Find(name, true).Single();
 
+        /// <summary>From the start: the ticket log's Edit opens a ticket (made through the API, with no category) in its editor,
+        /// whose Apply, inside the window, saves the subject typed in.</summary>
+        [Fact]
+        public void ATicketsSubjectEditedInItsEditorIsSavedWithItsApplyButton()
+        {
+            var user = "ticket" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var login = server.Login(user);
+            var status = server.Host.Context.GetObject<ServerCluster.Module.ITicketStatusDao>("TicketStatusDao").Save(new ServerCluster.Module.TicketStatus { Name = "Open " + user });
+            var ticket = (string)server.Call(login, HttpMethod.Post, "api/Ticket", $"{{\"Subject\":\"Printer {user}\",\"Status\":{{\"Id\":\"{status.Id}\"}}}}")["id"];
+            string saved = null;
+            var applyInside = false;
+            var step = 0;
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            IEnumerable<Control> All(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                if (Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
+                {
+                    Named<TextBox>(signIn, "txtUser").Text = user;
+                    Named<TextBox>(signIn, "txtPassword").Text = "pw";
+                    Named<Button>(signIn, "btnOK").PerformClick();
+                    return;
+                }
+                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
+                if (main == null) return;
+                var editor = Application.OpenForms.OfType<Panel.FrmTicket>().FirstOrDefault(f => f.Visible);
+                var log = Named<System.Windows.Forms.Panel>(main, "contentArea");
+                var row = All(log).OfType<DataGridView>().SelectMany(g => g.Rows.Cast<DataGridViewRow>()).FirstOrDefault(r => r.DataBoundItem?.ToString() == "Printer " + user);
+                if (watch.Elapsed > TimeSpan.FromSeconds(60) || step == 4)
+                {
+                    timer.Stop();
+                    Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Close());
+                }
+                else if (step == 0)
+                {
+                    Named<ListBox>(main, "lstScreens").SelectedItem = "Ticket.Modules.LogPanel";
+                    step++;
+                }
+                else if (step == 1 && row != null)
+                {
+                    row.DataGridView.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                    main.BeginInvoke(new MethodInvoker(All(log).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "MsgEdit").PerformClick));
+                    step++;
+                }
+                else if (step == 2 && editor != null)
+                {
+                    var apply = Named<Button>(editor, "m_btnApply");
+                    applyInside = editor.ClientRectangle.Contains(apply.Bounds);
+                    All(editor).OfType<DevExpress.XtraEditors.TextEdit>().First(t => t.Text == "Printer " + user).Text = "Scanner " + user;
+                    main.BeginInvoke(new MethodInvoker(apply.PerformClick));
+                    step++;
+                }
+                else if (step == 3 && !editor.Text.EndsWith("*"))
+                {
+                    saved = (string)server.Call(login, HttpMethod.Get, "api/Ticket/" + ticket)["subject"];
+                    step++;
+                }
+            };
+            timer.Start();
+
+            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
+            timer.Dispose();
+
+            Assert.True(applyInside);
+            Assert.Equal("Scanner " + user, saved);
+        }
+
         [Fact]
         public void SignInRefusesAWrongPasswordThenTheMainWindowOpensTheScreensAnEditorAndTheBackgroundWindow()
         {
