@@ -58,6 +58,17 @@ namespace PELDEBEX.Client.Panel
             form.Show(Global.Global.FrmMain);
         }
     }
+
+    /// <summary>
+    /// Opens a record's editor by its id (IdEventArgs): the action is the record's item type (the opportunity list
+    /// performs "Opportunity"), handed on as the Edit action of that type's editor module.
+    /// </summary>
+    [Framework.Attributes.Module("ShowEditorForm", InstantiateOnRegistration = true)]
+    public class ShowEditorForm : BaseClass
+    {
+        public ShowEditorForm() =>
+            AddSupportedAction(nameof(ItemType.Opportunity), (key, sender, e) => Actions.PerformAction(key + ".Modules.Editor", Actions.Edit, sender, e));
+    }
 }
 
 namespace PELDEBEX.Client.Panel

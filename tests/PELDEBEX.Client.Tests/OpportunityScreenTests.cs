@@ -26,6 +26,61 @@ namespace PELDEBEX.Client.Tests
 
         private static IEnumerable<Control> Descendants(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
+        /// <summary>From the start: a double click on an opportunity (made through the API) in its list, the pointer on its row,
+        /// opens it in its editor, whose Apply lies inside the window.</summary>
+        [Fact]
+        public void ADoubleClickOnAnOpportunityInItsListOpensItInItsEditor()
+        {
+            var user = "dbl" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var login = server.Login(user);
+            server.Call(login, HttpMethod.Post, "api/Service/IOpportunityService/Save", new JArray(new JObject { ["Name"] = "Deal " + user, ["SaleAmount"] = 10 }).ToString());
+            bool shown = false, applyInside = false, clicked = false;
+            var watch = Stopwatch.StartNew();
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                if (Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
+                {
+                    signIn.Controls.Find("txtUser", true).Single().Text = user;
+                    signIn.Controls.Find("txtPassword", true).Single().Text = "pw";
+                    ((Button)signIn.Controls.Find("btnOK", true).Single()).PerformClick();
+                    return;
+                }
+                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
+                if (main == null) return;
+                var editor = Application.OpenForms.OfType<FrmOpportunity>().FirstOrDefault(f => f.Visible);
+                var grid = Descendants(main).OfType<DataGridView>().FirstOrDefault(g => g.Rows.Cast<DataGridViewRow>().Any(r => (r.DataBoundItem as OpportunityListView)?.Name == "Deal " + user));
+                if (watch.Elapsed > TimeSpan.FromSeconds(60) || editor != null)
+                {
+                    shown = editor != null && Descendants(editor).Any(c => c.Text == "Deal " + user);
+                    applyInside = editor != null && editor.ClientRectangle.Contains(editor.Controls.Find("m_btnApply", true).Single().Bounds);
+                    timer.Stop();
+                    Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Close());
+                }
+                else if (grid == null)
+                {
+                    ((ListBox)main.Controls.Find("lstScreens", true).Single()).SelectedItem = "Opportunity.Modules.ListPanel";
+                }
+                else if (!clicked)
+                {
+                    var row = grid.Rows.Cast<DataGridViewRow>().First(r => (r.DataBoundItem as OpportunityListView)?.Name == "Deal " + user);
+                    var cell = grid.GetCellDisplayRectangle(row.Cells.Cast<DataGridViewCell>().First(c => c.Visible).ColumnIndex, row.Index, false);
+                    var point = new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2);
+                    Cursor.Position = grid.PointToScreen(point);
+                    typeof(Control).GetMethod("OnMouseDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 2, point.X, point.Y, 0) });
+                    clicked = true;
+                }
+            };
+            timer.Start();
+
+            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
+            timer.Dispose();
+
+            Assert.True(shown);
+            Assert.True(applyInside);
+        }
+
         [Fact]
         public void OpportunityListShowsOpportunitiesMadeThroughTheApiAndPreviewsOneWithItsDocuments()
         {
