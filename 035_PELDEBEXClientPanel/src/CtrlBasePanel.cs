@@ -89,7 +89,7 @@ namespace PELDEBEX.Client.Panel
         private EntityLevel _entityLevelShowOptions = EntityLevel.Deep;//全局值，界面上选择了“深度”或者“本级”保存到当前这个变量里
 
         private readonly IDictionary<Guid, int> _listViewDic = new Dictionary<Guid, int>();
-        private readonly ItemListConfig _itemListConfig;
+        private readonly ItemListConfig _itemListConfig = new ItemListConfig();
         private readonly IEntityDB<TEntity, TListView> _entityDB;
         private bool _createdByMe = true;
         private bool _sharedWithMe = true;

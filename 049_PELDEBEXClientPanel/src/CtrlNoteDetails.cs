@@ -55,9 +55,9 @@ namespace PELDEBEX.Client.Panel
 			editorComment.DataBindings.Add("Html", m_bdsEntity, "Comment", true, DataSourceUpdateMode.OnPropertyChanged);
 
 			// Visibility Control
-			this.DataBindings.Add("Visible", m_bdsViewModel, "Visible");
-			this.DataBindings.Add("AllowEdit", m_bdsViewModel, "AllowEdit");
-			wpHeadStatus.DataBindings.Add("Visible", m_bdsViewModel, "ModeName", true, DataSourceUpdateMode.OnPropertyChanged);
+			this.DataBindings.Add("NoteViewerVisible", m_bdsViewModel, "NoteViewerVisible");
+			this.DataBindings.Add("NoteEditorVisible", m_bdsViewModel, "NoteEditorVisible");
+			wpHeadStatus.DataBindings.Add("Visible", m_bdsViewModel, "ShowCreatedOn", true, DataSourceUpdateMode.OnPropertyChanged);
 		}
 
 		public bool NoteViewerVisible

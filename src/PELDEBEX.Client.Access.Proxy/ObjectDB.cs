@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
+using PELDEBEX.Client.Framework;
+using PELDEBEX.Client.Framework.Default.EventArgs;
 using PELDEBEX.ServerCluster.Object;
 
 namespace PELDEBEX.Client.Access.Proxy
@@ -71,7 +73,10 @@ namespace PELDEBEX.Client.Access.Proxy
         }
 
         public TObject SaveOrUpdate(TObject obj) =>
-            obj.Id == Guid.Empty || Get(obj.Id) == null ? Save(obj) : Update(obj);
+            Saved(obj.Id == Guid.Empty || Get(obj.Id) == null ? Save(obj) : Update(obj));
+
+        /// <summary>A record that SaveOrUpdate stored, as the server answered it.</summary>
+        protected virtual TObject Saved(TObject obj) => obj;
 
         protected virtual TObject Save(TObject obj) => Connection.Send<TObject>(HttpMethod.Post, Controller, obj);
 
@@ -94,6 +99,10 @@ namespace PELDEBEX.Client.Access.Proxy
         public override TObject Update(TObject obj) => Connection.Invoke<TObject>(Service, "Update", obj);
     }
 
+    /// <summary>
+    /// Entities and their list rows. The list panels hear of rows saved or deleted here on the default module ("NewItem_Updated",
+    /// "NewItem_Deleted"): the server's change notices go to a message server that is not here.
+    /// </summary>
     public class EntityDB<TEntity, TListView> : ObjectDB<TEntity>, IEntityDB<TEntity, TListView>
         where TEntity : class, IObjectBase where TListView : IId
     {
@@ -104,9 +113,9 @@ namespace PELDEBEX.Client.Access.Proxy
         public virtual ListResponse<TListView> LoadAllListView(int pageNumber) =>
             Connection.Send<ListResponse<TListView>>(HttpMethod.Get, $"{Controller}?pageSize={PageSize}&pageNumber={pageNumber}");
 
-        /// <summary>The rows linked to the entity that were last saved between the two dates.</summary>
+        /// <summary>The rows linked to the entity that were last saved between the two dates; with no entity (a panel that no navigator entity scopes), all rows.</summary>
         public ListResponse<TListView> LoadAllListView(Entity entity, bool deepView, DateTime dateFrom, DateTime dateTo, int pageNumber) =>
-            Connection.Invoke<ListResponse<TListView>>(Service, "LoadAllListView", entity, deepView, new PageSortFilter(new List<Filter>
+            entity == null ? LoadAllListView(pageNumber) : Connection.Invoke<ListResponse<TListView>>(Service, "LoadAllListView", entity, deepView, new PageSortFilter(new List<Filter>
             {
                 new Filter("Timestamp", dateFrom.ToString("o"), FilterOperation.GreaterThanEqual),
                 new Filter("Timestamp", dateTo.ToString("o"), FilterOperation.LessThan)
@@ -127,12 +136,25 @@ namespace PELDEBEX.Client.Access.Proxy
             }
         }
 
-        public virtual void Delete(IList<TListView> listViews)
+        public void Delete(IList<TListView> listViews)
+        {
+            DeleteRows(listViews);
+            ModuleInfoCollection.DefaultModule?.RaiseSupportedEvent("NewItem_Deleted", this, new ListViewEventArgs<TListView>(listViews));
+        }
+
+        protected virtual void DeleteRows(IList<TListView> listViews)
         {
             foreach (var listView in listViews)
             {
                 Connection.Send<object>(HttpMethod.Delete, $"{Controller}/{listView.Id}");
             }
+        }
+
+        protected override TEntity Saved(TEntity entity)
+        {
+            ModuleInfoCollection.DefaultModule?.RaiseSupportedEvent("NewItem_Updated", this,
+                new ListViewEventArgs<TListView>(Connection.Invoke<List<TListView>>(Service, nameof(LoadAllListView), new List<Guid> { entity.Id })));
+            return entity;
         }
 
         public bool HasRelation(Entity entity, Guid itemId) => Connection.Invoke<bool>(Service, "HasRelation", entity, itemId);

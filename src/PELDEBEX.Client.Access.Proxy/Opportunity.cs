@@ -47,7 +47,7 @@ namespace PELDEBEX.Client.Access.Proxy
             public override IList<Opportunity> LoadAll() => Connection.Invoke<List<Opportunity>>(Service, "LoadAll");
             protected override Opportunity Save(Opportunity obj) => Connection.Invoke<Opportunity>(Service, "Save", obj);
             public override Opportunity Update(Opportunity obj) => Connection.Invoke<Opportunity>(Service, "Update", obj);
-            public override void Delete(IList<OpportunityListView> listViews) => Connection.Invoke<object>(Service, "Delete", listViews);
+            protected override void DeleteRows(IList<OpportunityListView> listViews) => Connection.Invoke<object>(Service, "Delete", listViews);
             public void DismissPopupReminders(IList<Guid> opportunityIds) => Connection.Invoke<object>(Service, "DismissPopupReminders", opportunityIds);
             public void Snooze(IList<Guid> opportunityIds, TimeSpan snoozeDuration) => Connection.Invoke<object>(Service, "Snooze", opportunityIds, snoozeDuration);
             public IList<Guid> LoadAllRelatedContactIds(IList<Guid> opportunityIds) => Connection.Invoke<List<Guid>>(Service, "LoadAllRelatedContactIds", opportunityIds);

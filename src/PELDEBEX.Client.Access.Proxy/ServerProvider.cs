@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.Client.Framework;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Relation;
 using PELDEBEX.Utils.Common;
@@ -118,7 +119,7 @@ namespace PELDEBEX.Client.Access.Proxy
             public override SavedSearch Get(Guid id) => Connection.Invoke<SavedSearch>(Service, "Get", id);
             protected override SavedSearch Save(SavedSearch obj) => Connection.Invoke<SavedSearch>(Service, "Save", obj);
             public override SavedSearch Update(SavedSearch obj) => Connection.Invoke<SavedSearch>(Service, "Update", obj);
-            public override void Delete(IList<SavedSearchListView> listViews) => Connection.Invoke<object>(Service, "Delete", listViews);
+            protected override void DeleteRows(IList<SavedSearchListView> listViews) => Connection.Invoke<object>(Service, "Delete", listViews);
         }
 
         private sealed class GatheringEntityDB : EntityDB<Gathering, GatheringListView>, IGatheringDB
@@ -138,9 +139,28 @@ namespace PELDEBEX.Client.Access.Proxy
             private readonly ServerConnection connection;
             public Services(ServerConnection connection) { this.connection = connection; }
             public NoteSettings Get() => connection.Invoke<NoteSettings>("INoteSettingsService", "Get");
-            public void Save(Entity entity, ItemType itemType, IList<Guid> itemIds) => connection.Invoke<object>("IRelationService", "Save", entity, itemType, itemIds);
-            public void Move(Entity moveFrom, Entity moveTo, ItemType itemType, IList<Guid> itemIds) => connection.Invoke<object>("IRelationService", "Move", moveFrom, moveTo, itemType, itemIds);
-            public void Delete(Entity entity, ItemType itemType, IList<Guid> itemIds) => connection.Invoke<object>("IRelationService", "Delete", entity, itemType, itemIds);
+            public void Save(Entity entity, ItemType itemType, IList<Guid> itemIds)
+            {
+                connection.Invoke<object>("IRelationService", "Save", entity, itemType, itemIds);
+                Linked("NewLink_Saved", entity, itemType, itemIds);
+            }
+
+            public void Move(Entity moveFrom, Entity moveTo, ItemType itemType, IList<Guid> itemIds)
+            {
+                connection.Invoke<object>("IRelationService", "Move", moveFrom, moveTo, itemType, itemIds);
+                Linked("NewLink_Moved", moveFrom, itemType, itemIds);
+            }
+
+            public void Delete(Entity entity, ItemType itemType, IList<Guid> itemIds)
+            {
+                connection.Invoke<object>("IRelationService", "Delete", entity, itemType, itemIds);
+                Linked("NewLink_Deleted", entity, itemType, itemIds);
+            }
+
+            /// <summary>The list panels hear of links saved, moved (from the entity) or deleted here on the default module, as of rows (EntityDB).</summary>
+            private void Linked(string key, Entity entity, ItemType itemType, IList<Guid> itemIds) =>
+                ModuleInfoCollection.DefaultModule?.RaiseSupportedEvent(key, this, new RelationEventArgs(entity, itemType, itemIds));
+
             public bool Contains(EntityType leftType, Guid leftId, ItemType rightType, Guid rightId, ItemDirection direction) =>
                 ListAll(Guid.Empty, rightType, rightId).Any(r => r.LeftType == leftType && r.LeftId == leftId && r.Direction == direction);
 

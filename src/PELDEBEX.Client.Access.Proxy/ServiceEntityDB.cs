@@ -19,10 +19,6 @@ namespace PELDEBEX.Client.Access.Proxy
         public override ListResponse<TListView> LoadAllListView(int pageNumber) =>
             Connection.Invoke<ListResponse<TListView>>(Service, nameof(LoadAllListView), new PageSortFilter(Scope.All, null, null, PageSize, pageNumber));
 
-        /// <summary>The rows linked to the entity; with no entity (a panel that no navigator entity scopes), all rows.</summary>
-        public new ListResponse<TListView> LoadAllListView(Entity entity, bool deepView, DateTime dateFrom, DateTime dateTo, int pageNumber) =>
-            entity == null ? LoadAllListView(pageNumber) : base.LoadAllListView(entity, deepView, dateFrom, dateTo, pageNumber);
-
         public new IList<TListView> LoadAllListView(IList<Guid> ids) =>
             Connection.Invoke<List<TListView>>(Service, nameof(LoadAllListView), ids);
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace PELDEBEX.Client.Framework.Default.EventArgs
 {
@@ -36,6 +37,35 @@ namespace PELDEBEX.Client.Framework.Default.EventArgs
         }
 
         public T Value { get; }
+    }
+
+    /// <summary>List rows that were saved or deleted (the access objects' change events).</summary>
+    public class ListViewEventArgs<TListView> : System.EventArgs
+    {
+        public ListViewEventArgs(IList<TListView> listViews)
+        {
+            ListViews = listViews;
+        }
+
+        public IList<TListView> ListViews { get; }
+    }
+}
+
+namespace PELDEBEX.Client.Framework
+{
+    /// <summary>Items of a type were linked to, moved to or unlinked from an entity.</summary>
+    public class RelationEventArgs : System.EventArgs
+    {
+        public RelationEventArgs(PELDEBEX.ServerCluster.Object.Entity entity, PELDEBEX.ServerCluster.Object.ItemType itemType, IList<Guid> itemIds)
+        {
+            Entity = entity;
+            ItemType = itemType;
+            ItemIds = itemIds;
+        }
+
+        public PELDEBEX.ServerCluster.Object.Entity Entity { get; }
+        public PELDEBEX.ServerCluster.Object.ItemType ItemType { get; }
+        public IList<Guid> ItemIds { get; }
     }
 }
 

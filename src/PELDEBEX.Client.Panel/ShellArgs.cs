@@ -70,20 +70,6 @@ namespace PELDEBEX.Client.Framework.Main.Shell.Types
     }
 }
 
-namespace PELDEBEX.Client.Framework.Default.EventArgs
-{
-    /// <summary>List rows that were saved or deleted elsewhere (the server's change events).</summary>
-    public class ListViewEventArgs<TListView> : System.EventArgs
-    {
-        public ListViewEventArgs(IList<TListView> listViews)
-        {
-            ListViews = listViews;
-        }
-
-        public IList<TListView> ListViews { get; }
-    }
-}
-
 namespace PELDEBEX.Client.Framework
 {
     /// <summary>A list panel tells the shell's status bar how many items of a type it shows.</summary>
@@ -97,21 +83,6 @@ namespace PELDEBEX.Client.Framework
 
         public ItemType ItemType { get; }
         public int Count { get; }
-    }
-
-    /// <summary>Items of a type were linked to, moved to or unlinked from an entity.</summary>
-    public class RelationEventArgs : System.EventArgs
-    {
-        public RelationEventArgs(PELDEBEX.ServerCluster.Object.Entity entity, ItemType itemType, IList<Guid> itemIds)
-        {
-            Entity = entity;
-            ItemType = itemType;
-            ItemIds = itemIds;
-        }
-
-        public PELDEBEX.ServerCluster.Object.Entity Entity { get; }
-        public ItemType ItemType { get; }
-        public IList<Guid> ItemIds { get; }
     }
 
     /// <summary>A file could not be moved between the server and this machine.</summary>

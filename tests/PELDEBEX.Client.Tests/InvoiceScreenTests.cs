@@ -108,6 +108,29 @@ namespace PELDEBEX.Client.Tests
         private static IList<InvoicePayment> Payments(Control form) =>
             (IList<InvoicePayment>)Named<DevExpress.XtraGrid.GridControl>(Named<CtrlInvoiceBasePaymentHistory>(form, "m_ctrlPaymentHistory"), "m_gridControl").DataSource;
 
+        /// <summary>The invoice log, chosen in the main window's list of screens once two invoices are made, lists them.</summary>
+        [Fact]
+        public void TheInvoiceLogListsTheUsersInvoices()
+        {
+            var numbers = new List<string>();
+            IList<string> listed = null;
+            Action<FrmInvoiceBase, InvoiceBase> made = (form, saved) => numbers.Add(saved.InvoiceNumber);
+            Action<FrmInvoiceBase, InvoiceBase> log = (form, saved) =>
+            {
+                made(form, saved);
+                var main = Application.OpenForms.OfType<FrmMain>().Single();
+                Named<ListBox>(main, "lstScreens").SelectedItem = "Accounting.Modules.LogPanel";
+                var grid = Named<DevExpress.XtraGrid.GridControl>(Named<System.Windows.Forms.Panel>(main, "contentArea"), "m_grdMain").Controls.OfType<DataGridView>().Single();
+                for (var i = 0; i < 100 && (listed == null || listed.Count < 2); i++, System.Threading.Thread.Sleep(100), Application.DoEvents())
+                    listed = grid.Rows.Cast<DataGridViewRow>().Select(r => (r.DataBoundItem as InvoiceBaseListView)?.InvoiceNumber).Where(numbers.Contains).ToList();
+            };
+
+            var messages = Run(new[] { made, log }, new Invoice(), new Invoice());
+
+            Assert.True(messages.Count == 0, string.Join("\n", messages));
+            Assert.Equal(numbers.OrderBy(n => n), listed.OrderBy(n => n));
+        }
+
         [Fact]
         public void AnInvoiceAndAnEstimateWithAProductAndAPaymentShowTheirTotalsInTheInvoiceForm()
         {

@@ -25,6 +25,106 @@ namespace PELDEBEX.Client.Tests
 
         private static IEnumerable<Control> Descendants(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
+        /// <summary>
+        /// The note log from the client's start, on two notes made through the API (one linked to a company): Edit opens the
+        /// focused note in its editor, whose Apply (inside the window) saves a new subject; a choice of the company in the
+        /// navigator reloads the log with the company's note alone; a deleted note leaves the log at once.
+        /// </summary>
+        [Fact]
+        public void TheNoteLogOpensANoteInItsEditorReloadsOnANavigatorChoiceAndLosesADeletedNote()
+        {
+            var user = "note" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var login = server.Login(user);
+            var notes = new[] { "Memo " + user, "Plan " + user }.Select(subject => (Guid)server.Call(login, HttpMethod.Post, "api/Note", new JObject { ["Subject"] = subject }.ToString())["id"]).ToList();
+            var company = (string)server.Call(login, HttpMethod.Post, "api/Company", $"{{\"Name\":\"Co {user}\"}}")["id"];
+            server.Call(login, HttpMethod.Post, "api/Service/IRelationService/Save",
+                new JArray(new JObject { ["EntityType"] = "Company", ["Id"] = company }, "Note", new JArray(notes[0])).ToString());
+            string edited = "Memo edited " + user, saved = null;
+            bool applyInside = false;
+            IList<string> afterChoice = null, afterDelete = null;
+            var step = 0;
+            Control log = null;
+            var watch = Stopwatch.StartNew();
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                if (Application.OpenForms.OfType<PELDEBEX.Library.FormLibrary.FrmMessageBox>().FirstOrDefault() is PELDEBEX.Library.FormLibrary.FrmMessageBox box)
+                {
+                    box.Buttons.First(b => b.DialogResult == DialogResult.Yes || b.DialogResult == DialogResult.OK).PerformClick();
+                    return;
+                }
+                if (Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
+                {
+                    signIn.Controls.Find("txtUser", true).Single().Text = user;
+                    signIn.Controls.Find("txtPassword", true).Single().Text = "pw";
+                    ((Button)signIn.Controls.Find("btnOK", true).Single()).PerformClick();
+                    return;
+                }
+                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
+                if (main == null) return;
+                var editor = Application.OpenForms.OfType<Panel.FrmNote>().FirstOrDefault(f => f.Visible);
+                var grid = log == null ? null : Descendants(log).OfType<DataGridView>().First();
+                var rows = grid?.Rows.Cast<DataGridViewRow>().Select(r => r.DataBoundItem?.ToString()).Where(n => n?.EndsWith(user) == true).ToList();
+                void Click(string caption, string subject)
+                {
+                    grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => r.DataBoundItem?.ToString() == subject).Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                    main.BeginInvoke(new MethodInvoker(Descendants(log).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == caption).PerformClick));
+                }
+                if (watch.Elapsed > TimeSpan.FromSeconds(60) || step == 6)
+                {
+                    timer.Stop();
+                    Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Close());
+                }
+                else if (step == 0)
+                {
+                    ((ListBox)main.Controls.Find("lstScreens", true).Single()).SelectedItem = "Note.Modules.LogPanel";
+                    log = (Control)((Control)main.Controls.Find("contentArea", true).Single()).Controls[0];
+                    step++;
+                }
+                else if (step == 1 && rows.Count == 2)
+                {
+                    Click("MsgEdit", "Memo " + user);
+                    step++;
+                }
+                else if (step == 2 && editor != null)
+                {
+                    var apply = (Button)editor.Controls.Find("m_btnApply", true).Single();
+                    applyInside = editor.ClientRectangle.Contains(apply.Bounds);
+                    editor.Controls.Find("txtSubject", true).Single().Text = edited;
+                    main.BeginInvoke(new MethodInvoker(apply.PerformClick));
+                    step++;
+                }
+                else if (step == 3 && editor != null && !editor.Text.EndsWith("*"))
+                {
+                    saved = (string)server.Call(login, HttpMethod.Get, "api/Note/" + notes[0])["subject"];
+                    editor.Close();
+                    var navigator = Descendants(main).OfType<PELDEBEX.Client.Framework.Main.BusinessPanel.CtrlBusinessPanel>().Single();
+                    Descendants((Control)navigator.EntityList.LeftPanel).OfType<ListView>().First().Items.Cast<ListViewItem>().Single(i => i.Text == "Co " + user).Selected = true;
+                    step++;
+                }
+                else if (step == 4 && rows.Count == 1)
+                {
+                    afterChoice = rows;
+                    Click("MsgDelete", edited);
+                    step++;
+                }
+                else if (step == 5 && rows.Count == 0)
+                {
+                    afterDelete = rows;
+                    step++;
+                }
+            };
+            timer.Start();
+
+            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
+            timer.Dispose();
+
+            Assert.True(applyInside);
+            Assert.Equal(edited, saved);
+            Assert.Equal(new[] { edited }, afterChoice);
+            Assert.NotNull(afterDelete);
+        }
+
         [Fact]
         public void TaskTicketAndWaybillListsShowRecordsMadeThroughTheApiAndPreviewTheFocusedOne()
         {
