@@ -39,6 +39,18 @@ namespace PELDEBEX.Client.Panel
             get { return ItemList.Ticket; }
         }
 
+        public override void RegisterHandlers()
+        {
+            base.RegisterHandlers();
+            // A reply to a list row's ticket is made by the reply editor and shown in its window.
+            AddSupportedAction(Actions.ReplyTicket, (key, sender, e) =>
+            {
+                var replyEditor = (TicketReplyEditor)ModuleInfoCollection.InstanceOf()["Ticket.Modules.ReplyEditor"].PrimaryModule;
+                new ShowTicketReply().Show(replyEditor.OnCreatingViewModel((CreateTicketReplyEventArgs)e));
+                return EventArgs.Empty;
+            }, true);
+        }
+
         #region IEditor Implement - for creating new viewmodel
       
         /// <summary>

@@ -196,6 +196,9 @@ namespace PELDEBEX.ServerCluster.Module
         [DataMember][Field("Content")]
         public string Message { get; set; }
 
+        /// <summary>The message under the name that the reply editor binds (023 CtrlTicketReplyDetails).</summary>
+        public string MessageDetail { get => Message; set => Message = value; }
+
         [DataMember][Field("PostBy")]
         public string PostBy { get; set; }
 
