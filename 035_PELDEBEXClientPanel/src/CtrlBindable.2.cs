@@ -87,6 +87,9 @@ namespace PELDEBEX.Client.Panel
 		public virtual void Bind(TViewModel viewModel)
 		{
 			m_bdsViewModel.DataSource = viewModel;
+			// Mono's entity source keeps the entity it read until its source is reset: the view model bound again after
+			// a save holds the saved entity, and an edit made after that would change the one it replaced.
+			m_bdsViewModel.ResetBindings(false);
 			OnBound();
 		}
 
