@@ -111,5 +111,157 @@ namespace PELDEBEX.Client.Tests
             Assert.Equal(screens.Keys, listed.Where(p => p.Value).Select(p => p.Key));
             Assert.Equal(screens.Keys, previewed.Keys);
         }
+
+        /// <summary>Starts the client as the user and calls the step on each tick once the main window shows, until it answers
+        /// true or a minute has passed; the message boxes shown are noted, answered OK and handed back.</summary>
+        private List<string> Run(string user, Func<FrmMain, bool> step)
+        {
+            var boxes = new List<string>();
+            var watch = Stopwatch.StartNew();
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                if (Application.OpenForms.OfType<PELDEBEX.Library.FormLibrary.FrmMessageBox>().FirstOrDefault() is Form box)
+                {
+                    boxes.Add(string.Join(" ", Descendants(box).Select(c => c.Text)));
+                    box.Close();
+                    return;
+                }
+                if (Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
+                {
+                    signIn.Controls.Find("txtUser", true).Single().Text = user;
+                    signIn.Controls.Find("txtPassword", true).Single().Text = "pw";
+                    ((Button)signIn.Controls.Find("btnOK", true).Single()).PerformClick();
+                    return;
+                }
+                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
+                if (main != null && (watch.Elapsed > TimeSpan.FromSeconds(60) || step(main)))
+                {
+                    timer.Stop();
+                    foreach (var form in Application.OpenForms.Cast<Form>().ToList()) form.Close();
+                }
+            };
+            timer.Start();
+            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
+            timer.Dispose();
+            return boxes;
+        }
+
+        /// <summary>A company with the items linked to it, whose name is handed back; the lists show all dates' items of the
+        /// company chosen in the navigator.</summary>
+        private string Company(HttpResponseMessage login, string itemType, IEnumerable<string> ids)
+        {
+            var name = "Co " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var company = (string)server.Call(login, HttpMethod.Post, "api/Company", new JObject { ["Name"] = name }.ToString())["id"];
+            server.Call(login, HttpMethod.Post, "api/Service/IRelationService/Save",
+                new JArray(new JObject { ["EntityType"] = "Company", ["Id"] = company }, itemType, new JArray(ids)).ToString());
+            foreach (var list in new[] { Config.ItemList.Task, Config.ItemList.Ticket })
+                list.DateValue = new Config.DateValue(Config.DateRangeType.AllDates);
+            return name;
+        }
+
+        /// <summary>Shows the list screen and chooses the company in the navigator, as a person clicks them.</summary>
+        private static Control ShowList(FrmMain main, string screenName, string company)
+        {
+            var screen = (Control)main.ShowScreen(screenName);
+            var navigator = Descendants(main).OfType<PELDEBEX.Client.Framework.Main.BusinessPanel.CtrlBusinessPanel>().Single();
+            navigator.ShowEntities(PELDEBEX.ServerCluster.Object.EntityType.Company);
+            Descendants((Control)navigator.EntityList.LeftPanel).OfType<ListView>().First().Items.Cast<ListViewItem>().Single(i => i.Text == company).Selected = true;
+            return screen;
+        }
+
+        /// <summary>Focuses the grid row of the screen that shows the text, as a click on it does; false while no row shows it.</summary>
+        private static bool FocusRow(Control screen, string text)
+        {
+            var grid = Descendants(screen).OfType<DataGridView>().FirstOrDefault(g => g.Rows.Count > 0);
+            var cell = grid?.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).FirstOrDefault(c => $"{c.FormattedValue}" == text);
+            if (cell == null) return false;
+            grid.CurrentCell = cell.OwningRow.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+            return true;
+        }
+
+        /// <summary>Clicks the enabled tool bar button of the screen that has the caption (posted, as a window that it opens
+        /// may be modal).</summary>
+        private static void Click(Control screen, string caption) =>
+            screen.BeginInvoke(new MethodInvoker(Descendants(screen).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Last(i => i.Text == caption && i.Enabled).PerformClick));
+
+        [Fact]
+        public void AReplyTypedOnATicketIsSavedWithItsText()
+        {
+            var user = "reply" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var login = server.Login(user);
+            var status = server.Host.Context.GetObject<PELDEBEX.ServerCluster.Module.ITicketStatusDao>("TicketStatusDao").Save(new PELDEBEX.ServerCluster.Module.TicketStatus { Name = "Open " + user });
+            var tickets = new[] { "Printer " + user, "Screen " + user }
+                .Select(subject => (string)server.Call(login, HttpMethod.Post, "api/Ticket", new JObject { ["Subject"] = subject, ["Status"] = new JObject { ["Id"] = status.Id } }.ToString())["id"]).ToList();
+            var company = Company(login, "Ticket", tickets);
+            Control list = null;
+            Form reply = null;
+            var refused = false;
+
+            var boxes = Run(user, main =>
+            {
+                if (list == null)
+                    list = ShowList(main, "Ticket.Modules.ListPanel", company);
+                else if (reply == null)
+                {
+                    reply = Application.OpenForms.OfType<PELDEBEX.Client.Panel.FrmTicketReply>().FirstOrDefault();
+                    // The reply window opens on the ticket of the focused row; saved empty first, which it refuses.
+                    if (reply != null)
+                        reply.BeginInvoke(new MethodInvoker(((IButtonControl)reply.AcceptButton).PerformClick));
+                    else if (FocusRow(list, "Screen " + user))
+                        Click(list, "Reply");
+                }
+                else if (!refused)
+                {
+                    refused = reply.Visible;
+                    Descendants(reply).Single(c => c.Name == "edtMessageDetail").Text = "Replaced the cable";
+                    reply.BeginInvoke(new MethodInvoker(((IButtonControl)reply.AcceptButton).PerformClick));
+                }
+                return refused && reply.IsDisposed;
+            });
+
+            Assert.Empty(boxes);
+            Assert.True(refused);
+            var replies = (JArray)server.Call(login, HttpMethod.Get, "api/TicketReply?filter=" + ServerFixture.Filter("TicketId", tickets[1]))["data"];
+            Assert.Contains("Replaced the cable", replies.Select(r => (string)r["message"]));
+        }
+
+        [Fact]
+        public void ATaskEditedTwiceInOneEditorWindowKeepsTheSecondEdit()
+        {
+            var user = "edit" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var login = server.Login(user);
+            var status = ((JArray)server.Call(login, HttpMethod.Get, "api/TaskStatus?pageSize=10")["data"]).First(s => !(bool)s["isCompleted"]);
+            var tasks = new[] { "Call " + user, "Visit " + user }.Select(subject => (string)server.Call(login, HttpMethod.Post, "api/Task",
+                new JObject { ["Subject"] = subject, ["Status"] = status, ["StartDate"] = DateTime.Today, ["EndDate"] = DateTime.Today.AddDays(1) }.ToString())["id"]).ToList();
+            var company = Company(login, "Task", tasks);
+            Control list = null;
+            Form editor = null;
+            var edits = new Queue<string>(new[] { "", "Visit at ten " + user, "Visit at noon " + user });
+
+            var boxes = Run(user, main =>
+            {
+                if (list == null)
+                    list = ShowList(main, "Task.Modules.ListPanel", company);
+                else if (editor == null)
+                {
+                    editor = Application.OpenForms.OfType<PELDEBEX.Client.Panel.FrmTask>().FirstOrDefault();
+                    if (editor == null && FocusRow(list, "Visit " + user))
+                        Click(list, "MsgEdit");
+                }
+                else if (edits.Count > 0)
+                {
+                    // One edit a tick, each applied in the same window (a click is done before the next tick).
+                    Descendants(editor).Single(c => c.Name == "m_txtSubject").Text = edits.Dequeue();
+                    editor.BeginInvoke(new MethodInvoker(Descendants(editor).OfType<Button>().Single(b => b.Name == "m_btnApply").PerformClick));
+                }
+                else if (!editor.IsDisposed)
+                    editor.BeginInvoke(new MethodInvoker(editor.Close));
+                return editor?.IsDisposed == true;
+            });
+
+            Assert.Contains("S1035", Assert.Single(boxes));
+            Assert.Equal("Visit at noon " + user, (string)server.Call(login, HttpMethod.Get, "api/Task/" + tasks[1])["subject"]);
+        }
     }
 }
