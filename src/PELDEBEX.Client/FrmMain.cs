@@ -59,7 +59,9 @@ namespace PELDEBEX.Client
             ModuleInfoCollection.DefaultModule.AddSupportedAction("Main_Loading", Main_Loading, true);
             ModuleInfoCollection.DefaultModule.AddSupportedAction("Main_SetStatusCount", Main_SetStatusCount, true);
             // The calendar asks the shell for its screen before it opens an appointment there.
-            ModuleInfoCollection.DefaultModule.AddSupportedAction("ACTION_OPEN_ChildFormDisplay", (k, sender, e) => (e as ShowNavBarItemArgs)?.NavBarItemType == NavBarItemType.Calendar ? ShowScreen("Calendar.Modules.Main") == null ? null : e : null, true);
+            ModuleInfoCollection.DefaultModule.AddSupportedAction("ACTION_OPEN_ChildFormDisplay", ShowNavBarItem, true);
+            // The screens ask the main module for another screen (the saved-search log's Run Search for the search screen).
+            ModuleInfoCollection.InstanceOf()[ModuleList.Main].CreateModule(true)?.AddSupportedAction(Framework.Action.ShowNavBarItem, ShowNavBarItem, true);
             var navigator = ModuleInfoCollection.InstanceOf()[(short)EnumPrimaryModule.BusinessPanel];
             if (navigator.Name.Length > 0)
                 (navigator.PrimaryModule ?? navigator.CreateModule(true))?.ShowUI(false, navigatorArea);
@@ -90,11 +92,29 @@ namespace PELDEBEX.Client
             return EventArgs.Empty;
         }
 
+        /// <summary>Shows the screen of the navigation bar item that the action names (the calendar, the search).</summary>
+        private EventArgs ShowNavBarItem(string key, object sender, EventArgs e)
+        {
+            var screenName = (e as ShowNavBarItemArgs)?.NavBarItemType switch
+            {
+                NavBarItemType.Search => ModuleList.Search,
+                NavBarItemType.Calendar => ModuleInfo.CalendarModule,
+                _ => null
+            };
+            return screenName != null && ShowScreen(screenName) != null ? e : null;
+        }
+
         private EventArgs Main_SetStatusCount(string key, object sender, EventArgs e)
         {
             if (e is SetItemCountArgs args)
                 lblStatus.Text = args.ItemType + ": " + args.Count;
             return EventArgs.Empty;
         }
+    }
+
+    /// <summary>The main window's module ("Main"), which the screens ask for another screen; the main window takes its actions.</summary>
+    [Framework.Attributes.Module(ModuleList.Main)]
+    public class MainModule : BaseClass
+    {
     }
 }

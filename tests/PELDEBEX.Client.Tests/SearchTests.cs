@@ -209,5 +209,66 @@ namespace PELDEBEX.Client.Tests
             Assert.Equal(new[] { Guid.Parse(reader) }, saved.Get(kept.Id).SharedToUsers);
             Assert.Null(saved.Get(shown.Single(r => r.Name == "").Id));
         }
+
+        /// <summary>From the start: Run Search on a saved search of the saved-search log shows the search screen with the
+        /// saved search's results (the notes whose subject begins with its word).</summary>
+        [Fact]
+        public void RunSearchShowsTheSearchScreenWithTheSavedSearchsResults()
+        {
+            var user = "runner" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var word = "plum" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var login = server.Login(user);
+            var userId = Guid.Parse(login.Headers.GetValues(ContextHeader.COOKIE_USER).Single());
+            foreach (var subject in new[] { word + " budget", word + " plan" })
+                server.Call(login, HttpMethod.Post, "api/Note", new JObject { ["Subject"] = subject }.ToString());
+            var indexer = server.Host.Context.GetObject<ServerCluster.Index.IndexBuilder>("IndexBuilder");
+            server.Host.Context.GetObject<ISavedSearchService>("SavedSearchServiceImpl").Save(new SavedSearch
+            {
+                Name = "Plums " + user, OwnerId = userId, CreatedBy = userId, Layout = new SearchLayout(),
+                Options = new SearchOption { Type = ResultType.Note, PageSize = 50 },
+                Conditions = new List<Condition> { new Condition { Type = ResultType.Note, Field = FieldNames.IndexFields.Subject, Operator = RelationalOperator.BeginWith, Value = word } }
+            });
+            Control list = null;
+            IList<string> found = null;
+            string shown = null;
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            var timer = new Timer { Interval = 300 };
+            timer.Tick += (s, e) =>
+            {
+                if (Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
+                {
+                    Named<TextBox>(signIn, "txtUser").Text = user;
+                    Named<TextBox>(signIn, "txtPassword").Text = "pw";
+                    Named<Button>(signIn, "btnOK").PerformClick();
+                    return;
+                }
+                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
+                if (main == null) return;
+                var content = Named<System.Windows.Forms.Panel>(main, "contentArea").Controls.Cast<Control>().FirstOrDefault();
+                found = content is CtrlSearch search ? Named<ListBox>(search, "lstResults").Items.Cast<string>().ToList() : found;
+                if (found?.Count > 1 || watch.Elapsed > TimeSpan.FromSeconds(60))
+                {
+                    shown = (content as IModule)?.ModuleInfo.Name;
+                    timer.Stop();
+                    main.Close();
+                    return;
+                }
+                // The saved search's row is focused and Run Search clicked (again while the index has not yet taken the notes).
+                indexer.Index(ResultType.Note);
+                list = (Control)main.ShowScreen("Search.Modules.LogPanel");
+                var grid = Descendants(list).OfType<DataGridView>().First();
+                var row = grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (r.DataBoundItem as SavedSearchListView)?.Name == "Plums " + user);
+                if (row == null) return;
+                grid.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                Descendants(list).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Last(i => i.Text == "MsgRunSearch" && i.Enabled).PerformClick();
+            };
+            timer.Start();
+
+            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
+            timer.Dispose();
+
+            Assert.Equal(ModuleList.Search, shown);
+            Assert.Equal(new[] { "Note: " + word + " budget", "Note: " + word + " plan" }, found.OrderBy(f => f));
+        }
     }
 }
