@@ -277,7 +277,7 @@ namespace PELDEBEX.Client.Panel
                 m_linkedEntities = EntityDB.LoadAllRelatedEntities(note.Id);
             }
 
-            NoteEditor.CreateItem(note, LinkedItemType.Calendar, m_linkedEntities, ownerUserId);
+            NoteEditor.CreateItem(note, LinkedItemType.Appointment, m_linkedEntities, ownerUserId);
         }
 
         /// <summary>

@@ -56,10 +56,13 @@ namespace PELDEBEX.Client.Calendar.Main
             AddSupportedAction(Framework.CalendarModule.ComposeNewNoteAppointment, NewAppointment, true);
         }
 
+        /// <summary>The user whose calendar the storage holds; empty until a calendar is shown.</summary>
+        private static Guid ShownUserId => ((ParameterEventArgs<Guid>)Storage.PerformAction(ActionNames.ACTION_GET_CurrentUserId, null, EventArgs.Empty)).Value;
+
         /// <summary>Shows the calendar of the user chosen last (the signed-in user's at first).</summary>
         public override DialogResult ShowUI(bool ifShowDlg, Control owner, bool disposeOnClose = true)
         {
-            if (((ParameterEventArgs<Guid>)Storage.PerformAction(ActionNames.ACTION_GET_CurrentUserId, this, EventArgs.Empty)).Value == Guid.Empty)
+            if (ShownUserId == Guid.Empty)
                 Storage.PerformAction(ActionNames.ACTION_SET_ReminderOwnerId, this, new ParameterEventArgs<Guid>(Global.Global.LoginUserId));
             var control = ((UserControlArgs)Storage.PerformAction(ActionNames.ACTION_SHOW_FormCalendarUserControl, this, EventArgs.Empty)).Control;
             if (control.Parent != owner)
@@ -79,7 +82,8 @@ namespace PELDEBEX.Client.Calendar.Main
                 .Select(u => new UserShort { Id = u.Id, FirstName = u.Name }).ToList());
 
         /// <summary>A new appointment linked to the entities of a call, task or note, in the calendar of the user the
-        /// request names (the one shown when it names none).</summary>
+        /// request names (the one shown when it names none, the signed-in user's when none is shown yet: the appointment
+        /// is saved as that user's and shown in that calendar).</summary>
         private static EventArgs NewAppointment(string key, object sender, EventArgs e)
         {
             string title;
@@ -92,6 +96,8 @@ namespace PELDEBEX.Client.Calendar.Main
                 case ComposeNewNoteAppointmentArgs note: (title, entities, userId) = (note.Title, note.Entities, note.UserId); break;
                 default: return EventArgs.Empty;
             }
+            if (userId == Guid.Empty && ShownUserId == Guid.Empty)
+                userId = Global.Global.LoginUserId;
             if (userId != Guid.Empty)
             {
                 Storage.PerformAction(ActionNames.ACTION_SET_ReminderOwnerId, sender, new ParameterEventArgs<Guid>(userId));

@@ -314,5 +314,95 @@ namespace PELDEBEX.Client.Tests
             Assert.Contains("CALENDAR_DELETE_MEETING_CONFIRM", Assert.Single(boxes));
             Assert.Contains(client.CalendarDB.ReadAllCalendarItemLong(userId, start.AddDays(-1), start.AddDays(1)), c => c.Id == meeting.Id);
         }
+
+        /// <summary>From the start, the calendar not yet shown: "Schedule" on a note of the note log opens the appointment
+        /// window linked to the note's company; cancelled once, then confirmed, the appointment is saved with the link and
+        /// the calendar shows it.</summary>
+        [Fact]
+        public void ScheduleOnANoteOpensTheAppointmentWindowWithTheNotesLinksAndTheCalendarShowsTheSavedAppointment()
+        {
+            var user = "calendar" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var (client, userId, _) = Appointment(user, "Earlier", DateTime.UtcNow.AddDays(-3));
+            var login = server.Login(user);
+            var company = (string)server.Call(login, System.Net.Http.HttpMethod.Post, "api/Company", new Newtonsoft.Json.Linq.JObject { ["Name"] = "Co " + user }.ToString())["id"];
+            var notes = new[] { "Quote " + user, "Visit " + user }.Select(subject =>
+                server.Call(login, System.Net.Http.HttpMethod.Post, "api/Note", new Newtonsoft.Json.Linq.JObject { ["Subject"] = subject }.ToString())["id"]).ToList();
+            server.Call(login, System.Net.Http.HttpMethod.Post, "api/Service/IRelationService/Save",
+                new Newtonsoft.Json.Linq.JArray(new Newtonsoft.Json.Linq.JObject { ["EntityType"] = "Company", ["Id"] = company }, "Note", new Newtonsoft.Json.Linq.JArray(notes)).ToString());
+            var boxes = new List<string>();
+            var windows = new List<bool>();
+            Control log = null;
+            var clicks = 0;
+            var answered = new HashSet<Form>();
+            var returned = 0;
+            IList<string> shown = null;
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            var timer = new Timer { Interval = 300 };
+            timer.Tick += (s, e) =>
+            {
+                var signIn = Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible);
+                if (signIn != null)
+                {
+                    Named<TextBox>(signIn, "txtUser").Text = user;
+                    Named<TextBox>(signIn, "txtPassword").Text = "pw";
+                    Named<Button>(signIn, "btnOK").PerformClick();
+                    return;
+                }
+                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
+                if (main == null) return;
+                if (Application.OpenForms.OfType<Library.FormLibrary.FrmMessageBox>().FirstOrDefault(f => f.Visible) is Form box)
+                {
+                    boxes.Add(string.Join(" ", Descendants(box).Select(c => c.Text)));
+                    box.Close();
+                }
+                else if (Application.OpenForms.OfType<FrmAppointment>().FirstOrDefault(f => f.Visible) is FrmAppointment window)
+                {
+                    if (answered.Contains(window)) return;
+                    answered.Add(window);
+                    // The window shows the note's links (its invitation can go to them); cancelled the first time.
+                    windows.Add(Named<CheckBox>(window, "chkInvite").Enabled);
+                    window.BeginInvoke(new MethodInvoker(Named<Button>(window, windows.Count == 1 ? "btnCancel" : "btnOK").PerformClick));
+                }
+                else if (log == null)
+                {
+                    // The note list shows the notes of the company chosen in the navigator.
+                    ItemList.Note.DateValue = new DateValue(DateRangeType.AllDates);
+                    log = (Control)main.ShowScreen("Note.Modules.ListPanel");
+                    var navigator = Descendants(main).OfType<Framework.Main.BusinessPanel.CtrlBusinessPanel>().Single();
+                    navigator.ShowEntities(EntityType.Company);
+                    Descendants((Control)navigator.EntityList.LeftPanel).OfType<ListView>().First().Items.Cast<ListViewItem>().Single(i => i.Text == "Co " + user).Selected = true;
+                }
+                else if (windows.Count < 2 && watch.Elapsed < TimeSpan.FromSeconds(60))
+                {
+                    // One click a window: the next once the window before has been answered.
+                    if (clicks > windows.Count) return;
+                    var grid = Descendants(log).OfType<DataGridView>().FirstOrDefault(g => g.Rows.Count > 0);
+                    var row = grid?.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (r.DataBoundItem as ServerCluster.Module.NoteListView)?.Subject == "Visit " + user);
+                    if (row == null) return;
+                    grid.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                    IEnumerable<ToolStripItem> Items(IEnumerable<ToolStripItem> items) => items.SelectMany(i => new[] { i }.Concat(Items((i as ToolStripDropDownItem)?.DropDownItems.Cast<ToolStripItem>() ?? new ToolStripItem[0])));
+                    clicks++;
+                    var schedule = Items(Descendants(log).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>())).Last(i => i.Text == "Schedule");
+                    main.BeginInvoke(new MethodInvoker(() => { schedule.PerformClick(); returned++; }));
+                }
+                else if (returned == 2 || watch.Elapsed > TimeSpan.FromSeconds(60))
+                {
+                    main.ShowScreen(ModuleInfo.CalendarModule);
+                    shown = Descendants(main).OfType<CtrlCalendar>().Single().SchedulerControl.GetAppointments(DateTime.Today.AddDays(-1), DateTime.Today.AddDays(2)).Select(a => a.Subject).ToList();
+                    timer.Stop();
+                    main.Close();
+                }
+            };
+            timer.Start();
+            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
+            timer.Dispose();
+
+            Assert.Empty(boxes);
+            Assert.Equal(new[] { true, true }, windows);
+            var saved = client.CalendarDB.ReadAllCalendarItemLong(userId, DateTime.UtcNow.AddDays(-1), DateTime.UtcNow.AddDays(2)).Single();
+            Assert.Equal("Appointment: Visit " + user, saved.Calendar.Subject);
+            Assert.Contains(saved.Calendar.Subject, shown);
+            Assert.Contains(saved.ItemRelations, r => r.LeftId == Guid.Parse(company));
+        }
     }
 }
