@@ -42,7 +42,8 @@ namespace PELDEBEX.Library.BaseSchedulerControl
 
         public event DownloadFileHandler OnDownloadFile;
 
-        /// <summary>The stand-in scheduler opens no reminder window, so there is none to reset.</summary>
+        /// <summary>The stand-in scheduler's reminders window follows its storage's EnableReminders (it closes when another
+        /// user's calendar is shown), so there is nothing more to reset.</summary>
         public void ResetReminderForm()
         {
         }

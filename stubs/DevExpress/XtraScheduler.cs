@@ -1,7 +1,8 @@
 // Stand-in for DevExpress.XtraScheduler (DevExpress WinForms, not served by any registry): an appointment storage with
 // its insert/change/delete events, recurring series with their changed and deleted occurrences, and a scheduler
 // control that draws the day, work-week, week and month views plainly (a column or cell a day, the appointments as
-// boxes), selects, opens, creates and deletes appointments by mouse and keyboard; a month calendar as date navigator.
+// boxes), selects, opens, creates and deletes appointments by mouse and keyboard, and shows the due reminders of its
+// storage's appointments in a reminders window; a month calendar as date navigator.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -547,9 +548,16 @@ namespace DevExpress.XtraScheduler
         private readonly List<KeyValuePair<Rectangle, Appointment>> boxes = new List<KeyValuePair<Rectangle, Appointment>>();
         private readonly List<KeyValuePair<Rectangle, DateTime>> cells = new List<KeyValuePair<Rectangle, DateTime>>();
 
+        private readonly Timer reminderTimer = new Timer { Interval = 1000 };
+        /// <summary>When each appointment (a series' occurrence by its series and number) alerts next; MaxValue once dismissed.</summary>
+        private readonly Dictionary<(Appointment, int), DateTime> alerts = new Dictionary<(Appointment, int), DateTime>();
+        private Form remindersForm;
+
         public SchedulerControl()
         {
             Views = new SchedulerViewRepository(this);
+            reminderTimer.Tick += (s, e) => AlertReminders();
+            reminderTimer.Start();
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.Selectable, true);
             BackColor = Color.White;
         }
@@ -632,6 +640,44 @@ namespace DevExpress.XtraScheduler
             if (e.Handled) return;
             using (var form = new DevExpress.XtraScheduler.UI.AppointmentForm(this, appointment))
                 form.ShowDialog(FindForm());
+        }
+
+        /// <summary>While the storage's reminders are on, shows the reminders window with each appointment whose reminder is due
+        /// (its start less the reminder's time before it has passed, its end not yet); the window's Dismiss ends their alerts,
+        /// closing it does what OptionsBehavior.RemindersFormDefaultAction names (SnoozeAll alerts again in five minutes).</summary>
+        private void AlertReminders()
+        {
+            if (storage == null || !storage.EnableReminders)
+            {
+                remindersForm?.Close();
+                return;
+            }
+            var now = DateTime.Now;
+            var due = GetAppointments(now.Date.AddDays(-1), now.AddDays(15))
+                .Where(a => a.HasReminder && a.Start - a.Reminder.TimeBeforeStart <= now && a.End > now)
+                .Where(a => !alerts.TryGetValue((a.RecurrencePattern ?? a, a.RecurrenceIndex), out var next) || next <= now).ToList();
+            if (due.Count == 0 || remindersForm != null) return;
+            var keys = due.Select(a => (a.RecurrencePattern ?? a, a.RecurrenceIndex)).ToList();
+            keys.ForEach(k => alerts[k] = DateTime.MaxValue);
+            var list = new ListBox { Name = "lstReminders", Dock = DockStyle.Fill };
+            list.Items.AddRange(due.Select(a => (object)(a.Start.ToString("g") + " " + a.Subject)).ToArray());
+            var dismiss = new Button { Name = "btnDismiss", Text = "Dismiss", Dock = DockStyle.Bottom };
+            remindersForm = new Form { Name = "RemindersForm", Text = "Reminders", Size = new Size(360, 220), TopMost = true, ShowInTaskbar = false };
+            remindersForm.Controls.AddRange(new Control[] { list, dismiss });
+            dismiss.Click += (s, e) => { dismiss.Tag = true; remindersForm.Close(); };
+            remindersForm.FormClosed += (s, e) =>
+            {
+                if (dismiss.Tag == null && OptionsBehavior.RemindersFormDefaultAction == RemindersFormDefaultAction.SnoozeAll)
+                    keys.ForEach(k => alerts[k] = DateTime.Now.AddMinutes(5));
+                remindersForm = null;
+            };
+            remindersForm.Show(FindForm());
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) reminderTimer.Dispose();
+            base.Dispose(disposing);
         }
 
         /// <summary>The appointments shown between two times, series expanded into their occurrences.</summary>

@@ -404,5 +404,49 @@ namespace PELDEBEX.Client.Tests
             Assert.Contains(saved.Calendar.Subject, shown);
             Assert.Contains(saved.ItemRelations, r => r.LeftId == Guid.Parse(company));
         }
+
+        /// <summary>From the start: the calendar shows the reminder of an appointment whose popup reminder falls due (a
+        /// minute before its start), and not that of another appointment's later reminder.</summary>
+        [Fact]
+        public void AnAppointmentsPopupReminderShowsWhenDue()
+        {
+            var user = "calendar" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var start = DateTime.UtcNow.AddSeconds(65);
+            var (client, _, _) = Appointment(user, "Later", start.AddHours(3));
+            foreach (var (subject, at) in new[] { ("Call Anna", start), ("Call Ben", start.AddHours(2)) })
+                client.CalendarDB.Insert(new ServerCluster.Calendar.CalendarLong
+                {
+                    Calendar = new ServerCluster.Calendar.Calendar { Subject = subject, StartTime = at, EndTime = at.AddMinutes(30) },
+                    Reminders = { new ServerCluster.Calendar.Reminder { ReminderType = ServerCluster.Entity.ReminderType.Popup, TimeBeforeStart = 1 } }
+                });
+            IList<string> reminded = null;
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            var timer = new Timer { Interval = 300 };
+            timer.Tick += (s, e) =>
+            {
+                var signIn = Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible);
+                if (signIn != null)
+                {
+                    Named<TextBox>(signIn, "txtUser").Text = user;
+                    Named<TextBox>(signIn, "txtPassword").Text = "pw";
+                    Named<Button>(signIn, "btnOK").PerformClick();
+                    return;
+                }
+                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
+                if (main == null) return;
+                main.ShowScreen(ModuleInfo.CalendarModule);
+                var reminders = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "RemindersForm" && f.Visible);
+                if (reminders == null && watch.Elapsed < TimeSpan.FromSeconds(90)) return;
+                reminded = reminders == null ? null : Named<ListBox>(reminders, "lstReminders").Items.Cast<string>().ToList();
+                if (reminders != null) Named<Button>(reminders, "btnDismiss").PerformClick();
+                timer.Stop();
+                main.Close();
+            };
+            timer.Start();
+            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
+            timer.Dispose();
+
+            Assert.Equal(new[] { start.ToLocalTime().ToString("g") + " Call Anna" }, reminded);
+        }
     }
 }
