@@ -315,6 +315,17 @@ namespace PELDEBEX.Client.Tests
             Assert.Contains(client.CalendarDB.ReadAllCalendarItemLong(userId, start.AddDays(-1), start.AddDays(1)), c => c.Id == meeting.Id);
         }
 
+        /// <summary>Signs the user in when the sign-in window shows; true when it did.</summary>
+        private static bool SignIn(string user)
+        {
+            var signIn = Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible);
+            if (signIn == null) return false;
+            Named<TextBox>(signIn, "txtUser").Text = user;
+            Named<TextBox>(signIn, "txtPassword").Text = "pw";
+            Named<Button>(signIn, "btnOK").PerformClick();
+            return true;
+        }
+
         /// <summary>From the start, the calendar not yet shown: "Schedule" on a note of the note log opens the appointment
         /// window linked to the note's company; cancelled once, then confirmed, the appointment is saved with the link and
         /// the calendar shows it.</summary>
@@ -340,14 +351,7 @@ namespace PELDEBEX.Client.Tests
             var timer = new Timer { Interval = 300 };
             timer.Tick += (s, e) =>
             {
-                var signIn = Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible);
-                if (signIn != null)
-                {
-                    Named<TextBox>(signIn, "txtUser").Text = user;
-                    Named<TextBox>(signIn, "txtPassword").Text = "pw";
-                    Named<Button>(signIn, "btnOK").PerformClick();
-                    return;
-                }
+                if (SignIn(user)) return;
                 var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
                 if (main == null) return;
                 if (Application.OpenForms.OfType<Library.FormLibrary.FrmMessageBox>().FirstOrDefault(f => f.Visible) is Form box)
@@ -382,7 +386,8 @@ namespace PELDEBEX.Client.Tests
                     grid.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
                     IEnumerable<ToolStripItem> Items(IEnumerable<ToolStripItem> items) => items.SelectMany(i => new[] { i }.Concat(Items((i as ToolStripDropDownItem)?.DropDownItems.Cast<ToolStripItem>() ?? new ToolStripItem[0])));
                     clicks++;
-                    var schedule = Items(Descendants(log).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>())).Last(i => i.Text == "Schedule");
+                    var schedule = Items(Descendants(log).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>())).LastOrDefault(i => i.Text == "Schedule");
+                    if (schedule == null) return;
                     main.BeginInvoke(new MethodInvoker(() => { schedule.PerformClick(); returned++; }));
                 }
                 else if (returned == 2 || watch.Elapsed > TimeSpan.FromSeconds(60))
@@ -424,14 +429,7 @@ namespace PELDEBEX.Client.Tests
             var timer = new Timer { Interval = 300 };
             timer.Tick += (s, e) =>
             {
-                var signIn = Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible);
-                if (signIn != null)
-                {
-                    Named<TextBox>(signIn, "txtUser").Text = user;
-                    Named<TextBox>(signIn, "txtPassword").Text = "pw";
-                    Named<Button>(signIn, "btnOK").PerformClick();
-                    return;
-                }
+                if (SignIn(user)) return;
                 var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
                 if (main == null) return;
                 main.ShowScreen(ModuleInfo.CalendarModule);
