@@ -173,10 +173,11 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var contacts = new[] { "Ann", "Bob" }.Select(name => (Guid)_server.Call(login, HttpMethod.Post, "api/Contact", $"{{\"firstName\":\"{name}\",\"lastName\":\"Lee{_name}\"}}")["id"]).ToList();
             var company = (Guid)_server.Call(login, HttpMethod.Post, "api/Company", $"{{\"name\":\"Acme {_name}\"}}")["id"];
             PairUsers();
+            // The steps share one stored sync time, the newest record a step read: the contacts, made first, go first.
             void Steps()
             {
-                Step<IWordPressCompanySyncService>(Get<IWordPressCompanyService>());
                 Step<IWordPressContactSyncService>(Get<IWordPressContactService>());
+                Step<IWordPressCompanySyncService>(Get<IWordPressCompanyService>());
             }
 
             Steps();
