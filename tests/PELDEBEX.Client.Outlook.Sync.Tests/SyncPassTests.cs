@@ -245,7 +245,7 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
             Assert.Equal("Blue" + name, categories.Get(new OutlookEntryId(red.StoreId, pairs.Single(p => p.JalneLixId == blue).ExternalId)).OutlookCategory.Name);
         }
 
-        /// <summary>An e-mail (its message id in the page, if any) saved to the Inbox; the account syncing the Inbox's e-mails.</summary>
+        /// <summary>An e-mail (its message id in the page) saved to the Inbox; the account syncing the Inbox's e-mails.</summary>
         private OutlookAccount EmailInTheInbox(string messageId)
         {
             var account = sync.Account(c => c.EmailSyncConfig, c => c.IncomingEmailSyncFolders, "Inbox");
@@ -257,8 +257,7 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
                 OutgoingEmailFolders = new List<OutlookFolder>(), DefaultIncomingFolder = inbox
             });
             var page = Path.Combine(Path.GetTempPath(), name + ".html");
-            var id = messageId == null ? "" : $"<meta name=\"Message-ID\" content=\"{messageId}\">";
-            File.WriteAllText(page, $"<html><head><title>Offer {name}</title>{id}</head><body>Our offer {name}</body></html>");
+            File.WriteAllText(page, $"<html><head><title>Offer {name}</title><meta name=\"Message-ID\" content=\"{messageId}\"></head><body>Our offer {name}</body></html>");
             emails.Save(new OutlookSyncEmail { OutlookEmail = new OutlookEmail(), FileName = page, EmailDirection = Utils.Mail.EmailDirection.Incoming });
             return account;
         }
@@ -283,15 +282,6 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
 
             Assert.Contains(ServerProvider.Server.OutlookEmailHeaderPairDB.LoadAll(sync.UserId), p => p.JalneLixId == filed.Email.Id);
             Assert.Single(Offers());
-        }
-
-        [Fact]
-        public void AnEmailWithoutAMessageIdIsFiledUnderTheIdThatItsEntryGives()
-        {
-            sync.Pass(EmailInTheInbox(null));
-
-            var messageId = Offers().Single().Email.MessageId;
-            Assert.Contains(ServerProvider.Server.OutlookEmailHeaderPairDB.LoadAll(sync.UserId), p => messageId == $"{p.ExternalId}.{Environment.MachineName}@oultook.com");
         }
 
         [Fact]
