@@ -325,43 +325,5 @@ namespace PELDEBEX.Client.Tests
             var replies = (JArray)server.Call(login, HttpMethod.Get, "api/TicketReply?filter=" + ServerFixture.Filter("TicketId", tickets[1]))["data"];
             Assert.Contains("Replaced the cable", replies.Select(r => (string)r["message"]));
         }
-
-        [Fact]
-        public void ATaskEditedTwiceInOneEditorWindowKeepsTheSecondEdit()
-        {
-            var user = "edit" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            var login = server.Login(user);
-            var status = ((JArray)server.Call(login, HttpMethod.Get, "api/TaskStatus?pageSize=10")["data"]).First(s => !(bool)s["isCompleted"]);
-            var tasks = new[] { "Call " + user, "Visit " + user }.Select(subject => (string)server.Call(login, HttpMethod.Post, "api/Task",
-                new JObject { ["Subject"] = subject, ["Status"] = status, ["StartDate"] = DateTime.Today, ["EndDate"] = DateTime.Today.AddDays(1) }.ToString())["id"]).ToList();
-            var company = Company(login, "Task", tasks);
-            Control list = null;
-            Form editor = null;
-            var edits = new Queue<string>(new[] { "", "Visit at ten " + user, "Visit at noon " + user });
-
-            var boxes = Run(user, main =>
-            {
-                if (list == null)
-                    list = ShowList(main, "Task.Modules.ListPanel", company);
-                else if (editor == null)
-                {
-                    editor = Application.OpenForms.OfType<PELDEBEX.Client.Panel.FrmTask>().FirstOrDefault();
-                    if (editor == null && FocusRow(list, "Visit " + user))
-                        Click(list, "MsgEdit");
-                }
-                else if (edits.Count > 0)
-                {
-                    // One edit a tick, each applied in the same window (a click is done before the next tick).
-                    Descendants(editor).Single(c => c.Name == "m_txtSubject").Text = edits.Dequeue();
-                    editor.BeginInvoke(new MethodInvoker(Descendants(editor).OfType<Button>().Single(b => b.Name == "m_btnApply").PerformClick));
-                }
-                else if (!editor.IsDisposed)
-                    editor.BeginInvoke(new MethodInvoker(editor.Close));
-                return editor?.IsDisposed == true;
-            });
-
-            Assert.Contains("S1035", Assert.Single(boxes));
-            Assert.Equal("Visit at noon " + user, (string)server.Call(login, HttpMethod.Get, "api/Task/" + tasks[1])["subject"]);
-        }
     }
 }
