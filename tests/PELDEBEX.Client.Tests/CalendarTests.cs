@@ -459,9 +459,6 @@ namespace PELDEBEX.Client.Tests
             return true;
         }
 
-        /// <summary>From the start, the calendar not yet shown: "Schedule" on a note of the note log opens the appointment
-        /// window linked to the note's company; cancelled once, then confirmed, the appointment is saved with the link and
-        /// the calendar shows it.</summary>
         [Fact]
         public void ScheduleOnANoteOpensTheAppointmentWindowWithTheNotesLinksAndTheCalendarShowsTheSavedAppointment()
         {
