@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Outlook.SyncHeader;
 using PELDEBEX.ServerCluster.Relation;
 using PELDEBEX.Utils.Common;
 using PELDEBEX.Utils.Mail;
@@ -28,7 +29,8 @@ namespace PELDEBEX.ServerCluster.Module
     /// <summary>
     /// Each message becomes an e-mail record (Message-ID, subject, date, size, attachments), its file an EmailBinaryFile under the
     /// e-mail's id in the file depot, and the e-mail an item of the user its internal header names (else the caller), in the direction
-    /// that header names, so that the user's e-mail sync headers list it.
+    /// that header names, so that the user's e-mail sync headers list it; one from the Outlook sync fills the id pair that the sync
+    /// stored for the Outlook item its headers name (058 OutlookEmailConverter), so that the next pass finds the two paired.
     /// </summary>
     public class EmailFileTransferService : IEmailFileTransferService
     {
@@ -37,10 +39,12 @@ namespace PELDEBEX.ServerCluster.Module
         private readonly IItemNewDao _itemNewDao;
         private readonly IBinaryDepotService _binaryDepotService;
         private readonly IAccountService _accountService;
+        private readonly IOutlookEmailHeaderPairDao _outlookEmailHeaderPairDao;
 
         public EmailFileTransferService(IEmailDao emailDao, IEmailBinaryFileDao emailBinaryFileDao, IItemNewDao itemNewDao, IBinaryDepotService binaryDepotService,
-            IAccountService accountService)
+            IAccountService accountService, IOutlookEmailHeaderPairDao outlookEmailHeaderPairDao)
         {
+            _outlookEmailHeaderPairDao = outlookEmailHeaderPairDao;
             _accountService = accountService;
             _emailDao = emailDao;
             _emailBinaryFileDao = emailBinaryFileDao;
@@ -111,6 +115,7 @@ namespace PELDEBEX.ServerCluster.Module
             Email email;
             Guid userId;
             ItemDirection direction;
+            string entryId, storeId;
             using (var message = new MailMessage(path))
             {
                 email = new Email
@@ -120,6 +125,7 @@ namespace PELDEBEX.ServerCluster.Module
                 };
                 userId = message.UserId;
                 direction = message.EmailDirection == EmailDirection.Outgoing ? ItemDirection.Outgoing : ItemDirection.Incoming;
+                (entryId, storeId) = (message.OutlookEntryId, message.OutlookStoreId);
             }
             email.OwnerId = userId != Guid.Empty ? userId : ContextHeader.GetHeader<Guid>(ContextHeader.UserIdHeaderName);
             _emailDao.Save(email);
@@ -138,6 +144,15 @@ namespace PELDEBEX.ServerCluster.Module
                 });
             }
             _itemNewDao.Save(new ItemNew(email.OwnerId, ItemType.Email, email.Id, direction, true, direction == ItemDirection.Outgoing));
+            var pair = entryId == null ? null : _outlookEmailHeaderPairDao.GetQuery()
+                .FirstOrDefault(p => p.OwnerId == email.OwnerId && p.ExternalId == entryId && p.StoreId == storeId && p.JalneLixId == Guid.Empty);
+            if (pair != null)
+            {
+                pair.JalneLixId = email.Id;
+                // The e-mail's time as the store stamps it when writing it (the query has it written first).
+                pair.JalneLixLastSync = _emailDao.GetQuery().Where(e => e.Id == email.Id).Select(e => e.Timestamp).Single();
+                _outlookEmailHeaderPairDao.Update(pair);
+            }
             return email.Id;
         }
     }

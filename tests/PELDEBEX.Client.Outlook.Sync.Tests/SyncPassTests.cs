@@ -245,7 +245,7 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
             Assert.Equal("Blue" + name, categories.Get(new OutlookEntryId(red.StoreId, pairs.Single(p => p.JalneLixId == blue).ExternalId)).OutlookCategory.Name);
         }
 
-        /// <summary>An e-mail (its message id in the page) saved to the Inbox; the account syncing the Inbox's e-mails.</summary>
+        /// <summary>An e-mail (its message id in the page, if any) saved to the Inbox; the account syncing the Inbox's e-mails.</summary>
         private OutlookAccount EmailInTheInbox(string messageId)
         {
             var account = sync.Account(c => c.EmailSyncConfig, c => c.IncomingEmailSyncFolders, "Inbox");
@@ -257,7 +257,8 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
                 OutgoingEmailFolders = new List<OutlookFolder>(), DefaultIncomingFolder = inbox
             });
             var page = Path.Combine(Path.GetTempPath(), name + ".html");
-            File.WriteAllText(page, $"<html><head><title>Offer {name}</title><meta name=\"Message-ID\" content=\"{messageId}\"></head><body>Our offer {name}</body></html>");
+            var id = messageId == null ? "" : $"<meta name=\"Message-ID\" content=\"{messageId}\">";
+            File.WriteAllText(page, $"<html><head><title>Offer {name}</title>{id}</head><body>Our offer {name}</body></html>");
             emails.Save(new OutlookSyncEmail { OutlookEmail = new OutlookEmail(), FileName = page, EmailDirection = Utils.Mail.EmailDirection.Incoming });
             return account;
         }
@@ -277,11 +278,28 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
             var filed = Offers().Single();
             Assert.Contains("Our offer " + name, File.ReadAllText(filed.BinaryFilePath));
 
-            // A second pass pairs the Outlook e-mail with the CRM's by its message id, and files it no second time.
+            // A second pass finds the two paired (the server's intake filled the pair from the file's Outlook ids) and files it no second time.
             sync.Pass(account);
 
-            Assert.Contains(ServerProvider.Server.OutlookEmailHeaderPairDB.LoadAll(sync.UserId), p => p.JalneLixId == filed.Email.Id);
-            Assert.Single(Offers());
+            FiledOnceAndPaired();
+        }
+
+        /// <summary>The Inbox's e-mail filed to the CRM once, and paired with it as synced.</summary>
+        private void FiledOnceAndPaired()
+        {
+            var filed = Offers().Single();
+            Assert.Contains(ServerProvider.Server.OutlookEmailHeaderPairDB.LoadAll(sync.UserId), p => p.JalneLixId == filed.Email.Id && p.HeaderPairState == ServerCluster.Sync.HeaderPairState.Sync);
+        }
+
+        [Fact]
+        public void AnEmailWithoutAMessageIdIsFiledOnce()
+        {
+            var account = EmailInTheInbox(null);
+
+            sync.Pass(account);
+            sync.Pass(account);
+
+            FiledOnceAndPaired();
         }
 
         [Fact]
