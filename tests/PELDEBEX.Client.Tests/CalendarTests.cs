@@ -459,12 +459,16 @@ namespace PELDEBEX.Client.Tests
             return true;
         }
 
+        /// <summary>From the start, the calendar not yet shown: "Schedule" on a note of the note log opens the appointment
+        /// window linked to the note's company; cancelled once, then confirmed, the appointment is saved with the link and
+        /// the calendar shows it.</summary>
         [Fact]
         public void ScheduleOnANoteOpensTheAppointmentWindowWithTheNotesLinksAndTheCalendarShowsTheSavedAppointment()
         {
             var user = "calendar" + Guid.NewGuid().ToString("N").Substring(0, 8);
             var (client, userId, _) = Appointment(user, "Earlier", DateTime.UtcNow.AddDays(-3));
-            var login = server.Login(user);
+            // The API signs in the user that Appointment made (server.Login would make a second user of that name).
+            var login = server.Client.PostAsync("api/Permission/Login", ServerFixture.Json($"{{\"Username\":\"{user}\",\"Password\":\"pw\"}}")).Result;
             var company = (string)server.Call(login, System.Net.Http.HttpMethod.Post, "api/Company", new Newtonsoft.Json.Linq.JObject { ["Name"] = "Co " + user }.ToString())["id"];
             var notes = new[] { "Quote " + user, "Visit " + user }.Select(subject =>
                 server.Call(login, System.Net.Http.HttpMethod.Post, "api/Note", new Newtonsoft.Json.Linq.JObject { ["Subject"] = subject }.ToString())["id"]).ToList();
