@@ -474,7 +474,7 @@ namespace DevExpress.XtraEditors
         public ImageListBoxItem(object value, int imageIndex) { Value = value; ImageIndex = imageIndex; }
         public object Value { get; set; }
         public int ImageIndex { get; set; }
-        public override string ToString() => Convert.ToString(Value);
+        public override string ToString() => Convert.ToString(Value) ?? string.Empty;
     }
 
     public class ImageListBoxItemCollection : MirroredCollection<ImageListBoxItem> { }
