@@ -19,18 +19,11 @@ namespace PELDEBEX.Client.Tests
     /// <summary>The calendar from the client's start: a list panel's date browser switches days, the calendar opens
     /// with the signed-in user's appointment from the server, and its appointment window makes, moves and deletes one.</summary>
     [Collection("Server")]
-    public class CalendarTests
+    public class CalendarTests : ClientRun
     {
-        private readonly ServerFixture server;
-
-        public CalendarTests(ServerFixture server)
+        public CalendarTests(ServerFixture server) : base(server)
         {
-            this.server = server;
         }
-
-        private static IEnumerable<Control> Descendants(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
-
-        private static T Named<T>(Control root, string name) where T : Control => Descendants(root).OfType<T>().First(c => c.Name == name);
 
         private static TreeNode Expand(TreeNode node, string text)
         {
@@ -54,117 +47,31 @@ namespace PELDEBEX.Client.Tests
             });
             var chosenDays = new List<DateTime>();
             IList<string> stored = null, shown = null;
-            var busy = false;
-            // A window that the start shows (the note preview's refusal), but the progress of the calendar's server calls, is closed.
-            var closer = new Timer { Interval = 300 };
-            closer.Tick += (s, e) =>
+            Run(user, main =>
             {
-                foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is FrmLogin) && !(f is Library.FormLibrary.FrmProgressDialog)).ToList())
+                var notes = (Control)main.ShowScreen("Note.Modules.ListPanel");
+                var dates = Named<TreeView>(Descendants(notes).OfType<CtrlDateBrowser>().Single(), "tvDates");
+                var today = DateTime.Today;
+                var week = Expand(Expand(Expand(dates.Nodes.Cast<TreeNode>().Last(), today.Year.ToString()), today.ToString("MMMM")),
+                    today.AddDays(-(int)today.DayOfWeek).ToString("d") + " - " + today.AddDays(6 - (int)today.DayOfWeek).ToString("d"));
+                foreach (var day in new[] { today, today.AddDays(today.DayOfWeek == DayOfWeek.Saturday ? -1 : 1) })
                 {
-                    dialog.Close();
+                    dates.SelectedNode = Expand(week, day.ToString("ddd d"));
+                    chosenDays.Add(ItemList.Note.DateValue.From);
                 }
-            };
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                var signIn = Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible);
-                if (signIn != null)
-                {
-                    Named<TextBox>(signIn, "txtUser").Text = user;
-                    Named<TextBox>(signIn, "txtPassword").Text = "pw";
-                    Named<Button>(signIn, "btnOK").PerformClick();
-                    return;
-                }
-                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
-                if (main == null || busy) return;
-                busy = true;
-                timer.Stop();
-                try
-                {
-                    var notes = (Control)main.ShowScreen("Note.Modules.ListPanel");
-                    var dates = Named<TreeView>(Descendants(notes).OfType<CtrlDateBrowser>().Single(), "tvDates");
-                    var today = DateTime.Today;
-                    var week = Expand(Expand(Expand(dates.Nodes.Cast<TreeNode>().Last(), today.Year.ToString()), today.ToString("MMMM")),
-                        today.AddDays(-(int)today.DayOfWeek).ToString("d") + " - " + today.AddDays(6 - (int)today.DayOfWeek).ToString("d"));
-                    foreach (var day in new[] { today, today.AddDays(today.DayOfWeek == DayOfWeek.Saturday ? -1 : 1) })
-                    {
-                        dates.SelectedNode = Expand(week, day.ToString("ddd d"));
-                        chosenDays.Add(ItemList.Note.DateValue.From);
-                    }
-                    main.ShowScreen(ModuleInfo.CalendarModule);
-                    var calendar = Descendants(main).OfType<CtrlCalendar>().Single();
-                    stored = calendar.SchedulerStorage.Appointments.Items.Select(a => a.Subject).ToList();
-                    shown = calendar.SchedulerControl.GetAppointments(start.ToLocalTime().Date, start.ToLocalTime().Date.AddDays(1)).Select(a => a.Subject).ToList();
-                }
-                finally
-                {
-                    main.Close();
-                }
-            };
-            closer.Start();
-            timer.Start();
-
-            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
-            timer.Dispose();
-            closer.Dispose();
+                main.ShowScreen(ModuleInfo.CalendarModule);
+                var calendar = Descendants(main).OfType<CtrlCalendar>().Single();
+                stored = calendar.SchedulerStorage.Appointments.Items.Select(a => a.Subject).ToList();
+                shown = calendar.SchedulerControl.GetAppointments(start.ToLocalTime().Date, start.ToLocalTime().Date.AddDays(1)).Select(a => a.Subject).ToList();
+                return true;
+            });
 
             Assert.Equal(new[] { DateTime.Today, DateTime.Today.AddDays(DateTime.Today.DayOfWeek == DayOfWeek.Saturday ? -1 : 1) }, chosenDays);
             Assert.Equal(new[] { subject }, stored);
             Assert.Contains(subject, shown);
         }
 
-        /// <summary>Signs the user in when the sign-in window shows; the main window once it shows, else null.</summary>
-        private static FrmMain SignedIn(string user)
-        {
-            if (Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
-            {
-                Named<TextBox>(signIn, "txtUser").Text = user;
-                Named<TextBox>(signIn, "txtPassword").Text = "pw";
-                Named<Button>(signIn, "btnOK").PerformClick();
-                return null;
-            }
-            return Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
-        }
-
         private static ToolStrip Toolbar(Control panel) => panel.Controls.OfType<DevExpress.XtraBars.BarDockControl>().SelectMany(d => d.Controls.OfType<ToolStrip>()).Single();
-
-        /// <summary>Starts the client as the user and, once the main window shows, runs the step on each tick (a message box
-        /// is closed first) until the step answers that it is done, fails, or a minute has passed; then closes the client.</summary>
-        private void Run(string user, Func<FrmMain, bool> step)
-        {
-            Exception failure = null;
-            var watch = System.Diagnostics.Stopwatch.StartNew();
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                var main = SignedIn(user);
-                if (main == null) return;
-                if (Application.OpenForms.OfType<Library.FormLibrary.FrmMessageBox>().FirstOrDefault(f => f.Visible) is Form box)
-                    box.Close();
-                else if (watch.Elapsed > TimeSpan.FromSeconds(60) || Done(step, main, ref failure))
-                {
-                    timer.Stop();
-                    main.Close();
-                }
-            };
-            timer.Start();
-            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
-            timer.Dispose();
-            Assert.Null(failure);
-        }
-
-        private static bool Done(Func<FrmMain, bool> step, FrmMain main, ref Exception failure)
-        {
-            try
-            {
-                return step(main);
-            }
-            catch (Exception ex)
-            {
-                failure = ex;
-                return true;
-            }
-        }
 
         /// <summary>Signs the user in to the server and makes, through the API, a company named after the user and a task of the
         /// company's for each subject; the client then starts with all dates in the task lists.</summary>
@@ -261,25 +168,13 @@ namespace PELDEBEX.Client.Tests
         /// message boxes shown are handed back.</summary>
         private IList<string> WithCalendar(string user, Action<CtrlCalendar> job, Action<FrmAppointment> answer)
         {
-            var boxes = new List<string>();
             CtrlCalendar calendar = null;
             var answered = false;
             var done = false;
-            var watch = System.Diagnostics.Stopwatch.StartNew();
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
+            // A question is answered No.
+            return Run(user, main =>
             {
-                var main = SignedIn(user);
-                if (main == null) return;
-                if (Application.OpenForms.OfType<Library.FormLibrary.FrmMessageBox>().FirstOrDefault(f => f.Visible) is Form box)
-                {
-                    boxes.Add(string.Join(" ", Descendants(box).Select(c => c.Text)));
-                    // A question is answered No.
-                    var no = Descendants(box).OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.No);
-                    if (no != null) no.PerformClick();
-                    else box.Close();
-                }
-                else if (calendar == null)
+                if (calendar == null)
                 {
                     main.ShowScreen(ModuleInfo.CalendarModule);
                     calendar = Descendants(main).OfType<CtrlCalendar>().Single();
@@ -290,16 +185,8 @@ namespace PELDEBEX.Client.Tests
                     answered = true;
                     window.BeginInvoke(new MethodInvoker(() => answer(window)));
                 }
-                else if (done && Application.OpenForms.Cast<Form>().All(f => f == main || !f.Visible) || watch.Elapsed > TimeSpan.FromSeconds(60))
-                {
-                    timer.Stop();
-                    main.Close();
-                }
-            };
-            timer.Start();
-            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
-            timer.Dispose();
-            return boxes;
+                return done && Application.OpenForms.Cast<Form>().All(f => f == main || !f.Visible);
+            }, answers: new[] { DialogResult.No });
         }
 
         /// <summary>Signs the user in to the server and makes an appointment of the user's through the client's calendar access.</summary>
@@ -556,23 +443,15 @@ namespace PELDEBEX.Client.Tests
                 });
             IList<string> reminded = null;
             var watch = System.Diagnostics.Stopwatch.StartNew();
-            var timer = new Timer { Interval = 300 };
-            timer.Tick += (s, e) =>
+            Run(user, main =>
             {
-                if (SignIn(user)) return;
-                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
-                if (main == null) return;
                 main.ShowScreen(ModuleInfo.CalendarModule);
                 var reminders = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "RemindersForm" && f.Visible);
-                if (reminders == null && watch.Elapsed < TimeSpan.FromSeconds(90)) return;
+                if (reminders == null && watch.Elapsed < TimeSpan.FromSeconds(90)) return false;
                 reminded = reminders == null ? null : Named<ListBox>(reminders, "lstReminders").Items.Cast<string>().ToList();
                 if (reminders != null) Named<Button>(reminders, "btnDismiss").PerformClick();
-                timer.Stop();
-                main.Close();
-            };
-            timer.Start();
-            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
-            timer.Dispose();
+                return true;
+            }, seconds: 120);
 
             Assert.Equal(new[] { start.ToLocalTime().ToString("g") + " Call Anna" }, reminded);
         }

@@ -14,17 +14,11 @@ namespace PELDEBEX.Client.Tests
     /// <summary>The client's start against the server host: the sign-in window, then the main window, its screens,
     /// an editor and the background window.</summary>
     [Collection("Server")]
-    public class ClientStartTests
+    public class ClientStartTests : ClientRun
     {
-        private readonly ServerFixture server;
-
-        public ClientStartTests(ServerFixture server)
+        public ClientStartTests(ServerFixture server) : base(server)
         {
-            this.server = server;
         }
-
-        private static T Named<T>(Control root, string name) where T : Control =>
-            (T)root.Controls.Find(name, true).Single();
 
         /// <summary>From the start: the ticket log's Edit opens a ticket (made through the API, with no category) in its editor,
         /// whose Apply, inside the window, saves the subject typed in.</summary>
@@ -38,29 +32,12 @@ namespace PELDEBEX.Client.Tests
             string saved = null;
             var applyInside = false;
             var step = 0;
-            var watch = System.Diagnostics.Stopwatch.StartNew();
-            IEnumerable<Control> All(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
+            Run(user, main =>
             {
-                if (Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
-                {
-                    Named<TextBox>(signIn, "txtUser").Text = user;
-                    Named<TextBox>(signIn, "txtPassword").Text = "pw";
-                    Named<Button>(signIn, "btnOK").PerformClick();
-                    return;
-                }
-                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
-                if (main == null) return;
                 var editor = Application.OpenForms.OfType<Panel.FrmTicket>().FirstOrDefault(f => f.Visible);
                 var log = Named<System.Windows.Forms.Panel>(main, "contentArea");
-                var row = All(log).OfType<DataGridView>().SelectMany(g => g.Rows.Cast<DataGridViewRow>()).FirstOrDefault(r => r.DataBoundItem?.ToString() == "Printer " + user);
-                if (watch.Elapsed > TimeSpan.FromSeconds(60) || step == 4)
-                {
-                    timer.Stop();
-                    Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Close());
-                }
-                else if (step == 0)
+                var row = Descendants(log).OfType<DataGridView>().SelectMany(g => g.Rows.Cast<DataGridViewRow>()).FirstOrDefault(r => r.DataBoundItem?.ToString() == "Printer " + user);
+                if (step == 0)
                 {
                     Named<ListBox>(main, "lstScreens").SelectedItem = "Ticket.Modules.LogPanel";
                     step++;
@@ -68,14 +45,14 @@ namespace PELDEBEX.Client.Tests
                 else if (step == 1 && row != null)
                 {
                     row.DataGridView.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
-                    main.BeginInvoke(new MethodInvoker(All(log).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "MsgEdit").PerformClick));
+                    main.BeginInvoke(new MethodInvoker(Descendants(log).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "MsgEdit").PerformClick));
                     step++;
                 }
                 else if (step == 2 && editor != null)
                 {
                     var apply = Named<Button>(editor, "m_btnApply");
                     applyInside = editor.ClientRectangle.Contains(apply.Bounds);
-                    All(editor).OfType<DevExpress.XtraEditors.TextEdit>().First(t => t.Text == "Printer " + user).Text = "Scanner " + user;
+                    Descendants(editor).OfType<DevExpress.XtraEditors.TextEdit>().First(t => t.Text == "Printer " + user).Text = "Scanner " + user;
                     main.BeginInvoke(new MethodInvoker(apply.PerformClick));
                     step++;
                 }
@@ -84,11 +61,8 @@ namespace PELDEBEX.Client.Tests
                     saved = (string)server.Call(login, HttpMethod.Get, "api/Ticket/" + ticket)["subject"];
                     step++;
                 }
-            };
-            timer.Start();
-
-            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
-            timer.Dispose();
+                return step == 4;
+            });
 
             Assert.True(applyInside);
             Assert.Equal("Scanner " + user, saved);
@@ -104,34 +78,8 @@ namespace PELDEBEX.Client.Tests
             string refusal = null;
             var shown = new Dictionary<string, string>();
             var opened = new List<string>();
-            var dialogs = new List<string>();
-            // A message box that the start shows is noted and closed, so the test cannot hang on it.
-            var closer = new Timer { Interval = 300 };
-            closer.Tick += (s, e) =>
+            var dialogs = Run(user, main =>
             {
-                foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is FrmLogin)).ToList())
-                {
-                    dialogs.Add(string.Join(" ", dialog.Controls.Cast<Control>().Select(c => c.Text)));
-                    dialog.Close();
-                }
-            };
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                var signIn = Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible);
-                if (signIn != null)
-                {
-                    Named<TextBox>(signIn, "txtUser").Text = user;
-                    Named<TextBox>(signIn, "txtPassword").Text = "wrong";
-                    Named<Button>(signIn, "btnOK").PerformClick();
-                    refusal = Named<Label>(signIn, "lblMessage").Text;
-                    Named<TextBox>(signIn, "txtPassword").Text = "pw";
-                    Named<Button>(signIn, "btnOK").PerformClick();
-                    return;
-                }
-                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
-                if (main == null) return;
-                timer.Stop();
                 var screens = Named<ListBox>(main, "lstScreens");
                 var content = Named<System.Windows.Forms.Panel>(main, "contentArea");
                 foreach (string name in screens.Items)
@@ -143,14 +91,13 @@ namespace PELDEBEX.Client.Tests
                 Actions.PerformAction("Ticket.Modules.Editor", Actions.Edit, this, new IdEventArgs(ticket));
                 main.MainMenuStrip.Items[0].PerformClick();
                 opened.AddRange(Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name));
-                main.Close();
-            };
-            closer.Start();
-            timer.Start();
-
-            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
-            timer.Dispose();
-            closer.Dispose();
+                return true;
+            }, signIn: signIn =>
+            {
+                SignIn(signIn, user, "wrong");
+                refusal = Named<Label>(signIn, "lblMessage").Text;
+                SignIn(signIn, user, "pw");
+            });
             // The background manager's closing flush shows its progress window on a thread of its own after the client has
             // closed: it is let come and go before the forms left here are disposed (the next start hung on it now and then).
             bool Flushing() => Application.OpenForms.Cast<Form>().Any(f => f.InvokeRequired);

@@ -17,21 +17,16 @@ namespace PELDEBEX.Client.Tests
     /// <summary>Invoices and estimates from the client's start: made through the client's access objects with a product
     /// and a payment, and opened in the invoice form (totals, payments, the payment method check on saving).</summary>
     [Collection("Server")]
-    public class InvoiceScreenTests
+    public class InvoiceScreenTests : ClientRun
     {
-        private readonly ServerFixture server;
-
-        public InvoiceScreenTests(ServerFixture server)
+        public InvoiceScreenTests(ServerFixture server) : base(server)
         {
-            this.server = server;
         }
-
-        private static T Named<T>(Control root, string name) where T : Control => (T)root.Controls.Find(name, true).First();
 
         /// <summary>
         /// Signs a new user in through the client's start and, once the main window shows, makes the document with a
         /// product line (2 x 50) and a payment of 40 through the client's access objects, opens it in the invoice
-        /// form through the invoice editor module and hands the form on. Message boxes are noted and closed.
+        /// form through the invoice editor module and hands the form on. The message boxes shown are handed back.
         /// </summary>
         private List<string> Run(Action<FrmInvoiceBase, InvoiceBase>[] steps, params InvoiceBase[] documents)
         {
@@ -39,71 +34,32 @@ namespace PELDEBEX.Client.Tests
             server.Login(user);
             var term = server.Host.Context.GetObject<IInvoiceTermDao>("InvoiceTermDao").Save(new InvoiceTerm { Name = user, DueDay = 30 });
             var currency = server.Host.Context.GetObject<ICurrencyDao>("CurrencyDao").Save(new Currency { CurrencyName = user, Code = "CAD", Symbol = "$", IsShow = true });
-            var messages = new List<string>();
-            var closer = new Timer { Interval = 300 };
-            closer.Tick += (s, e) =>
+            return Run(user, main =>
             {
-                foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is FrmLogin)).ToList())
+                var db = ServerProvider.Server;
+                var product = db.InvoiceProductDB.Save(new InvoiceProduct { Name = "Desk", UnitPrice = 50m });
+                for (var i = 0; i < documents.Length; i++)
                 {
-                    messages.Add(string.Join(" ", dialog.Controls.Cast<Control>().Select(c => c.Text)));
-                    dialog.Close();
-                }
-            };
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                var signIn = Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible);
-                if (signIn != null)
-                {
-                    Named<TextBox>(signIn, "txtUser").Text = user;
-                    Named<TextBox>(signIn, "txtPassword").Text = "pw";
-                    Named<Button>(signIn, "btnOK").PerformClick();
-                    return;
-                }
-                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
-                if (main == null) return;
-                timer.Stop();
-                try
-                {
-                    var db = ServerProvider.Server;
-                    var product = db.InvoiceProductDB.Save(new InvoiceProduct { Name = "Desk", UnitPrice = 50m });
-                    for (var i = 0; i < documents.Length; i++)
-                    {
-                        var document = documents[i];
-                        document.InvoiceNumber = db.InvoiceNumberDB.GetNewInvoiceNumber(document.Type) + user;
-                        document.Date = DateTime.Today;
-                        document.DueDate = DateTime.Today.AddDays(term.DueDay);
-                        document.Term = term;
-                        document.Currency = document.DisplayCurrency = currency;
-                        document.ExchangeRate = 1;
-                        document.Status = InvoiceGlobal.InvoiceStatuses.Single(status => status.IsDefault && status.Type == document.Type);
-                        document.Items.Add(new InvoiceItem { Name = product.Name, UnitPrice = product.UnitPrice, Quantity = 2 });
-                        document.SubTotal = document.Total = 100m;
-                        document.Payments.Add(new InvoicePayment { Date = DateTime.Today, Amount = 40m });
-                        var saved = db.InvoiceBaseDB.SaveOrUpdate(document);
+                    var document = documents[i];
+                    document.InvoiceNumber = db.InvoiceNumberDB.GetNewInvoiceNumber(document.Type) + user;
+                    document.Date = DateTime.Today;
+                    document.DueDate = DateTime.Today.AddDays(term.DueDay);
+                    document.Term = term;
+                    document.Currency = document.DisplayCurrency = currency;
+                    document.ExchangeRate = 1;
+                    document.Status = InvoiceGlobal.InvoiceStatuses.Single(status => status.IsDefault && status.Type == document.Type);
+                    document.Items.Add(new InvoiceItem { Name = product.Name, UnitPrice = product.UnitPrice, Quantity = 2 });
+                    document.SubTotal = document.Total = 100m;
+                    document.Payments.Add(new InvoicePayment { Date = DateTime.Today, Amount = 40m });
+                    var saved = db.InvoiceBaseDB.SaveOrUpdate(document);
 
-                        Actions.PerformAction("Accounting.Modules.Editor", Actions.Edit, this, new IdEventArgs(saved.Id));
-                        var form = Application.OpenForms.OfType<FrmInvoiceBase>().Last();
-                        steps[i](form, saved);
-                        form.Dispose();
-                    }
+                    Actions.PerformAction("Accounting.Modules.Editor", Actions.Edit, this, new IdEventArgs(saved.Id));
+                    var form = Application.OpenForms.OfType<FrmInvoiceBase>().Last();
+                    steps[i](form, saved);
+                    form.Dispose();
                 }
-                catch (Exception ex)
-                {
-                    messages.Add(ex.ToString());
-                }
-                finally
-                {
-                    main.Close();
-                }
-            };
-            closer.Start();
-            timer.Start();
-
-            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
-            timer.Dispose();
-            closer.Dispose();
-            return messages;
+                return true;
+            });
         }
 
         private static IList<InvoicePayment> Payments(Control form) =>

@@ -14,19 +14,14 @@ namespace PELDEBEX.Client.Tests
 {
     /// <summary>The navigator in the main window: the server's categories, companies, contacts and projects, and a chosen company's new-item entries, content tabs and items in the list screen.</summary>
     [Collection("Server")]
-    public class NavigatorTests
+    public class NavigatorTests : ClientRun
     {
-        private readonly ServerFixture server;
-
-        public NavigatorTests(ServerFixture server)
+        public NavigatorTests(ServerFixture server) : base(server)
         {
-            this.server = server;
         }
 
         private static IList<string> Listed(Control panel) =>
             Descendants(panel).OfType<ListView>().First().Items.Cast<ListViewItem>().Select(i => i.Text).ToList();
-
-        private static IEnumerable<Control> Descendants(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
         /// <summary>Opens the navigator's related-entities menu on its toolbar and clicks its first entry; hands back the
         /// kind of the related entities' panel then shown beside the chosen ones.</summary>
@@ -68,20 +63,8 @@ namespace PELDEBEX.Client.Tests
             IList<ItemType> newItems = null, contentItems = null;
             IList<string> notes = null;
             EntityType? related = null;
-            var timer = new Timer { Interval = 200 };
-            var start = DateTime.Now;
-            timer.Tick += (s, e) =>
+            Run(user, main =>
             {
-                var signIn = Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible);
-                if (signIn != null)
-                {
-                    ((TextBox)signIn.Controls.Find("txtUser", true).Single()).Text = user;
-                    ((TextBox)signIn.Controls.Find("txtPassword", true).Single()).Text = "pw";
-                    ((Button)signIn.Controls.Find("btnOK", true).Single()).PerformClick();
-                    return;
-                }
-                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
-                if (main == null) return;
                 var navigator = Descendants(main).OfType<CtrlBusinessPanel>().Single();
                 if (listed.Count == 0)
                 {
@@ -99,17 +82,10 @@ namespace PELDEBEX.Client.Tests
                 contentItems = navigator.ContentItems;
                 var grid = Descendants(main.Controls.Find("contentArea", true).Single()).OfType<DevExpress.XtraGrid.GridControl>().First(g => g.Name == "m_grdMain");
                 notes = (grid.DataSource as System.Collections.IEnumerable)?.OfType<NoteListView>().Select(n => n.Subject).OrderBy(n => n).ToList();
-                if (contentItems.Count > 0 && notes?.Count == 2 || DateTime.Now - start > TimeSpan.FromMinutes(1))
-                {
-                    timer.Stop();
-                    related = ShowRelated(navigator);
-                    main.Close();
-                }
-            };
-            timer.Start();
-
-            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
-            timer.Dispose();
+                if (contentItems.Count == 0 || notes?.Count != 2) return false;
+                related = ShowRelated(navigator);
+                return true;
+            });
 
             foreach (var entityType in made.Keys)
             {

@@ -16,16 +16,11 @@ namespace PELDEBEX.Client.Tests
 {
     /// <summary>The opportunity list from the client's start, on opportunities made through the API: it lists them, and its previewer shows the focused one with its documents.</summary>
     [Collection("Server")]
-    public class OpportunityScreenTests
+    public class OpportunityScreenTests : ClientRun
     {
-        private readonly ServerFixture server;
-
-        public OpportunityScreenTests(ServerFixture server)
+        public OpportunityScreenTests(ServerFixture server) : base(server)
         {
-            this.server = server;
         }
-
-        private static IEnumerable<Control> Descendants(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
         /// <summary>From the start: a double click on an opportunity (made through the API) in its list, the pointer on its row,
         /// opens it in its editor, whose Apply lies inside the window.</summary>
@@ -36,29 +31,17 @@ namespace PELDEBEX.Client.Tests
             var login = server.Login(user);
             server.Call(login, HttpMethod.Post, "api/Service/IOpportunityService/Save", new JArray(new JObject { ["Name"] = "Deal " + user, ["SaleAmount"] = 10 }).ToString());
             bool shown = false, applyInside = false, clicked = false;
-            var watch = Stopwatch.StartNew();
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
+            Run(user, main =>
             {
-                if (Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
-                {
-                    signIn.Controls.Find("txtUser", true).Single().Text = user;
-                    signIn.Controls.Find("txtPassword", true).Single().Text = "pw";
-                    ((Button)signIn.Controls.Find("btnOK", true).Single()).PerformClick();
-                    return;
-                }
-                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
-                if (main == null) return;
                 var editor = Application.OpenForms.OfType<FrmOpportunity>().FirstOrDefault(f => f.Visible);
                 var grid = Descendants(main).OfType<DataGridView>().FirstOrDefault(g => g.Rows.Cast<DataGridViewRow>().Any(r => (r.DataBoundItem as OpportunityListView)?.Name == "Deal " + user));
-                if (watch.Elapsed > TimeSpan.FromSeconds(60) || editor != null)
+                if (editor != null)
                 {
-                    shown = editor != null && Descendants(editor).Any(c => c.Text == "Deal " + user);
-                    applyInside = editor != null && editor.ClientRectangle.Contains(editor.Controls.Find("m_btnApply", true).Single().Bounds);
-                    timer.Stop();
-                    Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Close());
+                    shown = Descendants(editor).Any(c => c.Text == "Deal " + user);
+                    applyInside = editor.ClientRectangle.Contains(editor.Controls.Find("m_btnApply", true).Single().Bounds);
+                    return true;
                 }
-                else if (grid == null)
+                if (grid == null)
                 {
                     ((ListBox)main.Controls.Find("lstScreens", true).Single()).SelectedItem = "Opportunity.Modules.ListPanel";
                 }
@@ -72,11 +55,8 @@ namespace PELDEBEX.Client.Tests
                         .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 2, point.X, point.Y, 0) });
                     clicked = true;
                 }
-            };
-            timer.Start();
-
-            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
-            timer.Dispose();
+                return false;
+            });
 
             Assert.True(shown);
             Assert.True(applyInside);
@@ -99,39 +79,16 @@ namespace PELDEBEX.Client.Tests
             IList<string> listed = new List<string>();
             string previewed = null;
             IList<string> documents = null;
-            IList<string> previewTexts = new List<string>(), errors = new List<string>();
-            var watch = Stopwatch.StartNew();
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
+            IList<string> previewTexts = new List<string>();
+            var errors = Run(user, main =>
             {
-                if (Application.OpenForms.OfType<PELDEBEX.Library.FormLibrary.FrmMessageBox>().FirstOrDefault() is Form box)
-                {
-                    errors.Add(string.Join(" ", Descendants(box).Select(c => c.Text)));
-                    box.Close();
-                    return;
-                }
-                if (watch.Elapsed > TimeSpan.FromSeconds(40))
-                {
-                    timer.Stop();
-                    foreach (var form in Application.OpenForms.Cast<Form>().ToList()) form.Close();
-                    return;
-                }
-                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
-                if (Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
-                {
-                    signIn.Controls.Find("txtUser", true).Single().Text = user;
-                    signIn.Controls.Find("txtPassword", true).Single().Text = "pw";
-                    ((Button)signIn.Controls.Find("btnOK", true).Single()).PerformClick();
-                    return;
-                }
-                if (main == null) return;
                 if (opened == null)
                 {
                     opened = main.ShowScreen("Opportunity.Modules.ListPanel");
-                    return;
+                    return false;
                 }
                 var grid = Descendants((Control)opened).OfType<DataGridView>().FirstOrDefault(g => g.Rows.Cast<DataGridViewRow>().Any(r => r.DataBoundItem is OpportunityListView));
-                if (grid == null) return;
+                if (grid == null) return false;
                 listed = grid.Rows.Cast<DataGridViewRow>().Select(r => (r.DataBoundItem as OpportunityListView)?.Name).ToList();
                 var row = grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (r.DataBoundItem as OpportunityListView)?.Name == names[1]);
                 if (row != null && grid.CurrentCell?.RowIndex != row.Index)
@@ -140,16 +97,8 @@ namespace PELDEBEX.Client.Tests
                 previewTexts = Descendants(previewer).Select(c => c.Text).ToList();
                 previewed = previewTexts.FirstOrDefault(t => names.Contains(t));
                 documents = Descendants(previewer).OfType<DataGridView>().SelectMany(g => g.Rows.Cast<DataGridViewRow>()).Select(r => (r.DataBoundItem as OpportunityAttachment)?.AttachmentName).Where(n => n != null).ToList();
-                if (previewed == names[1] && previewTexts.Any(t => t.Contains("1500")) && documents.Count > 0)
-                {
-                    timer.Stop();
-                    main.Close();
-                }
-            };
-            timer.Start();
-
-            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
-            timer.Dispose();
+                return previewed == names[1] && previewTexts.Any(t => t.Contains("1500")) && documents.Count > 0;
+            }, seconds: 40);
 
             Assert.IsType<CtrlOpportunityList>(opened);
             Assert.Subset(new HashSet<string>(listed), new HashSet<string>(names));
@@ -169,43 +118,17 @@ namespace PELDEBEX.Client.Tests
             var won = stages.Save(new OpportunityStage { Name = "Won " + user, Probability = 100, IsCompletedWon = true });
             var ids = new[] { "Deal A ", "Deal B " }.Select(name => Guid.Parse((string)server.Call(login, HttpMethod.Post, "api/Service/IOpportunityService/Save",
                 new JArray(new JObject { ["Name"] = name + user, ["SaleAmount"] = 1500 }).ToString())["id"])).ToList();
-            var errors = new List<string>();
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
+            var errors = Run(user, main =>
             {
-                if (Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
-                {
-                    signIn.Controls.Find("txtUser", true).Single().Text = user;
-                    signIn.Controls.Find("txtPassword", true).Single().Text = "pw";
-                    ((Button)signIn.Controls.Find("btnOK", true).Single()).PerformClick();
-                    return;
-                }
-                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
-                if (main == null) return;
-                timer.Stop();
-                try
-                {
-                    // The stage is chosen in the editor's stage list, as a person picks an entry, and applied.
-                    Actions.PerformAction("Opportunity.Modules.Editor", Actions.Edit, this, new PELDEBEX.Client.Framework.Default.EventArgs.IdEventArgs(ids[1]));
-                    var form = Application.OpenForms.OfType<FrmOpportunity>().Last();
-                    var stage = Descendants(form).OfType<DevExpress.XtraEditors.ComboBoxEdit>().Single(c => c.Name == "m_cboStage").Controls.OfType<ComboBox>().Single();
-                    stage.SelectedIndex = stage.FindStringExact(won.Name);
-                    Descendants(form).OfType<Button>().Single(b => b.Name == "m_btnApply").PerformClick();
-                    form.Dispose();
-                }
-                catch (Exception ex)
-                {
-                    errors.Add(ex.ToString());
-                }
-                finally
-                {
-                    main.Close();
-                }
-            };
-            timer.Start();
-
-            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
-            timer.Dispose();
+                // The stage is chosen in the editor's stage list, as a person picks an entry, and applied.
+                Actions.PerformAction("Opportunity.Modules.Editor", Actions.Edit, this, new PELDEBEX.Client.Framework.Default.EventArgs.IdEventArgs(ids[1]));
+                var form = Application.OpenForms.OfType<FrmOpportunity>().Last();
+                var stage = Descendants(form).OfType<DevExpress.XtraEditors.ComboBoxEdit>().Single(c => c.Name == "m_cboStage").Controls.OfType<ComboBox>().Single();
+                stage.SelectedIndex = stage.FindStringExact(won.Name);
+                Descendants(form).OfType<Button>().Single(b => b.Name == "m_btnApply").PerformClick();
+                form.Dispose();
+                return true;
+            });
 
             Assert.True(errors.Count == 0, string.Join("\n", errors));
             var saved = ServerProvider.Server.OpportunityDB.Get(ids[1]);

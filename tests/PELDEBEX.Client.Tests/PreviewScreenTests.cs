@@ -14,16 +14,11 @@ namespace PELDEBEX.Client.Tests
     /// <summary>The task, ticket and waybill lists from the client's start, on two records of each made through the API:
     /// each list shows both, and its preview shows the focused one.</summary>
     [Collection("Server")]
-    public class PreviewScreenTests
+    public class PreviewScreenTests : ClientRun
     {
-        private readonly ServerFixture server;
-
-        public PreviewScreenTests(ServerFixture server)
+        public PreviewScreenTests(ServerFixture server) : base(server)
         {
-            this.server = server;
         }
-
-        private static IEnumerable<Control> Descendants(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
         /// <summary>
         /// The note log from the client's start, on two notes made through the API (one linked to a company): Edit opens the
@@ -44,24 +39,8 @@ namespace PELDEBEX.Client.Tests
             IList<string> afterChoice = null, afterDelete = null;
             var step = 0;
             Control log = null;
-            var watch = Stopwatch.StartNew();
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
+            Run(user, main =>
             {
-                if (Application.OpenForms.OfType<PELDEBEX.Library.FormLibrary.FrmMessageBox>().FirstOrDefault() is PELDEBEX.Library.FormLibrary.FrmMessageBox box)
-                {
-                    box.Buttons.First(b => b.DialogResult == DialogResult.Yes || b.DialogResult == DialogResult.OK).PerformClick();
-                    return;
-                }
-                if (Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
-                {
-                    signIn.Controls.Find("txtUser", true).Single().Text = user;
-                    signIn.Controls.Find("txtPassword", true).Single().Text = "pw";
-                    ((Button)signIn.Controls.Find("btnOK", true).Single()).PerformClick();
-                    return;
-                }
-                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
-                if (main == null) return;
                 var editor = Application.OpenForms.OfType<Panel.FrmNote>().FirstOrDefault(f => f.Visible);
                 var grid = log == null ? null : Descendants(log).OfType<DataGridView>().First();
                 var rows = grid?.Rows.Cast<DataGridViewRow>().Select(r => r.DataBoundItem?.ToString()).Where(n => n?.EndsWith(user) == true).ToList();
@@ -70,12 +49,7 @@ namespace PELDEBEX.Client.Tests
                     grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => r.DataBoundItem?.ToString() == subject).Cells.Cast<DataGridViewCell>().First(c => c.Visible);
                     main.BeginInvoke(new MethodInvoker(Descendants(log).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == caption).PerformClick));
                 }
-                if (watch.Elapsed > TimeSpan.FromSeconds(60) || step == 6)
-                {
-                    timer.Stop();
-                    Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Close());
-                }
-                else if (step == 0)
+                if (step == 0)
                 {
                     ((ListBox)main.Controls.Find("lstScreens", true).Single()).SelectedItem = "Note.Modules.LogPanel";
                     log = (Control)((Control)main.Controls.Find("contentArea", true).Single()).Controls[0];
@@ -113,11 +87,8 @@ namespace PELDEBEX.Client.Tests
                     afterDelete = rows;
                     step++;
                 }
-            };
-            timer.Start();
-
-            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
-            timer.Dispose();
+                return step == 6;
+            }, answers: new[] { DialogResult.Yes, DialogResult.OK });
 
             Assert.True(applyInside);
             Assert.Equal(edited, saved);
@@ -152,47 +123,23 @@ namespace PELDEBEX.Client.Tests
 
             var listed = new Dictionary<string, bool>();
             var previewed = new Dictionary<string, bool>();
-            var errors = new List<string>();
             var pending = new Queue<string>(screens.Keys);
             Control opened = null;
-            var watch = Stopwatch.StartNew();
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
+            var errors = Run(user, main =>
             {
-                if (Application.OpenForms.OfType<PELDEBEX.Library.FormLibrary.FrmMessageBox>().FirstOrDefault() is Form box)
-                {
-                    errors.Add(string.Join(" ", Descendants(box).Select(c => c.Text)));
-                    box.Close();
-                    return;
-                }
-                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
-                if (watch.Elapsed > TimeSpan.FromSeconds(60) || main != null && opened == null && pending.Count == 0)
-                {
-                    timer.Stop();
-                    foreach (var form in Application.OpenForms.Cast<Form>().ToList()) form.Close();
-                    return;
-                }
-                if (Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
-                {
-                    signIn.Controls.Find("txtUser", true).Single().Text = user;
-                    signIn.Controls.Find("txtPassword", true).Single().Text = "pw";
-                    ((Button)signIn.Controls.Find("btnOK", true).Single()).PerformClick();
-                    return;
-                }
-                if (main == null) return;
+                if (opened == null && pending.Count == 0) return true;
                 if (opened == null)
                 {
                     opened = (Control)main.ShowScreen(pending.Peek());
                     var navigator = Descendants(main).OfType<PELDEBEX.Client.Framework.Main.BusinessPanel.CtrlBusinessPanel>().Single();
                     navigator.ShowEntities(PELDEBEX.ServerCluster.Object.EntityType.Company);
                     Descendants((Control)navigator.EntityList.LeftPanel).OfType<ListView>().First().Items.Cast<ListViewItem>().Single(i => i.Text == "Co " + user).Selected = true;
-                    watch.Restart();
-                    return;
+                    return false;
                 }
                 var names = screens[pending.Peek()];
                 var grid = Descendants(opened).OfType<DataGridView>().FirstOrDefault(g => g.Rows.Count > 0);
                 var row = grid?.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => r.Cells.Cast<DataGridViewCell>().Any(c => $"{c.FormattedValue}" == names[1]));
-                if (row == null) return;
+                if (row == null) return false;
                 listed[pending.Peek()] = grid.Rows.Cast<DataGridViewRow>().Any(r => r.Cells.Cast<DataGridViewCell>().Any(c => $"{c.FormattedValue}" == names[0]));
                 if (grid.CurrentCell?.RowIndex != row.Index)
                     grid.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
@@ -201,50 +148,12 @@ namespace PELDEBEX.Client.Tests
                     previewed[pending.Dequeue()] = true;
                     opened = null;
                 }
-            };
-            timer.Start();
-
-            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
-            timer.Dispose();
+                return false;
+            }, seconds: 180);
 
             Assert.Empty(errors);
             Assert.Equal(screens.Keys, listed.Where(p => p.Value).Select(p => p.Key));
             Assert.Equal(screens.Keys, previewed.Keys);
-        }
-
-        /// <summary>Starts the client as the user and calls the step on each tick once the main window shows, until it answers
-        /// true or a minute has passed; the message boxes shown are noted, answered OK and handed back.</summary>
-        private List<string> Run(string user, Func<FrmMain, bool> step)
-        {
-            var boxes = new List<string>();
-            var watch = Stopwatch.StartNew();
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                if (Application.OpenForms.OfType<PELDEBEX.Library.FormLibrary.FrmMessageBox>().FirstOrDefault() is Form box)
-                {
-                    boxes.Add(string.Join(" ", Descendants(box).Select(c => c.Text)));
-                    box.Close();
-                    return;
-                }
-                if (Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
-                {
-                    signIn.Controls.Find("txtUser", true).Single().Text = user;
-                    signIn.Controls.Find("txtPassword", true).Single().Text = "pw";
-                    ((Button)signIn.Controls.Find("btnOK", true).Single()).PerformClick();
-                    return;
-                }
-                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
-                if (main != null && (watch.Elapsed > TimeSpan.FromSeconds(60) || step(main)))
-                {
-                    timer.Stop();
-                    foreach (var form in Application.OpenForms.Cast<Form>().ToList()) form.Close();
-                }
-            };
-            timer.Start();
-            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
-            timer.Dispose();
-            return boxes;
         }
 
         /// <summary>A company with the items linked to it, whose name is handed back; the lists show all dates' items of the
@@ -324,6 +233,44 @@ namespace PELDEBEX.Client.Tests
             Assert.True(refused);
             var replies = (JArray)server.Call(login, HttpMethod.Get, "api/TicketReply?filter=" + ServerFixture.Filter("TicketId", tickets[1]))["data"];
             Assert.Contains("Replaced the cable", replies.Select(r => (string)r["message"]));
+        }
+
+        [Fact]
+        public void ATaskEditedTwiceInOneEditorWindowKeepsTheSecondEdit()
+        {
+            var user = "edit" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var login = server.Login(user);
+            var status = ((JArray)server.Call(login, HttpMethod.Get, "api/TaskStatus?pageSize=10")["data"]).First(s => !(bool)s["isCompleted"]);
+            var tasks = new[] { "Call " + user, "Visit " + user }.Select(subject => (string)server.Call(login, HttpMethod.Post, "api/Task",
+                new JObject { ["Subject"] = subject, ["Status"] = status, ["StartDate"] = DateTime.Today, ["EndDate"] = DateTime.Today.AddDays(1) }.ToString())["id"]).ToList();
+            var company = Company(login, "Task", tasks);
+            Control list = null;
+            Form editor = null;
+            var edits = new Queue<string>(new[] { "", "Visit at ten " + user, "Visit at noon " + user });
+
+            var boxes = Run(user, main =>
+            {
+                if (list == null)
+                    list = ShowList(main, "Task.Modules.ListPanel", company);
+                else if (editor == null)
+                {
+                    editor = Application.OpenForms.OfType<PELDEBEX.Client.Panel.FrmTask>().FirstOrDefault();
+                    if (editor == null && FocusRow(list, "Visit " + user))
+                        Click(list, "MsgEdit");
+                }
+                else if (edits.Count > 0)
+                {
+                    // One edit a tick, each applied in the same window (a click is done before the next tick).
+                    Descendants(editor).Single(c => c.Name == "m_txtSubject").Text = edits.Dequeue();
+                    editor.BeginInvoke(new MethodInvoker(Descendants(editor).OfType<Button>().Single(b => b.Name == "m_btnApply").PerformClick));
+                }
+                else if (!editor.IsDisposed)
+                    editor.BeginInvoke(new MethodInvoker(editor.Close));
+                return editor?.IsDisposed == true;
+            });
+
+            Assert.Contains("S1035", Assert.Single(boxes));
+            Assert.Equal("Visit at noon " + user, (string)server.Call(login, HttpMethod.Get, "api/Task/" + tasks[1])["subject"]);
         }
     }
 }

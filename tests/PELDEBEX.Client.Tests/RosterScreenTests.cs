@@ -18,16 +18,11 @@ namespace PELDEBEX.Client.Tests
     /// the merge window merges two.
     /// </summary>
     [Collection("Server")]
-    public class RosterScreenTests
+    public class RosterScreenTests : ClientRun
     {
-        private readonly ServerFixture server;
-
-        public RosterScreenTests(ServerFixture server)
+        public RosterScreenTests(ServerFixture server) : base(server)
         {
-            this.server = server;
         }
-
-        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
         private static System.Collections.Generic.List<T> Rows<T>(Control root) => Descendants(root).OfType<DataGridView>()
             .SelectMany(g => g.Rows.Cast<DataGridViewRow>()).Select(r => r.DataBoundItem).OfType<T>().ToList();
@@ -48,32 +43,12 @@ namespace PELDEBEX.Client.Tests
 
             IModule opened = null;
             System.Collections.Generic.List<ToolStrip> toolbars = null;
-            var stage = 0;
+            var stage = 1;
             System.Collections.Generic.List<string> listed = null, previewed = null, members = null, attendees = null, refusals = new System.Collections.Generic.List<string>();
-            var watch = Stopwatch.StartNew();
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
+            Run(user, main =>
             {
-                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
                 var merge = Application.OpenForms.OfType<FrmMergeRoster>().FirstOrDefault();
-                if (watch.Elapsed > TimeSpan.FromSeconds(40))
-                {
-                    timer.Stop();
-                    foreach (var form in Application.OpenForms.Cast<Form>().ToList()) form.Close();
-                }
-                else if (Application.OpenForms.OfType<PELDEBEX.Library.FormLibrary.FrmMessageBox>().FirstOrDefault() is Form box)
-                {
-                    refusals.Add(string.Join(" ", Descendants(box).Select(c => c.Text)));
-                    box.Close();
-                }
-                else if (stage == 0 && Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
-                {
-                    signIn.Controls.Find("txtUser", true).Single().Text = user;
-                    signIn.Controls.Find("txtPassword", true).Single().Text = "pw";
-                    ((Button)signIn.Controls.Find("btnOK", true).Single()).PerformClick();
-                    stage = 1;
-                }
-                else if (stage == 1 && main != null)
+                if (stage == 1)
                 {
                     opened = main.ShowScreen("Roster.Modules.ListPanel");
                     stage = 2;
@@ -86,7 +61,7 @@ namespace PELDEBEX.Client.Tests
                     var fair = grid.Rows.Cast<DataGridViewRow>().First(r => (r.DataBoundItem as PELDEBEX.ServerCluster.Module.RosterListView)?.Name == "Fair " + user);
                     if (grid.CurrentCell?.RowIndex != fair.Index) grid.CurrentCell = fair.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
                     var shown = Rows<PELDEBEX.ServerCluster.Module.RosterMember>(Descendants((Control)opened).OfType<CtrlRosterPreviewer>().Single());
-                    if (shown.Count == 0 || shown.Any(m => m.RosterId != rosterId)) return;
+                    if (shown.Count == 0 || shown.Any(m => m.RosterId != rosterId)) return false;
                     previewed = shown.Select(m => m.FirstName).OrderBy(n => n).ToList();
                     Actions.PerformAction("Roster.Modules.Editor", Actions.Edit, this, new IdEventArgs(rosterId));
                     stage = 3;
@@ -124,16 +99,8 @@ namespace PELDEBEX.Client.Tests
                     main.BeginInvoke((MethodInvoker)ok.PerformClick);
                     stage++;
                 }
-                else if (stage == 6 && merge == null && !Application.OpenForms.OfType<PELDEBEX.Library.FormLibrary.FrmProgress>().Any())
-                {
-                    timer.Stop();
-                    main.Close();
-                }
-            };
-            timer.Start();
-
-            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
-            timer.Dispose();
+                return stage == 6 && merge == null && !Application.OpenForms.OfType<PELDEBEX.Library.FormLibrary.FrmProgress>().Any();
+            }, seconds: 40, boxes: refusals);
 
             Assert.IsType<CtrlRosterList>(opened);
             Assert.Equal(new[] { "Ball " + user, "Fair " + user }, listed.Where(n => n.EndsWith(user)).OrderBy(n => n));

@@ -17,18 +17,11 @@ namespace PELDEBEX.Client.Tests
 {
     /// <summary>The search screen and the saved searches from the client's start: search by keyword and by condition.</summary>
     [Collection("Server")]
-    public class SearchTests
+    public class SearchTests : ClientRun
     {
-        private readonly ServerFixture server;
-
-        public SearchTests(ServerFixture server)
+        public SearchTests(ServerFixture server) : base(server)
         {
-            this.server = server;
         }
-
-        private static IEnumerable<Control> Descendants(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
-
-        private static T Named<T>(Control root, string name) where T : Control => Descendants(root).OfType<T>().First(c => c.Name == name);
 
         [Fact]
         public void AUserFindsANoteByKeywordAndByCondition()
@@ -39,50 +32,26 @@ namespace PELDEBEX.Client.Tests
             server.Call(login, HttpMethod.Post, "api/Note", new JObject { ["Subject"] = "Budget " + word }.ToString());
             var indexer = server.Host.Context.GetObject<ServerCluster.Index.IndexBuilder>("IndexBuilder");
             IList<string> byKeyword = null, byCondition = null;
-            var busy = false;
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
+            Run(user, main =>
             {
-                var signIn = Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible);
-                if (signIn != null)
+                var search = (Control)main.ShowScreen("Search.Modules.Search");
+                Named<TextBox>(search, "txtKeywords").Text = word;
+                var results = Named<ListBox>(search, "lstResults");
+                for (var i = 0; i < 100 && results.Items.Count == 0; i++)
                 {
-                    Named<TextBox>(signIn, "txtUser").Text = user;
-                    Named<TextBox>(signIn, "txtPassword").Text = "pw";
-                    Named<Button>(signIn, "btnOK").PerformClick();
-                    return;
-                }
-                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
-                if (main == null || busy) return;
-                busy = true;
-                timer.Stop();
-                try
-                {
-                    var search = (Control)main.ShowScreen("Search.Modules.Search");
-                    Named<TextBox>(search, "txtKeywords").Text = word;
-                    var results = Named<ListBox>(search, "lstResults");
-                    for (var i = 0; i < 100 && results.Items.Count == 0; i++)
-                    {
-                        indexer.Index(ResultType.Note);
-                        Named<Button>(search, "btnSearch").PerformClick();
-                    }
-                    byKeyword = results.Items.Cast<string>().ToList();
-
-                    Named<TextBox>(search, "txtKeywords").Text = "";
-                    Named<Button>(search, "btnAdd").PerformClick();
-                    var query = Descendants(search).OfType<CtrlQuery>().Single();
-                    query.Condition = new Condition { Type = ResultType.Note, Field = FieldNames.IndexFields.Subject, Operator = RelationalOperator.BeginWith, Value = word };
+                    indexer.Index(ResultType.Note);
                     Named<Button>(search, "btnSearch").PerformClick();
-                    byCondition = results.Items.Cast<string>().ToList();
                 }
-                finally
-                {
-                    main.Close();
-                }
-            };
-            timer.Start();
+                byKeyword = results.Items.Cast<string>().ToList();
 
-            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
-            timer.Dispose();
+                Named<TextBox>(search, "txtKeywords").Text = "";
+                Named<Button>(search, "btnAdd").PerformClick();
+                var query = Descendants(search).OfType<CtrlQuery>().Single();
+                query.Condition = new Condition { Type = ResultType.Note, Field = FieldNames.IndexFields.Subject, Operator = RelationalOperator.BeginWith, Value = word };
+                Named<Button>(search, "btnSearch").PerformClick();
+                byCondition = results.Items.Cast<string>().ToList();
+                return true;
+            });
 
             Assert.Equal(new[] { "Note: Budget " + word }, byKeyword);
             Assert.Equal(new[] { "Note: Budget " + word }, byCondition);
@@ -100,32 +69,8 @@ namespace PELDEBEX.Client.Tests
             var step = 0;
             Control list = null;
             IList<SavedSearchListView> listed = new List<SavedSearchListView>(), shown = null;
-            var messages = new List<string>();
-            var watch = System.Diagnostics.Stopwatch.StartNew();
-            var timer = new Timer { Interval = 300 };
-            timer.Tick += (s, e) =>
+            var messages = Run(user, main =>
             {
-                if (watch.Elapsed > TimeSpan.FromSeconds(120))
-                {
-                    timer.Stop();
-                    Application.OpenForms.Cast<Form>().ToList().ForEach(f => f.Close());
-                    return;
-                }
-                if (Application.OpenForms.OfType<PELDEBEX.Library.FormLibrary.FrmMessageBox>().FirstOrDefault() is PELDEBEX.Library.FormLibrary.FrmMessageBox box)
-                {
-                    messages.Add(Descendants(box).OfType<Label>().First().Text);
-                    box.Buttons.First(b => b.DialogResult == DialogResult.Yes || b.DialogResult == DialogResult.OK).PerformClick();
-                    return;
-                }
-                if (Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
-                {
-                    Named<TextBox>(signIn, "txtUser").Text = user;
-                    Named<TextBox>(signIn, "txtPassword").Text = "pw";
-                    Named<Button>(signIn, "btnOK").PerformClick();
-                    return;
-                }
-                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
-                if (main == null) return;
                 var editor = Application.OpenForms.OfType<FrmSavedSearch>().FirstOrDefault(f => f.Visible);
                 var grid = list == null ? null : Descendants(list).OfType<DataGridView>().First();
                 listed = grid?.Rows.Cast<DataGridViewRow>().Select(r => r.DataBoundItem).OfType<SavedSearchListView>().Where(r => r.OwnerId == userId).ToList() ?? listed;
@@ -150,24 +95,24 @@ namespace PELDEBEX.Client.Tests
                         break;
                     case 1:
                     case 3:
-                        if (editor == null) return;
+                        if (editor == null) return false;
                         Descendants(editor).First(c => c.Name == "txb_Name").Text = step == 1 ? name : "";
                         step++;
                         main.BeginInvoke(new MethodInvoker(((IButtonControl)editor.AcceptButton).PerformClick));
                         break;
                     case 4:
-                        if (editor != null) return;
+                        if (editor != null) return false;
                         list = (Control)main.ShowScreen("Search.Modules.LogPanel");
                         step++;
                         break;
                     case 5:
-                        if (listed.Count < 2) return;
+                        if (listed.Count < 2) return false;
                         shown = listed;
                         step++;
                         Click("MsgEdit", name);
                         break;
                     case 6:
-                        if (editor == null) return;
+                        if (editor == null) return false;
                         opened = Descendants(editor).OfType<CtrlQuery>().Single().Condition.Value as string;
                         Descendants(editor).First(c => c.Name == "txb_Name").Text = changed;
                         var users = Descendants(editor).OfType<DevExpress.XtraEditors.CheckedListBoxControl>().Single();
@@ -178,7 +123,7 @@ namespace PELDEBEX.Client.Tests
                     case 7:
                     case 8:
                         // The list is shown again (as the navigator does) until it holds the change, then the deletion.
-                        if (editor != null) return;
+                        if (editor != null) return false;
                         if (step == 7 ? !listed.Any(r => r.Name == changed) : listed.Any(r => r.Name == ""))
                         {
                             main.ShowScreen("Search.Modules.LogPanel");
@@ -189,16 +134,12 @@ namespace PELDEBEX.Client.Tests
                         }
                         else
                         {
-                            timer.Stop();
-                            main.Close();
+                            return true;
                         }
                         break;
                 }
-            };
-            timer.Start();
-
-            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
-            timer.Dispose();
+                return false;
+            }, seconds: 120, answers: new[] { DialogResult.Yes, DialogResult.OK });
 
             var saved = server.Host.Context.GetObject<ISavedSearchService>("SavedSearchServiceImpl");
             Assert.Equal(new[] { "MsgDeleteItem" }, messages);
@@ -232,40 +173,25 @@ namespace PELDEBEX.Client.Tests
             IList<string> found = null;
             string shown = null;
             var watch = System.Diagnostics.Stopwatch.StartNew();
-            var timer = new Timer { Interval = 300 };
-            timer.Tick += (s, e) =>
+            Run(user, main =>
             {
-                if (Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin signIn)
-                {
-                    Named<TextBox>(signIn, "txtUser").Text = user;
-                    Named<TextBox>(signIn, "txtPassword").Text = "pw";
-                    Named<Button>(signIn, "btnOK").PerformClick();
-                    return;
-                }
-                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
-                if (main == null) return;
                 var content = Named<System.Windows.Forms.Panel>(main, "contentArea").Controls.Cast<Control>().FirstOrDefault();
                 found = content is CtrlSearch search ? Named<ListBox>(search, "lstResults").Items.Cast<string>().ToList() : found;
                 if (found?.Count > 1 || watch.Elapsed > TimeSpan.FromSeconds(60))
                 {
                     shown = (content as IModule)?.ModuleInfo.Name;
-                    timer.Stop();
-                    main.Close();
-                    return;
+                    return true;
                 }
                 // The saved search's row is focused and Run Search clicked (again while the index has not yet taken the notes).
                 indexer.Index(ResultType.Note);
                 list = (Control)main.ShowScreen("Search.Modules.LogPanel");
                 var grid = Descendants(list).OfType<DataGridView>().First();
                 var row = grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (r.DataBoundItem as SavedSearchListView)?.Name == "Plums " + user);
-                if (row == null) return;
+                if (row == null) return false;
                 grid.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
                 Descendants(list).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Last(i => i.Text == "MsgRunSearch" && i.Enabled).PerformClick();
-            };
-            timer.Start();
-
-            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
-            timer.Dispose();
+                return false;
+            }, seconds: 70);
 
             Assert.Equal(ModuleList.Search, shown);
             Assert.Equal(new[] { "Note: " + word + " budget", "Note: " + word + " plan" }, found.OrderBy(f => f));

@@ -28,23 +28,18 @@ namespace PELDEBEX.Client.Tests
     /// provider's gateway, and the reply that arrives there shows in the conversation's list of texts.
     /// </summary>
     [Collection("Server")]
-    public class SmsScreenTests
+    public class SmsScreenTests : ClientRun
     {
-        private readonly ServerFixture server;
-
-        public SmsScreenTests(ServerFixture server)
+        public SmsScreenTests(ServerFixture server) : base(server)
         {
-            this.server = server;
         }
-
-        private static T Named<T>(Control root, string name) where T : Control => (T)root.Controls.Find(name, true).First();
 
         private readonly List<string> dialogs = new List<string>();
 
         /// <summary>
         /// Sets the provider's gateway up with the user's sending number, signs the user in through the client's start
         /// and, once the main window shows, runs the step on each tick until it returns true (or 60 s pass). Message
-        /// boxes are noted (in dialogs) and closed, so the test cannot hang on them.
+        /// boxes are noted in dialogs.
         /// </summary>
         private void Run(string user, HttpResponseMessage login, string number, Func<Gateway, FrmMain, bool> step)
         {
@@ -61,39 +56,7 @@ namespace PELDEBEX.Client.Tests
                 try
                 {
                     context.GetObject<IJalneLixSMSInitService>().Init().Wait();
-                    var ticks = 0;
-                    var done = false;
-                    var timer = new Timer { Interval = 200 };
-                    timer.Tick += (s, e) =>
-                    {
-                        // The bulk text's dialogs are the step's to answer.
-                        var boxes = Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is FrmLogin || f is FrmBulkType || f is FrmBulkSMS)).ToList();
-                        foreach (var dialog in boxes)
-                        {
-                            dialogs.Add(string.Join(" ", dialog.Controls.Cast<Control>().Select(c => c.Text)));
-                            dialog.Close();
-                        }
-                        // This tick runs in the closed box's own message loop, which would swallow the main window's close.
-                        if (boxes.Count > 0) return;
-                        var signIn = Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible);
-                        if (signIn != null)
-                        {
-                            Named<TextBox>(signIn, "txtUser").Text = user;
-                            Named<TextBox>(signIn, "txtPassword").Text = "pw";
-                            Named<Button>(signIn, "btnOK").PerformClick();
-                            return;
-                        }
-                        var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
-                        if (main != null && !done && (++ticks > 300 || step(gateway, main)))
-                        {
-                            done = true;
-                            main.Close();
-                        }
-                    };
-                    timer.Start();
-
-                    Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
-                    timer.Dispose();
+                    Run(user, main => step(gateway, main), boxes: dialogs);
                 }
                 finally
                 {

@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Windows.Forms;
+using PELDEBEX.ServerCluster.Server.Tests;
+
+namespace PELDEBEX.Client.Tests
+{
+    /// <summary>The client tests' start: the client (its Program.Main) against the server host, signed in and driven from
+    /// timers on its own thread, as a person drives it.</summary>
+    public abstract class ClientRun
+    {
+        protected readonly ServerFixture server;
+
+        protected ClientRun(ServerFixture server)
+        {
+            this.server = server;
+        }
+
+        protected static IEnumerable<Control> Descendants(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+
+        protected static T Named<T>(Control root, string name) where T : Control => Descendants(root).OfType<T>().First(c => c.Name == name);
+
+        /// <summary>A box that the client shows: its message boxes, the error window of its exception handler, a plain
+        /// MessageBox.</summary>
+        private static bool IsBox(Form form) =>
+            form is DevExpress.XtraEditors.XtraMessageBoxForm || form is Library.FormLibrary.frmError || form.GetType().DeclaringType == typeof(MessageBox);
+
+        /// <summary>A box's message (a plain MessageBox draws its own), else its caption and texts.</summary>
+        private static string Noted(Form box) => box is DevExpress.XtraEditors.XtraMessageBoxForm
+            ? Descendants(box).OfType<Label>().First().Text
+            : string.Join(" ", new[] { box.Text, box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) as string }
+                .Concat(Descendants(box).Select(c => c.Text)).Where(t => !string.IsNullOrEmpty(t)).Distinct());
+
+        /// <summary>
+        /// Starts the client, signs the user in (or lets signIn answer the sign-in window) and, once the main window shows,
+        /// runs the step from the client's loop on each tick until it answers true, throws (handed on once the client has
+        /// ended) or the seconds have passed. A box that shows meanwhile is noted in boxes and answered with the first of
+        /// the answers that it offers, else closed; the step waits while one is open. Then every window of the client is
+        /// closed, modal ones first and the main window last (a question is answered No), and, should the loop still run,
+        /// it is told to quit: under Mono a main window closed inside a modal loop never ends it. The boxes are handed back.
+        /// </summary>
+        protected List<string> Run(string user, Func<FrmMain, bool> step, int seconds = 60, DialogResult[] answers = null, Action<FrmLogin> signIn = null, List<string> boxes = null)
+        {
+            boxes ??= new List<string>();
+            var answered = new HashSet<Form>();
+            Exception failure = null;
+            var ending = false;
+            var stepping = false;
+            var endingTicks = 0;
+            var watch = Stopwatch.StartNew();
+            // Two timers: under Mono a timer does not tick again inside its own tick, so while a step waits on a modal
+            // window the closer still answers it and ends the run.
+            var closer = new Timer { Interval = 200 };
+            var driver = new Timer { Interval = 200 };
+            closer.Tick += (s, e) =>
+            {
+                var forms = Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired && !f.IsDisposed).ToList();
+                foreach (var box in forms.Where(IsBox))
+                {
+                    MethodInvoker action = box.Close;
+                    if (answered.Add(box))
+                    {
+                        boxes.Add(Noted(box));
+                        var answer = Descendants(box).OfType<Button>().FirstOrDefault(b => (ending ? new[] { DialogResult.No } : answers)?.Contains(b.DialogResult) == true);
+                        if (answer != null) action = answer.PerformClick;
+                    }
+                    else if (!box.Visible) continue;
+                    Post(box, action);
+                }
+                if (!ending && watch.Elapsed < TimeSpan.FromSeconds(seconds)) return;
+                ending = true;
+                // Modal windows first, then the others, the main window last (alone, it ends the loop as a person's close does).
+                var modal = forms.Where(f => f.Modal && !IsBox(f)).Reverse().ToList();
+                var others = forms.Where(f => !(f is FrmMain)).ToList();
+                (modal.Count > 0 ? modal : others.Count > 0 ? others : forms).ForEach(f => Post(f, f.Close));
+                // Once no window is left (or a window has not closed for five seconds) the loop is told to quit, each second.
+                if (forms.Count == 0 && endingTicks % 5 == 0)
+                    Application.ExitThread();
+                else if (endingTicks > 25 && endingTicks % 5 == 0)
+                    Post(forms[0], Application.ExitThread);
+                endingTicks++;
+            };
+            driver.Tick += (s, e) =>
+            {
+                if (ending || Application.OpenForms.Cast<Form>().Any(f => !f.InvokeRequired && f.Visible && IsBox(f))) return;
+                if (Application.OpenForms.OfType<FrmLogin>().FirstOrDefault(f => f.Visible) is FrmLogin login)
+                {
+                    (signIn ?? (l => SignIn(l, user, "pw")))(login);
+                    return;
+                }
+                var main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault(f => f.Visible);
+                if (main == null || stepping) return;
+                // The step runs from the client's loop, as a click does: a modal window that it opens then runs its own loop
+                // there (under Mono one opened inside a timer's tick does not end when closed).
+                stepping = true;
+                main.BeginInvoke(new MethodInvoker(() =>
+                {
+                    try
+                    {
+                        ending = ending || step(main);
+                    }
+                    catch (Exception ex)
+                    {
+                        failure = ex;
+                        ending = true;
+                    }
+                    stepping = false;
+                }));
+            };
+            closer.Start();
+            driver.Start();
+            Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
+            driver.Dispose();
+            closer.Dispose();
+            if (failure != null) ExceptionDispatchInfo.Capture(failure).Throw();
+            return boxes;
+        }
+
+        /// <summary>Posts the action to the window's loop (a window that it opens then runs its own loop there, where the
+        /// closer still ticks), unless the window is gone by then.</summary>
+        private static void Post(Form form, MethodInvoker action)
+        {
+            if (form.IsHandleCreated) form.BeginInvoke(new MethodInvoker(() => { if (!form.IsDisposed) action(); }));
+        }
+
+        /// <summary>Types the user and password into the sign-in window and clicks OK.</summary>
+        protected static void SignIn(FrmLogin login, string user, string password)
+        {
+            Named<TextBox>(login, "txtUser").Text = user;
+            Named<TextBox>(login, "txtPassword").Text = password;
+            Named<Button>(login, "btnOK").PerformClick();
+        }
+    }
+}
