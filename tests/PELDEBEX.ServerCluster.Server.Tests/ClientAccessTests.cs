@@ -49,7 +49,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         [Fact]
         public void TaskCustomFieldsRemindersAndSettings()
         {
-            var fields = new[] { "Budget", "Site" }.Select(name => name + Guid.NewGuid().ToString("N")).Select(name => _client.TaskMetaDB.SaveOrUpdate(new PELDEBEX.ServerCluster.MetaData.TaskMeta { Name = name, ColumnName = name, Description = name }).Id).ToList();
+            var fields = new[] { "Budget", "Site" }.Select(name => name + Guid.NewGuid().ToString("N")).Select(name => _client.TaskMetaDB.SaveOrUpdate(new PELDEBEX.ServerCluster.MetaData.TaskMeta { Name = name, ColumnName = name, Description = name, DataType = PELDEBEX.ServerCluster.MetaData.DataType.String }).Id).ToList();
             Assert.Equal(2, _client.TaskMetaDB.LoadAll().Count(meta => fields.Contains(meta.Id)));
             Assert.NotNull(_client.ServerSettingDB.Get("indexEmail"));
             Assert.Null(_client.ServerSettingDB.Get("no such setting"));
@@ -88,7 +88,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var stage = _client.OpportunityStageDB.SaveOrUpdate(new OpportunityStage { Name = "Won" });
             var type = _client.OpportunityTypeDB.SaveOrUpdate(new OpportunityType { Name = "Renewal" });
             var region = "Region" + Guid.NewGuid().ToString("N");
-            _client.OpportunityMetaDB.SaveOrUpdate(new PELDEBEX.ServerCluster.MetaData.OpportunityMeta { Name = region, ColumnName = region, Description = region });
+            _client.OpportunityMetaDB.SaveOrUpdate(new PELDEBEX.ServerCluster.MetaData.OpportunityMeta { Name = region, ColumnName = region, Description = region, DataType = PELDEBEX.ServerCluster.MetaData.DataType.String });
             Assert.Contains(_client.OpportunityMetaDB.LoadAll(), meta => meta.Name == region);
             Assert.Contains(_client.OpportunityStageDB.LoadAll(), s => s.Id == stage.Id);
 
