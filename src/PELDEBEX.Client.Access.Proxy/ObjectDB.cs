@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
+using Newtonsoft.Json;
 using PELDEBEX.Client.Framework;
 using PELDEBEX.Client.Framework.Default.EventArgs;
 using PELDEBEX.ServerCluster.Object;
@@ -110,16 +111,22 @@ namespace PELDEBEX.Client.Access.Proxy
         {
         }
 
-        public virtual ListResponse<TListView> LoadAllListView(int pageNumber) =>
-            Connection.Send<ListResponse<TListView>>(HttpMethod.Get, $"{Controller}?pageSize={PageSize}&pageNumber={pageNumber}");
+        public ListResponse<TListView> LoadAllListView(int pageNumber) => LoadAllListView(new PageSortFilter(null, null, PageSize, pageNumber));
 
-        /// <summary>The rows linked to the entity that were last saved between the two dates; with no entity (a panel that no navigator entity scopes), all rows.</summary>
-        public ListResponse<TListView> LoadAllListView(Entity entity, bool deepView, DateTime dateFrom, DateTime dateTo, int pageNumber) =>
-            entity == null ? LoadAllListView(pageNumber) : Connection.Invoke<ListResponse<TListView>>(Service, "LoadAllListView", entity, deepView, new PageSortFilter(new List<Filter>
+        /// <summary>One page of all list rows, narrowed by the page's filters (the controller's filter query).</summary>
+        protected virtual ListResponse<TListView> LoadAllListView(PageSortFilter page) => Connection.Send<ListResponse<TListView>>(HttpMethod.Get,
+            $"{Controller}?pageSize={page.PageSize}&pageNumber={page.PageNumber}" + (page.Filters == null ? "" : "&filter=" + Uri.EscapeDataString(JsonConvert.SerializeObject(page.Filters))));
+
+        /// <summary>The rows linked to the entity (with no entity, a panel that no navigator entity scopes: all rows) that were last saved between the two dates.</summary>
+        public ListResponse<TListView> LoadAllListView(Entity entity, bool deepView, DateTime dateFrom, DateTime dateTo, int pageNumber)
+        {
+            var page = new PageSortFilter(new List<Filter>
             {
                 new Filter("Timestamp", dateFrom.ToString("o"), FilterOperation.GreaterThanEqual),
                 new Filter("Timestamp", dateTo.ToString("o"), FilterOperation.LessThan)
-            }, null, PageSize, pageNumber));
+            }, null, PageSize, pageNumber);
+            return entity == null ? LoadAllListView(page) : Connection.Invoke<ListResponse<TListView>>(Service, "LoadAllListView", entity, deepView, page);
+        }
 
         public IList<TListView> LoadAllListView(IList<Guid> ids)
         {

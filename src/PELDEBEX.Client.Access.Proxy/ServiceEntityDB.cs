@@ -16,8 +16,8 @@ namespace PELDEBEX.Client.Access.Proxy
         {
         }
 
-        public override ListResponse<TListView> LoadAllListView(int pageNumber) =>
-            Connection.Invoke<ListResponse<TListView>>(Service, nameof(LoadAllListView), new PageSortFilter(Scope.All, null, null, PageSize, pageNumber));
+        protected override ListResponse<TListView> LoadAllListView(PageSortFilter page) =>
+            Connection.Invoke<ListResponse<TListView>>(Service, nameof(LoadAllListView), page);
 
         public new IList<TListView> LoadAllListView(IList<Guid> ids) =>
             Connection.Invoke<List<TListView>>(Service, nameof(LoadAllListView), ids);

@@ -247,6 +247,38 @@ namespace PELDEBEX.Client.Tests
             return boxes;
         }
 
+        /// <summary>The note list, with no navigator choice, lists the user's two notes in all dates, none in last year and
+        /// both in this year, each range chosen in the list's date drop-down on its toolbar.</summary>
+        [Fact]
+        public void ADateRangeChosenInTheNoteListsDropDownListsTheNotesOfThatRange()
+        {
+            var user = "range" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var login = server.Login(user);
+            foreach (var subject in new[] { "Memo " + user, "Plan " + user })
+                server.Call(login, HttpMethod.Post, "api/Note", new JObject { ["Subject"] = subject }.ToString());
+            Config.ItemList.Note.DateValue = new Config.DateValue(Config.DateRangeType.AllDates);
+            Control list = null;
+            var listed = new List<int>();
+
+            var boxes = Run(user, main =>
+            {
+                list ??= (Control)main.ShowScreen("Note.Modules.ListPanel");
+                var shown = Descendants(list).OfType<DataGridView>().Single(g => g.Parent.Name == "m_grdMain").Rows.Cast<DataGridViewRow>().Count(r => r.DataBoundItem?.ToString().EndsWith(user) == true);
+                if (shown != new[] { 2, 0, 2 }[listed.Count]) return false;
+                listed.Add(shown);
+                if (listed.Count == 3) return true;
+                var dates = Descendants(list).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripDropDownButton>())
+                    .Single(b => b.Text == Language.LanguageService.GetString(Config.ItemList.Note.DateValue.ToString()));
+                dates.ShowDropDown();
+                var tree = (TreeView)dates.DropDown.Controls.Find("tvDates", true).Single();
+                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Last().Nodes.Cast<TreeNode>().Single(n => n.Text == (DateTime.Today.Year - 2 + listed.Count).ToString());
+                return false;
+            });
+
+            Assert.Empty(boxes);
+            Assert.Equal(new[] { 2, 0, 2 }, listed);
+        }
+
         /// <summary>A company with the items linked to it, whose name is handed back; the lists show all dates' items of the
         /// company chosen in the navigator.</summary>
         private string Company(HttpResponseMessage login, string itemType, IEnumerable<string> ids)
