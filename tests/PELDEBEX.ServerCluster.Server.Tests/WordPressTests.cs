@@ -188,6 +188,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.Equal(company, Paired<WordPressCompanyHeaderPair>(_site.Entries(CompanyForm).Single()));
             NothingWrittenAgain(Steps, ContactForm, CompanyForm);
             Assert.All(entries, e => Assert.Equal(HeaderPairState.Sync, Pair<WordPressContactHeaderPair>(e).HeaderPairState));
+            Assert.Equal(HeaderPairState.Sync, Pair<WordPressCompanyHeaderPair>(_site.Entries(CompanyForm).Single()).HeaderPairState);
         }
 
         [Fact]
