@@ -5,7 +5,6 @@ using System.Net.Http;
 using System.Windows.Forms;
 using PELDEBEX.Client.Access.Proxy;
 using PELDEBEX.Client.Framework;
-using PELDEBEX.Client.Framework.Default.EventArgs;
 using PELDEBEX.Client.Panel;
 using PELDEBEX.ServerCluster.Server.Tests;
 using Xunit;
@@ -26,6 +25,10 @@ namespace PELDEBEX.Client.Tests
 
         private static System.Collections.Generic.List<T> Rows<T>(Control root) => Descendants(root).OfType<DataGridView>()
             .SelectMany(g => g.Rows.Cast<DataGridViewRow>()).Select(r => r.DataBoundItem).OfType<T>().ToList();
+
+        /// <summary>The list's button of that text, on the tool strip of the list's own bar dock.</summary>
+        private static ToolStripItem Item(Control list, string text) => list.Controls.OfType<DevExpress.XtraBars.BarDockControl>()
+            .SelectMany(d => d.Controls.OfType<ToolStrip>()).SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == text);
 
         [Fact]
         public void RosterListShowsRostersMadeThroughTheApiOpensOneWithItsMembersAndMergesTwo()
@@ -63,16 +66,16 @@ namespace PELDEBEX.Client.Tests
                     var shown = Rows<PELDEBEX.ServerCluster.Module.RosterMember>(Descendants((Control)opened).OfType<CtrlRosterPreviewer>().Single());
                     if (shown.Count == 0 || shown.Any(m => m.RosterId != rosterId)) return false;
                     previewed = shown.Select(m => m.FirstName).OrderBy(n => n).ToList();
-                    Actions.PerformAction("Roster.Modules.Editor", Actions.Edit, this, new IdEventArgs(rosterId));
+                    main.BeginInvoke((MethodInvoker)Item((Control)opened, "MsgEdit").PerformClick);
                     stage = 3;
                 }
                 else if (stage == 3 && Application.OpenForms.OfType<FrmRoster>().FirstOrDefault() is FrmRoster form)
                 {
                     members = Rows<PELDEBEX.ServerCluster.Module.RosterMember>(form).Select(m => m.FirstName).OrderBy(n => n).ToList();
                     form.Close();
-                    // A new event from the roster: the list's menu item is hidden without the licence's Gathering feature, so
-                    // the test asks the roster editor as the menu does; the event form's Apply makes the event on the server.
-                    Actions.PerformAction(ActionType.CreateEvent, ActionItemType.Gathering, main, new PELDEBEX.Client.Framework.Gathering.EventArgs.ComposeNewGatheringArgs(rosterId, "Fair " + user, (Control)opened));
+                    // A new event from the roster: the list's button is hidden without the licence's Gathering feature, so the
+                    // test begins behind it, at that button; the event form's Apply makes the event on the server.
+                    main.BeginInvoke((MethodInvoker)Item((Control)opened, "New Event With Roster").PerformClick);
                     stage = 10;
                 }
                 else if (stage == 10 && Application.OpenForms.OfType<FrmNewGathering>().FirstOrDefault(f => f.Visible) is FrmNewGathering newEvent)
@@ -88,7 +91,7 @@ namespace PELDEBEX.Client.Tests
                     foreach (DataGridViewRow row in grid.Rows) row.Selected = (row.DataBoundItem as PELDEBEX.ServerCluster.Module.RosterListView)?.Name.EndsWith(user) == true;
                     // The list's toolbar: its bar dock holds one tool strip, the list's own.
                     toolbars = ((Control)opened).Controls.OfType<DevExpress.XtraBars.BarDockControl>().SelectMany(d => d.Controls.OfType<ToolStrip>()).ToList();
-                    toolbars.Last().Items.Cast<ToolStripItem>().First(i => i.Text == "Merge Roster...").PerformClick();
+                    Item((Control)opened, "Merge Roster...").PerformClick();
                     stage = 4;
                 }
                 else if ((stage == 4 || stage == 5 && refusals.Count == 1) && merge != null)
