@@ -118,11 +118,22 @@ namespace PELDEBEX.Client.Tests
             var won = stages.Save(new OpportunityStage { Name = "Won " + user, Probability = 100, IsCompletedWon = true });
             var ids = new[] { "Deal A ", "Deal B " }.Select(name => Guid.Parse((string)server.Call(login, HttpMethod.Post, "api/Service/IOpportunityService/Save",
                 new JArray(new JObject { ["Name"] = name + user, ["SaleAmount"] = 1500 }).ToString())["id"])).ToList();
+            var clicked = false;
             var errors = Run(user, main =>
             {
-                // The stage is chosen in the editor's stage list, as a person picks an entry, and applied.
-                Actions.PerformAction("Opportunity.Modules.Editor", Actions.Edit, this, new PELDEBEX.Client.Framework.Default.EventArgs.IdEventArgs(ids[1]));
-                var form = Application.OpenForms.OfType<FrmOpportunity>().Last();
+                // The list's Edit opens the focused opportunity; the stage is chosen in the editor's stage list, as a person
+                // picks an entry, and applied.
+                var form = Application.OpenForms.OfType<FrmOpportunity>().FirstOrDefault(f => f.Visible);
+                var row = Descendants(main).OfType<DataGridView>().SelectMany(g => g.Rows.Cast<DataGridViewRow>()).FirstOrDefault(r => (r.DataBoundItem as OpportunityListView)?.Name == "Deal B " + user);
+                if (row == null)
+                    Named<ListBox>(main, "lstScreens").SelectedItem = "Opportunity.Modules.ListPanel";
+                else if (!clicked)
+                {
+                    row.DataGridView.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                    main.BeginInvoke(new MethodInvoker(Descendants(main).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "MsgEdit").PerformClick));
+                    clicked = true;
+                }
+                if (form == null) return false;
                 var stage = Descendants(form).OfType<DevExpress.XtraEditors.ComboBoxEdit>().Single(c => c.Name == "m_cboStage").Controls.OfType<ComboBox>().Single();
                 stage.SelectedIndex = stage.FindStringExact(won.Name);
                 Descendants(form).OfType<Button>().Single(b => b.Name == "m_btnApply").PerformClick();
