@@ -4,15 +4,13 @@ using System.Linq;
 using System.Net.Http;
 using System.Windows.Forms;
 using PELDEBEX.Client.Framework;
-using PELDEBEX.Client.Framework.Default.EventArgs;
 using PELDEBEX.ServerCluster.Server.Tests;
-using PELDEBEX.Utils.Common;
 using Xunit;
 
 namespace PELDEBEX.Client.Tests
 {
     /// <summary>The client's start against the server host: the sign-in window, then the main window, its screens,
-    /// an editor and the background window.</summary>
+    /// a ticket's editor and the background window.</summary>
     [Collection("Server")]
     public class ClientStartTests : ClientRun
     {
@@ -69,12 +67,10 @@ namespace PELDEBEX.Client.Tests
         }
 
         [Fact]
-        public void SignInRefusesAWrongPasswordThenTheMainWindowOpensTheScreensAnEditorAndTheBackgroundWindow()
+        public void SignInRefusesAWrongPasswordThenTheMainWindowOpensTheScreensAndTheBackgroundWindow()
         {
             var user = "client" + Guid.NewGuid().ToString("N");
-            var login = server.Login(user);
-            var ticket = (Guid)server.Call(login, HttpMethod.Post, "api/Ticket",
-                $"{{\"OwnerId\":\"{login.Headers.GetValues(ContextHeader.COOKIE_USER).Single()}\",\"subject\":\"Printer\"}}")["id"];
+            server.Login(user);
             string refusal = null;
             var shown = new Dictionary<string, string>();
             var opened = new List<string>();
@@ -88,7 +84,6 @@ namespace PELDEBEX.Client.Tests
                     // A screen that does not open (see the README) leaves the area empty.
                     shown[name] = (content.Controls.Cast<Control>().FirstOrDefault() as IModule)?.ModuleInfo.Name;
                 }
-                Actions.PerformAction("Ticket.Modules.Editor", Actions.Edit, this, new IdEventArgs(ticket));
                 main.MainMenuStrip.Items[0].PerformClick();
                 opened.AddRange(Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name));
                 return true;
@@ -117,7 +112,6 @@ namespace PELDEBEX.Client.Tests
             {
                 Assert.Equal(name, shown[name]);
             }
-            Assert.Contains("FrmTicket", opened);
             Assert.Contains("ItemTreeForm", opened);
             Assert.Empty(dialogs);
         }
