@@ -24,9 +24,10 @@ namespace PELDEBEX.Client.Tests
         }
 
         /// <summary>
-        /// Signs a new user in through the client's start and, once the main window shows, makes the document with a
-        /// product line (2 x 50) and a payment of 40 through the client's access objects, opens it in the invoice
-        /// form through the invoice editor module and hands the form on. The message boxes shown are handed back.
+        /// Signs a new user in through the client's start and, once the main window shows, makes the documents, each with a
+        /// product line (2 x 50) and a payment of 40, through the client's access objects, then opens each in the invoice
+        /// form from the invoice log (its row focused, the log's Edit clicked) and hands the form on. The message boxes
+        /// shown are handed back.
         /// </summary>
         private List<string> Run(Action<FrmInvoiceBase, InvoiceBase>[] steps, params InvoiceBase[] documents)
         {
@@ -34,31 +35,46 @@ namespace PELDEBEX.Client.Tests
             server.Login(user);
             var term = server.Host.Context.GetObject<IInvoiceTermDao>("InvoiceTermDao").Save(new InvoiceTerm { Name = user, DueDay = 30 });
             var currency = server.Host.Context.GetObject<ICurrencyDao>("CurrencyDao").Save(new Currency { CurrencyName = user, Code = "CAD", Symbol = "$", IsShow = true });
+            var saved = new List<InvoiceBase>();
+            var opening = false;
             return Run(user, main =>
             {
                 var db = ServerProvider.Server;
-                var product = db.InvoiceProductDB.Save(new InvoiceProduct { Name = "Desk", UnitPrice = 50m });
-                for (var i = 0; i < documents.Length; i++)
+                if (saved.Count == 0)
                 {
-                    var document = documents[i];
-                    document.InvoiceNumber = db.InvoiceNumberDB.GetNewInvoiceNumber(document.Type) + user;
-                    document.Date = DateTime.Today;
-                    document.DueDate = DateTime.Today.AddDays(term.DueDay);
-                    document.Term = term;
-                    document.Currency = document.DisplayCurrency = currency;
-                    document.ExchangeRate = 1;
-                    document.Status = InvoiceGlobal.InvoiceStatuses.Single(status => status.IsDefault && status.Type == document.Type);
-                    document.Items.Add(new InvoiceItem { Name = product.Name, UnitPrice = product.UnitPrice, Quantity = 2 });
-                    document.SubTotal = document.Total = 100m;
-                    document.Payments.Add(new InvoicePayment { Date = DateTime.Today, Amount = 40m });
-                    var saved = db.InvoiceBaseDB.SaveOrUpdate(document);
-
-                    Actions.PerformAction("Accounting.Modules.Editor", Actions.Edit, this, new IdEventArgs(saved.Id));
-                    var form = Application.OpenForms.OfType<FrmInvoiceBase>().Last();
-                    steps[i](form, saved);
-                    form.Dispose();
+                    var product = db.InvoiceProductDB.Save(new InvoiceProduct { Name = "Desk", UnitPrice = 50m });
+                    foreach (var document in documents)
+                    {
+                        document.InvoiceNumber = db.InvoiceNumberDB.GetNewInvoiceNumber(document.Type) + user;
+                        document.Date = DateTime.Today;
+                        document.DueDate = DateTime.Today.AddDays(term.DueDay);
+                        document.Term = term;
+                        document.Currency = document.DisplayCurrency = currency;
+                        document.ExchangeRate = 1;
+                        document.Status = InvoiceGlobal.InvoiceStatuses.Single(status => status.IsDefault && status.Type == document.Type);
+                        document.Items.Add(new InvoiceItem { Name = product.Name, UnitPrice = product.UnitPrice, Quantity = 2 });
+                        document.SubTotal = document.Total = 100m;
+                        document.Payments.Add(new InvoicePayment { Date = DateTime.Today, Amount = 40m });
+                        saved.Add(db.InvoiceBaseDB.SaveOrUpdate(document));
+                    }
+                    Named<ListBox>(main, "lstScreens").SelectedItem = "Accounting.Modules.LogPanel";
+                    return false;
                 }
-                return true;
+                var next = steps.Length - saved.Count;
+                if (Application.OpenForms.OfType<FrmInvoiceBase>().FirstOrDefault(f => f.Visible) is FrmInvoiceBase form)
+                {
+                    steps[next](form, saved[0]);
+                    form.Dispose();
+                    saved.RemoveAt(0);
+                    opening = false;
+                    return saved.Count == 0;
+                }
+                var row = Descendants(main).OfType<DataGridView>().SelectMany(g => g.Rows.Cast<DataGridViewRow>()).FirstOrDefault(r => (r.DataBoundItem as InvoiceBaseListView)?.InvoiceNumber == saved[0].InvoiceNumber);
+                if (opening || row == null) return false;
+                row.DataGridView.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                main.BeginInvoke(new MethodInvoker(Descendants(main).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "MsgEdit").PerformClick));
+                opening = true;
+                return false;
             });
         }
 
