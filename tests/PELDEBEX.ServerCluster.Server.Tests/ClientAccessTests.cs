@@ -104,6 +104,27 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.NotNull(_client.OpportunityDB.Get(opportunities[1].Id));
         }
 
+        /// <summary>An opportunity and a call linked to a contact and a company, read back as their editors and previewers
+        /// read them: their linked-to lists (035 CtrlLinkTo) show each link by its kind and name.</summary>
+        [Fact]
+        public void OpportunitiesAndCallsNameTheirLinkedContactsAndCompanies()
+        {
+            var contact = _client.ContactDB.SaveOrUpdate(new Contact { FirstName = "Ada", LastName = "Byron" }).Id;
+            var company = _client.Connection.Invoke<Client.CompanyLong>("PELDEBEX.ServerCluster.Client.ICompanyService", "Save", new Client.CompanyLong { Company = new Entity.Company { CompanyName = "Umbrella" } }, false).Company.Id;
+            var links = new[] { new Object.Entity(EntityType.Contact, contact), new Object.Entity(EntityType.Company, company) };
+            var opportunity = _client.OpportunityDB.SaveOrUpdate(new Opportunity { Name = "Fleet", Stage = _client.OpportunityStageDB.SaveOrUpdate(new OpportunityStage { Name = "Lead" }) }).Id;
+            var call = _client.PhoneDB.SaveOrUpdate(new Phone { StartTime = DateTime.UtcNow, EndTime = DateTime.UtcNow }).Id;
+            foreach (var link in links)
+            {
+                _client.RelationDB.Save(link, ItemType.Opportunity, new[] { opportunity });
+                _client.RelationDB.Save(link, ItemType.Phone, new[] { call });
+            }
+
+            var expected = new[] { (EntityType.Contact, "Ada Byron"), (EntityType.Company, "Umbrella") };
+            Assert.Equal(expected, _client.OpportunityDB.Get(opportunity).RelatedEntities.Select(view => (view.Type, view.Name)));
+            Assert.Equal(expected, _client.PhoneDB.Get(call).RelatedEntities.Select(view => (view.Type, view.Name)));
+        }
+
         [Fact]
         public void ItemRelationsAndItemRecordsOfTheBackgroundDaemon()
         {
