@@ -58,17 +58,22 @@ namespace PELDEBEX.Client.Tests
         }
 
         /// <summary>From the start: two searches saved (one with an empty name), listed, one opened, renamed and shared with
-        /// another user, the other deleted; the confirmation is answered by the timer, the clicks are posted.</summary>
+        /// another user by its editor's Apply (inside the window), the other deleted, then a navigator choice reloads the log;
+        /// the confirmation is answered by the timer, the clicks are posted.</summary>
         [Fact]
         public void AUserSavesSearchesSeesThemListedChangesSharesAndDeletesOne()
         {
             var user = "saver" + Guid.NewGuid().ToString("N").Substring(0, 8);
             var reader = server.Login("reader" + user).Headers.GetValues(ContextHeader.COOKIE_USER).Single();
-            var userId = Guid.Parse(server.Login(user).Headers.GetValues(ContextHeader.COOKIE_USER).Single());
+            var login = server.Login(user);
+            var userId = Guid.Parse(login.Headers.GetValues(ContextHeader.COOKIE_USER).Single());
             string name = "Budget " + user, changed = "Budget this year " + user, opened = null;
             var step = 0;
             Control list = null;
             IList<SavedSearchListView> listed = new List<SavedSearchListView>(), shown = null;
+            SavedSearchListView kept = null;
+            var applyInside = false;
+            server.Call(login, HttpMethod.Post, "api/Company", $"{{\"Name\":\"Co {user}\"}}");
             var messages = Run(user, main =>
             {
                 var editor = Application.OpenForms.OfType<FrmSavedSearch>().FirstOrDefault(f => f.Visible);
@@ -117,13 +122,20 @@ namespace PELDEBEX.Client.Tests
                         Descendants(editor).First(c => c.Name == "txb_Name").Text = changed;
                         var users = Descendants(editor).OfType<DevExpress.XtraEditors.CheckedListBoxControl>().Single();
                         users.SetItemChecked(users.Items.ToList().FindIndex(i => i.Value.ToString() == reader), true);
+                        var apply = Named<Button>(editor, "m_btnApply");
+                        applyInside = editor.ClientRectangle.Contains(apply.Bounds);
                         step++;
-                        main.BeginInvoke(new MethodInvoker(((IButtonControl)editor.AcceptButton).PerformClick));
+                        main.BeginInvoke(new MethodInvoker(apply.PerformClick));
                         break;
                     case 7:
                     case 8:
-                        // The list is shown again (as the navigator does) until it holds the change, then the deletion.
-                        if (editor != null) return false;
+                        // Once applied the editor is closed with OK; the list is shown again (as the navigator does) until
+                        // it holds the change, then the deletion.
+                        if (editor != null)
+                        {
+                            if (!editor.Text.EndsWith("*")) main.BeginInvoke(new MethodInvoker(((IButtonControl)editor.AcceptButton).PerformClick));
+                            return false;
+                        }
                         if (step == 7 ? !listed.Any(r => r.Name == changed) : listed.Any(r => r.Name == ""))
                         {
                             main.ShowScreen("Search.Modules.LogPanel");
@@ -134,9 +146,14 @@ namespace PELDEBEX.Client.Tests
                         }
                         else
                         {
-                            return true;
+                            // A choice in the navigator reloads the log with the company's searches (the service links none).
+                            kept = listed.Single();
+                            var navigator = Descendants(main).OfType<PELDEBEX.Client.Framework.Main.BusinessPanel.CtrlBusinessPanel>().Single();
+                            Descendants((Control)navigator.EntityList.LeftPanel).OfType<ListView>().First().Items.Cast<ListViewItem>().Single(i => i.Text == "Co " + user).Selected = true;
                         }
                         break;
+                    case 9:
+                        return listed.Count == 0;
                 }
                 return false;
             }, seconds: 120, answers: new[] { DialogResult.Yes, DialogResult.OK });
@@ -145,8 +162,9 @@ namespace PELDEBEX.Client.Tests
             Assert.Equal(new[] { "MsgDeleteItem" }, messages);
             Assert.Equal(new[] { "", name }, shown.Select(r => r.Name).OrderBy(n => n));
             Assert.Equal("Budget", opened);
-            var kept = listed.Single();
+            Assert.True(applyInside);
             Assert.Equal(changed, kept.Name);
+            Assert.Empty(listed);
             Assert.Equal(new[] { Guid.Parse(reader) }, saved.Get(kept.Id).SharedToUsers);
             Assert.Null(saved.Get(shown.Single(r => r.Name == "").Id));
         }

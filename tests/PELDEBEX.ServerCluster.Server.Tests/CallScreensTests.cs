@@ -86,8 +86,6 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             StartClient();
             try
             {
-                // The preview pane stays closed: under Mono its record binding fails (see README).
-                PELDEBEX.Client.Config.ItemList.Phone.ShowPreview = false;
                 var log = Open<Control>("Phone.Modules.ListPanel");
                 ((IModule)log).PerformAction("Main_Loading", this, new LoadingEventArgs(null));
                 var row = Pump(() => ((IEnumerable<PhoneListView>)Member(log, "ListViews"))?.FirstOrDefault(r => r.Id == id));
