@@ -419,6 +419,7 @@ namespace PELDEBEX.Client.Tests
                     main.Close();
                 }
             };
+            CloseEarlierWindows();
             timer.Start();
             Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
             timer.Dispose();

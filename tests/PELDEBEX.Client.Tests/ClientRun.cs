@@ -111,6 +111,7 @@ namespace PELDEBEX.Client.Tests
                     stepping = false;
                 }));
             };
+            CloseEarlierWindows();
             closer.Start();
             driver.Start();
             Program.Main(new[] { "--Server", server.Client.BaseAddress.ToString() });
@@ -118,6 +119,19 @@ namespace PELDEBEX.Client.Tests
             closer.Dispose();
             if (failure != null) ExceptionDispatchInfo.Capture(failure).Throw();
             return boxes;
+        }
+
+        /// <summary>Closes, each on its own thread, the windows that an earlier client left open on a thread of their own (the
+        /// background manager's progress window, 110 AsyncProgress, shown as that client closed) and waits (ten seconds at
+        /// most) until they are gone: with a second thread using X11, the next client hung once its main window showed.</summary>
+        protected static void CloseEarlierWindows()
+        {
+            var waited = Stopwatch.StartNew();
+            for (List<Form> earlier; (earlier = Application.OpenForms.Cast<Form>().Where(f => f.InvokeRequired).ToList()).Count > 0 && waited.Elapsed < TimeSpan.FromSeconds(10);)
+            {
+                earlier.ForEach(f => Post(f, f.Close));
+                System.Threading.Thread.Sleep(200);
+            }
         }
 
         /// <summary>Posts the action to the window's loop (a window that it opens then runs its own loop there, where the
