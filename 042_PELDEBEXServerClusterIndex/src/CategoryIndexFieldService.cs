@@ -44,6 +44,14 @@ namespace PELDEBEX.ServerCluster.Index
 			fields.Add(indexFieldPermission.FieldName, indexFieldPermission);
 			IndexFieldInfo indexFieldAccessors = new IndexFieldInfo("Accessors", IndexType.Analyzed, IndexFieldType.String, false);
 			fields.Add(indexFieldAccessors.FieldName, indexFieldAccessors);
+			// The fields under the names that the search reads, as the company's of the same names.
+			IndexUtils.AddFields(fields, new Dictionary<string, string>
+			{
+				["Id"] = Search.FieldNames.IndexFields.Id, ["CateName"] = Search.FieldNames.IndexFields.Name, ["CateNameLower"] = "fTitle", ["CatePath"] = "fPath",
+				["CateComment"] = "fComments", ["CreatedOn"] = Search.FieldNames.IndexFields.CreatedOn, ["ModifiedOn"] = Search.FieldNames.IndexFields.LastModified,
+				["CreatorName"] = "fOwner", ["LastModifierName"] = "fModifiedBy", ["Permission"] = Search.FieldNames.IndexFields.Permission,
+				["Accessors"] = Search.FieldNames.IndexFields.SearchText
+			});
 			AllFields = fields;
 		}
 		public IReadOnlyDictionary<string, IndexFieldInfo> GetIndexFieldInfos()

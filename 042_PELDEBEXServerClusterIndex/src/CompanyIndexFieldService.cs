@@ -94,6 +94,14 @@ namespace PELDEBEX.ServerCluster.Index
 			fields.Add(indexFieldPermission.FieldName, indexFieldPermission);
 			IndexFieldInfo indexFieldAccessors = new IndexFieldInfo("Accessors", IndexType.Analyzed, IndexFieldType.String, false);
 			fields.Add(indexFieldAccessors.FieldName, indexFieldAccessors);
+			// The fields under the names that the search reads and sorts by: "f" and the name that CompanyIndexService gives
+			// each (EntityField), except these.
+			var names = IndexUtils.Prefixed(typeof(EntityField));
+			names[EntityField.SortedName] = "fTitle";
+			names[EntityField.ModifiedOn] = Search.FieldNames.IndexFields.LastModified;
+			names[EntityField.AccessPermission] = Search.FieldNames.IndexFields.Permission;
+			names[EntityField.Content] = Search.FieldNames.IndexFields.SearchText;
+			IndexUtils.AddFields(fields, names);
 			AllFields = fields;
 		}
 		public CompanyIndexFieldService(ICompanyMetaService companyMetaService)

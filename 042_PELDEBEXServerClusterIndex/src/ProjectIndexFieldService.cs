@@ -46,6 +46,18 @@ namespace PELDEBEX.ServerCluster.Index
                 staticIndexFieldInfosDict[indexFieldInfo.FieldName] = indexFieldInfo;
             }
 
+            // The fields under the names that the search reads and sorts by: "f" and the name that ProjectIndexService gives
+            // each (ProjectIndexFields), except these.
+            var names = IndexUtils.Prefixed(typeof(ProjectIndexFields));
+            names[ProjectIndexFields.ID] = Search.FieldNames.IndexFields.Id;
+            names[ProjectIndexFields.Name] = Search.FieldNames.IndexFields.Subject;
+            names[ProjectIndexFields.NameForSort] = "fTitle";
+            names[ProjectIndexFields.Percentage] = "fPercentComplete";
+            names[ProjectIndexFields.ModifiedOn] = Search.FieldNames.IndexFields.LastModified;
+            names[ProjectIndexFields.Permission] = Search.FieldNames.IndexFields.Permission;
+            names[ProjectIndexFields.Keyword] = Search.FieldNames.IndexFields.SearchText;
+            IndexUtils.AddFields(staticIndexFieldInfosDict, names);
+
             // Published only once fully built, so readers never see a partial map. Its keys must
             // match the field names that the project indexer looks up.
             StaticIndexFieldInfos = staticIndexFieldInfosDict;

@@ -28,14 +28,16 @@ namespace PELDEBEX.ServerCluster.Index
         /// <summary>
         /// Adds the fields under the names that an index service writes (the keys) with the names that the search
         /// reads (the values): the id and the dates one exact term each, the dates as dates, the access list and
-        /// the full text searched but not stored, the rest stored text.
+        /// the full text searched but not stored, the rest stored text; a field that the service already declares under
+        /// that name keeps its settings.
         /// </summary>
         public static void AddFields(IDictionary<string, IndexFieldInfo> fields, IEnumerable<KeyValuePair<string, string>> names, params string[] dates)
         {
             foreach (var name in names)
             {
                 var date = Array.IndexOf(dates, name.Value) >= 0;
-                fields[name.Key] = new IndexFieldInfo(name.Value, date || name.Value == Search.FieldNames.IndexFields.Id ? IndexType.NotAnalyzed : IndexType.Analyzed,
+                fields[name.Key] = fields.TryGetValue(name.Key, out var field) ? new IndexFieldInfo(name.Value, field.IndexType, field.FieldType, field.Store)
+                    : new IndexFieldInfo(name.Value, date || name.Value == Search.FieldNames.IndexFields.Id ? IndexType.NotAnalyzed : IndexType.Analyzed,
                     date ? IndexFieldType.DateTime : IndexFieldType.String,
                     name.Value != Search.FieldNames.IndexFields.Permission && name.Value != Search.FieldNames.IndexFields.SearchText);
             }
@@ -47,6 +49,11 @@ namespace PELDEBEX.ServerCluster.Index
         public static IEnumerable<KeyValuePair<string, string>> Names(Type constants) => constants.GetFields()
             .Select(field => field.GetValue(null) is ExtensionDef.FieldName name ? name.Name : (string)field.GetValue(null))
             .Distinct().Select(name => new KeyValuePair<string, string>(name, name));
+
+        /// <summary>
+        /// The names that a class of field-name constants holds, each with "f" and the constant's name.
+        /// </summary>
+        public static Dictionary<string, string> Prefixed(Type constants) => constants.GetFields().ToDictionary(field => (string)field.GetValue(null), field => "f" + field.Name);
 
         /// <summary>
         /// A user id as the access fields hold it and the queries match it.

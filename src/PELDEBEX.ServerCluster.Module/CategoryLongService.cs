@@ -75,7 +75,9 @@ namespace PELDEBEX.ServerCluster.Module
             {
                 Name = categoryLong.Category.Name, Comment = categoryLong.Category.Comment, Path = categoryLong.Category.Path,
                 ParentId = categoryLong.Category.ParentId, OwnerId = categoryLong.Category.OwnerId,
-                CreatedBy = categoryLong.Category.CreatedBy, ModifiedBy = categoryLong.Category.ModifiedBy
+                CreatedBy = categoryLong.Category.CreatedBy, ModifiedBy = categoryLong.Category.ModifiedBy,
+                // To be indexed: the indexer asks for Add and Update (a new Category says KeepModifiedDate).
+                IndexUpdate = Object.DBIndexUpdateMethod.Add
             };
             // A category made without a path (the Outlook sync's) takes its parent's path and its name, as the WordPress sync's do ("\Name").
             category.Path = category.Path ?? (_categoryDao.Get(category.ParentId)?.Path?.TrimEnd('\\') ?? "") + "\\" + category.Name;

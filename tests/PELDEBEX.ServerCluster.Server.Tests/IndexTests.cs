@@ -170,6 +170,25 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         [Fact]
+        public void CompaniesCategoriesAndProjectsAreFoundByTheirOwnersSearch()
+        {
+            var name = "liz" + Guid.NewGuid().ToString("N");
+            var login = _server.Login(name);
+            var connection = new ServerConnection(_server.Client.BaseAddress);
+            var user = connection.Login(name, "pw");
+            var word = "w" + Guid.NewGuid().ToString("N");
+            var company = (Guid)_server.Call(login, HttpMethod.Post, "api/Company", new JObject { ["Name"] = "Acme " + word }.ToString())["id"];
+            var category = connection.Invoke<Client.CategoryLong>(typeof(Client.ICategoryService).FullName, "Save", new Client.CategoryLong
+                { Category = new Entity.Category { Name = "Blue " + word, ParentId = Entity.Constants.RootCategoryId } }, false).Category.Id;
+            var project = _server.Host.Context.GetObject<Client.IProjectService>().Save(new Client.ProjectLong
+                { Project = new Entity.Project { Name = "Pump " + word }, OwnerEntity = new Object.Entity(Object.EntityType.User, user) }, false, false).Project.Id;
+
+            Assert.Equal(company, Assert.Single(Indexed(user, word, r => r != null, ResultType.Company).Results).Id);
+            Assert.Equal(project, Assert.Single(Indexed(user, word, r => r != null, ResultType.Project).Results).Id);
+            Assert.Equal(category.ToString(), Assert.Single(Listed(ResultType.Category, user, word)));
+        }
+
+        [Fact]
         public void ATicketIsFoundByTheWordsOfItsReplies()
         {
             var login = _server.Login("kim" + Guid.NewGuid().ToString("N"));
@@ -217,6 +236,16 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                     .Select(hit => reader.Document(hit.Doc).Get(FieldNames.IndexFields.Id)).ToList();
         }
 
+        // The started indexer's pass over such a category, run until the user's search for the word finds some (listed) or none.
+        private List<string> Listed(ResultType type, Guid user, string word, bool listed = true)
+        {
+            var watch = Stopwatch.StartNew();
+            do
+                _server.Host.Context.GetObject<Index.IndexBuilder>("IndexBuilder").Index(type);
+            while (IndexedIds(type, user, word).Any() != listed && watch.Elapsed < TimeSpan.FromSeconds(60));
+            return IndexedIds(type, user, word);
+        }
+
         [Fact]
         public void AnSmsConversationIsIndexedWithItsTextsUntilDeleted()
         {
@@ -227,20 +256,11 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             _server.Call(login, HttpMethod.Post, "api/SMSMain", "{\"smsNumber\":\"+15550101\"}");
             var owner = (Guid)sms["ownerId"];
 
-            List<string> Indexed(bool listed)
-            {
-                var watch = Stopwatch.StartNew();
-                do
-                    _server.Host.Context.GetObject<Index.IndexBuilder>("IndexBuilder").Index(ResultType.SMS);
-                while (IndexedIds(ResultType.SMS, owner, word).Any() != listed && watch.Elapsed < TimeSpan.FromSeconds(60));
-                return IndexedIds(ResultType.SMS, owner, word);
-            }
-
-            Assert.Equal((string)sms["id"], Assert.Single(Indexed(true)));
+            Assert.Equal((string)sms["id"], Assert.Single(Listed(ResultType.SMS, owner, word)));
             Assert.Empty(IndexedIds(ResultType.SMS, Guid.NewGuid(), word));
 
             _server.Call(login, HttpMethod.Delete, "api/SMSMain/" + sms["id"]);
-            Assert.Empty(Indexed(false));
+            Assert.Empty(Listed(ResultType.SMS, owner, word, false));
         }
     }
 }
