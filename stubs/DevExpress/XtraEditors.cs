@@ -468,11 +468,10 @@ namespace DevExpress.XtraEditors
         public void EndInit() { }
     }
 
-    public class ImageListBoxItem
+    public class ImageListBoxItem : ListBoxItem
     {
         public ImageListBoxItem() { }
         public ImageListBoxItem(object value, int imageIndex) { Value = value; ImageIndex = imageIndex; }
-        public object Value { get; set; }
         public int ImageIndex { get; set; }
         public override string ToString() => Convert.ToString(Value) ?? string.Empty;
     }

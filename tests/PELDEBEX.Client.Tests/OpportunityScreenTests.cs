@@ -62,6 +62,37 @@ namespace PELDEBEX.Client.Tests
             Assert.True(applyInside);
         }
 
+        /// <summary>From the start: a double click on the project link in the previewer's linked-to list (035 CtrlLinkTo) reads the
+        /// project through ProjectDB (api/Project), and no box says that it has been removed.</summary>
+        [Fact]
+        public void ADoubleClickOnAProjectLinkOfAnOpportunityFindsTheProject()
+        {
+            var user = "plk" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var login = server.Login(user);
+            var project = server.Call(login, HttpMethod.Post, "api/Service/PELDEBEX.ServerCluster.Module.IProjectService/Save", new JArray(new JObject { ["Name"] = "Dam " + user }).ToString())["id"];
+            var opportunity = server.Call(login, HttpMethod.Post, "api/Service/IOpportunityService/Save", new JArray(new JObject { ["Name"] = "Deal " + user, ["SaleAmount"] = 10 }).ToString())["id"];
+            server.Call(login, HttpMethod.Post, "api/Service/IRelationService/Save", new JArray(new JObject { ["EntityType"] = "Project", ["Id"] = project }, "Opportunity", new JArray(opportunity)).ToString());
+            IModule opened = null;
+            var clicked = 0;
+            var boxes = Run(user, main =>
+            {
+                if (clicked > 0) return ++clicked > 5;
+                opened ??= main.ShowScreen("Opportunity.Modules.ListPanel");
+                var row = Descendants((Control)opened).OfType<DataGridView>().SelectMany(g => g.Rows.Cast<DataGridViewRow>()).FirstOrDefault(r => (r.DataBoundItem as OpportunityListView)?.Name == "Deal " + user);
+                if (row == null) return false;
+                if (row.DataGridView.CurrentCell?.RowIndex != row.Index) row.DataGridView.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                var links = Named<ListBox>(Descendants((Control)opened).OfType<CtrlOpportunityPreviewer>().Single(), "m_lbLinkedTo");
+                if (links.Items.Count == 0 || $"{links.Items[0]}" != "Dam " + user) return false;
+                links.SelectedIndex = 0;
+                typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(links, new object[] { EventArgs.Empty });
+                clicked = 1;
+                return false;
+            });
+
+            Assert.True(clicked > 0);
+            Assert.Empty(boxes);
+        }
+
         [Fact]
         public void OpportunityListShowsOpportunitiesMadeThroughTheApiAndPreviewsOneWithItsDocuments()
         {

@@ -125,15 +125,6 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.Equal(expected, _client.PhoneDB.Get(call).RelatedEntities.Select(view => (view.Type, view.Name)));
         }
 
-        /// <summary>A project link opened from a linked-to list (035 CtrlLinkTo) reads the project through ProjectDB, api/Project.</summary>
-        [Fact]
-        public void AProjectReadById()
-        {
-            var project = _client.Connection.Invoke<Project>(typeof(IProjectService).FullName, "Save", new Project { Name = "Dam" }).Id;
-            Assert.Equal("Dam", _client.ProjectDB.Get(project).Name);
-            Assert.Null(_client.ProjectDB.Get(Guid.NewGuid()));
-        }
-
         [Fact]
         public void ItemRelationsAndItemRecordsOfTheBackgroundDaemon()
         {
