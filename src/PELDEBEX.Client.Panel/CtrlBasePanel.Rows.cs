@@ -56,6 +56,7 @@ namespace PELDEBEX.Client.Panel
         protected void RefreshData()
         {
             m_bdsListView.ResetBindings(false);
+            m_grvMain.RefreshData();
             HandleCurrentChanged();
         }
 
