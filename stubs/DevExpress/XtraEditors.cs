@@ -473,7 +473,6 @@ namespace DevExpress.XtraEditors
         public ImageListBoxItem() { }
         public ImageListBoxItem(object value, int imageIndex) { Value = value; ImageIndex = imageIndex; }
         public int ImageIndex { get; set; }
-        public override string ToString() => Convert.ToString(Value) ?? string.Empty;
     }
 
     public class ImageListBoxItemCollection : MirroredCollection<ImageListBoxItem> { }
