@@ -56,7 +56,6 @@ namespace PELDEBEX.Client.Panel
         protected void RefreshData()
         {
             m_bdsListView.ResetBindings(false);
-            m_grvMain.RefreshData();
             HandleCurrentChanged();
         }
 

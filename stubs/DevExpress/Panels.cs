@@ -283,20 +283,15 @@ namespace DevExpress.XtraGrid.Views.Base
                 var filters = Columns.Where(c => c.FilterInfo.Column != null).ToList();
                 if (CustomRowFilter == null && filters.Count == 0) return;
                 grid.CurrentCell = null;
-                var visible = grid.Rows.Cast<DataGridViewRow>().Select(row =>
+                foreach (DataGridViewRow row in grid.Rows)
                 {
                     var args = new RowFilterEventArgs(row.Index);
                     CustomRowFilter?.Invoke(this, args);
                     // A column's FilterInfo keeps the rows whose value in it equals the filter's value.
                     bool matches = filters.All(c => grid.Columns.Cast<DataGridViewColumn>().Where(g => g.DataPropertyName == c.FieldName)
                         .All(g => Equals(row.Cells[g.Index].Value, c.FilterInfo.Value)));
-                    return (!args.Handled || args.Visible) && matches;
-                }).ToList();
-                // The row at the binding's position cannot be hidden: the position moves to the first row shown.
-                if (grid.BindingContext?[grid.DataSource, grid.DataMember] is CurrencyManager manager && visible.Contains(true))
-                    manager.Position = visible.IndexOf(true);
-                for (int i = 0; i < visible.Count; i++)
-                    grid.Rows[i].Visible = visible[i];
+                    row.Visible = (!args.Handled || args.Visible) && matches;
+                }
             };
         }
 
