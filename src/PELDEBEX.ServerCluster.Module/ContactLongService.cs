@@ -161,8 +161,12 @@ namespace PELDEBEX.ServerCluster.Module
             var contact = FromEntity(contactLong.Contact, new Contact());
             contact.OwnerId = contactLong.OwnerEntity?.Id ?? contact.OwnerId;
             // A replicated save keeps the contact's own time (the object listener leaves it); one that comes without
-            // (a sync's new contact) is stamped now.
-            contact.Timestamp = contactLong.Contact.Timestamp == DateTime.MinValue ? new DateTimeSystem().UtcNowTrimed : contactLong.Contact.Timestamp;
+            // (a sync's new contact) is stamped now. Any other save is stamped by the listener, which then also names the
+            // calling user as creator and modifier (a stamped contact counts there as a replicated one).
+            if (replicateMode)
+            {
+                contact.Timestamp = contactLong.Contact.Timestamp == DateTime.MinValue ? new DateTimeSystem().UtcNowTrimed : contactLong.Contact.Timestamp;
+            }
             contactLong.Contact.Id = _contactDao.Save(contact).Id;
             SaveParts(contactLong);
             return contactLong;

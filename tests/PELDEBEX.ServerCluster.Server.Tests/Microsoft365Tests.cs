@@ -214,9 +214,9 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             }
         }
 
-        private Microsoft365Account CalendarAccount()
+        private Microsoft365Account CalendarAccount(Guid? ownerId = null)
         {
-            var account = SaveAccount();
+            var account = SaveAccount(ownerId);
             account.Enabled = true;
             account.Config = new Microsoft365Config
             {
@@ -270,6 +270,22 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 CalendarPass(account);
 
                 Assert.Equal(version, calendars.ReadAllCalendarItemLong(account.OwnerId, new DateTime(2026, 12, 1), new DateTime(2027, 1, 1)).Single().Calendar.Version);
+            }
+        }
+
+        [Fact]
+        public void AppointmentWithADescriptionFromTheWordPressSiteReachesTheMailbox()
+        {
+            using (var graph = StandIn())
+            using (var site = new WordPressTests(_server))
+            {
+                var appointment = site.SiteAppointment();
+                var account = CalendarAccount(appointment.OwnerId);
+
+                CalendarPass(account);
+
+                Assert.Contains("Agenda", (string)graph.Events.Values.Single(e => (string)e["subject"] == appointment.Subject)["body"]["content"]);
+                Assert.Equal(Sync.Import.SyncEntityState.SyncSuccess, Get<IMicrosoft365CalendarSyncEntityStateService>().LoadAll(account).Result.Single().LastCircleEntityState);
             }
         }
 

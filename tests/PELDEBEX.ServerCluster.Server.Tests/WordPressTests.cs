@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading;
 using Newtonsoft.Json.Linq;
+using PELDEBEX.Client.Access.Proxy;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Sync;
 using PELDEBEX.ServerCluster.Sync.WordPress;
@@ -191,8 +192,8 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.Equal(HeaderPairState.Sync, Pair<WordPressCompanyHeaderPair>(_site.Entries(CompanyForm).Single()).HeaderPairState);
         }
 
-        [Fact]
-        public void AppointmentFromTheSite()
+        /// <summary>An appointment with a description made on the site by its user, brought in by the calendar step: the server's appointment.</summary>
+        internal PELDEBEX.ServerCluster.Calendar.Calendar SiteAppointment()
         {
             _server.Login(_name);
             _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
@@ -201,9 +202,38 @@ namespace PELDEBEX.ServerCluster.Server.Tests
 
             Step<IWordPressCalendarSyncService>(Get<IWordPressCalendarService>());
 
-            var appointment = Get<PELDEBEX.ServerCluster.Calendar.ICalendarLongService>().Get(Paired<WordPressCalendarHeaderPair>(entry)).Calendar;
+            return Get<PELDEBEX.ServerCluster.Calendar.ICalendarLongService>().Get(Paired<WordPressCalendarHeaderPair>(entry)).Calendar;
+        }
+
+        [Fact]
+        public void AppointmentFromTheSite()
+        {
+            var appointment = SiteAppointment();
             Assert.Equal("Visit " + _name, appointment.Subject);
             Assert.Equal(new DateTime(2026, 12, 17, 10, 0, 0), appointment.StartTime);
+        }
+
+        [Fact]
+        public void ContactsFromTheOutlookSyncReachTheSite()
+        {
+            _server.Login(_name);
+            _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
+            var outlookSync = new ServerConnection(_server.Client.BaseAddress);
+            var user = outlookSync.Login(_name, "pw");
+            // As the Outlook sync's upload (ContactDB.Insert) stores a contact that came from Outlook: with its creator, no modifier.
+            foreach (var name in new[] { "Ann", "Bob" })
+            {
+                outlookSync.Invoke<PELDEBEX.ServerCluster.Client.ContactLong>("PELDEBEX.ServerCluster.Client.IContactService", "Save", new PELDEBEX.ServerCluster.Client.ContactLong
+                {
+                    Contact = new PELDEBEX.ServerCluster.Entity.Contact { FirstName = name, LastName = "Lee" + _name, OwnerId = user, CreatedOn = DateTime.UtcNow, CreatedBy = user },
+                    OwnerEntity = new PELDEBEX.ServerCluster.Object.Entity(PELDEBEX.ServerCluster.Object.EntityType.User, user)
+                }, false);
+            }
+            PairUsers();
+
+            Step<IWordPressContactSyncService>(Get<IWordPressContactService>());
+
+            Assert.Equal(new[] { "Ann", "Bob" }, _site.Entries(ContactForm).Where(e => (string)e["2"] == "Lee" + _name).Select(e => (string)e["1"]).OrderBy(n => n));
         }
 
         [Fact]
