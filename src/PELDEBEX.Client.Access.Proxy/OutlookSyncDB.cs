@@ -167,11 +167,11 @@ namespace PELDEBEX.Client.Access.Proxy
             public IList<CalendarSyncHeader> LoadAllCalendarSyncHeaders(Guid userId, IList<Guid> ids) =>
                 connection.Invoke<Dictionary<Guid, CalendarSyncHeader>>("ICalendarSyncHeaderService", "LoadAll", userId, ids).Values.ToList();
             public CalendarLong Read(Guid id, bool withRecurrence) =>
-                connection.Invoke<CalendarLong>(Service, withRecurrence ? "GetWithRecurrenceExceptions" : "Get", id);
+                Stamped(connection.Invoke<CalendarLong>(Service, withRecurrence ? "GetWithRecurrenceExceptions" : "Get", id));
             public IList<CalendarLong> ReadAllCalendarItemLong(Guid userId, DateTime startTime, DateTime endTime) =>
                 connection.Invoke<List<CalendarLong>>(Service, "ReadAllCalendarItemLong", userId, startTime, endTime);
             public CalendarLong Insert(CalendarLong calendar) => Insert(calendar, null);
-            public CalendarLong Insert(CalendarLong calendar, ItemNew itemNew) => connection.Invoke<CalendarLong>(Service, "Save", calendar, itemNew);
+            public CalendarLong Insert(CalendarLong calendar, ItemNew itemNew) => Stamped(connection.Invoke<CalendarLong>(Service, "Save", calendar, itemNew));
             public CalendarLong Update(CalendarLong calendar) => connection.Invoke<CalendarLong>(Service, "Update", calendar);
             public void Delete(Guid id) => connection.Invoke<object>(Service, "Delete", id);
             public string DownloadCalendarFile(Guid binaryFileId) => new Services(connection).DownloadFromServerToClient(binaryFileId);
@@ -182,6 +182,16 @@ namespace PELDEBEX.Client.Access.Proxy
                 return fileId == Guid.Empty ? null : DownloadCalendarFile(fileId);
             }
             public IList<CalendarCategory> ReadAll() => connection.Invoke<List<CalendarCategory>>("ICalendarCategoryService", "LoadAll");
+            /// <summary>The appointment with its Timestamp, no data member of the record, as its sync header reads it (as a contact's).</summary>
+            private CalendarLong Stamped(CalendarLong calendar)
+            {
+                var header = calendar?.Calendar == null ? null : LoadAllCalendarSyncHeaders(calendar.Calendar.OwnerId, new[] { calendar.Calendar.Id }).SingleOrDefault();
+                if (header?.LastUpdate != null)
+                {
+                    calendar.Calendar.Timestamp = header.LastUpdate.Value;
+                }
+                return calendar;
+            }
         }
 
         /// <summary>

@@ -226,6 +226,31 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
         }
 
         [Fact]
+        public void AppointmentsBroughtInFromOutlookAreNotWrittenBackOnTheNextPass()
+        {
+            var account = sync.Account(c => c.CalendarSyncConfig, c => c.CalendarSyncFolders, "Calendar");
+            var folder = sync.Folders.Single(f => f.Name == "Calendar");
+            var calendars = sync.Provider.GetService<IOutlookSyncCalendarService>();
+            calendars.Initialize(new OutlookSyncConfig { Url = sync.Url, Profile = "Outlook", OutlookFolders = new List<OutlookFolder> { folder }, DefaultFolder = folder });
+            var start = DateTime.Today.AddDays(5).AddHours(9);
+            var ids = new[] { "Breakfast", "Dinner" }.Select((subject, i) => calendars.Save(new OutlookSyncCalendar
+            {
+                OutlookCalendar = new OutlookCalendar { Subject = subject + " " + name, Start = start.AddHours(9 * i), End = start.AddHours(9 * i + 1) }
+            }).Id.EntryId).ToList();
+            sync.Pass(account);
+            // Each pair with the times of its two sides: the Outlook item's and the CRM appointment's.
+            var state = new Func<IList<(Guid, int, DateTime, DateTime?)>>(() => ServerProvider.Server.OutlookCalendarHeaderPairDB.LoadAll(sync.UserId)
+                .Where(p => ids.Contains(p.ExternalId)).Select(p => (p.Id, p.Version, calendars.Get(new OutlookEntryId(folder.Id.StoreId, p.ExternalId)).Timestamp,
+                    ServerProvider.Server.CalendarDB.LoadAllCalendarSyncHeaders(sync.UserId, new[] { p.JalneLixId }).Single().LastUpdate)).ToList());
+            var first = state();
+
+            sync.Pass(account);
+
+            Assert.Equal(2, first.Count);
+            Assert.Equal(first, state());
+        }
+
+        [Fact]
         public void CategoriesGoEachWay()
         {
             var account = sync.Account(c => c.CategorySyncConfig, c => c.ContactSyncFolders);
