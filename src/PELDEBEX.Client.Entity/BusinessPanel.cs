@@ -19,9 +19,9 @@ namespace PELDEBEX.Client.Framework.Main.BusinessPanel
     /// <summary>
     /// The shell's business panel, its primary module EnumPrimaryModule.BusinessPanel: the navigator of categories,
     /// companies, contacts and projects (an entity list per kind), the chosen entities' content tabs and new-item menu.
-    /// Choosing entities asks the shell to load their items ("Main_Loading" on the default module); switching the kind, a
-    /// content tab or a new-item entry raises NavigationChangedEventArgs, ContentTabChangedEventArgs and
-    /// NewItemPanelTabPageChangedEventArgs on the default module.
+    /// Choosing entities asks the shell to load their items ("Main_Loading" on the default module), and a cleared choice to
+    /// load them with no entity, as at the start; switching the kind, a content tab or a new-item entry raises
+    /// NavigationChangedEventArgs, ContentTabChangedEventArgs and NewItemPanelTabPageChangedEventArgs on the default module.
     /// </summary>
     [Module(nameof(EnumPrimaryModule.BusinessPanel))]
     public class CtrlBusinessPanel : BaseUserControl, ITabPanel
@@ -81,8 +81,7 @@ namespace PELDEBEX.Client.Framework.Main.BusinessPanel
                 m_newItem.DropDownItems.Add(new ToolStripMenuItem(itemType.ToString(), null, (s, e) =>
                     ModuleInfoCollection.DefaultModule.RaiseSupportedEvent(NewItemPanelTabPageChangedEventArgs.EVENTNAME, this, new NewItemPanelTabPageChangedEventArgs(itemType, m_selected))) { Tag = itemType });
             }
-            if (entities.Count > 0)
-                Actions.PerformAction("Main_Loading", this, new LoadingEventArgs(entities[0].Entity));
+            Actions.PerformAction("Main_Loading", this, new LoadingEventArgs(entities.FirstOrDefault()?.Entity));
         }
     }
 }

@@ -93,7 +93,9 @@ namespace PELDEBEX.Client.Framework.Contracts
         public const string ActionSelect = nameof(ActionSelect);
         public const string MAIL = nameof(MAIL);
         public const string MAIL_COMPOSE = nameof(MAIL_COMPOSE);
-        public const string ModuleSwitch = nameof(ModuleSwitch);
+        /// <summary>The module that switches the shell's modules, which a linked-to entry asks for the business module
+        /// (ModuleNames.Business) of its kind: the main window's module.</summary>
+        public const string ModuleSwitch = ModuleList.Main;
         public const string Select = nameof(Select);
     }
 }

@@ -3,10 +3,13 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using PELDEBEX.Client.Framework;
+using PELDEBEX.Client.Framework.Contracts;
 using PELDEBEX.Client.Framework.Default.EventArgs;
+using PELDEBEX.Client.Framework.Main.BusinessPanel;
 using PELDEBEX.Client.Framework.Main.Shell.EventArgs;
 using PELDEBEX.Client.Framework.Main.Shell.Types;
 using PELDEBEX.Client.Language;
+using PELDEBEX.ServerCluster.Object;
 
 namespace PELDEBEX.Client
 {
@@ -61,10 +64,19 @@ namespace PELDEBEX.Client
             // The calendar asks the shell for its screen before it opens an appointment there.
             ModuleInfoCollection.DefaultModule.AddSupportedAction("ACTION_OPEN_ChildFormDisplay", ShowNavBarItem, true);
             // The screens ask the main module for another screen (the saved-search log's Run Search for the search screen).
-            ModuleInfoCollection.InstanceOf()[ModuleList.Main].CreateModule(true)?.AddSupportedAction(Framework.Action.ShowNavBarItem, ShowNavBarItem, true);
+            var main = ModuleInfoCollection.InstanceOf()[ModuleList.Main].CreateModule(true);
+            main?.AddSupportedAction(Framework.Action.ShowNavBarItem, ShowNavBarItem, true);
+            // A linked-to entry asks it for the business module, the navigator, of the entry's kind.
+            main?.AddSupportedAction(ModuleNames.Business, ShowNavBarItem, true);
             var navigator = ModuleInfoCollection.InstanceOf()[(short)EnumPrimaryModule.BusinessPanel];
             if (navigator.Name.Length > 0)
                 (navigator.PrimaryModule ?? navigator.CreateModule(true))?.ShowUI(false, navigatorArea);
+            // A linked-to entry's double click then chooses its entity in the navigator of its kind.
+            navigator.PrimaryModule?.AddSupportedAction(ActionConstants.Select, (k, s, e) =>
+            {
+                ((IMultiSelect)((CtrlBusinessPanel)navigator.PrimaryModule).EntityList.LeftPanel).InitialSelectList = ((SelectItemsArgs)e).EntityItems;
+                return e;
+            }, true);
             FormClosed += (s, e) => ModuleInfoCollection.CloseAllModules();
         }
 
@@ -92,10 +104,18 @@ namespace PELDEBEX.Client
             return EventArgs.Empty;
         }
 
-        /// <summary>Shows the screen of the navigation bar item that the action names (the calendar, the search).</summary>
+        /// <summary>Shows the navigator of the navigation bar item that the action names (contacts, companies, projects), or
+        /// its screen (the calendar, the search).</summary>
         private EventArgs ShowNavBarItem(string key, object sender, EventArgs e)
         {
-            var screenName = (e as ShowNavBarItemArgs)?.NavBarItemType switch
+            var item = (e as ShowNavBarItemArgs)?.NavBarItemType;
+            if (item is NavBarItemType.Contact or NavBarItemType.Company or NavBarItemType.Project
+                && ModuleInfoCollection.InstanceOf()[(short)EnumPrimaryModule.BusinessPanel].PrimaryModule is CtrlBusinessPanel navigator)
+            {
+                navigator.ShowEntities((EntityType)Enum.Parse(typeof(EntityType), item.ToString()));
+                return e;
+            }
+            var screenName = item switch
             {
                 NavBarItemType.Search => ModuleList.Search,
                 NavBarItemType.Calendar => ModuleInfo.CalendarModule,

@@ -63,7 +63,8 @@ namespace PELDEBEX.Client.Tests
         }
 
         /// <summary>From the start: a double click on the project link in the previewer's linked-to list (035 CtrlLinkTo) reads the
-        /// project through ProjectDB (api/Project), and no box says that it has been removed.</summary>
+        /// project through ProjectDB (api/Project), no box says that it has been removed, and the navigator shows the projects
+        /// with that one chosen.</summary>
         [Fact]
         public void ADoubleClickOnAProjectLinkOfAnOpportunityFindsTheProject()
         {
@@ -74,9 +75,12 @@ namespace PELDEBEX.Client.Tests
             server.Call(login, HttpMethod.Post, "api/Service/IRelationService/Save", new JArray(new JObject { ["EntityType"] = "Project", ["Id"] = project }, "Opportunity", new JArray(opportunity)).ToString());
             IModule opened = null;
             var clicked = 0;
+            IList<string> chosen = null;
             var boxes = Run(user, main =>
             {
-                if (clicked > 0) return ++clicked > 5;
+                var navigator = Descendants(main).OfType<PELDEBEX.Client.Framework.Main.BusinessPanel.CtrlBusinessPanel>().Single();
+                chosen = navigator.PanelEntityType == ServerCluster.Object.EntityType.Project ? navigator.EntityList.LeftPanel.SelectedEntities.Select(p => p.Name).ToList() : null;
+                if (clicked > 0) return chosen?.Count > 0 || ++clicked > 25;
                 opened ??= main.ShowScreen("Opportunity.Modules.ListPanel");
                 var row = Descendants((Control)opened).OfType<DataGridView>().SelectMany(g => g.Rows.Cast<DataGridViewRow>()).FirstOrDefault(r => (r.DataBoundItem as OpportunityListView)?.Name == "Deal " + user);
                 if (row == null) return false;
@@ -91,6 +95,7 @@ namespace PELDEBEX.Client.Tests
 
             Assert.True(clicked > 0);
             Assert.Empty(boxes);
+            Assert.Equal(new[] { "Dam " + user }, chosen);
         }
 
         [Fact]

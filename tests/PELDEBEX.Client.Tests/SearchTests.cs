@@ -58,7 +58,8 @@ namespace PELDEBEX.Client.Tests
         }
 
         /// <summary>From the start: two searches saved (one with an empty name), listed, one opened, renamed and shared with
-        /// another user by its editor's Apply (inside the window), the other deleted, then a navigator choice reloads the log;
+        /// another user by its editor's Apply (inside the window), the other deleted, then a navigator choice reloads the log
+        /// (empty) and its clearing lists the search again;
         /// the confirmation is answered by the timer, the clicks are posted.</summary>
         [Fact]
         public void AUserSavesSearchesSeesThemListedChangesSharesAndDeletesOne()
@@ -79,6 +80,8 @@ namespace PELDEBEX.Client.Tests
                 var editor = Application.OpenForms.OfType<FrmSavedSearch>().FirstOrDefault(f => f.Visible);
                 var grid = list == null ? null : Descendants(list).OfType<DataGridView>().First();
                 listed = grid?.Rows.Cast<DataGridViewRow>().Select(r => r.DataBoundItem).OfType<SavedSearchListView>().Where(r => r.OwnerId == userId).ToList() ?? listed;
+                ListViewItem Company() => Descendants((Control)Descendants(main).OfType<PELDEBEX.Client.Framework.Main.BusinessPanel.CtrlBusinessPanel>().Single().EntityList.LeftPanel)
+                    .OfType<ListView>().First().Items.Cast<ListViewItem>().Single(i => i.Text == "Co " + user);
                 void Click(string caption, string rowName)
                 {
                     grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => listed.Contains(r.DataBoundItem) && ((SavedSearchListView)r.DataBoundItem).Name == rowName).Cells.Cast<DataGridViewCell>().First(c => c.Visible);
@@ -148,12 +151,17 @@ namespace PELDEBEX.Client.Tests
                         {
                             // A choice in the navigator reloads the log with the company's searches (the service links none).
                             kept = listed.Single();
-                            var navigator = Descendants(main).OfType<PELDEBEX.Client.Framework.Main.BusinessPanel.CtrlBusinessPanel>().Single();
-                            Descendants((Control)navigator.EntityList.LeftPanel).OfType<ListView>().First().Items.Cast<ListViewItem>().Single(i => i.Text == "Co " + user).Selected = true;
+                            Company().Selected = true;
                         }
                         break;
                     case 9:
-                        return listed.Count == 0;
+                        // Once the log is empty the choice is cleared: the log lists the searches again, as at the start.
+                        if (listed.Count > 0) return false;
+                        step++;
+                        Company().Selected = false;
+                        break;
+                    case 10:
+                        return listed.Count > 0;
                 }
                 return false;
             }, seconds: 120, answers: new[] { DialogResult.Yes, DialogResult.OK });
@@ -164,7 +172,8 @@ namespace PELDEBEX.Client.Tests
             Assert.Equal("Budget", opened);
             Assert.True(applyInside);
             Assert.Equal(changed, kept.Name);
-            Assert.Empty(listed);
+            Assert.Equal(10, step);
+            Assert.Equal(new[] { changed }, listed.Select(r => r.Name));
             Assert.Equal(new[] { Guid.Parse(reader) }, saved.Get(kept.Id).SharedToUsers);
             Assert.Null(saved.Get(shown.Single(r => r.Name == "").Id));
         }
