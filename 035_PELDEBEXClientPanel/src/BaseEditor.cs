@@ -64,6 +64,7 @@ namespace PELDEBEX.Client.Panel
 			// Edit and ViewProperties are both supported actions of this editor.
 			AddSupportedAction(Actions.Edit, OnEdit, true);
 			AddSupportedAction(Actions.ViewProperties, OnViewProperties, true);
+			AddSupportedAction(Framework.Phone.ApplicationActionName.CreateLocal, OnCreate, true);
 		}
 		#endregion
 

@@ -20,5 +20,17 @@ namespace PELDEBEX.Client.Panel
             m_showEntity.Show(viewModel);
             return EventArgs.Empty;
         }
+
+        /// <summary>Shows a new record made from a create request (the lists' New menus ask for one linked to their row).</summary>
+        private EventArgs OnCreate(string action, object sender, EventArgs e)
+        {
+            if (!(e is TCreateEventArgs createEventArgs))
+                return EventArgs.Empty;
+
+            var viewModel = OnCreatingViewModel(createEventArgs);
+            viewModel.TopMost = ItemListConfig.TopMost;
+            m_showEntity.Show(viewModel);
+            return EventArgs.Empty;
+        }
     }
 }

@@ -69,6 +69,23 @@ namespace PELDEBEX.Client.Panel
         public ShowEditorForm() =>
             AddSupportedAction(nameof(ItemType.Opportunity), (key, sender, e) => Actions.PerformAction(key + ".Modules.Editor", Actions.Edit, sender, e));
     }
+
+    /// <summary>Makes a new task (the note list's New > Task performs the default module's name on this module): the
+    /// request is handed on to the task editor, which shows it.</summary>
+    [Framework.Attributes.Module(TaskModule.CreateTask, InstantiateOnRegistration = true)]
+    public class CreateTask : BaseClass
+    {
+        public CreateTask() =>
+            AddSupportedAction(Module.Default, (key, sender, e) => Actions.PerformAction(ModuleName.TASK_EDITOR, Framework.Phone.ApplicationActionName.CreateLocal, sender, e));
+    }
+
+    /// <summary>Makes a new opportunity (the note list's New > Opportunity), as CreateTask does a task.</summary>
+    [Framework.Attributes.Module(OpportunityModule.CreateOpportunity, InstantiateOnRegistration = true)]
+    public class CreateOpportunity : BaseClass
+    {
+        public CreateOpportunity() =>
+            AddSupportedAction(Module.Default, (key, sender, e) => Actions.PerformAction(ActionName.OPPORTUNITY_EDITOR, Framework.Phone.ApplicationActionName.CreateLocal, sender, e));
+    }
 }
 
 namespace PELDEBEX.Client.Panel

@@ -45,14 +45,14 @@ namespace PELDEBEX.Client.Panel
         public const string ALARM_REMINDER = nameof(ALARM_REMINDER);
     }
 
-    /// <summary>Editor modules, and the actions that create a record in them.</summary>
+    /// <summary>Editor modules, and the actions that create a record in them (an editor's CreateLocal).</summary>
     public static partial class ActionName
     {
         public const string NOTE_EDITOR = "Note.Modules.Editor";
         public const string OPPORTUNITY_EDITOR = "Opportunity.Modules.Editor";
         public const string CALENDAR_EDITOR = "Calendar.Modules.Editor";
-        public const string CREATE_NOTE = nameof(CREATE_NOTE);
-        public const string CREATE_OPPORTUNITY = nameof(CREATE_OPPORTUNITY);
+        public const string CREATE_NOTE = Framework.Phone.ApplicationActionName.CreateLocal;
+        public const string CREATE_OPPORTUNITY = Framework.Phone.ApplicationActionName.CreateLocal;
         public const string COMPOSE_NEW_TASK_APPOINTMENT = nameof(COMPOSE_NEW_TASK_APPOINTMENT);
     }
 

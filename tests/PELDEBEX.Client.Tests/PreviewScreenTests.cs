@@ -267,6 +267,67 @@ namespace PELDEBEX.Client.Tests
             Assert.Contains("Replaced the cable", replies.Select(r => (string)r["message"]));
         }
 
+        /// <summary>The task list's New > Note and the note list's New > Task, each on a row linked to a company: the entry,
+        /// clicked in the New menu on the list's toolbar, opens its editor on a new item linked to the row's item and its
+        /// company, and the editor's Apply saves it.</summary>
+        [Fact]
+        public void TheTaskListsNewNoteAndTheNoteListsNewTaskSaveItemsLinkedToTheRow()
+        {
+            var user = "new" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var login = server.Login(user);
+            var status = ((JArray)server.Call(login, HttpMethod.Get, "api/TaskStatus?pageSize=10")["data"]).First(s => !(bool)s["isCompleted"]);
+            var task = (string)server.Call(login, HttpMethod.Post, "api/Task",
+                new JObject { ["Subject"] = "Call " + user, ["Status"] = status, ["StartDate"] = DateTime.Today, ["EndDate"] = DateTime.Today.AddDays(1) }.ToString())["id"];
+            var note = (string)server.Call(login, HttpMethod.Post, "api/Note", new JObject { ["Subject"] = "Memo " + user }.ToString())["id"];
+            Config.ItemList.Note.DateValue = new Config.DateValue(Config.DateRangeType.AllDates);
+            var steps = new Queue<(string Screen, string Company, string Row, string Entry, string Saved)>(new[]
+            {
+                ("Task.Modules.ListPanel", Company(login, "Task", new[] { task }), "Call " + user, Config.ItemName.Note, "api/Note?filter=" + ServerFixture.Filter("Subject", Config.ItemName.Note + " - Call " + user)),
+                ("Note.Modules.ListPanel", Company(login, "Note", new[] { note }), "Memo " + user, "Task", "api/Task?filter=" + ServerFixture.Filter("Subject", Config.ItemName.Task + ": Memo " + user))
+            });
+            var saved = new List<JToken>();
+            Control list = null;
+            Form editor = null;
+            var clicked = false;
+
+            Run(user, main =>
+            {
+                var (screen, company, row, entry, uri) = steps.Peek();
+                var grid = list == null ? null : Named<DevExpress.XtraGrid.GridControl>(list, "m_grdMain").Controls.OfType<DataGridView>().Single();
+                var focus = grid?.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => r.DataBoundItem?.ToString() == row);
+                var menu = list == null ? null : Descendants(list).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripDropDownButton>())
+                    .FirstOrDefault(b => b.DropDownItems.Cast<ToolStripItem>().Any(i => i.Text == entry));
+                if (list == null)
+                    list = ShowList(main, screen, company);
+                else if (focus != null && grid.CurrentCell?.RowIndex != focus.Index)
+                    grid.CurrentCell = focus.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                else if (focus != null && !clicked && menu?.Enabled == true)
+                {
+                    menu.ShowDropDown();
+                    main.BeginInvoke(new MethodInvoker(menu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == entry).PerformClick));
+                    clicked = true;
+                }
+                else if (clicked && editor == null && (editor = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && (f is Panel.FrmNote || f is Panel.FrmTask))) != null)
+                    editor.BeginInvoke(new MethodInvoker(Named<Button>(editor, "m_btnApply").PerformClick));
+                else if (editor != null && server.Call(login, HttpMethod.Get, uri)["data"].FirstOrDefault() is JToken made)
+                {
+                    saved.Add(made);
+                    editor.Close();
+                    (list, editor, clicked) = (null, null, false);
+                    steps.Dequeue();
+                }
+                return steps.Count == 0;
+            });
+
+            Assert.Equal(2, saved.Count);
+            var newNote = server.Call(login, HttpMethod.Get, "api/Note/" + saved[0]["id"]);
+            Assert.Equal(new[] { task }, newNote["taskIds"].Select(t => (string)t));
+            Assert.Single(newNote["companyIds"]);
+            var newTask = server.Call(login, HttpMethod.Get, "api/Task/" + saved[1]["id"]);
+            Assert.Equal(new[] { note }, newTask["notes"].Select(n => (string)n["id"]));
+            Assert.Single(newTask["companies"]);
+        }
+
         [Fact]
         public void ATaskEditedTwiceInOneEditorWindowKeepsTheSecondEdit()
         {
