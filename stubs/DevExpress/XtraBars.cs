@@ -241,8 +241,12 @@ namespace DevExpress.XtraBars
             BarItem.ShowLinks(strip.Items, Manager.Bars.Where(b => b.DockStyle == BarDockStyle.Top && b.Visible)
                 .SelectMany(b => b.LinksPersistInfo.Select((link, i) => i == 0 ? new LinkPersistInfo(link.Item, true) : link)), false);
             Controls.Add(strip);
-            Height = strip.GetPreferredSize(new Size(Width, 0)).Height;
+            AutoSize = true;
         }
+
+        /// <summary>The strip's size at the proposed width: the auto-sized top dock takes the height of the rows that the strip
+        /// wraps into at each layout of its parent (set once, the height hid the rows that a narrower width added).</summary>
+        public override Size GetPreferredSize(Size proposedSize) => Controls.OfType<ToolStrip>().FirstOrDefault()?.GetPreferredSize(proposedSize) ?? base.GetPreferredSize(proposedSize);
     }
 
     public class BarItems : List<BarItem>

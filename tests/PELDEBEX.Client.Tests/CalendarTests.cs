@@ -136,7 +136,8 @@ namespace PELDEBEX.Client.Tests
             string shown = null;
             var clicked = false;
 
-            // The second task is focused in the task list, its New menu opened on the list's toolbar and Appointment chosen.
+            // The second task is focused in the task list, its New menu on the list's toolbar (on its second row at the main
+            // window's size) opened with the mouse and Appointment chosen.
             Run(user, main =>
             {
                 list ??= ShowCompanyTasks(main, "Task.Modules.ListPanel", user);
@@ -150,10 +151,12 @@ namespace PELDEBEX.Client.Tests
                 else if (row != null && Grid(list).CurrentCell?.RowIndex != row.Index)
                     Grid(list).CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
                 else if (row != null && menu.Enabled && shown == null && !menu.DropDown.Visible)
+                    ClickWithMouse(menu);
+                else if (menu.DropDown.Visible && !clicked)
                 {
-                    menu.ShowDropDown();
                     var entry = menu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == Language.LanguageService.GetString("CTRL_TASK_APPOINT"));
-                    main.BeginInvoke((MethodInvoker)(() => { entry.PerformClick(); clicked = true; }));
+                    main.BeginInvoke((MethodInvoker)(() => ClickWithMouse(entry)));
+                    clicked = true;
                 }
                 return clicked && shown != null;
             });

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -23,6 +24,18 @@ namespace PELDEBEX.Client.Tests
         protected static IEnumerable<Control> Descendants(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
         protected static T Named<T>(Control root, string name) where T : Control => Descendants(root).OfType<T>().First(c => c.Name == name);
+
+        /// <summary>Clicks the tool bar item with the mouse at its point on the screen: the mouse moves there, is pressed and let
+        /// go on the control that its window shows at that point (the item's strip, unless the strip hides the item there).</summary>
+        protected static void ClickWithMouse(ToolStripItem item)
+        {
+            var point = item.Owner.PointToScreen(new Point(item.Bounds.X + item.Bounds.Width / 2, item.Bounds.Y + item.Bounds.Height / 2));
+            var shown = item.Owner.TopLevelControl;
+            for (Control child; (child = shown.GetChildAtPoint(shown.PointToClient(point), GetChildAtPointSkip.Invisible)) != null;) shown = child;
+            var at = shown.PointToClient(point);
+            foreach (var press in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(press, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(shown, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0) });
+        }
 
         /// <summary>A box that the client shows: its message boxes, the error window of its exception handler, a plain
         /// MessageBox.</summary>
