@@ -62,8 +62,9 @@ namespace PELDEBEX.Client.Panel
         #region Private Events
         private void InitBindControl()
         {
-            m_bdsDataSource.DataSource = m_bdsEntity;
-            m_bdsDataSource.DataMember = Business_Child_NavPropertyName;
+            // The replies source takes the bound ticket's Replies in OnBound (under Mono the grid of a source chained to the
+            // entity source by DataMember made no columns, so the preview showed no replies); its item type gives the columns.
+            m_bdsDataSource.DataSource = typeof(PELDEBEX.ServerCluster.Module.TicketReply);
             m_grdMain.DataSource = m_bdsDataSource;
             m_colSentByUserCode.FieldName = UserCode;
             m_colSendDateTime.FieldName = SendDateTime;
@@ -75,6 +76,11 @@ namespace PELDEBEX.Client.Panel
             m_gridView.CustomColumnDisplayText += new CustomColumnDisplayTextEventHandler(m_gridView_CustomColumnDisplayText);
             m_gridView.KeyDown += new KeyEventHandler(ViewKeydownEvent);
             m_gridView.DoubleClick += new EventHandler(m_gridView_DoubleClick);
+        }
+
+        protected override void OnBound()
+        {
+            m_bdsDataSource.DataSource = ViewModel?.Entity?.Replies;
         }
 
         private void btneMessage_QueryPopUp(object sender, CancelEventArgs e)

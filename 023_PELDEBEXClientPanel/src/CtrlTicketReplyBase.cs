@@ -22,8 +22,8 @@ namespace PELDEBEX.Client.Panel
     /// </summary>
     public class CtrlTicketReplyBase : CtrlBindable<TicketViewModel, Ticket>
     {
-        // The replies of the bound ticket and the reply fields that the grid's columns show.
-        protected const string Business_Child_NavPropertyName = nameof(Ticket.Replies), UserCode = nameof(TicketReply.PostBy),
+        // The reply fields that the grid's columns show.
+        protected const string UserCode = nameof(TicketReply.PostBy),
             SendDateTime = nameof(TicketReply.Date), Message = nameof(TicketReply.Message), AttachmentName = nameof(TicketReply.AttachmentName);
 
         public CtrlTicketReplyBase()

@@ -268,6 +268,35 @@ namespace PELDEBEX.Client.Tests
         }
 
         [Fact]
+        public void TheTicketListsPreviewListsTheFocusedTicketsReplies()
+        {
+            var user = "replies" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var login = server.Login(user);
+            var status = server.Host.Context.GetObject<PELDEBEX.ServerCluster.Module.ITicketStatusDao>("TicketStatusDao").Save(new PELDEBEX.ServerCluster.Module.TicketStatus { Name = "Open " + user });
+            var ticket = (string)server.Call(login, HttpMethod.Post, "api/Ticket", new JObject { ["Subject"] = "Printer " + user, ["Status"] = new JObject { ["Id"] = status.Id },
+                ["Replies"] = new JArray(new JObject { ["Message"] = "On it" }, new JObject { ["Message"] = "Done" }) }.ToString())["id"];
+            var company = Company(login, "Ticket", new[] { ticket });
+            Control list = null;
+            IList<string> replies = null;
+
+            var boxes = Run(user, main =>
+            {
+                list ??= ShowList(main, "Ticket.Modules.ListPanel", company);
+                var preview = Descendants(list).OfType<PELDEBEX.Client.Panel.CtrlTicketReply>().Single();
+                var grid = Descendants(preview).OfType<DataGridView>().Single();
+                var row = Descendants(list).OfType<DataGridView>().Except(new[] { grid }).SelectMany(g => g.Rows.Cast<DataGridViewRow>())
+                    .FirstOrDefault(r => r.Cells.Cast<DataGridViewCell>().Any(c => $"{c.FormattedValue}" == "Printer " + user));
+                if (row == null) return false;
+                row.DataGridView.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                replies = grid.Rows.Cast<DataGridViewRow>().Select(r => (r.DataBoundItem as PELDEBEX.ServerCluster.Module.TicketReply)?.Message).OrderBy(m => m).ToList();
+                return replies.Count == 2;
+            });
+
+            Assert.Empty(boxes);
+            Assert.Equal(new[] { "Done", "On it" }, replies);
+        }
+
+        [Fact]
         public void ATaskEditedTwiceInOneEditorWindowKeepsTheSecondEdit()
         {
             var user = "edit" + Guid.NewGuid().ToString("N").Substring(0, 8);
