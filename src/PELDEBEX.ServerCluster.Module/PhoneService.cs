@@ -16,11 +16,18 @@ namespace PELDEBEX.ServerCluster.Module
     public class PhoneService : EntityService<Phone, PhoneListView, PhoneIndex>, IPhoneService
     {
         private readonly IPhoneAdditionDao m_phoneAdditionDao;
+        private readonly IPhoneToCompanyDao m_phoneToCompanyDao;
+        private readonly IPhoneToContactDao m_phoneToContactDao;
+        private readonly Relation.IEntityRelationDao m_entityRelationDao;
 
-        public PhoneService(IPhoneDao phoneDao, IPhoneAdditionDao phoneAdditionDao, IIndexDao indexDao, IQueryService queryService)
+        public PhoneService(IPhoneDao phoneDao, IPhoneAdditionDao phoneAdditionDao, IIndexDao indexDao, IQueryService queryService,
+            IPhoneToCompanyDao phoneToCompanyDao, IPhoneToContactDao phoneToContactDao, Relation.IEntityRelationDao entityRelationDao)
             : base(phoneDao, indexDao, queryService)
         {
             m_phoneAdditionDao = phoneAdditionDao;
+            m_phoneToCompanyDao = phoneToCompanyDao;
+            m_phoneToContactDao = phoneToContactDao;
+            m_entityRelationDao = entityRelationDao;
         }
 
         protected override Expression<Func<Phone, PhoneListView>> EntityToListView()
@@ -117,20 +124,62 @@ namespace PELDEBEX.ServerCluster.Module
             }
         }
 
-        /// <summary>A call's links are kept by the PhoneTo* services, as for gatherings and rosters.</summary>
+        /// <summary>The calls linked to a company (in the deep view also those of its member contacts) or to a contact, through
+        /// the PhoneTo* links, as the ticket and waybill services list theirs.</summary>
+        [Transaction(ReadOnly = true)]
         public ListResponse<PhoneListView> LoadAllListView(Object.Entity entity, bool deepView, PageSortFilter pageSortFilter)
         {
-            throw new NotSupportedException();
+            if (entity == null)
+            {
+                throw new ArgumentNullException(nameof(entity));
+            }
+            if (pageSortFilter == null)
+            {
+                throw new ArgumentNullException(nameof(pageSortFilter));
+            }
+            switch (entity.EntityType)
+            {
+                case EntityType.Company:
+                    var ids = m_phoneToCompanyDao.GetQuery().Where(link => link.CompanyId == entity.Id).Select(link => link.PhoneId);
+                    if (!deepView)
+                    {
+                        return LoadAllListView(pageSortFilter, ids);
+                    }
+                    var contactIds = m_entityRelationDao.GetQuery()
+                        .Join(m_phoneToContactDao.GetQuery(), er => er.RightId, link => link.ContactId, (er, link) => new { er, link })
+                        .Where(t => t.er.LeftType == EntityType.Company && t.er.RightType == EntityType.Contact
+                                    && !t.er.IsRemoved && t.er.LeftId == entity.Id && t.er.Type == EntityRelationType.Member)
+                        .Select(t => t.link.PhoneId);
+                    return LoadAllListView(pageSortFilter, new List<IEnumerable<Guid>> { ids, contactIds });
+                case EntityType.Contact:
+                    return LoadAllListView(pageSortFilter, m_phoneToContactDao.GetQuery().Where(link => link.ContactId == entity.Id).Select(link => link.PhoneId));
+                default:
+                    throw new ArgumentOutOfRangeException(nameof(entity));
+            }
         }
 
+        [Transaction(ReadOnly = true)]
         public IList<Object.Entity> LoadAllRelatedEntities(Guid itemId)
         {
-            throw new NotSupportedException();
+            return m_phoneToContactDao.GetQuery().Where(link => link.PhoneId == itemId).Select(link => link.ContactId).ToList()
+                .Select(id => new Object.Entity(EntityType.Contact, id))
+                .Concat(m_phoneToCompanyDao.GetQuery().Where(link => link.PhoneId == itemId).Select(link => link.CompanyId).ToList()
+                    .Select(id => new Object.Entity(EntityType.Company, id)))
+                .ToList();
         }
 
+        [Transaction(ReadOnly = true)]
         public bool HasRelation(Object.Entity entity, Guid itemId)
         {
-            throw new NotSupportedException();
+            switch (entity?.EntityType)
+            {
+                case EntityType.Company:
+                    return m_phoneToCompanyDao.GetQuery().Any(link => link.PhoneId == itemId && link.CompanyId == entity.Id);
+                case EntityType.Contact:
+                    return m_phoneToContactDao.GetQuery().Any(link => link.PhoneId == itemId && link.ContactId == entity.Id);
+                default:
+                    return false;
+            }
         }
     }
 }

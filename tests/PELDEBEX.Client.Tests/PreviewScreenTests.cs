@@ -297,6 +297,29 @@ namespace PELDEBEX.Client.Tests
         }
 
         [Fact]
+        public void TheCallListUnderACompanyListsTheCallLinkedToIt()
+        {
+            var user = "calls" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var login = server.Login(user);
+            var call = server.Call(login, HttpMethod.Post, "api/Phone", new JObject { ["CallerName"] = "Kim " + user, ["StartTime"] = DateTime.UtcNow }.ToString())["id"];
+            var name = "Co " + user;
+            var company = server.Call(login, HttpMethod.Post, "api/Company", new JObject { ["Name"] = name }.ToString())["id"];
+            server.Call(login, HttpMethod.Post, "api/PhoneToCompany", new JObject { ["PhoneId"] = call, ["CompanyId"] = company }.ToString());
+            Config.ItemList.Phone.DateValue = new Config.DateValue(Config.DateRangeType.AllDates);
+            Control list = null;
+            var listed = false;
+
+            var boxes = Run(user, main =>
+            {
+                list ??= ShowList(main, "Phone.Modules.ListPanel", name);
+                return listed = Descendants(list).OfType<DataGridView>().SelectMany(g => g.Rows.Cast<DataGridViewRow>()).Any(r => (r.DataBoundItem as PELDEBEX.ServerCluster.Module.PhoneListView)?.CallerName == "Kim " + user);
+            });
+
+            Assert.Empty(boxes);
+            Assert.True(listed);
+        }
+
+        [Fact]
         public void ATaskEditedTwiceInOneEditorWindowKeepsTheSecondEdit()
         {
             var user = "edit" + Guid.NewGuid().ToString("N").Substring(0, 8);
