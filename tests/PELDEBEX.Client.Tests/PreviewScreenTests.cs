@@ -329,6 +329,58 @@ namespace PELDEBEX.Client.Tests
         }
 
         [Fact]
+        public void TheTicketListsPreviewListsTheFocusedTicketsReplies()
+        {
+            var user = "replies" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var login = server.Login(user);
+            var status = server.Host.Context.GetObject<PELDEBEX.ServerCluster.Module.ITicketStatusDao>("TicketStatusDao").Save(new PELDEBEX.ServerCluster.Module.TicketStatus { Name = "Open " + user });
+            var ticket = (string)server.Call(login, HttpMethod.Post, "api/Ticket", new JObject { ["Subject"] = "Printer " + user, ["Status"] = new JObject { ["Id"] = status.Id },
+                ["Replies"] = new JArray(new JObject { ["Message"] = "On it" }, new JObject { ["Message"] = "Done" }) }.ToString())["id"];
+            var company = Company(login, "Ticket", new[] { ticket });
+            Control list = null;
+            IList<string> replies = null;
+
+            var boxes = Run(user, main =>
+            {
+                list ??= ShowList(main, "Ticket.Modules.ListPanel", company);
+                var preview = Descendants(list).OfType<PELDEBEX.Client.Panel.CtrlTicketReply>().Single();
+                var grid = Descendants(preview).OfType<DataGridView>().Single();
+                var row = Descendants(list).OfType<DataGridView>().Except(new[] { grid }).SelectMany(g => g.Rows.Cast<DataGridViewRow>())
+                    .FirstOrDefault(r => r.Cells.Cast<DataGridViewCell>().Any(c => $"{c.FormattedValue}" == "Printer " + user));
+                if (row == null) return false;
+                row.DataGridView.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                replies = grid.Rows.Cast<DataGridViewRow>().Select(r => (r.DataBoundItem as PELDEBEX.ServerCluster.Module.TicketReply)?.Message).OrderBy(m => m).ToList();
+                return replies.Count == 2;
+            });
+
+            Assert.Empty(boxes);
+            Assert.Equal(new[] { "Done", "On it" }, replies);
+        }
+
+        [Fact]
+        public void TheCallListUnderACompanyListsTheCallLinkedToIt()
+        {
+            var user = "calls" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var login = server.Login(user);
+            var call = server.Call(login, HttpMethod.Post, "api/Phone", new JObject { ["CallerName"] = "Kim " + user, ["StartTime"] = DateTime.UtcNow }.ToString())["id"];
+            var name = "Co " + user;
+            var company = server.Call(login, HttpMethod.Post, "api/Company", new JObject { ["Name"] = name }.ToString())["id"];
+            server.Call(login, HttpMethod.Post, "api/PhoneToCompany", new JObject { ["PhoneId"] = call, ["CompanyId"] = company }.ToString());
+            Config.ItemList.Phone.DateValue = new Config.DateValue(Config.DateRangeType.AllDates);
+            Control list = null;
+            var listed = false;
+
+            var boxes = Run(user, main =>
+            {
+                list ??= ShowList(main, "Phone.Modules.ListPanel", name);
+                return listed = Descendants(list).OfType<DataGridView>().SelectMany(g => g.Rows.Cast<DataGridViewRow>()).Any(r => (r.DataBoundItem as PELDEBEX.ServerCluster.Module.PhoneListView)?.CallerName == "Kim " + user);
+            });
+
+            Assert.Empty(boxes);
+            Assert.True(listed);
+        }
+
+        [Fact]
         public void ATaskEditedTwiceInOneEditorWindowKeepsTheSecondEdit()
         {
             var user = "edit" + Guid.NewGuid().ToString("N").Substring(0, 8);
