@@ -272,6 +272,10 @@ namespace DevExpress.XtraGrid.Views.Base
                 e.Value = args.DisplayText;
                 e.FormattingApplied = true;
             };
+            // Under Mono the grid lists its rows anew, all shown, on each reset of its list (a refresh, a new list) without
+            // binding again: the rows are filtered after each change of the list, by a handler that follows the grid's own.
+            CurrencyManager manager = null;
+            ListChangedEventHandler refilter = (s, e) => FilterRows(grid, manager);
             grid.DataBindingComplete += (s, e) =>
             {
                 foreach (DataGridViewColumn gridColumn in Columns.Count == 0 ? new DataGridViewColumn[0] : grid.Columns.Cast<DataGridViewColumn>().ToArray())
@@ -280,19 +284,33 @@ namespace DevExpress.XtraGrid.Views.Base
                     gridColumn.Visible = column != null && column.Visible;
                     if (column != null) gridColumn.HeaderText = column.Caption ?? column.FieldName;
                 }
-                var filters = Columns.Where(c => c.FilterInfo.Column != null).ToList();
-                if (CustomRowFilter == null && filters.Count == 0) return;
-                grid.CurrentCell = null;
-                foreach (DataGridViewRow row in grid.Rows)
-                {
-                    var args = new RowFilterEventArgs(row.Index);
-                    CustomRowFilter?.Invoke(this, args);
-                    // A column's FilterInfo keeps the rows whose value in it equals the filter's value.
-                    bool matches = filters.All(c => grid.Columns.Cast<DataGridViewColumn>().Where(g => g.DataPropertyName == c.FieldName)
-                        .All(g => Equals(row.Cells[g.Index].Value, c.FilterInfo.Value)));
-                    row.Visible = (!args.Handled || args.Visible) && matches;
-                }
+                if (manager != null) manager.ListChanged -= refilter;
+                manager = grid.BindingContext?[grid.DataSource, grid.DataMember] as CurrencyManager;
+                if (manager != null) manager.ListChanged += refilter;
+                FilterRows(grid, manager);
             };
+        }
+
+        /// <summary>Shows the rows that the row filter and the columns' filters keep. Mono refuses to hide the row at the
+        /// binding's position: the position moves to the first row kept, and stays (its row shown) when none is.</summary>
+        private void FilterRows(DataGridView grid, CurrencyManager manager)
+        {
+            var filters = Columns.Where(c => c.FilterInfo.Column != null).ToList();
+            if (CustomRowFilter == null && filters.Count == 0) return;
+            var kept = grid.Rows.Cast<DataGridViewRow>().Select(row =>
+            {
+                var args = new RowFilterEventArgs(row.Index);
+                CustomRowFilter?.Invoke(this, args);
+                // A column's FilterInfo keeps the rows whose value in it equals the filter's value.
+                bool matches = filters.All(c => grid.Columns.Cast<DataGridViewColumn>().Where(g => g.DataPropertyName == c.FieldName)
+                    .All(g => Equals(row.Cells[g.Index].Value, c.FilterInfo.Value)));
+                return (!args.Handled || args.Visible) && matches;
+            }).ToList();
+            int position = manager?.Position ?? -1;
+            if (position >= 0 && position < kept.Count && !kept[position] && kept.Contains(true))
+                manager.Position = position = kept.IndexOf(true);
+            for (int i = 0; i < kept.Count; i++)
+                grid.Rows[i].Visible = kept[i] || i == position;
         }
 
         public int SelectedRowsCount => GridControl == null ? 0 : GetSelectedRows().Length;

@@ -74,16 +74,23 @@ namespace PELDEBEX.Client.Tests
         private static ToolStrip Toolbar(Control panel) => panel.Controls.OfType<DevExpress.XtraBars.BarDockControl>().SelectMany(d => d.Controls.OfType<ToolStrip>()).Single();
 
         /// <summary>Signs the user in to the server and makes, through the API, a company named after the user and a task of the
-        /// company's for each subject; the client then starts with all dates in the task lists.</summary>
-        private void Tasks(string user, params string[] subjects)
+        /// company's for each subject; the client then starts with all dates in the task lists. The company is handed back.</summary>
+        private Newtonsoft.Json.Linq.JToken Tasks(string user, params string[] subjects)
         {
             var login = server.Login(user);
             var company = server.Call(login, System.Net.Http.HttpMethod.Post, "api/Company", $"{{\"Name\":\"Co {user}\"}}")["id"];
-            var status = ((Newtonsoft.Json.Linq.JArray)server.Call(login, System.Net.Http.HttpMethod.Get, "api/TaskStatus?pageSize=10")["data"]).First(t => !(bool)t["isCompleted"]);
             foreach (var subject in subjects)
-                server.Call(login, System.Net.Http.HttpMethod.Post, "api/Task", new Newtonsoft.Json.Linq.JObject { ["Subject"] = subject + user, ["Status"] = status, ["StartDate"] = DateTime.Today,
-                    ["EndDate"] = DateTime.Today.AddDays(1), ["Companies"] = new Newtonsoft.Json.Linq.JArray(new Newtonsoft.Json.Linq.JObject { ["Id"] = company }) }.ToString());
+                Task(login, company, subject + user);
             ItemList.Task.DateValue = new DateValue(DateRangeType.AllDates);
+            return company;
+        }
+
+        /// <summary>Makes, through the API as the signed-in login, a task of the company's, open, from today to tomorrow.</summary>
+        private void Task(System.Net.Http.HttpResponseMessage login, Newtonsoft.Json.Linq.JToken company, string subject)
+        {
+            var status = ((Newtonsoft.Json.Linq.JArray)server.Call(login, System.Net.Http.HttpMethod.Get, "api/TaskStatus?pageSize=10")["data"]).First(t => !(bool)t["isCompleted"]);
+            server.Call(login, System.Net.Http.HttpMethod.Post, "api/Task", new Newtonsoft.Json.Linq.JObject { ["Subject"] = subject, ["Status"] = status, ["StartDate"] = DateTime.Today,
+                ["EndDate"] = DateTime.Today.AddDays(1), ["Companies"] = new Newtonsoft.Json.Linq.JArray(new Newtonsoft.Json.Linq.JObject { ["Id"] = company }) }.ToString());
         }
 
         /// <summary>Shows the task screen and chooses the user's company in the navigator, as a click on it does; the screen then lists the company's tasks.</summary>
@@ -125,6 +132,34 @@ namespace PELDEBEX.Client.Tests
 
             Assert.Equal(new[] { 2, 0, 2 }, listed);
             Assert.Equal(new DateTime(DateTime.Today.Year, 1, 1), ItemList.Task.DateValue.From);
+        }
+
+        /// <summary>The task log's Filter menu, on the chosen company's tasks of the user and of another user: Shared with me hides
+        /// the other user's task and shows it again, Created by me likewise the user's own, each clicked twice.</summary>
+        [Fact]
+        public void TheTaskLogsFilterMenuHidesAndShowsTheTasksByTheirOwner()
+        {
+            var user = "calendar" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Task(server.Login(user + "b"), Tasks(user, "Mine "), "Theirs " + user);
+            TaskFilter.InstanceOf().CreatedByMe = TaskFilter.InstanceOf().SharedWithMe = true;
+            Control log = null;
+            var shown = new List<string>();
+            Run(user, main =>
+            {
+                log ??= ShowCompanyTasks(main, "Task.Modules.LogPanel", user);
+                var seen = string.Join(" ", Grid(log).Rows.Cast<DataGridViewRow>().Where(r => r.Visible)
+                    .Select(r => (r.DataBoundItem as ServerCluster.Module.TaskListView)?.Subject).Where(s => s?.EndsWith(user) == true).OrderBy(s => s));
+                if (seen == "" || shown.LastOrDefault() == seen) return false;
+                shown.Add(seen);
+                if (shown.Count == 5) return true;
+                var filter = Toolbar(log).Items.OfType<ToolStripDropDownItem>().Single(i => i.Text == "MsgFilter");
+                filter.ShowDropDown();
+                main.BeginInvoke(new MethodInvoker(filter.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == (shown.Count < 3 ? "MnuSharedToMe" : "MnuCreatedByMe")).PerformClick));
+                return false;
+            });
+
+            var both = $"Mine {user} Theirs {user}";
+            Assert.Equal(new[] { both, "Mine " + user, both, "Theirs " + user, both }, shown);
         }
 
         [Fact]
