@@ -14,7 +14,7 @@ namespace PELDEBEX.ServerCluster.Module
     /// </summary>
     [Serializable]
     [DataContract]
-    public class Project : EntityBase, IEquatable<Project>
+    public class Project : EntityBase, IIndexItem, IEquatable<Project>
     {
     	[DataMember]
     	public String Name

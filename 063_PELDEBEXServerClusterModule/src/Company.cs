@@ -13,7 +13,7 @@ namespace PELDEBEX.ServerCluster.Module
     /// </summary>
     [Serializable]
     [DataContract]
-    public class Company : EntityBase, IEquatable<Company>
+    public class Company : EntityBase, IIndexItem, IEquatable<Company>
     {
         [DataMember]
         public DBIndexUpdateMethod IndexUpdate

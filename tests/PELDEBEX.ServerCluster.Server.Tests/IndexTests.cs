@@ -186,6 +186,23 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.Equal(company, Assert.Single(Indexed(user, word, r => r != null, ResultType.Company).Results).Id);
             Assert.Equal(project, Assert.Single(Indexed(user, word, r => r != null, ResultType.Project).Results).Id);
             Assert.Equal(category.ToString(), Assert.Single(Listed(ResultType.Category, user, word)));
+
+            // Renamed as the client's company list, the Outlook sync's categories and the syncs' projects save them: found by the new word.
+            var renamed = "w" + Guid.NewGuid().ToString("N");
+            var companies = new ClientImpl(connection).CompanyDB;
+            var edited = companies.Get(company);
+            edited.Name = "Acme " + renamed;
+            companies.Update(edited);
+            var categoryLong = connection.Invoke<Client.CategoryLong>(typeof(Client.ICategoryService).FullName, "Get", category);
+            categoryLong.Category.Name = "Blue " + renamed;
+            connection.Invoke<Client.CategoryLong>(typeof(Client.ICategoryService).FullName, "Update", categoryLong);
+            var projects = _server.Host.Context.GetObject<Client.IProjectService>();
+            var projectLong = projects.Get(project);
+            projectLong.Project.Name = "Pump " + renamed;
+            projects.Update(projectLong);
+            Assert.Equal(company, Assert.Single(Indexed(user, renamed, r => r != null, ResultType.Company).Results).Id);
+            Assert.Equal(project, Assert.Single(Indexed(user, renamed, r => r != null, ResultType.Project).Results).Id);
+            Assert.Equal(category.ToString(), Assert.Single(Listed(ResultType.Category, user, renamed)));
         }
 
         [Fact]

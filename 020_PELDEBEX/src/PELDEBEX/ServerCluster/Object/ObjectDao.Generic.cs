@@ -150,6 +150,11 @@ namespace PELDEBEX.ServerCluster.Object
             {
                 throw new ArgumentOutOfRangeException("obj", "对象 Id 属性为空。");
             }
+            // As the raw data layer's Update: an index item not removed is marked to be indexed again.
+            if (obj is IIndexItem indexItem && !obj.IsRemoved)
+            {
+                indexItem.IndexUpdate = DBIndexUpdateMethod.Update;
+            }
             this.HibernateTemplate.Update(obj);
             return obj;
         }
