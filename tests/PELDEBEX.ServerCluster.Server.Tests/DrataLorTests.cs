@@ -105,7 +105,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var fields = _server.Host.Context.GetObject<MetaData.IContactMetaService>();
             if (!fields.LoadAll(false).Any(field => field.Name == UserExtensionKeys.CONTACT_COMPANY_ENTITY_GROUP))
             {
-                fields.Save(new MetaData.ContactMeta { Name = UserExtensionKeys.CONTACT_COMPANY_ENTITY_GROUP, ColumnName = UserExtensionKeys.CONTACT_COMPANY_ENTITY_GROUP, DataType = MetaData.DataType.String });
+                fields.Save(new MetaData.ContactMeta { Name = UserExtensionKeys.CONTACT_COMPANY_ENTITY_GROUP, Description = "Company group", ColumnName = UserExtensionKeys.CONTACT_COMPANY_ENTITY_GROUP, DataType = MetaData.DataType.String });
             }
             var contactForm = $"{{\"firstName\":\"Ann\",\"lastName\":\"Lee\",\"emailAddress\":\"{_name}@mail.test\",\"company\":\"VendTek\",\"referralPage\":\"group {_name}\",\"mobilePhone\":\"+1 415 555 0100\",\"shippingAddress\":{{\"city\":\"Oakland\"}}}}";
             return CreatedId(Bearer(_server, HttpMethod.Post, "api/DrataLorContact", token, contactForm));
