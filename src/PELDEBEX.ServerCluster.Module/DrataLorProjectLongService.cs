@@ -115,8 +115,12 @@ namespace PELDEBEX.ServerCluster.Module
             projectLong.SendNotification = sendNotification;
             var project = FromEntity(projectLong, new Project());
             // A replicated save keeps the project's own time (the object listener leaves it); one that comes without
-            // (a sync's new project) is stamped now.
-            project.Timestamp = projectLong.Project.Timestamp == DateTime.MinValue ? new DateTimeSystem().UtcNowTrimed : projectLong.Project.Timestamp;
+            // (a sync's new project) is stamped now. Any other save is stamped by the listener, which then also names the
+            // calling user as creator and modifier (a stamped project counts there as a replicated one).
+            if (replicateMode)
+            {
+                project.Timestamp = projectLong.Project.Timestamp == DateTime.MinValue ? new DateTimeSystem().UtcNowTrimed : projectLong.Project.Timestamp;
+            }
             projectLong.Project.Id = _projectDao.Save(project).Id;
             SaveParts(projectLong);
             return projectLong;

@@ -424,6 +424,23 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         [Fact]
+        public void ProjectOfADrataLorOrderReachesTheSite()
+        {
+            var token = (string)DrataLorTests.Login(_server, _name)["accessToken"];
+            // The DrataLor API's setting (its referring sites), which the order's controller reads.
+            Get<Config.IServerSettingDao>().Delete(ApiAuthenticationFilter.DrataLorApiSettingName);
+            Get<Config.IServerSettingDao>().Save(new ServerSetting { Key = ApiAuthenticationFilter.DrataLorApiSettingName, Value = "[]" });
+            _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
+            var order = DrataLorTests.Bearer(_server, HttpMethod.Post, "api/DrataLorProject", token, $"{{\"Name\":\"Order {_name}\",\"EmailAddress\":\"{_name}@mail.test\",\"OptedInForUpgrade\":\"No\"}}");
+            Assert.True(order.IsSuccessStatusCode, order.Content.ReadAsStringAsync().Result);
+            PairUsers();
+
+            Step<IWordPressProjectSyncService>(Get<IWordPressProjectService>());
+
+            Assert.Equal(new[] { "site" + _name }, _site.Entries(ProjectForm).Where(e => (string)e["1"] == "Order " + _name).Select(e => (string)e["10"]));
+        }
+
+        [Fact]
         public void NoteFromTheSite()
         {
             var login = _server.Login(_name);
