@@ -61,9 +61,16 @@ namespace DevExpress.XtraBars
             view.Visible = visibility != BarItemVisibility.Never;
             view.ToolTipText = Hint;
             views.Add(view);
+            ShowChecked();
             view.Disposed += (s, e) => views.Remove(view);
             return view;
         }
+
+        /// <summary>Whether the views show a tick (a menu entry) or are pressed (a button).</summary>
+        internal virtual bool Ticked => false;
+
+        /// <summary>Shows Ticked on the views, when made and after each change.</summary>
+        internal void ShowChecked() => views.ForEach(v => { if (v is ToolStripMenuItem entry) entry.Checked = Ticked; else if (v is ToolStripButton button) button.Checked = Ticked; });
 
         /// <summary>A button, or a menu entry, whose click raises ItemClick.</summary>
         internal virtual ToolStripItem NewView(bool inMenu)
@@ -104,7 +111,9 @@ namespace DevExpress.XtraBars
     public class BarButtonItem : BarItem
     {
         /// <summary>A check-style button stays down once clicked, until clicked again.</summary>
-        public bool Down { get; set; }
+        public bool Down { get => down; set { down = value; ShowChecked(); } }
+        private bool down;
+        internal override bool Ticked => Down;
         public BarButtonStyle ButtonStyle { get; set; }
         public Control DropDownControl { get; set; }
         public bool ActAsDropDown { get; set; }
@@ -142,6 +151,7 @@ namespace DevExpress.XtraBars
             {
                 if (isChecked == value) return;
                 isChecked = value;
+                ShowChecked();
                 // Checking an item of a group unchecks the others of its group in the same manager.
                 if (value && GroupIndex != 0 && Owner != null)
                     foreach (var other in Owner.OfType<BarCheckItem>().Where(i => i != this && i.GroupIndex == GroupIndex)) other.Checked = false;
@@ -151,6 +161,7 @@ namespace DevExpress.XtraBars
         public bool BindableChecked { get => Checked; set => Checked = value; }
         public int GroupIndex { get; set; }
         public event ItemClickEventHandler CheckedChanged;
+        internal override bool Ticked => Checked;
         protected internal override void OnClick() { Checked = GroupIndex != 0 || !Checked; base.OnClick(); }
     }
 
