@@ -80,8 +80,11 @@ namespace PELDEBEX.Client.Framework.Main.BusinessPanel
 
         public void ShowRightPanel(bool show) => m_split.Panel2Collapsed = !show;
 
+        /// <summary>Shows the left panel; the split goes to the front first, docked last (after the bar docks that the
+        /// subclass's designer code adds), so that it fills the room below the bar and not under it.</summary>
         public void LoadLeftPanel(EntityType entityType)
         {
+            m_split.BringToFront();
             LeftPanel = Show(m_split.Panel1, entityType);
             LeftPanel.SelectedEntitiesChanged += (sender, panel, entities, parent, contentType, item) =>
             {

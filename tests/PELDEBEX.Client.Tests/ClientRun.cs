@@ -30,11 +30,18 @@ namespace PELDEBEX.Client.Tests
         protected static void ClickWithMouse(ToolStripItem item)
         {
             var point = item.Owner.PointToScreen(new Point(item.Bounds.X + item.Bounds.Width / 2, item.Bounds.Y + item.Bounds.Height / 2));
-            var shown = item.Owner.TopLevelControl;
-            for (Control child; (child = shown.GetChildAtPoint(shown.PointToClient(point), GetChildAtPointSkip.Invisible)) != null;) shown = child;
+            var shown = ShownAt(item.Owner, point);
             var at = shown.PointToClient(point);
             foreach (var press in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
                 typeof(Control).GetMethod(press, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(shown, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0) });
+        }
+
+        /// <summary>The control that the window of this control shows at the point on the screen (the innermost one there).</summary>
+        protected static Control ShownAt(Control control, Point point)
+        {
+            var shown = control.TopLevelControl;
+            for (Control child; (child = shown.GetChildAtPoint(shown.PointToClient(point), GetChildAtPointSkip.Invisible)) != null;) shown = child;
+            return shown;
         }
 
         /// <summary>A box that the client shows: its message boxes, the error window of its exception handler, a plain

@@ -63,11 +63,17 @@ namespace PELDEBEX.Client.Tests
             IList<ItemType> newItems = null, contentItems = null;
             IList<string> notes = null;
             EntityType? related = null;
+            Control atFirstRow = null, firstRowList = null;
             Run(user, main =>
             {
                 var navigator = Descendants(main).OfType<CtrlBusinessPanel>().Single();
                 if (listed.Count == 0)
                 {
+                    // The company list shown at the start: what the window shows at its first row's middle.
+                    var list = Descendants((Control)navigator.EntityList.LeftPanel).OfType<ListView>().First();
+                    var row = list.Items[0].Bounds;
+                    atFirstRow = ShownAt(list, list.PointToScreen(new System.Drawing.Point(row.X + row.Width / 2, row.Y + row.Height / 2)));
+                    firstRowList = list;
                     main.ShowScreen("Note.Modules.ListPanel");
                     foreach (var entityType in made.Keys)
                     {
@@ -87,6 +93,8 @@ namespace PELDEBEX.Client.Tests
                 return true;
             });
 
+            // The list's first row lies below the navigator's bar, not under it.
+            Assert.Same(firstRowList, atFirstRow);
             foreach (var entityType in made.Keys)
             {
                 Assert.Subset(new HashSet<string>(listed[entityType]), new HashSet<string>(made[entityType]));
