@@ -42,17 +42,17 @@ namespace PELDEBEX.Client.Panel
 			txtSubject.DataBindings.Add("EditValue", m_bdsEntity, "Subject", true, DataSourceUpdateMode.OnPropertyChanged);
 
 			// ComboBoxes
-			cmbType.DataBindings.Add("EditValue", m_bdsEntity, "NoteTypeId", true, DataSourceUpdateMode.OnPropertyChanged);
+			cmbType.DataBindings.Add("EditValue", m_bdsEntity, "Type", true, DataSourceUpdateMode.OnPropertyChanged);
 
 			// TimeEdits
-			txtTime.DataBindings.Add("EditValue", m_bdsEntity, "Date", true, DataSourceUpdateMode.OnPropertyChanged);
-			// The Date value is converted to local time only for display; txtTime is read-only, so
+			txtTime.DataBindings.Add("EditValue", m_bdsEntity, "CreatedOn", true, DataSourceUpdateMode.OnPropertyChanged);
+			// The CreatedOn value is converted to local time only for display; txtTime is read-only, so
 			// no reverse conversion is attached.
 			txtTime.DataBindings[0].Format += BindingUtils.SwitchToLocalTime;
 
 			// SimpleEditors
-			editorSummary.DataBindings.Add("Html", m_bdsEntity, "Summary", true, DataSourceUpdateMode.OnPropertyChanged);
-			editorComment.DataBindings.Add("Html", m_bdsEntity, "Comment", true, DataSourceUpdateMode.OnPropertyChanged);
+			editorSummary.DataBindings.Add("Html", m_bdsEntity, "OriginalHtml", true, DataSourceUpdateMode.OnPropertyChanged);
+			editorComment.DataBindings.Add("Html", m_bdsEntity, "NewHtml", true, DataSourceUpdateMode.OnPropertyChanged);
 
 			// Visibility Control
 			this.DataBindings.Add("NoteViewerVisible", m_bdsViewModel, "NoteViewerVisible");
@@ -116,7 +116,7 @@ namespace PELDEBEX.Client.Panel
 				cmbType.Properties.Items.Add(item);
 			}
 
-			// Combo items must exist before the base bind pushes NoteTypeId into cmbType, or the
+			// Combo items must exist before the base bind pushes Type into cmbType, or the
 			// value has no matching item to show.
 			base.Bind(viewModel);
 		}

@@ -64,7 +64,7 @@ namespace PELDEBEX.Client.Panel
         {
             txtNoteNumber.DataBindings.Add("EditValue", m_bdsEntity, "Number", true,
                 DataSourceUpdateMode.OnPropertyChanged);
-            txtTitle.DataBindings.Add("EditValue", m_bdsEntity, "Title", true,
+            txtTitle.DataBindings.Add("EditValue", m_bdsEntity, "Subject", true,
                 DataSourceUpdateMode.OnPropertyChanged);
             txtArchiveOn.DataBindings.Add("EditValue", m_bdsEntity, "ArchiveOn", true,
                 DataSourceUpdateMode.OnPropertyChanged);

@@ -221,7 +221,11 @@ public partial class SimpleEditor
     {
         InitializeComponent();
         global::PELDEBEX.Client.Language.LanguageService.LanguageChanged += LanguageService_LanguageChanged;
+        FastRTE.TextChanged += (s, e) => HtmlChanged?.Invoke(this, e);
     }
+
+    /// <summary>Raised as the text changes, typed or set, so that a binding of Html updates its source on each change.</summary>
+    public event System.EventHandler HtmlChanged;
 
     public string Html
     {

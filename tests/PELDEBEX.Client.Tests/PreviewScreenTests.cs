@@ -22,19 +22,23 @@ namespace PELDEBEX.Client.Tests
 
         /// <summary>
         /// The note log from the client's start, on two notes made through the API (one linked to a company): Edit opens the
-        /// focused note in its editor, whose Apply (inside the window) saves a new subject; a choice of the company in the
-        /// navigator reloads the log with the company's note alone; a deleted note leaves the log at once.
+        /// focused note in its editor, showing its text and type, whose Apply (inside the window) saves a new subject, text
+        /// and type; a choice of the company in the navigator reloads the log with the company's note alone; a deleted note
+        /// leaves the log at once.
         /// </summary>
         [Fact]
         public void TheNoteLogOpensANoteInItsEditorReloadsOnANavigatorChoiceAndLosesADeletedNote()
         {
             var user = "note" + Guid.NewGuid().ToString("N").Substring(0, 8);
             var login = server.Login(user);
-            var notes = new[] { "Memo " + user, "Plan " + user }.Select(subject => (Guid)server.Call(login, HttpMethod.Post, "api/Note", new JObject { ["Subject"] = subject }.ToString())["id"]).ToList();
+            var types = new[] { "Call " + user, "Visit " + user }.Select(name => server.Host.Context.GetObject<ServerCluster.Module.INoteTypeDao>("NoteTypeDao").Save(new ServerCluster.Module.NoteType { Name = name })).ToList();
+            var notes = new[] { "Memo " + user, "Plan " + user }.Select(subject => (Guid)server.Call(login, HttpMethod.Post, "api/Note",
+                new JObject { ["Subject"] = subject, ["NewHtml"] = "<p>Agenda</p>", ["Type"] = new JObject { ["Id"] = types[0].Id } }.ToString())["id"]).ToList();
             var company = (string)server.Call(login, HttpMethod.Post, "api/Company", $"{{\"Name\":\"Co {user}\"}}")["id"];
             server.Call(login, HttpMethod.Post, "api/Service/IRelationService/Save",
                 new JArray(new JObject { ["EntityType"] = "Company", ["Id"] = company }, "Note", new JArray(notes[0])).ToString());
-            string edited = "Memo edited " + user, saved = null;
+            string edited = "Memo edited " + user, shown = null;
+            JToken saved = null;
             bool applyInside = false;
             IList<string> afterChoice = null, afterDelete = null;
             var step = 0;
@@ -65,12 +69,16 @@ namespace PELDEBEX.Client.Tests
                     var apply = (Button)editor.Controls.Find("m_btnApply", true).Single();
                     applyInside = editor.ClientRectangle.Contains(apply.Bounds);
                     editor.Controls.Find("txtSubject", true).Single().Text = edited;
+                    var (text, type) = (Descendants(Named<Control>(editor, "editorComment")).OfType<RichTextBox>().Single(), Descendants(Named<Control>(editor, "cmbType")).OfType<ComboBox>().Single());
+                    shown = text.Text + ", " + type.Text;
+                    text.Text = "Agenda agreed";
+                    type.SelectedIndex = type.FindStringExact("Visit " + user);
                     main.BeginInvoke(new MethodInvoker(apply.PerformClick));
                     step++;
                 }
                 else if (step == 3 && editor != null && !editor.Text.EndsWith("*"))
                 {
-                    saved = (string)server.Call(login, HttpMethod.Get, "api/Note/" + notes[0])["subject"];
+                    saved = server.Call(login, HttpMethod.Get, "api/Note/" + notes[0]);
                     editor.Close();
                     var navigator = Descendants(main).OfType<PELDEBEX.Client.Framework.Main.BusinessPanel.CtrlBusinessPanel>().Single();
                     Descendants((Control)navigator.EntityList.LeftPanel).OfType<ListView>().First().Items.Cast<ListViewItem>().Single(i => i.Text == "Co " + user).Selected = true;
@@ -91,7 +99,9 @@ namespace PELDEBEX.Client.Tests
             }, answers: new[] { DialogResult.Yes, DialogResult.OK });
 
             Assert.True(applyInside);
-            Assert.Equal(edited, saved);
+            Assert.Equal("Agenda, Call " + user, shown);
+            Assert.Equal(new[] { edited, "Visit " + user }, new[] { (string)saved["subject"], (string)saved["type"]["name"] });
+            Assert.Contains("Agenda agreed", (string)saved["newHtml"]);
             Assert.Equal(new[] { edited }, afterChoice);
             Assert.NotNull(afterDelete);
         }
@@ -269,7 +279,8 @@ namespace PELDEBEX.Client.Tests
 
         /// <summary>The task list's New > Note and the note list's New > Task, each on a row linked to a company: the entry,
         /// clicked in the New menu on the list's toolbar, opens its editor on a new item linked to the row's item and its
-        /// company, and the editor's Apply saves it.</summary>
+        /// company, and the editor's Apply saves it, a note with the text typed and the type chosen; the note list's preview
+        /// is titled with the focused note's subject.</summary>
         [Fact]
         public void TheTaskListsNewNoteAndTheNoteListsNewTaskSaveItemsLinkedToTheRow()
         {
@@ -280,6 +291,7 @@ namespace PELDEBEX.Client.Tests
                 new JObject { ["Subject"] = "Call " + user, ["Status"] = status, ["StartDate"] = DateTime.Today, ["EndDate"] = DateTime.Today.AddDays(1) }.ToString())["id"];
             var note = (string)server.Call(login, HttpMethod.Post, "api/Note", new JObject { ["Subject"] = "Memo " + user }.ToString())["id"];
             Config.ItemList.Note.DateValue = new Config.DateValue(Config.DateRangeType.AllDates);
+            var kind = server.Host.Context.GetObject<ServerCluster.Module.INoteTypeDao>("NoteTypeDao").Save(new ServerCluster.Module.NoteType { Name = "Visit " + user }).Name;
             var steps = new Queue<(string Screen, string Company, string Row, string Entry, string Saved)>(new[]
             {
                 ("Task.Modules.ListPanel", Company(login, "Task", new[] { task }), "Call " + user, Config.ItemName.Note, "api/Note?filter=" + ServerFixture.Filter("Subject", Config.ItemName.Note + " - Call " + user)),
@@ -289,6 +301,7 @@ namespace PELDEBEX.Client.Tests
             Control list = null;
             Form editor = null;
             var clicked = false;
+            string title = null;
 
             Run(user, main =>
             {
@@ -301,14 +314,23 @@ namespace PELDEBEX.Client.Tests
                     list = ShowList(main, screen, company);
                 else if (focus != null && grid.CurrentCell?.RowIndex != focus.Index)
                     grid.CurrentCell = focus.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
-                else if (focus != null && !clicked && menu?.Enabled == true)
+                // The note list's preview loads the focused note in the background: the entry is clicked once it shows.
+                else if (focus != null && !clicked && menu?.Enabled == true && (screen != "Note.Modules.ListPanel" || (title = Named<DevExpress.XtraEditors.TextEdit>(list, "txtTitle").Text) == row))
                 {
                     menu.ShowDropDown();
                     main.BeginInvoke(new MethodInvoker(menu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == entry).PerformClick));
                     clicked = true;
                 }
                 else if (clicked && editor == null && (editor = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && (f is Panel.FrmNote || f is Panel.FrmTask))) != null)
+                {
+                    if (editor is Panel.FrmNote)
+                    {
+                        Descendants(Named<Control>(editor, "editorComment")).OfType<RichTextBox>().Single().Text = "Agenda " + user;
+                        var type = Descendants(Named<Control>(editor, "cmbType")).OfType<ComboBox>().Single();
+                        type.SelectedIndex = type.FindStringExact(kind);
+                    }
                     editor.BeginInvoke(new MethodInvoker(Named<Button>(editor, "m_btnApply").PerformClick));
+                }
                 else if (editor != null && server.Call(login, HttpMethod.Get, uri)["data"].FirstOrDefault() is JToken made)
                 {
                     saved.Add(made);
@@ -319,10 +341,13 @@ namespace PELDEBEX.Client.Tests
                 return steps.Count == 0;
             });
 
+            Assert.Equal("Memo " + user, title);
             Assert.Equal(2, saved.Count);
             var newNote = server.Call(login, HttpMethod.Get, "api/Note/" + saved[0]["id"]);
             Assert.Equal(new[] { task }, newNote["taskIds"].Select(t => (string)t));
             Assert.Single(newNote["companyIds"]);
+            Assert.Contains("Agenda " + user, (string)newNote["newHtml"]);
+            Assert.Equal(kind, (string)newNote["type"]["name"]);
             var newTask = server.Call(login, HttpMethod.Get, "api/Task/" + saved[1]["id"]);
             Assert.Equal(new[] { note }, newTask["notes"].Select(n => (string)n["id"]));
             Assert.Single(newTask["companies"]);
