@@ -189,7 +189,7 @@ namespace PELDEBEX.Client.Tests
             var userId = Guid.Parse(login.Headers.GetValues(ContextHeader.COOKIE_USER).Single());
             foreach (var subject in new[] { word + " budget", word + " plan" })
                 server.Call(login, HttpMethod.Post, "api/Note", new JObject { ["Subject"] = subject }.ToString());
-            var indexer = server.Host.Context.GetObject<ServerCluster.Index.IndexBuilder>("IndexBuilder");
+            server.Host.Context.GetObject<ServerCluster.Index.IndexBuilder>("IndexBuilder").Index(ResultType.Note);
             server.Host.Context.GetObject<ISavedSearchService>("SavedSearchServiceImpl").Save(new SavedSearch
             {
                 Name = "Plums " + user, OwnerId = userId, CreatedBy = userId, Layout = new SearchLayout(),
@@ -199,22 +199,20 @@ namespace PELDEBEX.Client.Tests
             Control list = null;
             IList<string> found = null;
             string shown = null;
-            var watch = System.Diagnostics.Stopwatch.StartNew();
+            var clicked = false;
             Run(user, main =>
             {
                 var content = Named<System.Windows.Forms.Panel>(main, "contentArea").Controls.Cast<Control>().FirstOrDefault();
+                shown = (content as IModule)?.ModuleInfo.Name;
                 found = content is CtrlSearch search ? Named<ListBox>(search, "lstResults").Items.Cast<string>().ToList() : found;
-                if (found?.Count > 1 || watch.Elapsed > TimeSpan.FromSeconds(60))
-                {
-                    shown = (content as IModule)?.ModuleInfo.Name;
-                    return true;
-                }
-                // The saved search's row is focused and Run Search clicked (again while the index has not yet taken the notes).
-                indexer.Index(ResultType.Note);
-                list = (Control)main.ShowScreen("Search.Modules.LogPanel");
+                if (found?.Count > 1) return true;
+                // The log is shown once: each showing reloads it, and a reload lists no rows until the server's answer is bound.
+                list ??= (Control)main.ShowScreen("Search.Modules.LogPanel");
                 var grid = Descendants(list).OfType<DataGridView>().First();
                 var row = grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (r.DataBoundItem as SavedSearchListView)?.Name == "Plums " + user);
-                if (row == null) return false;
+                if (row == null || clicked) return false;
+                // Once listed, the saved search's row is focused and Run Search clicked.
+                clicked = true;
                 grid.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
                 Descendants(list).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Last(i => i.Text == "MsgRunSearch" && i.Enabled).PerformClick();
                 return false;
