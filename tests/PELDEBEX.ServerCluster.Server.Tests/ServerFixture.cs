@@ -40,6 +40,11 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 })
                 .Build();
             Host = ServerHost.Start(GlobalConfiguration.Configuration);
+            // The first list filtered by a field (QueryService.ApplyFilter, Dynamic LINQ) scans every type of every assembly
+            // loaded in the process, once: with the client in this process 8 s on an idle machine, half a minute on a busy one,
+            // inside the wait of whichever client test lists first. It is done here, before the tests.
+            Host.Context.GetObject<Entity.IQueryService>("QueryService").ApplyFilter(new Module.Note[0].AsQueryable(),
+                new List<Object.Filter> { new Object.Filter("Timestamp", DateTime.Now.ToString("o"), Object.FilterOperation.GreaterThanEqual) }, null);
             Client = new HttpClient { BaseAddress = new Uri($"http://127.0.0.1:{port}/") };
         }
 
