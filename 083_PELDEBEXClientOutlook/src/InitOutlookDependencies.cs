@@ -7,7 +7,7 @@ namespace PELDEBEX.Client.Outlook
     {
         public static void Init(ContainerBuilder builder)
         {
-            builder.RegisterType<WebApiService>().InstancePerDependency().As<IWebApiService>();
+            builder.RegisterType<WebApiService>().SingleInstance().As<IWebApiService>();
             builder.RegisterType<ProcessManageService>().SingleInstance().As<IProcessManageService>();
             builder.RegisterType<AuthenticationService>().As<IAuthenticationService>();
             builder.RegisterType<ProcessStatusService>().AsSelf().AsImplementedInterfaces();

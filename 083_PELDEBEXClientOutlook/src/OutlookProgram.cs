@@ -140,6 +140,8 @@ namespace PELDEBEX.Client.Outlook
 
                 Application.Run(frmMain);
 
+                serviceProvider.GetService<IWebApiService>().Stop();
+
                 _logger.LogInformation(@"退出程序");
             }
             catch (Exception frmEx)

@@ -268,11 +268,15 @@ namespace PELDEBEX.Client.Outlook.Tests
         [Fact]
         public void CloseProcessClosesTheTrayWindowAndEndsTheAgent()
         {
-            // The process may end before its answer (202) is sent.
-            var answer = _agent.Client.PutAsync("api/Manage/closeprocess", new StringContent("")).ContinueWith(t => t.IsFaulted ? HttpStatusCode.Accepted : t.Result.StatusCode).Result;
-            Assert.Equal(HttpStatusCode.Accepted, answer);
-            Assert.True(_agent.Process.WaitForExit(30000));
+            var answer = _agent.Client.PutAsync("api/Manage/closeprocess", new StringContent("")).ContinueWith(t => t.IsFaulted ? 0 : t.Result.StatusCode).Result;
+            // A hung agent is ended before the restart, so that the tests after this one still find an agent.
+            var exited = _agent.Process.WaitForExit(30000);
+            if (!exited)
+                _agent.Process.Kill();
+            _agent.Process.WaitForExit();
             _agent.Start();
+            Assert.Equal(HttpStatusCode.Accepted, answer);
+            Assert.True(exited);
         }
     }
 }
