@@ -948,7 +948,7 @@ namespace PELDEBEX.Client.Calendar.Main
         private static void ApplySMS(object sender, EventArgs e)
         {
             var applySMSArgs = (NewSMSFromEntityItemEventArgs)((SchedulerMenuItem)sender).Tag;
-            Actions.PerformAction("SMS", "TX_APPLY_SMS", Global.Global.FrmMain, applySMSArgs);
+            Actions.PerformAction("SMS.Modules.Editor", Framework.SMS.Constants.NewSMS, Global.Global.FrmMain, applySMSArgs);
         }
 
         #endregion

@@ -292,7 +292,8 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         /// <summary>Shows the rows that the row filter and the columns' filters keep. Mono refuses to hide the row at the
-        /// binding's position: the position moves to the first row kept, and stays (its row shown) when none is.</summary>
+        /// binding's position: the position moves to the first row kept, and when none is, the grid has no current row and
+        /// the binding no position (its protected listposition -1, as for an empty list) until a row is kept again.</summary>
         private void FilterRows(DataGridView grid, CurrencyManager manager)
         {
             var filters = Columns.Where(c => c.FilterInfo.Column != null).ToList();
@@ -307,10 +308,15 @@ namespace DevExpress.XtraGrid.Views.Base
                 return (!args.Handled || args.Visible) && matches;
             }).ToList();
             int position = manager?.Position ?? -1;
-            if (position >= 0 && position < kept.Count && !kept[position] && kept.Contains(true))
-                manager.Position = position = kept.IndexOf(true);
+            if (manager != null && (position < 0 || position >= kept.Count || !kept[position]) && kept.Contains(true))
+                manager.Position = kept.IndexOf(true);
+            else if (position >= 0 && position < kept.Count && !kept[position])
+            {
+                grid.CurrentCell = null;
+                typeof(CurrencyManager).GetField("listposition", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(manager, -1);
+            }
             for (int i = 0; i < kept.Count; i++)
-                grid.Rows[i].Visible = kept[i] || i == position;
+                grid.Rows[i].Visible = kept[i];
         }
 
         public int SelectedRowsCount => GridControl == null ? 0 : GetSelectedRows().Length;

@@ -135,7 +135,8 @@ namespace PELDEBEX.Client.Tests
         }
 
         /// <summary>The task log's Filter menu, on the chosen company's tasks of the user and of another user: Shared with me hides
-        /// the other user's task and shows it again, Created by me likewise the user's own, each clicked twice.</summary>
+        /// the other user's task, Created by me then hides the user's own (no row is kept, the current one included), and each
+        /// clicked again shows its rows again.</summary>
         [Fact]
         public void TheTaskLogsFilterMenuHidesAndShowsTheTasksByTheirOwner()
         {
@@ -147,19 +148,19 @@ namespace PELDEBEX.Client.Tests
             Run(user, main =>
             {
                 log ??= ShowCompanyTasks(main, "Task.Modules.LogPanel", user);
-                var seen = string.Join(" ", Grid(log).Rows.Cast<DataGridViewRow>().Where(r => r.Visible)
-                    .Select(r => (r.DataBoundItem as ServerCluster.Module.TaskListView)?.Subject).Where(s => s?.EndsWith(user) == true).OrderBy(s => s));
-                if (seen == "" || shown.LastOrDefault() == seen) return false;
+                var rows = Grid(log).Rows.Cast<DataGridViewRow>().Where(r => (r.DataBoundItem as ServerCluster.Module.TaskListView)?.Subject.EndsWith(user) == true).ToList();
+                var seen = string.Join(" ", rows.Where(r => r.Visible).Select(r => ((ServerCluster.Module.TaskListView)r.DataBoundItem).Subject).OrderBy(s => s));
+                if (rows.Count == 0 || shown.Count > 0 && shown.Last() == seen) return false;
                 shown.Add(seen);
                 if (shown.Count == 5) return true;
                 var filter = Toolbar(log).Items.OfType<ToolStripDropDownItem>().Single(i => i.Text == "MsgFilter");
                 filter.ShowDropDown();
-                main.BeginInvoke(new MethodInvoker(filter.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == (shown.Count < 3 ? "MnuSharedToMe" : "MnuCreatedByMe")).PerformClick));
+                main.BeginInvoke(new MethodInvoker(filter.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == (shown.Count % 2 == 1 ? "MnuSharedToMe" : "MnuCreatedByMe")).PerformClick));
                 return false;
             });
 
             var both = $"Mine {user} Theirs {user}";
-            Assert.Equal(new[] { both, "Mine " + user, both, "Theirs " + user, both }, shown);
+            Assert.Equal(new[] { both, "Mine " + user, "", "Theirs " + user, both }, shown);
         }
 
         [Fact]

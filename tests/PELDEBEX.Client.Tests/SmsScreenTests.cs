@@ -2,11 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
+using System.Reflection;
 using System.Windows.Forms;
 using JalneLixSMS.Gateway;
 using Newtonsoft.Json.Linq;
 using PELDEBEX.Client.Access.Cache.Shared;
 using PELDEBEX.Client.Access.Proxy;
+using PELDEBEX.Client.Calendar.Main;
 using PELDEBEX.Client.Framework;
 using PELDEBEX.Client.Framework.Business;
 using PELDEBEX.Client.Framework.Default.EventArgs;
@@ -192,6 +194,62 @@ namespace PELDEBEX.Client.Tests
 
             Assert.True(dialogs.Count == 1 && dialogs[0].Trim().StartsWith("SendMultipleSuccessMessage"), string.Join("\n", dialogs));
             Assert.Equal(string.Join("\n", new[] { $"{number} +1555{locals[0]} Hi Ann {user}, we moved", $"{number} +1555{locals[1]} Hi Bob {user}, we moved" }.OrderBy(m => m)), sent);
+        }
+
+        /// <summary>
+        /// The calendar's right-click entry "send SMS to" the chosen appointment's contact, which the calendar adds behind the
+        /// licence's SMS gate: the test begins behind it, with the entry built as the calendar builds it for the contact and
+        /// its numbers, and clicks it. The new-SMS form opens addressed to the contact's number.
+        /// </summary>
+        [Fact]
+        public void TheCalendarsSendSMSEntryOpensTheNewSMSFormForTheAppointmentsContact()
+        {
+            var user = "smscal" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var login = server.Login(user);
+            var random = new Random();
+            string number = "+1555" + random.Next(1000000, 9999999), local = random.Next(1000000, 9999999).ToString();
+            CtrlCalendar calendar = null;
+            List<string> to = null;
+            Func<string, object[], object> call = (name, args) => typeof(CtrlCalendar).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).Invoke(calendar, args);
+
+            Run(user, login, number, (gateway, main) =>
+            {
+                if (calendar == null)
+                {
+                    var db = ServerProvider.Server;
+                    var contact = db.Invoke<ServerCluster.Client.ContactLong>("PELDEBEX.ServerCluster.Client.IContactService", "Save", new ServerCluster.Client.ContactLong
+                    {
+                        Contact = new ServerCluster.Entity.Contact { FirstName = "Dana", LastName = user },
+                        PhoneNumbers = { new PhoneNumber("1", "555", local, "") { Label = "Mobile:", IsSupportSMS = true, IsDefault = true } }
+                    }, false).Contact.Id;
+                    var start = DateTime.UtcNow.AddHours(2);
+                    db.CalendarDB.Insert(new ServerCluster.Calendar.CalendarLong
+                    {
+                        Calendar = new ServerCluster.Calendar.Calendar { Subject = "Visit " + user, StartTime = start, EndTime = start.AddHours(1) },
+                        ItemRelations = { new ServerCluster.Relation.ItemRelation { LeftType = EntityType.Contact, LeftId = contact } }
+                    });
+                    main.ShowScreen(ModuleInfo.CalendarModule);
+                    calendar = Descendants(main).OfType<CtrlCalendar>().Single();
+                }
+                else if (Application.OpenForms.OfType<FrmNewSMS>().FirstOrDefault(f => f.Visible) is FrmNewSMS form)
+                {
+                    to = Named<DevExpress.XtraEditors.ComboBoxEdit>(form, "m_cbbEntityItems").Properties.Items.Cast<ValueWithDisplayName>().Select(n => n.Value).ToList();
+                    form.Close();
+                    return true;
+                }
+                else if (calendar.SchedulerControl.SelectedAppointments.Count == 0
+                         && calendar.SchedulerStorage.Appointments.Items.FirstOrDefault(a => a.Subject == "Visit " + user) is DevExpress.XtraScheduler.Appointment appointment)
+                {
+                    calendar.SchedulerControl.SelectedAppointments.Add(appointment);
+                    var contact = (ContactItem)call("GetAssociatedContactItem", new object[0]);
+                    var entry = new DevExpress.XtraScheduler.SchedulerMenuItem { Tag = new NewSMSFromEntityItemEventArgs(contact, (IList<PhoneNumber>)call("LoadPhoneNumbers", new object[] { contact.Id })) };
+                    call("ApplySMS", new object[] { entry, EventArgs.Empty });
+                }
+                return false;
+            });
+
+            Assert.Empty(dialogs);
+            Assert.Equal(new[] { "+1555" + local }, to);
         }
 
         /// <summary>The part count that the SMS forms warn of: 160 GSM characters (153 a part beyond), 70 others (67 a part beyond).</summary>
