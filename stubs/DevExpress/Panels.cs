@@ -293,7 +293,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
         /// <summary>Shows the rows that the row filter and the columns' filters keep. Mono refuses to hide the row at the
         /// binding's position: the position moves to the first row kept, and when none is, the grid has no current row and
-        /// the binding no position (its protected listposition -1, as for an empty list) until a row is kept again.</summary>
+        /// the row is hidden while the binding's protected listposition is -1, then the position is set back, so that the
+        /// binding keeps its current item.</summary>
         private void FilterRows(DataGridView grid, CurrencyManager manager)
         {
             var filters = Columns.Where(c => c.FilterInfo.Column != null).ToList();
@@ -308,15 +309,18 @@ namespace DevExpress.XtraGrid.Views.Base
                 return (!args.Handled || args.Visible) && matches;
             }).ToList();
             int position = manager?.Position ?? -1;
+            bool hideCurrent = !kept.Contains(true) && position >= 0 && position < kept.Count;
             if (manager != null && (position < 0 || position >= kept.Count || !kept[position]) && kept.Contains(true))
                 manager.Position = kept.IndexOf(true);
-            else if (position >= 0 && position < kept.Count && !kept[position])
+            var listposition = typeof(CurrencyManager).GetField("listposition", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            if (hideCurrent)
             {
                 grid.CurrentCell = null;
-                typeof(CurrencyManager).GetField("listposition", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(manager, -1);
+                listposition.SetValue(manager, -1);
             }
             for (int i = 0; i < kept.Count; i++)
                 grid.Rows[i].Visible = kept[i];
+            if (hideCurrent) listposition.SetValue(manager, position);
         }
 
         public int SelectedRowsCount => GridControl == null ? 0 : GetSelectedRows().Length;

@@ -134,9 +134,9 @@ namespace PELDEBEX.Client.Tests
             Assert.Equal(new DateTime(DateTime.Today.Year, 1, 1), ItemList.Task.DateValue.From);
         }
 
-        /// <summary>The task log's Filter menu, on the chosen company's tasks of the user and of another user: Shared with me hides
-        /// the other user's task, Created by me then hides the user's own (no row is kept, the current one included), and each
-        /// clicked again shows its rows again.</summary>
+        /// <summary>The task log's Filter menu, opened and clicked with the mouse, on the chosen company's tasks of the user and of
+        /// another user: Shared with me hides the other user's task, Created by me then hides the user's own (no row is kept, the
+        /// current one included), and each clicked again shows its rows again, with no error.</summary>
         [Fact]
         public void TheTaskLogsFilterMenuHidesAndShowsTheTasksByTheirOwner()
         {
@@ -145,21 +145,32 @@ namespace PELDEBEX.Client.Tests
             TaskFilter.InstanceOf().CreatedByMe = TaskFilter.InstanceOf().SharedWithMe = true;
             Control log = null;
             var shown = new List<string>();
-            Run(user, main =>
+            var clicked = false;
+            var dialogs = Run(user, main =>
             {
                 log ??= ShowCompanyTasks(main, "Task.Modules.LogPanel", user);
                 var rows = Grid(log).Rows.Cast<DataGridViewRow>().Where(r => (r.DataBoundItem as ServerCluster.Module.TaskListView)?.Subject.EndsWith(user) == true).ToList();
                 var seen = string.Join(" ", rows.Where(r => r.Visible).Select(r => ((ServerCluster.Module.TaskListView)r.DataBoundItem).Subject).OrderBy(s => s));
-                if (rows.Count == 0 || shown.Count > 0 && shown.Last() == seen) return false;
-                shown.Add(seen);
+                if (rows.Count == 0) return false;
+                if (shown.Count == 0 || shown.Last() != seen)
+                {
+                    shown.Add(seen);
+                    clicked = false;
+                }
                 if (shown.Count == 5) return true;
                 var filter = Toolbar(log).Items.OfType<ToolStripDropDownItem>().Single(i => i.Text == "MsgFilter");
-                filter.ShowDropDown();
-                main.BeginInvoke(new MethodInvoker(filter.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == (shown.Count % 2 == 1 ? "MnuSharedToMe" : "MnuCreatedByMe")).PerformClick));
+                if (!filter.DropDown.Visible)
+                    ClickWithMouse(filter);
+                else if (!clicked)
+                {
+                    ClickWithMouse(filter.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == (shown.Count % 2 == 1 ? "MnuSharedToMe" : "MnuCreatedByMe")));
+                    clicked = true;
+                }
                 return false;
             });
 
             var both = $"Mine {user} Theirs {user}";
+            Assert.Empty(dialogs);
             Assert.Equal(new[] { both, "Mine " + user, "", "Theirs " + user, both }, shown);
         }
 
