@@ -312,16 +312,18 @@ namespace DevExpress.XtraGrid.Views.Base
             bool hideCurrent = !kept.Contains(true) && position >= 0 && position < kept.Count;
             if (manager != null && (position < 0 || position >= kept.Count || !kept[position]) && kept.Contains(true))
                 manager.Position = kept.IndexOf(true);
-            var listposition = typeof(CurrencyManager).GetField("listposition", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             if (hideCurrent)
             {
                 grid.CurrentCell = null;
-                listposition.SetValue(manager, -1);
+                ListPosition.SetValue(manager, -1);
             }
             for (int i = 0; i < kept.Count; i++)
                 grid.Rows[i].Visible = kept[i];
-            if (hideCurrent) listposition.SetValue(manager, position);
+            if (hideCurrent) ListPosition.SetValue(manager, position);
         }
+
+        private static readonly System.Reflection.FieldInfo ListPosition =
+            typeof(CurrencyManager).GetField("listposition", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
 
         public int SelectedRowsCount => GridControl == null ? 0 : GetSelectedRows().Length;
         public bool LoadingPanelVisible { get; set; }
