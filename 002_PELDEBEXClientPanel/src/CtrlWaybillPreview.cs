@@ -128,7 +128,7 @@ namespace PELDEBEX.Client.Panel
 
             if (_saveFileDialog.ShowDialog(this) == DialogResult.OK)
             {
-                // Export errors are logged and not shown to the user.
+                // Export errors are logged and shown to the user.
                 try
                 {
                     _waybillPreview.ExportToPdf(_saveFileDialog.FileName);
@@ -136,6 +136,7 @@ namespace PELDEBEX.Client.Panel
                 catch (Exception ex)
                 {
                     Logger.LogError(ex, "Error email waybill.");
+                    PELDEBEXMessageBox.Show(ex.Message, LanguageService.GetString(LanguageConstants.Information), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
@@ -203,7 +204,7 @@ namespace PELDEBEX.Client.Panel
                 recipients.Add(recipient);
             }
 
-            var subject = string.Format(LanguageConstants.LabelWaybillNumberHasBeenStatusAt, Entity.WaybillNumber);
+            var subject = string.Format(LanguageService.GetString(LanguageConstants.LabelWaybillNumberHasBeenStatusAt), Entity.WaybillNumber);
 
             // The PDF path is passed as the attachment, and the draft is composed in the
             // background from the main form.
@@ -299,29 +300,29 @@ namespace PELDEBEX.Client.Panel
 
             var previewItemBuilder = new System.Text.StringBuilder(previewItemHtml);
 
-            var waybillCompany = Entity?.PickupAtCompanyName;
-            var waybillContact = Entity?.PickupAtContactName;
-            var waybillAddress = Entity?.PickupAtAddress?.Street1;
-            var waybillCity = Entity?.PickupAtAddress?.City;
-            var waybillPostalCode = Entity?.PickupAtAddress?.Zip;
-            var waybillPhone = Entity?.PickupAtPhoneNumber;
+            var waybillCompany = System.Net.WebUtility.HtmlEncode(Entity?.PickupAtCompanyName);
+            var waybillContact = System.Net.WebUtility.HtmlEncode(Entity?.PickupAtContactName);
+            var waybillAddress = System.Net.WebUtility.HtmlEncode(Entity?.PickupAtAddress?.Street1);
+            var waybillCity = System.Net.WebUtility.HtmlEncode(Entity?.PickupAtAddress?.City);
+            var waybillPostalCode = System.Net.WebUtility.HtmlEncode(Entity?.PickupAtAddress?.Zip);
+            var waybillPhone = System.Net.WebUtility.HtmlEncode(Entity?.PickupAtPhoneNumber);
             var waybillPriceCode = Entity?.PriceCodePickUp.ToString();
 
-            var waybillCompanyDeliverTo = Entity?.DeliverToCompanyName;
-            var waybillContactDeliverTo = Entity?.DeliverToContactName;
-            var waybillAddressDeliverTo = Entity?.DeliverToAddress?.Street1;
-            var waybillCityDeliverTo = Entity?.DeliverToAddress?.City;
-            var waybillPostalCodeDeliverTo = Entity?.DeliverToAddress?.Zip;
-            var waybillPhoneDeliverTo = Entity?.DeliverToPhoneNumber;
+            var waybillCompanyDeliverTo = System.Net.WebUtility.HtmlEncode(Entity?.DeliverToCompanyName);
+            var waybillContactDeliverTo = System.Net.WebUtility.HtmlEncode(Entity?.DeliverToContactName);
+            var waybillAddressDeliverTo = System.Net.WebUtility.HtmlEncode(Entity?.DeliverToAddress?.Street1);
+            var waybillCityDeliverTo = System.Net.WebUtility.HtmlEncode(Entity?.DeliverToAddress?.City);
+            var waybillPostalCodeDeliverTo = System.Net.WebUtility.HtmlEncode(Entity?.DeliverToAddress?.Zip);
+            var waybillPhoneDeliverTo = System.Net.WebUtility.HtmlEncode(Entity?.DeliverToPhoneNumber);
             var 
             waybillPriceCodeDeliverTo = Entity?.PriceCodeDeliverTo.ToString();
 
-            var waybillCompanyThirdParty = Entity?.ThirdPartyCompanyName;
-            var waybillContactThirdParty = Entity?.ThirdPartyContactName;
-            var waybillAddressThirdParty = Entity?.ThirdPartyAddress?.Street1;
-            var waybillCityThirdParty = Entity?.ThirdPartyAddress?.City;
-            var waybillPostalCodeThirdParty = Entity?.ThirdPartyAddress?.Zip;
-            var waybillPhoneThirdParty = Entity?.ThirdPartyPhoneNumber;
+            var waybillCompanyThirdParty = System.Net.WebUtility.HtmlEncode(Entity?.ThirdPartyCompanyName);
+            var waybillContactThirdParty = System.Net.WebUtility.HtmlEncode(Entity?.ThirdPartyContactName);
+            var waybillAddressThirdParty = System.Net.WebUtility.HtmlEncode(Entity?.ThirdPartyAddress?.Street1);
+            var waybillCityThirdParty = System.Net.WebUtility.HtmlEncode(Entity?.ThirdPartyAddress?.City);
+            var waybillPostalCodeThirdParty = System.Net.WebUtility.HtmlEncode(Entity?.ThirdPartyAddress?.Zip);
+            var waybillPhoneThirdParty = System.Net.WebUtility.HtmlEncode(Entity?.ThirdPartyPhoneNumber);
             var 
             waybillPriceCodeThirdParty = Entity?.PriceCodeThirdParty.ToString();
 
@@ -454,7 +455,7 @@ namespace PELDEBEX.Client.Panel
                 temp = Resources.TemplateSpecialInstructions;
                 String waybillSpecialInstructions = temp
                     .Replace("[TitleSpecialInstructions]", _specialInstructions)
-                    .Replace("[StaticSpecialInstructions]", Entity?.SpecialInstruction);
+                    .Replace("[StaticSpecialInstructions]", System.Net.WebUtility.HtmlEncode(Entity?.SpecialInstruction));
 
                 previewItemBuilder.Replace("[WaybillSpeicalInstructions]",waybillSpecialInstructions);
 
