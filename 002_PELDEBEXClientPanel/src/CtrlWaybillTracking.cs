@@ -79,8 +79,8 @@ namespace PELDEBEX.Client.Panel
 			m_colWaybillDate.FieldName = nameof(WaybillTracking.TrackingTime);
 			// Địa điểm
 			m_colLocation.FieldName = nameof(WaybillTracking.Location);
-			// Ghi chú.
-			m_colWaybillStatus.FieldName = nameof(WaybillTracking.Note);
+			// Trạng thái.
+			m_colWaybillStatus.FieldName = nameof(m_colWaybillStatus);
 		}
 
 		/// <summary>
