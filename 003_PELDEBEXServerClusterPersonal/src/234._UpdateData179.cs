@@ -48,7 +48,7 @@ namespace PELDEBEX.ServerCluster.Personal
 
             // 清除 DemonDataRuleXBCache
             this.ResetCache(access, "DemonDataRuleXBCache", new List<string>(),
-                "ALTER COLUMN [CachedItem1] [nvarchar](max) NULL");
+                tableType);
 
             // 刪除檔案
             this.DeleteFiles();
@@ -120,18 +120,18 @@ IF EXISTS(SELECT * FROM sys.indexes WHERE name = '_dta_index_{tableName}_15_1073
                 var sqlSentence = new StringBuilder();
                 foreach (var item in alterColumnStrings)
                 {
-                    // Joins the ADD clauses with commas; for example, two items give "ADD a" +
-                    // newline + "," + newline + "ADD b".
+                    // Joins the column definitions of the one ADD clause with commas; for example,
+                    // two items give "a" + newline + "," + newline + "b".
                     if (sqlSentence.Length > 0)
                     {
                         sqlSentence.AppendLine();
                         sqlSentence.Append(",");
                         sqlSentence.AppendLine();
                     }
-                    sqlSentence.Append(@"ADD " + item);
+                    sqlSentence.Append(item);
                 }
                 commandSql = string.Format(
-                    @"ALTER TABLE [dbo].[{0}] {1}\r\nDROP COLUMN [CachedItem]\r\nEXEC sp_rename '{0}.{{CachedItemO1}}', 'CachedItem', 'COLUMN'",
+                    "ALTER TABLE [dbo].[{0}] ADD {1}\r\nALTER TABLE [dbo].[{0}] DROP COLUMN [CachedItem]\r\nEXEC sp_rename '{0}.CachedItemO1', 'CachedItem', 'COLUMN'",
                     tableName, sqlSentence);
                 e.ExecuteCommand(commandSql);
             }
