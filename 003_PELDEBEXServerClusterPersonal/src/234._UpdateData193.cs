@@ -110,9 +110,9 @@ SELECT ConfValue FROM [PersonalPersonalConfig] WITH (ROWLOCK) WHERE Enable=1 AND
                 }
             }
 
-            // XDocument.Parse throws on an empty or malformed string, so a missing DefaultMoney
-            // config aborts the step.
-            var root = XDocument.Parse(dv).Root;
+            // XDocument.Parse throws on a malformed string; a missing DefaultMoney config keeps
+            // the default label.
+            var root = string.IsNullOrWhiteSpace(dv) ? null : XDocument.Parse(dv).Root;
             if (root != null)
             {
                 var element = root.Element("PostID");
