@@ -38,11 +38,11 @@ namespace PELDEBEX.ServerCluster.Personal
             if(!jeb.HasValue)
                 InserSmtpOutServer(access, "jeb@fvtccollege.net", "jeb@GALVONIX", 465, true, true);
 
-            // This lookup uses port 25 but the insert below uses 465, so the lookup stays empty
+            // This lookup and the insert below both use port 25, so the lookup finds the entry
             // after insert.
             var na = GetComingServerId(access, "cdeplanta@galvonix.edu", 25);
             if(!na.HasValue)
-                InserSmtpOutServer(access, "mailman.cs.galvonix.edu", "cdeplanta@galvonix.edu", 465, false, false);
+                InserSmtpOutServer(access, "mailman.cs.galvonix.edu", "cdeplanta@galvonix.edu", 25, false, false);
             var comingServerDic = new Dictionary<int, int>();
             var existComing = GetComingServerIds(access);
             var newSmpt = 0;
@@ -113,8 +113,8 @@ namespace PELDEBEX.ServerCluster.Personal
                 return configXml;
 
             const string modFilesEmail = "modFilesEmail";
-            // The new element goes just before the first "modFilesEmail" text.
-            var pos = configXml.IndexOf(modFilesEmail);
+            // The new element goes just before the first "<modFilesEmail" tag.
+            var pos = configXml.IndexOf("<" + modFilesEmail);
 
             return configXml.Insert(pos,
                 "<SendNotifyEmail type=\"t\">doit_plock@galvonix.edu</SendNotifyEmail>\r    ");
@@ -122,8 +122,8 @@ namespace PELDEBEX.ServerCluster.Personal
 
         private static int? GetComingServerId(Access access, string accountName, int smtpPort)
         {
-            const string sql = @"SELECT Id FROM dbo.SERVERSETTING WHERE type='GALVONIXComingServer'
-						and userName=@accountName and smtpPort=@smtpPort";
+            const string sql = @"SELECT Id FROM dbo.SERVERSETTING WHERE type='SMTP'
+						and smtpServer=@accountName and smtpPort=@smtpPort";
             var param = new Parameters();
             param.Add("@accountName", accountName);
             param.Add("@smtpPort", smtpPort);
