@@ -54,9 +54,10 @@ namespace PELDEBEX.ServerCluster.Personal
 
             // DETAIL keeps a trail of applied versions, e.g. "...__207__208".
             sql = "UPDATE SCHEMAVERSION SET " +
-                  "VERSION = @Version, DETAIL=DETAIL + '__'+ @Version";
+                  "VERSION = @Version, DETAIL=DETAIL + '__'+ @VersionText";
             var parameters = new Database.Parameters();
             parameters.Add("@Version", sqlVersion);
+            parameters.Add("@VersionText", sqlVersion.ToString());
             access.ExecuteCommand(sql, parameters);
         }
 
