@@ -45,9 +45,8 @@ namespace PELDEBEX.ServerCluster.Personal
 
                 AddDefaultFormToUserRolePrivileges(access, roleLookupId, moduleLookupId, formLookupId, permissionLookupId);
 
-                // formId is passed twice, so the UserRole row's last column holds the form id
-                // rather than permissionId.
-                AddDefaultRoleToUserRole(access, defaultRoleId, moduleId, formId, formId);
+                // The UserRole row's last column holds permissionId.
+                AddDefaultRoleToUserRole(access, defaultRoleId, moduleId, formId, permissionId);
             }
 
             access.CommitTransaction();
@@ -56,7 +55,7 @@ namespace PELDEBEX.ServerCluster.Personal
         private static void AddDefaultFormToUserRolePrivileges(PELDEBEX.ServerCluster.Database.Access access, int roleId, int moduleId, int formId, int permissionId)
         {
             // This text is passed to ExecuteCommand just like the INSERT statements after it.
-            var describeText = string.Format("Inserting default form into UserRolePrivileges for user {0}, default role {1}, default module {2} and UserRoleModuleFormPermissionId {3}", roleId, moduleId, formId, permissionId);
+            var describeText = string.Format("PRINT 'Inserting default form into UserRolePrivileges for user {0}, default role {1}, default module {2} and UserRoleModuleFormPermissionId {3}'", roleId, moduleId, formId, permissionId);
             access.ExecuteCommand(describeText);
 
             // Values are formatted straight into the SQL; they are ints, so no quoting is needed.
