@@ -43,9 +43,9 @@ namespace PELDEBEX.ServerCluster.Personal
 SELECT	a.id,
 		a.value
 FROM	dbo.SearchOption a
-WHERE	a.value LIKE '%""NoOfColumns-%""';";
-            // The pattern keeps only rows whose value ends in the quoted marker followed by a
-            // closing quote, so other rows are never read or rewritten.
+WHERE	a.value LIKE '%""NoOfColumns-""%';";
+            // The pattern keeps only rows whose value contains the quoted marker, so other rows
+            // are never read or rewritten.
             access.Query(query);
 
             List<SearchOptionBase> searchOptions = new List<SearchOptionBase>();
