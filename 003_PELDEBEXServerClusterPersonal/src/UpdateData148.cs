@@ -94,7 +94,7 @@ namespace PELDEBEX.ServerCluster.Personal
             Boolean base_project = false;
             if (0 < systemNames.Count)
             {
-                base_project = StringUtils.EqualsInvariant(dbNames[0], "outsource_client");
+                base_project = StringUtils.EqualsInvariant(systemNames[0], "outsource_client");
                 sql = @"if object_id('dbo.isOutsourceClient') is not null
                                     drop function dbo.isOutsourceClient;";
                 e.ExecuteCommand(sql); // Это обязательно надо выполнить, иначе не получится удалить представление, которому нужен isOutcourceClient
@@ -234,7 +234,7 @@ namespace PELDEBEX.ServerCluster.Personal
                                      (id, leading_id, dependent_id, timestamp)
                                      values ";
             int insertTopicGroupCounter = 0;
-            String removeIDsSelectsPrefixTopicGroup = @"DELETE FROM  atg.leadership_departmentgroup WHERE id IN (";
+            String removeIDsSelectsPrefixTopicGroup = @"DELETE FROM  atg.leadership_relations WHERE id IN (";
             StringBuilder insertTopicGroupCommandBuilder = new StringBuilder();
             insertTopicGroupCommandBuilder.Append(insertRequestPrefix);
             StringBuilder removeTGSelectIDsCmdBldr = new StringBuilder();
@@ -520,6 +520,7 @@ namespace PELDEBEX.ServerCluster.Personal
                 Parameters prms = new Parameters();
                 prms.Add("id", sGM.Id);
                 prms.Add("leading_id", sGM.UserId);
+                prms.Add("dependent_id", sGM.OwnerId);
                 e.ExecuteCommand(sql, prms, 30);
             }
         }
@@ -648,7 +649,9 @@ namespace PELDEBEX.ServerCluster.Personal
                 sql = @"EXEC dbo.update_leadership_occupations
                                 @id, N'Фейковый орган-исполнитель', 1, 0, @timestamp";
                 Parameters prms = new Parameters();
-                prms.Add("timestamp", fakeEOKA);
+                prms.Add("id", new Guid(fakeEOKA));
+                prms.Add("ekoaId", fakeEOKA);
+                prms.Add("timestamp", DateTime.UtcNow);
                 e.ExecuteCommand(sql, prms, 30);
 
                 sql = @"update atg.leadership_relations
