@@ -34,34 +34,34 @@ namespace PELDEBEX.ServerCluster.Personal {
         /// the ones after it.
         /// </summary>
         private void CreatePermissions(Access e) {
-            var query = @"EXEC PermissionMigrationProcedure @codedPermission = 32.32.0.0.0.0, @newPermission = 0120";
+            var query = @"EXEC PermissionMigrationProcedure @codedPermission = '32.32.0.0.0.0', @newPermission = 0120";
             e.ExecuteCommand(query);
 
-            query = @"EXEC PermissionMigrationProcedure @codedPermission = 64.32.0.0.0.0, @newPermission = 0124";
+            query = @"EXEC PermissionMigrationProcedure @codedPermission = '64.32.0.0.0.0', @newPermission = 0124";
             e.ExecuteCommand(query);
 
-            query = @"EXEC PermissionMigrationProcedure @codedPermission = 128.32.0.0.0.0, @newPermission = 0128";
+            query = @"EXEC PermissionMigrationProcedure @codedPermission = '128.32.0.0.0.0', @newPermission = 0128";
             e.ExecuteCommand(query);
 
-            query = @"EXEC PermissionMigrationProcedure @codedPermission = 256.32.0.0.0.0, @newPermission = 0132";
+            query = @"EXEC PermissionMigrationProcedure @codedPermission = '256.32.0.0.0.0', @newPermission = 0132";
             e.ExecuteCommand(query);
 
-            query = @"EXEC PermissionMigrationProcedure @codedPermission = 512.32.0.0.0.0, @newPermission = 0136";
+            query = @"EXEC PermissionMigrationProcedure @codedPermission = '512.32.0.0.0.0', @newPermission = 0136";
             e.ExecuteCommand(query);
 
-            query = @"EXEC PermissionMigrationProcedure @codedPermission = 1024.32.0.0.0.0, @newPermission = 0140";
+            query = @"EXEC PermissionMigrationProcedure @codedPermission = '1024.32.0.0.0.0', @newPermission = 0140";
             e.ExecuteCommand(query);
 
-            query = @"EXEC PermissionMigrationProcedure @codedPermission = 2048.32.0.0.0.0, @newPermission = 0144";
+            query = @"EXEC PermissionMigrationProcedure @codedPermission = '2048.32.0.0.0.0', @newPermission = 0144";
             e.ExecuteCommand(query);
 
-            query = @"EXEC PermissionMigrationProcedure @codedPermission = 4096.32.0.0.0.0, @newPermission = 0148";
+            query = @"EXEC PermissionMigrationProcedure @codedPermission = '4096.32.0.0.0.0', @newPermission = 0148";
             e.ExecuteCommand(query);
 
-            query = @"EXEC PermissionMigrationProcedure @codedPermission = 8192.32.0.0.0.0, @newPermission = 0152";
+            query = @"EXEC PermissionMigrationProcedure @codedPermission = '8192.32.0.0.0.0', @newPermission = 0152";
             e.ExecuteCommand(query);
 
-            query = @"EXEC PermissionMigrationProcedure @codedPermission = 16384.32.0.0.0.0, @newPermission = 0156";
+            query = @"EXEC PermissionMigrationProcedure @codedPermission = '16384.32.0.0.0.0', @newPermission = 0156";
             e.ExecuteCommand(query);
         }
 
