@@ -74,6 +74,9 @@ JOIN TaskCalendar tc ON tc.Id=r.CalendarId
 JOIN Task t ON t.Id=tc.TaskId
 JOIN TaskV2List tl ON tl.Id=t.ListId
 WHERE tl.TimeBeforeStart >= 1440 AND tl.TimeBeforeStart < 2880
+
+SELECT t.Id, t.StatusId, t.PriorityId, t.TypeId, t.IsRemoved
+FROM Task t
 ";
 			e.Query(sql, null, 30);
 
@@ -183,16 +186,21 @@ ORDER BY tt.OrderIndex
 				);
 
 				sql = @"
-UPDATE Task SET
-	Attributes = @PAttributes, CreateTime = 0,
-	ModificationTime = 0, Description = @PDescription
-WHERE Id = @PId
+UPDATE TaskHistoryStatus SET
+	Name = @PAttributes
+WHERE TaskId = @PId
+
+UPDATE TaskHistoryPriority SET
+	Name = @PDescription
+WHERE TaskId = @PId
+
+UPDATE TaskHistoryType SET
+	Name = @PDescription2
+WHERE TaskId = @PId
 ";
 				var parameters = new PELDEBEX.ServerCluster.Database.Parameters();
 				parameters.Add("@PAttributes", fStatus);
 				parameters.Add("@PDescription", fPriority);
-				// Only parameters named in the SQL text are bound by the statement. Extra entries
-				// in the collection do not change which columns are set.
 				parameters.Add("@PDescription2", fType);
 				parameters.Add("@PId", remp.Id);
 				e.ExecuteCommand(sql, parameters, 30);
@@ -200,7 +208,7 @@ WHERE Id = @PId
 				// CONTACT
 
 				sql = @"
-SELECT UserId, FullName FROM TaskContact
+SELECT Id, UserId, FullName FROM TaskContact
 WHERE TaskId = @PId
 ";
 				parameters = new PELDEBEX.ServerCluster.Database.Parameters();
@@ -230,8 +238,8 @@ WHERE TaskId = @PId
 				}
 				// With no contacts the builder holds only the opening brace, so nothing is trimmed
 				// and the result is "{}".
-				if (sb.Length > 3) {
-					sb.Remove(sb.Length - 2, 2);
+				if (sb.Length > 1) {
+					sb.Remove(sb.Length - 1, 1);
 				}
 				sb.Append("}");
 				sql = @"
@@ -277,8 +285,8 @@ WHERE TaskId = @PId
 				}
 				// With no attachments the builder holds only the opening brace, so nothing is
 				// trimmed and the result is "{}".
-				if (sb.Length > 3) {
-					sb.Remove(sb.Length - 2, 2);
+				if (sb.Length > 1) {
+					sb.Remove(sb.Length - 1, 1);
 				}
 				sb.Append("}");
 				sql = @"
@@ -339,8 +347,8 @@ WHERE LeftEntityType = 'task' AND LeftEntityId = @PId
 				}
 				// With no matching relations the builder holds only the opening brace, so nothing
 				// is trimmed and the result is "{}".
-				if (sb.Length > 3) {
-					sb.Remove(sb.Length - 2, 2);
+				if (sb.Length > 1) {
+					sb.Remove(sb.Length - 1, 1);
 				}
 				sb.Append("}");
 				sql = @"
@@ -638,6 +646,10 @@ DECLARE @Remove TABLE (Id UNIQUEIDENTIFIER)
 INSERT INTO @Remove
 SELECT ta.Id
 FROM TaskAttachment ta
+
+SELECT ta.Id, ta.TaskId
+FROM TaskAttachment ta
+JOIN @Remove r ON r.Id=ta.Id
 ";
 			e.Query(sql, null, 30);
 
