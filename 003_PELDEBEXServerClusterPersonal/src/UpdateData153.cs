@@ -127,7 +127,7 @@ namespace PELDEBEX.ServerCluster.Personal
                         var observation = new ExpiringItem
                         {
                             Id = (Guid)reader["Id"],
-                            ExpiryDate = ((DateTime)reader["ExpiryDate"]).ToLocalTime()
+                            ExpiryDate = (DateTime)reader["ExpiryDate"]
                         };
                         observationExpiryDate.Add(observation);
                     }
@@ -150,10 +150,10 @@ namespace PELDEBEX.ServerCluster.Personal
         private void GenerateAndInsertNewPermissions(Database.Access access)
         {
             Logger.LogDebug("Looking for potentially missing permissions for cycles...");
-            // Loads only the permissions whose EntityType is 'Cycle' or 'Cycle.Completing'. The
-            // lookups built below key on EntityType, so only the branches matching those two
-            // strings receive entries from this result.
-            string query = $"SELECT [Id], [UserId], [EntityType], [EntityId], [AccessRight], [Version], [Timestamp] FROM[dbo].[permission] WHERE EntityType = 'Cycle' OR EntityType = 'Cycle.Completing'";
+            // Loads only the permissions whose EntityType is 'Category', 'Cycle',
+            // 'CategoryCompleting' or 'Cycle.Completing'. The lookups built below key on
+            // EntityType, so each of those four strings fills its own lookup.
+            string query = $"SELECT [Id], [UserId], [EntityType], [EntityId], [AccessRight], [Version], [Timestamp] FROM[dbo].[permission] WHERE EntityType = 'Category' OR EntityType = 'Cycle' OR EntityType = 'CategoryCompleting' OR EntityType = 'Cycle.Completing'";
             access.Query(query);
             var oldPermissions = new List<PermissionItem>();
             using (var reader = access.Connection.ADOReader)
@@ -1030,8 +1030,8 @@ namespace PELDEBEX.ServerCluster.Personal
         /// <summary>
         /// Rewrites every ObservationZone permission as a new row with a fresh id, an empty OwnerId
         /// and PermissionId, the permission entity type "Series.Completing", and version 1. User,
-        /// entity, access right and timestamp are copied from the source. The source rows are not
-        /// removed by this method.
+        /// entity, access right and timestamp are copied from the source. The source rows are
+        /// deleted before the new rows are inserted.
         /// </summary>
         private void RemoveInvalidPermissionsForObservationZones(Database.Access access)
         {
@@ -1061,6 +1061,7 @@ namespace PELDEBEX.ServerCluster.Personal
                     observationZonePermissions.Add(oldPermission);
                 }
             }
+            access.ExecuteCommand("DELETE FROM [dbo].[permission] WHERE EntityType = 'ObservationZone'");
 
             foreach (var observationZonePermission in observationZonePermissions)
             {
