@@ -17,8 +17,8 @@ namespace PELDEBEX.ServerCluster.Personal
   {
     public void Run( Access access )
     {
-      // The steps run in a fixed order. The old table's indexes and columns are reshaped first,
-      // then the calls are migrated, and the new tables are optimized before outbox cleanup and
+      // The steps run in a fixed order. The old table's indexes are reshaped first, then the calls
+      // are migrated before START_TIME is rebuilt, and the new tables are optimized before outbox cleanup and
       // the final column and table changes. Each step is timed separately under a numbered label.
       using (new MeasureExecutionTime($"1_{nameof(this.CreateCallHistoryIndexes)}"))
       {
@@ -30,6 +30,11 @@ namespace PELDEBEX.ServerCluster.Personal
         this.DropCallHistoryDirectionIndex(access);
       }
 
+      using (new MeasureExecutionTime($"5_{nameof(this.MigrateCalls)}"))
+      {
+        this.MigrateCalls(access);
+      }
+
       using (new MeasureExecutionTime($"3_{nameof(this.DropCallHistoryStartTime)}"))
       {
         this.DropCallHistoryStartTime(access);
@@ -38,11 +43,6 @@ namespace PELDEBEX.ServerCluster.Personal
       using (new MeasureExecutionTime($"4_{nameof(this.RecreateCallHistoryTimeIndex)}"))
       {
         this.RecreateCallHistoryTimeIndex(access);
-      }
-
-      using (new MeasureExecutionTime($"5_{nameof(this.MigrateCalls)}"))
-      {
-        this.MigrateCalls(access);
       }
 
       using (new MeasureExecutionTime($"6_{nameof(this.OptimizeTables)}"))
@@ -108,7 +108,7 @@ namespace PELDEBEX.ServerCluster.Personal
     private void DeleteCallOutboxEntries( Access e )
     {
       // This can touch many outbox rows, so it gets a 300 second timeout instead of the default.
-      var m = $@"delete from outbox where type = 'us.nect.personal.call.v1.*'";
+      var m = $@"delete from outbox where type like 'us.nect.personal.call.v1.%'";
       e.ExecuteCommand(m, commandParams: null, commandTimeout: 300);
     }
 
@@ -202,12 +202,13 @@ owner_id,direction,created_by,created_on,modified_by,modified_on) values";
           var callHistoriesId = new List<Guid>();
 
           var callStringValue = $"('{phone.Id}','{phone.StartTime}','{phone.EndTime}',{phone.Duration},'{EscapeSqlText(phone.SourceNumber)}',"
-            + "'" + EscapeSqlText(phone.CallerNumber)
-            + "','" + EscapeSqlText(phone.CallerName)
+            + "'" + EscapeSqlText(phone.CallerName)
+            + "','" + EscapeSqlText(phone.CallerNumber)
             + "','" + EscapeSqlText(phone.DestinationNumber)
             + "','" + EscapeSqlText(phone.CalleeName)
             + "',"
-            + $"'{EscapeSqlText(phone.CalleeNumber)}','{EscapeSqlText(phone.Status)}','{phone.Version}','{phone.Timestamp}',"
+            + $"'{EscapeSqlText(phone.CalleeNumber)}','{EscapeSqlText(phone.Status)}','{phone.RecordingBinaryFileId}','{phone.VoicemailBinaryFileId}','{phone.CommentId}',"
+            + $"'{phone.Version}','{phone.Timestamp}',{phone.IsRemoved},{phone.HasVoicemail},{phone.HasRecording},"
             + $"'{relationHistories[0].UserId}','{EscapeSqlText(relationHistories[0].Direction)}','{relationHistories[0].UserId}','{relationHistories[0].Timestamp}',"
             + $"'{relationHistories[0].UserId}','{relationHistories[0].Timestamp}'),";
 
@@ -240,12 +241,13 @@ owner_id,direction,created_by,created_on,modified_by,modified_on) values";
               }
 
               callStringValue = $"('{itemId}','{phone.StartTime}','{phone.EndTime}',{phone.Duration},'{EscapeSqlText(phone.SourceNumber)}',"
-                + "'" + EscapeSqlText(phone.CallerNumber)
-                + "','" + EscapeSqlText(phone.CallerName)
+                + "'" + EscapeSqlText(phone.CallerName)
+                + "','" + EscapeSqlText(phone.CallerNumber)
                 + "','" + EscapeSqlText(phone.DestinationNumber)
                 + "','" + EscapeSqlText(phone.CalleeName)
                 + "',"
-                + $"'{EscapeSqlText(phone.CalleeNumber)}','{EscapeSqlText(phone.Status)}','{phone.Version}','{phone.Timestamp}',"
+                + $"'{EscapeSqlText(phone.CalleeNumber)}','{EscapeSqlText(phone.Status)}','{phone.RecordingBinaryFileId}','{phone.VoicemailBinaryFileId}','{phone.CommentId}',"
+                + $"'{phone.Version}','{phone.Timestamp}',{phone.IsRemoved},{phone.HasVoicemail},{phone.HasRecording},"
                 + $"'{relationHistories[i].UserId}','{EscapeSqlText(relationHistories[i].Direction)}','{relationHistories[i].UserId}','{relationHistories[i].Timestamp}',"
                 + $"'{relationHistories[i].UserId}','{relationHistories[i].Timestamp}'),";
 
@@ -449,7 +451,7 @@ owner_id,direction,created_by,created_on,modified_by,modified_on) values";
 
         foreach (var id in removedId)
         {
-          sb.Append($@"UNHEX('{id}'),");
+          sb.Append($@"UNHEX('{id:N}'),");
         }
 
         // The trailing comma after the last UNHEX value is overwritten to close the IN list.
@@ -471,7 +473,7 @@ owner_id,direction,created_by,created_on,modified_by,modified_on) values";
 
         foreach (var id in removedId)
         {
-          sb.Append($@"UNHEX('{id}'),");
+          sb.Append($@"UNHEX('{id:N}'),");
         }
 
         sb[sb.Length - 1] = ')';
@@ -482,10 +484,10 @@ owner_id,direction,created_by,created_on,modified_by,modified_on) values";
 
     private void AlterCallHistoryColumns( Access e )
     {
-      var m = $@"drop column has_recording from personal_call_history";
+      var m = $@"alter table personal_call_history drop column has_recording";
       e.ExecuteCommand(m);
 
-      m = $@"drop column has_voicemail from personal_call_history";
+      m = $@"alter table personal_call_history drop column has_voicemail";
       e.ExecuteCommand(m);
 
       // The removed flag becomes a NOT NULL bit with a default of 0, so rows inserted without it
@@ -554,7 +556,7 @@ owner_id,direction,created_by,created_on,modified_by,modified_on) values";
           {
             // Right and left are written in swapped order compared with how the relation was
             // loaded.
-            var relationStringValue = $"('{relation.Id}','{relation.RightId}','{relation.LeftId}','{relation.Timestamp}'),";
+            var relationStringValue = $"('{relation.Id}',{relation.Version},'{relation.Timestamp}',{relation.IsRemoved},'{EscapeSqlText(relation.RightType)}','{relation.RightId}','{EscapeSqlText(relation.LeftType)}','{relation.LeftId}'),";
 
             count++;
 
@@ -566,7 +568,7 @@ owner_id,direction,created_by,created_on,modified_by,modified_on) values";
 
               allId.Add(newId);
 
-              relationStringValue = $"('{newId}','{callHistoryId}','{relation.LeftId}','{relation.Timestamp}'),";
+              relationStringValue = $"('{newId}',{relation.Version},'{relation.Timestamp}',{relation.IsRemoved},'{EscapeSqlText(relation.RightType)}','{callHistoryId}','{EscapeSqlText(relation.LeftType)}','{relation.LeftId}'),";
 
               count++;
 
@@ -577,13 +579,13 @@ owner_id,direction,created_by,created_on,modified_by,modified_on) values";
             // deleted by the statements queued here.
             if (relation.IsRemoved)
             {
-              var removedStringValue = $@"delete from v2_personal_relation where id = UNHEX('{relation.Id}');";
+              var removedStringValue = $@"delete from v2_personal_relation where id = UNHEX('{relation.Id:N}');";
 
               relationRemovedSb.AppendLine(removedStringValue);
 
               foreach (var allIds in allId)
               {
-                removedStringValue = $@"delete from v2_personal_relation where id = UNHEX('{allIds}');";
+                removedStringValue = $@"delete from v2_personal_relation where id = UNHEX('{allIds:N}');";
 
                 relationRemovedSb.AppendLine(removedStringValue);
               }
@@ -591,7 +593,7 @@ owner_id,direction,created_by,created_on,modified_by,modified_on) values";
           }
           else if (StringUtils.EqualsInvariant(relation.LeftType, TypeNames.CallHistory))
           {
-            var relationStringValue = $"('{relation.Id}','{relation.RightId}','{relation.LeftId}','{relation.Timestamp}'),";
+            var relationStringValue = $"('{relation.Id}',{relation.Version},'{relation.Timestamp}',{relation.IsRemoved},'{EscapeSqlText(relation.RightType)}','{relation.RightId}','{EscapeSqlText(relation.LeftType)}','{relation.LeftId}'),";
 
             revisionCount++;
 
@@ -603,7 +605,7 @@ owner_id,direction,created_by,created_on,modified_by,modified_on) values";
 
               allId.Add(newId);
 
-              relationStringValue = $"('{newId}','{callHistoryId}','{relation.LeftId}','{relation.Timestamp}'),";
+              relationStringValue = $"('{newId}',{relation.Version},'{relation.Timestamp}',{relation.IsRemoved},'{EscapeSqlText(relation.RightType)}','{callHistoryId}','{EscapeSqlText(relation.LeftType)}','{relation.LeftId}'),";
 
               revisionCount++;
 
@@ -612,13 +614,13 @@ owner_id,direction,created_by,created_on,modified_by,modified_on) values";
 
             if (relation.IsRemoved)
             {
-              var relationHistoryRemovedStringValue = $@"delete from v2_personal_call_history where id = UNHEX('{relation.Id}');";
+              var relationHistoryRemovedStringValue = $@"delete from v2_personal_relation where id = UNHEX('{relation.Id:N}');";
 
               relationHistoryRemovedSb.AppendLine(relationHistoryRemovedStringValue);
 
               foreach (var allIds in allId)
               {
-                relationHistoryRemovedStringValue = $@"delete from v2_personal_call_history where id = UNHEX('{allIds}');";
+                relationHistoryRemovedStringValue = $@"delete from v2_personal_relation where id = UNHEX('{allIds:N}');";
 
                 relationHistoryRemovedSb.AppendLine(relationHistoryRemovedStringValue);
               }
