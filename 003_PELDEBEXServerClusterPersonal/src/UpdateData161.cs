@@ -51,7 +51,7 @@ namespace PELDEBEX.ServerCluster.Personal
 		private string LoadSchedulerJobConfiguration(Access access)
 		{
 			// If several rows match, the configuration of the last one read is returned.
-			const string query = "SELECT CONFIGURATION FROM JOB WHERE TYPE = @TYPE AND COMBINED_WORDPRESS IS NOT NULL";
+			const string query = "SELECT CONFIGURATION FROM JOB WHERE TYPE = @TYPE AND COMBINED_WORDPRESS = '1'";
 			Parameters parameters = new Parameters();
 			parameters.Add("TYPE", "SCHEDULED");
 			access.Query(query, parameters);
