@@ -118,7 +118,7 @@ namespace PELDEBEX.ServerCluster.Personal
             string oldvalue = null;
             string columnNameAll = $@"SELECT ""ColumnNames"" FROM {tableName} WHERE ""Id"" = @Id";
             Database.Parameters parameterColumnNameAll = new Database.Parameters();
-            parameterColumnNameAll.Add("@Id", columnname);
+            parameterColumnNameAll.Add("@Id", id);
             e.Query(columnNameAll, parameterColumnNameAll);
 
             using (IDataReader getColumnNameResult = e.Connection.ADOReader)
@@ -153,7 +153,7 @@ namespace PELDEBEX.ServerCluster.Personal
             }
 
             string columnLenth = lenth <= 4000 ? lenth.ToString() : "max";
-            string extendColumnNames = $@"ALTER TABLE {id} ALTER COLUMN ""{columnname}"" TYPE varchar({columnLenth});";
+            string extendColumnNames = $@"ALTER TABLE {tableName} ALTER COLUMN ""{columnname}"" TYPE varchar({columnLenth});";
             Database.Parameters parameters = new Database.Parameters();
             e.ExecuteCommand(extendColumnNames, parameters);
             string json = listOldValue.ToJson();
@@ -172,7 +172,7 @@ namespace PELDEBEX.ServerCluster.Personal
             Database.Parameters param = new Database.Parameters();
             param.Add("@Lenth", lenth);
             param.Add("@Json", json);
-            param.Add("@Id", columnname);
+            param.Add("@Id", id);
             e.ExecuteCommand(setType, param);
 
             // The column name passed in is returned unchanged, along with the adjusted length.
