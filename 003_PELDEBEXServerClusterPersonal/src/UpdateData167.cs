@@ -64,7 +64,7 @@ namespace PELDEBEX.ServerCluster.Personal
 			// true sets matching values to NULL; Material.ImportReference passes false and gets a
 			// fresh NEWID() value instead.
 			RemoveInValueAndInt( access, tableName, fieldName, indexName, true );
-			CreateDupGroup( access, indexName );
+			CreateDupGroup( access, tableName );
 			Dedup( access, tableName );
 		}
 
@@ -75,7 +75,7 @@ namespace PELDEBEX.ServerCluster.Personal
 			var indexName = "idx_voucher_code";
 
 			RemoveInValueAndInt( access, tableName, fieldName, indexName, true );
-			CreateDupGroup( access, indexName );
+			CreateDupGroup( access, tableName );
 			Dedup( access, tableName );
 		}
 
@@ -86,7 +86,7 @@ namespace PELDEBEX.ServerCluster.Personal
 			var indexName = "idx_material_importreference";
 
 			RemoveInValueAndInt( access, tableName, fieldName, indexName, false );
-			CreateDupGroup( access, indexName );
+			CreateDupGroup( access, tableName );
 			Dedup( access, tableName );
 		}
 
@@ -97,7 +97,7 @@ namespace PELDEBEX.ServerCluster.Personal
 			var indexName = "idx_invoice_soldtocontactid";
 
 			RemoveInValueAndInt( access, tableName, fieldName, indexName, true );
-			CreateDupGroup( access, indexName );
+			CreateDupGroup( access, tableName );
 			Dedup( access, tableName );
 		}
 
@@ -107,7 +107,7 @@ namespace PELDEBEX.ServerCluster.Personal
 		/// </summary>
 		private void RemoveInValueAndInt( Access e, string tableName, string fieldName, string indexName, bool canNull = true )
 		{
-			var sql = $"DROP INDEX [{tableName}].[{indexName}]";
+			var sql = $"DROP INDEX [{tableName}].[{indexName}]; UPDATE [{tableName}]";
 
 			if ( canNull )
 			{
@@ -133,6 +133,7 @@ namespace PELDEBEX.ServerCluster.Personal
 			var pkSet = new HashSet<Guid>();
 			var codeSet = new HashSet<string>();
 			var dupPkList = new List<Guid>();
+			var pairSet = new HashSet<(Guid, string)>();
 
 			// All rows are read before any DELETE runs, because the reader holds the connection's
 			// result set.
@@ -148,11 +149,11 @@ namespace PELDEBEX.ServerCluster.Personal
 						var code = reader[ "Code" ] as string;
 						var branchId = (Guid) reader[ "BranchId" ];
 
-						// The first row seen for a BranchId or a Code is kept; any later row
-						// repeating either one is deleted. Rows come in whatever order the SELECT
+						// The first row seen for a BranchId and Code pair is kept; any later row
+						// repeating the same pair is deleted. Rows come in whatever order the SELECT
 						// returns, so which row survives is not fixed. A null Code counts as a
-						// value, so a second null Code is also marked.
-						if ( pkSet.Contains( branchId ) || codeSet.Contains( code ) )
+						// value, so a second null Code in the same branch is also marked.
+						if ( !pairSet.Add( ( branchId, code ) ) )
 							dupPkList.Add( id );
 
 						codeSet.Add( code );
