@@ -59,9 +59,8 @@ namespace PELDEBEX.ServerCluster.Personal
 			var sqlFilename = "usp_GetVoucherTaxByTaxElement";
 			var oldFilename = sqlFilename + "_OLD";
 			var tempFilename = sqlFilename + "_TEMP";
-			Rename( e, oldFilename, sqlFilename );
-			Drop( e, oldFilename );
-			Drop( e, tempFilename );
+			e.ExecuteCommand( "IF OBJECT_ID('" + sqlFilename + "', 'P') IS NOT NULL BEGIN exec sp_rename '" + sqlFilename + "', '" + oldFilename + "'; DROP PROCEDURE [" + oldFilename + "] END; "
+				+ "IF OBJECT_ID('" + tempFilename + "', 'P') IS NOT NULL DROP PROCEDURE [" + tempFilename + "]" );
 		}
 
 		/// <summary>
