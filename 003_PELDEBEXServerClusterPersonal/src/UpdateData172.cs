@@ -58,7 +58,7 @@ namespace PELDEBEX.ServerCluster.Personal
 
 		private void FixDeliveryAttention( Access e, InvoiceDeliveryAttention invoiceDelivery )
 		{
-			var sql = "UPDATE InvoiceDelivery SET AttentionContactId = @InvoiceId AND CompanyId = @CompanyId";
+			var sql = "UPDATE InvoiceDelivery SET AttentionContactId = @CompanyId WHERE InvoiceId = @InvoiceId";
 			var param = new Parameters();
 			param.Add( "@InvoiceId", invoiceDelivery.InvoiceId, null );
 			param.Add( "@CompanyId", invoiceDelivery.CompanyId, null );
@@ -72,7 +72,7 @@ namespace PELDEBEX.ServerCluster.Personal
 
 		private void FixInvoiceContact( Access e, InvoiceSoldTo item )
 		{
-			var sql = "UPDATE Invoice SET SoldToId = @InvoiceId AND SoldToContactId = @ContactId";
+			var sql = "UPDATE Invoice SET SoldToContactId = @ContactId WHERE Id = @InvoiceId";
 			var param = new Parameters();
 			param.Add( "@InvoiceId", item.InvoiceId, null );
 			param.Add( "@ContactId", item.ContactId, null );
