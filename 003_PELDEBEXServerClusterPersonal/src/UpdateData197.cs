@@ -606,7 +606,7 @@ namespace PELDEBEX.ServerCluster.Personal
                     { "@EmailAddress", account.EmailAddress },
                     { "@OwnerId", account.UserId },
                     { "@IsDefault", account.IsDefault },
-                    { "@Enabled", true },
+                    { "@Enabled", account.Enabled },
                     { "@Interval", account.Interval },
                     { "@OrderIndex", orderIndex },
                     { "@Profile", account.EmailAddress },
