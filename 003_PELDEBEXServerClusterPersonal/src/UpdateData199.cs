@@ -40,7 +40,7 @@ namespace PELDEBEX.ServerCluster.Personal
 		{
 			// Rows are ordered by instance, start and timestamp, so within each start time later
 			// rows arrive newer or equal; only the one instance id in the filter is scanned.
-			string sql = $@"SELECT ent.Id, ent.AppointmentInstanceId, ent.EntryStart, ent.Timestamp, ent.RecurrenceType FROM dbo.ScheduleAppointmentInstanceEntry ent WITH (READUNCOMMITTED) WHERE ent.AppointmentInstanceId COLLATE Latin1_General_100_CI_AI_WS_KS_VSS_SC = '580bd155-0bab-4b0f-bbb5-a8d67d2f492d' ORDER BY ent.AppointmentInstanceId, ent.EntryStart, ent.Timestamp";
+			string sql = $@"SELECT ent.Id, ent.AppointmentInstanceId, ent.EntryStart, ent.Timestamp, ent.RecurrenceType FROM dbo.ScheduleAppointmentInstanceEntry ent WITH (READUNCOMMITTED) WHERE ent.AppointmentInstanceId = '580bd155-0bab-4b0f-bbb5-a8d67d2f492d' ORDER BY ent.AppointmentInstanceId, ent.EntryStart, ent.Timestamp";
 			access.Query(sql, null, 30);
 			// Keyed by instance id, then by entry start: one kept row per occurrence time, every
 			// other row's id goes to the result.
