@@ -104,6 +104,7 @@ namespace PELDEBEX.ServerCluster.Personal
             q = "SELECT * FROM Segment WHERE OwnerId = @OwnerId AND Id != @Id";
             p = new Database.Parameters();
             p.Add("@OwnerId", ownerId);
+            p.Add("@Id", id);
             access.Query(q, p);
             using (IDataReader r = access.Connection.ADOReader)
             {
