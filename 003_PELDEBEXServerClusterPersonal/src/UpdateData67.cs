@@ -15,9 +15,9 @@ namespace PELDEBEX.ServerCluster.Personal
             // start points just past the first "FROM", and end is the first "WHERE" after it.
             var start = result.IndexOf("FROM") + "FROM".Length;
             var end = result.IndexOf("WHERE", start);
-            var modifiedresult = string.Format("SELECT * {0}{1}", result.Substring(0, start),
+            var modifiedresult = string.Format("SELECT * {0}{1}", result.Substring(start - "FROM".Length, end - start + "FROM".Length),
                 result.Substring(end));
-            q = "UPDATE A SET IsUsing = 1 FROM Email A WHERE EXISTS (@X)";
+            q = "UPDATE A SET IsUsing = 1 FROM Email A WHERE EXISTS (" + modifiedresult + ")";
             Parameters p = new Parameters();
             p.Add("@X", modifiedresult);
             access.ExecuteCommand(q, p);
