@@ -36,7 +36,7 @@ namespace PELDEBEX.ServerCluster.Personal
             {"Cost_Types", "Cost Types"},
             {"Distributor", "Distributors"},
             {"Document_Models", "Document Models"},
-            {"Document_Types", "Document_Types"},
+            {"Document_Types", "Document Types"},
             {"Item_Statuses", "Item Statuses"},
             {"Locations", "Locations"},
             {"Objects", "Objects"},
