@@ -93,8 +93,8 @@ namespace PELDEBEX.Client.Framework
         }
 
         /// <summary>
-        /// With ifOnlyPrimary false every instance is raised. With it true, non-primary instances
-        /// before the primary are still raised, then the primary, then the loop stops.
+        /// With ifOnlyPrimary false every instance is raised. With it true, only the first primary
+        /// instance is raised, then the loop stops.
         /// </summary>
         public static void RaiseSupportedEvent(string moduleName, string key, bool ifOnlyPrimary, object sender, EventArgs e)
         {
@@ -109,7 +109,7 @@ namespace PELDEBEX.Client.Framework
                     module.RaiseSupportedEvent(key, sender, e);
                     break;
                 }
-                else
+                else if (!ifOnlyPrimary)
                 {
                     module.RaiseSupportedEvent(key, sender, e);
                 }
@@ -117,7 +117,7 @@ namespace PELDEBEX.Client.Framework
         }
 
         /// <summary>
-        /// Shorthand that passes ifOnlyPrimary as true, with the caveat noted on the overload
+        /// Shorthand that passes ifOnlyPrimary as true, as described on the overload
         /// above.
         /// </summary>
         public static void RaiseSupportedEvent(string moduleName, string key, object sender, EventArgs e)
