@@ -172,7 +172,7 @@ namespace PELDEBEX.Client.Framework
 
         /// <summary>
         /// The single-instance check is made under the lock, but the lock is released before
-        /// construction, so two concurrent calls can both pass it.
+        /// construction, so the check is repeated under the lock before the instance is added.
         /// </summary>
         public IModule CreateModule(IModule parent, object param, bool isPrimary)
         {
@@ -230,10 +230,15 @@ namespace PELDEBEX.Client.Framework
                 // are visible together.
                 using (TimedLock.Lock(mMultithreadingLock))
                 {
-                    mModules.AddItem(module);
+                    if (mModules.Count != 0 && !mAllowMultipleInstances)
+                    {
+                        throw new System.ApplicationException(mType.FullName + " doesn't allow multiple instances.");
+                    }
 
                      // link the current module into parent module
                     parent.AddChildModule(module);
+
+                    mModules.AddItem(module);
                 }
 
                 // Raised on DefaultModule after the lock is released, so handlers may call back
@@ -245,7 +250,7 @@ namespace PELDEBEX.Client.Framework
             {
                 // Every failure, including the cast to IModule, a duplicate add or the
                 // missing-constructor case, ends here and yields null instead of throwing.
-                logger.LogError(exp, "Error constructing instance of {Name}");
+                logger.LogError(exp, "Error constructing instance of {Name}", Name);
                 return null;
             }
         }
