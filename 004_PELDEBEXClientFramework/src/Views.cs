@@ -31,8 +31,8 @@
   
       public static IModule ShowCompanyForm()
       {
-          // Opens ContactModule, not CompanyModule.
-          var module = GetModule("ContactModule");
+          // Opens CompanyModule.
+          var module = GetModule("CompanyModule");
           module.ShowUI(false, Global.Global.FrmMain, true);
           return module;
       }
