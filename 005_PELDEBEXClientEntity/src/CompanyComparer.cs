@@ -34,12 +34,11 @@ namespace PELDEBEX.Client.Entity
                 return 1;
 
             // Any row that is not exactly a CompanyBindItem (subclasses included) compares as
-            // less, whichever side it is on. Two such rows both return -1, so the order among them
-            // is not consistent.
+            // less, whichever side it is on. Two such rows compare equal.
             if (x.GetType() != typeof(CompanyBindItem))
-                return -1;
+                return y.GetType() != typeof(CompanyBindItem) ? 0 : -1;
             if (y.GetType() != typeof(CompanyBindItem))
-                return -1;
+                return 1;
 
             CompanyBindItem xItem = x as CompanyBindItem;
             CompanyBindItem yItem = y as CompanyBindItem;
