@@ -40,6 +40,7 @@ namespace PELDEBEX.ServerCluster.Property {
             this.Comment = null;
 
             this.IfSaved = false;
+            this.IfPhoto = false;
             EmailAddress = new PELDEBEX.ServerCluster.Property.EmailAddress[0];
             PhoneNumbers = new PELDEBEX.ServerCluster.Property.PhoneNumber[0];
             PostAddresses = new PELDEBEX.ServerCluster.Property.PostAddress[0];
