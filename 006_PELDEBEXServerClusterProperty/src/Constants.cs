@@ -698,7 +698,7 @@ namespace PELDEBEX.ServerCluster.Property
       Constants.CountryCodeDictionary["Wallis and Futuna Islands"] = "WF";
       Constants.CountryCodeDictionary["Western Sahara"] = "EH";
       Constants.CountryCodeDictionary["Yemen"] = "YE";
-      Constants.CountryCodeDictionary["Yugoslavia"] = "AN";
+      Constants.CountryCodeDictionary["Yugoslavia"] = "YU";
       Constants.CountryCodeDictionary["Zambia"] = "ZM";
       Constants.CountryCodeDictionary["Zimbabwe"] = "ZW";
     }
