@@ -97,7 +97,7 @@ namespace PELDEBEX.ServerCluster.Module
         {
             Dictionary<System.Guid, T> dict = new Dictionary<System.Guid, T>();
             var result = projectDao.GetQuery()
-                                 .Where(p => p.OwnerId == userId && !p.IsRemoved)
+                                 .Where(p => p.OwnerId == userId && !p.IsRemoved && idList.Contains(p.Id))
                                  .Select(expression); ;
 
             IQueryable<System.Guid> sharedProjectIds = sharedEntityDao.GetQuery()
@@ -105,7 +105,7 @@ namespace PELDEBEX.ServerCluster.Module
                                                               .Select(se => se.EntityId);
                 var result2 =
                 projectDao.GetQuery()
-                          .Where(p => sharedProjectIds.Contains(p.Id))
+                          .Where(p => sharedProjectIds.Contains(p.Id) && idList.Contains(p.Id))
                           .Select(expression);
 
             foreach (T item in result)
