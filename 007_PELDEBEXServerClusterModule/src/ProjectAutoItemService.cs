@@ -103,7 +103,7 @@ namespace PELDEBEX.ServerCluster.Module
 
             foreach (var projectAutoItemToType in projectAutoItemToTypes)
             {
-                if (objUpdate.MetaTypes.All(e => e.Id != projectAutoItemToType.AutoItemId))
+                if (objUpdate.MetaTypes.All(e => e.Id != projectAutoItemToType.TypeId))
                 {
                     _projectAutoItemToTypeDao.Delete(projectAutoItemToType.Id);
                 }
@@ -111,7 +111,7 @@ namespace PELDEBEX.ServerCluster.Module
 
             foreach (var metaType in objUpdate.MetaTypes)
             {
-                if (projectAutoItemToTypes.All(e => e.AutoItemId != metaType.Id))
+                if (projectAutoItemToTypes.All(e => e.TypeId != metaType.Id))
                 {
                     var projectAutoItemToType = new ProjectAutoItemToType()
                     {
