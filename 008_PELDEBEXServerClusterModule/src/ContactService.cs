@@ -153,7 +153,7 @@ namespace PELDEBEX.ServerCluster.Module
 
                 if (builder.Length > 0)
                 {
-                    builder.Remove(builder.Length - 1, 1);
+                    builder.Remove(builder.Length - 2, 2);
                 }
                 using (var session = m_sessionFactory.OpenSession())
                 {
