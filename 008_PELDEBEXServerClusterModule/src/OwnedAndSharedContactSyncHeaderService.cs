@@ -37,8 +37,7 @@ namespace PELDEBEX.ServerCluster.Module
 
 		private IDictionary<Guid, ContactSyncHeader> LoadAllInit(Guid userId)
 		{
-			// The first load leaves out removed owned contacts, but the shared contacts below are
-			// not filtered on their own removal flag.
+			// The first load leaves out removed owned contacts and removed shared contacts.
 			var ownedContacts = LoadAllByiDs(from contact in contactDao.GetQuery()
 							where contact.OwnerId == userId && !contact.IsRemoved
 							select contact);
@@ -47,7 +46,7 @@ namespace PELDEBEX.ServerCluster.Module
 							&& relation.UserId == userId && !relation.IsRemoved
 							select relation.EntityId;
 			var sharedContacts = from contact in contactDao.GetQuery() 
-								   where sharedContactIds.Contains(contact.Id)
+								   where sharedContactIds.Contains(contact.Id) && !contact.IsRemoved
 								   select contact;
 			foreach (var kvp in LoadAllByiDs(sharedContacts))
 			{
