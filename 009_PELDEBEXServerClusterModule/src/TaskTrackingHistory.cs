@@ -32,8 +32,8 @@ namespace PELDEBEX.ServerCluster.Module
         public AccessOperation Operation { get; set; }
 
         /// <summary>
-        /// StatusId is not part of equality or the hash, so entries differing only in StatusId
-        /// compare equal.
+        /// StatusId is part of equality and the hash, so entries differing only in StatusId
+        /// compare unequal.
         /// </summary>
         public bool Equals(TaskTrackingHistory other)
         {
@@ -41,7 +41,7 @@ namespace PELDEBEX.ServerCluster.Module
             {
                 return false;
             }
-            return OriginalId == other.OriginalId && Operation == other.Operation && TaskId == other.TaskId && OrderIndex == other.OrderIndex;
+            return OriginalId == other.OriginalId && Operation == other.Operation && TaskId == other.TaskId && StatusId == other.StatusId && OrderIndex == other.OrderIndex;
         }
 
         public override bool Equals(object obj)
@@ -126,6 +126,7 @@ namespace PELDEBEX.ServerCluster.Module
                 hashCode = (hashCode * 397) ^ OriginalId.GetHashCode();
                 hashCode = (hashCode * 397) ^ Operation.GetHashCode();
                 hashCode = (hashCode * 397) ^ TaskId.GetHashCode();
+                hashCode = (hashCode * 397) ^ StatusId.GetHashCode();
                 hashCode = (hashCode * 397) ^ OrderIndex.GetHashCode();
                 return hashCode;
             }
