@@ -529,8 +529,8 @@ namespace PELDEBEX.ServerCluster.Module
 
         public NoteViewModel(Note note, IList<NoteType> noteTypes) : base(note)
         {
-            // Keeps the caller's list reference. NoteTypes has no setter, so this constructor is
-            // the only place the list is assigned.
+            // Keeps the caller's list reference. NoteTypes has only a private setter, used when
+            // the view model is deserialized, so this constructor is the only other place the list is assigned.
             this.m_noteTypes = noteTypes;
             // Both panels start visible. ShowCreatedOn is left at its default of false.
             NoteViewerVisible = true;
@@ -546,13 +546,17 @@ namespace PELDEBEX.ServerCluster.Module
             }
         }
 
-        private readonly IList<NoteType> m_noteTypes;
+        private IList<NoteType> m_noteTypes;
         [DataMember]
         public IList<NoteType> NoteTypes
         {
             get
             {
                 return this.m_noteTypes;
+            }
+            private set
+            {
+                this.m_noteTypes = value;
             }
         }
 
