@@ -114,17 +114,17 @@ public abstract class DefaultAccountAsyncComponentService : IDefaultAccountAsync
         if (_runningThread is { IsAlive: true })
             return;
 
+        CancellationToken innerToken;
+        // The token source is created and disposed under the lock so Stop never cancels a
+        // disposed source.
+        lock (_locker)
+        {
+            _cancellationTokenSource = new CancellationTokenSource();
+            innerToken = _cancellationTokenSource.Token;
+        }
+
         _runningThread = new Thread(delegate()
         {
-            CancellationToken innerToken;
-            // The token source is created and disposed under the lock so Stop never cancels a
-            // disposed source.
-            lock (_locker)
-            {
-                _cancellationTokenSource = new CancellationTokenSource();
-                innerToken = _cancellationTokenSource.Token;
-            }
-
             // The caller's token is not linked; only Stop cancels this run.
             RunSync(progress, innerToken);
             lock (_locker)
@@ -176,7 +176,14 @@ public abstract class DefaultAccountAsyncComponentService : IDefaultAccountAsync
         {
             // Raised on success and failure alike; e is never null here because both paths assign
             // it.
-            AsyncComponentFinishEvent?.Invoke(e);
+            try
+            {
+                AsyncComponentFinishEvent?.Invoke(e);
+            }
+            catch (Exception ex)
+            {
+                Logger.LogError(ex, "Raise finish event error, account {AccountName}", Account.Name);
+            }
         }
 
         // OnSynced runs after the event, and its errors are only logged so they never reach the
