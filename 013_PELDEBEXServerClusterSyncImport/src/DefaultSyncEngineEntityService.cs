@@ -606,10 +606,9 @@ public abstract class DefaultSyncEngineEntityService<TJalneLixId, TJalneLixHeade
             // SyncFailed
             await MarkSyncEntityState(syncEntityState, true, SyncEntityState.SyncFailed, false);
 
-            // This catch marks the state SyncFailed and then rethrows, so the exception reaches
-            // the caller of Sync. The external-direction converter returns null instead, and its
-            // flow simply stops.
-            throw;
+            // This catch marks the state SyncFailed and then returns null, so the flow stops
+            // here. The external-direction converter does the same, and its flow simply stops.
+            return null;
         }
     }
 
