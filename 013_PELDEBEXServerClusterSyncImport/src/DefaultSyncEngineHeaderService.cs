@@ -205,8 +205,12 @@ namespace PELDEBEX.ServerCluster.Sync.Import
                     {
                         // The candidate is looked up by external id and its header is merged with
                         // this record's header into a new paired state. The external candidate
-                        // stays in the map, so several records can select the same external id
-                        // within one run.
+                        // is then removed from the map, so no other record can select the same
+                        // external id within one run.
+                        foreach (var candidateIds in externalDistinctionIdMap.Values)
+                        {
+                            candidateIds.Remove(selectedExternalId);
+                        }
                         var selectedExternalEntity = await _defaultSyncEngineEntityStateService.GetByExternalId(selectedExternalId);
                         var selectExternalHeader = selectedExternalEntity.CurrentExternalHeader;
                         var mergedEntityState = CreatePairedSyncEntityState(syncEntityState.CurrentJalneLixHeader, selectExternalHeader);
