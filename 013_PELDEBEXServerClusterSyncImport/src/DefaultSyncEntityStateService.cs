@@ -53,7 +53,7 @@ namespace PELDEBEX.ServerCluster.Sync.Import
             // Deletes run first, so a RealId in both lists is removed and never re-saved below.
             foreach (Guid guid in deleteList)
             {
-                var item = DbTimeoutWA17thChar(guid);
+                var item = DbTimeoutWA17thChar(account, guid);
                 if (item != null)
                 {
                     m_syncEntityStateDao.Delete(item);
@@ -64,7 +64,7 @@ namespace PELDEBEX.ServerCluster.Sync.Import
             // skipped silently.
             foreach (TSyncEntityState state in updateList.Where(m => m.Id != Guid.Empty))
             {
-                var item = DbTimeoutWA17thChar(state.RealId);
+                var item = DbTimeoutWA17thChar(account, state.RealId);
                 if (item != null)
                 {
                     // The loaded copy is evicted so the detached state can be updated under the
@@ -93,9 +93,9 @@ namespace PELDEBEX.ServerCluster.Sync.Import
             return retList;
         }
 
-        private TSyncEntityState DbTimeoutWA17thChar(Guid realId)
+        private TSyncEntityState DbTimeoutWA17thChar(AccountBase account, Guid realId)
         {
-            return m_syncEntityStateDao.GetQuery().Where(m => m.RealId == realId).FirstOrDefault();
+            return m_syncEntityStateDao.GetQuery().Where(GetCommonWhereClause(account)).Where(m => m.RealId == realId).FirstOrDefault();
         }
 
         /// <summary>
