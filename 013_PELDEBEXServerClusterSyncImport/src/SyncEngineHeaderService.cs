@@ -322,7 +322,7 @@ namespace PELDEBEX.ServerCluster.Sync.Import
 
         private bool ShouldLoadAllJalneLix()
         {
-            return this.IsJalneLixLoadAll(this.UpdatingJalneLixSyncHeaderInfo);
+            return this.IsJalneLixLoadAll(this.OriginalJalneLixSyncHeaderInfo);
         }
 
         /// <summary>
