@@ -82,7 +82,9 @@ namespace PELDEBEX.ServerCluster.Module
 
         public override void Delete(Guid id)
         {
-            Delete(Get(id));
+            var savedSearch = Get(id);
+            if (savedSearch == null) return;
+            Delete(savedSearch);
         }
 
         /// <summary>
