@@ -72,13 +72,13 @@ namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
                 }
                 foreach (var oldOutlookCalendarHeaderPair in m_objectDao.GetQuery()
                     .Where(obj => obj.OwnerId == ownerId && obj.StoreId == oldStoreId).ToList()) {
-                    oldOutlookCalendarHeaderPair.StoreId = newStoreId;
-                    if (m_objectDao.GetQuery().Where(obj =>
-                        obj.ExternalId == oldOutlookCalendarHeaderPair.ExternalId
-                        && obj.StoreId == oldOutlookCalendarHeaderPair.StoreId).ToList().Count > 0) {
+                    if (m_objectDao.GetQuery().Where(obj => obj.OwnerId == ownerId
+                        && obj.ExternalId == oldOutlookCalendarHeaderPair.ExternalId
+                        && obj.StoreId == newStoreId).ToList().Count > 0) {
                         Delete(oldOutlookCalendarHeaderPair.Id);
                     }
                     else {
+                        oldOutlookCalendarHeaderPair.StoreId = newStoreId;
                         Update(oldOutlookCalendarHeaderPair);
                     }
                 }
