@@ -105,16 +105,16 @@ namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
                 var souceList = m_objectDao.GetQuery().Where(p => ((p.OwnerId == ownerId) && (p.StoreId == oldStoreId))).ToList();
                 foreach (var source in souceList)
                 {
-                    // The entity is changed before the check so that source.StoreId holds the new
-                    // id the query looks for.
-                    source.StoreId = newStoreId;
+                    // The check runs before the entity is changed, so no pending change of this row
+                    // is flushed into the query.
                     // 若目标ID已存在，则删除源
-                    if (m_objectDao.GetQuery().Where(p => ((p.ExternalId == source.ExternalId) && (p.StoreId == source.StoreId))).ToList().Count != 0)
+                    if (m_objectDao.GetQuery().Where(p => ((p.OwnerId == ownerId) && (p.ExternalId == source.ExternalId) && (p.StoreId == newStoreId))).ToList().Count != 0)
                     {
                         Delete(source.Id);
                     }
                     else
                     {
+                        source.StoreId = newStoreId;
                         Update(source);
                     }
                 }
