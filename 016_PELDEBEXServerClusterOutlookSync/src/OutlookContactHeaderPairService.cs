@@ -116,14 +116,14 @@ namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
                 foreach (var update in toUpdate)
                 {
                     // A row that would duplicate an existing external id in the new store is
-                    // deleted rather than updated. The duplicate check filters by external id and
-                    // store only, not by owner.
-                    update.StoreId = newStoreId;
-                    
+                    // deleted rather than updated. The duplicate check filters by owner, external id
+                    // and store, and runs before the row is changed, so no pending change of it is
+                    // flushed into the query.
                     // check if there is an other entry with the same new store id (this can be the case when one new entry is split to several ones)
                     var count = m_objectDao.GetQuery()
-                        .Where(m => m.ExternalId == update.ExternalId &&
-                        m.StoreId == update.StoreId)
+                        .Where(m => m.OwnerId == ownerId &&
+                        m.ExternalId == update.ExternalId &&
+                        m.StoreId == newStoreId)
                         .ToList()
                         .Count;
 
@@ -134,6 +134,7 @@ namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
                     }
                     else
                     {
+                        update.StoreId = newStoreId;
                         this.Update(update);
                     }
                 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using PELDEBEX.ServerCluster.Outlook.SyncHeader;
 using PELDEBEX.ServerCluster.Sync;
@@ -69,6 +70,20 @@ namespace PELDEBEX.ServerCluster.Server.Tests
 
             var pair = service.LoadAll(ownerId).Single(m => m.ExternalId == "entry-3");
             Assert.Equal(kept, pair.JalneLixId);
+        }
+
+        [Fact]
+        public void APairMovesToItsOwnersNewStoreWhateverAnotherOwnerHoldsThere()
+        {
+            var otherOwners = Pair(Guid.NewGuid(), "entry-4");
+            otherOwners.OwnerId = Guid.NewGuid();
+            otherOwners.StoreId = "moved";
+            service.SaveOrUpdate(otherOwners, false, false);
+            service.SaveOrUpdate(Pair(Guid.NewGuid(), "entry-4"), false, false);
+
+            service.UpdateStoreIds(ownerId, new Dictionary<string, string> { ["store"] = "moved" });
+
+            Assert.Equal("moved", Assert.Single(service.LoadAll(ownerId)).StoreId);
         }
     }
 }
