@@ -170,7 +170,7 @@ namespace PELDEBEX.Client.Panel
 
                         var assignees =
                             (IList<TaskAssignee>)
-                            m_grvMain.GetRowCellValue(re.ListSourceRow, m_colAssignedTo);
+                            m_grvMain.GetListSourceRowCellValue(re.ListSourceRow, m_colAssignedTo.FieldName);
 
 
                         if (!assignees.Any(m => StringUtils.EqualsInvariant(m.User.Name, value)))
@@ -685,7 +685,7 @@ namespace PELDEBEX.Client.Panel
 		            this.m_mnuNewOpportunity,
 		            this.m_mnuNewAppointment,
 		            this.m_mnuAppointmentInSharedCalendar});
-		    this.m_barManager.MaxItemId = 46;
+		    this.m_barManager.MaxItemId = 51;
 		    // 
 		    // m_grvMain
 		    // 
