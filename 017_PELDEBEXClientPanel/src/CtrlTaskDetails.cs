@@ -483,6 +483,10 @@ namespace PELDEBEX.Client.Panel
         {
             if( disposing )
             {
+                Task task = ViewModel?.Entity;
+                if (task != null) {
+                    task.PropertyChanged -= OnTaskPropertyChanged;
+                }
                 if(components != null)
                 {
                     components.Dispose();
