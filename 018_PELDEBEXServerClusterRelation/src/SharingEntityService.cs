@@ -54,7 +54,7 @@ namespace PELDEBEX.ServerCluster.Relation
                 catch (Exception ex)
                 {
                     logger.LogError(ex, " failed");
-
+                    throw;
                 }
             }
         }
@@ -63,12 +63,19 @@ namespace PELDEBEX.ServerCluster.Relation
         {
             using (TimedLock.Lock(syncRoot))
             {
-                return Load();
+                try
+                {
+                    return Load();
+                }
+                catch (Exception)
+                {
+                    return new HashSet<SharingEntity>();
+                }
             }
         }
 
         /// <summary>
-        /// A missing, unreadable or null file reads as an empty set, so callers never get null.
+        /// A missing or null file reads as an empty set, so callers never get null; a read error is thrown.
         /// </summary>
         private HashSet<SharingEntity> Load()
         {
@@ -84,7 +91,7 @@ namespace PELDEBEX.ServerCluster.Relation
             catch (Exception ex)
             {
                 logger.LogError(ex, " failed");
-                return new HashSet<SharingEntity>();
+                throw;
             }
 
 
