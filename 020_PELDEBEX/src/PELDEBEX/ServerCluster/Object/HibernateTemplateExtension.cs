@@ -63,8 +63,13 @@ namespace PELDEBEX.ServerCluster.Object
         /// </summary>
         public static T Update<T>(this HibernateTemplate hibernateTemplate, string entityType, T obj)
         {
-            // Despite the name, this runs EntitySaveCallback, not an update-only callback.
-            return hibernateTemplate.Execute(new EntitySaveCallback<T>(hibernateTemplate, entityType, obj), true);
+            // Runs ISession.Update on the given entity so its existing row is updated.
+            return hibernateTemplate.ClassicHibernateTemplate.Execute(session =>
+            {
+                hibernateTemplate.ClassicHibernateTemplate.CheckWriteOperationAllowed(session);
+                session.Update(entityType, obj);
+                return obj;
+            });
         }
 
         /// <summary>
