@@ -184,9 +184,9 @@ namespace PELDEBEX.ServerCluster.Object
             {
                 return;
             }
-            // This lookup uses the unfiltered template even when RequireFilteredSession is true; a
+            // This lookup goes through Get, so it honours RequireFilteredSession; a
             // missing row gives null, which the Delete overload above then skips.
-            var obj = this.HibernateTemplate.Get<T>(id);
+            var obj = this.Get(id);
             this.Delete(obj);
         }
 
