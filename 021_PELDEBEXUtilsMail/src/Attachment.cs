@@ -106,7 +106,7 @@ namespace PELDEBEX.Utils.Mail
         {
             // This save has to run before SavedAs is read below, since SavedAs reports the path
             // the library wrote to.
-            MailBeeAttachment.SaveToFolder(rootFolder, true);
+            MailBeeAttachment.SaveToFolder(rootFolder, overwrite);
             return MailBeeAttachment.SavedAs;
         }
 
