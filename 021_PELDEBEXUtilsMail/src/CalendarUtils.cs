@@ -135,7 +135,7 @@ namespace PELDEBEX.Utils.Mail
 
             message.SetFrom(organizer.EmailAddress, organizer.Name);
             if (replyTo != null)
-                message.InReplyTo= replyTo.EmailAddress;
+                message.MailBeeMessage.ReplyTo.Add(replyTo.EmailAddress, replyTo.Name);
 
             foreach (var p in participants)
                 message.AddTo(p.EmailAddress, p.Name);

@@ -43,6 +43,7 @@ namespace MailBee.Mime
         public EmailAddressCollection To => new EmailAddressCollection(mime.To);
         public EmailAddressCollection Cc => new EmailAddressCollection(mime.Cc);
         public EmailAddressCollection Bcc => new EmailAddressCollection(mime.Bcc);
+        public EmailAddressCollection ReplyTo => new EmailAddressCollection(mime.ReplyTo);
 
         public EmailAddress From
         {
