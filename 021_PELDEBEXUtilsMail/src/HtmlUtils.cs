@@ -58,7 +58,7 @@ namespace PELDEBEX.Utils.Mail
                 {
                     HtmlNode insertNode = CreateNode(headHtml);
                     if (insertNode.Name == "meta" &&
-                        rootNode.Descendants("meta").SingleOrDefault(e => e.OuterHtml.EqualsInvariant(headHtml)) != null)
+                        rootNode.Descendants("meta").FirstOrDefault(e => e.OuterHtml.EqualsInvariant(headHtml)) != null)
                     {
                         //skip
                     }
@@ -146,7 +146,7 @@ namespace PELDEBEX.Utils.Mail
                 {
                     HtmlNode insertNode = CreateNode(headHtml);
                     if (insertNode.Name == "meta" &&
-                        rootNode.Descendants("meta").SingleOrDefault(e => e.OuterHtml.EqualsInvariant(headHtml)) != null)
+                        rootNode.Descendants("meta").FirstOrDefault(e => e.OuterHtml.EqualsInvariant(headHtml)) != null)
                     {
                         //skip
                     }
@@ -371,7 +371,7 @@ namespace PELDEBEX.Utils.Mail
                 return bodyNode.InnerText;
             }
 
-            HtmlNode headNode = doc.DocumentNode.Descendants("html").FirstOrDefault();
+            HtmlNode headNode = doc.DocumentNode.Descendants("head").FirstOrDefault();
             if (headNode == null)
             {
                 return doc.DocumentNode.InnerText;
@@ -392,8 +392,8 @@ namespace PELDEBEX.Utils.Mail
                 return html;
 
             const string COLOR_BEGIN = "<col";
-            const string COLOR_KEY_BEGIN = "[";
-            const string COLOR_KEY_END = "]";
+            const string COLOR_KEY_BEGIN = "\u0001";
+            const string COLOR_KEY_END = "\u0002";
             string highlightBeginMarkup = string.Format("{0}$0{1}", COLOR_KEY_BEGIN, COLOR_KEY_END);
 
             HtmlDocument htmlDoc = new HtmlDocument();
