@@ -80,12 +80,12 @@ namespace PELDEBEX.Utils.Mail
                     string automated = child.InnerText;
                     if (linkParserType == LinkParserType.Url)
                     {
-                        automated = Regex.Replace(automated, @"(?<![(href='| href=""|:)])(http[s]*://[^,，’‘:<>()\s]+)(?![\s]*[</a>|" + @"""" + @"|'])",
+                        automated = Regex.Replace(automated, @"(?<!(?:href='| href=""|:))((?>http[s]*://[^,，’‘:<>()\s]+))(?![\s]*(?:</a>|" + @"""" + @"|'))",
                                     MailConstants.HTML_A_TARGET_BLANK);
                     }
                     else
                     {
-                        automated = Regex.Replace(automated, @"\S+@(\w+\.)+\w+\b",
+                        automated = Regex.Replace(automated, @"[A-Za-z0-9._%+-]+@(\w+\.)+\w+\b",
                                     MailConstants.HTML_A_TARGET_BLANK_PARSE_EMAIL); //该样式是嵌套HTML,而不是完整的a标签
                     }
 
