@@ -125,7 +125,7 @@ namespace PELDEBEX.Utils.Mail
         /// <inheritdoc />
         public IList<MailHeader> DownloadMailHeaders(string messageIndexSet)
         {
-            return this.DownloadMailHeaders(messageIndexSet, true, EnvelopeParts.Uid | EnvelopeParts.Flags, 0);
+            return this.DownloadMailHeaders(messageIndexSet, true, EnvelopeParts.Uid | EnvelopeParts.Flags | EnvelopeParts.Size | EnvelopeParts.InternalDate, 0);
         }
 
         /// <inheritdoc />

@@ -13,7 +13,7 @@ using MailKit.Search;
 namespace MailBee.ImapMail
 {
     [Flags]
-    public enum EnvelopeParts { None = 0, Uid = 1, Flags = 2, MessagePreview = 4 }
+    public enum EnvelopeParts { None = 0, Uid = 1, Flags = 2, MessagePreview = 4, Size = 8, InternalDate = 16 }
 
     public class ImapMessageStatusEventArgs : EventArgs
     {
