@@ -770,9 +770,9 @@ namespace PELDEBEX.Utils.Mail
         /// <returns></returns>
         public IMailMessage GetAttachedMessage(int index = 0)
         {
-            // With exactly one attachment, its encapsulated message is returned. In every other
-            // case a clone of this whole message is returned and index is not used.
-            return new MailMessage(MailBeeMessage.Attachments.Count == 1
+            // When index refers to an existing attachment, its encapsulated message is returned.
+            // Otherwise a clone of this whole message is returned.
+            return new MailMessage(index < MailBeeMessage.Attachments.Count
                 ? MailBeeMessage.Attachments[index].GetEncapsulatedMessage()
                 : MailBeeMessage.Clone());
         }
@@ -1185,7 +1185,8 @@ namespace PELDEBEX.Utils.Mail
                 foreach (MailBee.Mime.Attachment attachment in MailBeeMessage.Attachments)
                 {
                     var contendId = attachment.ContentID;
-                    if (MailBeeMessage.BodyHtmlText.IndexOf("cid:" + contendId, StringComparison.Ordinal) > -1)
+                    if (!string.IsNullOrEmpty(contendId) &&
+                        MailBeeMessage.BodyHtmlText.IndexOf("cid:" + contendId, StringComparison.Ordinal) > -1)
                     {
                         attachment.AsMimePart.Headers.Add("Content-Disposition", "inline", true);
                     }
