@@ -176,15 +176,17 @@ namespace PELDEBEX.Utils.Mail
         /// <param name="headers">The headers.</param>
         public void AddHeaders(string emailPath, IDictionary<EmailHeaderType, string> headers)
         {
-            var message = new MailMessage(emailPath);
-            foreach (EmailHeaderType headerType in headers.Keys)
+            using (var message = new MailMessage(emailPath))
             {
-                // Headers are added in dictionary key order.
-                message.AddHeader(headerType, headers[headerType], true);
+                foreach (EmailHeaderType headerType in headers.Keys)
+                {
+                    // Headers are added in dictionary key order.
+                    message.AddHeader(headerType, headers[headerType], true);
+                }
+                // Nothing reaches the file until Save runs. An empty dictionary still saves the
+                // message.
+                message.Save();
             }
-            // Nothing reaches the file until Save runs. An empty dictionary still saves the
-            // message.
-            message.Save();
         }
 
         /// <summary>
