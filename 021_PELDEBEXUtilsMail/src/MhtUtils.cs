@@ -59,13 +59,18 @@ namespace PELDEBEX.Utils.Mail
             var htmlFilePath = Disk.GetTempFileNameWithFullPath(htmlDirectory, ConstHtmlExtension);
             // The directory must exist before the temporary file is written into it.
             Disk.SafeCreateDirectory(htmlDirectory);
-            File.WriteAllText(htmlFilePath, htmlBodyWithHtmlTags, Encoding.UTF8);
-            // The HTML file must still be on disk during conversion. The conversion reads it from
-            // its path.
-            var mhtFilePath = ConvertHtmlFileToMhtFile(htmlFilePath, mhtDirectory);
-            // If the conversion throws, this line does not run and the temporary HTML file stays.
-            File.Delete(htmlFilePath);
-            return mhtFilePath;
+            try
+            {
+                File.WriteAllText(htmlFilePath, htmlBodyWithHtmlTags, Encoding.UTF8);
+                // The HTML file must still be on disk during conversion. The conversion reads it from
+                // its path.
+                return ConvertHtmlFileToMhtFile(htmlFilePath, mhtDirectory);
+            }
+            finally
+            {
+                // The temporary HTML file is removed whether or not the conversion succeeds.
+                File.Delete(htmlFilePath);
+            }
         }
 
         /// <summary>
