@@ -356,9 +356,14 @@ namespace PELDEBEX.ServerCluster.Module
         #region Delete
         public override void Delete(Guid id)
         {
-            // Get returns null for an unknown id, and that null is passed on to the overload
-            // below.
-            Delete(Get(id));
+            // Get returns null for an unknown id; such an id has nothing left to delete.
+            var invoiceBase = Get(id);
+            if (invoiceBase == null)
+            {
+                return;
+            }
+
+            Delete(invoiceBase);
         }
         
         public override void Delete(InvoiceBase invoiceBase)

@@ -231,8 +231,12 @@ namespace PELDEBEX.ServerCluster.Module
 
         public override void Delete(Guid id)
         {
-            // Get returns null for an unknown id, which Delete(Waybill) then dereferences.
-            Delete(Get(id));
+            // Get returns null for an unknown id; such an id has nothing left to delete.
+            var waybill = Get(id);
+            if (waybill != null)
+            {
+                Delete(waybill);
+            }
         }
 
         public override void Delete(Waybill waybill)

@@ -273,8 +273,12 @@ namespace PELDEBEX.ServerCluster.Module
         public override void Delete(Guid id)
         {
             // Get loads the replies, and the overload below needs them to delete each one. A
-            // missing id makes Get return null, which the overload does not handle.
-            this.Delete(this.Get(id));
+            // missing id makes Get return null, and such an id has nothing left to delete.
+            var ticket = this.Get(id);
+            if (ticket != null)
+            {
+                this.Delete(ticket);
+            }
         }
 
         /// <summary>

@@ -189,7 +189,11 @@ namespace PELDEBEX.ServerCluster.Module
         /// </summary>
         public override void Delete(Guid id)
         {
-            Delete(Get(id));
+            var smsMain = Get(id);
+            if (smsMain != null)
+            {
+                Delete(smsMain);
+            }
             var smsDetails = m_smsDetailDao.GetQuery<SMSDetail>().Where(e => e.SMSMainId == id).ToList();
             foreach (var smsDetail in smsDetails)
             {
