@@ -27,7 +27,7 @@ namespace PELDEBEX.ServerCluster.Module
 
             foreach (InvoiceProduct invoiceProduct in invoiceProducts.AddList)
             {
-                m_objectDao.Save(invoiceProduct);
+                Save(invoiceProduct);
             }
 
             foreach (InvoiceProduct invoiceProduct in invoiceProducts.UpdateList)
