@@ -62,7 +62,9 @@ namespace PELDEBEX.ServerCluster.Module
 
         public InvoiceStatus Save(InvoiceStatus invoiceStatus)
         {
-            return invoiceStatusService.Save(invoiceStatus);
+            var result = invoiceStatusService.Save(invoiceStatus);
+            invoiceStatusMessageService.OnChanged();
+            return result;
         }
 
         public InvoiceStatus Update(InvoiceStatus invoiceStatus)
@@ -70,7 +72,7 @@ namespace PELDEBEX.ServerCluster.Module
             // The notice is sent only after the update returns; if the update throws, no message
             // goes out.
             var result = invoiceStatusService.Update(invoiceStatus);
-            // Only Update notifies users; Save and both Delete overloads pass through silently.
+            // Save, Update and Delete by id notify users; Delete by object passes through silently.
             invoiceStatusMessageService.OnChanged();
             return result;
         }
@@ -78,6 +80,7 @@ namespace PELDEBEX.ServerCluster.Module
         public void Delete(Guid id)
         {
             invoiceStatusService.Delete(id);
+            invoiceStatusMessageService.OnChanged();
         }
 
         public ListResponse<InvoiceStatus> LoadAll(PageSortFilter pageSortFilter)

@@ -68,7 +68,9 @@ namespace PELDEBEX.ServerCluster.Module
 		public InvoiceTemplate Save(InvoiceTemplate invoiceTemplate)
 		{
             
-			return m_invoiceTemplateService.Save(invoiceTemplate);
+			var serviceResult = m_invoiceTemplateService.Save(invoiceTemplate);
+			m_invoiceTemplateMessageService.OnChanged();
+			return serviceResult;
 		}
 
 
@@ -89,7 +91,7 @@ namespace PELDEBEX.ServerCluster.Module
 		{
             
             // The notice is sent only after Update returns, so a failed update throws before any
-            // change is announced; Save and Delete send none.
+            // change is announced; Save and Delete by id send one too.
             var serviceResult = m_invoiceTemplateService.Update(invoiceTemplate);
 			m_invoiceTemplateMessageService.OnChanged();
 			return serviceResult;
@@ -103,6 +105,7 @@ namespace PELDEBEX.ServerCluster.Module
 		public void Delete(Guid id)
 		{
 			m_invoiceTemplateService.Delete(id);
+			m_invoiceTemplateMessageService.OnChanged();
 		}
 	}
 }
