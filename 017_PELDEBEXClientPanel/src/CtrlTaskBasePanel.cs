@@ -173,7 +173,7 @@ namespace PELDEBEX.Client.Panel
                             m_grvMain.GetListSourceRowCellValue(re.ListSourceRow, m_colAssignedTo.FieldName);
 
 
-                        if (!assignees.Any(m => StringUtils.EqualsInvariant(m.User.Name, value)))
+                        if (assignees == null || !assignees.Any(m => StringUtils.EqualsInvariant(m.User.Name, value)))
                         {
                             re.Visible = false;
                             re.Handled = true; // 阻止默认筛选

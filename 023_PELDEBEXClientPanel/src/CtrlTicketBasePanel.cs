@@ -168,11 +168,11 @@ namespace PELDEBEX.Client.Panel
 					{
 						return;
 					}
-					IList<TicketAssignee> rowCellValues = m_grvMain.GetRowCellValue(e.ListSourceRow, m_colAssignedTo) as IList<TicketAssignee>;
+					IList<TicketAssignee> rowCellValues = m_grvMain.GetListSourceRowCellValue(e.ListSourceRow, m_colAssignedTo.FieldName) as IList<TicketAssignee>;
 					// A row passes when any of its assignees has a name equal to the chosen one
 					// under the invariant comparison. A ticket assigned to several users therefore
 					// shows under each of their names.
-					if (rowCellValues.Any(m => StringUtils.EqualsInvariant(m.User.Name, filterString)))
+					if (rowCellValues != null && rowCellValues.Any(m => StringUtils.EqualsInvariant(m.User.Name, filterString)))
 					{
 						break;
 					}
