@@ -133,6 +133,8 @@ namespace PELDEBEX.Client.Panel
 
         private void ViewKeydownEvent(object sender, KeyEventArgs e)
         {
+            if (e.KeyCode != System.Windows.Forms.Keys.Enter)
+                return;
             DownloadFile();
         }
 
@@ -176,6 +178,7 @@ namespace PELDEBEX.Client.Panel
             catch (Exception ex)
             {
                 _logger.LogError(ex, "FormTicketEditor.Download => execute the file");
+                PELDEBEXMessageBox.Show(ex.Message, LanguageService.GetString(ATTACHMENTS), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
