@@ -134,6 +134,7 @@ namespace PELDEBEX.Client.Panel
             if (!ctrlTicketDetails.ValidateControl())
             {
                 m_tpgDetails.Show();
+                m_tabMain.SelectedTabPage = m_tpgDetails;
                 return false;
             }
 
