@@ -42,6 +42,10 @@ namespace PELDEBEX.ServerCluster.Module
                 NHibernateUtil.Initialize(task.Opportunities);
                 NHibernateUtil.Initialize(task.Invoices);
                 NHibernateUtil.Initialize(task.Phones);
+                NHibernateUtil.Initialize(task.Trackings);
+                NHibernateUtil.Initialize(task.Reminders);
+                NHibernateUtil.Initialize(task.Attachments);
+                NHibernateUtil.Initialize(task.Assignees);
 
                 // Evicting before dispose hands back a plain detached object.
                 session.Evict(task);
