@@ -374,7 +374,11 @@ namespace PELDEBEX.ServerCluster.Module
 
         public override void Delete(Guid id)
         {
-            Delete(Get(id));
+            var task = Get(id);
+            if (task != null)
+            {
+                Delete(task);
+            }
         }
 
         /// <summary>
@@ -490,7 +494,11 @@ namespace PELDEBEX.ServerCluster.Module
             var taskStatusCompleted = m_taskStatusDao.LoadAll().FirstOrDefault(x => x.IsCompleted);
             foreach (var taskListView in taskListViews)
             {
-                var task = m_objectDao.Get(taskListView.Id);
+                var task = Get(taskListView.Id);
+                if (task == null)
+                {
+                    continue;
+                }
 
                 // Clearing the extension makes Update skip writing it, so the stored extension
                 // stays unchanged.
@@ -801,6 +809,7 @@ namespace PELDEBEX.ServerCluster.Module
                     .Where(task => task.OwnerId == userId || task.Assignees.Any(user => user.User.Id == userId))
                     .Select(EntityToListView())
                     .ToList()
+                    .Where(task => task.Status != null)
                     .GroupBy(task => task.Status)
                     .ToDictionary(statusBucket => statusBucket.Key.Name, statusBucket => statusBucket.Count());
         }
@@ -829,7 +838,10 @@ namespace PELDEBEX.ServerCluster.Module
                     task.Reminders.Remove(popupReminder);
                 }
 
-                Update(task);
+                if (task != null)
+                {
+                    Update(task);
+                }
             }
         }
 

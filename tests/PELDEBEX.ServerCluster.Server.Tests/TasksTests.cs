@@ -109,6 +109,18 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         [Fact]
+        public void MarkingATaskCompletedKeepsItsShares()
+        {
+            var reader = _server.Login("ann" + Guid.NewGuid().ToString("N")).Headers.GetValues(PELDEBEX.Utils.Common.ContextHeader.COOKIE_USER).Single();
+            var open = Call(HttpMethod.Get, "api/TaskStatus?pageSize=10")["data"].First(status => !(bool)status["isCompleted"]);
+            var task = Call(HttpMethod.Post, "api/Task", new JObject { ["Subject"] = "Send quote", ["Status"] = open, ["StartDate"] = DateTime.Today, ["EndDate"] = DateTime.Today, ["SharedToUsers"] = new JArray(reader) });
+            Call(HttpMethod.Post, "api/Service/ITaskService/MarkAsCompleted", new JArray { new JArray(new JObject { ["Id"] = task["id"], ["Status"] = open }) });
+            var got = Call(HttpMethod.Get, "api/Task/" + task["id"]);
+            Assert.Equal(100m, (decimal)got["percentComplete"]);
+            Assert.Equal(reader, (string)got["sharedToUsers"].Single());
+        }
+
+        [Fact]
         public void ANoteWithItsContactsAndTasks()
         {
             var contact = Guid.NewGuid();
