@@ -81,9 +81,11 @@ namespace PELDEBEX.ServerCluster.Module
             {
                 return null;
             }
-            // The Contains query returns templates in database order, not in TaskTemplateIds
-            // order, so the list order is not kept here.
-            taskTemplateList.TaskTemplates = _taskTemplateDao.GetQuery<TaskTemplate>().Where(m => taskTemplateList.TaskTemplateIds.Contains(m.Id)).ToList();
+            // The Contains query returns templates in database order, so they are sorted back
+            // into TaskTemplateIds order here.
+            var orderedIds = taskTemplateList.TaskTemplateIds.ToList();
+            taskTemplateList.TaskTemplates = _taskTemplateDao.GetQuery<TaskTemplate>().Where(m => taskTemplateList.TaskTemplateIds.Contains(m.Id)).ToList()
+                .OrderBy(m => orderedIds.IndexOf(m.Id)).ToList();
             return taskTemplateList;
         }
 
@@ -134,18 +136,17 @@ namespace PELDEBEX.ServerCluster.Module
                 _taskTemplateDao.Delete(taskTemplateId);
             }
 
-            // Update current objects (and add back associations)
-            foreach (var taskTemplate in existingTaskTemplates)
+            // Update current objects and create new ones (and add back associations in list order)
+            foreach (var taskTemplate in taskTemplateList.TaskTemplates)
             {
-                var result = _taskTemplateDao.Update(taskTemplate);
-                taskTemplateList.TaskTemplateIds.Add(result.Id);
-            }
-
-            // Create new objects (and add back associations)
-            foreach (var taskTemplate in newTaskTemplates)
-            {
-                var result = _taskTemplateDao.Save(taskTemplate);
-                taskTemplateList.TaskTemplateIds.Add(result.Id);
+                if (existingTaskTemplates.Contains(taskTemplate))
+                {
+                    taskTemplateList.TaskTemplateIds.Add(_taskTemplateDao.Update(taskTemplate).Id);
+                }
+                else
+                {
+                    taskTemplateList.TaskTemplateIds.Add(_taskTemplateDao.Save(taskTemplate).Id);
+                }
             }
 
             // Finally, update current listing
@@ -185,9 +186,8 @@ namespace PELDEBEX.ServerCluster.Module
         [Transaction(IsolationLevel = IsolationLevel.RepeatableRead)]
         public override void Delete(TaskTemplateList taskTemplateList)
         {
-            // Routes through base.Delete(Guid), which bypasses the template deletion done by
-            // Delete(Guid) in this class.
-            base.Delete(taskTemplateList.Id);
+            // Routes through Delete(Guid) in this class, which also deletes the task templates.
+            Delete(taskTemplateList.Id);
         }
     }
 }
