@@ -99,7 +99,9 @@ namespace PELDEBEX.Client.Panel {
 
 		private void Reposition() {
 			this.mainPanel.Visible = false;
+			var oldControls = this.mainPanel.Controls.Cast<System.Windows.Forms.Control>().ToList();
 			this.mainPanel.Controls.Clear();
+			oldControls.ForEach(c => c.Dispose());
 			// Starting from MinValue makes the first message get a header.
 			var today = DateTime.MinValue;
 			var sentAndRead = new List<Guid>();
@@ -130,7 +132,7 @@ namespace PELDEBEX.Client.Panel {
 			// control's lifetime token.
 			if (sentAndRead.Count > 0) {
 				Task.Delay(TimeSpan.FromSeconds(2), this.mLifecycleToken.Token).ContinueWith(t=> {
-					if (t.IsCompleted) {
+					if (t.Status == System.Threading.Tasks.TaskStatus.RanToCompletion) {
 						this.SMSDetailDB.MarkAsRead(sentAndRead);
 					}
 				});
@@ -197,6 +199,7 @@ namespace PELDEBEX.Client.Panel {
 		private async void Update(IdEventArgs args) {
 			Task loadingTask = Task.CompletedTask;
 			try { //tell user is processing
+				this.mDataLoadingToken?.Dispose();
 				this.mDataLoadingToken = new();
 				var ct = this.mDataLoadingToken.Token;
 				loadingTask = Task.Run(() => this.ShowBusy(ct), ct);
@@ -223,7 +226,7 @@ namespace PELDEBEX.Client.Panel {
 				// The token is cancelled before awaiting the busy task, so its one-second wait
 				// ends at once. CloseBusy then hides the panel even if it was shown.
 				this.mDataLoadingToken.Cancel();
-				await loadingTask;
+				try { await loadingTask; } catch (OperationCanceledException) { }
 				this.CloseBusy();
 				// This releases DataWorker, which blocks after each Invoke until this point so
 				// that only one load runs at a time.
@@ -299,7 +302,7 @@ namespace PELDEBEX.Client.Panel {
 		private void BtnSend_ClickHandler(object? sender, EventArgs e) {
 			// The text is sent, then the editor is cleared, which disables the button again
 			// through EditValueChanged.
-			if (!string.IsNullOrEmpty(this.memoEditor.Text)) {
+			if (this._subscribeEventArg != null && !string.IsNullOrEmpty(this.memoEditor.Text)) {
 				var args = new SMSSendDetailArgs {
 					SMSMainId = this._subscribeEventArg.Id,
 					UserId = Global.LoginUserId,
@@ -346,7 +349,6 @@ namespace PELDEBEX.Client.Panel {
 
 		private void RequestUpdate() {
 			this.mShowBusyEvent.Set();
-			this.mLifecycleToken.Cancel();
 		}
 
 		private ListResponse<SMSDetail> CreateEmptyResponse() {
@@ -375,6 +377,10 @@ namespace PELDEBEX.Client.Panel {
 		}
 
 		protected override void Dispose(bool disposing) {
+			if (disposing) {
+				LanguageService.LanguageChanged -= LanguageChanged;
+				this.mLifecycleToken.Cancel();
+			}
 			if (disposing && this.components != null) {
 				this.components.Dispose();
 			}
