@@ -107,7 +107,7 @@ namespace PELDEBEX.Client.Panel
         {
             // Only a change notification for this one property name toggles the progress panel.
             // Other properties of the messages view model are ignored.
-            if(e.PropertyName == nameof(m_viewModel.CtrlSMSMessagesViewModel))
+            if(e.PropertyName == nameof(m_viewModel.CtrlSMSMessagesViewModel.IsLoading))
             {
                 SetLoadingStatus(m_viewModel.CtrlSMSMessagesViewModel);
             }
