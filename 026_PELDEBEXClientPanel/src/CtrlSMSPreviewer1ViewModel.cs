@@ -207,9 +207,9 @@ namespace PELDEBEX.Client.Panel
         {
             string text = string.Empty;
             int numParts = GetMessagesPartsNumber(m_message);
-            // The label stays empty for exactly one part; any other count, including what an empty
-            // message gives, produces the counter text.
-            if (numParts != 1)
+            // The label stays empty unless the text needs more than one part, so an empty message
+            // produces no counter text.
+            if (numParts > 1)
                 text = string.Format(LanguageService.GetString(LanguageID.SMS_CharactersCounter), numParts);
             return text;
         }
