@@ -67,7 +67,13 @@ public class CtrlSMSTag : CtrlBase, IBindable<CtrlSMSTagViewModel>
 	{
 		// Each bind rebuilds every check box, so checked states come only from IsSelected and no
 		// earlier handler survives.
+		Control[] oldControls = new Control[flp.Controls.Count];
+		flp.Controls.CopyTo(oldControls, 0);
 		flp.Controls.Clear();
+		foreach (Control oldControl in oldControls)
+		{
+			oldControl.Dispose();
+		}
 		IList<BulkSMSTagInfo> tagInfos = vm.TagInfos;
 		int num = 0;
 		foreach (BulkSMSTagInfo tagInfo in tagInfos)
