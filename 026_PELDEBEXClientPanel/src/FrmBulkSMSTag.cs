@@ -83,7 +83,13 @@ namespace PELDEBEX.Client.Panel
             }
             // Clearing also removes the designer label lblSend from the panel; it stays only as a
             // style template for the generated labels.
+            Control[] objCleared = new Control[flpLabels.Controls.Count];
+            flpLabels.Controls.CopyTo(objCleared, 0);
             flpLabels.Controls.Clear();
+            foreach(Control ctrl in objCleared)
+            {
+                if(ctrl != lblSend) ctrl.Dispose();
+            }
 
             foreach(BulkSMSTagInfo info in e.BulkSMSTagInfos)
             {
@@ -164,6 +170,7 @@ namespace PELDEBEX.Client.Panel
             if(disposing)
             {
                 LanguageService.LanguageChanged -= LanguageService_LanguageChanged;
+                lblSend.Dispose();
             }
             if(disposing && (components != null))
             {
