@@ -265,7 +265,7 @@ namespace PELDEBEX.Client.Panel {
                 return;
             }
             // 分段确认
-            if (hasMultiple && PELDEBEXMessageBox.Show(LanguageService.GetString("AlertMultipleMessage"), "AlertCaption", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) != DialogResult.OK) {
+            if (hasMultiple && PELDEBEXMessageBox.Show(LanguageService.GetString("AlertMultipleMessage"), LanguageService.GetString("AlertCaption"), MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) != DialogResult.OK) {
                 return;
             }
             // 不等待返回
@@ -321,6 +321,9 @@ namespace PELDEBEX.Client.Panel {
                 await Task.Run(() => {
                     return ServerProvider.Server.SMSDetailDB.Send(smsSendDetailArgs);
                 });
+            } catch (Exception ex) {
+                var caption = LanguageService.GetString("SMSCaption");
+                PELDEBEXMessageBox.Show(ex.Message, caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             } finally {
                 loading?.Dispose();
             }
@@ -332,9 +335,9 @@ namespace PELDEBEX.Client.Panel {
         private string GetNumberOfPartsText() {
             var result = string.Empty;
             var messagesPartsNumber = this.GetMessagesPartsNumber(this.m_text);
-            // The label is blank only for exactly one part; any other count, including zero for an
-            // empty body, shows the message with that count.
-            if (messagesPartsNumber != 1) {
+            // The label is blank for one part or fewer; any higher count shows the message with
+            // that count.
+            if (messagesPartsNumber > 1) {
                 result = string.Format(LanguageService.GetString("TooManyCharactersMessage"), messagesPartsNumber);
             }
             return result;
