@@ -200,7 +200,7 @@ namespace PELDEBEX.Client.Panel
                 try
                 {
                     viewModel = CreateFrmBulkSMSViewModel(newBulkSMSEventArgs!);
-                    var editor = new FrmBulkSMS();
+                    using var editor = new FrmBulkSMS();
                     editor.Bind(viewModel);
                     Common.CenterFormStartPosition(editor, Global.Global.FrmMain);
                     // The bulk dialog is modal; anything but OK abandons the send without showing
