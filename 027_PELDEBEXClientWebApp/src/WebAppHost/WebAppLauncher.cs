@@ -113,7 +113,7 @@ namespace WebAppHost
 			catch (Exception ex)
 			{
 				// If the failure happens before the logger is assigned, logger is still null here.
-				logger.LogError(ex, "Global Exception Occurred");
+				logger?.LogError(ex, "Global Exception Occurred");
 				return -1;
 			}
 		}
