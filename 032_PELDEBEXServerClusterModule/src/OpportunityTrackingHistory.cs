@@ -67,9 +67,8 @@ namespace PELDEBEX.ServerCluster.Module
         /// <param name="obj">要比较对象以判断是否相等</param>
         public override bool Equals( object obj )
         {
-            // Reaches the history-typed operator, which tests references first, so there is no
-            // recursion.
-            if ( obj == this )
+            // Tests references directly, so no overloaded operator is involved.
+            if ( ReferenceEquals( obj, this ) )
             {
                 return true;
             }
