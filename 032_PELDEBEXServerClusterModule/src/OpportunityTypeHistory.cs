@@ -53,8 +53,8 @@ namespace PELDEBEX.ServerCluster.Module
         /// <param name="obj">要比较对象以判断是否相等</param>
         public override bool Equals( object obj )
         {
-            // Uses the typed operator, whose reference check prevents recursion.
-            if ( obj == this )
+            // Uses a plain reference check so that no equality operator is re-entered.
+            if ( ReferenceEquals( obj, this ) )
             {
                 return true;
             }
