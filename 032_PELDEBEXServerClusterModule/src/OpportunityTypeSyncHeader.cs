@@ -45,8 +45,8 @@ namespace PELDEBEX.ServerCluster.Module
         /// <param name="obj">要比较对象以判断是否相等</param>
         public override bool Equals( object obj )
         {
-            // Hits the typed operator, which tests references first.
-            if ( obj == this )
+            // Same instance is equal.
+            if ( ReferenceEquals( obj, this ) )
             {
                 return true;
             }
