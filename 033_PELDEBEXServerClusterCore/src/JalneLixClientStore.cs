@@ -53,11 +53,10 @@ namespace PELDEBEX.ServerCluster.Core
                 return Task.FromResult(default(Client));
             }
 
-            // A non-blank id that is not a Guid throws, unlike an unknown Guid, which returns
-            // null.
+            // A non-blank id that is not a Guid returns null, like an unknown Guid.
             if (!Guid.TryParse(clientId, out Guid clientGuid))
             {
-                throw new ArgumentOutOfRangeException("clientId", "Invalid clientId format");
+                return Task.FromResult(default(Client));
             }
 
             _clients.TryGetValue(clientGuid, out Client client);

@@ -33,7 +33,7 @@ namespace PELDEBEX.ServerCluster.Core.Tests
             Assert.Equal(new[] { "healthbabytemperature.example", "profile" }, client.AllowedScopes);
             Assert.Null(store.FindClientByIdAsync(" ").Result);
             Assert.Null(store.FindClientByIdAsync(Guid.NewGuid().ToString()).Result);
-            Assert.IsType<ArgumentOutOfRangeException>(Record.Exception(() => { store.FindClientByIdAsync("postman"); }));
+            Assert.Null(store.FindClientByIdAsync("postman").Result);
         }
 
         [Fact]
