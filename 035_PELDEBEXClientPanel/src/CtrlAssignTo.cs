@@ -126,6 +126,9 @@ namespace PELDEBEX.Client.Panel
         /// </summary>
         private void Handle_btnAssignedTo_Click(object sender, EventArgs e)
         {
+            if (Entity == null)
+                return;
+
             var userGroupList = PropertyGlobal.UserGroups;
 
             // Only enabled users are offered; an assignee whose user is disabled is kept in the
@@ -270,7 +273,8 @@ namespace PELDEBEX.Client.Panel
 
         private void InitializeComponent()
         {
-            barManager1 = new BarManager();
+            components = new Container();
+            barManager1 = new BarManager(components);
             barDockControlTop = new BarDockControl();
             barDockControlBottom = new BarDockControl();
             barDockControlLeft = new BarDockControl();
@@ -278,14 +282,14 @@ namespace PELDEBEX.Client.Panel
             barButtonItem1 = new BarButtonItem();
             barButtonItem2 = new BarButtonItem();
             barButtonItem3 = new BarButtonItem();
-            popupMenu1 = new PopupMenu();
+            popupMenu1 = new PopupMenu(components);
             bar3 = new Bar();
             bar2 = new Bar();
-            popupMenu2 = new PopupMenu();
+            popupMenu2 = new PopupMenu(components);
             barButtonItem4 = new BarButtonItem();
             barButtonItem5 = new BarButtonItem();
             barButtonItem6 = new BarButtonItem();
-            barManager2 = new BarManager();
+            barManager2 = new BarManager(components);
             bar4 = new Bar();
             bar5 = new Bar();
             barDockControl1 = new BarDockControl();
