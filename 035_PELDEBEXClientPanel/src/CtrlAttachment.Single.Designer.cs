@@ -43,7 +43,8 @@ namespace PELDEBEX.Client.Panel
 
         private void InitializeComponent()
         {
-            this.barManager = new DevExpress.XtraBars.BarManager();
+            this.components = new System.ComponentModel.Container();
+            this.barManager = new DevExpress.XtraBars.BarManager(this.components);
             this.barMain = new DevExpress.XtraBars.Bar();
             this.barAdd = new DevExpress.XtraBars.BarButtonItem();
             this.barOpen = new DevExpress.XtraBars.BarButtonItem();
@@ -65,8 +66,8 @@ namespace PELDEBEX.Client.Panel
             this.barDockControlLeft = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlRight = new DevExpress.XtraBars.BarDockControl();
             this.openFileDialog = new System.Windows.Forms.OpenFileDialog();
-            this.popupMenu = new DevExpress.XtraBars.PopupMenu();
-            this.mattachmentsBindingSource = new System.Windows.Forms.BindingSource();
+            this.popupMenu = new DevExpress.XtraBars.PopupMenu(this.components);
+            this.mattachmentsBindingSource = new System.Windows.Forms.BindingSource(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.barManager)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.attachmentSearchControlRepositoryItem)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.grdAttachment)).BeginInit();
