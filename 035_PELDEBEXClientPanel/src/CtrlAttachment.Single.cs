@@ -184,7 +184,7 @@ namespace PELDEBEX.Client.Panel
 
                     // The two branches differ only in the arguments passed to the compose action.
                     // Any failure in this method is logged and reported with the same warning box.
-                    if (relatedEntities.Count == 0 || recipients.Count > 0)
+                    if (relatedEntities.Count == 0 || recipients.Count == 0)
                     {
                         ComposeNewEmailEventArgs args = new ComposeNewEmailEventArgs
                         {
@@ -228,7 +228,7 @@ namespace PELDEBEX.Client.Panel
             if (e.Column == colTimestamp)
             {
                 DateTime oDate = (DateTime)e.Value;
-                e.DisplayText = oDate.ToLocalTime().ToString("dd/MM/yyyy hh:mm:ss");
+                e.DisplayText = oDate.ToLocalTime().ToString("dd/MM/yyyy HH:mm:ss");
             }
         }
 
@@ -468,7 +468,7 @@ namespace PELDEBEX.Client.Panel
 
             List<string> filePath = new List<string> { quoteFilePath };
 
-            if (linkedEntities.Count == 0 || recipients.Count > 0)
+            if (linkedEntities.Count == 0 || recipients.Count == 0)
             {
                 ComposeNewEmailEventArgs args = new ComposeNewEmailEventArgs
                 {
