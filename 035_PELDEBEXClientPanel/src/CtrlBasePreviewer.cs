@@ -166,7 +166,15 @@ namespace PELDEBEX.Client.Panel
                 // hidden after the indicator task has finished, so a late show cannot follow the
                 // hide.
                 m_cts.Cancel();
-                await loadingTask;
+                try
+                {
+                    await loadingTask;
+                }
+                catch (Exception ex)
+                {
+                    m_logger.LogError(ex, "Error on show preview");
+                }
+                m_cts.Dispose();
                 HideLoadingPanel();
                 m_outputEvent.Set();
             }
