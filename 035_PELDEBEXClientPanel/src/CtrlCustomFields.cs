@@ -147,15 +147,13 @@ namespace PELDEBEX.Client.Panel
                             case DataType.Guid:
                                 TextEdit guidInput = (TextEdit)input;
                                 // An empty text means "no identifier", and the stored value is
-                                // left as it was. Any non-empty text is expected to have passed
-                                // Input_Validating, because the Guid constructor throws on text
-                                // that is not an identifier.
-                                if (string.IsNullOrEmpty((string)guidInput.EditValue))
+                                // left as it was. Text that is not a complete identifier, such as
+                                // partial input, also leaves the stored value as it was.
+                                if (!Guid.TryParse((string)guidInput.EditValue, out Guid guidValue))
                                 {
                                     break;
                                 }
-                                _customFields.Extension.Extensions[dataMeta.Name] =
-                                    new Guid((string)guidInput.EditValue);
+                                _customFields.Extension.Extensions[dataMeta.Name] = guidValue;
                                 break;
                             case DataType.Boolean:
                             case DataType.YesNo:
@@ -238,8 +236,13 @@ namespace PELDEBEX.Client.Panel
                 // The data object is kept and written back into by the Data getter, so the caller
                 // receives the same instance with its Extension updated.
                 _customFields = value;
-                // Clearing removes the old section groups. Their inputs are not disposed here.
+                // Clearing removes the old section groups, which are then disposed with their inputs.
+                Control[] oldSections = m_tableLayout.Controls.Cast<Control>().ToArray();
                 m_tableLayout.Controls.Clear();
+                foreach (Control oldSection in oldSections)
+                {
+                    oldSection.Dispose();
+                }
 
                 EntityMetaComparer comparer = new EntityMetaComparer();
                 // Metadatas is sorted in place on the caller's object. The sort order decides both
@@ -344,7 +347,7 @@ namespace PELDEBEX.Client.Panel
                                 }
                                 else
                                 {
-                                    intInput.Value = (int)dataValue;
+                                    intInput.Value = Convert.ToDecimal(dataValue);
                                 }
                             }
                             intInput.Validating += Input_Validating;
@@ -358,7 +361,7 @@ namespace PELDEBEX.Client.Panel
                             floatInput.Tag = meta;
                             if (dataValue != null)
                             {
-                                floatInput.Value = (decimal)(double)dataValue;
+                                floatInput.Value = Convert.ToDecimal(dataValue);
                             }
                             floatInput.Validating += Input_Validating;
                             floatInput.ValueChanged += InputValueChanged;
@@ -389,7 +392,7 @@ namespace PELDEBEX.Client.Panel
                             // The SQL minimum date stands for "no date". An empty date is shown as
                             // NullText, and the Popup handler moves the calendar away from it.
                             dateInput.Properties.NullDate = _nullDate;
-                            dateInput.Properties.NullText = "lblDateNullText";
+                            dateInput.Properties.NullText = LanguageService.GetString("lblDateNullText");
                             dateInput.Tag = meta;
                             // With no stored value the editor holds NullDate. The getter's null
                             // check only skips when EditValue itself is null, so the NullDate
@@ -699,8 +702,8 @@ namespace PELDEBEX.Client.Panel
 
         /// <summary>
         /// Inputs are switched to read-only, not disabled, so their values stay readable. The match
-        /// is on the exact runtime type, so CheckedComboBoxEdit, which is a distinct type, is not
-        /// covered by the ComboBoxEdit branch.
+        /// is on the exact runtime type, so CheckedComboBoxEdit, which is a distinct type, has its
+        /// own branch.
         /// </summary>
         public void SetEnabled(bool isEnabled)
         {
@@ -739,6 +742,11 @@ namespace PELDEBEX.Client.Panel
                     {
                         ComboBoxEdit lstInput = (ComboBoxEdit)input;
                         lstInput.Properties.ReadOnly = !isEnabled;
+                    }
+                    else if(controlType == typeof(CheckedComboBoxEdit))
+                    {
+                        CheckedComboBoxEdit chkInput = (CheckedComboBoxEdit)input;
+                        chkInput.Properties.ReadOnly = !isEnabled;
                     }
                     else if(controlType == typeof(FlowLayoutPanel))
                     {
