@@ -153,7 +153,7 @@ namespace PELDEBEX.Client.Panel
 
         private void m_lbLinkedTo_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Delete) RemoveAction();
+            if (e.KeyCode == Keys.Delete && bbiRemove.Visibility != BarItemVisibility.Never) RemoveAction();
         }
 
         private void bbiLink_ItemClick(object sender, EventArgs e)
