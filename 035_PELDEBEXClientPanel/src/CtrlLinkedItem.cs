@@ -714,8 +714,8 @@ namespace PELDEBEX.Client.Panel
         protected override void OnLanguageChanged()
         {
             base.OnLanguageChanged();
-            gvcName.Caption = LanguageService.GetString(LanguageConstant.MsgDateCreated);
-            DateCreated.Caption = LanguageService.GetString(LanguageConstant.MsgDateModified);
+            gvcName.Caption = "Name";
+            DateCreated.Caption = LanguageService.GetString(LanguageConstant.MsgDateCreated);
             // A null caption falls back to a localized default. An empty caption is kept, and the
             // label then shows it as empty.
             lbl_Caption.Text = Caption ?? LanguageService.GetString(LanguageConstant.Attachment);
@@ -753,6 +753,7 @@ namespace PELDEBEX.Client.Panel
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.grcMain = new DevExpress.XtraGrid.GridControl();
             this.m_grvMain = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.From = new DevExpress.XtraGrid.Columns.GridColumn();
@@ -767,7 +768,7 @@ namespace PELDEBEX.Client.Panel
             this.gvcAction = new DevExpress.XtraGrid.Columns.GridColumn();
             this.m_repBtnRemove = new DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit();
             this.lbl_Caption = new DevExpress.XtraEditors.LabelControl();
-            this.barManager1 = new DevExpress.XtraBars.BarManager();
+            this.barManager1 = new DevExpress.XtraBars.BarManager(this.components);
             this.Bar2 = new DevExpress.XtraBars.Bar();
             this.m_mnh_Edit = new DevExpress.XtraBars.BarButtonItem();
             this.m_mnh_Find = new DevExpress.XtraBars.BarButtonItem();
@@ -777,7 +778,7 @@ namespace PELDEBEX.Client.Panel
             this.barDockControlBottom = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlLeft = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlRight = new DevExpress.XtraBars.BarDockControl();
-            this.pmnEntity = new DevExpress.XtraBars.PopupMenu();
+            this.pmnEntity = new DevExpress.XtraBars.PopupMenu(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.grcMain)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.m_grvMain)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.m_repPictureEdit)).BeginInit();
