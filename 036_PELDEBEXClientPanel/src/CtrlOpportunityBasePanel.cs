@@ -217,8 +217,8 @@ namespace PELDEBEX.Client.Panel
 				if ((m_bdsListView.List[0] as OpportunityListView) is OpportunityListView oppListView && m_colSalesAmount.Summary.Count > 0)
 				{
 					// The format string is built by concatenation, so a null Currency or null
-					// Symbol leaves just "{0:c" followed by "}" and the total loses its symbol.
-					m_colSalesAmount.Summary[0].DisplayFormat = "{0:c}" + oppListView.Currency?.Symbol + "}";
+					// Symbol leaves just the number and the total loses its symbol.
+					m_colSalesAmount.Summary[0].DisplayFormat = oppListView.Currency?.Symbol + "{0:n}";
 				}
 			}
 		}
@@ -694,14 +694,13 @@ namespace PELDEBEX.Client.Panel
 						return;
 
 					// The cell value is cast with "as", so a row whose assignee value is not an
-					// IList<OpportunityAssignee> gives null here, and the Any call below then
-					// fails on it.
-					var assignees = m_grvMain.GetRowCellValue(e.ListSourceRow, m_colAssignedTo) as IList<OpportunityAssignee>;
+					// IList<OpportunityAssignee> gives null here, and such a row is hidden.
+					var assignees = m_grvMain.GetListSourceRowCellValue(e.ListSourceRow, m_colAssignedTo.FieldName) as IList<OpportunityAssignee>;
 
 					// A row stays visible when any one of its assignees matches the chosen name,
 					// compared with StringUtils.EqualsInvariant. Setting Handled only when a row
 					// is hidden lets the grid's default filtering decide for every matching row.
-					if (assignees.Any(m => StringUtils.EqualsInvariant(m.User.Name, sUser)))
+					if (assignees != null && assignees.Any(m => StringUtils.EqualsInvariant(m.User.Name, sUser)))
 					{
 						return;
 					}
@@ -802,10 +801,10 @@ namespace PELDEBEX.Client.Panel
 				{
 					var currency = m_grvMain.GetListSourceRowCellValue(e.ListSourceRowIndex, CommonField.Currency.ToString()) as PELDEBEX.ServerCluster.Property.Currency;
 
-					// The symbol fills the {0:c} slot and the raw amount fills {1}, so a string
-					// symbol such as "$" with a value of 1500 reads "$1500", unformatted. The
+					// The symbol fills the {0} slot and the amount fills {1} with two decimals,
+					// so a symbol such as "$" with a value of 1500 reads "$1,500.00". The
 					// column's own "c2" format is overridden here.
-					e.DisplayText = string.Format("{0:c}{1}",
+					e.DisplayText = string.Format("{0}{1:n2}",
 											currency?.Symbol,
 											e.Value);
 				}
