@@ -343,11 +343,11 @@ namespace PELDEBEX.Client.Panel
         /// <param name="e"></param>
         private void m_dtCloseDate_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e)
         {
-            // Only an old value that is not a non-blank string (null, or not a string) with a
+            // Only an old value that is null or a blank string with a
             // non-null new value gets the default time. A DateTime old value is never a string, so
             // replacing an existing date keeps the picked time. Example: a first pick of
             // 2024-03-05 14:30 becomes 2024-03-05 09:00:00.
-            if (string.IsNullOrWhiteSpace(e.OldValue as string) && e.NewValue != null)
+            if ((e.OldValue == null || (e.OldValue is string && string.IsNullOrWhiteSpace((string)e.OldValue))) && e.NewValue != null)
             {
                 DateTime dt = (DateTime)e.NewValue;
                 DateTime dtDefault = new DateTime(dt.Year, dt.Month, dt.Day, 9, 0, 0);
@@ -362,9 +362,9 @@ namespace PELDEBEX.Client.Panel
         /// <param name="e"></param>
         private void m_dtFollowUp_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e)
         {
-            // Same first-pick rule as the close date: when the old value is not a non-blank string
+            // Same first-pick rule as the close date: when the old value is null or a blank string
             // and a date arrives, the time part is forced to 09:00:00 and seconds are cleared.
-            if (string.IsNullOrWhiteSpace(e.OldValue as string) && e.NewValue != null)
+            if ((e.OldValue == null || (e.OldValue is string && string.IsNullOrWhiteSpace((string)e.OldValue))) && e.NewValue != null)
             {
                 DateTime dt = (DateTime)e.NewValue;
                 DateTime dtDefault = new DateTime(dt.Year, dt.Month, dt.Day, 9, 0, 0);
