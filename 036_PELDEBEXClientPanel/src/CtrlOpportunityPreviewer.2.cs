@@ -262,7 +262,12 @@ public partial class CtrlOpportunityPreviewer : CtrlOpportunityPreviewerBase
         var texts = new List<MemoEdit>();
 
         // Labels and boxes are rebuilt from scratch on every load.
+        var oldControls = m_pnlCustomField.Controls.Cast<System.Windows.Forms.Control>().ToArray();
         m_pnlCustomField.Controls.Clear();
+        foreach (var oldControl in oldControls)
+        {
+            oldControl.Dispose();
+        }
 
         foreach (IEntityMeta opportunityMeta in opportunityMetas.OrderBy(_metadata => _metadata.OrderIndex))
         {
