@@ -24,7 +24,7 @@ namespace PELDEBEX.Client.Panel
         public DownloadWorker()
 		{
             m_documentDB = ServerProvider.Server.DocumentDB;
-			m_itemType = ItemType.LeadSheet;
+			m_itemType = ItemType.Opportunity;
 		}
 
 		protected override string Download(DepotItem args, bool ifRaiseProgress)
