@@ -108,7 +108,7 @@ namespace AddRosterWindows
 			{
 				// Close may raise Closed, whose handler takes the same lock; Clear afterwards
 				// empties the map either way.
-				foreach (var form in Dictionary.Values)
+				foreach (var form in new List<Form>(Dictionary.Values))
 				{
 					form.Close();
 				}
