@@ -58,6 +58,7 @@ namespace MergeRosterWindows
 				{
 					// Modal display keeps the lock held until the window is closed.
 					frmMerge.ShowDialog();
+					frmMerge.Dispose();
 				}
 				else
 				{
@@ -97,6 +98,7 @@ namespace MergeRosterWindows
 				if (isModel)
 				{
 					frmMerge.ShowDialog();
+					frmMerge.Dispose();
 				}
 				else
 				{
@@ -113,7 +115,7 @@ namespace MergeRosterWindows
 			using (TimedLock.Lock(Lock))
 			{
 				// Each form is closed before the map is cleared, so no entry outlives CloseAll.
-				foreach (var form in Dictionary.Values)
+				foreach (var form in new List<Form>(Dictionary.Values))
 				{
 					form.Close();
 				}
