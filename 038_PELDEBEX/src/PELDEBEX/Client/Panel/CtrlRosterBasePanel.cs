@@ -177,8 +177,23 @@ namespace PELDEBEX.Client.Panel
 
             // The token is passed to both the server call and the task, so a cancel can stop the
             // task before it starts or stop the fetch while it runs.
-            Roster roster = await System.Threading.Tasks.Task.Factory.StartNew(() => ServerProvider.Server.RosterDB.Get(listView.Id, false, cts.Token), cts.Token);
-            frmProgress.Close();
+            Roster roster = null;
+            try
+            {
+                roster = await System.Threading.Tasks.Task.Factory.StartNew(() => ServerProvider.Server.RosterDB.Get(listView.Id, false, cts.Token), cts.Token);
+            }
+            catch (OperationCanceledException)
+            {
+            }
+            catch (Exception ex)
+            {
+                Logger.LogError(ex, "Error loading roster");
+                PELDEBEXMessageBox.Show(LanguageService.GetString("An error occurred during operation. Please try again later."), LanguageService.GetString("Operation Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                frmProgress.Close();
+            }
 
             // A null roster, for example after a fetch that ended early, opens no label window.
             if (roster == null)
@@ -246,30 +261,27 @@ namespace PELDEBEX.Client.Panel
                 // reported to the user in a generic error box.
                 try
                 {
-                    await System.Threading.Tasks.Task.Run(() =>
+                    // When members have been deleted, the user chooses which of them to
+                    // remove. If the dialog is closed without OK, no sync takes place.
+                    IList<RosterMember> deletedMembers = await System.Threading.Tasks.Task.Run(() => ServerProvider.Server.RosterDB.FindDeletedRosterMembers(listView.Id), cts.Token);
+                    // Null ids are passed when there are no deleted members, so there is
+                    // nothing to remove.
+                    IList<Guid> ids = null;
+                    if (deletedMembers.Count > 0)
                     {
-                        // When members have been deleted, the user chooses which of them to
-                        // remove. If the dialog is closed without OK, no sync takes place.
-                        IList<RosterMember> deletedMembers = ServerProvider.Server.RosterDB.FindDeletedRosterMembers(listView.Id);
-                        if (deletedMembers.Count > 0)
+                        FrmConfirmSyncDelete frmConfirmSyncDelete = new FrmConfirmSyncDelete(deletedMembers, listView.Name);
+                        Common.CenterFormStartPosition(frmConfirmSyncDelete, Global.Global.FrmMain);
+                        if (frmConfirmSyncDelete.ShowDialog(this) != DialogResult.OK)
                         {
-                            FrmConfirmSyncDelete frmConfirmSyncDelete = new FrmConfirmSyncDelete(deletedMembers, listView.Name);
-                            Common.CenterFormStartPosition(frmConfirmSyncDelete, Global.Global.FrmMain);
-                            if (frmConfirmSyncDelete.ShowDialog(this) == DialogResult.OK)
-                            {
-                                // Only the ids the user ticked are sent, so deleted members left
-                                // unticked are not removed.
-                                IList<Guid> ids = frmConfirmSyncDelete.SelectedIds;
-                                ServerProvider.Server.RosterDB.SyncRosterMembers(listView.Id, ids, frmProgress, cts.Token);
-                            }
+                            return;
                         }
-                        else
-                        {
-                            // Null ids are passed when there are no deleted members, so there is
-                            // nothing to remove.
-                            ServerProvider.Server.RosterDB.SyncRosterMembers(listView.Id, null, frmProgress, cts.Token);
-                        }
-                    }, cts.Token);
+
+                        // Only the ids the user ticked are sent, so deleted members left
+                        // unticked are not removed.
+                        ids = frmConfirmSyncDelete.SelectedIds;
+                    }
+
+                    await System.Threading.Tasks.Task.Run(() => ServerProvider.Server.RosterDB.SyncRosterMembers(listView.Id, ids, frmProgress, cts.Token), cts.Token);
                 }
                 catch (OperationCanceledException)
                 {
@@ -279,7 +291,7 @@ namespace PELDEBEX.Client.Panel
                     Logger.LogError(ex, "Error syncing roster");
                     string title = LanguageService.GetString("Operation Error");
                     string message = LanguageService.GetString("An error occurred during operation. Please try again later.");
-                    PELDEBEXMessageBox.Show(title, message, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    PELDEBEXMessageBox.Show(message, title, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             finally
