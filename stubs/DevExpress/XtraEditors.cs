@@ -124,12 +124,27 @@ namespace DevExpress.XtraEditors
     {
         private AppearanceObject appearance;
         public AppearanceObject Appearance => appearance ??= new AppearanceObject(this);
+        private bool autoSizeVertical;
+        /// <summary>Vertical keeps the width and sets the height to the text's, wrapped to that width, at each change of the text.</summary>
         public LabelAutoSizeMode AutoSizeMode
         {
-            get => AutoSize ? LabelAutoSizeMode.Horizontal : LabelAutoSizeMode.None;
-            set => AutoSize = value == LabelAutoSizeMode.Horizontal || value == LabelAutoSizeMode.Default;
+            get => AutoSize ? LabelAutoSizeMode.Horizontal : autoSizeVertical ? LabelAutoSizeMode.Vertical : LabelAutoSizeMode.None;
+            set { AutoSize = value == LabelAutoSizeMode.Horizontal || value == LabelAutoSizeMode.Default; autoSizeVertical = value == LabelAutoSizeMode.Vertical; }
+        }
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            if (autoSizeVertical)
+                Height = TextRenderer.MeasureText(Text, Font, new System.Drawing.Size(Width - Padding.Horizontal, int.MaxValue), TextFormatFlags.WordBreak).Height + Padding.Vertical;
         }
         public LabelLineOrientation LineOrientation { get; set; }
+        /// <summary>Whether the text's &lt;br&gt; tags are shown as line breaks.</summary>
+        public bool AllowHtmlString { get; set; }
+        public override string Text
+        {
+            get => base.Text;
+            set => base.Text = AllowHtmlString && value != null ? System.Text.RegularExpressions.Regex.Replace(value, "<br\\s*/?>", Environment.NewLine, System.Text.RegularExpressions.RegexOptions.IgnoreCase) : value;
+        }
         public new BorderStyles BorderStyle
         {
             get => base.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Simple;

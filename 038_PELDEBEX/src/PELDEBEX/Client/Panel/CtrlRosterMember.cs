@@ -199,7 +199,7 @@ public class CtrlRosterMember : CtrlRosterMemberBase
         m_tiRosterToGathering.Visibility =
             Global.Global.IsEnabled(ClientFeatureType.Gathering) ? BarItemVisibility.Always : BarItemVisibility.Never;
 
-        m_chkEventList.DisplayMember = "PostAddress";
+        m_chkEventList.DisplayMember = "Description";
         m_chkEventList.ValueMember = "PostAddress";
         m_chkEventList.CheckMember = "IsChecked";
 
@@ -1086,6 +1086,7 @@ public class CtrlRosterMember : CtrlRosterMemberBase
             // Focus is needed so that Leave fires later and hides the panel again.
             m_pnlPreview.Focus();
             // Line breaks are turned into <br> tags for display in the label.
+            lblPreview.AllowHtmlString = true;
             lblPreview.Text = previewText.Replace("\r\n", "<br>");
         }
     }
@@ -2174,7 +2175,7 @@ public class CtrlRosterMember : CtrlRosterMemberBase
 
         public string Description => _textToDisplay;
 
-        public bool IsChecked { get; }
+        public bool IsChecked { get; set; }
 
         #endregion
     }
