@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Runtime.InteropServices;
 using PELDEBEX.Client.Icon;
 using PELDEBEX.Client.Language;
 using PELDEBEX.ServerCluster.Module;
@@ -24,6 +25,7 @@ namespace PELDEBEX.Client.Panel
             SetGridViewTheme();
             SetRepositoryItemTheme();
             InitEvent();
+            SetLanguageStringTable();
             this.gridControl.DataSource = rosterMembers;
             // Every row starts selected, so confirming without changes returns all members.
             this.m_gridView.SelectAll();
@@ -34,7 +36,15 @@ namespace PELDEBEX.Client.Panel
             this.m_gridView.OptionsLayout.StoreDataSettings = false;
             this.gridView1.OptionsLayout.StoreDataSettings = false;
             // Builds the form icon from the Sync image via GetHicon.
-            this.Icon = System.Drawing.Icon.FromHandle(new Bitmap(ControlIconList.ImageList.Images[ControlIconList.Sync]).GetHicon());
+            using (var bitmap = new Bitmap(ControlIconList.ImageList.Images[ControlIconList.Sync]))
+            {
+                var hIcon = bitmap.GetHicon();
+                using (var icon = System.Drawing.Icon.FromHandle(hIcon))
+                {
+                    this.Icon = (System.Drawing.Icon)icon.Clone();
+                }
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT) DestroyIcon(hIcon);
+            }
             repositoryItemStyleController.SmallImages = ControlIconList.ImageList;
             // Item values must match the keys set in OnCustomUnboundColumnData for the icons to
             // show.
@@ -43,6 +53,8 @@ namespace PELDEBEX.Client.Panel
                 new DevExpress.XtraEditors.Controls.ImageComboBoxItem("", ControlIconList.Contact,ControlIconList.Contact)
             });
         }
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
         private void InitEvent()
         {
             LanguageService.LanguageChanged += OnLanguangChanged;
@@ -114,8 +126,7 @@ namespace PELDEBEX.Client.Panel
         }
         private void SetLanguageStringTable()
         {
-            // Texts are set only when the language changes, so the designer defaults show until
-            // then.
+            // Texts are set on construction and again whenever the language changes.
             this.Text = LanguageService.GetString(LanguageConst.ConfirmSyncRoster);
             this.columnName.Caption = LanguageService.GetString(LanguageConst.Select);
             this.tipsLb.Text = LanguageService.GetString(LanguageConst.ConfirmSyncRosterDes);
