@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -31,8 +32,19 @@ namespace PELDEBEX.Client.Panel
 
         private void RegisterFormIcon()
         {
-            Icon = System.Drawing.Icon.FromHandle(new Bitmap(ControlIconList.ImageList.Images[ControlIconList.Roster]).GetHicon());
+            using (var bitmap = new Bitmap(ControlIconList.ImageList.Images[ControlIconList.Roster]))
+            {
+                var handle = bitmap.GetHicon();
+                using (var icon = System.Drawing.Icon.FromHandle(handle))
+                {
+                    Icon = (System.Drawing.Icon)icon.Clone();
+                }
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT) DestroyIcon(handle);
+            }
         }
+
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr handle);
 
         private void RegisterForm()
         {
@@ -74,16 +86,28 @@ namespace PELDEBEX.Client.Panel
             var task = System.Threading.Tasks.Task.Factory.StartNew(() => ServerProvider.Server.RosterDB.Merge(name, _mergeRoster.RosterListViews, progress, cancel.Token), cancel.Token);
             // A cancelled or failing merge makes this await throw, so the reload and Close below
             // are skipped.
-            var roster = await task;
-
-            // Reload only when the server returned a new roster, using its Id to target the tree
-            // reload.
-            if (roster != null)
+            try
             {
-                Framework.Actions.PerformAction("Roster.ReloadRosterItems", "GridTreeReloadImpl", this, new IdEventArgs(roster.Id));
-            }
+                var roster = await task;
 
-            Close();
+                // Reload only when the server returned a new roster, using its Id to target the tree
+                // reload.
+                if (roster != null)
+                {
+                    Framework.Actions.PerformAction("Roster.ReloadRosterItems", "GridTreeReloadImpl", this, new IdEventArgs(roster.Id));
+                }
+
+                Close();
+            }
+            catch (OperationCanceledException)
+            {
+            }
+            catch (Exception ex)
+            {
+                progress.InvokeClose();
+                PELDEBEXMessageBox.Show(this, ex.Message, LanguageService.GetString("LblError"),
+                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void DicionaryLanguageChanged(object e, string o)
