@@ -47,7 +47,7 @@ namespace PELDEBEX.Client.Tests
             IModule opened = null;
             System.Collections.Generic.List<ToolStrip> toolbars = null;
             var stage = 1;
-            System.Collections.Generic.List<string> listed = null, previewed = null, members = null, attendees = null, refusals = new System.Collections.Generic.List<string>();
+            System.Collections.Generic.List<string> listed = null, previewed = null, members = null, attendees = null, mergeColumns = null, refusals = new System.Collections.Generic.List<string>();
             Run(user, main =>
             {
                 var merge = Application.OpenForms.OfType<FrmMergeRoster>().FirstOrDefault();
@@ -96,6 +96,8 @@ namespace PELDEBEX.Client.Tests
                 }
                 else if ((stage == 4 || stage == 5 && refusals.Count == 1) && merge != null)
                 {
+                    // The merge window lists the rosters with their names and priorities.
+                    if (stage == 5) mergeColumns = Descendants(merge).OfType<DataGridView>().SelectMany(g => g.Columns.Cast<DataGridViewColumn>()).Where(c => c.Visible).Select(c => c.DataPropertyName).ToList();
                     // An empty name is refused; the merge runs once the window has a name.
                     Descendants(merge).Single(c => c.Name == "edtName").Text = stage == 4 ? " " : "Merged " + user;
                     var ok = Descendants(merge).OfType<Button>().Single(c => c.Name == "btnOK");
@@ -113,6 +115,8 @@ namespace PELDEBEX.Client.Tests
             var gathering = ServerProvider.Server.GatheringDB.LoadAll().Single(g => g.Name == "Fair " + user);
             Assert.Equal(new[] { "Ann", "Bob" }, ServerProvider.Server.GatheringDB.Get(gathering.Id).Attendees.Select(a => a.FirstName).OrderBy(n => n));
             Assert.Single(refusals);
+            Assert.Contains("Name", mergeColumns);
+            Assert.Contains("Priority", mergeColumns);
             Assert.Single(toolbars);
             var merged = ServerProvider.Server.RosterDB.LoadAll_().Data.Single(row => row.Name == "Merged " + user);
             Assert.Equal(new[] { "Ann", "Bob", "Cy" }, ServerProvider.Server.RosterDB.Get(merged.Id).Members.Select(member => member.FirstName).OrderBy(name => name));

@@ -133,9 +133,24 @@ namespace PELDEBEX.Client.Panel
 			// observe.
 			Task<global::PELDEBEX.ServerCluster.Module.Roster> mergeTask = Task.Factory.StartNew(() => Server.RosterDB.Merge(oldRosterName, mergeArgs.RosterListViews, frmProgress, ct), ct);
 			// Awaiting resumes on the UI thread, so the Close and PerformAction calls below run
-			// there. A cancellation before the task starts makes this await throw, and the
-			// exception escapes the async void handler.
-			global::PELDEBEX.ServerCluster.Module.Roster newRoster = await mergeTask;
+			// there. A cancellation or a failed merge makes this await throw; the exception is
+			// handled here and the progress window is closed.
+			global::PELDEBEX.ServerCluster.Module.Roster newRoster;
+			try
+			{
+				newRoster = await mergeTask;
+			}
+			catch (OperationCanceledException)
+			{
+				frmProgress.InvokeClose();
+				return;
+			}
+			catch (Exception ex)
+			{
+				frmProgress.InvokeClose();
+				PELDEBEXMessageBox.Show(this, ex.Message, LanguageService.GetString(595), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
 			// A null result means no group was produced, so nothing is opened and the dialog just
 			// closes.
 			if (newRoster != null)
@@ -311,7 +326,7 @@ namespace PELDEBEX.Client.Panel
 			colImage.Width = 26;
 			supportPicEdit.Name = "SupportPicEdit";
 			colName.Caption = "名称";
-			colName.FieldName = "名称";
+			colName.FieldName = "Name";
 			colName.Name = "UserName";
 			colName.OptionsColumn.AllowEdit = false;
 			colName.OptionsColumn.ReadOnly = true;
@@ -323,7 +338,7 @@ namespace PELDEBEX.Client.Panel
 			colPriority.AppearanceCell.TextOptions.HAlignment = global::DevExpress.Utils.HorzAlignment.Center;
 			colPriority.Caption = "优先级";
 			colPriority.ColumnEdit = repItemBtnPriority;
-			colPriority.FieldName = "优先级";
+			colPriority.FieldName = "Priority";
 			colPriority.Name = "Priority";
 			colPriority.OptionsColumn.AllowSize = false;
 			colPriority.OptionsFilter.AllowFilter = false;
