@@ -246,6 +246,12 @@ namespace PELDEBEX.Client.Panel
         /// </summary>
         void rbPrintPerson_CheckedChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
+            if ((e.Item == rbPrintPerson_1_3 && !rbPrintPerson_1_3.Checked) ||
+                (e.Item == rbPrintPerson_38_4 && !rbPrintPerson_38_4.Checked) ||
+                (e.Item == rbPrintPerson_6_8 && !rbPrintPerson_6_8.Checked))
+            {
+                return;
+            }
             var value = string.Empty;
             if (e.Item == rbPrintPerson_38_4)
             {
@@ -259,6 +265,7 @@ namespace PELDEBEX.Client.Panel
             {
                 value = "1";
             }
+            if (barSubItem_Settings.Visibility != DevExpress.XtraBars.BarItemVisibility.Never)
             Access.Proxy.ServerProvider.Server.UserSettingDB.SaveOrUpdate(new ServerCluster.Server.UserSetting() {
 				UserId = Global.Global.LoginUserId,
 				Key = PrintLabelSettingKey,
