@@ -135,7 +135,22 @@ namespace PELDEBEX.Client.Panel
 				progressForm.Show();
 
 				// Call to update Roster Members
-				var savedMembers = await Task.Factory.StartNew(() => ServerProvider.Server.RosterDB.UpdateRosterMembers(updatedMembers, progressForm, cancelToken), cancelToken);
+				var updateTask = Task.Factory.StartNew(() => ServerProvider.Server.RosterDB.UpdateRosterMembers(updatedMembers, progressForm, cancelToken), cancelToken);
+				try
+				{
+					await updateTask;
+				}
+				catch (Exception ex)
+				{
+					// A cancelled token has already closed the progress window.
+					if (!cancelToken.IsCancellationRequested)
+					{
+						progressForm.InvokeClose();
+						PELDEBEXMessageBox.Show(this, ex.Message, LanguageService.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					}
+					return;
+				}
+				var savedMembers = updateTask.Result;
 
 				// Check cancellation
 				if (cancelToken.IsCancellationRequested)
@@ -183,7 +198,20 @@ namespace PELDEBEX.Client.Panel
 				progress.Show();
 
 				// Call to remove Roster Members
-				await Task.Factory.StartNew(() => ServerProvider.Server.RosterDB.RemoveRosterMembers(deletedMembers, progress, cancelToken), cancelToken);
+				try
+				{
+					await Task.Factory.StartNew(() => ServerProvider.Server.RosterDB.RemoveRosterMembers(deletedMembers, progress, cancelToken), cancelToken);
+				}
+				catch (Exception ex)
+				{
+					// A cancelled token has already closed the progress window.
+					if (!cancelToken.IsCancellationRequested)
+					{
+						progress.InvokeClose();
+						PELDEBEXMessageBox.Show(this, ex.Message, LanguageService.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					}
+					return;
+				}
 
 				// Check cancellation
 				if (cancelToken.IsCancellationRequested)
