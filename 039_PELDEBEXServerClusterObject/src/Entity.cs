@@ -37,17 +37,15 @@ namespace PELDEBEX.ServerCluster.Object
 		public EntityType EntityType { get; set; }
 
 		/// <summary>
-		/// Reports only equality: 0 when Id and EntityType both match, otherwise -1, so it gives no
-		/// ordering and is not antisymmetric.
+		/// Orders by EntityType, then by Id; 0 when Id and EntityType both match.
 		/// </summary>
 		public int CompareTo( object obj )
 		{
-			// obj.GetType() is called directly, so a null argument throws here; a subclass
-			// instance always returns -1.
-			if( obj.GetType() != typeof( Entity ) )
+			// An argument that is not an entity returns -1.
+			if( !( obj is Entity entity ) )
 				return -1;
-			var entity = (Entity)obj;
-			return Id == entity.Id && EntityType == entity.EntityType ? 0 : -1;
+			var result = EntityType.CompareTo( entity.EntityType );
+			return result != 0 ? result : Id.CompareTo( entity.Id );
 		}
 
 		#region Operators
@@ -428,10 +426,12 @@ namespace PELDEBEX.ServerCluster.Object
 		[DataMember] public FilterOperation Operation { get; set; }
 
 		/// <summary>
-		/// Read-only and derived from Operation; any value not listed falls back to "=".
+		/// Derived from Operation, and an assigned value is ignored; any value not listed falls back to "=".
 		/// </summary>
 		[DataMember]
-		public string Operator => Operation switch
+		public string Operator
+		{
+			get => Operation switch
 		{
 			FilterOperation.Equal            => "=",
 			FilterOperation.NotEqual         => "!=",
@@ -444,6 +444,9 @@ namespace PELDEBEX.ServerCluster.Object
 			FilterOperation.EndsWith         => "like(end){1}",
 			_                                => "="
 		};
+			// ReSharper disable once ValueParameterNotUsed
+			private set { }
+		}
 
 		#region Operators
 
