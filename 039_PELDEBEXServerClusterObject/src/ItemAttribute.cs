@@ -28,7 +28,7 @@ namespace PELDEBEX.ServerCluster.Object
 
 		public bool IsReadOnly { get; set; }
 
-		public string[] ExcludedFields { get; set; }
+		public string[] ExcludedFields { get; set; } = [];
 
 		public bool IsGenericParent { get; }
 
