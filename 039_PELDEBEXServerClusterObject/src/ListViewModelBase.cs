@@ -15,7 +15,7 @@ namespace PELDEBEX.ServerCluster.Object
 		private IList<T> m_listViews;
 		private int m_pageCount;
 		private bool m_showFooter;
-		private readonly WaitingViewModel m_waitingViewModel;
+		private WaitingViewModel m_waitingViewModel;
 
 		protected ListViewModelBase(ListResponse<T> listViews) : this(listViews, ObjectGlobal.DefaultPageSize)
 		{
@@ -53,9 +53,9 @@ namespace PELDEBEX.ServerCluster.Object
 		}
 
 		/// <summary>
-		/// Read-only with no setter, so it is created in the constructor and not replaced.
+		/// Publicly read-only; it is created in the constructor and set privately only when deserialized.
 		/// </summary>
 		[DataMember]
-		public WaitingViewModel WaitingViewModel { get { return m_waitingViewModel;} }
+		public WaitingViewModel WaitingViewModel { get { return m_waitingViewModel;} private set { m_waitingViewModel = value; } }
 	}
 }
