@@ -25,6 +25,8 @@ namespace PELDEBEX.ServerCluster.Object
 				return true;
 			if (other == null)
 				return false;
+			if (other.GetType() != GetType())
+				return false;
 
 			// Static object.Equals is used since TId may be a reference type and null.
 			return Equals(Id, other.Id) && LastUpdate == other.LastUpdate && IsRemoved == other.IsRemoved;
