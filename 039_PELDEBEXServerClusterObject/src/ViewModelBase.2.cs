@@ -16,7 +16,7 @@ namespace PELDEBEX.ServerCluster.Object
 
         private bool m_isChanged;
         private PropertyInfo[] m_propertyInfos;
-        private readonly object m_lockObj;
+        private object m_lockObj;
 
         #endregion
 
@@ -29,6 +29,12 @@ namespace PELDEBEX.ServerCluster.Object
         {
             m_lockObj = new object();
             PropertyChanged += OnPropertyChanged;
+        }
+
+        [OnDeserializing]
+        private void OnDeserializingLock(StreamingContext context)
+        {
+            m_lockObj = new object();
         }
 
         private void OnPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
