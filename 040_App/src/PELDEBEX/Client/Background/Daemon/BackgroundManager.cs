@@ -217,7 +217,7 @@ public sealed class BackgroundManager : BaseClass
     private void FlushWaitingRequests()
     {
         IProgressDialog progressDialog = new AsyncProgress(false, false).Frm;
-        progressDialog.Step("MSG_KILLING_BACKGROUND_THREAD");
+        progressDialog.Step(LanguageService.GetString("MSG_KILLING_BACKGROUND_THREAD"));
         try
         {
             int num = 0;
@@ -233,7 +233,7 @@ public sealed class BackgroundManager : BaseClass
                     {
                         try
                         {
-                            progressDialog.Step(string.Format("MSG_UPLOADING_BACKGROUND_DATA_0_1", key.ToString().ToLower(), num));
+                            progressDialog.Step(string.Format(LanguageService.GetString("MSG_UPLOADING_BACKGROUND_DATA_0_1"), key.ToString().ToLower(), num));
                             Log.LogDebug("Send background data on action for module {type}.{id}", key.ToString().ToLower(), requestInfo.Id);
                             AddResult(requestHandler.Process(requestInfo));
                         }
