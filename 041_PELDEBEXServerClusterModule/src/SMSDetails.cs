@@ -23,7 +23,11 @@ namespace PELDEBEX.ServerCluster.Module
         private string m_type;
 
         [DataMember()]
-        public SMSType Type { get; set; }
+        public SMSType Type
+        {
+            get { return string.IsNullOrEmpty(m_type) ? default(SMSType) : (SMSType)Enum.Parse(typeof(SMSType), m_type); }
+            set { m_type = value.ToString(); }
+        }
 
         [DataMember()]
         [Field("IsIncoming")]
@@ -51,7 +55,11 @@ namespace PELDEBEX.ServerCluster.Module
         private string m_status;
 
         [DataMember()]
-        public SMSStatus Status { get; set; }
+        public SMSStatus Status
+        {
+            get { return string.IsNullOrEmpty(m_status) ? default(SMSStatus) : (SMSStatus)Enum.Parse(typeof(SMSStatus), m_status); }
+            set { m_status = value.ToString(); }
+        }
 
 
         [DataMember()]
