@@ -72,10 +72,10 @@ namespace PELDEBEX.ServerCluster.Index
                             indexInfo.Fields.Add(new IndexField(fieldInfos[IndexFields.ModifiedOn], calendarIndex.ModifiedOn));
                             indexInfo.Fields.Add(new IndexField(fieldInfos[IndexFields.Participants], participantText));
                             indexInfo.Fields.Add(new IndexField(fieldInfos[IndexFields.Organizer], calendarIndex.Organizer));
-                            // MeetingStatus holds the attachment text and Categories holds the
-                            // meeting status; searches on these field names match those values.
-                            indexInfo.Fields.Add(new IndexField(fieldInfos[IndexFields.MeetingStatus], mhtAttachmentText));
-                            indexInfo.Fields.Add(new IndexField(fieldInfos[IndexFields.Categories], calendarIndex.MeetingStatus));
+                            // MeetingStatus holds the meeting status and Categories holds the
+                            // attachment text; searches on these field names match those values.
+                            indexInfo.Fields.Add(new IndexField(fieldInfos[IndexFields.MeetingStatus], calendarIndex.MeetingStatus));
+                            indexInfo.Fields.Add(new IndexField(fieldInfos[IndexFields.Categories], mhtAttachmentText));
                             indexInfo.Fields.Add(new IndexField(fieldInfos[IndexFields.Comment], mhtContentText));
                             indexInfo.Fields.Add(new IndexField(fieldInfos[IndexFields.OwnerId], IndexUtils.QualifyUserId(calendarIndex.OwnerId)));
                             indexInfo.Fields.Add(new IndexField(fieldInfos[IndexFields.VisualLabelId], calendarIndex.VisualLabelId));
