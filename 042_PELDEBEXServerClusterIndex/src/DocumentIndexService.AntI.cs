@@ -168,7 +168,7 @@ public class DocumentIndexService : IndexService
             string author = null;
             while (reader.Read())
             {                               
-                author = reader[columnName] == DBNull.Value ? null : (string)reader[columnName];     
+                author = reader["name"] == DBNull.Value ? null : (string)reader["name"];     
 
                 break;
             }      
@@ -204,7 +204,7 @@ public class DocumentIndexService : IndexService
             string author = null;
             while (reader.Read())
             {                               
-                author = reader[columnName] == DBNull.Value ? null : (string)reader[columnName];     
+                author = reader["name"] == DBNull.Value ? null : (string)reader["name"];     
 
                 break;
             }      
