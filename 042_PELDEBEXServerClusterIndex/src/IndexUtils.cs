@@ -818,7 +818,7 @@ namespace PELDEBEX.ServerCluster.Index
             }
 
             if (sb.Length > 0)
-                return sb.ToString(0, sb.Length - 1);
+                return sb.ToString(0, sb.Length - 2);
 
             return string.Empty;
         }
