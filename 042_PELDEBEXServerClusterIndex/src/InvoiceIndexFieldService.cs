@@ -28,7 +28,7 @@ namespace PELDEBEX.ServerCluster.Index
             // Unlike most fields, entityType is passed false as the last argument, as are
             // description, glCodes and options at the end of the list.
             fieldInfoList.Add(new IndexFieldInfo("entityType", IndexType.NotAnalyzed, IndexFieldType.String, false));
-            // shortDescription and productDescriptions are NotAnalyzed, so a search must match the
+            // shortDescription is NotAnalyzed, so a search must match the
             // whole stored text rather than words within it.
             fieldInfoList.Add(new IndexFieldInfo("shortDescription", IndexType.NotAnalyzed, IndexFieldType.String, true));
             fieldInfoList.Add(new IndexFieldInfo("content", IndexType.Analyzed, IndexFieldType.String, true));
@@ -54,7 +54,7 @@ namespace PELDEBEX.ServerCluster.Index
             fieldInfoList.Add(new IndexFieldInfo("glCodesString", IndexType.Analyzed, IndexFieldType.String, true));
             
             fieldInfoList.Add(new IndexFieldInfo("productNames", IndexType.Analyzed, IndexFieldType.String, true));
-            fieldInfoList.Add(new IndexFieldInfo("productDescriptions", IndexType.NotAnalyzed, IndexFieldType.String, true));
+            fieldInfoList.Add(new IndexFieldInfo("productDescriptions", IndexType.Analyzed, IndexFieldType.String, true));
             fieldInfoList.Add(new IndexFieldInfo("timeSheetWorkers", IndexType.Analyzed, IndexFieldType.String, true));
             fieldInfoList.Add(new IndexFieldInfo("timeSheetDescriptions", IndexType.Analyzed, IndexFieldType.String, true));
             fieldInfoList.Add(new IndexFieldInfo("expenseReasons", IndexType.Analyzed, IndexFieldType.String, true));
