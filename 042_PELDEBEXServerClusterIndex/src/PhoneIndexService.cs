@@ -181,7 +181,7 @@ namespace PELDEBEX.ServerCluster.Index
                 }
                 catch (Exception e)
                 {
-                    Logger.LogError(e, "itemId = {ItemId}");
+                    Logger.LogError(e, "itemId = {ItemId}", phone.Id);
                 }
 
                 // Runs after every call, including failed or skipped ones, so the pause spaces out
