@@ -57,11 +57,10 @@ namespace PELDEBEX.ServerCluster.Index
                     {
                         IndexInfo indexInfo = new IndexInfo();
 
-                        // The label and address variables are crossed: this one holds the address
-                        // text and is stored in POST_ADDRESS_LABEL, while the next holds labels
-                        // and goes to POST_ADDRESS.
-                        string rosterMemberArtAddressLabel = string.Join(Environment.NewLine, e.PostAddresses.Select(x => x.ToString()));
-                        string rosterMemberArtAddress = string.Join(Environment.NewLine, e.PostAddresses.Select(x => x.Label));
+                        // This one holds the labels and is stored in POST_ADDRESS_LABEL, while the
+                        // next holds the address text and goes to POST_ADDRESS.
+                        string rosterMemberArtAddressLabel = string.Join(Environment.NewLine, e.PostAddresses.Select(x => x.Label));
+                        string rosterMemberArtAddress = string.Join(Environment.NewLine, e.PostAddresses.Select(x => x.ToString()));
 
                         string relations = GetRosterMemberRelations(e);
                         string allText = GetAllText(e);
@@ -122,9 +121,8 @@ namespace PELDEBEX.ServerCluster.Index
             {
                 foreach (var address in postAddresses)
                 {
-                    // Label and Country share a line, and Zip runs into the next address's Label,
-                    // since Append adds no line break.
-                    builder.Append(address.Label);
+                    // Each address part is written on its own line.
+                    builder.AppendLine(address.Label);
                     builder.AppendLine(address.Country);
                     builder.AppendLine(address.Region);
                     builder.AppendLine(address.City);
@@ -132,7 +130,7 @@ namespace PELDEBEX.ServerCluster.Index
                     builder.AppendLine(address.Street2);
                     builder.AppendLine(address.Street3);
                     builder.AppendLine(address.Street4);
-                    builder.Append(address.Zip);
+                    builder.AppendLine(address.Zip);
                 }
             }
             return builder.ToString();

@@ -6,6 +6,7 @@ using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.MetaData;
 using PELDEBEX.ServerCluster.Module;
 using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.ServerCluster.Property;
 using Xunit;
 using AppConstants = PELDEBEX.ServerCluster.Index.GatheringIndexService.AppConstants;
 
@@ -38,6 +39,24 @@ namespace PELDEBEX.ServerCluster.Index.Tests
             Assert.Equal(14.5, fields[AppConstants.PledgedAmount]);
             Assert.Equal("u1 u2", fields[Constants.FIELD_PERMISSION]);
             indexDao.Verify(d => d.Update(It.Is<GatheringIndex>(i => i.Id == hidden.Id && i.IndexStatus == IndexStatus.Ready)));
+        }
+
+        [Fact]
+        public void RosterMemberAddressLabelsAndTextsAreIndexedUnderTheirOwnFields()
+        {
+            var member = new RosterMember { Id = Guid.NewGuid(), RosterId = Guid.NewGuid(), OwnerId = Guid.NewGuid() };
+            member.PostAddresses.Add(new PostAddress { Label = "Home", Street1 = "1 Main St", City = "Springfield" });
+            var members = new Mock<IRosterMemberDao>();
+            members.Setup(d => d.GetQuery()).Returns(new[] { member }.AsQueryable());
+            var permissions = Mock.Of<IPermissionDao>(p => p.GetPermission<Roster>(member.RosterId, member.OwnerId) == "u1");
+            var indexDao = Mock.Of<IIndexDao>();
+
+            var infos = new RosterMemberIndexService(members.Object, indexDao, indexDao, permissions, new RosterMemberIndexFieldService())
+                .LoadAll(DBIndexUpdateMethod.Add);
+
+            var fields = Assert.Single(infos).Fields.ToDictionary(f => f.IndexFieldInfo.FieldName, f => f.Value);
+            Assert.Equal("Home", fields[IndexFieldNames.POST_ADDRESS_LABEL]);
+            Assert.Equal(member.PostAddresses[0].ToString(), fields[IndexFieldNames.POST_ADDRESS]);
         }
 
         [Fact]
