@@ -234,8 +234,9 @@ public class DocumentIndexService : IndexService
             // Leading backslashes are trimmed because Path.Combine would drop the depot path if
             // the second part were rooted. For example, "\c\1.mht" under "D:\dep" gives
             // "D:\dep\c\1.mht".
-            string path = Path.Combine(GetDepotPath(depotId), file.CommentPath.TrimStart('\\'));
-            if (File.Exists(path))
+            string depotPath = GetDepotPath(depotId);
+            string path = Path.Combine(depotPath, file.CommentPath.TrimStart('\\'));
+            if (depotPath.Length > 0 && File.Exists(path))
             {
                 content = MhtUtils.GetTextBodyFromMhtFile(path);
             }

@@ -133,8 +133,7 @@ namespace PELDEBEX.ServerCluster.Index
         { 
 
             var depotId=email.BinaryFileDepotId;
-            // An unknown depot gives an empty path, so the combined path is relative and usually
-            // fails the File.Exists check.
+            // An unknown depot gives an empty path, and no file is read.
             string depotPath = GetDepotPath(depotId);
             // With no stored file, both out values are empty strings; with a file that is missing
             // or has another extension, they are null instead.
@@ -149,7 +148,7 @@ namespace PELDEBEX.ServerCluster.Index
             string path = Path.Combine(depotPath, email.BinaryFilePath.TrimStart('\\'));
           
             StringBuilder sb = new StringBuilder();
-            if (File.Exists(path) && Path.GetExtension(path) == Constants.EmailExtension)
+            if (depotPath.Length > 0 && File.Exists(path) && Path.GetExtension(path) == Constants.EmailExtension)
             {
                                               
                     MailMessage emailMessage = new MailMessage(path);
@@ -198,8 +197,9 @@ namespace PELDEBEX.ServerCluster.Index
             if (commentDepotId != Guid.Empty)
             {
                 // Assumes CommentPath is non-null whenever CommentDepotId is set.
-                string commentPath = Path.Combine(GetDepotPath(commentDepotId), email.CommentPath.TrimStart('\\'));
-                if (File.Exists(commentPath))
+                string depotPath = GetDepotPath(commentDepotId);
+                string commentPath = Path.Combine(depotPath, email.CommentPath.TrimStart('\\'));
+                if (depotPath.Length > 0 && File.Exists(commentPath))
                 {
                     return MhtUtils.GetTextBodyFromMhtFile(commentPath);
                 }

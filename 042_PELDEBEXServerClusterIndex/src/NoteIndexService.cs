@@ -256,7 +256,7 @@ namespace PELDEBEX.ServerCluster.Index
 				// ObjectPath is stored with a leading backslash, and this is trimmed. Without
 				// that, Path.Combine would treat it as rooted and drop the depot path.
 				var prevFilePath = Path.Combine(depotPath, file.ObjectPath.TrimStart('\\'));
-				if (File.Exists(prevFilePath))
+				if (depotPath.Length > 0 && File.Exists(prevFilePath))
 				{
 					var content = MhtUtils.GetTextBodyFromMhtFile(prevFilePath);
 					sb.AppendLine(content);
@@ -286,7 +286,7 @@ namespace PELDEBEX.ServerCluster.Index
 					return string.Empty;
 
 				var prevFilePath = Path.Combine(depotPath, file.ObjectPath.TrimStart('\\'));
-				if (File.Exists(prevFilePath))
+				if (depotPath.Length > 0 && File.Exists(prevFilePath))
 				{
 					var content = MhtUtils.GetTextBodyFromMhtFile(prevFilePath);
 					sb.AppendLine(content);

@@ -110,9 +110,14 @@ namespace PELDEBEX.ServerCluster.Index
             Guid commentDepotId = scanIndex.CommentDepotId;
             if (commentDepotId != Guid.Empty)
             {
+                string depotPath = GetDepotPath(commentDepotId);
+                if (string.IsNullOrEmpty(depotPath))
+                {
+                    return null;
+                }
                 // A leading backslash is stripped because Path.Combine would otherwise treat the
                 // comment path as rooted and drop the depot path.
-                string filePath = Path.Combine(GetDepotPath(commentDepotId), scanIndex.CommentPath.TrimStart(new char[]
+                string filePath = Path.Combine(depotPath, scanIndex.CommentPath.TrimStart(new char[]
                 {
                     '\\'
                 }));
@@ -145,8 +150,7 @@ namespace PELDEBEX.ServerCluster.Index
         }
 
         /// <summary>
-        /// Falls back to an empty string for an unknown depot, so the combined path becomes
-        /// relative to the working directory.
+        /// Falls back to an empty string for an unknown depot.
         /// </summary>
         private string GetDepotPath(Guid depotId)
         {
