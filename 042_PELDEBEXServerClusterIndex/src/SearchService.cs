@@ -167,11 +167,13 @@ namespace PELDEBEX.ServerCluster.Index
 
             // Each query is run against every category whose flag is set in its type. A category
             // with no hits on the current page is left out of the response. If two conditions
-            // target the same category, the later one replaces the earlier entry.
+            // target the same category, the later one replaces the earlier entry. A cancelled
+            // search returns what it found so far, which the request cache marks Canceled.
             foreach (var queryInfo in queryInfos)
             {
                 SearchResult searchResult;
                 //customer
+                if (cancellationToken.IsCancellationRequested) return result;
                 if ((queryInfo.Type & ResultType.Customer) == ResultType.Customer)
                 {
                     DocumentToResult generator = GenerateCustomerResult;
@@ -186,6 +188,7 @@ namespace PELDEBEX.ServerCluster.Index
                 }
 
                 //contact
+                if (cancellationToken.IsCancellationRequested) return result;
                 if ((queryInfo.Type & ResultType.Contact) == ResultType.Contact)
                 {
                     DocumentToResult generator = GenerateContactResult;
@@ -198,6 +201,7 @@ namespace PELDEBEX.ServerCluster.Index
                 }
 
                 //company
+                if (cancellationToken.IsCancellationRequested) return result;
                 if ((queryInfo.Type & ResultType.Company) == ResultType.Company)
                 {
                     DocumentToResult generator = GenerateCompanyResult;
@@ -210,6 +214,7 @@ namespace PELDEBEX.ServerCluster.Index
                 }
 
                 //project
+                if (cancellationToken.IsCancellationRequested) return result;
                 if ((queryInfo.Type & ResultType.Project) == ResultType.Project)
                 {
                     DocumentToResult generator = GenerateProjectResult;
@@ -222,6 +227,7 @@ namespace PELDEBEX.ServerCluster.Index
                 }
 
                 //email
+                if (cancellationToken.IsCancellationRequested) return result;
                 if ((queryInfo.Type & ResultType.Email) == ResultType.Email)
                 {
                     DocumentToResult generator = GenerateEmailResult;
@@ -237,6 +243,7 @@ namespace PELDEBEX.ServerCluster.Index
                 }
 
                 //meeting
+                if (cancellationToken.IsCancellationRequested) return result;
                 if ((queryInfo.Type & ResultType.Calendar) == ResultType.Calendar)
                 {
                     var meetingSort = new Sort(new SortField("fTime", SortFieldType.STRING, true));
@@ -249,6 +256,7 @@ namespace PELDEBEX.ServerCluster.Index
                 }
 
                 //note
+                if (cancellationToken.IsCancellationRequested) return result;
                 if ((queryInfo.Type & ResultType.Note) == ResultType.Note)
                 {
                     DocumentToResult generator = GenerateNoteResult;
@@ -261,6 +269,7 @@ namespace PELDEBEX.ServerCluster.Index
                 }
 
                 //Attachment
+                if (cancellationToken.IsCancellationRequested) return result;
                 if ((queryInfo.Type & ResultType.Attachment) == ResultType.Attachment)
                 {
                     DocumentToResult generator = GenerateAttachmentResult;
@@ -273,6 +282,7 @@ namespace PELDEBEX.ServerCluster.Index
                 }
 
                 //Scan
+                if (cancellationToken.IsCancellationRequested) return result;
                 if ((queryInfo.Type & ResultType.Scan) == ResultType.Scan)
                 {
                     DocumentToResult generator = GenerateScanResult;
@@ -285,6 +295,7 @@ namespace PELDEBEX.ServerCluster.Index
                 }
 
                 //phone
+                if (cancellationToken.IsCancellationRequested) return result;
                 if ((queryInfo.Type & ResultType.Phone) == ResultType.Phone)
                 {
                     DocumentToResult generator = GeneratePhoneResult;
@@ -297,6 +308,7 @@ namespace PELDEBEX.ServerCluster.Index
                 }
 
                 //task
+                if (cancellationToken.IsCancellationRequested) return result;
                 if ((queryInfo.Type & ResultType.Task) == ResultType.Task)
                 {
                     DocumentToResult generator = GenerateTaskResult;
@@ -313,6 +325,7 @@ namespace PELDEBEX.ServerCluster.Index
                 }
 
                 //ticket
+                if (cancellationToken.IsCancellationRequested) return result;
                 if ((queryInfo.Type & ResultType.Ticket) == ResultType.Ticket)
                 {
                     DocumentToResult generator = GenerateTicketResult;
@@ -325,6 +338,7 @@ namespace PELDEBEX.ServerCluster.Index
                 }
 
                 //opportunity
+                if (cancellationToken.IsCancellationRequested) return result;
                 if ((queryInfo.Type & ResultType.Opportunity) == ResultType.Opportunity)
                 {
                     DocumentToResult generator = GenerateOpportunityResult;
@@ -337,6 +351,7 @@ namespace PELDEBEX.ServerCluster.Index
                 }
 
                 //waybill
+                if (cancellationToken.IsCancellationRequested) return result;
                 if ((queryInfo.Type & ResultType.Waybill) == ResultType.Waybill)
                 {
                     DocumentToResult generator = GenerateWaybillResult;
@@ -349,6 +364,7 @@ namespace PELDEBEX.ServerCluster.Index
                 }
 
                 //Proposal
+                if (cancellationToken.IsCancellationRequested) return result;
                 if ((queryInfo.Type & ResultType.Proposal) == ResultType.Proposal)
                 {
                     DocumentToResult generator = GenerateProposalResult;
@@ -361,6 +377,7 @@ namespace PELDEBEX.ServerCluster.Index
                 }
 
                 //XeroInvoiceItem
+                if (cancellationToken.IsCancellationRequested) return result;
                 if ((queryInfo.Type & ResultType.XeroInvoiceItem) == ResultType.XeroInvoiceItem)
                 {
                     DocumentToResult generator = GenerateXeroInvoiceItemResult;
@@ -374,6 +391,7 @@ namespace PELDEBEX.ServerCluster.Index
                 }
 
                 //Invoice
+                if (cancellationToken.IsCancellationRequested) return result;
                 if ((queryInfo.Type & ResultType.Invoice) == ResultType.Invoice)
                 {
                     DocumentToResult generator = GenerateInvoiceResult;
@@ -386,6 +404,7 @@ namespace PELDEBEX.ServerCluster.Index
                 }
 
                 //Expense
+                if (cancellationToken.IsCancellationRequested) return result;
                 if ((queryInfo.Type & ResultType.Expense) == ResultType.Expense)
                 {
                     DocumentToResult generator = GenerateExpenseResult;
@@ -398,6 +417,7 @@ namespace PELDEBEX.ServerCluster.Index
                 }
 
                 //Form
+                if (cancellationToken.IsCancellationRequested) return result;
                 if ((queryInfo.Type & ResultType.Form) == ResultType.Form)
                 {
                     DocumentToResult generator = GenerateFormResult;
@@ -410,6 +430,7 @@ namespace PELDEBEX.ServerCluster.Index
                 }
 
                 //Charge
+                if (cancellationToken.IsCancellationRequested) return result;
                 if ((queryInfo.Type & ResultType.Charge) == ResultType.Charge)
                 {
                     DocumentToResult generator = GenerateChargeResult;
