@@ -90,6 +90,8 @@ public class TaskIndexService : IndexService<ITaskDao, TaskIndex, TaskIndexHisto
         var o_Infos = new List<IndexInfo>();
         foreach (var o_Task in o_Tasks)
         {
+            o_ContactFirstName = o_ContactLastName = o_ContactCompanyName = string.Empty;
+            o_ContactComment = o_ContactEmail = o_ContactPost = string.Empty;
             try
             {
                 // The owner is added to the assignee user ids only for the permission query. The
@@ -295,9 +297,6 @@ public class TaskIndexService : IndexService<ITaskDao, TaskIndex, TaskIndexHisto
                     );
                     o_Info.Fields.Add(
                         new IndexField(o_IndexFieldInfos["Permission"], o_Permission)
-                    );
-                    o_Info.Fields.Add(
-                        new IndexField(o_IndexFieldInfos["Content"], o_Content)
                     );
 
                     if (o_Extension != null)
