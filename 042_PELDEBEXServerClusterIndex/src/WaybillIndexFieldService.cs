@@ -74,7 +74,7 @@ namespace PELDEBEX.ServerCluster.Index
             tempResult.Add(new IndexFieldInfo("amount_ori_val_val", IndexType.NotAnalyzed, IndexFieldType.Double, true));
             tempResult.Add(new IndexFieldInfo("extra_field_3", IndexType.Analyzed, IndexFieldType.String, true));
             tempResult.Add(new IndexFieldInfo("extra_field_4", IndexType.NotAnalyzed, IndexFieldType.Double, true));
-            tempResult.Add(new IndexFieldInfo("reject.remark", IndexType.NotAnalyzed, IndexFieldType.String, true));
+            tempResult.Add(new IndexFieldInfo("reject.remark", IndexType.Analyzed, IndexFieldType.String, true));
             tempResult.Add(new IndexFieldInfo("extra_field_5", IndexType.NotAnalyzed, IndexFieldType.Double, true));
             tempResult.Add(new IndexFieldInfo("sale.tag.name", IndexType.Analyzed, IndexFieldType.String, true));
             tempResult.Add(new IndexFieldInfo("owner.netname", IndexType.Analyzed, IndexFieldType.String, true));
