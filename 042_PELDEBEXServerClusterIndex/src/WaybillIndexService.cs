@@ -292,7 +292,7 @@ namespace PELDEBEX.ServerCluster.Index
             result.AppendLine(waybill.Trackings.ToString());
             result.AppendLine(waybill.CreatedOn.ToString(CultureInfo.InvariantCulture));
             result.AppendLine(waybill.ModifiedOn.ToString(CultureInfo.InvariantCulture));
-            return result.ToString();
+            return result.ToString().ToLowerInvariant();
         }
     }
 }
