@@ -420,7 +420,7 @@ namespace PELDEBEX.Client.Panel
             this.gvcEmptyBalance.Name = "gvcEmptyBalance";
             this.gvcEmptyBalance.OptionsColumn.FixedWidth = true;
             this.gvcEmptyBalance.Summary.AddRange(new DevExpress.XtraGrid.GridSummaryItem[] {
-            new DevExpress.XtraGrid.GridColumnSummaryItem(DevExpress.Data.SummaryItemType.Sum, "", "{0:M/d/yyyy}")});
+            new DevExpress.XtraGrid.GridColumnSummaryItem(DevExpress.Data.SummaryItemType.Sum, "", "{0:N2}")});
             this.gvcEmptyBalance.Width = 100;
             // 
             // gcgvTotal
@@ -429,7 +429,7 @@ namespace PELDEBEX.Client.Panel
             this.gcgvTotal.Name = "gcgvTotal";
             this.gcgvTotal.OptionsColumn.FixedWidth = true;
             this.gcgvTotal.Summary.AddRange(new DevExpress.XtraGrid.GridSummaryItem[] {
-            new DevExpress.XtraGrid.GridColumnSummaryItem(DevExpress.Data.SummaryItemType.Sum, "", "{0:M/d/yyyy}")});
+            new DevExpress.XtraGrid.GridColumnSummaryItem(DevExpress.Data.SummaryItemType.Sum, "", "{0:N2}")});
             this.gcgvTotal.Visible = true;
             this.gcgvTotal.VisibleIndex = 7;
             this.gcgvTotal.Width = 100;
