@@ -71,10 +71,10 @@ namespace PELDEBEX.Client.Panel
                 gcgvTotal.SummaryItem.DisplayFormat = sCurrencySymbol;
                 gvcEmptyBalance.SummaryItem.DisplayFormat = sCurrencySymbol;
 
-                // Legend patterns take the bare format without the "{0:...}" wrapper, so only the
-                // symbol and sections are prefixed here.
-                m_chartPayments.Series[0].LegendTextPattern = m_defaultCurrency.Symbol + "#,#.#;(#,#.#); ''0";
-                m_chartEstimateTotal.Series[0].LegendTextPattern = m_defaultCurrency.Symbol + "#,#.#;(#,#.#); ''0";
+                // Legend patterns use the "{V:...}" value placeholder instead of the "{0:...}"
+                // wrapper, with the same symbol and sections.
+                m_chartPayments.Series[0].LegendTextPattern = "{V:" + m_defaultCurrency.Symbol + "#,#.#;(#,#.#); ''0}";
+                m_chartEstimateTotal.Series[0].LegendTextPattern = "{V:" + m_defaultCurrency.Symbol + "#,#.#;(#,#.#); ''0}";
             }
             ResumeLayout();
             PerformLayout();
