@@ -389,9 +389,17 @@ namespace PELDEBEX.Client.Panel
             {
                 double exchangeRate = await InvoiceUtil.GetExchangeRateAsync(_invoice.Currency, _invoice.DisplayCurrency);
 
+                // A negative rate means no rate was had (InvoiceUtil); the current rate stays.
+                if (_invoice.DisplayCurrency != displayCurrency || exchangeRate < 0)
+                    return;
+
                 _invoice.ExchangeRate = (decimal) exchangeRate;
                 _txtExchangeRate.Text = ((decimal) exchangeRate).ToString("n8");
             }
+
+            ChangeDiscountItems();
+            CalculateTotalPrice();
+            m_gridView.RefreshData();
         }
 
         /// <summary>
@@ -438,9 +446,12 @@ namespace PELDEBEX.Client.Panel
 
                 if (dialog.ShowDialog(this) != DialogResult.OK)
                 {
-                    // Cancelling the dialog removes the selected rows, so the line that triggered
-                    // the add does not stay half-filled.
-                    m_gridView.DeleteSelectedRows();
+                    // Cancelling the dialog removes the selected rows when the line is still empty,
+                    // so the line that triggered the add does not stay half-filled.
+                    if (m_gridView.GetFocusedRow() is not InvoiceItem current || string.IsNullOrEmpty(current.Name))
+                        m_gridView.DeleteSelectedRows();
+                    CalculateTotalPrice();
+                    OnPropertyChanged("TotalPrice");
                     return;
                 }
 
@@ -469,6 +480,7 @@ namespace PELDEBEX.Client.Panel
             // Set default taxes
             if (InvoiceSettingConfig.InvoiceSetting.InvoiceTaxOption == InvoiceTaxOption.TaxPerLineItem)
             {
+                invoiceItem.Taxes.Clear();
                 foreach (Tax tax in PropertyGlobal.Taxes.Where(ee => ee.IsDefault).ToList())
                 {
                     invoiceItem.Taxes.Add(new InvoiceItemTax {Tax = tax});
