@@ -641,12 +641,13 @@ namespace PELDEBEX.Client.Panel
 			{
 				try
 				{
-					// Export failures are only logged, and the user gets no message.
+					// Export failures are logged and reported to the user.
 					rtbEntity.ExportToPdf(sfdSaveInvoiceAsPdf.FileName);
 				}
 				catch (Exception ex)
 				{
 					s_logger.LogError(ex, qdS8QKaABWWr9qFf17.GUYhe3iZ8LDmngLvQ7.GdhavA32Dt(16092));
+					PELDEBEXMessageBox.Show(ex.Message, LanguageService.GetString(qdS8QKaABWWr9qFf17.GUYhe3iZ8LDmngLvQ7.GdhavA32Dt(16202)), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 			}
 		}
@@ -694,6 +695,7 @@ namespace PELDEBEX.Client.Panel
 				Entity.InvoiceNumber + qdS8QKaABWWr9qFf17.GUYhe3iZ8LDmngLvQ7.GdhavA32Dt(16080);
             // The PDF is written into a temp folder, which is created if it does not exist, and
             // then attached by path.
+            fileName = string.Join("_", fileName.Split(Path.GetInvalidFileNameChars()));
             var tempPath = Disk.GetTempFolder(Global.Global.TempPath);
             Disk.SafeCreateDirectory(tempPath);
             var filePath = Path.Combine(tempPath, fileName);
