@@ -39,7 +39,9 @@ namespace PELDEBEX.Utils.WebApi
                 factory = context.HttpContext.RequestServices.GetService<IAuthorizationCheckServiceFactory>();
             }
             catch (Exception)
-            { }
+            {
+                throw;
+            }
 
             if (factory == null)
             {
