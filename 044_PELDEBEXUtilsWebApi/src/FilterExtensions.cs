@@ -67,8 +67,8 @@ namespace PELDEBEX.Utils.WebApi
             {
                 return;
             }
-            // Throws for unsupported result types such as a plain StatusCodeResult.
-            if (context.Result.GetReturnValue() == null)
+            // Only object and JSON results carry a value; a plain status, content or file result is left as is.
+            if ((context.Result is ObjectResult || context.Result is JsonResult) && context.Result.GetReturnValue() == null)
             {
                 context.Result = new NotFoundResult();
             }

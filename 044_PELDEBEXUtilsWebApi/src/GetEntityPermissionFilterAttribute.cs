@@ -1,3 +1,4 @@
+using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Filters;
 
 namespace PELDEBEX.Utils.WebApi
@@ -15,7 +16,7 @@ namespace PELDEBEX.Utils.WebApi
         protected override bool OnActionExecuted(IAuthorizationCheckService authorizationCheckService, ActionExecutedContext context)
         {
             var getAuthorizationCheckService = GetGetAuthorizationCheckService(authorizationCheckService);
-            var returnValue = context.Result?.GetReturnValue();
+            var returnValue = (context.Result is ObjectResult || context.Result is JsonResult) ? context.Result.GetReturnValue() : null;
             if (returnValue == null)
                 return true;
             else
