@@ -22,6 +22,15 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.IdentityModel.Tokens;
 using Newtonsoft.Json;
 
+namespace IdentityServer4
+{
+    public static class IdentityServerConstants
+    {
+        /// <summary>The identity provider of users signed in by this server itself.</summary>
+        public const string LocalIdentityProvider = "local";
+    }
+}
+
 namespace IdentityServer4.Configuration
 {
     public class IdentityServerOptions

@@ -1,4 +1,5 @@
 using External.Wrapper;
+using IdentityServer4;
 using IdentityServer4.Validation;
 using System;
 using System.Collections.Generic;
@@ -32,7 +33,7 @@ namespace PELDEBEX.Utils.WebApi.IdentityServer
 					subject: user.Id.ToString(),
 					authenticationMethod: ConstantValue.FormPassword,
 					claims: (IEnumerable<Claim>)user.Claims,
-					identityProvider: ConstantValue.AuthTime,
+					identityProvider: IdentityServerConstants.LocalIdentityProvider,
 					customResponse: null
 				);
 			}
