@@ -106,6 +106,8 @@ namespace PELDEBEX.Utils.WebApi
             {
                 var externalServiceScopeFactory =
                     (IServiceScopeFactory)_externalServiceProvider.GetService(typeof(IServiceScopeFactory));
+                if (WebApiServiceProvider == null)
+                    return externalServiceScopeFactory;
                 var webApiServiceScopeFactory =
                     (IServiceScopeFactory)WebApiServiceProvider.GetService(typeof(IServiceScopeFactory));
                 return new ServiceScopeFactoryExt(externalServiceScopeFactory, webApiServiceScopeFactory);
