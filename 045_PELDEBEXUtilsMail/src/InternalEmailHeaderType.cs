@@ -31,7 +31,7 @@ namespace PELDEBEX.Utils.Mail
             { EmailHeaderType.JalneLixOutlookStoreId, "X-JalneLix-OutlookStoreID" },
             { EmailHeaderType.JalneLixMicrosoft365Id, "X-JalneLix-Microsoft365ID" },
             { EmailHeaderType.JalneLixGoogleId, "X-JalneLix-GoogleID" },
-            { EmailHeaderType.MessageId, "MessageID" },
+            { EmailHeaderType.MessageId, "Message-ID" },
             { EmailHeaderType.DeliveryReceipt, "Return-Receipt-To" },
             { EmailHeaderType.Importance, "X-Importance" },
             { EmailHeaderType.MimeVersion, "MIME-Version" },
