@@ -46,7 +46,7 @@ namespace PELDEBEX.ServerCluster.Module
     	{
     		// The type check below keeps a subclass instance from ever equalling a base instance,
     		// which keeps Equals symmetric.
-    		if (obj == this) return true;
+    		if (Object.ReferenceEquals(obj, this)) return true;
     		if (obj == null) return false;
     		if (obj.GetType() != GetType()) return false;
     		
