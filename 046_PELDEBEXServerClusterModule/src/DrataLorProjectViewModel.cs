@@ -167,7 +167,7 @@ namespace PELDEBEX.ServerCluster.Module
     	
     	public override Boolean Equals(Object obj)
     	{
-    		if (obj == this) return true;
+    		if (Object.ReferenceEquals(obj, this)) return true;
     		if (obj == null) return false;
     		// An exact type match is required, so a derived instance never equals a base instance
     		// even with identical fields.
