@@ -57,7 +57,7 @@ namespace PELDEBEX.ServerCluster.Module
     	
     	public override Boolean Equals(Object obj)
     	{
-    		if (obj == this) return true;
+    		if (Object.ReferenceEquals(obj, this)) return true;
     		if (obj == null) return false;
     		if (obj.GetType() != GetType()) return false;
     		
