@@ -143,7 +143,7 @@ namespace PELDEBEX.ServerCluster.Module
     		hashCode = EquatableUtils.GetObjectHashCode(PercentComplete, hashCode);
     		hashCode = EquatableUtils.GetObjectHashCode(Type, hashCode);
     		hashCode = EquatableUtils.GetObjectHashCode(Status, hashCode);
-    		hashCode = EquatableUtils.GetObjectHashCode(Status, hashCode);
+    		hashCode = EquatableUtils.GetObjectHashCode(Priority, hashCode);
     		hashCode = EquatableUtils.GetObjectHashCode(StartDate, hashCode);
     		hashCode = EquatableUtils.GetObjectHashCode(DueDate, hashCode);
     		hashCode = EquatableUtils.GetObjectHashCode(IsDisabled, hashCode);
@@ -179,7 +179,7 @@ namespace PELDEBEX.ServerCluster.Module
     	
     	public override Boolean Equals(Object obj)
     	{
-    		if (obj == this) return true;
+    		if ((Object)obj == (Object)this) return true;
     		if (obj == null) return false;
     		// Requires the exact runtime type, keeping Equals symmetric across a hierarchy built
     		// on EntityBase.
