@@ -71,7 +71,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public override bool Equals(object obj)
         {
-            if (obj == this) return true;
+            if (ReferenceEquals(obj, this)) return true;
             if (obj == null) return false;
             // An exact type match keeps the history subclass from equalling a live entry.
             if (obj.GetType() != GetType()) return false;

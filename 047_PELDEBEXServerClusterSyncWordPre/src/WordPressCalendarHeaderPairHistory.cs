@@ -54,7 +54,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         public override bool Equals(object obj)
         {
             // A reference match needs no field comparison.
-            if (obj == this)
+            if (ReferenceEquals(obj, this))
                 return true;
 
             if (obj == null)

@@ -57,7 +57,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         public override bool Equals(object obj)
         {
             // The same reference is trivially equal.
-            if (obj == this)
+            if (ReferenceEquals(obj, this))
                 return true;
 
             if (obj == null)

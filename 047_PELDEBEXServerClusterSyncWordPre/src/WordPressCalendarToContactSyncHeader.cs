@@ -40,7 +40,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public override bool Equals(object obj)
         {
-            if (obj == this) return true;
+            if (ReferenceEquals(obj, this)) return true;
             if (obj == null) return false;
             // Requires the exact same runtime type, so an instance of a subclass never equals an
             // instance of this class, even with the same ids.

@@ -61,7 +61,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public override bool Equals(object obj)
         {
-            if (obj == this) return true;
+            if (ReferenceEquals(obj, this)) return true;
             if (obj == null) return false;
             // Exact type match: a derived entity never equals this one.
             if (obj.GetType() != GetType()) return false;

@@ -57,7 +57,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public override bool Equals(object obj)
         {
-            if (obj == this) return true;
+            if (ReferenceEquals(obj, this)) return true;
             if (obj == null) return false;
             // The exact type check keeps a history row from equalling a plain header pair.
             if (obj.GetType() != GetType()) return false;

@@ -39,7 +39,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public override bool Equals(object obj)
         {
-            if (obj == this) return true;
+            if (ReferenceEquals(obj, this)) return true;
             if (obj == null) return false;
             // Exact runtime type required, so subclasses never compare equal to this class.
             if (obj.GetType() != GetType()) return false;

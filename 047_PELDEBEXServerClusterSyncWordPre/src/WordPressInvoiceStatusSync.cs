@@ -66,7 +66,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         public override bool Equals(object obj)
         {
-            if (obj == this)
+            if (ReferenceEquals(obj, this))
                 return true;
 
             if (obj == null)
@@ -178,7 +178,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         public override bool Equals(object obj)
         {
-            if (obj == this)
+            if (ReferenceEquals(obj, this))
                 return true;
 
             if (obj == null)
@@ -299,7 +299,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         public override bool Equals(object obj)
         {
-            if (obj == this)
+            if (ReferenceEquals(obj, this))
                 return true;
 
             if (obj == null)
@@ -469,7 +469,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         public override bool Equals(object obj)
         {
-            if (obj == this)
+            if (ReferenceEquals(obj, this))
                 return true;
 
             if (obj == null)
@@ -581,7 +581,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         public override bool Equals(object obj)
         {
-            if (obj == this)
+            if (ReferenceEquals(obj, this))
                 return true;
 
             if (obj == null)

@@ -65,7 +65,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         public override bool Equals(object obj)
         {
-            if (obj == this)
+            if (ReferenceEquals(obj, this))
                 return true;
 
             if (obj == null)
@@ -177,7 +177,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         public override bool Equals(object obj)
         {
-            if (obj == this)
+            if (ReferenceEquals(obj, this))
                 return true;
 
             if (obj == null)
@@ -298,7 +298,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         public override bool Equals(object obj)
         {
-            if (obj == this)
+            if (ReferenceEquals(obj, this))
                 return true;
 
             if (obj == null)

@@ -75,7 +75,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         public override bool Equals(object obj)
         {
-            if (obj == this)
+            if (ReferenceEquals(obj, this))
                 return true;
 
             if (obj == null)
