@@ -57,7 +57,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public override bool Equals(object obj)
         {
-            if (obj == this) return true;
+            if (obj == (object)this) return true;
             if (obj == null) return false;
             // The exact type check keeps a history row from equalling the live entry it came from.
             if (obj.GetType() != GetType()) return false;
