@@ -59,7 +59,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public override bool Equals(object obj)
         {
-            if (obj == this) return true;
+            if (ReferenceEquals(obj, this)) return true;
             if (obj == null) return false;
             // With an exact type check, a history row never equals the live link it was copied
             // from, even when the link fields match.
