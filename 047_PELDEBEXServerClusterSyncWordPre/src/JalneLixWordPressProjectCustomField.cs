@@ -55,7 +55,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 		/// <returns> The result. </returns>
 		public override Boolean Equals(Object obj)
 		{
-			if (obj == this)
+			if (ReferenceEquals(obj, this))
 			{
 				return true;
 			}
