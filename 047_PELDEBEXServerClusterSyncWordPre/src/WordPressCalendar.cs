@@ -88,10 +88,10 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         public override bool Equals(object obj)
         {
             // A reference match skips the field comparison.
-            if (obj == this)
+            if (ReferenceEquals(obj, this))
                 return true;
 
-            if (obj == null)
+            if (ReferenceEquals(obj, null))
                 return false;
 
             // The exact runtime type must match, so a calendar never equals an instance of a
