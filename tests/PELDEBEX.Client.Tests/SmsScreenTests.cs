@@ -84,6 +84,7 @@ namespace PELDEBEX.Client.Tests
             IList<string> shown = null;
             var step = 0;
             Control previewer = null;
+            var replyAfter = DateTime.MaxValue;
 
             Run(user, login, number, (gateway, main) =>
             {
@@ -99,7 +100,11 @@ namespace PELDEBEX.Client.Tests
                 else if (step == 1 && gateway.Sent.Count > 0
                          && server.Call(login, HttpMethod.Get, "api/SMSMain?filter=" + ServerFixture.Filter("CustomerNumber", customer))["data"].Any())
                 {
-                    // The reply is sent once the server has saved the conversation that the text began.
+                    // The reply is sent once the server has saved the conversation that the text began, and in a later
+                    // second than the text: the conversation lists its texts by their time, which the database keeps to
+                    // the second, so two texts of one second may list either way.
+                    if (replyAfter == DateTime.MaxValue) replyAfter = DateTime.UtcNow.AddSeconds(1.5);
+                    if (DateTime.UtcNow < replyAfter) return false;
                     step = 2;
                     sent = Sent(gateway);
                     gateway.Receive(customer, number, "Thanks, on my way");
