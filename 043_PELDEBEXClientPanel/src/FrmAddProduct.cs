@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
-using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -63,21 +62,8 @@ namespace PELDEBEX.Client.Panel
 		private void InitializeImage()
 		{
 			//set icon
-			using (Bitmap bitmap = new Bitmap(ControlIconList.ImageList.Images[ControlIconList.Invoice]))
-			{
-				IntPtr hIcon = bitmap.GetHicon();
-				using (System.Drawing.Icon icon = System.Drawing.Icon.FromHandle(hIcon))
-				{
-					this.Icon = (System.Drawing.Icon)icon.Clone();
-				}
-				// user32 is there on Windows only: under Mono the call throws and the dialog would not open.
-				if (Environment.OSVersion.Platform == PlatformID.Win32NT)
-					DestroyIcon(hIcon);
-			}
+			this.Icon = ControlIconList.ToIcon(ControlIconList.ImageList.Images[ControlIconList.Invoice]);
 		}
-
-		[DllImport("user32.dll", SetLastError = true)]
-		private static extern bool DestroyIcon(IntPtr hIcon);
 		
 		/// <summary>
 		/// init event

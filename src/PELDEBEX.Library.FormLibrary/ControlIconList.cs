@@ -32,7 +32,25 @@ namespace PELDEBEX.Client.Icon
         /// <summary>A calendar category's icon, by its IconIndex (the icon list's image of that index).</summary>
         public static Image GetCalendarCategoryIconsImage(int iconIndex) => ImageList.Images[iconIndex >= 0 && iconIndex < Count ? iconIndex : Calendar];
 
-        public static System.Drawing.Icon ToIcon(Image image) => System.Drawing.Icon.FromHandle(new Bitmap(image).GetHicon());
+        /// <summary>An icon of the image: a copy, so that the bitmap and the icon handle made for it are released.</summary>
+        public static System.Drawing.Icon ToIcon(Image image)
+        {
+            using (var bitmap = new Bitmap(image))
+            {
+                var handle = bitmap.GetHicon();
+                using (var icon = System.Drawing.Icon.FromHandle(handle))
+                {
+                    var copy = (System.Drawing.Icon)icon.Clone();
+                    // user32 is there on Windows only: under Mono the call throws.
+                    if (System.Environment.OSVersion.Platform == System.PlatformID.Win32NT)
+                        DestroyIcon(handle);
+                    return copy;
+                }
+            }
+        }
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool DestroyIcon(System.IntPtr handle);
     }
 
     /// <summary>The client's 32x32 icons; blank placeholders like ControlIconList.</summary>

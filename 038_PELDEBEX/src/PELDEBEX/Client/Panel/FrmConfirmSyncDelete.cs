@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Runtime.InteropServices;
 using PELDEBEX.Client.Icon;
 using PELDEBEX.Client.Language;
 using PELDEBEX.ServerCluster.Module;
@@ -35,16 +34,8 @@ namespace PELDEBEX.Client.Panel
         {
             this.m_gridView.OptionsLayout.StoreDataSettings = false;
             this.gridView1.OptionsLayout.StoreDataSettings = false;
-            // Builds the form icon from the Sync image via GetHicon.
-            using (var bitmap = new Bitmap(ControlIconList.ImageList.Images[ControlIconList.Sync]))
-            {
-                var hIcon = bitmap.GetHicon();
-                using (var icon = System.Drawing.Icon.FromHandle(hIcon))
-                {
-                    this.Icon = (System.Drawing.Icon)icon.Clone();
-                }
-                if (Environment.OSVersion.Platform == PlatformID.Win32NT) DestroyIcon(hIcon);
-            }
+            // Builds the form icon from the Sync image.
+            this.Icon = ControlIconList.ToIcon(ControlIconList.ImageList.Images[ControlIconList.Sync]);
             repositoryItemStyleController.SmallImages = ControlIconList.ImageList;
             // Item values must match the keys set in OnCustomUnboundColumnData for the icons to
             // show.
@@ -53,8 +44,6 @@ namespace PELDEBEX.Client.Panel
                 new DevExpress.XtraEditors.Controls.ImageComboBoxItem("", ControlIconList.Contact,ControlIconList.Contact)
             });
         }
-        [DllImport("user32.dll")]
-        private static extern bool DestroyIcon(IntPtr hIcon);
         private void InitEvent()
         {
             LanguageService.LanguageChanged += OnLanguangChanged;

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -32,19 +31,8 @@ namespace PELDEBEX.Client.Panel
 
         private void RegisterFormIcon()
         {
-            using (var bitmap = new Bitmap(ControlIconList.ImageList.Images[ControlIconList.Roster]))
-            {
-                var handle = bitmap.GetHicon();
-                using (var icon = System.Drawing.Icon.FromHandle(handle))
-                {
-                    Icon = (System.Drawing.Icon)icon.Clone();
-                }
-                if (Environment.OSVersion.Platform == PlatformID.Win32NT) DestroyIcon(handle);
-            }
+            Icon = ControlIconList.ToIcon(ControlIconList.ImageList.Images[ControlIconList.Roster]);
         }
-
-        [DllImport("user32.dll")]
-        private static extern bool DestroyIcon(IntPtr handle);
 
         private void RegisterForm()
         {
