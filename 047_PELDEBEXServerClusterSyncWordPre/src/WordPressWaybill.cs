@@ -969,7 +969,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 && this.NumberOfPiece.EqualTo(other.NumberOfPiece)
                 && this.Taxes.IsListEqual(other.Taxes)
                 && this.SpecialInstruction.EqualTo(other.SpecialInstruction)
-                && this.Status.EqualTo(other.Status)
+                && this.StatusId.EqualTo(other.StatusId)
                 && this.GasSurcharge.EqualTo(other.GasSurcharge)
                 && this.WaitingTimeSurcharge.EqualTo(other.WaitingTimeSurcharge)
                 && this.WeightSurcharge.EqualTo(other.WeightSurcharge)
