@@ -432,13 +432,13 @@ namespace PELDEBEX.ServerCluster.Sync
             progress?.Report(new AsyncRequestProgress(AsyncRequestStatus.Processing, 0, 100, "동기화 리스트 생성 됨"));
 
             // countAll only counts lists whose direction flag is on, while the loops below also
-            // bump countDone for each section heading; the extra 10 gives room for those headings.
-            // Example: 3 adds and 2 updates from JalneLix with both flags on gives 5 + 10 = 15.
+            // bump countDone for each section heading; the six headings are added to countAll below.
+            // Example: 3 adds and 2 updates from JalneLix with both flags on gives 5 + 10 + 6 = 21.
             int countAll = CalculateCountAll(config, jalneLixAddList, jalneLixUpdateList, jalneLixDeleteList, externalAddList, externalUpdateList, externalDeleteList);
             // countDone starts at 10 so the first item report already shows some progress, and it
-            // is added to countAll so the bar can still reach the end.
+            // is added to countAll with the six headings so the bar can still reach the end.
             int countDone = 10;
-            countAll += countDone;
+            countAll += countDone + 6;
 
             // The second report reuses the "JalneLix" label for the External counts; only the list
             // counts differ.
