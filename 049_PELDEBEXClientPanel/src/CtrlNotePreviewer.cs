@@ -300,7 +300,7 @@ namespace PELDEBEX.Client.Panel
             m_pnlCurrentEntity.ColumnCount = 2;
             m_pnlCurrentEntity.ColumnStyles.Add(new ColumnStyle());
             m_pnlCurrentEntity.ColumnStyles.Add(new ColumnStyle());
-            m_pnlCurrentEntity.Controls.Add(txtTitle, 0, 1);
+            m_pnlCurrentEntity.Controls.Add(txtTitle, 1, 1);
             m_pnlCurrentEntity.Controls.Add(lbNoNote, 0, 0);
             m_pnlCurrentEntity.Controls.Add(txtNoteNumber, 1, 0);
             m_pnlCurrentEntity.Controls.Add(lbTitle, 0, 1);
