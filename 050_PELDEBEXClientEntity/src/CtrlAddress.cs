@@ -58,7 +58,6 @@ namespace PELDEBEX.Client.Entity
         {
             SuspendLayout();
             //Type
-            CmbType.SelectedIndex = 1;
             Common.FillCountryList(CmbCountry, string.Empty);
             // The handler is called directly once, so the province list matches the initial
             // country without waiting for a selection change.
@@ -72,6 +71,7 @@ namespace PELDEBEX.Client.Entity
             TlpHeader.Controls.Add(_defaultControl,4,0);
             ResizeEdit();
             BindingLanguage();
+            CmbType.SelectedIndex = 1;
             ResumeLayout();
         }
         private void BindingEvents()
@@ -138,8 +138,8 @@ namespace PELDEBEX.Client.Entity
         /// <summary>
         /// This flags a duplicate when every field equals another control's address in List. List
         /// must be set before validation runs, or the foreach throws. The other controls' values
-        /// come through their Data getter, which trims, while this control's raw Text is compared
-        /// untrimmed.
+        /// come through their Data getter, which trims, and this control's values are trimmed the
+        /// same way before comparing.
         /// </summary>
         private void AddressValidating(object sender, CancelEventArgs e)
         {
@@ -152,14 +152,14 @@ namespace PELDEBEX.Client.Entity
                 // Reading Data also writes the other control's current field values into its
                 // stored PostAddress.
                 var data = index.Data;
-                if (data.Country != (string)CmbCountry.EditValue
-                    || data.Region != (string)CmbProvince.EditValue
-                    || data.City != TxtCity.Text
-                    || data.Street1 != CtrlStreet1.Text
-                    || data.Street2 != CtrlStreet2.Text
-                    || data.Street3 != TxtStreet3.Text
-                    || data.Street4 != TxtStreet4.Text
-                    || data.Zip != TxtZip.Text)
+                if (data.Country != NormalizeText((string)CmbCountry.EditValue)
+                    || data.Region != NormalizeText((string)CmbProvince.EditValue)
+                    || data.City != NormalizeText(TxtCity.Text)
+                    || data.Street1 != NormalizeText(CtrlStreet1.Text)
+                    || data.Street2 != NormalizeText(CtrlStreet2.Text)
+                    || data.Street3 != NormalizeText(TxtStreet3.Text)
+                    || data.Street4 != NormalizeText(TxtStreet4.Text)
+                    || data.Zip != NormalizeText(TxtZip.Text))
                 {
                     continue;
                 }
@@ -172,6 +172,11 @@ namespace PELDEBEX.Client.Entity
             }
             // No other control matched, so any earlier duplicate warning is removed.
             ErrProvider.ClearErrors();
+        }
+
+        private static string NormalizeText(string value)
+        {
+            return string.IsNullOrEmpty(value) ? string.Empty : value.Trim();
         }
 
         private void _BtnDelete_Click(object sender, EventArgs e)
@@ -225,6 +230,8 @@ namespace PELDEBEX.Client.Entity
                 {
                     CtrlStreet1.Text = null;
                     CtrlStreet2.Text = null;
+                    TxtStreet3.Text = null;
+                    TxtStreet4.Text = null;
                     TxtCity.Text = null;
                     CmbProvince.EditValue = null;
                     TxtZip.Text = null;
@@ -394,8 +401,9 @@ namespace PELDEBEX.Client.Entity
             RepositoryItemTextEdit ctrlStreet2 = this.CtrlStreet2.Properties;
             RepositoryItemTextEdit txtCity = this.TxtCity.Properties;
             RepositoryItemComboBox cmbProvince = this.CmbProvince.Properties;
-            TxtZip.Properties.ReadOnly = CmbCountry.Properties.ReadOnly = cmbProvince.ReadOnly = txtCity.ReadOnly = ctrlStreet2.ReadOnly = ctrlStreet1.ReadOnly = memeInput.ReadOnly = cmbType.ReadOnly = !isEnabled;
-            _BtnDelete.Visible = PicError.Visible = isEnabled;
+            TxtStreet4.Properties.ReadOnly = TxtStreet3.Properties.ReadOnly = TxtZip.Properties.ReadOnly = CmbCountry.Properties.ReadOnly = cmbProvince.ReadOnly = txtCity.ReadOnly = ctrlStreet2.ReadOnly = ctrlStreet1.ReadOnly = memeInput.ReadOnly = cmbType.ReadOnly = !isEnabled;
+            _BtnDelete.Visible = isEnabled;
+            PicError.Visible = isEnabled && !string.IsNullOrEmpty(CtrlStreet1.Text);
         }
 
         /// <summary>
@@ -496,12 +504,18 @@ namespace PELDEBEX.Client.Entity
             this.LbStreet.Text = LanguageService.GetString("LbStreet");
             this.LbPostCode.Text = LanguageService.GetString("LbPostCode");
             this.LbAddressType.Text = LanguageService.GetString("LbAddressType");
+            var typeIndex = this.CmbType.SelectedIndex;
+            this.CmbType.Properties.Items.Clear();
             this.CmbType.Properties.Items.Add(LanguageService.GetString("CbOtherType"));
             this.CmbType.Properties.Items.Add(LanguageService.GetString("CbMailingType"));
             this.CmbType.Properties.Items.Add(LanguageService.GetString("CbPhysicalType"));
             this.CmbType.Properties.Items.Add(LanguageService.GetString("CbBillingType"));
             this.CmbType.Properties.Items.Add(LanguageService.GetString("CbUnRegionalType"));
             this.CmbType.Properties.Items.Add(LanguageService.GetString("CbLegalType"));
+            if (typeIndex >= 0 && typeIndex < this.CmbType.Properties.Items.Count)
+            {
+                this.CmbType.SelectedIndex = typeIndex;
+            }
 
             _BtnDelete.Text = LanguageService.GetString("_BtnDelete");
         }
