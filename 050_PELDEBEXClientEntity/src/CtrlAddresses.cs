@@ -138,6 +138,7 @@ public class CtrlAddresses : UIElement<IList<PostAddress>>
 			tplMain.SetCellPosition(controlFromPosition, new TableLayoutPanelCellPosition(0, i - 1));
 		}
 		tplMain.RowStyles.RemoveAt(cellPosition.Row);
+		control.Dispose();
 	}
 
 	/// <summary>
