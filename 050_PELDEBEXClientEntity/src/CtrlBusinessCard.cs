@@ -97,9 +97,22 @@ public class CtrlBusinessCard : UIElement<BusinessCardLong>
 	{
 		if (openFileDialog1.ShowDialog(this) == DialogResult.OK)
 		{
-			System.Drawing.Image image = System.Drawing.Image.FromFile(openFileDialog1.FileName);
-			image = ImageUtils.ResizeImage(image, m_picCard.Width, m_picCard.Height);
-			m_picCard.Image = image;
+			System.Drawing.Image image;
+			try
+			{
+				image = System.Drawing.Image.FromFile(openFileDialog1.FileName);
+			}
+			catch (Exception ex) when (ex is OutOfMemoryException || ex is IOException || ex is ArgumentException)
+			{
+				MessageBox.Show(this, ex.Message);
+				return;
+			}
+			System.Drawing.Image resized = ImageUtils.ResizeImage(image, m_picCard.Width, m_picCard.Height);
+			if (!ReferenceEquals(resized, image))
+			{
+				image.Dispose();
+			}
+			m_picCard.Image = resized;
 			m_picCard.BringToFront();
 			// Only a card that already has an id is marked as a modified picture.
 			if (data.BusinessCard.Id != Guid.Empty)
