@@ -130,6 +130,7 @@ namespace PELDEBEX.Client.Entity
             _list.Remove(ctrlEmail);
             ctrlEmail.SetAsDefaultClick -= SetAsDefaultClick;
             ctrlEmail.DeleteClicked -= Control_DeleteClicked;
+            ctrlEmail.Dispose();
 
             //Move rows below items up
             for (int row = position.Row + 1; row < tlpAddresses.RowStyles.Count; row++)
