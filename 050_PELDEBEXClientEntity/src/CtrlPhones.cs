@@ -135,6 +135,7 @@ namespace PELDEBEX.Client.Entity
             _mEntityPhone.Remove(ctrl);
             ctrl.SetAsDefaultClick -= OnClick_SetAsDefault;
             ctrl.DeleteClicked -= OnClick_cmdRemovePhone;
+            ctrl.Dispose();
 
             // Every control below the removed row moves up one row before that row's style is
             // deleted. This keeps the add button in the last row.
