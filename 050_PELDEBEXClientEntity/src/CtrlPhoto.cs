@@ -83,11 +83,22 @@ namespace PELDEBEX.Client.Entity
             if (_ofdPicture.ShowDialog(this) != DialogResult.OK) return;
 
             //Create image from stream
-            var tmpImg = System.Drawing.Image.FromFile(_ofdPicture.FileName);
-            //Size it (If picture is loaded from DB, it will have a different size)
-            tmpImg = ImageUtils.ResizeImage(tmpImg, _pictureBox1.Width, _pictureBox1.Height);
+            System.Drawing.Image tmpImg;
+            try
+            {
+                var srcImg = System.Drawing.Image.FromFile(_ofdPicture.FileName);
+                //Size it (If picture is loaded from DB, it will have a different size)
+                tmpImg = ImageUtils.ResizeImage(srcImg, _pictureBox1.Width, _pictureBox1.Height);
+                if (!ReferenceEquals(tmpImg, srcImg)) srcImg.Dispose();
+            }
+            catch (OutOfMemoryException)
+            {
+                return;
+            }
             //Display picture in picture box
+            var oldImg = _pictureBox1.Image;
             _pictureBox1.Image = tmpImg;
+            if (oldImg != null) oldImg.Dispose();
             _pictureBox1.BringToFront();
 
             // A photo with a non-empty Id is already stored, so a new image marks it Updated.
@@ -143,7 +154,11 @@ namespace PELDEBEX.Client.Entity
                     return;
                 }
                 var tmpMemoryStream = new MemoryStream(value.PictureStream);
-                _pictureBox1.Image = ImageUtils.ResizeImage(System.Drawing.Image.FromStream(tmpMemoryStream), _pictureBox1.Width, _pictureBox1.Height);
+                var srcImg = System.Drawing.Image.FromStream(tmpMemoryStream);
+                var oldImg = _pictureBox1.Image;
+                _pictureBox1.Image = ImageUtils.ResizeImage(srcImg, _pictureBox1.Width, _pictureBox1.Height);
+                if (!ReferenceEquals(_pictureBox1.Image, srcImg)) srcImg.Dispose();
+                if (oldImg != null) oldImg.Dispose();
                 _pictureBox1.BringToFront();
             }
         }
@@ -151,6 +166,7 @@ namespace PELDEBEX.Client.Entity
         public override void SetEnabled(Boolean isEnabled)
         {
             ucImage.Visible = isEnabled;
+            _pictureBox1.Enabled = isEnabled;
         }
 
         private void LanguageChanged(object sender, string language)
@@ -164,7 +180,7 @@ namespace PELDEBEX.Client.Entity
         }
         private void LanguageChanged()
         {
-            _ofdPicture.Filter = string.Format("{0}|*.png;*.jpeg;*.bmp;*.svg", LanguageService.GetString("CtrlPhoto.ucImage.SelectPhoto.Entity_Image"));
+            _ofdPicture.Filter = string.Format("{0}|*.png;*.jpg;*.jpeg;*.bmp;*.svg", LanguageService.GetString("CtrlPhoto.ucImage.SelectPhoto.Entity_Image"));
             _ofdPicture.Title = LanguageService.GetString("CtrlPhoto.ucImage.SelectPhoto.Title");
         }
 
