@@ -35,7 +35,15 @@ public class RDOSessionUtils
     {
         // The caller owns this session and ends it with LogoutAndDispose.
         var rDOSession = RedemptionLoader.new_RDOSession();
-        LoginSession(rDOSession, profile, passWord);
+        try
+        {
+            LoginSession(rDOSession, profile, passWord);
+        }
+        catch
+        {
+            RDOObjectUtils.ReleaseComObject(rDOSession);
+            throw;
+        }
         return rDOSession;
     }
     /// <summary> 退出会话												</summary>
