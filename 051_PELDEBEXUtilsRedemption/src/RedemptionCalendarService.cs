@@ -78,7 +78,7 @@ namespace PELDEBEX.Utils.Redemption
                             "urn:schemas:calendar:globalobjectid, urn:schemas:httpmail:subject, " +
                             "MAPI:PR_LAST_MODIFICATION_TIME, urn:schemas:calendar:dtstart, " +
                             "urn:schemas:calendar:alldayevent " +
-                            "FROM \"\" WHERE MAPI:PR_LAST_MODIFICATION_TIME >= '" + string.Format("{0:yyyy-MM-dd HH:mm:ss}", modifiedAfter) + "' ORDER BY MAPI:PR_LAST_MODIFICATION_TIME ASC";
+                            "FROM \"\" WHERE MAPI:PR_LAST_MODIFICATION_TIME >= '" + string.Format("{0:yyyy-MM-dd HH:mm:ss}", modifiedAfter.Kind == DateTimeKind.Utc ? modifiedAfter.ToLocalTime() : modifiedAfter) + "' ORDER BY MAPI:PR_LAST_MODIFICATION_TIME ASC";
                 // The filter compares against a local-format string built with "yyyy-MM-dd
                 // HH:mm:ss", so sub-second parts of modifiedAfter are dropped; the >= comparison
                 // means the boundary item is returned again on the next call.
@@ -280,10 +280,14 @@ namespace PELDEBEX.Utils.Redemption
         public OutlookCalendar Save(string profile, string storeId, string folderId, OutlookCalendar entity)
         {
             RDOSession rdoSession = _sessionCache.GetRDOSession(profile);
+            RDOStore rdoStore = null;
+            RDOFolder rdoFolder = null;
 
             try
             {
-                RDOAppointmentItem rdoItem = (RDOAppointmentItem)((IRDOFolder)RDOFolderUtils.GetFolderFromId(RDOStoreUtils.GetStoreFromId(rdoSession, storeId), folderId)).Items.Add(rdoItemType.olAppointmentItem);
+                rdoStore = RDOStoreUtils.GetStoreFromId(rdoSession, storeId);
+                rdoFolder = RDOFolderUtils.GetFolderFromId(rdoStore, folderId);
+                RDOAppointmentItem rdoItem = (RDOAppointmentItem)((IRDOFolder)rdoFolder).Items.Add(rdoItemType.olAppointmentItem);
                 try
                 {
                     // プロパティを入れ込み
@@ -302,6 +306,8 @@ namespace PELDEBEX.Utils.Redemption
             }
             finally
             {
+                if (rdoFolder != null) _ = RDOObjectUtils.ReleaseComObject(rdoFolder);
+                if (rdoStore != null) _ = RDOObjectUtils.ReleaseComObject(rdoStore);
                 _sessionCache.ReturnRDOSession(profile, rdoSession);
             }
         }
