@@ -195,15 +195,17 @@ namespace PELDEBEX.Utils.Redemption
                             header.EmailAddresses.Add((string)result.Fields["Email3Address"].Value);
                         }
 
-                        // Batch cap. Up to 10000 headers are collected. After that, a row whose
-                        // LastModified equals latestModified is still added. Any other row ends
-                        // the batch: its timestamp becomes latestModified and the result is
-                        // flagged as not complete. Example: with 10000 rows collected, a row
+                        // Batch cap. Up to 10000 headers are collected, and latestModified follows
+                        // the last one added. After that, a row whose LastModified equals
+                        // latestModified is still added. Any other row ends the batch without being
+                        // added: latestModified keeps the last added row's timestamp and the result
+                        // is flagged as not complete. Example: with 10000 rows collected, a row
                         // stamped later than latestModified stops the loop and that row is not
                         // added.
                         if (lst.Count < 10000)
                         {
                             lst.Add(header);
+                            latestModified = header.LastModified;
                         }
                         else if (header.LastModified == latestModified)
                         {
@@ -211,7 +213,6 @@ namespace PELDEBEX.Utils.Redemption
                         }
                         else
                         {
-                            latestModified = header.LastModified;
                             isTruncated = true;
                             break;
                         }
@@ -341,10 +342,13 @@ namespace PELDEBEX.Utils.Redemption
         public OutlookContact Save(string profile, string storeId, string folderId, OutlookContact entity)
         {
             var session = this._sessionCache.GetRDOSession(profile);
+            RDOStore store = null;
+            RDOFolder folder = null;
 
             try
             {
-                var folder = RDOFolderUtils.GetFolderFromId(RDOStoreUtils.GetStoreFromId(session, storeId), folderId);
+                store = RDOStoreUtils.GetStoreFromId(session, storeId);
+                folder = RDOFolderUtils.GetFolderFromId(store, folderId);
 
                 var newMessage = (RDOContactItem)folder.Items.Add(rdoItemType.olContactItem);
                 try
@@ -362,6 +366,30 @@ namespace PELDEBEX.Utils.Redemption
             }
             finally
             {
+                try
+                {
+                    if (folder != null)
+                    {
+                        folder.ReleaseComObject();
+                    }
+                }
+                catch (Exception e)
+                {
+                    this._logger.LogError(e, "Error while releasing COM object.");
+                }
+
+                try
+                {
+                    if (store != null)
+                    {
+                        store.ReleaseComObject();
+                    }
+                }
+                catch (Exception e)
+                {
+                    this._logger.LogError(e, "Error while releasing COM object.");
+                }
+
                 this._sessionCache.ReturnRDOSession(profile, session);
             }
         }
@@ -569,9 +597,16 @@ namespace PELDEBEX.Utils.Redemption
                     // AddPicture takes a file path, so the bytes are written to a file first.
                     var tempPictureFile = this._fileInfoService.GetRandomFileName();
                     File.WriteAllBytes(tempPictureFile, entity.Photos[0]);
-                    if (File.Exists(tempPictureFile))
+                    try
                     {
-                        message.AddPicture(tempPictureFile);
+                        if (File.Exists(tempPictureFile))
+                        {
+                            message.AddPicture(tempPictureFile);
+                        }
+                    }
+                    finally
+                    {
+                        File.Delete(tempPictureFile);
                     }
                 }
             }
@@ -986,7 +1021,7 @@ namespace PELDEBEX.Utils.Redemption
                     message.AssistantTelephoneNumber = phoneNumber.ToString();
                     assistant = true;
                 }
-                else if ((phoneNumber.Label.TrimEnd(':').Equals("Business", StringComparison.CurrentCultureIgnoreCase) || phoneNumber.Label.TrimEnd(':').Equals("Primary", StringComparison.CurrentCultureIgnoreCase)) && !business)
+                else if (phoneNumber.Label.TrimEnd(':').Equals("Business", StringComparison.CurrentCultureIgnoreCase) && !business)
                 {
                     message.BusinessTelephoneNumber = phoneNumber.ToString();
                     business = true;

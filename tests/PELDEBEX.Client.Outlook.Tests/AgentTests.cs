@@ -143,9 +143,9 @@ namespace PELDEBEX.Client.Outlook.Tests
             });
 
             var phones = created["phoneNumbers"].ToDictionary(p => (string)p["label"], p => (string)p["phoneNumber"]);
-            Assert.Equal("1", phones["Business"]);
-            Assert.Equal("2", phones["Business2"]);
-            Assert.Equal("3", phones["Home"]);
+            Assert.Equal("1", phones["Primary"]);
+            Assert.Equal("2", phones["Business"]);
+            Assert.Equal("3", phones["Business2"]);
             // Email2 keeps its slot; the same address in another case is listed once.
             Assert.Equal(new[] { "Email1" }, created["emailAddresses"].Select(e => (string)e["label"]));
         }
