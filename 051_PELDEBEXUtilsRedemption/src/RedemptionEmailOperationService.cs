@@ -61,7 +61,7 @@ public class RedemptionEmailOperationService : IRedemptionEmailOperationService
                 var outboxEntryId = _currentStore.GetDefaultFolder(rdoDefaultFolders.olFolderOutbox).EntryID;
                 _outboxFolder = (RDOFolder)_currentStore.GetFolderFromID(outboxEntryId, 17);
 
-                var sentEntryId = _currentStore.GetDefaultFolder(rdoDefaultFolders.olFolderDeletedItems).EntryID;
+                var sentEntryId = _currentStore.GetDefaultFolder(rdoDefaultFolders.olFolderSentMail).EntryID;
                 _sentFolder = (RDOFolder)_currentStore.GetFolderFromID(sentEntryId, 17);
             }
         }

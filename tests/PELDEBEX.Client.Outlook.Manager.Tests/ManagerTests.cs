@@ -145,7 +145,7 @@ namespace PELDEBEX.Client.Outlook.Manager.Tests
             operations.EditEmail(_url, Profile, eml).Wait();
 
             var emails = _fixture.Resolve<IOutlookEmailService>();
-            Assert.Contains(Headers(emails, "Deleted Items"), h => h.Subject == "Draft one");
+            Assert.Contains(Headers(emails, "Sent Items"), h => h.Subject == "Draft one");
             Assert.Contains(Headers(emails, "Outbox"), h => h.Subject == "Draft one");
         }
 

@@ -200,24 +200,25 @@ namespace PELDEBEX.Client.Outlook.Tests
             var messageId = $"<{Guid.NewGuid():N}@example.org>";
             var first = (string)_agent.Call(HttpMethod.Post, $"api/Email?{In("Sent Items")}", new { FileId = _agent.Upload(Html("Twice", messageId, "x")) })["id"]["entryId"];
             System.Threading.Thread.Sleep(1100);
-            _agent.Call(HttpMethod.Post, $"api/Email?{In("Sent Items")}", new { FileId = _agent.Upload(Html("Twice", messageId, "x")) });
+            var second = (string)_agent.Call(HttpMethod.Post, $"api/Email?{In("Sent Items")}", new { FileId = _agent.Upload(Html("Twice", messageId, "x")) })["id"]["entryId"];
             var other = (string)_agent.Call(HttpMethod.Post, $"api/Email?{In("Sent Items")}", new { FileId = _agent.Upload(Html("Once", $"<{Guid.NewGuid():N}@example.org>", "y")) })["id"]["entryId"];
 
             _agent.Call(HttpMethod.Post, $"api/Email/deleteduplicate?{In("Sent Items")}");
 
             var left = _agent.Get($"api/Email/headers?{In("Sent Items")}&modifiedAfter=2000-01-01")["outlookEntityHeaders"].Select(h => (string)h["id"]["entryId"]);
-            Assert.Equal(new[] { first, other }.OrderBy(x => x), left.OrderBy(x => x));
+            // Sent Items also holds the mails that other tests send, so only this test's three are looked at.
+            Assert.Equal(new[] { first, other }.OrderBy(x => x), left.Intersect(new[] { first, second, other }).OrderBy(x => x));
         }
 
         [Fact]
-        public void EmailOpenAndEditImportTheFileIntoDeletedItemsAndOutbox()
+        public void EmailOpenAndEditImportTheFileIntoSentItemsAndOutbox()
         {
             var eml = Encoding.UTF8.GetBytes("Subject: Draft one\r\nMessage-ID: <d1@example.org>\r\nContent-Type: text/plain; charset=utf-8\r\n\r\nHello draft\r\n");
             var opened = _agent.Upload(eml);
             _agent.Call(HttpMethod.Post, $"api/EmailOperation/open?{Profile}&fileId={opened}");
             _agent.Call(HttpMethod.Post, $"api/EmailOperation/edit?{Profile}&fileId={_agent.Upload(eml)}");
 
-            Assert.Contains(_agent.Get($"api/Email/headers?{In("Deleted Items")}&modifiedAfter=2000-01-01")["outlookEntityHeaders"], h => (string)h["subject"] == "Draft one");
+            Assert.Contains(_agent.Get($"api/Email/headers?{In("Sent Items")}&modifiedAfter=2000-01-01")["outlookEntityHeaders"], h => (string)h["subject"] == "Draft one");
             Assert.Contains(_agent.Get($"api/Email/headers?{In("Outbox")}&modifiedAfter=2000-01-01")["outlookEntityHeaders"], h => (string)h["subject"] == "Draft one");
             // The imported file is removed.
             _agent.Get($"api/File/download?fileId={opened}", HttpStatusCode.NotFound);
