@@ -159,6 +159,7 @@ namespace PELDEBEX.Utils.Redemption
                         if (headers.Count < pageSize)
                         {
                             headers.Add(outlookHeader);
+                            maxLastModified = lastModified;
                         }
                         else if(lastModified == maxLastModified)
                         {
@@ -166,9 +167,8 @@ namespace PELDEBEX.Utils.Redemption
                         }
                         else
                         {
-                            // maxLastModified only moves here, to the first row that did not fit.
-                            // It stays at modifiedAfter if the loop ends by reaching EOF.
-                            maxLastModified = lastModified;
+                            // maxLastModified holds the time of the last row taken into the page.
+                            // It stays at modifiedAfter if no row was taken.
                             isDone = true;
                             break;
                         }
@@ -292,6 +292,14 @@ namespace PELDEBEX.Utils.Redemption
                     if (newMail != null)
                     {
                         newMail.ReleaseComObject();
+                    }
+                    if (folder != null)
+                    {
+                        folder.ReleaseComObject();
+                    }
+                    if (store != null)
+                    {
+                        store.ReleaseComObject();
                     }
                 }
             }
