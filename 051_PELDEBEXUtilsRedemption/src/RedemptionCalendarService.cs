@@ -160,9 +160,7 @@ namespace PELDEBEX.Utils.Redemption
 
                         // The first 10000 rows are taken unconditionally; past that, rows sharing
                         // the last accepted modification time are still added so a caller resuming
-                        // from that time does not skip items with the same timestamp. lastModified
-                        // only advances here, so if the first 10000 rows carry a time different
-                        // from modifiedAfter, the first row beyond the limit stops the batch.
+                        // from that time does not skip items with the same timestamp.
                         if (result.Count < 10000)
                         {
                             result.Add(header);
@@ -172,7 +170,7 @@ namespace PELDEBEX.Utils.Redemption
                             // 最大10000件返す。
                             // ただし、最後の10000件目の更新日時が他のアイテムと重複している場合は、同じ更新日時のアイテムも続けて返します。
                             // 理由は FloSpace の実装で更新日時をオフセットにして検索を行っているため。
-                            if (header.LastModified == lastModified)
+                            if (header.LastModified == result[result.Count - 1].LastModified)
                             {
                                 result.Add(header);
                             }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using ADODB;
 using Microsoft.Extensions.Logging;
 using Redemption;
@@ -34,23 +35,29 @@ namespace PELDEBEX.Utils.Redemption
             }
 
             RDOSession session = sessionCache.GetRDOSession(profile);
+            Recordset recordsets = null;
+            var comObjects = new List<object>();
             try
             {
                 var store = RDOStoreUtils.GetStoreFromId(session, storeId);
+                comObjects.Add(store);
                 var folder = RDOFolderUtils.GetFolderFromId(store, folderId);
+                comObjects.Add(folder);
 
                 var items = folder.Items;
+                comObjects.Add(items);
                 // Trashed items are left out, and ordering by last-modified time is what makes the
                 // batch cut-off above a valid resume point.
                 var query = RedemptionConstants.WhereClauseTrashNotEqual
-                            + $" AND \"DAV:getlastmodified\" >= '{modifiedAfter}'"
+                            + $" AND \"DAV:getlastmodified\" >= '{(modifiedAfter.Kind == DateTimeKind.Utc ? modifiedAfter.ToLocalTime() : modifiedAfter).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)}'"
                             + " ORDER BY \"DAV:getlastmodified\"";
 
-                var recordsets = (Recordset)items.MAPITable.ExecSQL(query);
+                recordsets = (Recordset)items.MAPITable.ExecSQL(query);
                 logger.LogDebug("SQL query: {0}. Folder Name: {1}.", query, folder.Name);
 
                 var headers = new List<OutlookTaskHeader>();
                 var nextModifiedAfter = modifiedAfter;
+                var lastKeptModified = modifiedAfter;
                 var isAll = false;
 
                 while (!recordsets.EOF)
@@ -83,9 +90,10 @@ namespace PELDEBEX.Utils.Redemption
                         // Once 10000 headers are collected, rows sharing the last kept timestamp
                         // are still added, so a batch never splits items with the same
                         // modification time.
-                        if (headers.Count < 10000 || header.LastModified == nextModifiedAfter)
+                        if (headers.Count < 10000 || header.LastModified == lastKeptModified)
                         {
                             headers.Add(header);
+                            lastKeptModified = header.LastModified;
                         }
                         else
                         {
@@ -116,6 +124,17 @@ namespace PELDEBEX.Utils.Redemption
             }
             finally
             {
+                if (recordsets != null)
+                {
+                    recordsets.Close();
+                    RDOObjectUtils.ReleaseComObject(recordsets);
+                }
+
+                for (var i = comObjects.Count - 1; i >= 0; i--)
+                {
+                    RDOObjectUtils.ReleaseComObject(comObjects[i]);
+                }
+
                 // The session goes back to the cache even when the query throws.
                 sessionCache.ReturnRDOSession(profile, session);
             }
