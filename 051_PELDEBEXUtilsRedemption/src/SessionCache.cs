@@ -31,8 +31,16 @@ namespace PELDEBEX.Utils.Redemption
             {
                 var session = RedemptionLoader.new_RDOSession();
 
-                _passwordCache.TryGetValue(profile, out var passWord);
-                RDOSessionUtils.LoginSession(session, profile, passWord);
+                try
+                {
+                    _passwordCache.TryGetValue(profile, out var passWord);
+                    RDOSessionUtils.LoginSession(session, profile, passWord);
+                }
+                catch
+                {
+                    RDOObjectUtils.ReleaseComObject(session);
+                    throw;
+                }
 
                 return session;
             }
@@ -47,8 +55,14 @@ namespace PELDEBEX.Utils.Redemption
         {
             try
             {
-                RDOSessionUtils.LogoutSession(rdoSession);
-                RDOObjectUtils.ReleaseComObject(rdoSession);
+                try
+                {
+                    RDOSessionUtils.LogoutSession(rdoSession);
+                }
+                finally
+                {
+                    RDOObjectUtils.ReleaseComObject(rdoSession);
+                }
             }
             catch (Exception ex)
             {
@@ -153,7 +167,7 @@ namespace PELDEBEX.Utils.Redemption
             _logger = AppLogger.CreateLogger(MethodBase.GetCurrentMethod()?.DeclaringType);
             _sessionCache = new Dictionary<string, RDOSession>();
             _sessionCounterCache = new Dictionary<string, int>();
-            _passwordCache = new Dictionary<string, string>();
+            _passwordCache = new ConcurrentDictionary<string, string>();
         }
     }
 }
