@@ -85,7 +85,7 @@ namespace PELDEBEX.Client.Panel
             this.m_gridView.OptionsLayout.StoreDataSettings = false;
             this.barManager1.Images = ControlIconList.ImageList;
             this.BarButtonExport.ImageIndex = ControlIconList.Excel;
-            this.Icon = System.Drawing.Icon.FromHandle(new Bitmap(ControlIconList.ImageList.Images[ControlIconList.Gathering]).GetHicon());
+            this.Icon = ControlIconList.ToIcon(ControlIconList.ImageList.Images[ControlIconList.Gathering]);
             this.m_rpIcn.SmallImages = ControlIconList.ImageList;
             // Each item's value equals its image index, so the integer the unbound icon column
             // returns selects the matching image.

@@ -53,8 +53,8 @@ namespace PELDEBEX.Client.Panel
         /// </summary>
         private void InitializeForm()
         {
-            // The window icon is built from the shared roster image through a GDI icon handle.
-            Icon = System.Drawing.Icon.FromHandle(new Bitmap(ControlIconList.ImageList.Images[ControlIconList.Roster]).GetHicon());
+            // The window icon is a copy made from the shared roster image, so its GDI icon handle is released.
+            Icon = ControlIconList.ToIcon(ControlIconList.ImageList.Images[ControlIconList.Roster]);
         }
 
         /// <summary>
