@@ -103,7 +103,21 @@ namespace PELDEBEX.Client.Panel
 			// the progress window's cancel stop it, and passing it to StartNew keeps the delegate
 			// from starting once cancel has been asked before it runs.
 			var task = System.Threading.Tasks.Task.Factory.StartNew<IList<PELDEBEX.ServerCluster.Module.GatheringAttendee>>(() => PELDEBEX.Client.Access.Proxy.ServerProvider.Server.GatheringDB.UpdateAttendees(attendees, frmProgress, cancelToken), cancelToken);
-			var updatedAttendees = await task;
+			IList<PELDEBEX.ServerCluster.Module.GatheringAttendee> updatedAttendees;
+			try
+			{
+				updatedAttendees = await task;
+			}
+			catch (OperationCanceledException)
+			{
+				return;
+			}
+			catch (Exception ex)
+			{
+				frmProgress.InvokeClose();
+				PELDEBEX.Library.FormLibrary.PELDEBEXMessageBox.Show(PELDEBEX.Client.Global.Global.FrmMain, ex.Message, PELDEBEX.Client.Language.LanguageService.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
 			// After a cancel the results are dropped and the modified list is kept, so the same
 			// attendees go up again on the next save.
 			if (cancelToken.IsCancellationRequested)
