@@ -38,8 +38,9 @@ namespace PELDEBEX.ServerCluster.Module
             base.OnChanged();
 
             // Notify AggregateAccountService I changed.
-            if (m_bufferedEvent != null)
-                m_bufferedEvent(this, EventArgs.Empty);
+            EventHandler bufferedEvent = m_bufferedEvent;
+            if (bufferedEvent != null)
+                bufferedEvent(this, EventArgs.Empty);
         }
 
         public event EventHandler BufferedEvent

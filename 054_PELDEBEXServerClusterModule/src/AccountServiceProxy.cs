@@ -77,8 +77,9 @@ namespace PELDEBEX.ServerCluster.Module
             if (account is EmailAccount || account is GoogleAccount || account is Microsoft365Account)
             {
                 // Notify AccountMessageService I changed.
-                if (m_bufferedEvent != null)
-                    m_bufferedEvent(this, EventArgs.Empty);
+                EventHandler bufferedEvent = m_bufferedEvent;
+                if (bufferedEvent != null)
+                    bufferedEvent(this, EventArgs.Empty);
 
                 // Notify account aggregate I changed.
                 m_objectMessageService.OnChanged();
