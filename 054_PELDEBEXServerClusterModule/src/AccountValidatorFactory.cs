@@ -18,8 +18,11 @@ namespace PELDEBEX.ServerCluster.Module
         public IAccountValidator GetValidator(Type accountType, IAccountDao accountDao)
         {
             IAccountValidator validator;
-            // Unlocked first read; the lock is taken only on a cache miss.
-            m_validates.TryGetValue(accountType, out validator);
+            // First read is also taken under the lock; the lock is taken again on a cache miss.
+            using (TimedLock.Lock(m_factoryLock))
+            {
+                m_validates.TryGetValue(accountType, out validator);
+            }
 
             if (validator == null)
             {
