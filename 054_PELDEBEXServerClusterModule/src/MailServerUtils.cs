@@ -157,9 +157,16 @@ namespace PELDEBEX.ServerCluster.Module
         /// </summary>
         public void AppendEmailToIMAPFolder(EmailAccount account, ImapFolder imapFolder, string emailFile)
         {
-            // The session opened here is not disconnected after the upload.
+            // The session opened here is disconnected once the upload finishes or fails.
             var imap = GetImapClient(account);
-            imap.UploadMessage(imapFolder.Path!, emailFile);
+            try
+            {
+                imap.UploadMessage(imapFolder.Path!, emailFile);
+            }
+            finally
+            {
+                imap.Disconnect();
+            }
         }
 
         #endregion
@@ -205,7 +212,9 @@ namespace PELDEBEX.ServerCluster.Module
 
             if (!imap.Login(username!, password!))
             {
-                throw new MailBeeLoginException(imap.GetErrorDescription()!);
+                var error = imap.GetErrorDescription();
+                imap.Disconnect();
+                throw new MailBeeLoginException(error!);
             }
 
             return imap;
@@ -297,7 +306,9 @@ namespace PELDEBEX.ServerCluster.Module
             // last attempt.
             if (!result)
             {
-                throw new MailBeeLoginException(pop.GetErrorDescription()!);
+                var error = pop.GetErrorDescription();
+                pop.Disconnect();
+                throw new MailBeeLoginException(error!);
             }
 
             return pop;
@@ -317,11 +328,18 @@ namespace PELDEBEX.ServerCluster.Module
 
             var imap = GetImapClient(account);
 
-            if (emailIMAPFolder != null && string.IsNullOrWhiteSpace(imap.GetFolderFullPath(emailIMAPFolder.Path!)))
+            try
             {
-                var message = $"The folder '{emailIMAPFolder.Path}' does not exist.";
+                if (emailIMAPFolder != null && string.IsNullOrWhiteSpace(imap.GetFolderFullPath(emailIMAPFolder.Path!)))
+                {
+                    var message = $"The folder '{emailIMAPFolder.Path}' does not exist.";
 
-                throw new MailBeeLoginException(message);
+                    throw new MailBeeLoginException(message);
+                }
+            }
+            finally
+            {
+                imap.Disconnect();
             }
 
             result.Successful = true;
