@@ -105,10 +105,12 @@ namespace PELDEBEX.Client.Outlook.Manager
                 {
                     // The chosen port may have been taken since it was picked or since the last
                     // agent stopped; a fresh free port is used instead, and the address service
-                    // still holds the old one set above.
+                    // is updated to hold it.
                     if (!_portUtilities.IsPortAvailable(_outlookAgentUrlPort))
                     {
                         _outlookAgentUrlPort = _portUtilities.GetAvailableTcpPort();
+                        _outlookAgentAddressService.SetOutlookAgentUrlAddress(OutlookSyncConstants.Host,
+                            _outlookAgentUrlPort);
                     }
 
                     _logger.LogInformation($"启动Outlook操作实例(位数{version}),端口{_outlookAgentUrlPort}," +
