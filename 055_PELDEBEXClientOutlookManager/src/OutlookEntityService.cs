@@ -81,9 +81,9 @@ namespace PELDEBEX.Client.Outlook.Manager
                     continue;
                 }
 
-                // The arguments bind by position, so {count} receives the type name and
-                // {EntityType} the item count.
-                logger.LogInformation("Get {count} items for {EntityType}", GetType().Name, entries.Count);
+                // The arguments bind by position, so {count} receives the item count and
+                // {EntityType} the type name.
+                logger.LogInformation("Get {count} items for {EntityType}", entries.Count, GetType().Name);
                 return entries.Values.ToList();
             }
         }
