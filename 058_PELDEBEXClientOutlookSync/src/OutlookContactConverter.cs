@@ -661,45 +661,44 @@ namespace PELDEBEX.Client.Outlook.Sync
                     ctm = contact.ContactMetas.SingleOrDefault(_ => StringUtils.EqualsInvariant(_.Name, "Spouse"));
                     if (ctm != null)
                     {
-                        // The indexer needs the meta name as a key in Extensions. A meta without a
-                        // stored value is not handled by TryGetValue here, unlike the Anniversary
-                        // lookup.
-                        outlookContact.Spouse = contact.Extension.Extensions[ctm.Name]?.ToString();
+                        // A meta without a stored value in Extensions gives null, like the
+                        // Anniversary lookup.
+                        outlookContact.Spouse = contact.Extension.Extensions.TryGetValue(ctm.Name, out var spouse) ? spouse?.ToString() : null;
                     }
                     ctm = contact.ContactMetas.SingleOrDefault(_ => StringUtils.EqualsInvariant(_.Name, "Department"));
                     if (ctm != null)
                     {
-                        outlookContact.Department = contact.Extension.Extensions[ctm.Name]?.ToString();
+                        outlookContact.Department = contact.Extension.Extensions.TryGetValue(ctm.Name, out var department) ? department?.ToString() : null;
                     }
                     ctm = contact.ContactMetas.SingleOrDefault(_ => StringUtils.EqualsInvariant(_.Name, "ManagerName"));
                     if (ctm != null)
                     {
-                        outlookContact.ManagerName = contact.Extension.Extensions[ctm.Name]?.ToString();
+                        outlookContact.ManagerName = contact.Extension.Extensions.TryGetValue(ctm.Name, out var managerName) ? managerName?.ToString() : null;
                     }
                     ctm = contact.ContactMetas.SingleOrDefault(_ => StringUtils.EqualsInvariant(_.Name, "OfficeLocation"));
                     if (ctm != null)
                     {
-                        outlookContact.OfficeLocation = contact.Extension.Extensions[ctm.Name]?.ToString();
+                        outlookContact.OfficeLocation = contact.Extension.Extensions.TryGetValue(ctm.Name, out var officeLocation) ? officeLocation?.ToString() : null;
                     }
                     ctm = contact.ContactMetas.SingleOrDefault(_ => StringUtils.EqualsInvariant(_.Name, "AssistantName"));
                     if (ctm != null)
                     {
-                        outlookContact.AssistantName = contact.Extension.Extensions[ctm.Name]?.ToString();
+                        outlookContact.AssistantName = contact.Extension.Extensions.TryGetValue(ctm.Name, out var assistantName) ? assistantName?.ToString() : null;
                     }
                     ctm = contact.ContactMetas.SingleOrDefault(_ => StringUtils.EqualsInvariant(_.Name, "Profession"));
                     if (ctm != null)
                     {
-                        outlookContact.Profession = contact.Extension.Extensions[ctm.Name]?.ToString();
+                        outlookContact.Profession = contact.Extension.Extensions.TryGetValue(ctm.Name, out var profession) ? profession?.ToString() : null;
                     }
                     ctm = contact.ContactMetas.SingleOrDefault(_ => StringUtils.EqualsInvariant(_.Name, "NickName"));
                     if (ctm != null)
                     {
-                        outlookContact.NickName = contact.Extension.Extensions[ctm.Name]?.ToString();
+                        outlookContact.NickName = contact.Extension.Extensions.TryGetValue(ctm.Name, out var nickName) ? nickName?.ToString() : null;
                     }
                     ctm = contact.ContactMetas.SingleOrDefault(_ => StringUtils.EqualsInvariant(_.Name, "Suffix"));
                     if (ctm != null)
                     {
-                        outlookContact.Suffix = contact.Extension.Extensions[ctm.Name]?.ToString();
+                        outlookContact.Suffix = contact.Extension.Extensions.TryGetValue(ctm.Name, out var suffix) ? suffix?.ToString() : null;
                     }
                 }
             }
@@ -777,7 +776,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                 var meta = contact.ContactMetas.SingleOrDefault(_ => StringUtils.EqualsInvariant(_.Name, "Company"));
                 if (meta != null)
                 {
-                    var companyName = (string)contact.Extension?.Extensions?[meta.Name];
+                    var companyName = contact.Extension?.Extensions != null && contact.Extension.Extensions.TryGetValue(meta.Name, out var companyValue) ? (string)companyValue : null;
                     outlookContact.CompanyName = companyName;
                 }
                 else
