@@ -58,15 +58,14 @@ namespace PELDEBEX.Client.Outlook.Sync
 
             var allHeaderPairs = m_outlookSyncHeaderService.LoadAllHeaderIdPairs().ToList();
 
-            // Dictionary.Add throws on a repeated ExternalId, so two stored pairs for one Outlook
-            // entry fail the whole load.
+            // When two stored pairs share one ExternalId, the later pair replaces the earlier one.
             m_externalId2HeaderPairDict = new Dictionary<OutlookEntryId, HeaderIdPair<OutlookEntryId>>();
             foreach (var m in allHeaderPairs)
             {
                 // Pairs without an Outlook id cannot be looked up by one and are left out.
                 if (m.ExternalId != null)
                 {
-                    m_externalId2HeaderPairDict.Add(m.ExternalId, m);
+                    m_externalId2HeaderPairDict[m.ExternalId] = m;
                 }
             }
 
