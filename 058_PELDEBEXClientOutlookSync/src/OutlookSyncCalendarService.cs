@@ -33,10 +33,14 @@ namespace PELDEBEX.Client.Outlook.Sync
 			var item = base.Get(id);
 			if (item == null) return null;
 			OutlookCalendar outlookCalendar = item.OutlookCalendar;
-			// Blocks on the download; the body file id must be set, as it is used unchecked.
-			string body = m_fileTransferService.DownloadFile(m_outlookSyncConfig.Url, outlookCalendar.BodyFileId).Result;
-			// Bodies are stored by their file id so that a later save can upload them again.
-			item.FilesByFileId[outlookCalendar.BodyFileId] = body;
+			// Blocks on the download; the body is only fetched when the body file id is set.
+			string body;
+			if (!string.IsNullOrWhiteSpace(outlookCalendar.BodyFileId))
+			{
+				body = m_fileTransferService.DownloadFile(m_outlookSyncConfig.Url, outlookCalendar.BodyFileId).Result;
+				// Bodies are stored by their file id so that a later save can upload them again.
+				item.FilesByFileId[outlookCalendar.BodyFileId] = body;
+			}
 			if (outlookCalendar.RecurrencePattern?.Exceptions != null)
 			{
 				foreach (OutlookException outlookException in outlookCalendar.RecurrencePattern.Exceptions)

@@ -226,6 +226,29 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
         }
 
         [Fact]
+        public void ARecurringAppointmentWithoutABodyIsReadFromOutlook()
+        {
+            var account = sync.Account(c => c.CalendarSyncConfig, c => c.CalendarSyncFolders, "Calendar");
+            var folder = sync.Folders.Single(f => f.Name == "Calendar");
+            var calendars = sync.Provider.GetService<IOutlookSyncCalendarService>();
+            calendars.Initialize(new OutlookSyncConfig { Url = sync.Url, Profile = "Outlook", OutlookFolders = new List<OutlookFolder> { folder }, DefaultFolder = folder });
+            var start = DateTime.Today.AddDays(2).AddHours(8);
+            var daily = calendars.Save(new OutlookSyncCalendar
+            {
+                OutlookCalendar = new OutlookCalendar
+                {
+                    Subject = "Daily " + name, Start = start, End = start.AddMinutes(15), IsRecurring = true,
+                    RecurrencePattern = new OutlookRecurrencePattern { RecurrenceType = OutlookRecurrenceType.olRecursDaily, Interval = 1, PatternStartDate = start.Date, NoEndDate = true, PatternEndKind = OutlookRecurrenceEndKind.rekNoEndDate }
+                }
+            }).Id;
+
+            // The pass reads the folder's headers, in which Get looks up the item's folder.
+            sync.Pass(account);
+
+            Assert.Equal("Daily " + name, calendars.Get(daily).OutlookCalendar.Subject);
+        }
+
+        [Fact]
         public void AppointmentsBroughtInFromOutlookAreNotWrittenBackOnTheNextPass()
         {
             var account = sync.Account(c => c.CalendarSyncConfig, c => c.CalendarSyncFolders, "Calendar");
