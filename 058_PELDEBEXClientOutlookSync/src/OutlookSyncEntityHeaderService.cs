@@ -42,7 +42,7 @@ namespace PELDEBEX.Client.Outlook.Sync
             if (lastSyncedDateTime == ServerCluster.Sync.Constants.MinSyncDate)
             {
                 //use DateTime.MinValue would cause exchange failed to convert time to UTC
-                lastSyncedDateTime = new DateTime(1, 1, 1);
+                lastSyncedDateTime = DateTime.MinValue.AddDays(1);
             }
 
             IDictionary<OutlookEntryId, TSyncEntityHeader> idToMetaEntityAttachmentDictionary = new Dictionary<OutlookEntryId, TSyncEntityHeader>();
