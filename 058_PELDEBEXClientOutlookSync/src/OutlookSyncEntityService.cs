@@ -79,9 +79,8 @@ namespace PELDEBEX.Client.Outlook.Sync
 
         public virtual void Delete(OutlookEntryId id)
         {
-            // The returned value is not awaited, so any completion or failure of the delete goes
-            // unobserved here.
-            this.outlookEntityService.Delete(this.m_outlookSyncConfig.Url, this.m_outlookSyncConfig.Profile, id.StoreId, id.EntryId);
+            // The delete blocks on the async call, so a failure surfaces to the caller.
+            this.outlookEntityService.Delete(this.m_outlookSyncConfig.Url, this.m_outlookSyncConfig.Profile, id.StoreId, id.EntryId).GetAwaiter().GetResult();
         }
 
         public abstract IList<string> GetDistinction(TSyncEntity entity);
