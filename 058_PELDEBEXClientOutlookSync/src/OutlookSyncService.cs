@@ -119,6 +119,10 @@ namespace PELDEBEX.Client.Outlook.Sync
                 _outlookSyncResultService.UpdateSyncResult(account, param.SyncEntityType, syncConfig, syncResult);
                 _logger.LogInformation("Run synchronize {0} at {1} end, info to {2}.", param.SyncEntityType, DateTime.Now, syncResult.Result);
             }
+            catch (OperationCanceledException) when (token.IsCancellationRequested)
+            {
+                throw;
+            }
             catch (Exception ex)
             {
                 // An Error report at 100 does not end the run: Sync goes on to the next kind and
