@@ -279,11 +279,11 @@ namespace PELDEBEX.ServerCluster.Module
                                   where guids.Contains(contact.Id) && !contact.IsRemoved
                                   select new { contact.Id, contact.Name };
 
-                // Add throws on duplicate keys, so a company referenced by two members of the
-                // roster would fail here if the batch contained its id twice.
+                // The indexer overwrites existing keys, so a company referenced by members in
+                // several batches is stored once.
                 foreach (var c in companyMaps.ToDictionary(x => x.Id, x => x.Name))
                 {
-                    memberCompanyInfo.Add(c.Key, c.Value);
+                    memberCompanyInfo[c.Key] = c.Value;
                 }
             }
 
