@@ -297,7 +297,11 @@ namespace PELDEBEX.ServerCluster.Module
                 TicketStatusFormId == other.TicketStatusFormId && 
                 WaybillPackageTypeFormId == other.WaybillPackageTypeFormId && 
                 WaybillServiceTypeFormId == other.WaybillServiceTypeFormId && 
-                WaybillStatusFormId == other.WaybillStatusFormId;
+                WaybillStatusFormId == other.WaybillStatusFormId &&
+                EstimateFormId == other.EstimateFormId &&
+                ManualPaymentFormId == other.ManualPaymentFormId &&
+                DiscountFormId == other.DiscountFormId &&
+                TaxesFormId == other.TaxesFormId;
 
         }
 

@@ -225,7 +225,11 @@ namespace PELDEBEX.ServerCluster.Sync
                     TicketStatusFormId == other.TicketStatusFormId &&
                     WaybillPackageTypeFormId == other.WaybillPackageTypeFormId &&
                     WaybillServiceTypeFormId == other.WaybillServiceTypeFormId &&
-                    WaybillStatusFormId == other.WaybillStatusFormId;
+                    WaybillStatusFormId == other.WaybillStatusFormId &&
+                    EstimateFormId == other.EstimateFormId &&
+                    ManualPaymentFormId == other.ManualPaymentFormId &&
+                    DiscountFormId == other.DiscountFormId &&
+                    TaxesFormId == other.TaxesFormId;
         }
 
         /// <summary>
