@@ -417,8 +417,11 @@ namespace PELDEBEX.Client.Entity
                 if (m_addedItems.ContainsKey(theEntityItem))
                 {
                     m_addedItems.Remove(theEntityItem);
-                    // An added item can never be in the baseline, so the removed check is skipped.
-                    return;
+                    // An added item outside the baseline has nothing to mark removed, so the removed check is skipped.
+                    if (!m_checkedItems.ContainsKey(theEntityItem))
+                    {
+                        return;
+                    }
                 }
                 // if the item exists in the CheckedItems -> mark them Removed
                 if (m_checkedItems.ContainsKey(theEntityItem))
