@@ -39,6 +39,9 @@ namespace PELDEBEX.Client.Entity
 
         private readonly ArrayList selectedFullPath = new ArrayList();
         private readonly List<Node> nodeBlod = new List<Node>();
+        // The fonts made here, matched by reference: Font.Equals compares values, and an equal
+        // font that another node or the tree uses must not be disposed.
+        private readonly List<Font> createdFonts = new List<Font>();
 
         public IEntityItem ParentEntity;
         public EntityRelationType ParentRelation;
@@ -141,14 +144,26 @@ namespace PELDEBEX.Client.Entity
             //Reset the bold.
             foreach(var node in this.nodeBlod)
             {
-                node.NodeFont = new Font(node.NodeFont, FontStyle.Regular);
+                var oldFont = node.NodeFont;
+                node.NodeFont = new Font(oldFont, FontStyle.Regular);
+                createdFonts.Add(node.NodeFont);
+                if (createdFonts.RemoveAll(f => ReferenceEquals(f, oldFont)) > 0)
+                {
+                    oldFont.Dispose();
+                }
             }
             nodeBlod.Clear();
 
             //Change the bold.
             foreach (Node node in base.SelectedNodes)
             {
-                node.NodeFont = new Font(node.NodeFont, FontStyle.Bold);
+                var oldFont = node.NodeFont;
+                node.NodeFont = new Font(oldFont, FontStyle.Bold);
+                createdFonts.Add(node.NodeFont);
+                if (createdFonts.RemoveAll(f => ReferenceEquals(f, oldFont)) > 0)
+                {
+                    oldFont.Dispose();
+                }
                 this.nodeBlod.Add(node);
             }
 
@@ -222,19 +237,21 @@ namespace PELDEBEX.Client.Entity
 
         /// <summary>
         /// Runs on a thread-pool thread because this is a System.Timers.Timer, so the raise below
-        /// goes through the Invoke path in RaiseSelectedEntitiesChanged.
+        /// and the flag reset are marshalled onto the UI thread with Invoke.
         /// </summary>
         private void TimerSelectionChanged_Elapsed(object e, ElapsedEventArgs m)
         {
             timerSelectionChanged.Enabled = false;
-            RaiseSelectedEntitiesChanged(false);
-            selectionFromClick = false;
+            Invoke(new Action(() =>
+            {
+                RaiseSelectedEntitiesChanged(false);
+                selectionFromClick = false;
+            }));
         }
 
         public void RaiseSelectedEntitiesChanged(bool ifForce)
         {
-            // Calls from other threads, such as the selection timer, are marshalled onto the UI
-            // thread before tree nodes are read.
+            // Calls from other threads are marshalled onto the UI thread before tree nodes are read.
             if (InvokeRequired)
             {
                 var invokeUpdateForm =
@@ -597,6 +614,8 @@ namespace PELDEBEX.Client.Entity
             if (disposing)
             {
                 components?.Dispose();
+                timerSelectionChanged?.Stop();
+                timerSelectionChanged?.Dispose();
             }
 
             base.Dispose(disposing);
