@@ -421,11 +421,12 @@ namespace PELDEBEX.Client.Entity
 
         #region 释放资源
         /// <summary>
-        /// Calls made through the IDisposable interface land here and do nothing; Windows Forms
-        /// disposal goes through Dispose(bool).
+        /// Calls made through the IDisposable interface land here and go on to the component's
+        /// Dispose, which reaches Dispose(bool).
         /// </summary>
         void System.IDisposable.Dispose()
         {
+            this.Dispose();
         }
 
         /// <summary>
