@@ -160,8 +160,8 @@ namespace PELDEBEX.ServerCluster.Database
 
         private int RacingInput_ExecuteScalar()
         {
-            // @@IDENTITY also returns identities made by triggers, so the id can come from another
-            // table the insert touched.
+            // On SQL Server @@IDENTITY also returns identities made by triggers, so the id can come
+            // from another table the insert touched; InsertWithAutoIncrementId reads it on MariaDB only.
             ColdQueryParamsPrep("SELECT @@IDENTITY;", new Parameters());
             // A null result (no identity made in this session) converts to 0.
             var retUnique = Convert.ToInt32(Connection.ADOCommand.ExecuteScalar());
@@ -218,23 +218,26 @@ namespace PELDEBEX.ServerCluster.Database
             var autoid = -1;
             try
             {
-                ColdQueryParamsPrep(command, commandParams);
+                // SQL Server's @@IDENTITY can come from a trigger's insert, so there the insert's own
+                // id is read with SCOPE_IDENTITY in the same batch; MariaDB's @@IDENTITY already is.
+                var isSql = Connection.DataProviderType == DataProviderType.Sql;
+                ColdQueryParamsPrep(isSql ? command + Environment.NewLine + "SELECT SCOPE_IDENTITY();" : command, commandParams);
                 if (Connection.ADOConnection.State != ConnectionState.Open)
                 {
                     Connection.ADOConnection.Open();
                 }
 
-                var result = Connection.ADOCommand.ExecuteNonQuery();
+                var result = isSql ? Connection.ADOCommand.ExecuteScalar() : Connection.ADOCommand.ExecuteNonQuery();
                 // Without a transaction the identity is read before closing; with one the
                 // connection stays open for commit or rollback.
                 if (Connection.ADOTransaction == null)
                 {
-                    autoid = RacingInput_ExecuteScalar();
+                    autoid = isSql ? Convert.ToInt32(result) : RacingInput_ExecuteScalar();
                     Connection.ADOConnection.Close();
                 }
                 else
                 {
-                    autoid = RacingInput_ExecuteScalar();
+                    autoid = isSql ? Convert.ToInt32(result) : RacingInput_ExecuteScalar();
                 }
                 Logger.LogDebug("Insert Query: {Command}", command);
                 Logger.LogDebug("Insert Result: {Result}", result);
