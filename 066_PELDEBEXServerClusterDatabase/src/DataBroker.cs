@@ -316,7 +316,7 @@ public class DataBroker
                 {
                     if (reader.FieldCount == 0 || reader[0] == DBNull.Value)
                     {
-                        list.Add(-1);
+                        list.Add(-1L);
                     }
                     else
                     {
