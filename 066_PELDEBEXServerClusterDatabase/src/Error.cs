@@ -116,12 +116,12 @@ using Microsoft.Extensions.Logging;
                         throw new DatabaseException(ErrorCode.Disposed, ex);
                     }
 
-                case "System.InvalidProgrammeException":
+                case "System.InvalidProgramException":
                     {
                         throw new DatabaseException(ErrorCode.InvalidProgramme, ex);
                     }
 
-                case "System.TimeOutException":
+                case "System.TimeoutException":
                     {
                         throw new DatabaseException(ErrorCode.TimeOut, ex);
                     }
