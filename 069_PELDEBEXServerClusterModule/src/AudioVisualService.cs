@@ -161,8 +161,9 @@ namespace PELDEBEX.ServerCluster.Module
                             catch (Exception e)
                             {
                                 logger.LogError(e, $@"Failed to save skipped phone capture ""{header.UniqueId}"".");
-                                // A failed save is only logged, not put on the failed list, so the
-                                // header comes up again on a later pass.
+                                // A failed save is put on the failed list, so the header is still
+                                // recorded once the sync time moves past it.
+                                failedPhoneHeaders.Add(header);
                                 continue;
                             }
                         }
