@@ -492,17 +492,19 @@ namespace PELDEBEX.ServerCluster.Module
         /// <param name="fileExt"></param>
         private String SendRecordingCall(string url, string fileExt)
         {
-            // The HttpClient is created per call and is not disposed here.
+            // The HttpClient is created per call and disposed with its response when the call ends.
             var httpClient = new HttpClient();
             var _tempPath = _audioVisualConfiguration.TempPath;
             var jsonFormatter = JsonUtils.CreateJsonMediaTypeFormatter();
+            string tempfile = null;
+            HttpResponseMessage response = null;
             try
             {
                 // Credentials are sent as a JSON POST body, the same way as in
                 // PBXUtils.GetResponse.
-                var response = httpClient.PostAsync(url, Credential, jsonFormatter).GetAwaiter().GetResult();
+                response = httpClient.PostAsync(url, Credential, jsonFormatter).GetAwaiter().GetResult();
                 response.EnsureSuccessResponse();
-                string tempfile = Disk.GetTempFileNameWithFullPath(_tempPath, fileExt);
+                tempfile = Disk.GetTempFileNameWithFullPath(_tempPath, fileExt);
 
                 // The stream must be closed before conversion so the converter can read the
                 // complete file.
@@ -513,16 +515,6 @@ namespace PELDEBEX.ServerCluster.Module
 
                 // Send back encoded filestream.
                 var encodedThing = _audioFormatConvertService.ConvertWavToMp3(tempfile, _tempPath).Result;
-                // Failing to remove the temporary file is only logged and does not fail the
-                // download. The converted file name is still returned.
-                try
-                {
-                    File.Delete(tempfile);
-                }
-                catch (Exception writeError)
-                {
-                    Logger.LogError(writeError, "Trouble deleting file for url " + tempfile, Array.Empty<object>());
-                }
                 // The returned name is the converter's output file. The caller owns it and is
                 // responsible for deleting it.
                 return encodedThing;
@@ -530,6 +522,24 @@ namespace PELDEBEX.ServerCluster.Module
             catch (Exception e)
             {
                 throw new PBXResponseException("OpenService failed", e);
+            }
+            finally
+            {
+                response?.Dispose();
+                httpClient.Dispose();
+                // Failing to remove the temporary file is only logged and does not fail the
+                // download. The converted file name is still returned.
+                if (tempfile != null)
+                {
+                    try
+                    {
+                        File.Delete(tempfile);
+                    }
+                    catch (Exception writeError)
+                    {
+                        Logger.LogError(writeError, "Trouble deleting file for url " + tempfile, Array.Empty<object>());
+                    }
+                }
             }
         }
 
@@ -549,12 +559,19 @@ namespace PELDEBEX.ServerCluster.Module
             {
                 // A failed delete is only logged and never thrown, so callers cannot tell whether
                 // the file was removed on the PBX.
-                httpClient.PostAsync(url, Credential, jsonFormatter).GetAwaiter().GetResult().EnsureSuccessResponse();
+                using (var response = httpClient.PostAsync(url, Credential, jsonFormatter).GetAwaiter().GetResult())
+                {
+                    response.EnsureSuccessResponse();
+                }
                 Logger.LogInformation(type + " file: " + id + " is deleted.");
             }
             catch (Exception e)
             {
                 Logger.LogError(e, type + " file: " + id + " cannot be deleted.");
+            }
+            finally
+            {
+                httpClient.Dispose();
             }
         }
 
