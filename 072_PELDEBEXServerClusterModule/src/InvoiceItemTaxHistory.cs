@@ -13,7 +13,7 @@ namespace PELDEBEX.ServerCluster.Module
     public class InvoiceItemTaxHistory : InvoiceItemTax, IHistoryBase
     {
         /// <summary>
-        /// TaxId is not used in Equals or GetHashCode.
+        /// TaxId is used in Equals and GetHashCode.
         /// </summary>
         [DataMember]
         public Guid TaxId { get; set; }
@@ -38,8 +38,8 @@ namespace PELDEBEX.ServerCluster.Module
         public AccessOperation Operation { get; set; }
 
         /// <summary>
-        /// Only base data, OriginalId, Operation, InvoiceItemId and OrderIndex decide equality
-        /// here.
+        /// Only base data, TaxId, OriginalId, Operation, InvoiceItemId and OrderIndex decide
+        /// equality here.
         /// </summary>
         public bool Equals(InvoiceItemTaxHistory other)
         {
@@ -48,7 +48,8 @@ namespace PELDEBEX.ServerCluster.Module
                 return false;
             }
 
-            return OriginalId == other.OriginalId
+            return TaxId == other.TaxId
+                && OriginalId == other.OriginalId
                 && Operation == other.Operation
                 && InvoiceItemId == other.InvoiceItemId
                 && OrderIndex == other.OrderIndex;
@@ -146,7 +147,7 @@ namespace PELDEBEX.ServerCluster.Module
         }
 
         /// <summary>
-        /// Uses the same four extra fields as Equals, so records that compare equal also hash
+        /// Uses the same five extra fields as Equals, so records that compare equal also hash
         /// equally.
         /// </summary>
         public override int GetHashCode()
@@ -154,6 +155,7 @@ namespace PELDEBEX.ServerCluster.Module
             unchecked
             {
                 var hashCode = base.GetHashCode();
+                hashCode = (hashCode * 397) ^ TaxId.GetHashCode();
                 hashCode = (hashCode * 397) ^ OriginalId.GetHashCode();
                 hashCode = (hashCode * 397) ^ Operation.GetHashCode();
                 hashCode = (hashCode * 397) ^ InvoiceItemId.GetHashCode();
