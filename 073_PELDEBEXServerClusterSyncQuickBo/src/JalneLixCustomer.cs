@@ -268,7 +268,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
 
         public override DateTime? LastUpdate 
         { 
-            get => (GetCurrentHeader() as SyncHeader<Guid>)?.LastUpdate ?? base.LastUpdate;
+            get => GetCurrentHeader() is SyncHeader<Guid> current ? current.LastUpdate : base.LastUpdate;
             set
             {
                 if (GetCurrentHeader() is SyncHeader<Guid> header)
