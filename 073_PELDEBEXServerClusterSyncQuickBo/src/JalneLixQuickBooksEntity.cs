@@ -121,14 +121,14 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
             return !(obj1 == obj2);
         }
         /// <summary>
-        /// Uses the same parts as Equals so that equal objects hash equally; ExternalId.GetHashCode
-        /// and AccountId.GetHashCode throw when either value is null.
+        /// Uses the same parts as Equals so that equal objects hash equally; a null ExternalId
+        /// or AccountId contributes zero.
         /// </summary>
         public override int GetHashCode()
         {
             return ((((base.GetHashCode() * 397
-                    ^ ExternalId.GetHashCode()) * 397
-                    ^ AccountId.GetHashCode()) * 397
+                    ^ (ExternalId?.GetHashCode() ?? 0)) * 397
+                    ^ (AccountId?.GetHashCode() ?? 0)) * 397
                     ^ ModifiedOn.GetHashCode()) * 397
                     ^ IsRemoved.GetHashCode()) * 397
                     ^ EntityJsonString.GetObjectHashCode();
