@@ -189,7 +189,7 @@ namespace PELDEBEX.ServerCluster.Module
             foreach (OpportunityToContact opportunityToContact in queryContact)
             {
                 // Delete Contacts
-                if (saveEntity.Contacts.All(x => x.Id != opportunityToContact.Id))
+                if (saveEntity.Contacts.All(x => x.Id != opportunityToContact.ContactId))
                 {
                     m_opportunityToContactDao.Delete(opportunityToContact.Id);
                 }
@@ -199,7 +199,7 @@ namespace PELDEBEX.ServerCluster.Module
             foreach (EntityView addContact in saveEntity.Contacts)
             {
                 // Add Contacts
-                if (queryContact.All(x => x.Id != addContact.Id))
+                if (queryContact.All(x => x.ContactId != addContact.Id))
                 {
                     OpportunityToContact opportunityToContact = new OpportunityToContact();
                     opportunityToContact.OpportunityId = saveEntity.Id;
@@ -211,7 +211,7 @@ namespace PELDEBEX.ServerCluster.Module
             foreach (OpportunityToCompany opportunityToCompany in queryCompany)
             {
                 // Delete Companies
-                if (saveEntity.Companies.All(x => x.Id != opportunityToCompany.Id))
+                if (saveEntity.Companies.All(x => x.Id != opportunityToCompany.CompanyId))
                 {
                     m_opportunityToCompanyDao.Delete(opportunityToCompany.Id);
                 }
@@ -219,7 +219,7 @@ namespace PELDEBEX.ServerCluster.Module
             foreach (EntityView addCompany in saveEntity.Companies)
             {
                 // Add Companies
-                if (queryCompany.All(x => x.Id != addCompany.Id))
+                if (queryCompany.All(x => x.CompanyId != addCompany.Id))
                 {
                     OpportunityToCompany opportunityToCompany = new OpportunityToCompany();
                     opportunityToCompany.OpportunityId = saveEntity.Id;
@@ -231,7 +231,7 @@ namespace PELDEBEX.ServerCluster.Module
             foreach (OpportunityToProject opportunityToProject in queryProject)
             {
                 // Delete Projects
-                if (saveEntity.Projects.All(x => x.Id != opportunityToProject.Id))
+                if (saveEntity.Projects.All(x => x.Id != opportunityToProject.ProjectId))
                 {
                     m_opportunityToProjectDao.Delete(opportunityToProject.Id);
                 }
@@ -239,7 +239,7 @@ namespace PELDEBEX.ServerCluster.Module
             foreach (EntityView addProject in saveEntity.Projects)
             {
                 // Add Projects
-                if (queryProject.All(x => x.Id != addProject.Id))
+                if (queryProject.All(x => x.ProjectId != addProject.Id))
                 {
                     OpportunityToProject opportunityToProject = new OpportunityToProject();
                     opportunityToProject.OpportunityId = saveEntity.Id;

@@ -91,11 +91,14 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var contact = Guid.NewGuid();
             var id = service.Save(new Opportunity { Name = "Deal " + _name, Stage = lead, Contacts = { new EntityView { Id = contact } } }).Id;
             service.Save(new Opportunity { Name = "Other " + _name, Stage = lead });
+            var links = _server.Host.Context.GetObject<IOpportunityToContactDao>("OpportunityToContactDao");
+            var link = links.GetQuery().Single(x => x.OpportunityId == id).Id;
 
             service.Update(service.Get(id));
             var deal = service.Get(id);
             Assert.Single(deal.Trackings);
             Assert.Equal(contact, deal.Contacts.Single().Id);
+            Assert.Equal(link, links.GetQuery().Single(x => x.OpportunityId == id).Id);
             Assert.True(stages.IsUsed(lead.Id));
 
             deal.Stage = won;
