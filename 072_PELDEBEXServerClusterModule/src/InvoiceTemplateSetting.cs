@@ -7,9 +7,7 @@ namespace PELDEBEX.ServerCluster.Module
     #endregion
 
     /// <summary>
-    /// Display options for rendering an invoice template. None of its properties carries
-    /// DataMember, so under DataContract serialization none of these values is sent; only the
-    /// Serializable path covers the fields.
+    /// Display options for rendering an invoice template.
     /// </summary>
     [Serializable]
     [DataContract]
@@ -36,6 +34,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// </summary>
         private int _quantityDecimalDigits;
 
+        [DataMember]
         public bool ShowLogo
         {
             get
@@ -49,6 +48,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
         }
 
+        [DataMember]
         public bool ShowPaidLogo
         {
             get
@@ -62,6 +62,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
         }
 
+        [DataMember]
         public bool ShowShippingTo
         {
             get
@@ -75,6 +76,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
         }
 
+        [DataMember]
         public bool ShowComment
         {
             get
@@ -88,6 +90,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
         }
 
+        [DataMember]
         public bool ShowPaymentHistory
         {
             get
@@ -101,6 +104,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
         }
 
+        [DataMember]
         public bool ShowSignature
         {
             get
@@ -114,6 +118,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
         }
 
+        [DataMember]
         public int QuantityDecimalDigits
         {
             get
