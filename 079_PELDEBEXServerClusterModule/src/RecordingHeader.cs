@@ -90,12 +90,11 @@ namespace PELDEBEX.ServerCluster.Module
         }
 
         /// <summary>
-        /// Id is dereferenced without a null check, so hashing a header whose Id is null throws.
-        /// The other strings go through EquatableUtils.
+        /// Id and the other strings go through EquatableUtils, so a null Id is hashed safely.
         /// </summary>
         public override int GetHashCode()
         {
-            int result = Id.GetHashCode();
+            int result = EquatableUtils.GetObjectHashCode(Id);
 
             // unchecked lets the multiply by 397 wrap on overflow instead of throwing. For
             // example, with result 1 and a field hash 2, the step gives 397 ^ 2 = 399.
