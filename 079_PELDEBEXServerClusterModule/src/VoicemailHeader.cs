@@ -170,11 +170,11 @@ namespace PELDEBEX.ServerCluster.Module
 
         /// <summary>
         /// Hashes the same fields that Equals compares, leaving out Caller and StartTime, so equal
-        /// headers always hash alike. Throws if Id is null.
+        /// headers always hash alike. A null Id is hashed without throwing.
         /// </summary>
         public override int GetHashCode()
         {
-            int result = Id.GetHashCode();
+            int result = EquatableUtils.GetObjectHashCode(Id);
 
             unchecked
             {
