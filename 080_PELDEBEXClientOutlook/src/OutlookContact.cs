@@ -104,9 +104,9 @@ public class OutlookContact : OutlookEntry
 
         set
         {
-            // Splits on ';' only and does not trim, so "A; B" becomes "A" and " B", and reading
-            // and writing it again adds a space each time; a null value gives an empty list.
-            this.CompanyNames = value?.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)?.ToList() ?? new List<string>();
+            // Splits on ';' and trims each name, so "A; B" becomes "A" and "B", and reading
+            // and writing it again gives the same names; a null value gives an empty list.
+            this.CompanyNames = value?.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)?.Select(s => s.Trim()).ToList() ?? new List<string>();
         }
     }
 

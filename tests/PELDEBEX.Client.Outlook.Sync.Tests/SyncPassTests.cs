@@ -198,6 +198,27 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
             Assert.Equal(HttpStatusCode.NotFound, sync.Server.Signed(HttpMethod.Get, $"api/Contact/{lee}", sync.Login).StatusCode);
         }
 
+        [Fact]
+        public void AnOutlookContactsCompaniesAreLinkedToTheCrmsCompaniesOfTheirNames()
+        {
+            var account = sync.Account(c => c.ContactSyncConfig, c => c.ContactSyncFolders, "Contacts");
+            var folder = sync.Folders.Single(f => f.Name == "Contacts");
+            var contacts = sync.Provider.GetService<IOutlookSyncContactService>();
+            contacts.Initialize(new OutlookSyncConfig { Url = sync.Url, Profile = "Outlook", OutlookFolders = new List<OutlookFolder> { folder }, DefaultFolder = folder });
+            var firms = new[] { "Acme", "Beta" }.Select(f => Guid.Parse((string)sync.Server.Call(sync.Login, HttpMethod.Post, "api/Company", $"{{\"name\":\"{f}{name}\"}}")["id"])).ToList();
+            // Outlook keeps the names as one text, "Acme…; Beta…".
+            var cy = contacts.Save(new OutlookSyncContact { OutlookContact = new OutlookContact { FirstName = "Cy", LastName = "Firms" + name, CompanyNames = new List<string> { "Acme" + name, "Beta" + name } } }).Id;
+
+            sync.Pass(account);
+
+            var cyInCrm = ServerProvider.Server.OutlookContactHeaderPairDB.LoadAll(sync.UserId).Single(p => p.ExternalId == cy.EntryId).JalneLixId;
+            var linked = Access.Cache.Shared.ContactDB.Read(cyInCrm).BusinessEntities.Where(e => e.EntityType == ServerCluster.Object.EntityType.Company).Select(e => e.Id).OrderBy(f => f).ToList();
+            // The contact leaves both sides, as another pass counts the folder's contacts.
+            contacts.Delete(cy);
+            sync.Server.Signed(HttpMethod.Delete, $"api/Contact/{cyInCrm}", sync.Login);
+            Assert.Equal(firms.OrderBy(f => f), linked);
+        }
+
         private Guid NewContact(string firstName) =>
             Guid.Parse((string)sync.Server.Call(sync.Login, HttpMethod.Post, "api/Contact", $"{{\"firstName\":\"{firstName}\",\"lastName\":\"Crm{name}\",\"ownerId\":\"{sync.UserId}\"}}")["id"]);
 
