@@ -42,8 +42,17 @@ namespace PELDEBEX.Utils.Web
         {
             Timeout = TimeSpan.FromMinutes(60);
             _companyName = companyName;
-            System.Net.ServicePointManager.ServerCertificateValidationCallback +=
-                TrustRelationshipCertificateHandler;
+            if (httpMessageHandler is HttpClientHandler clientHandler)
+            {
+                clientHandler.ServerCertificateCustomValidationCallback =
+                    (message, certificate, certChain, errors) =>
+                        TrustRelationshipCertificateHandler(message, certificate, certChain, errors);
+            }
+            else
+            {
+                System.Net.ServicePointManager.ServerCertificateValidationCallback +=
+                    TrustRelationshipCertificateHandler;
+            }
         }
 
         private bool TrustRelationshipCertificateHandler(object sender, X509Certificate cert,
