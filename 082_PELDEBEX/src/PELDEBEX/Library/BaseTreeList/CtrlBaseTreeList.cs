@@ -44,7 +44,7 @@ namespace PELDEBEX.Library.BaseTreeList
             _asyncEventsInterval = 300;
             _previousSelectedIds = new List<int>();
             _enableAsyncEvents = true;
-            _enableHighlight = true;
+            EnableHighlight = true;
             IfLoaded = false;
             _enableKeyEvents = true;
             _enableMouseEvents = true;
@@ -1339,10 +1339,9 @@ namespace PELDEBEX.Library.BaseTreeList
         {
             get { return _enableHighlight; }
             set {
+                CustomDrawNodeCell -= CtrlBaseTreeList_CustomDrawNodeCell;
                 if(value)
                     CustomDrawNodeCell += CtrlBaseTreeList_CustomDrawNodeCell;
-                else
-                    CustomDrawNodeCell -= CtrlBaseTreeList_CustomDrawNodeCell;
 
                 _enableHighlight = value; }
         }
@@ -1516,7 +1515,10 @@ namespace PELDEBEX.Library.BaseTreeList
 
             try
             {
-                e.Graphics.DrawString(e.CellText, new Font(e.Appearance.Font, FontStyle.Bold), e.Appearance.GetForeBrush(e.Cache), bounds, e.Appearance.GetStringFormat());
+                using(Font boldFont = new Font(e.Appearance.Font, FontStyle.Bold))
+                {
+                    e.Graphics.DrawString(e.CellText, boldFont, e.Appearance.GetForeBrush(e.Cache), bounds, e.Appearance.GetStringFormat());
+                }
             }
             catch(Exception ex)
             {
