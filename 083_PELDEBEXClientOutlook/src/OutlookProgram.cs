@@ -20,6 +20,7 @@ namespace PELDEBEX.Client.Outlook
     public static class OutlookProgram
     {
         private static ILogger _logger;
+        private static Mutex _instanceMutex;
 
         [SecurityCritical]
         [HandleProcessCorruptedStateExceptions]
@@ -85,7 +86,7 @@ namespace PELDEBEX.Client.Outlook
 
                 if (!isDebug)
                 {
-                    _ = new Mutex(true, OutlookAgentInstanceConstants.AgentMutextName, out var createNew);
+                    _instanceMutex = new Mutex(true, OutlookAgentInstanceConstants.AgentMutextName, out var createNew);
                     if (!createNew)
                     {
                         _logger.LogWarning("当前进程已运行，退出");
@@ -147,7 +148,7 @@ namespace PELDEBEX.Client.Outlook
             catch (Exception frmEx)
             {
                 MessageBox.Show(@"启动进程发生错误，消息为：" + frmEx.Message + @"，错误请联系技术人员");
-                _logger.LogError(frmEx, @"加载进程发生错误");
+                _logger?.LogError(frmEx, @"加载进程发生错误");
             }
         }
 
