@@ -64,7 +64,7 @@ namespace PELDEBEX.ServerCluster.Permission
         }
 
         /// <summary>
-        /// The base RolePrivilege equality runs first. OriginalId, Operation and RoleId are then
+        /// The base RolePrivilege equality runs first. OriginalId, Operation, RoleId and PrivilegeId are then
         /// compared on top of it.
         /// </summary>
         public bool Equals(RolePrivilegeHistory other)
@@ -75,7 +75,8 @@ namespace PELDEBEX.ServerCluster.Permission
             }
             return OriginalId == other.OriginalId
                 && Operation == other.Operation
-                && RoleId == other.RoleId;
+                && RoleId == other.RoleId
+                && PrivilegeId == other.PrivilegeId;
         }
 
         #region Object Overriden Methods
@@ -160,13 +161,13 @@ namespace PELDEBEX.ServerCluster.Permission
         }
 
         /// <summary>
-        /// OriginalId, Operation and RoleId are folded into the base hash in the same order that
+        /// OriginalId, Operation, RoleId and PrivilegeId are folded into the base hash in the same order that
         /// Equals compares them.
         /// </summary>
         public override int GetHashCode()
         {
-            return ((((base.GetHashCode() * 397) ^ OriginalId.GetHashCode())
-                    * 397) ^ Operation.GetHashCode()) * 397 ^ RoleId.GetHashCode();
+            return (((((base.GetHashCode() * 397) ^ OriginalId.GetHashCode())
+                    * 397) ^ Operation.GetHashCode()) * 397 ^ RoleId.GetHashCode()) * 397 ^ PrivilegeId.GetHashCode();
         }
 
         #endregion
