@@ -83,6 +83,16 @@ namespace PELDEBEX.ServerCluster.Sync.Integration
 
         #region object
         /// <summary>
+        /// 确定此实例是否与指定的对象相等。
+        /// </summary>
+        /// <param name="obj">要与此实例进行比较的对象。</param>
+        /// <returns>如果此实例等于指定的对象，则为 <c>true</c>，否则为 <c>false</c>。</returns>
+        public override bool Equals(object obj)
+        {
+            return Equals(obj as DefaultEntityHeaderBase<TId>);
+        }
+
+        /// <summary>
         /// 获取此实例的哈希代码。
         /// </summary>
         /// <returns>此实例的32位有符号整数哈希代码。</returns>
