@@ -12,10 +12,10 @@ namespace PELDEBEX.Utils.Common
 
             return arg =>
             {
-                cancelTokenSource?.Cancel();
-                cancelTokenSource = new CancellationTokenSource();
+                var newTokenSource = new CancellationTokenSource();
+                Interlocked.Exchange(ref cancelTokenSource, newTokenSource)?.Cancel();
 
-                Task.Delay(milliseconds, cancelTokenSource.Token)
+                Task.Delay(milliseconds, newTokenSource.Token)
                     .ContinueWith(t =>
                     {
                         if (t.Status == TaskStatus.RanToCompletion)
@@ -34,10 +34,10 @@ namespace PELDEBEX.Utils.Common
 
             return () =>
             {
-                cancelTokenSource?.Cancel();
-                cancelTokenSource = new CancellationTokenSource();
+                var newTokenSource = new CancellationTokenSource();
+                Interlocked.Exchange(ref cancelTokenSource, newTokenSource)?.Cancel();
 
-                Task.Delay(milliseconds, cancelTokenSource.Token)
+                Task.Delay(milliseconds, newTokenSource.Token)
                     .ContinueWith(t =>
                     {
                         if (t.Status == TaskStatus.RanToCompletion)
