@@ -39,7 +39,7 @@ public class ConnectionUtil
                     try
                     {
                         // The timeouts apply to reads and writes, not to Connect.
-                        TcpClient tcpClient = new TcpClient
+                        using TcpClient tcpClient = new TcpClient
                         {
                             ReceiveTimeout = 15000,
                             SendTimeout = 15000
@@ -67,7 +67,7 @@ public class ConnectionUtil
                 {
                     try
                     {
-                        TcpClient tcpClient = new TcpClient
+                        using TcpClient tcpClient = new TcpClient
                         {
                             ReceiveTimeout = 15000,
                             SendTimeout = 15000
