@@ -62,7 +62,7 @@ namespace PELDEBEX.Utils.Common
 
         public void Close()
         {
-            if (indexStream != null && this.indexCounter % 1000 != 0)
+            if (indexStream != null)
             {
                 byte[] bytes = indexCacheBuffer.ToArray();
                 indexStream.Write(bytes, 0, bytes.Length);
