@@ -58,7 +58,7 @@ namespace PELDEBEX.Utils.Common
             if (length < 0)
                 return null;
             IList<T> data = new List<T>();
-            if (typeof(T).IsAssignableFrom(typeof(IDictionary<string, object>)))
+            if (typeof(IDictionary<string, object>).IsAssignableFrom(typeof(T)))
             {
                 for (int i = 0; i < length; i++)
                 {

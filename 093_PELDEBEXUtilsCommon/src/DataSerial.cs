@@ -78,7 +78,7 @@ namespace PELDEBEX.Utils.Common
             }
 
             Write(c.Count);
-            if (typeof(T).IsAssignableFrom(typeof(IDictionary<string, object>)))
+            if (typeof(IDictionary<string, object>).IsAssignableFrom(typeof(T)))
             {
                 foreach (var obj in c)
                 {
@@ -188,11 +188,11 @@ namespace PELDEBEX.Utils.Common
                     break;
                 case "Byte[]":
                     Write((byte)17);
-                    base.Write((byte[])obj);
+                    ((BinaryWriter)this).Write((byte[])obj);
                     break;
                 case "Char[]":
                     Write((byte)18);
-                    base.Write((char[])obj);
+                    ((BinaryWriter)this).Write((char[])obj);
                     break;
                 default:
                     Write((byte)19);

@@ -191,6 +191,17 @@ namespace PELDEBEX.Utils.Tests
         }
 
         [Fact]
+        public void CustomBinaryListOfObjectsReadsBackWithItsByteArrays()
+        {
+            var stream = new MemoryStream();
+
+            new CustomBinaryWriter(stream).Write(new List<object> { 5, new byte[] { 7, 8 }, "x" });
+            stream.Position = 0;
+
+            Assert.Equal(new object[] { 5, new byte[] { 7, 8 }, "x" }, new CustomBinaryReader(stream).ReadList<object>());
+        }
+
+        [Fact]
         public void DiskRejectsPathsItCannotMend()
         {
             Assert.Throws<InvalidPathException>(() => Disk.RemoveInvalidChar("noFolder.txt"));
