@@ -83,7 +83,7 @@ public class DirectoryProxy : IDirectory
     public string GetRelativePathName(string inputPath, string srcDir)
     {
         var dirName = new DirectoryInfo(inputPath).FullName;
-        var srcDirLen = new DirectoryInfo((srcDir)).FullName.Length;
+        var srcDirLen = new DirectoryInfo((srcDir)).FullName.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar).Length;
         var srcDirDirLen = new DirectoryInfo((srcDir)).Name.Length;
 
         // Strips the parent of srcDir and keeps its last segment: C:\a\src\x with srcDir C:\a\src
