@@ -229,7 +229,7 @@ namespace PELDEBEX.Utils.Common
                     sb.Append(c);
                 }
             }
-            if (sb.Length == 0)
+            if (sb.ToString().Trim().Length == 0)
             {
                 // An empty name after filtering becomes "None", so the result never ends in a bare
                 // extension.
@@ -857,10 +857,13 @@ namespace PELDEBEX.Utils.Common
             var ret = new StringBuilder();
 
             // Eight characters drawn from CHARACTER_SET.
-            for (var i = 0; i < 8; i++)
+            using (TimedLock.Lock(m_lockRandomSeed))
             {
-                var index = random.Next(CHARACTER_SET.Length);
-                ret.Append(CHARACTER_SET[index]);
+                for (var i = 0; i < 8; i++)
+                {
+                    var index = random.Next(CHARACTER_SET.Length);
+                    ret.Append(CHARACTER_SET[index]);
+                }
             }
 
             if (ext != null)
