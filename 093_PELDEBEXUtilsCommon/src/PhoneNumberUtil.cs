@@ -74,8 +74,8 @@ namespace PELDEBEX.Utils.Common
                 },
                 [CountryCode.UnitedStatesOfAmerica] = new[]
                 {
-                    (@"1?[2-9]\d{2}", @"\d{4}", @"\d{4}"),
-                    (@"\(?[2-9]\d{2}\)?", @"\d{4}", @"\d{4}"),
+                    (@"1?[2-9]\d{2}", @"\d{3}", @"\d{4}"),
+                    (@"\(?[2-9]\d{2}\)?", @"\d{3}", @"\d{4}"),
                     (@"\d+", @"\d{3}", @"\d{4}"),
                 },
                 [CountryCode.Taiwan] = new[]
@@ -129,7 +129,7 @@ namespace PELDEBEX.Utils.Common
                     // the area takes as many digits as still let the rest match.
                     var regexCommon =
                         "^(?<area>" + regex + ")(?<number1>" + number1 + ")(?<number2>" + number2 + ")" + @default +
-                        @"[,#;]?\s*0*(?<ext>[\d-]+|\*+|#+|\B(ext|extension|x)\.?)?$";
+                        @"[,#;]?\s*((ext|extension|x)\.?\s*(?=\d))?0*(?<ext>[\d-]+|\*+|#+|\B(ext|extension|x)\.?)?$";
                     lstRegex.Add(regexCommon);
                 }
 
@@ -144,7 +144,7 @@ namespace PELDEBEX.Utils.Common
                         // first match in list order wins.
                         var regexCommon =
                             @"^(\+(?<code>" + s + @"))?\s*(?<area>" + regex + ")(?<number1>" + number1 + ")(?<number2>" + number2 + ")" + @default +
-                            @"[,#;]?\s*0*(?<ext>[\d-]+|\*+|#+|\B(ext|x)\.?)?$";
+                            @"[,#;]?\s*((ext|x)\.?\s*(?=\d))?0*(?<ext>[\d-]+|\*+|#+|\B(ext|x)\.?)?$";
                         lstRegex.Add(regexCommon);
                     }
 
