@@ -35,22 +35,21 @@ public class PortUtilities : IPortUtilities
         ISet<int> ports = new HashSet<int>();
         foreach (var info in tcpConnectionInfomations)
         {
-            // Only ports from 8001 up are collected, matching the range GetAvailableTcpPort
-            // searches; IsPortAvailable on a lower port checks only the reserved list.
-            if (info.LocalEndPoint.Port >= 8001) ports.Add(info.LocalEndPoint.Port);
+            // All local ports are collected, so IsPortAvailable can check a port in any range.
+            ports.Add(info.LocalEndPoint.Port);
         }
 
         var ipEndPoints = ipGlobalProperties.GetActiveTcpListeners();
         foreach (var ipEndPoint in ipEndPoints)
         {
-            if (ipEndPoint.Port >= 8001) ports.Add(ipEndPoint.Port);
+            ports.Add(ipEndPoint.Port);
         }
 
         // UDP listeners are included, so a port used by UDP is not offered for TCP.
         ipEndPoints = ipGlobalProperties.GetActiveUdpListeners();
         foreach (var ipEndPoint in ipEndPoints)
         {
-            if (ipEndPoint.Port >= 8001) ports.Add(ipEndPoint.Port);
+            ports.Add(ipEndPoint.Port);
         }
 
         return ports;
