@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 
 namespace PELDEBEX.Utils.Common;
 
 /// <summary>
-/// Despite the name, equality here uses == on object, which compares references, but hashing uses
-/// the object's own GetHashCode.
+/// Equality here uses == on object, which compares references, and hashing uses
+/// the runtime identity hash of the reference.
 /// </summary>
 public class ReferenceEqualityComparer : EqualityComparer<Object>
 {
@@ -20,6 +21,6 @@ public class ReferenceEqualityComparer : EqualityComparer<Object>
     public override int GetHashCode(object obj)
     {
         if (obj == null) return 0;
-        return obj.GetHashCode();
+        return RuntimeHelpers.GetHashCode(obj);
     }
 }
