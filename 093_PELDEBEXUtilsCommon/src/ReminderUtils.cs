@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace PELDEBEX.Utils.Common
 {
@@ -15,14 +16,14 @@ namespace PELDEBEX.Utils.Common
             {
                 string span = strTimeSpan.Substring(0, index).Trim();
                 if (span == "18")
-                    return new TimeSpan(0, 12, 0, 0);
+                    return new TimeSpan(0, 18, 0, 0);
                 else
-                    return new TimeSpan(Convert.ToInt32(span), 0, 0, 0);
+                    return TimeSpan.FromHours(Convert.ToDouble(span, CultureInfo.InvariantCulture));
             }
             else if ((index = strTimeSpan.IndexOf("天", StringComparison.OrdinalIgnoreCase)) > 0)
             {
                 int span = Convert.ToInt32(strTimeSpan.Substring(0, index).Trim());
-                return new TimeSpan(0, span, 0, 0);
+                return new TimeSpan(span, 0, 0, 0);
             }
             else if ((index = strTimeSpan.IndexOf("分钟", StringComparison.OrdinalIgnoreCase)) > 0)
             {
@@ -46,14 +47,14 @@ namespace PELDEBEX.Utils.Common
         public static string TimeMinutesToString(int ts)
         {
             string strReminder = ReminderDefaultTime;
-            if (ts <= 30)
+            if (ts < 60)
                 strReminder = string.Format("{0}分钟前", ts);
             else if (ts == 60)
             {
                 int hour = ts / 60;
                 strReminder = string.Format("{0}小时前", hour);
             }
-            else if (ts <= 660)
+            else if (ts < 1440)
             {
                 int hour = ts / 60;
                 strReminder = string.Format("{0}小时前", hour);
@@ -74,7 +75,7 @@ namespace PELDEBEX.Utils.Common
                 int week = ts / 10080;
                 strReminder = string.Format("{0}周前", week);
             }
-            else if (ts > 43200)
+            else if (ts >= 43200)
             {
                 int month = ts / 43200;
                 strReminder = month == 1 ? "1个月前" : string.Format("{0}个月前", month);

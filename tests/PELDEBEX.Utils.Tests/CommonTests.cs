@@ -202,6 +202,13 @@ namespace PELDEBEX.Utils.Tests
         }
 
         [Fact]
+        public void ReminderTextsGiveTheirLeadTime()
+        {
+            Assert.Equal(TimeSpan.FromHours(4.5), ReminderUtils.StringToTimeSpan("4.5小时前"));
+            Assert.Equal(TimeSpan.FromDays(2), ReminderUtils.StringToTimeSpan("2天前"));
+        }
+
+        [Fact]
         public void DiskRejectsPathsItCannotMend()
         {
             Assert.Throws<InvalidPathException>(() => Disk.RemoveInvalidChar("noFolder.txt"));
