@@ -85,6 +85,8 @@ namespace PELDEBEX.Utils.Common
                 proc.StartInfo.Arguments = parameter;
             }
             proc.Start();
+            proc.BeginOutputReadLine();
+            proc.BeginErrorReadLine();
             if (milliseconds > 0)
             {
                 proc.WaitForExit(milliseconds);
@@ -93,6 +95,7 @@ namespace PELDEBEX.Utils.Common
             {
                 proc.WaitForExit();
             }
+            proc.Dispose();
         }
 
         public static void RunProcessWithoutAdminPrivilege(string filename, int milliseconds = 200)
@@ -117,6 +120,7 @@ namespace PELDEBEX.Utils.Common
             {
                 oProgram.WaitForExit();
             }
+            oProgram.Dispose();
         }
 
         public static void StopApplication()
