@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
@@ -30,7 +31,7 @@ namespace PELDEBEX.Utils.Common
         /// One serializer per type is cached, because building one is costly; reads take place
         /// outside the lock, and writes happen only inside it.
         /// </summary>
-        private static readonly IDictionary<Type, XmlSerializer> Serializers = new Dictionary<Type, XmlSerializer>();
+        private static readonly IDictionary<Type, XmlSerializer> Serializers = new ConcurrentDictionary<Type, XmlSerializer>();
         private static readonly object SerializersLock = new object();
 
         public static string ToXml(this object obj)
