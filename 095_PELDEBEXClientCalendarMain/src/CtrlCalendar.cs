@@ -632,10 +632,13 @@ namespace PELDEBEX.Client.Calendar.Main
 
         private void InsertUpcomingItem(CalendarLong c)
         {
-            // An item outside the 90-day window returns here, before any existing entry is looked
-            // up, so the list stays unchanged.
+            // An item outside the 90-day window only has any existing entry with the same
+            // calendar Id removed.
             if (!IsActivityComing(c))
+            {
+                RemoveUpcomingItem(c);
                 return;
+            }
 
             // find the original item in list view.
             ListViewItem item = null;
@@ -1068,6 +1071,10 @@ namespace PELDEBEX.Client.Calendar.Main
                 // service keeps this disposed control alive and calls it. A new delegate with the
                 // same target and method removes the existing subscription.
                 LanguageService.LanguageChanged -= new LanguageChangedDlg(OnChangeCalendarName);
+                if (m_timerCalendar != null)
+                    m_timerCalendar.Dispose();
+                if (m_searchTimer != null)
+                    m_searchTimer.Dispose();
                 if (components != null)
                     components.Dispose();
             }
@@ -1518,9 +1525,8 @@ namespace PELDEBEX.Client.Calendar.Main
             if (module == null)
                 return;
 
-            // The fetch uses m_oldStart and m_oldEnd, the interval stored by the last
-            // CalendarDateChanged, not fromTime and toTime.
-            var args = new FetchAppointmentsEventArgs(m_oldStart, m_oldEnd);
+            // The fetch uses fromTime and toTime, the interval that is visible now.
+            var args = new FetchAppointmentsEventArgs(fromTime, toTime);
             module.PerformAction(ActionConstant.FIND_CALENDARS, this, args);
         }
 

@@ -347,6 +347,35 @@ namespace PELDEBEX.Client.Tests
             Assert.Equal(start.AddDays(1), client.CalendarDB.Read(made.Id, false).Calendar.StartTime);
         }
 
+        /// <summary>From the start: an appointment of the upcoming list moved past its 90 days in the appointment window leaves
+        /// the list.</summary>
+        [Fact]
+        public void AnAppointmentMovedPastTheUpcomingDaysLeavesTheUpcomingList()
+        {
+            var user = "calendar" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var start = DateTime.UtcNow.Date.AddDays(1).AddHours(10);
+            var (_, _, made) = Appointment(user, "Trip", start);
+            ListView upcoming = null;
+            bool listedBefore = false, listedAfter = true;
+
+            var boxes = WithCalendar(user, calendar =>
+            {
+                upcoming = Named<ListView>(calendar, "m_lvCalendarList");
+                listedBefore = upcoming.Items.Cast<ListViewItem>().Any(i => ((ServerCluster.Calendar.CalendarLong)i.Tag).Calendar.Id == made.Id);
+                calendar.OpenCalendarItem(made.Id);
+            }, window =>
+            {
+                Named<DateTimePicker>(window, "dtEnd").Value = start.ToLocalTime().AddDays(100).AddHours(1);
+                Named<DateTimePicker>(window, "dtStart").Value = start.ToLocalTime().AddDays(100);
+                Named<Button>(window, "btnOK").PerformClick();
+                listedAfter = upcoming.Items.Cast<ListViewItem>().Any(i => ((ServerCluster.Calendar.CalendarLong)i.Tag).Calendar.Id == made.Id);
+            });
+
+            Assert.Empty(boxes);
+            Assert.True(listedBefore);
+            Assert.False(listedAfter);
+        }
+
         [Fact]
         public void AnAppointmentDeletedInTheAppointmentWindowIsGone()
         {
@@ -509,6 +538,47 @@ namespace PELDEBEX.Client.Tests
             }, seconds: 120);
 
             Assert.Equal(new[] { start.ToLocalTime().ToString("g") + " Call Anna" }, reminded);
+        }
+
+        /// <summary>Presses the mouse on the date navigator at its first point that shows what is asked for; false if none does.</summary>
+        private static bool Press(MonthCalendar navigator, Func<MonthCalendar.HitTestInfo, bool> shows)
+        {
+            for (var y = 0; y < navigator.Height; y++)
+                for (var x = 0; x < navigator.Width; x++)
+                    if (shows(navigator.HitTest(x, y)))
+                    {
+                        foreach (var press in new[] { "OnMouseDown", "OnMouseUp" })
+                            typeof(Control).GetMethod(press, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                                .Invoke(navigator, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+                        return true;
+                    }
+            return false;
+        }
+
+        /// <summary>From the start: a day chosen in the calendar's date navigator past the months first loaded (three back, six
+        /// ahead) loads and shows its appointment.</summary>
+        [Fact]
+        public void ADayChosenMonthsAheadInTheDateNavigatorShowsItsAppointment()
+        {
+            var user = "calendar" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var subject = "Far " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var month = DateTime.Today.AddMonths(7);
+            var start = new DateTime(month.Year, month.Month, 15, 10, 0, 0, DateTimeKind.Local);
+            Appointment(user, subject, start.ToUniversalTime());
+            IList<string> shown = null;
+            Run(user, main =>
+            {
+                main.ShowScreen(ModuleInfo.CalendarModule);
+                var calendar = Descendants(main).OfType<CtrlCalendar>().Single();
+                var navigator = Descendants(calendar).OfType<DevExpress.XtraScheduler.DateNavigator>().Single();
+                // The next month's arrow until the day shows, then the day.
+                for (var i = 0; i < 12 && !Press(navigator, h => h.HitArea == MonthCalendar.HitArea.Date && h.Time == start.Date); i++)
+                    Press(navigator, h => h.HitArea == MonthCalendar.HitArea.NextMonthButton);
+                shown = calendar.SchedulerControl.GetAppointments(start.Date, start.Date.AddDays(1)).Select(a => a.Subject).ToList();
+                return true;
+            });
+
+            Assert.Contains(subject, shown);
         }
     }
 }
