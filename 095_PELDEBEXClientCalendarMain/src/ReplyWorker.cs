@@ -76,7 +76,7 @@ internal class ReplyWorker : AsyncWorker<CalendarReplyEventArgs, CalendarLong>
         itemLong.Calendar.VisualStatusId = 2;
       else if (this.Reply.Method == ParticipantStatus.Maybe)
         itemLong.Calendar.VisualStatusId = 1;
-      itemNew = new PELDEBEX.ServerCluster.Relation.ItemNew(itemLong.Calendar.OwnerId, ItemType.Calendar, Guid.Empty, ItemDirection.Incoming, itemLong.ItemRelations.Count > 0, false);
+      itemNew = new PELDEBEX.ServerCluster.Relation.ItemNew(itemLong.Calendar.OwnerId, ItemType.Calendar, Guid.Empty, ItemDirection.Incoming, itemLong.ItemRelations != null && itemLong.ItemRelations.Count > 0, false);
       CalendarLong calendarLong = calendarDb.Insert(itemLong, itemNew);
       // The server copy replaces the local parts so the assigned id, relations, recurrence and
       // reminders are used from here on.
