@@ -90,7 +90,7 @@ namespace PELDEBEX.ServerCluster.Entity
         /// </summary>
         public override int GetHashCode()
         {
-            return Id.GetHashCode() ^ Type.GetHashCode();
+            return Id.GetHashCode() ^ (Type == null ? 0 : Type.GetHashCode());
         }
 
         /// <summary>
