@@ -10,9 +10,9 @@ namespace PELDEBEX.ServerCluster.Entity
     [DataContract]
     public class RefreshEntityMessage
     {
-        private readonly IList<PELDEBEX.ServerCluster.Object.Entity> _entities;
-        private readonly DateTime _itemModifiedOn;
-        private readonly Guid _userId;
+        private IList<PELDEBEX.ServerCluster.Object.Entity> _entities;
+        private DateTime _itemModifiedOn;
+        private Guid _userId;
 
         public RefreshEntityMessage(IList<PELDEBEX.ServerCluster.Object.Entity> entities, DateTime itemModifiedOn, Guid userId)
         {
@@ -30,6 +30,10 @@ namespace PELDEBEX.ServerCluster.Entity
             {
                 return _entities;
             }
+            private set
+            {
+                _entities = value;
+            }
         }
 
         [DataMember]
@@ -39,6 +43,10 @@ namespace PELDEBEX.ServerCluster.Entity
             {
                 return _itemModifiedOn;
             }
+            private set
+            {
+                _itemModifiedOn = value;
+            }
         }
 
         [DataMember]
@@ -47,6 +55,10 @@ namespace PELDEBEX.ServerCluster.Entity
             get
             {
                 return _userId;
+            }
+            private set
+            {
+                _userId = value;
             }
         }
     }
