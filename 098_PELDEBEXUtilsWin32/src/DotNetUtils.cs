@@ -42,7 +42,8 @@ namespace PELDEBEX.Utils.Win32
         public bool IsInstalled(int version)
         {
             var dotNetRegKey = @"SOFTWARE\Microsoft\NET Framework Setup\NDP\v4\Full\";
-            var ndpKey = _registry.GetBaseKey(RegistryKeyType.LocalMachine, RegistryScope.Default).OpenSubKey(dotNetRegKey);
+            using var baseKey = _registry.GetBaseKey(RegistryKeyType.LocalMachine, RegistryScope.Default);
+            using var ndpKey = baseKey.OpenSubKey(dotNetRegKey);
             if (ndpKey == null)
             {
                 _logger.LogError("NET 4+ not installed.");
