@@ -17,10 +17,12 @@ namespace PELDEBEX.Utils.Win32
             for (var index = 0; index < processesByName.Length; index++)
             {
                 processIndexedName = index == 0 ? processName : processName + "#" + index;
-                var processId = new PerformanceCounter("Process", "ID Process", processIndexedName);
-                if ((int)processId.NextValue() == pid)
+                using (var processId = new PerformanceCounter("Process", "ID Process", processIndexedName))
                 {
-                    return processIndexedName;
+                    if ((int)processId.NextValue() == pid)
+                    {
+                        return processIndexedName;
+                    }
                 }
             }
 
@@ -33,8 +35,10 @@ namespace PELDEBEX.Utils.Win32
         {
             // The Creating Process ID counter gives the parent's pid; if that parent has exited,
             // GetProcessById throws.
-            var parentId = new PerformanceCounter("Process", "Creating Process ID", indexedProcessName);
-            return Process.GetProcessById((int)parentId.NextValue());
+            using (var parentId = new PerformanceCounter("Process", "Creating Process ID", indexedProcessName))
+            {
+                return Process.GetProcessById((int)parentId.NextValue());
+            }
         }
 
         public static Process Parent(this Process process)
