@@ -24,12 +24,19 @@ namespace PELDEBEX.Utils.Win32
             {
                 // Each candidate is resolved through performance counters, which is slow and
                 // throws if a parent has already exited.
-                var parentProcess = process.Parent();
-                if (childProcess.Id == parentProcess.Id &&
-                    process.MainWindowTitle.EqualsInvariant(caption))
+                try
                 {
-                    // Returns the current process's handle, not the child's window handle.
-                    return childProcess.Handle;
+                    var parentProcess = process.Parent();
+                    if (childProcess.Id == parentProcess.Id &&
+                        process.MainWindowTitle.EqualsInvariant(caption))
+                    {
+                        // Returns the current process's handle, not the child's window handle.
+                        return childProcess.Handle;
+                    }
+                }
+                catch (Exception)
+                {
+                    continue;
                 }
             }
 
