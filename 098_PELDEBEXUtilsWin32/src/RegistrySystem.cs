@@ -43,8 +43,8 @@ namespace PELDEBEX.Utils.Win32
         {
             // Uses the default view, so on a 64-bit system a 32-bit process sees the redirected
             // keys.
-            var openSubKey = GetBaseKey(registryKeyType)
-                .OpenSubKey(key);
+            using var baseKey = GetBaseKey(registryKeyType);
+            using var openSubKey = baseKey.OpenSubKey(key);
 
             return openSubKey != null;
         }
