@@ -35,7 +35,7 @@ namespace PELDEBEX.Utils.Win32
             }
             try
             {
-                var process = new Process()
+                using var process = new Process()
                 {
                     StartInfo =
                     {
@@ -108,16 +108,16 @@ namespace PELDEBEX.Utils.Win32
             string result;
             if (!string.IsNullOrWhiteSpace(parameter))
             {
-                result = batFileName + " " + parameter;
+                result = "\"" + batFileName + "\" " + parameter;
             }
             else
             {
-                result = batFileName;
+                result = "\"" + batFileName + "\"";
             }
 
             // cmd /c runs the batch file and exits, so its exit code becomes the result of
             // Execute.
-            result = @"/c " + result;
+            result = "/c \"" + result + "\"";
             return Execute("cmd", result, workingDir, useShellExecute);
         }
 
@@ -134,9 +134,9 @@ namespace PELDEBEX.Utils.Win32
         /// <inheritdoc/>
         public bool Uninstall(Guid productId, bool useShellExecute = true)
         {
-            // The default Guid format prints without braces, so the key is msiexec /x followed by
-            // the bare digits.
-            return Uninstall($"{productId}", useShellExecute);
+            // The B Guid format prints with braces, so the key is msiexec /x followed by
+            // the braced product code.
+            return Uninstall($"{productId:B}", useShellExecute);
         }
     }
 }
