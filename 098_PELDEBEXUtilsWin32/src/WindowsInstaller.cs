@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using Microsoft.Extensions.Logging;
 using PELDEBEX.Utils.Common;
 
@@ -102,9 +103,9 @@ namespace PELDEBEX.Utils.Win32
             {
                 // Only one pair of outer quotes is removed: "C:\svc\a.exe" becomes C:\svc\a.exe.
                 var valueFromRegKey = serviceRegKey?.GetValue("ImagePath")?.ToString().TrimStart('"');
-                // TrimEnd removes only trailing quotes, so a quoted path followed by arguments
-                // keeps its inner quote.
-                valueFromRegKey = valueFromRegKey?.TrimEnd('"');
+                // Everything from the closing quote on is dropped, so arguments after a quoted
+                // path are removed.
+                valueFromRegKey = valueFromRegKey?.Split('"')[0];
 
                 if (!string.IsNullOrWhiteSpace(valueFromRegKey))
                 {
@@ -212,15 +213,25 @@ namespace PELDEBEX.Utils.Win32
             // Uses the Windows Installer COM object; opening mode 0 is read-only.
             var installerClass = Type.GetTypeFromProgID("WindowsInstaller.Installer");
             var installer = (global::WindowsInstaller.Installer) Activator.CreateInstance(installerClass);
-            var propertiesView = installer
-                .OpenDatabase(msiPathName, 0)
+            var database = installer.OpenDatabase(msiPathName, 0);
+            var propertiesView = database
                 .OpenView("SELECT * FROM Property WHERE Property = 'ProductVersion'");
-            propertiesView.Execute(null);
+            try
+            {
+                propertiesView.Execute(null);
 
-            var propertyRecord = propertiesView.Fetch();
-            // StringData is 1-based; field 1 of the fetched row is the property's value column,
-            // read directly from the first row returned.
-            return propertyRecord.StringData[1];
+                var propertyRecord = propertiesView.Fetch();
+                // StringData is 1-based; field 2 of the fetched row is the property's value column,
+                // read directly from the first row returned.
+                return propertyRecord.StringData[2];
+            }
+            finally
+            {
+                propertiesView.Close();
+                Marshal.ReleaseComObject(propertiesView);
+                Marshal.ReleaseComObject(database);
+                Marshal.ReleaseComObject(installer);
+            }
         }
 
         private string GetUninstallKey86(string productId)

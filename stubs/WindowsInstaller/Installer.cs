@@ -27,6 +27,9 @@ namespace WindowsInstaller
 
         [DispId(2)]
         Record Fetch();
+
+        [DispId(4)]
+        void Close();
     }
 
     [ComImport, Guid("000C1093-0000-0000-C000-000000000046"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
