@@ -55,7 +55,7 @@ namespace PELDEBEX.ServerCluster.Module
             // The ids go as one JSON-encoded query value, so callers keep each batch small enough
             // for the URL.
             queryString.Add("failedPublishedReceivedMessageIds", failedPublishedReceivedMessageIds.ToJson());
-            await _jalneLixSMSRestApiService.Delete(string.Format(@"/failedReceivedMessages/{0}?{1}", "multiple", queryString.ToQueryString()));
+            await _jalneLixSMSRestApiService.Delete(string.Format(@"/failedReceivedMessages/{0}{1}", "multiple", queryString.ToQueryString()));
         }
     }
 }

@@ -136,6 +136,8 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                     gateway.Receive(customer, number, "Still there?");
                     ServerFixture.Until(() => (string)_server.Call(login, HttpMethod.Get, "api/SMSMain/" + conversation.Id)["lastMessageSummary"] == "Still there?" ? "" : null);
                     Assert.Equal(3, context.GetObject<ISMSDetailDao>("SMSDetailDao").GetQuery().Count(m => m.SMSMainId == conversation.Id));
+                    // The texts kept while no client was connected are deleted at the gateway once handed on.
+                    ServerFixture.Until(() => context.GetObject<IJalneLixSMSFailedReceivedMessageService>().LoadAll().Result.Count == 0 ? "" : null);
                     var capture = context.GetObject<IJalneLixSMSCaptureDao>("JalneLixSMSCaptureDao").GetQuery().Single(m => m.RealId == unbound);
                     Assert.Equal(JalneLixSMSCaptureStatus.Failed, capture.Status);
                     Assert.Contains("To nobody's number", capture.Data);
