@@ -35,18 +35,26 @@ namespace PELDEBEX.ServerCluster.Module
         public async Task<HttpClient> GetHttpClient(bool forceRefresh = false)
         {
             // The caller owns the returned client and must dispose it; it is built before the
-            // token is fetched, so a failure below leaves it undisposed.
+            // token is fetched, so a failure below disposes it before the error propagates.
             var httpClient = new HttpClient();
-            httpClient.BaseAddress = new Uri(_jalneLixSMSBaseAddressService.BaseUrl);
-            // The token service decides whether to reuse, refresh or log in; forceRefresh is
-            // passed through so a caller can force a new token after the provider rejects the
-            // current one.
-            var token = await _jalneLixSMSTokenService.GetToken(forceRefresh);
-            // A null token is turned into an explicit error here, since adding the header would
-            // otherwise fail on the token's properties.
-            if (token == null) throw new ApplicationException("获取西软授权后的HttpClient失败，token是null");
-            _jalneLixSMSAuthenticationService.AddAuthenticationToHttpClient(httpClient, token.AccessToken);
-            return httpClient;
+            try
+            {
+                httpClient.BaseAddress = new Uri(_jalneLixSMSBaseAddressService.BaseUrl);
+                // The token service decides whether to reuse, refresh or log in; forceRefresh is
+                // passed through so a caller can force a new token after the provider rejects the
+                // current one.
+                var token = await _jalneLixSMSTokenService.GetToken(forceRefresh);
+                // A null token is turned into an explicit error here, since adding the header would
+                // otherwise fail on the token's properties.
+                if (token == null) throw new ApplicationException("获取西软授权后的HttpClient失败，token是null");
+                _jalneLixSMSAuthenticationService.AddAuthenticationToHttpClient(httpClient, token.AccessToken);
+                return httpClient;
+            }
+            catch
+            {
+                httpClient.Dispose();
+                throw;
+            }
         }
     }
 }
