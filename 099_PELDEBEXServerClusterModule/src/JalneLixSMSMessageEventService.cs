@@ -111,17 +111,17 @@ namespace PELDEBEX.ServerCluster.Module
 
         public async System.Threading.Tasks.Task Stop()
         {
-            // The cancel and join run only once a hub connection has been built by the worker.
+            // The cancel and join run before the hub connection built by the worker is stopped.
+            m_ConnectionCancellationTokenSource?.Cancel();
+            // Blocks until the worker loop ends, which can take up to one of its 10 or 30
+            // second sleeps because Thread.Sleep does not watch the token.
+            m_ConnectionWorkerThread?.Join();
             if (m_HubConnection != null)
             {
-                m_ConnectionCancellationTokenSource?.Cancel();
-                // Blocks until the worker loop ends, which can take up to one of its 10 or 30
-                // second sleeps because Thread.Sleep does not watch the token.
-                m_ConnectionWorkerThread?.Join();
-
                 try
                 {
                     await m_HubConnection.StopAsync();
+                    await m_HubConnection.DisposeAsync();
                 }
                 catch (Exception e)
                 {
