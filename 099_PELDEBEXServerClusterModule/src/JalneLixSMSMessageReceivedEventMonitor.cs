@@ -95,8 +95,14 @@ namespace PELDEBEX.ServerCluster.Module
 
             // Each message is handled on its own. A failure in one is logged and the loop goes on
             // to the next message.
+            var seenMessageIds = new HashSet<string>();
             foreach (var jalneLixSMSMessageReceivedEventArgs in jalneLixSMSMessageReceivedEventArgsList)
             {
+                if (!seenMessageIds.Add(jalneLixSMSMessageReceivedEventArgs.MessageId))
+                {
+                    continue;
+                }
+
                 // 捕获信付通消息是否已处理
                 jalneLixSMSCaptureDictionary.TryGetValue(jalneLixSMSMessageReceivedEventArgs.MessageId, out var jalneLixSMSCapture);
                 // Only a capture with status Processed is skipped. Messages with no capture, or
@@ -130,7 +136,7 @@ namespace PELDEBEX.ServerCluster.Module
                         }
                         catch (Exception exception)
                         {
-                            Logger.LogError(exception, "处理接收到的信付通短信出错：{SMSMessageReceivedEventArgsFrom}；{{smsReceiveMessageMonitorList}}");
+                            Logger.LogError(exception, "处理接收到的信付通短信出错：{SMSMessageReceivedEventArgsFrom}；{smsReceiveMessageMonitorList}", smsMessageReceivedEventArgs.ToJson(), smsReceiveMessageMonitor.GetType().FullName);
                             // This flag is set only when a monitor throws. It then selects
                             // HandleFail and keeps the raw payload.
                             handled = true;
@@ -157,7 +163,7 @@ namespace PELDEBEX.ServerCluster.Module
                 }
                 catch (Exception exception)
                 {
-                    Logger.LogError(exception, "捕获信付通消息出错：{jalneLixSMSMessageReceivedEventArgs}");
+                    Logger.LogError(exception, "捕获信付通消息出错：{jalneLixSMSMessageReceivedEventArgs}", jalneLixSMSMessageReceivedEventArgs.ToJson());
                 }
             }
         }
