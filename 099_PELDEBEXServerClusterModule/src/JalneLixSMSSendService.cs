@@ -38,7 +38,7 @@ namespace PELDEBEX.ServerCluster.Module
             var operatorLoginId = ContextHeader.GetHeader<Guid>("operatorLoginId");
             // The log entry is written before the request is posted, so an attempt is logged even
             // if the post fails.
-            Logger.LogInformation("发送信付通短信：{operatorLoginId}；{{jalneLixSMSSendRequest}}", operatorLoginId, jalneLixSMSSendRequest);
+            Logger.LogInformation("发送信付通短信：{operatorLoginId}；{jalneLixSMSSendRequest}", operatorLoginId, jalneLixSMSSendRequest);
 
             var uri = "/messages";
 
