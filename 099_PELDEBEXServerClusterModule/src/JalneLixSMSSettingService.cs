@@ -21,7 +21,7 @@ namespace PELDEBEX.ServerCluster.Module
 
         private readonly object _syncLock;
 
-        private ServerSetting _serverSetting;
+        private volatile ServerSetting _serverSetting;
         private JalneLixSMSSetting _jalneLixSMSSetting;
 
         public JalneLixSMSSettingService(IServerSettingDao serverSettingDao)
@@ -50,23 +50,25 @@ namespace PELDEBEX.ServerCluster.Module
                     return _jalneLixSMSSetting;
                 }
 
-                _serverSetting = _serverSettingDao.Get(_key);
+                var serverSetting = _serverSettingDao.Get(_key);
 
                 // A missing row is not cached, so later calls query the store again.
-                if (_serverSetting == null)
+                if (serverSetting == null)
                 {
                     return null;
                 }
 
-                _jalneLixSMSSetting = _serverSetting.Value?.FromJson<JalneLixSMSSetting>();
-                if (_jalneLixSMSSetting != null)
+                var jalneLixSMSSetting = serverSetting.Value?.FromJson<JalneLixSMSSetting>();
+                if (jalneLixSMSSetting != null)
                 {
                     // The secret is stored only encrypted; callers get the plain secret filled in
                     // after loading.
-                    _jalneLixSMSSetting.AccessSecret = Encryption.DecryptRegistry(_jalneLixSMSSetting.EncryptedAccessSecret);
+                    jalneLixSMSSetting.AccessSecret = Encryption.DecryptRegistry(jalneLixSMSSetting.EncryptedAccessSecret);
                 }
 
-                return _jalneLixSMSSetting;
+                _jalneLixSMSSetting = jalneLixSMSSetting;
+                _serverSetting = serverSetting;
+                return jalneLixSMSSetting;
             }
         }
 
@@ -102,9 +104,14 @@ namespace PELDEBEX.ServerCluster.Module
         public async System.Threading.Tasks.Task Delete()
         {
             await System.Threading.Tasks.Task.CompletedTask;
-            // The in-memory cache is not cleared here, so Get keeps returning the old settings
-            // until a save resets it.
+            // The in-memory cache is cleared so Get reloads from the store.
             _serverSettingDao.Delete(_key);
+
+            using (TimedLock.Lock(_syncLock))
+            {
+                _serverSetting = null;
+                _jalneLixSMSSetting = null;
+            }
         }
     }
 }

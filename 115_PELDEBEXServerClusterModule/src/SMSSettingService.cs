@@ -14,7 +14,7 @@ namespace PELDEBEX.ServerCluster.Module
 		private readonly string _key = ServerSettingKeys.SMSSetting;
 		private readonly IServerSettingDao _serverSettingDao;
 		private readonly object _lockObj = new object();
-		private ServerSetting _serverSetting;
+		private volatile ServerSetting _serverSetting;
 		private SMSSetting _value;
 
 		public SMSSettingService(IServerSettingDao serverSettingDao)
@@ -36,11 +36,14 @@ namespace PELDEBEX.ServerCluster.Module
 				// Re-checked under the lock so concurrent first calls read the row only once.
 				if (_serverSetting != null)
 					return _value;
-				_serverSetting = _serverSettingDao.Get(_key);
+				var serverSetting = _serverSettingDao.Get(_key);
 				// A missing row is not cached, so later calls query again.
-				if (_serverSetting == null)
+				if (serverSetting == null)
 					return null;
-				return _value = _serverSetting.Value?.FromJson<SMSSetting>();
+				// The value is filled before the row is cached, so the unlocked check never sees the row without it.
+				_value = serverSetting.Value?.FromJson<SMSSetting>();
+				_serverSetting = serverSetting;
+				return _value;
 			}
 		}
 
@@ -70,8 +73,13 @@ namespace PELDEBEX.ServerCluster.Module
 		public async System.Threading.Tasks.Task Delete()
 		{
 			await System.Threading.Tasks.Task.CompletedTask;
-			// The cached value is not cleared here, so Get keeps returning it after deletion.
+			// The cache is cleared so Get reloads from the store.
 			_serverSettingDao.Delete(_key);
+			using (TimedLock.Lock(_lockObj))
+			{
+				_serverSetting = null;
+				_value = null;
+			}
 		}
 	}
 }
