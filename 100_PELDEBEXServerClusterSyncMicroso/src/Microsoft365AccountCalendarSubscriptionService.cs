@@ -66,7 +66,12 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
                         // An expired one is renewed first; a new subscription is created only if
                         // renewing gives null.
                         if (oldSubscription != null)
+                        {
                             calendarSubscription = await m_microsoft365SubscriptionService.RenewSubscription(microsoft365TokenId, oldSubscription.Id);
+
+                            if (calendarSubscription != null)
+                                m_subscription.Remove(key);
+                        }
                     }
 
                     if (calendarSubscription == null)

@@ -2,9 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Microsoft.Graph.Models;
 using PELDEBEX.ServerCluster.Module;
+using PELDEBEX.ServerCluster.Sync.Integration;
 using PELDEBEX.ServerCluster.Sync.Microsoft365;
 using Xunit;
+using Task = System.Threading.Tasks.Task;
 
 namespace PELDEBEX.ServerCluster.Sync.Tests
 {
@@ -68,6 +73,41 @@ namespace PELDEBEX.ServerCluster.Sync.Tests
             Assert.NotNull(back.MobilePhone);
             Assert.Equal(phones[1].ToString(), back.MobilePhone);
             Assert.Equal(new[] { phones[0].ToString(), phones[4].ToString() }, back.BusinessPhones);
+        }
+
+        private sealed class Subscriptions : IMicrosoft365SubscriptionService, ISyncPersistentService
+        {
+            public readonly List<string> Renewed = new List<string>(), Deleted = new List<string>();
+            // Half an hour left counts as expired, so every run renews.
+            private static Task<Subscription> Make(string id) => Task.FromResult(new Subscription { Id = id, ExpirationDateTime = DateTimeOffset.UtcNow.AddMinutes(30) });
+            public Task<Subscription> SubscribeContact(Guid tokenId, string emailAddress) => Make("contacts");
+            public Task<Subscription> SubscribeCalendar(Guid tokenId, string emailAddress, string calendarId) => Make(calendarId);
+            public Task<Subscription> SubscribeEmail(Guid tokenId, string emailAddress, string mailFolderId) => Make(mailFolderId);
+            public Task<Subscription> RenewSubscription(Guid tokenId, string subscriptionId) { Renewed.Add(subscriptionId); return Make(subscriptionId); }
+            public Task DeleteSubscription(Guid tokenId, string subscriptionId) { Deleted.Add(subscriptionId); return Task.CompletedTask; }
+            public Task DeleteSubscription(Microsoft365Token token, string subscriptionId) => DeleteSubscription(token.Id, subscriptionId);
+            public Task<(string Value, int Version)> GetPersistentData(string key) => Task.FromResult<(string, int)>((null, 0));
+            public Task<(string Value, int Version)> UpdatePersistentData(string key, string value, int version, bool checkVersion = true) => Task.FromResult((value, version + 1));
+            public Task DeletePersistentData(string key) => Task.CompletedTask;
+        }
+
+        [Fact]
+        public async Task ARenewedFolderSubscriptionIsKept()
+        {
+            var account = new Microsoft365Account { EmailAddress = "ada@example.com", Token = new Microsoft365Token() };
+            account.Config.CalendarSyncFolders.Add(new Microsoft365Folder { Id = "calendar" });
+            account.Config.EmailSyncFolders.Add(new Microsoft365Folder { Id = "inbox" });
+            var graph = new Subscriptions();
+            var events = new SyncAccountEventService(null);
+            foreach (var service in new IMicrosoft365AccountSubscriptionBaseService[] {
+                new Microsoft365AccountCalendarSubscriptionService(account, graph, graph, events), new Microsoft365AccountEmailSubscriptionService(account, graph, graph, events) })
+            {
+                await service.Run(null, CancellationToken.None);
+                await service.Run(null, CancellationToken.None);
+            }
+
+            Assert.Equal(new[] { "calendar", "inbox" }, graph.Renewed);
+            Assert.Empty(graph.Deleted);
         }
     }
 }
