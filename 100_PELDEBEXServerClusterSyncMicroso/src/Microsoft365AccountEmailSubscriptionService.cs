@@ -48,6 +48,8 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
                         // subscription is created below instead.
                         if (existsSubscription is not null)
                             subscription = await m_microsoft365SubscriptionService.RenewSubscription(microsoft365TokenId, existsSubscription.Id!);
+                        if (subscription is not null)
+                            m_subscription.Remove(folderId);
                     }
 
                     if (subscription is null)
