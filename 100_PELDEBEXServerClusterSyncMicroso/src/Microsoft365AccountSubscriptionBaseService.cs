@@ -147,6 +147,10 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
                     // releases the lock.
                     m_subscription = null;
                 }
+                catch(Exception ex)
+                {
+                    m_logger.LogError(ex, "Failed to handle account delete");
+                }
                 finally
                 {
                     m_semaphoreSlim.Release();
