@@ -98,11 +98,22 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
                     }
                     // If creation throws, the entry for this account has already been removed, so
                     // it is rebuilt on the next refresh.
+                    var syncService = this.CreateSyncService(newAccount);
+                    IMicrosoft365AccountEmailSendService emailSendService;
+                    try
+                    {
+                        emailSendService = this.CreateEmailSendService(newAccount);
+                    }
+                    catch
+                    {
+                        syncService.Stop().Wait();
+                        throw;
+                    }
                     targetService = new AccountSyncEntry
                     {
                         Version = newAccount.Version,
-                        SyncService = this.CreateSyncService(newAccount),
-                        EmailSendService = this.CreateEmailSendService(newAccount),
+                        SyncService = syncService,
+                        EmailSendService = emailSendService,
                     };
                     this.syncServices[newAccount.Id] = targetService;
                 }
