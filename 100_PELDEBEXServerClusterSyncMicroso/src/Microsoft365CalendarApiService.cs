@@ -3,6 +3,7 @@ using Microsoft.Graph.Models;
 using Microsoft.Kiota.Abstractions;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using PELDEBEX.Utils.Common;
@@ -79,8 +80,8 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365 {
                         configuration.QueryParameters.Top = 1000;
                         // Sent without an offset or zone suffix. Callers pass UTC values built in
                         // LoadAllOccurrences.
-                        configuration.QueryParameters.StartDateTime = start.ToString("yyyy-MM-ddTHH:mm:ss.0000000");
-                        configuration.QueryParameters.EndDateTime = end.ToString("yyyy-MM-ddTHH:mm:ss.0000000");
+                        configuration.QueryParameters.StartDateTime = start.ToString("yyyy-MM-ddTHH:mm:ss.0000000", CultureInfo.InvariantCulture);
+                        configuration.QueryParameters.EndDateTime = end.ToString("yyyy-MM-ddTHH:mm:ss.0000000", CultureInfo.InvariantCulture);
                         // Only instances whose type is exception are returned, meaning occurrences
                         // changed from the series pattern.
                         configuration.QueryParameters.Filter = "type eq 'exception'";
@@ -123,8 +124,8 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365 {
                 .GetAsync(configuration =>
                     {
                         configuration.QueryParameters.Top = 1;
-                        configuration.QueryParameters.StartDateTime = startDateTime.ToString("yyyy-MM-ddTHH:mm:ss.0000000");
-                        configuration.QueryParameters.EndDateTime = endDateTime.ToString("yyyy-MM-ddTHH:mm:ss.0000000");
+                        configuration.QueryParameters.StartDateTime = startDateTime.ToString("yyyy-MM-ddTHH:mm:ss.0000000", CultureInfo.InvariantCulture);
+                        configuration.QueryParameters.EndDateTime = endDateTime.ToString("yyyy-MM-ddTHH:mm:ss.0000000", CultureInfo.InvariantCulture);
                         configuration.QueryParameters.Select = selectedFields;
                     });
 
@@ -165,8 +166,8 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365 {
                 configuration =>
                 {
                     configuration.QueryParameters.Top = 1000;
-                    configuration.QueryParameters.StartDateTime = start.ToString("yyyy-MM-ddTHH:mm:ss.0000000");
-                    configuration.QueryParameters.EndDateTime = end.ToString("yyyy-MM-ddTHH:mm:ss.0000000");
+                    configuration.QueryParameters.StartDateTime = start.ToString("yyyy-MM-ddTHH:mm:ss.0000000", CultureInfo.InvariantCulture);
+                    configuration.QueryParameters.EndDateTime = end.ToString("yyyy-MM-ddTHH:mm:ss.0000000", CultureInfo.InvariantCulture);
                     configuration.QueryParameters.Select = new[] { nameof(Event.OriginalStart) };
                 });
 
@@ -209,7 +210,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365 {
                     // than 1826 days after it, the page shrinks to the occurrences before it, so
                     // every date window stays within that span.
                     if (occurrenceDates[i] - currentOccurrenceDate > TimeSpan.FromDays(1826)) {
-                        real_pageSize = i - 1;
+                        real_pageSize = i;
                         break;
                     }
                 }
@@ -241,7 +242,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365 {
 
             // If every expected date came back and the last one matches, no occurrence is missing,
             // so the exceptions alone are returned and no cancelled copies are built.
-            if (loadedOccurrenceDateList.Count == occurrenceDates.Count && loadedOccurrenceDateList[loadedOccurrenceDateList.Count - 1] == occurrenceDates[occurrenceDates.Count - 1])
+            if (loadedOccurrenceDateList.Count == occurrenceDates.Count && (occurrenceDates.Count == 0 || loadedOccurrenceDateList[loadedOccurrenceDateList.Count - 1] == occurrenceDates[occurrenceDates.Count - 1]))
                 return result;
 
             // Both lists are in ascending date order, so one forward index walks the loaded dates.
