@@ -260,9 +260,12 @@ public class
                      j++)
                 {
                     // Take out an existing event representing this exception (if any).
-                    var originalStart = externalEntity.Exceptions[j].OriginalStart?.Date;
-                    // Graph OriginalStart is compared by its date part against the stored
-                    // OriginalDate. A matched item is removed from externalEntity.Exceptions, so
+                    var originalStart = externalEntity.Exceptions[j].OriginalStart is { } os
+                        ? TimeZoneInfo.ConvertTimeFromUtc(os.DateTime, timeZoneInfo).Date
+                        : (DateTime?) null;
+                    // Graph OriginalStart is converted to the pattern's time zone and its date part
+                    // is compared against the stored OriginalDate. A matched item is removed from
+                    // externalEntity.Exceptions, so
                     // after the loop that list holds only Graph exceptions with no counterpart
                     // here.
                     if (originalStart == recurrenceException.OriginalDate)
