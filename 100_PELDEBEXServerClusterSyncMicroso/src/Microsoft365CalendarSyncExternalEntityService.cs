@@ -48,6 +48,8 @@ public class Microsoft365CalendarSyncExternalEntityService : DefaultSyncExternal
         foreach (var ex in entity.Exceptions)
         {
             var exception = await myCalendarApiService.GetOccurrence(accountId, saveResult.Id, saveResult.Recurrence.Range.RecurrenceTimeZone.ToWindowsTimeZone(), ex.OriginalStart.Value.DateTime);
+            if(exception == null)
+                continue;
 
             if (ex.IsCancelled.GetValueOrDefault()) {
                 await myCalendarApiService.Delete(accountId, exception.Id);
