@@ -54,7 +54,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
             {
                 var graphServiceClient = await this.CreateGraphServiceClient(tokenId);
 
-                Stream stream = await graphServiceClient.Me.Contacts[contactId].Photo.Content.GetAsync();
+                using Stream stream = await graphServiceClient.Me.Contacts[contactId].Photo.Content.GetAsync();
 
                 using var stremReader = new MemoryStream();
 
