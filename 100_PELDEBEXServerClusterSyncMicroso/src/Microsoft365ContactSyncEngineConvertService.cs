@@ -138,7 +138,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
             // This runs after the merge, so it also covers the case where the external contact has
             // no e-mail list and the existing addresses are kept. In that case the first one
             // becomes default if none was.
-            if (!hasDefaultValue && contact.EmailAddresses.Count > 0)
+            if (!hasDefaultValue && contact.EmailAddresses.Count > 0 && !contact.EmailAddresses.Any(e => e.IsDefault))
             {
                 contact.EmailAddresses[0].IsDefault = true;
             }
