@@ -8,6 +8,7 @@ using Microsoft.Kiota.Abstractions;
 using Microsoft.Kiota.Abstractions.Serialization;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Threading.Tasks;
 
@@ -76,9 +77,9 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
                 .ToGetRequestInformation(configuration =>
                 {
                     configuration.QueryParameters.Select = new[] { "publicationFacet" };
-                    // syncAfter is inserted through DateTime's default string conversion, so the
-                    // filter text depends on the current culture's date format.
-                    configuration.QueryParameters.Filter = $"receivedDateTime ge {syncAfter}";
+                    // syncAfter is inserted as an ISO 8601 UTC timestamp, independent of the
+                    // current culture's date format.
+                    configuration.QueryParameters.Filter = $"receivedDateTime ge {syncAfter.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)}";
                     // Asks the service for at most MaxPageSize messages per page; further pages
                     // are fetched by LoadAll through the next links.
                     configuration.Headers.Add("Prefer", new[] { $"odata.maxpagesize={this.MaxPageSize}" });
