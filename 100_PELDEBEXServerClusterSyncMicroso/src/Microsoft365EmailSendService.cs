@@ -25,8 +25,8 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
         }
 
         /// <summary>
-        /// Sends a stored .eml file through the mail API. Only a missing file throws; parse errors
-        /// inside the try and send errors are logged and swallowed, so callers cannot tell whether
+        /// Sends a stored .eml file through the mail API. A missing file throws; parse errors
+        /// inside the try and send errors are logged and rethrown, so callers can tell whether
         /// the mail was sent.
         /// </summary>
         public async Task SendEmail(Guid microsoft365TokenId, string emlFilePath)
@@ -88,6 +88,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
             catch (Exception e)
             {
                 log.LogError(e, "fail to send email ! => ");
+                throw;
             }
             finally
             {
