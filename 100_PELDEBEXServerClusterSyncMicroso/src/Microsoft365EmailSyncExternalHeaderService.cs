@@ -58,7 +58,8 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
                     }
                     catch (Exception exception)
                     {
-                        _logger.LogError(exception, "[{0}] [{1}] Delta link is expired. So clean and reload all headers");
+                        _logger.LogError(exception, "[{0}] [{1}] Delta link is expired. So clean and reload all headers",
+                            microsoft365Account.Token.Id, folderId);
 
                         // Falls back to a full load from SyncAfter, so this folder yields all its
                         // headers, not just changes.
