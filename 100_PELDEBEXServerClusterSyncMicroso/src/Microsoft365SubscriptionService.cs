@@ -39,7 +39,7 @@ public class Microsoft365SubscriptionService : IMicrosoft365SubscriptionService
 
         // Only creation is watched, so edits and deletions of existing contacts send no
         // notification.
-        var subscription = await SubscribeMicrosoftService(microsoft365TokenId, "me/contactFolders/contacts/messages", state, "created");
+        var subscription = await SubscribeMicrosoftService(microsoft365TokenId, "me/contacts", state, "created");
 
         return subscription;
     }
