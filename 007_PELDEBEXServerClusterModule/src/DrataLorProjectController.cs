@@ -529,7 +529,7 @@ WHERE	dfv.binary_file_id IN ({sb.ToString(0, sb.Length - 2)})";
             Disk.SafeCreateDirectory(Path.GetDirectoryName(fullPath));
             System.IO.File.Move(filePath, fullPath);
             var size = new FileInfo(fullPath).Length;
-            relativePath = fullPath.Substring(Path.GetFullPath(depotPath).Length + 1).TrimStart('\\');
+            relativePath = fullPath.Substring(Path.GetFullPath(depotPath).Length).TrimStart('\\', Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
             var binaryFile = new BinaryFile
             {
                 DepotId = depotId,

@@ -40,7 +40,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
             // Stores the path relative to the depot root, skipping the separator, so the record
             // stays valid if the depot root moves.
-            relativePath = filePath.Substring(Path.GetFullPath(depotPath).Length + 1).TrimStart('\\');
+            relativePath = filePath.Substring(Path.GetFullPath(depotPath).Length).TrimStart('\\', Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
 
             var file = new ServerCluster.Common.BinaryFile
             {
