@@ -12,7 +12,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         protected override object GetValueConverted(string value)
         {
-            decimal.TryParse(value, NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands | NumberStyles.AllowCurrencySymbol, null, out decimal result);
+            decimal.TryParse(value, NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands | NumberStyles.AllowCurrencySymbol | NumberStyles.AllowLeadingSign | NumberStyles.AllowTrailingSign | NumberStyles.AllowParentheses, null, out decimal result);
             return result;
         }
 
