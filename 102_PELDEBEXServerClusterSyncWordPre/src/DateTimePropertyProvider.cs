@@ -18,7 +18,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         protected override string GetValueAsString(object obj)
         {
-            return ((DateTime)m_propertyInfo.GetValue(obj)).ToString("yyyy-MM-dd h:mm:ss tt");
+            return ((DateTime)m_propertyInfo.GetValue(obj)).ToString("yyyy-MM-dd h:mm:ss tt", CultureInfo.InvariantCulture);
         }
     }
 }
