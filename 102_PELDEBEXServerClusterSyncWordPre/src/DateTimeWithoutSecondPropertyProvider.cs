@@ -18,7 +18,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         protected override string GetValueAsString(object obj)
         {
-            return ((DateTime)m_propertyInfo.GetValue(obj)).ToString("yyyy-MM-dd h:mm tt");
+            return ((DateTime)m_propertyInfo.GetValue(obj)).ToString("yyyy-MM-dd h:mm tt", CultureInfo.InvariantCulture);
         }
     }
 }
