@@ -12,7 +12,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         protected override object GetValueConverted(string value)
         {
-            decimal.TryParse(value, NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands, null, out decimal result);
+            decimal.TryParse(value, NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out decimal result);
             return result;
         }
 
