@@ -43,10 +43,17 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             };
 
             // A small MHT file is built and uploaded so its binary file ID can serve as the
-            // version comment; the local temp file is deleted once the upload returns.
+            // version comment; the local temp file is deleted once the upload returns or fails.
             string mhtFilePath = MhtUtils.ConvertHtmlBodyToMhtFile("Document creation", "");
-            var uploadFileId = _binaryFileFacade.SaveFile(mhtFilePath, EntityType.Document, BinaryFileUploadType.Document);
-            Disk.SafeDelete(mhtFilePath);
+            Guid uploadFileId;
+            try
+            {
+                uploadFileId = _binaryFileFacade.SaveFile(mhtFilePath, EntityType.Document, BinaryFileUploadType.Document);
+            }
+            finally
+            {
+                Disk.SafeDelete(mhtFilePath);
+            }
 
             var versionRequest = new VersionRequest
             {
