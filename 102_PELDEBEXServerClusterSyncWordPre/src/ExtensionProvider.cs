@@ -31,7 +31,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 foreach (var wordpressCustomField in m_wordpressCustomFieldList)
                 {
                     var value = jsonData.GetValueFrom(wordpressCustomField.FieldId);
-                    if (string.IsNullOrWhiteSpace(value) && m_propertyInfo.PropertyType != typeof(string))
+                    if (string.IsNullOrWhiteSpace(value) && wordpressCustomField.DataType != WordPressCustomFieldType.Text)
                     {
                         continue;
                     }
@@ -54,7 +54,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                     case WordPressCustomFieldType.Text:
                         return value;
                     case WordPressCustomFieldType.Number:
-                        return int.Parse(value);
+                        return int.Parse(value, CultureInfo.InvariantCulture);
                     case WordPressCustomFieldType.DateTimeMonthDayYear:
                         return DateTime.Parse(value, CultureInfo.InvariantCulture);
                     case WordPressCustomFieldType.DateTimeDayMonthYear:
@@ -62,7 +62,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                     case WordPressCustomFieldType.DateTimeYearMonthDay:
                         return DateTime.ParseExact(value, "yyyy/MM/dd", CultureInfo.InvariantCulture);
                     case WordPressCustomFieldType.Currency:
-                        return double.Parse(value);
+                        return double.Parse(value, CultureInfo.InvariantCulture);
                     case WordPressCustomFieldType.Boolean:
                         return bool.Parse(value);
                     case WordPressCustomFieldType.Guid:
