@@ -67,15 +67,18 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         }
 
         /// <summary>
-        /// Read and Write each take the lock separately, so another add between them can be
-        /// overwritten by this write.
+        /// Read, add and Write run under one hold of the lock, so adds within the process do not
+        /// overwrite each other.
         /// </summary>
         public void AddFailedEntryId(int entryId)
         {
-            Read();
-            // Adding an ID already present changes nothing, though the file is still rewritten.
-            _failedIds.Add(entryId);
-            Write();
+            using (TimedLock.Lock(LockInstance))
+            {
+                Read();
+                // Adding an ID already present changes nothing, though the file is still rewritten.
+                _failedIds.Add(entryId);
+                Write();
+            }
         }
     }
 }
