@@ -2,6 +2,7 @@ using Newtonsoft.Json;
 using RestSharp;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -507,9 +508,9 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         public GravityFormEntryResponse GetEntryResponse(DateTime startTime)
         {
             var pageSize = 100;
-            // startTime is formatted with the current culture's DateTime.ToString, so the filter
-            // text depends on the machine's culture settings.
-            var sorting = $"&search={{\"end_date\": \"{startTime}\"}}";
+            // startTime is written in the invariant culture, so the filter text does not depend on
+            // the machine's culture settings.
+            var sorting = $"&search={{\"start_date\": \"{startTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)}\"}}";
             var result = FormUtils.Get<GravityFormEntryResponse>(CreateUrl("entries") +
                 sorting + $"&paging[page_size]={pageSize}");
             // The first request already fetched one page, so the remaining count starts at the
