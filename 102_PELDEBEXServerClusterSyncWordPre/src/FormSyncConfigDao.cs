@@ -65,9 +65,9 @@ public class FormSyncConfigDao : IFormSyncConfigDao
         catch (Exception e)
         {
             mLogger.LogError(e, "FormSyncConfigDao not configured correctly");
-            // A file that cannot be read makes every config look new. Callers then restart from
-            // default StartTime and LastEntryId.
-            mFormSyncConfig = new Dictionary<Guid, FormSyncConfig>();
+            // A file that cannot be read leaves the configs loaded earlier in place, so callers
+            // keep their StartTime and LastEntryId.
+            mFormSyncConfig ??= new Dictionary<Guid, FormSyncConfig>();
         }
     }
 
