@@ -78,7 +78,7 @@ public class FormSyncService : IFormSyncService
     /// <summary>
     /// Run
     /// </summary>
-    public async void Run()
+    public void Run()
     {
         // Objects are resolved again on every pass. This means replaced context objects are picked
         // up without a restart.
@@ -167,10 +167,9 @@ public class FormSyncService : IFormSyncService
                                         Comment = contactLongExtension.Contact.Comment,
                                         FileUrl = contactLongExtension.FileUrl
                                     };
-                                    // Because Run is async void, everything after the first await
-                                    // may continue on a thread-pool thread, not on mThread. The
-                                    // Stop abort then may not reach it.
-                                    await taskFacade.CreateTask(taskCreateRequest);
+                                    // The call is waited on synchronously so the loop stays on
+                                    // mThread, where the Stop abort can reach it.
+                                    taskFacade.CreateTask(taskCreateRequest).GetAwaiter().GetResult();
                                 }
                                 #endregion
 
@@ -184,8 +183,10 @@ public class FormSyncService : IFormSyncService
                                 // ReSharper disable once InvertIf
                                 if (isDownLoad) //Save file
                                 {
-                                    var path = await pdfDownloadService.DownloadPdf(adminUsername, adminPassword, siteDomain,
-                                        pdfTemplate, formId, contactLongExtension.EntryId, adminSiteName);
+                                    var path = pdfDownloadService.DownloadPdf(adminUsername, adminPassword, siteDomain,
+                                        pdfTemplate, formId, contactLongExtension.EntryId, adminSiteName).GetAwaiter().GetResult();
+                                    try
+                                    {
                                     var binaryFileUid = binaryFileFacade.SaveFile(path.FilePath, EntityType.Contact, BinaryFileUploadType.Document);
                                     var entity = new PELDEBEX.ServerCluster.Object.Entity
                                     {
@@ -200,7 +201,11 @@ public class FormSyncService : IFormSyncService
                                     var fileInfo = new FileInfo(path.FilePath);
                                     var sizeValue = fileInfo.Length;
                                     documentFacade.SaveDocument(ownerId, entity, binaryFileUid, contactFolderId, path.FileName, sizeValue);
-                                    Disk.SafeDelete(path.FilePath);
+                                    }
+                                    finally
+                                    {
+                                        Disk.SafeDelete(path.FilePath);
+                                    }
                                 }
                             }
                             catch (Exception e)
