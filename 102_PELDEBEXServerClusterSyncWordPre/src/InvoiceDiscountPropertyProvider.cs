@@ -11,9 +11,9 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         protected override object GetValueConverted(string value)
         {
-            // Convert.ToDecimal uses the current culture here, while GetValueAsString writes with
-            // the invariant culture, so the two directions can disagree on the decimal separator.
-            return new WordPressInvoiceDiscount { Value = Convert.ToDecimal(value) };
+            // Convert.ToDecimal uses the invariant culture here, as GetValueAsString writes with
+            // the invariant culture, so the two directions agree on the decimal separator.
+            return new WordPressInvoiceDiscount { Value = Convert.ToDecimal(value, CultureInfo.InvariantCulture) };
         }
 
         protected override string GetValueAsString(object obj)
