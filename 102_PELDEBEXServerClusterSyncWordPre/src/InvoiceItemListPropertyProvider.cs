@@ -28,7 +28,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 Name = i.GetValueFrom("name"),
                 Description = i.GetValueFrom("description"),
                 UnitPrice = !string.IsNullOrWhiteSpace(i.GetValueFrom("unitPrice")) ? decimal.Parse(i.GetValueFrom("unitPrice"), NumberStyles.Currency) : decimal.Zero,
-                Quantity = !string.IsNullOrWhiteSpace(i.GetValueFrom("quantity")) ? decimal.Parse(i.GetValueFrom("quantity"), NumberStyles.Number) : decimal.Zero,
+                Quantity = !string.IsNullOrWhiteSpace(i.GetValueFrom("quantity")) ? decimal.Parse(i.GetValueFrom("quantity"), NumberStyles.Number, CultureInfo.InvariantCulture) : decimal.Zero,
             }).ToList();
 
             return wordPressInvoiceItems;
