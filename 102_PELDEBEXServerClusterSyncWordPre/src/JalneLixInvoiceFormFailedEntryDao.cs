@@ -62,9 +62,12 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         {
             // Reload before adding so ids written since the last call are kept; a duplicate id is
             // stored only once.
-            Load();
-            _failedEntryIds.Add(entryId);
-            Save();
+            using (TimedLock.Lock(Lockobj))
+            {
+                Load();
+                _failedEntryIds.Add(entryId);
+                Save();
+            }
         }
     }
 }
