@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Security.Cryptography;
@@ -224,20 +225,21 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         public GravityFormEntryResponse GetEntryResponse(FormConfig formConfig, DateTime startTime)
         {
             const int pageSize = 100;
-            var url = $"{buildUrl(formConfig, "entries")}&field_filters[0][key]=date_updated&field_filters[0][value]={startTime}"
+            var startTimeStr = WebUtility.UrlEncode(startTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
+            var url = $"{buildUrl(formConfig, "entries")}&field_filters[0][key]=date_updated&field_filters[0][value]={startTimeStr}"
                 + "&field_filters[0][operator]=>=&field_filters[1][key]=8&field_filters[1][value]=%24&field_filters[1][operator]=!%3D&order=desc&orderby=date_updated"
                 + $"&paging[page_size]={pageSize}";
             var response = FormUtils.Get<GravityFormEntryResponse>(url);
             // Count left after the first page; e.g. Total_Count 250 leaves 150, so the loop runs
             // twice. int.Parse throws on a non-numeric count.
             var totalCount = int.Parse(response.Response.Total_Count) - pageSize;
-            var pageNumber = 0;
+            var pageNumber = 1;
             while (totalCount > 0)
             {
                 totalCount -= pageSize;
-                pageNumber += pageSize;
-                var url2 = $"{buildUrl(formConfig, "entries")}&field_filters[0][key]=date_updated&field_filters[0][value]={startTime}"
-                    + "&field_filters[0][operator]=>=&order=desc&orderby=date_updated"
+                pageNumber += 1;
+                var url2 = $"{buildUrl(formConfig, "entries")}&field_filters[0][key]=date_updated&field_filters[0][value]={startTimeStr}"
+                    + "&field_filters[0][operator]=>=&field_filters[1][key]=8&field_filters[1][value]=%24&field_filters[1][operator]=!%3D&order=desc&orderby=date_updated"
                     + $"&paging[page_size]={pageSize}&paging[current_page]={pageNumber}";
                 var response2 = FormUtils.Get<GravityFormEntryResponse>(url2);
                 foreach (var entry in response2.Response.Entries)
