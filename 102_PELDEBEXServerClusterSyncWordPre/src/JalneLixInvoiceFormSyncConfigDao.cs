@@ -74,9 +74,9 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 }
                 catch (Exception e)
                 {
-                    // An unreadable file yields an empty map, which the next Save writes over it.
-                    Logger.LogError(e, "Unable to load form config from '{_configFile}'.  This will be overwritten by defaults.");
-                    _configs = new Dictionary<string, JalneLixInvoiceFormSyncConfig>();
+                    // An unreadable file keeps the current map and the error is passed on, so the file is not written over.
+                    Logger.LogError(e, "Unable to load form config from '{_configFile}'.", _configFile);
+                    throw;
                 }
             }
         }
