@@ -78,7 +78,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                         );
                         formConfigs.Add(new FormConfig
                             {
-                                Url = "http://login.northwind-au.example",
+                                Url = "https://login.northwind-au.example",
                                 FormId = 23,
                                 PublicKey = "YOUR_PUBLIC_KEY",
                                 PrivateKey = "YOUR_PRIVATE_KEY",
