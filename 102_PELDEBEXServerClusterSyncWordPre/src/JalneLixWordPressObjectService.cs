@@ -72,6 +72,10 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         public override TWordPressEntity GetWordPressEntity(long id)
         {
             var result = base.GetWordPressEntity(id);
+            if (result == null)
+            {
+                return null;
+            }
 
             foreach (var wordPressCustomField in this.GetAllWordPressCustomField().Where(e => e.DataType == WordPressCustomFieldType.Guid))
             {
