@@ -17,7 +17,8 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 return null;
             }
 
-            return DateTime.Parse(value, CultureInfo.InvariantCulture);
+            // Read day first, as GetValueAsString writes it; an ISO date such as "2024-03-05" reads too.
+            return DateTime.Parse(value, CultureInfo.GetCultureInfo("en-GB"));
         }
 
         protected override string GetValueAsString(object obj)
@@ -30,7 +31,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             }
 
             // Only the date is written, day first. Example: 5 March 2024 becomes "05/03/2024".
-            return value.Value.ToString("dd/MM/yyyy");
+            return value.Value.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
         }
     }
 }
