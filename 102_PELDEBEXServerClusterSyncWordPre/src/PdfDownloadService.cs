@@ -32,8 +32,8 @@ public class PdfDownloadService : IPdfDownloadService
     {
         // The cookie container keeps the login session cookies for the PDF request that follows.
         var cookies = new CookieContainer();
-        var handler = new HttpClientHandler {CookieContainer = cookies, UseCookies = true};
-        var client = new HttpClient(handler);
+        using var handler = new HttpClientHandler {CookieContainer = cookies, UseCookies = true};
+        using var client = new HttpClient(handler);
         // This sends a browser-like User-Agent with every request.
         client.DefaultRequestHeaders.UserAgent.ParseAdd(
             "Mozilla/5.0 (Windows NT 6.1; WOW64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/47.0.2526.111 Safari/537.36");
@@ -51,10 +51,11 @@ public class PdfDownloadService : IPdfDownloadService
         var content = new FormUrlEncodedContent(formData);
         // The login must succeed before the PDF request. Otherwise the PDF URL does not receive
         // the session cookies.
-        var loginResponse = await client.PostAsync("/wp-login.php?gf_microsoft=1&state=WordPress&site=" + siteName, content);
+        using var loginResponse = await client.PostAsync("/wp-login.php?gf_microsoft=1&state=WordPress&site=" + siteName, content);
         loginResponse.EnsureSuccessStatusCode();
         response = await client
             .GetAsync($"{baseUrl}/?gf_pdf&pid={entryId}&tid={pdfTemplate}&preview=1");
+        using var responseScope = response;
         response.EnsureSuccessStatusCode();
         // The file name comes from Content-Disposition, with quotes stripped. If the header is
         // missing, this throws.
