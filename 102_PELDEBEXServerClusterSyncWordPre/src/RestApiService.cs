@@ -114,7 +114,8 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             try
             {
                 var stopwatch = Stopwatch.StartNew();
-                var response = await this.CreateClient(wordPressConfig).ExecuteAsync(request);
+                using var client = this.CreateClient(wordPressConfig);
+                var response = await client.ExecuteAsync(request);
                 stopwatch.Stop();
                 _log.LogDebug("REQUEST: {METHOD} {ROUTE}, LENGTH: {LENGTH}, ELAPSIST: {ELAPSIST}", request.Method, request.Resource, response.ContentLength, stopwatch.Elapsed.TotalSeconds);
                 return response;
