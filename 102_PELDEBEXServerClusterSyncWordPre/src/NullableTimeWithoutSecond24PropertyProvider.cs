@@ -30,7 +30,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             }
 
             // Example: 2:05 PM is written as "14:05".
-            return value.Value.ToString("HH:mm");
+            return value.Value.ToString("HH:mm", CultureInfo.InvariantCulture);
         }
     }
 }

@@ -18,7 +18,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         protected override string GetValueAsString(object obj)
         {
             // Written on a 12-hour clock with AM/PM. Example: 14:05 becomes "02:05 PM".
-            return ((DateTime)m_propertyInfo.GetValue(obj)).ToString("hh:mm tt");
+            return ((DateTime)m_propertyInfo.GetValue(obj)).ToString("hh:mm tt", CultureInfo.InvariantCulture);
         }
     }
 }

@@ -18,7 +18,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         protected override string GetValueAsString(object obj)
         {
             // Written on a 24-hour clock. Example: 2:05 PM becomes "14:05".
-            return ((DateTime)m_propertyInfo.GetValue(obj)).ToString("HH:mm");
+            return ((DateTime)m_propertyInfo.GetValue(obj)).ToString("HH:mm", CultureInfo.InvariantCulture);
         }
     }
 }
