@@ -18,7 +18,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         protected override string GetValueAsString(object obj)
         {
             // Example: 09:30 becomes "09:30 AM" on a 12-hour clock.
-            return ((DateTime)m_propertyInfo.GetValue(obj)).ToString("hh:mm tt");
+            return ((DateTime)m_propertyInfo.GetValue(obj)).ToString("hh:mm tt", CultureInfo.InvariantCulture);
         }
     }
 }
