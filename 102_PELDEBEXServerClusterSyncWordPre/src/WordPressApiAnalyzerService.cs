@@ -43,9 +43,8 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             }
             else
             {
-                // The prefix comparison here is case-sensitive, while the dictionary compares keys
-                // ignoring case. A label with capitals will therefore miss the lower-cased keys
-                // and fall back to the raw label.
+                // The prefix comparison here is case-sensitive; the mapping attribute lower-cases
+                // its labels, as the dictionary's keys are.
                 result = !wordPressPropertyDictionary.Keys.Any(key => key.Split('.').First().Equals(label))
                     ? new List<string> { label }
                     : wordPressPropertyDictionary.Where(d => d.Key.Split('.').First().Equals(label)).Select(d => d.Value);
@@ -300,9 +299,12 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             foreach (var propertyInfo in EntityUtils.GetMappedProperties(entityObj.GetType()))
             {
                 var attribute = EntityUtils.GetMappingAttribute(propertyInfo);
-                // Calling ToList here throws when the lookup returned null. That happens outside
-                // the try, so it is not caught and logged.
-                var propertyNames = LookupProperty(attribute, wordPressPropertyDictionary).ToList();
+                // The lookup returns null for a property with no label; such a property is skipped.
+                var propertyNames = LookupProperty(attribute, wordPressPropertyDictionary)?.ToList();
+                if (propertyNames == null)
+                {
+                    continue;
+                }
                 try
                 {
                     // When a label covers several inputs, the provider gets the full dictionary.
@@ -313,7 +315,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 }
                 catch (Exception e)
                 {
-                    Logger.LogError(e, "Error building WP property dictionary for entity {EntityName} property {PropertyName}", entityObj.GetType().Name);
+                    Logger.LogError(e, "Error building WP property dictionary for entity {EntityName} property {PropertyName}", entityObj.GetType().Name, propertyInfo.Name);
                 }
             }
 
