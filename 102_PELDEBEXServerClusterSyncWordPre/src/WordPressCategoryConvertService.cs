@@ -198,6 +198,15 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 				categoryLong.Category.ParentId = jalneLixParentCategory;
 				CategoryLong jalneLixParentLongCategory = _categoryService.Get(categoryLong.Category.ParentId);
 				WordPressCategory wordPressParentCategory = _categoryExternalService.GetFromDB(wordPressCategory.ParentId);
+				if (wordPressParentCategory == null)
+				{
+					string message =
+						"Error converting JalneLix Category (" + wordPressCategory.Name +
+						") to JalneLix Category. The parent category in WordPress is not updated. " +
+						$"WordPressId = {wordPressCategory.ParentId}";
+					_logger.LogError(LoggerConstants.Wordpress.WordpressLogTemplate, GetType().Name, message);
+					throw new ApplicationException(message);
+				}
 				
 				// Here server parent paths keep forward slashes, and site backslashes are turned
 				// into forward slashes before comparing.
@@ -236,9 +245,9 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 			// site record.
 			categoryLong.Category.ModifiedOn = _datetime.UtcNow;
 			categoryLong.Category.Name = wordPressCategory.Name;
-			// The site path is stored unchanged behind the root prefix; no slash conversion is
-			// made in this direction.
-			categoryLong.Category.Path = _RootCategoryPath + wordPressCategory.Path;
+			// The site path is stored behind the root prefix, with its backslashes turned into
+			// forward slashes.
+			categoryLong.Category.Path = _RootCategoryPath + wordPressCategory.Path.Replace("\\", "/");
 			categoryLong.Category.Comment = wordPressCategory.Comment;
 			
 			return categoryLong;

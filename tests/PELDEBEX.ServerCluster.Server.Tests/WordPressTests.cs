@@ -474,6 +474,25 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         [Fact]
+        public void NestedCategoriesFromTheSite()
+        {
+            _server.Login(_name);
+            _site.AddEntry(UserForm, new JObject { ["1"] = _name, ["2"] = "site" + _name });
+            JObject Add(string path, JObject parent) => _site.AddEntry(CategoryForm, new JObject { ["1"] = path.Split('\\').Last(), ["2"] = path, ["3"] = parent?["id"] ?? "0", ["5"] = "site" + _name, ["6"] = "site" + _name });
+            var blue = Add("Blue" + _name, null);
+            var green = Add(blue["2"] + "\\Green", blue);
+            var red = Add(green["2"] + "\\Red", green);
+            PairUsers();
+
+            for (var i = 0; i < 3; i++)
+            {
+                Step<IWordPressCategorySyncService>(Get<IWordPressCategoryService>());
+            }
+
+            Assert.Equal(Paired<WordPressCategoryHeaderPair>(green), Get<PELDEBEX.ServerCluster.Client.ICategoryService>().Get(Paired<WordPressCategoryHeaderPair>(red)).Category.ParentId);
+        }
+
+        [Fact]
         public void TaskToProjectLinkFromTheSite()
         {
             var login = _server.Login(_name);
