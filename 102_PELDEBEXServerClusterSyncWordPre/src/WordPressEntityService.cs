@@ -230,7 +230,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             if (string.IsNullOrWhiteSpace(result.GetValueFrom("status"))
                 || !result.GetValueFrom("status").Equals(200.ToString()))
             {
-                throw new WordPressException("Update returned status other than 200: " + result.GetValueFrom(result));
+                throw new WordPressException("Update returned status other than 200: " + result);
             }
             
             // The entity is fetched again after the PUT rather than cached as sent, so fields set
