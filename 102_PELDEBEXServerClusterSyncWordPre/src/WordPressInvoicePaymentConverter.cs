@@ -69,10 +69,10 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 			wordPressInvoicePayment.PaymentConfirmed = 1;
 
 			// Mirror the timestamp that was used for the object, this used for sync operations
-			wordPressInvoice.ModifiedOn = invoicePayment.Timestamp;
+			wordPressInvoicePayment.ModifiedOn = invoicePayment.Timestamp;
 
 			// Set entity update time (to check if it needs an update)
-			wordPressInvoice.Timestamp = dtSystem.UtcNow;
+			wordPressInvoicePayment.Timestamp = dtSystem.UtcNow;
 
 			return wordPressInvoicePayment;
 		}
