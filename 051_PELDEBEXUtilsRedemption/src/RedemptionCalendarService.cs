@@ -78,7 +78,7 @@ namespace PELDEBEX.Utils.Redemption
                             "urn:schemas:calendar:globalobjectid, urn:schemas:httpmail:subject, " +
                             "MAPI:PR_LAST_MODIFICATION_TIME, urn:schemas:calendar:dtstart, " +
                             "urn:schemas:calendar:alldayevent " +
-                            "FROM \"\" WHERE MAPI:PR_LAST_MODIFICATION_TIME >= '" + string.Format("{0:yyyy-MM-dd HH:mm:ss}", modifiedAfter) + "' ORDER BY MAPI:PR_LAST_MODIFICATION_TIME ASC";
+                            "FROM \"\" WHERE MAPI:PR_LAST_MODIFICATION_TIME >= '" + string.Format("{0:yyyy-MM-dd HH:mm:ss}", modifiedAfter.Kind == DateTimeKind.Utc ? modifiedAfter.ToLocalTime() : modifiedAfter) + "' ORDER BY MAPI:PR_LAST_MODIFICATION_TIME ASC";
                 // The filter compares against a local-format string built with "yyyy-MM-dd
                 // HH:mm:ss", so sub-second parts of modifiedAfter are dropped; the >= comparison
                 // means the boundary item is returned again on the next call.
@@ -160,9 +160,7 @@ namespace PELDEBEX.Utils.Redemption
 
                         // The first 10000 rows are taken unconditionally; past that, rows sharing
                         // the last accepted modification time are still added so a caller resuming
-                        // from that time does not skip items with the same timestamp. lastModified
-                        // only advances here, so if the first 10000 rows carry a time different
-                        // from modifiedAfter, the first row beyond the limit stops the batch.
+                        // from that time does not skip items with the same timestamp.
                         if (result.Count < 10000)
                         {
                             result.Add(header);
@@ -172,7 +170,7 @@ namespace PELDEBEX.Utils.Redemption
                             // 最大10000件返す。
                             // ただし、最後の10000件目の更新日時が他のアイテムと重複している場合は、同じ更新日時のアイテムも続けて返します。
                             // 理由は FloSpace の実装で更新日時をオフセットにして検索を行っているため。
-                            if (header.LastModified == lastModified)
+                            if (header.LastModified == result[result.Count - 1].LastModified)
                             {
                                 result.Add(header);
                             }
@@ -280,10 +278,14 @@ namespace PELDEBEX.Utils.Redemption
         public OutlookCalendar Save(string profile, string storeId, string folderId, OutlookCalendar entity)
         {
             RDOSession rdoSession = _sessionCache.GetRDOSession(profile);
+            RDOStore rdoStore = null;
+            RDOFolder rdoFolder = null;
 
             try
             {
-                RDOAppointmentItem rdoItem = (RDOAppointmentItem)((IRDOFolder)RDOFolderUtils.GetFolderFromId(RDOStoreUtils.GetStoreFromId(rdoSession, storeId), folderId)).Items.Add(rdoItemType.olAppointmentItem);
+                rdoStore = RDOStoreUtils.GetStoreFromId(rdoSession, storeId);
+                rdoFolder = RDOFolderUtils.GetFolderFromId(rdoStore, folderId);
+                RDOAppointmentItem rdoItem = (RDOAppointmentItem)((IRDOFolder)rdoFolder).Items.Add(rdoItemType.olAppointmentItem);
                 try
                 {
                     // プロパティを入れ込み
@@ -302,6 +304,8 @@ namespace PELDEBEX.Utils.Redemption
             }
             finally
             {
+                if (rdoFolder != null) _ = RDOObjectUtils.ReleaseComObject(rdoFolder);
+                if (rdoStore != null) _ = RDOObjectUtils.ReleaseComObject(rdoStore);
                 _sessionCache.ReturnRDOSession(profile, rdoSession);
             }
         }

@@ -198,6 +198,27 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
             Assert.Equal(HttpStatusCode.NotFound, sync.Server.Signed(HttpMethod.Get, $"api/Contact/{lee}", sync.Login).StatusCode);
         }
 
+        [Fact]
+        public void AnOutlookContactsCompaniesAreLinkedToTheCrmsCompaniesOfTheirNames()
+        {
+            var account = sync.Account(c => c.ContactSyncConfig, c => c.ContactSyncFolders, "Contacts");
+            var folder = sync.Folders.Single(f => f.Name == "Contacts");
+            var contacts = sync.Provider.GetService<IOutlookSyncContactService>();
+            contacts.Initialize(new OutlookSyncConfig { Url = sync.Url, Profile = "Outlook", OutlookFolders = new List<OutlookFolder> { folder }, DefaultFolder = folder });
+            var firms = new[] { "Acme", "Beta" }.Select(f => Guid.Parse((string)sync.Server.Call(sync.Login, HttpMethod.Post, "api/Company", $"{{\"name\":\"{f}{name}\"}}")["id"])).ToList();
+            // Outlook keeps the names as one text, "Acme…; Beta…".
+            var cy = contacts.Save(new OutlookSyncContact { OutlookContact = new OutlookContact { FirstName = "Cy", LastName = "Firms" + name, CompanyNames = new List<string> { "Acme" + name, "Beta" + name } } }).Id;
+
+            sync.Pass(account);
+
+            var cyInCrm = ServerProvider.Server.OutlookContactHeaderPairDB.LoadAll(sync.UserId).Single(p => p.ExternalId == cy.EntryId).JalneLixId;
+            var linked = Access.Cache.Shared.ContactDB.Read(cyInCrm).BusinessEntities.Where(e => e.EntityType == ServerCluster.Object.EntityType.Company).Select(e => e.Id).OrderBy(f => f).ToList();
+            // The contact leaves both sides, as another pass counts the folder's contacts.
+            contacts.Delete(cy);
+            sync.Server.Signed(HttpMethod.Delete, $"api/Contact/{cyInCrm}", sync.Login);
+            Assert.Equal(firms.OrderBy(f => f), linked);
+        }
+
         private Guid NewContact(string firstName) =>
             Guid.Parse((string)sync.Server.Call(sync.Login, HttpMethod.Post, "api/Contact", $"{{\"firstName\":\"{firstName}\",\"lastName\":\"Crm{name}\",\"ownerId\":\"{sync.UserId}\"}}")["id"]);
 
@@ -223,6 +244,29 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
             Assert.Equal(onServer.Single(c => c.Calendar.Subject == "Lunch " + name).Calendar.Id, pairs.Single(p => p.ExternalId == lunch.EntryId).JalneLixId);
             var reviewInOutlook = new OutlookEntryId(lunch.StoreId, pairs.Single(p => p.JalneLixId == review.Id).ExternalId);
             Assert.Equal("Review " + name, calendars.Get(reviewInOutlook).OutlookCalendar.Subject);
+        }
+
+        [Fact]
+        public void ARecurringAppointmentWithoutABodyIsReadFromOutlook()
+        {
+            var account = sync.Account(c => c.CalendarSyncConfig, c => c.CalendarSyncFolders, "Calendar");
+            var folder = sync.Folders.Single(f => f.Name == "Calendar");
+            var calendars = sync.Provider.GetService<IOutlookSyncCalendarService>();
+            calendars.Initialize(new OutlookSyncConfig { Url = sync.Url, Profile = "Outlook", OutlookFolders = new List<OutlookFolder> { folder }, DefaultFolder = folder });
+            var start = DateTime.Today.AddDays(2).AddHours(8);
+            var daily = calendars.Save(new OutlookSyncCalendar
+            {
+                OutlookCalendar = new OutlookCalendar
+                {
+                    Subject = "Daily " + name, Start = start, End = start.AddMinutes(15), IsRecurring = true,
+                    RecurrencePattern = new OutlookRecurrencePattern { RecurrenceType = OutlookRecurrenceType.olRecursDaily, Interval = 1, PatternStartDate = start.Date, NoEndDate = true, PatternEndKind = OutlookRecurrenceEndKind.rekNoEndDate }
+                }
+            }).Id;
+
+            // The pass reads the folder's headers, in which Get looks up the item's folder.
+            sync.Pass(account);
+
+            Assert.Equal("Daily " + name, calendars.Get(daily).OutlookCalendar.Subject);
         }
 
         [Fact]

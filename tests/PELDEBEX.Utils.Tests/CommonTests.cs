@@ -191,6 +191,24 @@ namespace PELDEBEX.Utils.Tests
         }
 
         [Fact]
+        public void CustomBinaryListOfObjectsReadsBackWithItsByteArrays()
+        {
+            var stream = new MemoryStream();
+
+            new CustomBinaryWriter(stream).Write(new List<object> { 5, new byte[] { 7, 8 }, "x" });
+            stream.Position = 0;
+
+            Assert.Equal(new object[] { 5, new byte[] { 7, 8 }, "x" }, new CustomBinaryReader(stream).ReadList<object>());
+        }
+
+        [Fact]
+        public void ReminderTextsGiveTheirLeadTime()
+        {
+            Assert.Equal(TimeSpan.FromHours(4.5), ReminderUtils.StringToTimeSpan("4.5小时前"));
+            Assert.Equal(TimeSpan.FromDays(2), ReminderUtils.StringToTimeSpan("2天前"));
+        }
+
+        [Fact]
         public void DiskRejectsPathsItCannotMend()
         {
             Assert.Throws<InvalidPathException>(() => Disk.RemoveInvalidChar("noFolder.txt"));
