@@ -366,30 +366,9 @@ namespace PELDEBEX.Utils.Redemption
             }
             finally
             {
-                try
-                {
-                    if (folder != null)
-                    {
-                        folder.ReleaseComObject();
-                    }
-                }
-                catch (Exception e)
-                {
-                    this._logger.LogError(e, "Error while releasing COM object.");
-                }
-
-                try
-                {
-                    if (store != null)
-                    {
-                        store.ReleaseComObject();
-                    }
-                }
-                catch (Exception e)
-                {
-                    this._logger.LogError(e, "Error while releasing COM object.");
-                }
-
+                // The extension ignores null and swallows release errors.
+                folder.ReleaseComObject();
+                store.ReleaseComObject();
                 this._sessionCache.ReturnRDOSession(profile, session);
             }
         }
