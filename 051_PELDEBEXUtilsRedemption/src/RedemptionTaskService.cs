@@ -57,7 +57,6 @@ namespace PELDEBEX.Utils.Redemption
 
                 var headers = new List<OutlookTaskHeader>();
                 var nextModifiedAfter = modifiedAfter;
-                var lastKeptModified = modifiedAfter;
                 var isAll = false;
 
                 while (!recordsets.EOF)
@@ -90,10 +89,9 @@ namespace PELDEBEX.Utils.Redemption
                         // Once 10000 headers are collected, rows sharing the last kept timestamp
                         // are still added, so a batch never splits items with the same
                         // modification time.
-                        if (headers.Count < 10000 || header.LastModified == lastKeptModified)
+                        if (headers.Count < 10000 || header.LastModified == headers[headers.Count - 1].LastModified)
                         {
                             headers.Add(header);
-                            lastKeptModified = header.LastModified;
                         }
                         else
                         {
