@@ -144,26 +144,14 @@ namespace PELDEBEX.Client.Entity
             //Reset the bold.
             foreach(var node in this.nodeBlod)
             {
-                var oldFont = node.NodeFont;
-                node.NodeFont = new Font(oldFont, FontStyle.Regular);
-                createdFonts.Add(node.NodeFont);
-                if (createdFonts.RemoveAll(f => ReferenceEquals(f, oldFont)) > 0)
-                {
-                    oldFont.Dispose();
-                }
+                SetNodeFontStyle(node, FontStyle.Regular);
             }
             nodeBlod.Clear();
 
             //Change the bold.
             foreach (Node node in base.SelectedNodes)
             {
-                var oldFont = node.NodeFont;
-                node.NodeFont = new Font(oldFont, FontStyle.Bold);
-                createdFonts.Add(node.NodeFont);
-                if (createdFonts.RemoveAll(f => ReferenceEquals(f, oldFont)) > 0)
-                {
-                    oldFont.Dispose();
-                }
+                SetNodeFontStyle(node, FontStyle.Bold);
                 this.nodeBlod.Add(node);
             }
 
@@ -232,6 +220,21 @@ namespace PELDEBEX.Client.Entity
             if (selectionFromClick)
             {
                 timerSelectionChanged.Enabled = true;
+            }
+        }
+
+        /// <summary>
+        /// Gives the node a new font of the style; the node's old font is disposed only when it is
+        /// one made here.
+        /// </summary>
+        private void SetNodeFontStyle(Node node, FontStyle style)
+        {
+            var oldFont = node.NodeFont;
+            node.NodeFont = new Font(oldFont, style);
+            createdFonts.Add(node.NodeFont);
+            if (createdFonts.RemoveAll(f => ReferenceEquals(f, oldFont)) > 0)
+            {
+                oldFont.Dispose();
             }
         }
 
