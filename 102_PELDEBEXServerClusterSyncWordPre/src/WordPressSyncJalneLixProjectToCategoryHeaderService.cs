@@ -37,12 +37,12 @@ public class WordPressSyncJalneLixProjectToCategoryHeaderService : WordPressSync
         }
 
         /// <summary>
-        /// The format text says Category then Project but is given ProjectId first, so the two
-        /// labels show the other id.
+        /// The format text says Category then Project and is given CategoryId first, so each
+        /// label shows its own id.
         /// </summary>
         public override IList<string> GetDistinctions(ProjectToCategorySyncHeader entityHeader)
         {
-            var result =  string.Format("Category: {0} and Project: {1} is dupilcated",entityHeader.ProjectId,entityHeader.CategoryId);
+            var result =  string.Format("Category: {0} and Project: {1} is dupilcated",entityHeader.CategoryId,entityHeader.ProjectId);
             return new List<string> { result };
         }
 }
