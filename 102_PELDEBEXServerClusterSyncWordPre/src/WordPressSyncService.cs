@@ -808,6 +808,10 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             {
                 wordPressConfig.OpportunityCustomFieldFormId = 0;
             }
+            if (!formIdHashSet.Contains(wordPressConfig.ProductFormId))
+            {
+                wordPressConfig.ProductFormId = 0;
+            }
             if (!formIdHashSet.Contains(wordPressConfig.TaxFormId))
             {
                 wordPressConfig.TaxFormId = 0;
