@@ -321,8 +321,8 @@ public static partial class WordPressSyncUtils
         externalEntity.FieldName = contactMeta.Description;
         externalEntity.AllowMultipleSelect = contactMeta.AllowMultipleSelect;
 
-        // String is mapped to Number together with Long and Double.
-        if (contactMeta.DataType == DataType.Long || (contactMeta.DataType == DataType.Double || contactMeta.DataType == DataType.String))
+        // Long and Double are mapped to Number; String is mapped to Textbox with the text types.
+        if (contactMeta.DataType == DataType.Long || contactMeta.DataType == DataType.Double)
         {
             externalEntity.DataType = WordPressCustomFieldType.Number;
         }
@@ -351,7 +351,7 @@ public static partial class WordPressSyncUtils
             // Both list kinds become Multi_Select, and no option values are written for them.
             externalEntity.DataType = WordPressCustomFieldType.Multi_Select;
         }
-        else if (contactMeta.DataType == DataType.Text || contactMeta.DataType == DataType.TextLong || contactMeta.DataType == DataType.TextArea)
+        else if (contactMeta.DataType == DataType.Text || contactMeta.DataType == DataType.TextLong || contactMeta.DataType == DataType.TextArea || contactMeta.DataType == DataType.String)
         {
             externalEntity.DataType = WordPressCustomFieldType.Textbox;
         }

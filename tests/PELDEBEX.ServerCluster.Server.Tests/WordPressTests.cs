@@ -339,6 +339,14 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.Single(Get<IWaybillPackageTypeDao>().LoadAll(), e => e.Name == "Crate " + _name);
         }
 
+        [Fact]
+        public void StringCustomFieldGoesToTheSiteAsATextBox()
+        {
+            var meta = new PELDEBEX.ServerCluster.MetaData.ContactMeta { Description = "Code " + _name, DataType = PELDEBEX.ServerCluster.MetaData.DataType.String };
+
+            Assert.Equal(WordPressCustomFieldType.Textbox, WordPressSyncUtils.ConvertEntityMetaToWordPressCustomField(meta).DataType);
+        }
+
         private (TicketStatus, TicketCategory) TicketStatusAndCategory() =>
             (_server.Host.Context.GetObject<ITicketStatusDao>("TicketStatusDao").Save(new TicketStatus { Name = "Open " + _name }),
                 _server.Host.Context.GetObject<ITicketCategoryDao>("TicketCategoryDao").Save(new TicketCategory { Name = "Bug " + _name }));
