@@ -118,6 +118,8 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             wordPressTask.EndDateTime = task.EndDate;
             wordPressTask.PercentComplete = task.PercentComplete;
             //Reminders
+            wordPressTask.PopupReminderType = null;
+            wordPressTask.EmailReminderType = null;
             if (task.Reminders.Count > 0)
             {
                 // Only popup and email reminders are sent. If several reminders share a type, the
