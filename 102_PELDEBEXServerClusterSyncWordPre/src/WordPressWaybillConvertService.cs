@@ -180,9 +180,9 @@ public class WordPressWaybillConvertService : SyncEntityConvertService<long, Way
         {
             string errorMessage = "Failed to determine a service type of the waybill.";
 
-            // WaybillNumber has not been copied onto wordPressWaybill yet. On a new record this
-            // logs the default value rather than the number of the failing waybill.
-            _logger.LogError("Error occurred while synchronizing waybill with Service Number = {ServiceNumber} -- Message = {ErrorMessage}.", wordPressWaybill.WaybillNumber, errorMessage);
+            // WaybillNumber has not been copied onto wordPressWaybill yet, so the number is read
+            // from the source waybill.
+            _logger.LogError("Error occurred while synchronizing waybill with Service Number = {ServiceNumber} -- Message = {ErrorMessage}.", waybill.WaybillNumber, errorMessage);
 
             throw new ApplicationException(errorMessage);
         }
@@ -200,7 +200,7 @@ public class WordPressWaybillConvertService : SyncEntityConvertService<long, Way
         {
             string errorMessage = "Failed to determine a package type of the waybill.";
 
-            _logger.LogError("Error occurred while synchronizing waybill with Service Number = {ServiceNumber} -- Message = {ErrorMessage}.", wordPressWaybill.WaybillNumber, errorMessage);
+            _logger.LogError("Error occurred while synchronizing waybill with Service Number = {ServiceNumber} -- Message = {ErrorMessage}.", waybill.WaybillNumber, errorMessage);
 
             throw new ApplicationException(errorMessage);
         }
@@ -218,7 +218,7 @@ public class WordPressWaybillConvertService : SyncEntityConvertService<long, Way
         {
             string errorMessage = "Failed to determine a status type of the waybill.";
 
-            _logger.LogError("Error occurred while synchronizing waybill with Service Number = {ServiceNumber} -- Message = {ErrorMessage}.", wordPressWaybill.WaybillNumber, errorMessage);
+            _logger.LogError("Error occurred while synchronizing waybill with Service Number = {ServiceNumber} -- Message = {ErrorMessage}.", waybill.WaybillNumber, errorMessage);
 
             throw new ApplicationException(errorMessage);
         }
