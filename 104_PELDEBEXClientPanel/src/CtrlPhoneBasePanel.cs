@@ -626,7 +626,7 @@ public class CtrlPhoneBasePanel : CtrlPhoneBasePanelBase
                 m_mnuFind.Enabled = phoneView.IsKnown;
 
                 // Populate is offered only for unknown callers that belong to the login user. For
-                // an unknown call owned by someone else the menu keeps its earlier state.
+                // an unknown call owned by someone else the menu is hidden and disabled.
                 if (phoneView.IsKnown)
                 {
                     m_mnuPopulate.Visibility = BarItemVisibility.Never;
@@ -636,6 +636,11 @@ public class CtrlPhoneBasePanel : CtrlPhoneBasePanelBase
                 {
                     m_mnuPopulate.Visibility = BarItemVisibility.Always;
                     m_mnuPopulate.Enabled = true;
+                }
+                else
+                {
+                    m_mnuPopulate.Visibility = BarItemVisibility.Never;
+                    m_mnuPopulate.Enabled = false;
                 }
 
                 // New items need Member access on the selected call.
@@ -751,6 +756,7 @@ public class CtrlPhoneBasePanel : CtrlPhoneBasePanelBase
         m_colDuration.Caption = LanguageService.GetString(LanguageItem.CallDuration);
         m_colStatus.Caption = LanguageService.GetString(LanguageItem.CallStatus);
         m_colDirection.Caption = LanguageService.GetString(LanguageItem.ItemDirection);
+        m_colDirection2.Caption = LanguageService.GetString(LanguageItem.ItemDirection);
 
         m_mnuPhone.Caption = LanguageService.GetString(LanguageItem.CallHistoryAndVoicemail);
         m_mnuPhoneAll.Caption = LanguageService.GetString(LanguageItem.CallHistoryAndVoicemail);
