@@ -104,11 +104,13 @@ namespace PELDEBEX.Client.Panel
         public override void Bind(PhoneViewModel viewModel)
         {
             cboStatus.Properties.Items.Clear();
-            // When PhoneStages is null, the null-conditional chain passes null to AddRange. The
+            // Stages are added only when PhoneStages is not null. The
             // item list is cleared first so rebinding does not pile up stages from earlier calls.
-            cboStatus.Properties.Items.AddRange(viewModel.PhoneStages?.Select(x => new DevExpress.XtraEditors.Controls.ComboBoxItem(x))?.ToList());
-            // The direction icon is only ever assigned, never reset, so a direction that is
-            // neither Inbound nor Outbound keeps the previous call's icon.
+            if (viewModel.PhoneStages != null)
+                cboStatus.Properties.Items.AddRange(viewModel.PhoneStages?.Select(x => new DevExpress.XtraEditors.Controls.ComboBoxItem(x))?.ToList());
+            // The direction icon is cleared first, so a direction that is
+            // neither Inbound nor Outbound shows no icon.
+            picDirection.Image = null;
             if (viewModel.Entity.Direction == ServerCluster.Object.ItemDirection.Inbound)
             {
                 picDirection.Image = ControlIconList.ImageList.Images[ControlIconList.Incoming];
