@@ -65,17 +65,24 @@ namespace PELDEBEX.ServerCluster.Permission
                 var loginCheck = _permissionService.LoginCheck(false);
                 if (loginCheck == true)
                 {
-                    // Assumes the cache holds the user once LoginCheck passed; a null user would
-                    // throw here.
-                    var user = _permissionService.GetUserFromCache(userId);
-                    if (user.Config != null)
-                        ContextHeader.AddHeader(HttpHeaderKeys.SystemLanguageId, user.Config.LanguageId);
-                    var identity = new GenericIdentity(user.FullName);
-                    // Roles are looked up by user.Id, the id of the cached user, rather than by
-                    // the header value.
-                    var principal = new GenericPrincipal(identity, _permissionService.GetRolesFromSystemUserId(user.Id).ToArray());
-                    SetPrincipal(principal);
-                    return true;
+                    // A user missing from the cache makes the lookup throw, which returns false; a
+                    // null user would throw here.
+                    try
+                    {
+                        var user = _permissionService.GetUserFromCache(userId);
+                        if (user.Config != null)
+                            ContextHeader.AddHeader(HttpHeaderKeys.SystemLanguageId, user.Config.LanguageId);
+                        var identity = new GenericIdentity(user.FullName);
+                        // Roles are looked up by user.Id, the id of the cached user, rather than by
+                        // the header value.
+                        var principal = new GenericPrincipal(identity, _permissionService.GetRolesFromSystemUserId(user.Id).ToArray());
+                        SetPrincipal(principal);
+                        return true;
+                    }
+                    catch (KeyNotFoundException)
+                    {
+                        return false;
+                    }
                 }
             }
 
