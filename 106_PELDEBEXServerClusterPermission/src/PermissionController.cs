@@ -6,7 +6,7 @@ using PELDEBEX.Utils.Common;
 namespace PELDEBEX.ServerCluster.Permission
 {
     /// <summary>
-    /// Legacy endpoints; unlike the token controllers, a bad credential here answers 500 and
+    /// Legacy endpoints; a bad credential here answers 401 and
     /// session details go back as response headers.
     /// </summary>
     [Route("api/[controller]")]
@@ -44,9 +44,9 @@ namespace PELDEBEX.ServerCluster.Permission
             }
             catch (InvalidCredentialException ex)
             {
-                // Returns 500 rather than 401 for a bad credential, and the exception object
-                // itself becomes the response body.
-                return StatusCode(500, ex);
+                // Returns 401 for a bad credential; the body is the exception's message alone, which
+                // the desktop client shows on its sign-in form.
+                return StatusCode(401, ex.Message);
             }
         }
 

@@ -33,7 +33,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         public void LoginKeepAliveLogout()
         {
             var login = _server.Login(_name);
-            Assert.NotEqual(HttpStatusCode.OK, _server.Client.PostAsync("api/Permission/Login", ServerFixture.Json($"{{\"Username\":\"{_name}\",\"Password\":\"no\"}}")).Result.StatusCode);
+            Assert.Equal(HttpStatusCode.Unauthorized, _server.Client.PostAsync("api/Permission/Login", ServerFixture.Json($"{{\"Username\":\"{_name}\",\"Password\":\"no\"}}")).Result.StatusCode);
 
             Assert.Equal(HttpStatusCode.OK, _server.Signed(HttpMethod.Get, "api/Permission/KeepAlive", login).StatusCode);
             Assert.Equal(HttpStatusCode.OK, _server.Signed(HttpMethod.Post, "api/Permission/Logout", login).StatusCode);
