@@ -173,7 +173,10 @@ namespace PELDEBEX.ServerCluster.Permission
             foreach (var systemUser in systemUsers)
             {
                 systemUser.Password = Encryption.DecryptRegistry(systemUser.Password);
-                systemUser.Roles.Add(new SystemUserRole {Role = new Role {Id = systemUser.RoleId, Name = roles[systemUser.RoleId]}});
+                if (roles.TryGetValue(systemUser.RoleId, out var roleName))
+                {
+                    systemUser.Roles.Add(new SystemUserRole {Role = new Role {Id = systemUser.RoleId, Name = roleName}});
+                }
                 systemUser.HashPassword();
                 
                 if (systemUser.IsEnabled)
@@ -204,7 +207,7 @@ namespace PELDEBEX.ServerCluster.Permission
             {
                 if (!mSystemUsers.TryGetValue(systemUserId, out var systemUser))
                 {
-                    mSystemUsers = mSystemUserDao.GetQuery().Where(e => e.IsEnabled && !e.IsRemoved).ToDictionary(e => e.Id);
+                    InitCache();
                 }
                 
                 if (mSystemUsers.TryGetValue(systemUserId, out systemUser))

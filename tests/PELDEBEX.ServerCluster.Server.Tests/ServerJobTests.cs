@@ -40,6 +40,22 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         [Fact]
+        public void UsersStillSignInAfterARoleInUseIsRemoved()
+        {
+            var role = _server.Host.Context.GetObject<IRoleDao>().Save(new Role("Gone") { IsRemoved = true });
+            _server.Host.Context.GetObject<ISystemUserDao>().Save(new SystemUser { Username = _name + "r", Password = "pw".EncryptRegistry(), FullName = "Rob", RoleId = role.Id, IsEnabled = true, Roles = { new SystemUserRole { Role = role } } });
+            _server.Login(_name);
+        }
+
+        [Fact]
+        public void UsersStillSignInAfterTheAccessLevelOfAnUncachedUserIsAsked()
+        {
+            _server.Login(_name);
+            _server.Host.Context.GetObject<IPermissionService>().LoadAccessLevel(Guid.NewGuid(), Guid.Empty);
+            Assert.Equal(HttpStatusCode.OK, _server.Client.PostAsync("api/Permission/Login", ServerFixture.Json($"{{\"Username\":\"{_name}\",\"Password\":\"pw\"}}")).Result.StatusCode);
+        }
+
+        [Fact]
         public void UserAccountLoginAndRefreshWithTokens()
         {
             _server.Login(_name);
