@@ -105,10 +105,11 @@ namespace PELDEBEX.ServerCluster.Permission
 
         public void Start()
         {
-            // Persisted keys are loaded before the worker starts. With no file, the worker's first
-            // pass creates keys, because m_lastRenewTime is still its default and the interval has
-            // long elapsed.
+            // Persisted keys are loaded before the worker starts. With no file, keys are created here
+            // before the worker starts, because m_lastRenewTime is still its default and the interval
+            // has long elapsed.
             LoadData();
+            m_lastRenewTime = RenewSecret(m_lastRenewTime);
 
             m_thread1 = new Thread(Proc)
             {
@@ -189,6 +190,10 @@ namespace PELDEBEX.ServerCluster.Permission
             {
                 // The current key becomes the previous one before a new 40-byte key is generated.
                 m_authenticationSecretPrev = m_authenticationSecret;
+                if (!ReferenceEquals(m_hmac256Prev, m_hmac256))
+                {
+                    m_hmac256Prev?.Dispose();
+                }
                 m_hmac256Prev = m_hmac256;
                 m_authenticationSecret = m_random.GetRandomBytes(40);
                 m_hmac256 = new HMACSHA256(m_authenticationSecret);
