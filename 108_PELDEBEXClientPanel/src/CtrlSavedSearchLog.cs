@@ -161,7 +161,8 @@ namespace PELDEBEX.Client.Panel
                 fieldWidths.Add(field.Key, serializableDictionary);
             }
 
-            fieldWidths = SearchConfig.FieldWidths;
+            if (fieldWidths.Count == 0)
+                fieldWidths = SearchConfig.FieldWidths;
 
             var options = savedSearch.Options;
 
