@@ -81,7 +81,12 @@ namespace PELDEBEX.Client.Panel
         private void SetupSearchConditions()
         {
             // Cleared first so no tabs from a previously loaded saved search remain.
+            var oldPages = new XtraTabPage[m_xtaMain.TabPages.Count];
+            for (var i = 0; i < oldPages.Length; i++)
+                oldPages[i] = m_xtaMain.TabPages[i];
             m_xtaMain.TabPages.Clear();
+            foreach (var oldPage in oldPages)
+                oldPage.Dispose();
             // Empty conditions are skipped. Tab numbers come from the current tab count, so they
             // stay 1, 2, 3 with no gaps even when a condition is dropped.
             foreach (var condition in SearchUtils.FilterEmptyCondition(Entity.Conditions))
