@@ -351,18 +351,23 @@ namespace PELDEBEX.ServerCluster.Sync.Offline
         {
             // The query is a fixed prefix plus the class name, with no filter. Every instance of
             // the class is read on each call.
-            var searcher = new System.Management.ManagementObjectSearcher(
-                DiskInfoControllerTmp.Instance.sqlWmiQueryWithBlank + WmiClassName);
-            System.Management.ManagementObjectCollection whereObjectCollection = searcher.Get();
-            IList<TInfo> result = new List<TInfo>();
-            // Results follow WMI enumeration order, one entry per object, with no de-duplication.
-            foreach (System.Management.ManagementBaseObject managementBaseObject in whereObjectCollection)
+            using (var searcher = new System.Management.ManagementObjectSearcher(
+                DiskInfoControllerTmp.Instance.sqlWmiQueryWithBlank + WmiClassName))
+            using (System.Management.ManagementObjectCollection whereObjectCollection = searcher.Get())
             {
-                TInfo info = TranslateToTInfo(managementBaseObject);
-                result.Add(info);
-            }
+                IList<TInfo> result = new List<TInfo>();
+                // Results follow WMI enumeration order, one entry per object, with no de-duplication.
+                foreach (System.Management.ManagementBaseObject managementBaseObject in whereObjectCollection)
+                {
+                    using (managementBaseObject)
+                    {
+                        TInfo info = TranslateToTInfo(managementBaseObject);
+                        result.Add(info);
+                    }
+                }
 
-            return result;
+                return result;
+            }
         }
     }
 
@@ -524,28 +529,31 @@ namespace PELDEBEX.ServerCluster.Sync.Offline
             string fieldName = string.Format(OfflineSyncDaoTmp.Instance.queryQ, tablename);
             // The cache check comes after building fieldName, so the format runs on every call. A
             // cached null is returned as-is, and the caller treats it as "no query".
-            if (_queryDict.TryGetValue(tablename, out string queryString))
+            lock (_queryDict)
             {
+                if (_queryDict.TryGetValue(tablename, out string queryString))
+                {
+                    return queryString;
+                }
+
+                // GetField finds public fields only, so a query must be a public static string field
+                // on Queries. It is read through GetValue(null).
+                System.Reflection.FieldInfo field = typeof(Queries).GetField(fieldName);
+                if (field != null)
+                {
+                    queryString = (string) field.GetValue(null);
+                    _queryDict.Add(tablename, queryString);
+                }
+                else
+                {
+                    // Null is cached too, so a missing field is looked up by reflection only once per
+                    // table name. Because the entry already exists, a later Add for the same name
+                    // cannot occur.
+                    _queryDict.Add(tablename, null);
+                }
+
                 return queryString;
             }
-
-            // GetField finds public fields only, so a query must be a public static string field
-            // on Queries. It is read through GetValue(null).
-            System.Reflection.FieldInfo field = typeof(Queries).GetField(fieldName);
-            if (field != null)
-            {
-                queryString = (string) field.GetValue(null);
-                _queryDict.Add(tablename, queryString);
-            }
-            else
-            {
-                // Null is cached too, so a missing field is looked up by reflection only once per
-                // table name. Because the entry already exists, a later Add for the same name
-                // cannot occur.
-                _queryDict.Add(tablename, null);
-            }
-
-            return queryString;
         }
     }
 }
