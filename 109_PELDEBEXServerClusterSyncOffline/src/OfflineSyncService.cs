@@ -143,9 +143,14 @@ namespace PELDEBEX.ServerCluster.Sync.Offline
 					throw new ApplicationException(">6;<d=>>7b<dEM>;><dR85f9");
 				}
 
-				if (this._queue.Count > 1)
+				if (this._queue.Peek() != workId)
 				{
 					return false;
+				}
+
+				if (this._workId != workId)
+				{
+					this._workIdUpdated = DateTime.UtcNow;
 				}
 
 				this._workId = workId;
@@ -172,7 +177,10 @@ namespace PELDEBEX.ServerCluster.Sync.Offline
 			{
 				if (this._queue.Count == 0)
 				{
-					return (workId = this._workId = Guid.NewGuid()) == this._workId;
+					workId = this._workId = Guid.NewGuid();
+					this._workIdUpdated = DateTime.UtcNow;
+					this._queue.Enqueue(workId);
+					return true;
 				}
 
 				workId = Guid.NewGuid();
@@ -489,6 +497,11 @@ namespace PELDEBEX.ServerCluster.Sync.Offline
 						}
 						catch (Exception ex)
 						{
+							if (doLastException != null)
+							{
+								this._logger.LogError(doLastException, "Batch insert failed for a table.");
+							}
+
 							doLastException = ex;
 						}
 					}
@@ -520,6 +533,11 @@ namespace PELDEBEX.ServerCluster.Sync.Offline
 						}
 						catch (Exception ex)
 						{
+							if (doLastException != null)
+							{
+								this._logger.LogError(doLastException, "Batch update failed for a table.");
+							}
+
 							doLastException = ex;
 						}
 					}
@@ -551,6 +569,11 @@ namespace PELDEBEX.ServerCluster.Sync.Offline
 						}
 						catch (Exception ex)
 						{
+							if (doLastException != null)
+							{
+								this._logger.LogError(doLastException, "Batch delete failed for a table.");
+							}
+
 							doLastException = ex;
 						}
 					}
