@@ -278,14 +278,13 @@ namespace PELDEBEX.Library.FormLibrary
             try
             {
                 // Repeats when BeginRun asked for a restart with a new parameter during _Run. The
-                // flag is checked under m_locker, so a request that comes in after the check is
-                // not lost: m_ifWorking is still true, and the loop picks the request up.
+                // flag is checked under m_locker, and m_ifWorking is cleared in the same lock, so a
+                // request that comes in after the check is not lost: it starts a new run.
                 do
                 {
                     using (TimedLock.Lock(m_locker))
                     {
                         m_ifWorking = true;
-                        m_ifRestart = false;
                     }
 
                     m_exception = null;
@@ -297,6 +296,7 @@ namespace PELDEBEX.Library.FormLibrary
                     {
                         if (m_ifRestart)
                         {
+                            m_ifRestart = false;
                             Param = m_newParam;
                             // A restart clears the cancel that BeginRun used to stop the previous
                             // run.
@@ -304,6 +304,7 @@ namespace PELDEBEX.Library.FormLibrary
                         }
                         else
                         {
+                            m_ifWorking = false;
                             break;
                         }
                     }
@@ -316,15 +317,16 @@ namespace PELDEBEX.Library.FormLibrary
                 m_logger.LogError(e, "Failed to execute task.");
                 m_exception = e;
                 m_ifSuccessful = false;
+                using (TimedLock.Lock(m_locker))
+                {
+                    m_ifWorking = false;
+                    m_ifRestart = false;
+                }
             }
             finally
             {
                 // m_ifWorking is cleared before the events fire, so a handler that calls BeginRun
                 // starts a fresh run rather than being queued for a restart.
-                using (TimedLock.Lock(m_locker))
-                {
-                    m_ifWorking = false;
-                }
                 try
                 {
                     if (m_progressUI != null)
@@ -401,6 +403,8 @@ namespace PELDEBEX.Library.FormLibrary
                 {
                     return;
                 }
+                m_ifWorking = true;
+                m_newParam = default(TParam);
             }
             if (ifShowForm)
             {
