@@ -30,6 +30,7 @@ namespace PELDEBEX.Library.FormLibrary
             InitializeComponent();
 
             SimpleEditor1.ReadOnly = readOnly;
+            ApplyLanguageChange();
             
             // Register events
             simpleButton1.Click += OnClickSave;
