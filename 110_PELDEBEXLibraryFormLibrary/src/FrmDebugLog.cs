@@ -57,6 +57,7 @@ namespace PELDEBEX.Library.FormLibrary
 			this.m_mem.TabIndex = 0;
 			this.m_mem.Text = "";
 			this.m_mem.WordWrap = false;
+			this.m_mem.ContextMenu = this.m_contextMenu;
 			// 
 			// m_contextMenu
 			// 
