@@ -47,8 +47,7 @@ namespace PELDEBEX.Library.FormLibrary
             txtExtension.Text = "";
             DialogResult = DialogResult.Cancel;
             //修改Icon
-            Bitmap bp = new Bitmap(PELDEBEX.Client.Icon.ControlIconList.ImageList.Images[PELDEBEX.Client.Icon.ControlIconList.PhoneCall]);
-            this.Icon = System.Drawing.Icon.FromHandle(bp.GetHicon());
+            this.Icon = PELDEBEX.Client.Icon.ControlIconList.ToIcon(PELDEBEX.Client.Icon.ControlIconList.ImageList.Images[PELDEBEX.Client.Icon.ControlIconList.PhoneCall]);
 
             SetText();
         }
