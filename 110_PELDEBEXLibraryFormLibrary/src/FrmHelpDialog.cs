@@ -75,7 +75,8 @@ namespace PELDEBEX.Library.FormLibrary
 			MessageBoxButtons buttons, MessageBoxIcon icon, bool showHelpLink, HelpUsage usage)
 		{
 			//使用配合的舊MessageBox.Show()
-			FrmHelpDialog dlg     = new FrmHelpDialog(showHelpLink, usage);
+			using (FrmHelpDialog dlg     = new FrmHelpDialog(showHelpLink, usage))
+			{
 			// Translates the WinForms button set and icon into the forms the DevExpress message
 			// box arguments take.
 			DialogResult[] btns   = FormUtils.SwitchButtons(buttons);
@@ -83,6 +84,7 @@ namespace PELDEBEX.Library.FormLibrary
 
 			// Zero selects the first button as the default.
 			return dlg.ShowMessageBoxDialog(new XtraMessageBoxArgs(owner, text, caption, btns, ic, 0/*defaultButton*/));
+			}
 		}
 
 		/// <summary>
@@ -98,11 +100,13 @@ namespace PELDEBEX.Library.FormLibrary
 			MessageBoxButtons buttons, MessageBoxIcon icon)
 		{
 			//使用配合的舊MessageBox.Show()
-			FrmHelpDialog dlg     = new FrmHelpDialog(false);
+			using (FrmHelpDialog dlg     = new FrmHelpDialog(false))
+			{
 			DialogResult[] btns   = FormUtils.SwitchButtons(buttons);
 			System.Drawing.Icon ic = FormUtils.SwitchIcons(icon);
 
 			return dlg.ShowMessageBoxDialog(new XtraMessageBoxArgs(owner, text, caption, btns, ic, 0/*defaultButton*/));
+			}
 		}
 
 		/// <summary>
@@ -134,15 +138,13 @@ namespace PELDEBEX.Library.FormLibrary
 		/// </summary>
 		private void lnk_help_Click(object sender, System.EventArgs e)
 		{
-            // The message box is hidden before the help window opens, so only one of them is
-            // shown.
-            this.Hide();
+            // The message box stays open behind the help window, so its answer is kept.
             // The help key is "標籤" followed by the usage value's name, translated through the
             // language service.
             using (FrmHelpDoc frmHelpDoc = new FrmHelpDoc(LanguageService.GetString(string.Format("標籤{0}", usage))))
             {
-                // Owned by the main window, since this dialog is hidden at this point.
-                frmHelpDoc.ShowDialog(PELDEBEX.Client.Global.Global.FrmMain);
+                // Owned by this dialog, which stays open while help is shown.
+                frmHelpDoc.ShowDialog(this);
             }
         }
 		

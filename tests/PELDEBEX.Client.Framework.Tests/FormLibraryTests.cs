@@ -55,6 +55,24 @@ namespace PELDEBEX.Client.Framework.Tests
         }
 
         [Fact]
+        public void HelpDialogKeepsTheAnswerGivenAfterItsHelpLink()
+        {
+            FrmHelpDoc help = null;
+            var result = Ui.Drive<FrmHelpDialog, DialogResult>(
+                () => FrmHelpDialog.Show(null, "Sync failed.", "Sync", MessageBoxButtons.RetryCancel, MessageBoxIcon.Error, true, HelpUsage.SkypeHelp),
+                f =>
+                {
+                    var link = Ui.All<LinkLabel>(f).Single();
+                    var onClick = typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    Ui.Drive<FrmHelpDoc, object>(() => onClick.Invoke(link, new object[] { EventArgs.Empty }), doc => (help = doc).Close()); // the help window, over the question
+                    f.Buttons.Single(b => b.DialogResult == DialogResult.Retry).PerformClick();
+                });
+
+            Assert.NotNull(help);
+            Assert.Equal(DialogResult.Retry, result);
+        }
+
+        [Fact]
         public void LoadingCancelButtonCancelsTheWork()
         {
             var cancellation = new System.Threading.CancellationTokenSource();
