@@ -15,6 +15,7 @@ namespace PELDEBEX.Library.FormLibrary
             InitializeComponent();
             SetCancelButtonVisible(showCancelButton);
             AddEventHandler();
+            ChangeUILanguage();
         }
         private void SetCancelButtonVisible(bool isVisible)
         {
