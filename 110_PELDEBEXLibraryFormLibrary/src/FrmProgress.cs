@@ -116,8 +116,12 @@ namespace PELDEBEX.Library.FormLibrary
             // the bar.
             if(progress.Status==AsyncRequestStatus.Success||progress.Status==AsyncRequestStatus.Failed||progress.Status==AsyncRequestStatus.Canceled)
             {
-                // Close and Hide run on the calling thread here, without Invoke.
-                if(this.isCloseFormAfterFinish)
+                // Off the UI thread, Close and Hide are marshalled through InvokeClose.
+                if(this.InvokeRequired)
+                {
+                    InvokeClose();
+                }
+                else if(this.isCloseFormAfterFinish)
                 {
                     this.Close();
                 }
