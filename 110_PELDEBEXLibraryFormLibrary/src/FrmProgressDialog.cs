@@ -344,10 +344,10 @@ public class FrmProgressDialog : FormEx, IProgressDialog
             //如果取消按钮显示，则还应该处理它的控制信息
             if( ifShowCancelButton == true )
             {
-                // Each call with true adds the handler again, so two such calls in a row raise
-                // CancelButtonClicked twice per click; a call with false removes only one copy.
+                // The handler is removed before it is added, so it is attached at most once.
                 m_btnCancel.Visible = true;
                 //设置取消按钮的回调方法
+                m_btnCancel.Click -= pnlCancelButtonClickedMethod;
                 m_btnCancel.Click += pnlCancelButtonClickedMethod;
             }
             else
@@ -397,7 +397,7 @@ public class FrmProgressDialog : FormEx, IProgressDialog
             m_lTimerStep -= m_lMax;
 
         //计算当前计数器相对最大值的比例：利用double型进行除法计算
-        var dPosition = ( (double)m_lTimerStep ) * 100.0f / ( (double)m_lMax );
+        var dPosition = m_lMax > 0 ? ( (double)m_lTimerStep ) * 100.0f / ( (double)m_lMax ) : 100.0;
 
         //设置相应的位置
         var i_Pos = (int)Math.Round( dPosition );
@@ -424,7 +424,7 @@ public class FrmProgressDialog : FormEx, IProgressDialog
             m_lTimerStep -= m_lMax;
 
         //计算当前计数器相对最大值的比例：利用double型进行除法计算
-        var dPosition = ( (double)m_lTimerStep ) * 100.0f / ( (double)m_lMax );
+        var dPosition = m_lMax > 0 ? ( (double)m_lTimerStep ) * 100.0f / ( (double)m_lMax ) : 100.0;
 
         //设置相应的位置
         var i_Pos = (int)Math.Round( dPosition );
