@@ -87,9 +87,14 @@ public class FrmProgressWithWaitingViewModel : IDisposable
     }
 
     /// <summary>
-    /// Closes the form but leaves the model subscription in place.
+    /// Closes the form and removes the model subscription.
     /// </summary>
-    public void Dispose()=> frmProgress?.Close();
+    public void Dispose()
+    {
+        if( model != null )
+            model.PropertyChanged-=PropertyChanged;
+        frmProgress?.Close();
+    }
 
     private void ShowWaitingCallBack()
     {
