@@ -74,7 +74,7 @@ namespace PELDEBEX.Library.FormLibrary
 		/// </summary>
 		public bool AddReminders(IList<ReminderViewModel> reminderViewModels)
 		{
-			using (TimedLock.Lock(reminderViewModels))
+			using (TimedLock.Lock(Locker))
 			{
 				bool metadataModified = false;
 				bool minorChanges = false;
