@@ -76,9 +76,9 @@ namespace PELDEBEX.Library.FormLibrary
             if (imageFormat == OfficeImageFormat.Exif || imageFormat == OfficeImageFormat.MemoryBmp)
                 imageFormat = OfficeImageFormat.Png;
        
-            // An image whose Uri ends in ".png", compared ignoring case, is written as GIF.
+            // An image whose Uri ends in ".png", compared ignoring case, is written as PNG.
             if (image.Uri != null && image.Uri.EndsWith(".png", StringComparison.CurrentCultureIgnoreCase))
-                imageFormat = OfficeImageFormat.Gif;
+                imageFormat = OfficeImageFormat.Png;
 
             // The lowercased format name serves as the file extension, e.g. Png gives "png".
             var tempName =  Utils.Common.Disk.GetTempFileNameWithFullPath( Client.Global.Global.TempPath, imageFormat.ToString().ToLowerInvariant());
