@@ -245,7 +245,7 @@ namespace PELDEBEX.ServerCluster.BinaryFile
 
             // If there is no active depot, GetActiveDepot returns null and this line throws before
             // anything is inserted.
-            string fileName = Path.Combine(GetActiveDepot().PrimaryDisk.DiskPath, destFileName);
+            string fileName = Path.Combine(GetActiveDepot().PrimaryDisk.DiskPath, destFileName.TrimStart(Path.DirectorySeparatorChar));
             // A missing file is still recorded, with its size left unset.
             if (File.Exists(fileName))
             {
