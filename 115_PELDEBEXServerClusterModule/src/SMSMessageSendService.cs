@@ -69,7 +69,7 @@ namespace PELDEBEX.ServerCluster.Module
             var saveRequest = new SMSInfoSaveRequest
             {
                 SMSMainId = smsMainId,
-                SMSNumber = smsSendDetailArgs.SMSNumber,
+                SMSNumber = request.FromNumber,
                 CustomerNumber = request.ToNumber,
                 CustomerInfo = smsSendDetailArgs.CustomerInfo,
                 Type = smsSendDetailArgs.Type,
