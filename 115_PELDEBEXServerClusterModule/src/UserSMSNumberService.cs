@@ -213,7 +213,7 @@ namespace PELDEBEX.ServerCluster.Module
             // An unknown user/number pair is a no-op rather than an error.
             if (userSMSNumber != null)
             {
-                if (userSMSNumber.IsDefaultForSMSNumber == true && userSMSNumbers.Count > 1)
+                if (userSMSNumber.IsDefaultForUser == true && userSMSNumbers.Count > 1)
                 {
                     throw new ArgumentException("用户短信服务号实体被使用默认字段修改预期错误。");
                 }
