@@ -42,9 +42,10 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
                 // so the save starts from the current stored values.
                 var microsoft365Token = await _microsoft365TokenRefreshService.Refresh(_microsoft365Token.RefreshToken);
                 var tempToken = _syncAccountService.GetMicrosoft365Token(_microsoft365TokenId);
-                // Stored values and cache are replaced only when the refresh token changed; if it
-                // is unchanged, the cached token is kept as it was and is still returned.
-                if (tempToken.RefreshToken != microsoft365Token.RefreshToken)
+                // Stored values and cache are replaced when the refresh token or the access token
+                // changed.
+                if (tempToken.RefreshToken != microsoft365Token.RefreshToken
+                    || tempToken.AccessToken != microsoft365Token.AccessToken)
                 {
                     tempToken.RefreshToken = microsoft365Token.RefreshToken;
                     tempToken.AccessToken = microsoft365Token.AccessToken;

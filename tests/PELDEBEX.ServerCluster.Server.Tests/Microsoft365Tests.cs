@@ -60,6 +60,23 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.Throws<UnauthorizedAccessException>(() => factory.RefreshMicrosoft365Account(new[] { SaveAccount() }).GetAwaiter().GetResult());
         }
 
+        /// <summary>A refresh that keeps the refresh token and hands out a new access token.</summary>
+        private sealed class KeptRefreshToken : IMicrosoft365TokenRefreshService
+        {
+            public System.Threading.Tasks.Task<Microsoft365Token> Refresh(string refreshToken) =>
+                System.Threading.Tasks.Task.FromResult(new Microsoft365Token { RefreshToken = refreshToken, AccessToken = "a2", ExpiredDate = DateTime.Now.AddHours(1) });
+        }
+
+        [Fact]
+        public void AnExpiredAccessTokenIsReplacedWhenTheRefreshTokenIsKept()
+        {
+            var account = SaveAccount();
+            var provider = new Microsoft365AccessTokenProvider(new KeptRefreshToken(), Get<ISyncAccountService>(), account.Id);
+
+            Assert.Equal("a2", provider.GetAuthorizationTokenAsync(new Uri("https://graph.test/")).Result);
+            Assert.Equal("a2", Get<ISyncAccountService>().GetMicrosoft365Token(account.Id).AccessToken);
+        }
+
         private GraphService StandIn()
         {
             var graph = new GraphService(Loopback.FreePort(), "client", "secret", "r1");
