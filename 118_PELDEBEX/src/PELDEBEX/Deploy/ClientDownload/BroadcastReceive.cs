@@ -96,6 +96,18 @@ namespace PELDEBEX.Deploy.ClientDownload
             catch (Exception ex)
             {
                 _logger.LogError(ex, "Error");
+                // 继续接收
+                if (!ShouldStop)
+                {
+                    try
+                    {
+                        this._updClient.BeginReceive(ReceiveCallback, null);
+                    }
+                    catch (Exception e)
+                    {
+                        _logger.LogError(e, "Error");
+                    }
+                }
             }
         }
 
