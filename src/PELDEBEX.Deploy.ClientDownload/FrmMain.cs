@@ -60,7 +60,18 @@ namespace PELDEBEX.Deploy.ClientDownload
             // to the UI thread, so it runs on a worker thread.
             var downloadThread = new Thread(() =>
             {
-                var fileName = downloader.Download(null);
+                string fileName;
+                try
+                {
+                    fileName = downloader.Download(null);
+                }
+                catch (Exception ex)
+                {
+                    // A failed download leaves nothing to install: the error is shown instead.
+                    _logger.LogError(ex, "Download failed");
+                    BeginInvoke(new Action(() => MessageBox.Show(this, ex.Message, Text)));
+                    return;
+                }
                 BeginInvoke(new Action<string>(Install), fileName);
             })
             {

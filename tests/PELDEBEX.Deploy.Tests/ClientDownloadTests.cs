@@ -61,14 +61,14 @@ namespace PELDEBEX.Deploy.Tests
         }
 
         [Fact]
-        public void ServerDownloader_ReturnsWhenServerAnswersError()
+        public void ServerDownloader_ThrowsWhenServerAnswersError()
         {
             var downloader = new ServerDownloader(fixture.BaseUrl + "missing");
-            string fileName = null;
-            var thread = new Thread(() => fileName = downloader.Download(null));
+            Exception error = null;
+            var thread = new Thread(() => error = Record.Exception(() => downloader.Download(null)));
             thread.Start();
             Assert.True(thread.Join(TimeSpan.FromSeconds(30)));
-            Assert.False(File.Exists(fileName) && new FileInfo(fileName).Length > 0);
+            Assert.IsType<System.Net.WebException>(error);
         }
 
         [Fact]

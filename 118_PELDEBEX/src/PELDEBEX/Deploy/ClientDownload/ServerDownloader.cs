@@ -10,6 +10,7 @@ namespace PELDEBEX.Deploy.ClientDownload
   {
     private readonly string baseUrl;
     private bool downloadCompleted;
+    private Exception downloadError;
 
     public ServerDownloader(string baseUrl)
     {
@@ -21,6 +22,7 @@ namespace PELDEBEX.Deploy.ClientDownload
     public string Download(PELDEBEX.Library.Version.VersionInfo versionInfo)
     {
       this.downloadCompleted = false;
+      this.downloadError = null;
       string str = this.baseUrl + "<package-path>";
       System.Net.WebClient webClient = new System.Net.WebClient();
       string tempFileNameWithFullPath = Disk.GetTempFileNameWithFullPath((string) null, "<package-file-name>");
@@ -30,10 +32,17 @@ namespace PELDEBEX.Deploy.ClientDownload
       webClient.DownloadFileAsync(address, tempFileNameWithFullPath);
       while (!this.downloadCompleted)
         Thread.Sleep(TimeSpan.FromSeconds(1.0));
+      webClient.Dispose();
+      if (this.downloadError != null)
+        throw new System.Net.WebException("Package download failed.", this.downloadError);
       return tempFileNameWithFullPath;
     }
 
-    private void OnDownloadFileCompleted(object sender, AsyncCompletedEventArgs e) => this.downloadCompleted = true;
+    private void OnDownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
+    {
+      this.downloadError = e.Error;
+      this.downloadCompleted = true;
+    }
 
     private void OnDownloadProgressChanged(object sender, System.Net.DownloadProgressChangedEventArgs e)
     {
