@@ -49,7 +49,7 @@ namespace PELDEBEX.ServerCluster.Common
          set
          {
             //Need to lop off millisecond to compare apples  n apples from JalneLix and Google.
-            m_lastModified = value - TimeSpan.FromMilliseconds( value.Millisecond );
+            m_lastModified = value.AddTicks( -( value.Ticks % TimeSpan.TicksPerSecond ) );
          }
       }
       public DateTime LastSync { get; set; }
