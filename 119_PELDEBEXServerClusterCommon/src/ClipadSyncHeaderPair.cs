@@ -6,8 +6,9 @@ namespace PELDEBEX.ServerCluster.Common
    {
       /// <summary>
       /// With no source header, the source counts as deleted only if the destination still holds a
-      /// ClipadId. A destination changed since its last sync wins over the deletion. HeaderDest
-      /// must not be null when HeaderSrc is null.
+      /// ClipadId. A present source counts as deleted only when flagged IsDeleted, and a
+      /// destination changed since its last sync wins over that deletion. HeaderDest must not be
+      /// null when HeaderSrc is null.
       /// </summary>
       public bool IsSrcDeleted()
       {
@@ -15,7 +16,7 @@ namespace PELDEBEX.ServerCluster.Common
             return !String.IsNullOrEmpty( HeaderDest.ClipadId ); //Src was erased
          else if ( HeaderDest != null && IsDestUpdated() ) //Src updated since deletes it at Dest.
             return false;
-         return true;
+         return HeaderSrc.IsDeleted;
       }
       /// <summary>
       /// True only when the destination is flagged deleted and the source has not been modified
