@@ -11,14 +11,13 @@ namespace PELDEBEX.ServerCluster.Common
         Data = 0x000000,
 
         /// <summary>
-        /// These are combined as bits; ConvertToWord (5) is New | ConvertToPdf, so a test for
-        /// ConvertToPdf also matches ConvertToWord.
+        /// These are combined as bits; each value occupies its own bit.
         /// </summary>
         New = 0x0001,
         Rtf = 0x0002,
 
         ConvertToPdf = 0x0004,
 
-        ConvertToWord = 0x0005
+        ConvertToWord = 0x0008
     }
 }
