@@ -101,7 +101,7 @@ namespace PELDEBEX.ServerCluster.Common
 			set
 			{
 				// Just cut off any milliseconds, we don't have the resolution for it anyway
-				m_lastModified = value - TimeSpan.FromMilliseconds(value.Millisecond);
+				m_lastModified = value.AddTicks(-(value.Ticks % TimeSpan.TicksPerSecond));
 			}
 		}
 
@@ -153,8 +153,8 @@ namespace PELDEBEX.ServerCluster.Common
 			else if (HeaderDest != null && IsDestUpdated()) // Otherwise if there is a destination header, and it has been modified then we must add it to the correspnding source record
 				return false;
 			// Reached when the source exists and the destination is missing or unchanged since its
-			// last sync.
-			return true;
+			// last sync; the source counts as deleted only if it is flagged as removed.
+			return HeaderSrc.IsDeleted;
 		}
 
 		/// <summary>
