@@ -37,20 +37,21 @@ namespace PELDEBEX.ServerCluster.Common
 		/// This method calculates if two mswordfield objects are equal to each other.
 		/// </summary>
 		/// <param name="obj">The MSWordField object to compare to the current object.</param>
-		/// <returns>0 if the two objects have the same id and field name, or -1.</returns>
+		/// <returns>0 if the two objects have the same id and field name, otherwise their order by id, then field name.</returns>
 		public int CompareTo(object obj)
 		{
-			// obj must not be null, or GetType throws. The result is 0 for equal and -1 otherwise,
-			// so it cannot order items, only test equality.
+			// obj must not be null, or GetType throws. Fields are ordered by Id, then ordinally
+			// by field name, and the result is 0 only when both are equal.
 			if (obj.GetType() != typeof(MSWordField))
 				return -1;
 
 			MSWordField o = (MSWordField) obj;
 
-			if (Id == o.Id && m_fieldName == o.m_fieldName)
-				return 0;
+			int result = Id.CompareTo(o.Id);
+			if (result == 0)
+				result = String.CompareOrdinal(m_fieldName, o.m_fieldName);
 
-			return -1;
+			return result;
 		}
 
 		/// <summary>
