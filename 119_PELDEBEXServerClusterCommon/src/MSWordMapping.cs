@@ -16,22 +16,27 @@ namespace PELDEBEX.ServerCluster.Common
 		/// This method calculates if two mswordmapping objects are equal to each other.
 		/// </summary>
 		/// <param name="obj">The MSWordMapping object to compare to the current object.</param>
-		/// <returns>0 if the two objects have the same template id, field name and field id, or -1.</returns>
+		/// <returns>0 if the two objects have the same template id, field name and field id; otherwise a value giving their order.</returns>
 		public int CompareTo(object obj)
 		{
-			// obj must not be null. Like MSWordField, this returns only 0 or -1, so sorting with
-			// it gives no meaningful order.
+			// A null obj sorts before any mapping. Mappings are ordered by template id, field name
+			// and field id.
+			if (obj == null)
+				return 1;
 			if (obj.GetType() != typeof(MSWordMapping))
 				return -1;
 
 			MSWordMapping o = (MSWordMapping) obj;
 
-			// All three members must match; a mapping with the same field name under another
+			// All three members must match for 0; a mapping with the same field name under another
 			// template is a different mapping.
-			if (TemplateId == o.TemplateId && MSWordFieldName == o.MSWordFieldName && FieldId == o.FieldId)
-				return 0;
+			int result = TemplateId.CompareTo(o.TemplateId);
+			if (result == 0)
+				result = String.CompareOrdinal(MSWordFieldName, o.MSWordFieldName);
+			if (result == 0)
+				result = FieldId.CompareTo(o.FieldId);
 
-			return -1;
+			return result;
 		}
 
 		/// <summary>
