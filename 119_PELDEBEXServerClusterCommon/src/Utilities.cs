@@ -40,11 +40,12 @@ namespace PELDEBEX.ServerCluster.Common
 
 			if (ignoreOrder)
 			{
-				// Checks only that every item of obj1 occurs in obj2. With equal counts,
-				// duplicates can still pass, e.g. [a, a, b] against [a, b, b].
+				// Matches each item of obj1 against a distinct item of obj2, so duplicate
+				// counts must agree, e.g. [a, a, b] does not equal [a, b, b].
+				List<T> remaining = new List<T>(obj2);
 				foreach (T t in obj1)
 				{
-					if (!obj2.Contains(t))
+					if (!remaining.Remove(t))
 						return false;
 				}
 			}
