@@ -413,7 +413,11 @@ namespace PELDEBEX.ServerCluster.Email.Capture
         public AccountServer IncomingServer
         {
             get { return this.server; }
-            set { this.server = value; }
+            set
+            {
+                this.server = value;
+                this.m_incomingServerId = value?.Id ?? this.m_incomingServerId;
+            }
         }
 
         /// <summary>
@@ -441,7 +445,11 @@ namespace PELDEBEX.ServerCluster.Email.Capture
         public AccountServer OutgoingServer
         {
             get { return this.outgoingServer; }
-            set { this.outgoingServer = value; }
+            set
+            {
+                this.outgoingServer = value;
+                this.m_outgoingServerId = value?.Id ?? this.m_outgoingServerId;
+            }
         }
 
         public Guid OutgoingServerId
