@@ -152,12 +152,23 @@ namespace PELDEBEX.ServerCluster.Email.Capture
                 hashCode = (hashCode * 397) ^ ReceivedDate.GetHashCode();
                 hashCode = (hashCode * 397) ^ Status.GetHashCode();
                 hashCode = (hashCode * 397) ^ EmailCaptureFolderId.GetHashCode();
-                hashCode = (hashCode * 397) ^ (EmailFiles != null ? EmailFiles.GetHashCode() : 0);
+                hashCode = (hashCode * 397) ^ GetListHashCode(EmailFiles);
                 hashCode = (hashCode * 397) ^ Timestamp.GetHashCode();
                 hashCode = (hashCode * 397) ^ Version.GetHashCode();
                 hashCode = (hashCode * 397) ^ IsRemoved.GetHashCode();
                 return hashCode;
             }
+        }
+
+        private static int GetListHashCode(IList<string> list)
+        {
+            int hash = 0;
+            if (list == null) return hash;
+            unchecked
+            {
+                foreach (var item in list) hash += item != null ? item.GetHashCode() : 0;
+            }
+            return hash;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
