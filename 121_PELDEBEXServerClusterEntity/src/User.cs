@@ -306,12 +306,11 @@ namespace PELDEBEX.ServerCluster.Entity
             return !(obj1 == obj2);
         }
         /// <summary>
-        /// The hash mixes Id and File while Equals uses only Id, so two equal signatures with
-        /// different File values can hash differently.
+        /// The hash uses only Id, matching Equals, so equal signatures always hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return (String.Format("{0}{1}", Id, File)).GetHashCode();
+            return Id.GetHashCode();
         }
         #endregion
     }
