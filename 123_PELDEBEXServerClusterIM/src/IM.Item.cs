@@ -170,13 +170,13 @@ namespace PELDEBEX.ServerCluster.IM {
             return !(obj1 == obj2);
         }
         
-        // Mixes the same fields Equals compares, starting from the base hash. Unchecked lets the
+        // Mixes the same fields Equals compares, starting from zero. Unchecked lets the
         // multiply wrap on overflow instead of throwing. For example, 397 * 10,000,000 exceeds
         // int.MaxValue and simply wraps. Multiplying by 397 before each XOR makes field order
         // matter, so swapping two handles changes the hash.
         public override int GetHashCode() {
             unchecked {
-                var o = base.GetHashCode();
+                var o = 0;
                 o = (o * 397) ^ EntityType.GetHashCode();
                 o = (o * 397) ^ EntityId.GetHashCode();
                 // Every handle goes through the same helper, so a null handle adds a fixed value
