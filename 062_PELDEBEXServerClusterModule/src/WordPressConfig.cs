@@ -228,6 +228,7 @@ namespace PELDEBEX.ServerCluster.Module
             if (ReferenceEquals(other, null)) return false;
             return 
                 BaseUrl == other.BaseUrl &&
+                SiteName == other.SiteName &&
                 PublicKey == other.PublicKey &&
                 PrivateKey == other.PrivateKey &&
                 CategoryFormId == other.CategoryFormId &&

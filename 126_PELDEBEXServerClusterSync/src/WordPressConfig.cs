@@ -156,6 +156,7 @@ namespace PELDEBEX.ServerCluster.Sync
             // only in case or a trailing slash are unequal.
             return
                 BaseUrl == other.BaseUrl &&
+                    SiteName == other.SiteName &&
                     PublicKey == other.PublicKey &&
                     PrivateKey == other.PrivateKey &&
                     CategoryFormId == other.CategoryFormId &&
@@ -198,7 +199,6 @@ namespace PELDEBEX.ServerCluster.Sync
                     TaskToProjectFormId == other.TaskToProjectFormId &&
                     OpportunityFormId == other.OpportunityFormId &&
                     OpportunityToCompanyFormId == other.OpportunityToCompanyFormId &&
-                    OpportunityToContactFormId == other.OpportunityToContactFormId &&
                     OpportunityToContactFormId == other.OpportunityToContactFormId &&
                     OpportunityToProjectFormId == other.OpportunityToProjectFormId &&
                     OpportunityToTaskFormId == other.OpportunityToTaskFormId &&
