@@ -18,15 +18,16 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         /// <inheritdoc />
         public IList<string> GetAllUsers()
         {
-            if (_userCollection!=null) return _userCollection;
+            var user = _quckBooksDesktopWebConfigService.Get().AccessId;
+            var cached = _userCollection;
+            if (cached!=null && cached[0] == user) return cached;
             lock (Lock)
             {
                 Thread.MemoryBarrier();
-                if (_userCollection != null) return _userCollection;
+                cached = _userCollection;
+                if (cached != null && cached[0] == user) return cached;
 
                 var users = new List<string>();
-
-               var user = _quckBooksDesktopWebConfigService.Get().AccessId;
 
                 users.Add(user);
                 _userCollection = users;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -65,6 +66,21 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks.Tests
             config.TokenKey = "a-new-key";
             service.Set(config);
             Assert.False(tokens.CheckToken(null, token));
+        }
+
+        [Fact]
+        public async Task LoginTakesANewAccessIdWhileTheAgentRuns()
+        {
+            var service = new QuickBooksDesktopWebConfigService(Settings);
+            var login = new LoginValidator(new LoginRepository(service));
+            var old = service.Get().AccessId;
+            Assert.Equal(old, await login.Validate(new Dictionary<string, string> { ["UserName"] = old }));
+
+            var config = service.GetConfigableConfig();
+            config.AccessId = "changed2";
+            service.Set(config);
+            Assert.Equal("changed2", await login.Validate(new Dictionary<string, string> { ["UserName"] = "changed2" }));
+            Assert.Null(await login.Validate(new Dictionary<string, string> { ["UserName"] = old }));
         }
 
         [Fact]
