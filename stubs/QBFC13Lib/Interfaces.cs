@@ -92,6 +92,7 @@ namespace QBFC13Lib
         IQBStringType MiddleName { get; } IQBStringType LastName { get; } IQBStringType Suffix { get; }
         IQBStringType JobTitle { get; } IAddress BillAddress { get; } IAddress ShipAddress { get; }
         IQBStringType Phone { get; } IQBStringType AltPhone { get; } IQBStringType Fax { get; }
+        IQBStringType Mobile { get; }
         IQBStringType Email { get; } IQBStringType Contact { get; } IQBStringType AltContact { get; }
         IQBStringType Notes { get; } IQBStringType JobDesc { get; } IQBDateType JobStartDate { get; }
         IQBDateType JobProjectedEndDate { get; } IQBDateType JobEndDate { get; }
@@ -102,9 +103,10 @@ namespace QBFC13Lib
         IQBIDType ListID { get; } IQBStringType EditSequence { get; }
         IQBStringType Name { get; } IQBBoolType IsActive { get; } IQBBaseRef ParentRef { get; }
         IQBStringType CompanyName { get; } IQBStringType Salutation { get; } IQBStringType FirstName { get; }
-        IQBStringType MiddleName { get; } IQBStringType LastName { get; }
+        IQBStringType MiddleName { get; } IQBStringType LastName { get; } IQBStringType Suffix { get; }
         IQBStringType JobTitle { get; } IAddress BillAddress { get; } IAddress ShipAddress { get; }
         IQBStringType Phone { get; } IQBStringType AltPhone { get; } IQBStringType Fax { get; }
+        IQBStringType Mobile { get; }
         IQBStringType Email { get; } IQBStringType Contact { get; } IQBStringType AltContact { get; }
         IQBStringType Notes { get; } IQBStringType JobDesc { get; } IQBDateType JobStartDate { get; }
         IQBDateType JobProjectedEndDate { get; } IQBDateType JobEndDate { get; }

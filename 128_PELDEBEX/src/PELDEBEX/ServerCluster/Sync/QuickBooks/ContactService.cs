@@ -227,14 +227,16 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         {
             QuickBooksCustomerAgent retvalCus = await base.Update(entity);
 
-            // Unlike Save, Update always sends the custom fields, even when the list is empty. The
+            // Unlike Save, Update sends the custom fields even when the list is empty. The
             // custom field service then receives an empty dictionary for this owner. If
-            // entity.CustomFields is null, the foreach in the conversion throws after the customer
-            // itself has already been updated.
-            QuickBooksCustomFieldDictionaryAgent cusFieldDict = ConvertCustomFieldDictionary(entity.Id, entity.CustomFields);
-            QuickBooksCustomFieldDictionaryAgent dict =
-                await _customFieldService.UpdateAllCustomField(retvalCus.Id, cusFieldDict);
-            retvalCus.CustomFields = ConvertCustomFieldDictionary(dict);
+            // entity.CustomFields is null, no custom field call is made.
+            if (entity.CustomFields != null)
+            {
+                QuickBooksCustomFieldDictionaryAgent cusFieldDict = ConvertCustomFieldDictionary(entity.Id, entity.CustomFields);
+                QuickBooksCustomFieldDictionaryAgent dict =
+                    await _customFieldService.UpdateAllCustomField(retvalCus.Id, cusFieldDict);
+                retvalCus.CustomFields = ConvertCustomFieldDictionary(dict);
+            }
             
             return retvalCus;
         }
@@ -262,8 +264,8 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
             QuickBooksCustomFieldDictionaryAgent retVal = new QuickBooksCustomFieldDictionaryAgent();
             retVal.OwnerId = id;
 
-            // customFields must not be null; the Save path guarantees this, but the Update path
-            // does not.
+            // customFields must not be null; the Save and Update paths both check this before
+            // calling.
             foreach (var customField in customFields)
             {
                 // The indexer assignment means that when two custom fields share a name, the later
@@ -358,6 +360,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
             customerAdd.Email.SetValue(from.Email);
             customerAdd.AltPhone.SetValue(from.AltPhone);
             customerAdd.Fax.SetValue(from.Fax);
+            customerAdd.Mobile.SetValue(from.Mobile);
             customerAdd.Contact.SetValue(from.Contact);
             customerAdd.AltContact.SetValue(from.AltContact);
 
@@ -391,6 +394,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
             customerMod.FirstName.SetValue(from.FirstName);
             customerMod.MiddleName.SetValue(from.MiddleName);
             customerMod.LastName.SetValue(from.LastName);
+            customerMod.Suffix.SetValue(from.Suffix);
             customerMod.Name.SetValue(from.FullName);
             customerMod.JobTitle.SetValue(from.JobTitle);
             customerMod.Notes.SetValue(from.Notes);
@@ -400,6 +404,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
             customerMod.Email.SetValue(from.Email);
             customerMod.AltPhone.SetValue(from.AltPhone);
             customerMod.Fax.SetValue(from.Fax);
+            customerMod.Mobile.SetValue(from.Mobile);
             customerMod.Contact.SetValue(from.Contact);
             customerMod.AltContact.SetValue(from.AltContact);
 
