@@ -52,9 +52,9 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         [HttpPost]
         public async Task<IActionResult> Post([FromBody] QuickBooksCommonCustomerAgent quickBooksCommonCustomerAgent)
         {
-            // This line runs before the try block, so an exception from reading the posted body
-            // here is not handled by the catch below.
-            Logger.LogInformation($"Begin POST Search/ request in Quickbooks for customer {quickBooksCommonCustomerAgent.FullName}");
+            // This line runs before the try block, so it must not throw on a missing or unparsable
+            // body; the catch below would not handle it.
+            Logger.LogInformation($"Begin POST Search/ request in Quickbooks for customer {quickBooksCommonCustomerAgent?.FullName}");
             
             try
             {
