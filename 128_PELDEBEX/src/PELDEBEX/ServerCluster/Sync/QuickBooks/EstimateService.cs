@@ -381,10 +381,10 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
             // The estimate is always marked active on update.
             e.IsActive.SetValue(true);
             e.TxnDate.SetValue(m.Date);
-            // TermName is set here unconditionally, and set again below only when it is not blank.
-            // A blank or null TermName therefore still reaches TermsRef.FullName through this
-            // line.
-            e.TermsRef.FullName.SetValue(m.TermName);
+            // TermName is set here only when it is not blank, and set again below under the same
+            // condition. A blank or null TermName therefore leaves TermsRef.FullName unset.
+            if (!string.IsNullOrWhiteSpace(m.TermName))
+                e.TermsRef.FullName.SetValue(m.TermName);
             e.BillAddress.Addr1.SetValue(m.BillAddrLine1);
             e.BillAddress.Addr2.SetValue(m.BillAddrLine2);
             e.BillAddress.Addr3.SetValue(m.BillAddrLine3);
@@ -422,7 +422,9 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
                 lineMod.EstimateLineMod.Desc.SetValue(line.Description);
                 lineMod.EstimateLineMod.Quantity.SetValue((double) line.Quantity);
                 lineMod.EstimateLineMod.ORRate.Rate.SetValue((double) line.Price);
-                lineMod.EstimateLineMod.SalesTaxCodeRef.ListID.SetValue(line.TaxCodeId);
+                // Tax code is sent on modified lines only when given.
+                if (!string.IsNullOrWhiteSpace(line.TaxCodeId))
+                    lineMod.EstimateLineMod.SalesTaxCodeRef.ListID.SetValue(line.TaxCodeId);
             }
         }
     }
