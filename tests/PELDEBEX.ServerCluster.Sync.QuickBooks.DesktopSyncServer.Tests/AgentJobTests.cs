@@ -178,6 +178,16 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks.Tests
         }
 
         [Fact]
+        public async Task AnInvoiceWithBlankTermsAndTaxCodeIsUpdated()
+        {
+            var (client, _, saved) = await SaveInvoice();
+            var invoice = (JObject)await Send(client, HttpMethod.Get, "Invoice/" + Text(saved, "Id"));
+            invoice["TermName"] = "";
+            invoice.GetValue("Line", StringComparison.OrdinalIgnoreCase).Single()["TaxCodeId"] = "";
+            await Send(client, HttpMethod.Put, "Invoice", invoice);
+        }
+
+        [Fact]
         public async Task AProductThatAnInvoiceUsesIsNotDeleted()
         {
             var (client, _, invoice) = await SaveInvoice();

@@ -459,9 +459,10 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
             invoiceMod.TxnDate.SetValue(invoice.Date);
             invoiceMod.DueDate.SetValue(invoice.DueDate);
 
-            // TermsRef is set here without the blank check used further down, so an empty or null
-            // TermName still reaches the request.
-            invoiceMod.TermsRef.FullName.SetValue(invoice.TermName);
+            // TermsRef is set here only when TermName is not blank, matching the check further
+            // down.
+            if (!string.IsNullOrWhiteSpace(invoice.TermName))
+                invoiceMod.TermsRef.FullName.SetValue(invoice.TermName);
 
             #region Bill Address
 
@@ -508,8 +509,11 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
                 invoiceLineMod.InvoiceLineMod.Desc.SetValue(line.Description);
                 invoiceLineMod.InvoiceLineMod.Quantity.SetValue((double)line.Quantity);
                 invoiceLineMod.InvoiceLineMod.ORRatePriceLevel.Rate.SetValue((double)line.Price);
-                // Tax code is always sent on modified lines, even when it is empty.
-                invoiceLineMod.InvoiceLineMod.SalesTaxCodeRef.ListID.SetValue(line.TaxCodeId);
+                // Tax code is sent on modified lines only when given.
+                if (!string.IsNullOrWhiteSpace(line.TaxCodeId))
+                {
+                    invoiceLineMod.InvoiceLineMod.SalesTaxCodeRef.ListID.SetValue(line.TaxCodeId);
+                }
             }
         }
 
