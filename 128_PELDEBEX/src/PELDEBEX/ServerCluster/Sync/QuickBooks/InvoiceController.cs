@@ -85,7 +85,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         [HttpPost]
         public async Task<IActionResult> Post([FromBody]QuickBooksInvoiceAgent entity)
         {
-            _logger.LogInformation("API POST: Invoice/" + entity.InvoiceNumber);
+            _logger.LogInformation("API POST: Invoice/" + entity?.InvoiceNumber);
 
             try
             {
@@ -107,7 +107,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         [HttpPut]
         public async Task<IActionResult> Put([FromBody]QuickBooksInvoiceAgent entity)
         {
-            _logger.LogInformation("API PUT: Invoice/" + entity.InvoiceNumber);
+            _logger.LogInformation("API PUT: Invoice/" + entity?.InvoiceNumber);
 
             try
             {
