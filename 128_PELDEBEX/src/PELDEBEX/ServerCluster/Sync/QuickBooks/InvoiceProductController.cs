@@ -72,9 +72,9 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         [HttpPost]
         public async Task<IActionResult> Post([FromBody]QuickBooksInvoiceProductAgent qbcustomer)
         {
-            // This runs before the try block, so a missing or unparsable body throws here and does
-            // not get the 500 handling.
-            _logger.LogInformation("Creating new Entity. Id : " + qbcustomer.Id);
+            // This runs before the try block, so a missing or unparsable body must not throw here;
+            // it would not get the 500 handling.
+            _logger.LogInformation("Creating new Entity. Id : " + qbcustomer?.Id);
             try
             {
                 QuickBooksInvoiceProductAgent entitySaved = await _serv.Save(qbcustomer);
@@ -90,8 +90,8 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         [HttpPut]
         public async Task<IActionResult> Put([FromBody]QuickBooksInvoiceProductAgent entity)
         {
-            // Same as in Post: a null body fails outside the try block.
-            _logger.LogInformation("Updating Entity. Id : " + entity.Id);
+            // Same as in Post: this runs before the try block, so a null body must not throw here.
+            _logger.LogInformation("Updating Entity. Id : " + entity?.Id);
             try
             {
                 QuickBooksInvoiceProductAgent entityupdated = await _serv.Update(entity);
