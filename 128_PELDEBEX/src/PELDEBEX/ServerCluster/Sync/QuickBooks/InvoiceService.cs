@@ -116,11 +116,11 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
                 // other is updated.
                 if (string.IsNullOrWhiteSpace(p.Id))
                 {
-                    paymentInfo = SavePayment(p);
+                    paymentInfo = await _invoicePaymentService.Save(p);
                 }
                 else
                 {
-                    paymentInfo = UpdatePayment(p);
+                    paymentInfo = await _invoicePaymentService.Update(p);
                 }
             }
 
