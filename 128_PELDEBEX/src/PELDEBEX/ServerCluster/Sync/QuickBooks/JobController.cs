@@ -81,10 +81,9 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         [HttpPost]
         public async Task<IActionResult> Post([FromBody]QuickBooksJobAgent qbcustomer)
         {
-            // These lines sit outside the try, so a missing or unbindable body makes them throw
-            // and the catch below never logs it.
-            Logger.LogInformation("Id : " + qbcustomer.Id);
-            Logger.LogInformation("PayerName: " + qbcustomer.JobName);
+            // These lines sit outside the try, so they must not throw on a missing or unbindable body.
+            Logger.LogInformation("Id : " + qbcustomer?.Id);
+            Logger.LogInformation("PayerName: " + qbcustomer?.JobName);
 
             try
             {
@@ -101,7 +100,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         [HttpPut]
         public async Task<IActionResult> Put([FromBody]QuickBooksJobAgent entity)
         {
-            Logger.LogInformation("Customer: " + entity.JobName);
+            Logger.LogInformation("Customer: " + entity?.JobName);
             try
             {
                 var response = await this.jobService.Update(entity);
