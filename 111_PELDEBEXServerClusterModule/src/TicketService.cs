@@ -228,10 +228,10 @@ namespace PELDEBEX.ServerCluster.Module
                 }
             }
 
-            // Unlike Save, an empty contact Id is not filtered out here.
+            // As in Save, an empty contact Id is filtered out here.
             foreach (var addContact in
                 ticket.Contacts.Where(
-                    addContact => ticketToContacts.All(o => o.ContactId != addContact.Id)))
+                    addContact => addContact.Id != Guid.Empty && ticketToContacts.All(o => o.ContactId != addContact.Id)))
             {
                 var ticketToContact = new TicketToContact { TicketId = ticket.Id, ContactId = addContact.Id };
                 this.m_ticketToContactDao.Save(ticketToContact);
@@ -251,7 +251,7 @@ namespace PELDEBEX.ServerCluster.Module
             foreach (var addCompany in
                 ticket.Companies.Where(
                     addCompany =>
-                    ticketToCompanys.All(o => o.CompanyId != addCompany.Id)))
+                    addCompany.Id != Guid.Empty && ticketToCompanys.All(o => o.CompanyId != addCompany.Id)))
             {
                 var ticketToCompany = new TicketToCompany { TicketId = ticket.Id, CompanyId = addCompany.Id };
                 this.m_ticketToCompanyDao.Save(ticketToCompany);
