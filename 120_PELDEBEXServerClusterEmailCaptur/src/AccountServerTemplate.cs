@@ -84,7 +84,11 @@ namespace PELDEBEX.ServerCluster.Email.Capture
             [MethodImpl(MethodImplOptions.NoInlining)]
             get => _incomingServer;
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set => _incomingServer = value;
+            set
+            {
+                _incomingServer = value;
+                m_incomingServerId = value?.Id ?? m_incomingServerId;
+            }
         }
 
         // While a server object is attached, its Id wins and the stored id is ignored. Example: a
@@ -107,7 +111,11 @@ namespace PELDEBEX.ServerCluster.Email.Capture
             [MethodImpl(MethodImplOptions.NoInlining)]
             get => _outgoingServer;
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set => _outgoingServer = value;
+            set
+            {
+                _outgoingServer = value;
+                m_outgoingServerId = value?.Id ?? m_outgoingServerId;
+            }
         }
 
         // Same rule as IncomingServerId: an attached OutgoingServer supplies the id, and the
