@@ -134,8 +134,9 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 			wordPressOpportunity.CustomField7 = opportunity.CustomField7;
 			wordPressOpportunity.CustomField8 = opportunity.CustomField8;
 			// Only one reminder of each type fits, so a later reminder of the same type overwrites
-			// an earlier one. Other types are ignored. An existing record keeps reminder values
-			// that are not overwritten here.
+			// an earlier one. Other types are ignored. A reminder type with no reminder is cleared.
+			wordPressOpportunity.PopupReminderType = null;
+			wordPressOpportunity.EmailReminderType = null;
 			if (opportunity.Reminders.Count > 0)
 			{
 				foreach (var reminder in opportunity.Reminders)
