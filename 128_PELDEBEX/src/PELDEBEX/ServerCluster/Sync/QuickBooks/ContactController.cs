@@ -72,10 +72,10 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         [HttpPost]
         public async Task<IActionResult> Post([FromBody] QuickBooksCustomerAgent qbcustomer)
         {
-            // Logged before the try, so a missing body (null qbcustomer) throws here and escapes
-            // the 500 handler instead of being caught.
-            _logger.LogInformation($"Add {qbcustomer.Id}");
-            _logger.LogInformation($"Add {qbcustomer.FirstName}");
+            // Logged before the try, so a missing body (null qbcustomer) must not throw here; it
+            // would escape the 500 handler.
+            _logger.LogInformation($"Add {qbcustomer?.Id}");
+            _logger.LogInformation($"Add {qbcustomer?.FirstName}");
 
             try
             {
@@ -94,9 +94,8 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         [HttpPut]
         public async Task<IActionResult> Put([FromBody] QuickBooksCustomerAgent entity)
         {
-            // Same as Post: logging sits outside the try, so a null entity fails before the error
-            // handler and is not logged as a save error.
-            _logger.LogInformation($"Save {entity.FullName}");
+            // Same as Post: logging sits outside the try, so a null entity must not throw here.
+            _logger.LogInformation($"Save {entity?.FullName}");
 
             try
             {
