@@ -228,7 +228,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
 
         public async Task<QuickBooksCustomFieldDictionaryAgent> UpdateAllCustomField(string ownerId, QuickBooksCustomFieldDictionaryAgent entity)
         {
-            if (entity == null) return null;
+            if (entity?.CustomFieldDictionary == null) return null;
 
             QuickBooksCustomFieldDictionarySettingAgent item = new QuickBooksCustomFieldDictionarySettingAgent()
             {
