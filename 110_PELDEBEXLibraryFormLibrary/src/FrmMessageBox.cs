@@ -157,7 +157,7 @@ namespace PELDEBEX.Library.FormLibrary
 
         public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, int count, out bool ifApplyAll)
         {
-            FrmMessageBox fmb = new FrmMessageBox();
+            using FrmMessageBox fmb = new FrmMessageBox();
             DialogResult[] DrSets = FormUtils.SwitchButtons(buttons);
             Icon ImageList = FormUtils.SwitchIcons(icon);
 
@@ -172,7 +172,7 @@ namespace PELDEBEX.Library.FormLibrary
 
         public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, string checkAllMessage, out bool ifApplyAll)
         {
-            FrmMessageBox fmb = new FrmMessageBox();
+            using FrmMessageBox fmb = new FrmMessageBox();
             DialogResult[] DrSets = FormUtils.SwitchButtons(buttons);
             Icon ImageList = FormUtils.SwitchIcons(icon);
 
