@@ -73,7 +73,7 @@ namespace PELDEBEX.ServerCluster.Module
         public byte[] Read(Guid binaryFileId)
         {
             var entity = binaryFileDao.Get(binaryFileId);
-            return entity == null ? null : File.ReadAllBytes(Path.Combine(binaryDepotService.GetDepotPath(), entity.ObjectPath));
+            return entity == null ? null : File.ReadAllBytes(Path.Combine(binaryDepotService.GetDepotPath(), entity.ObjectPath.TrimStart(Path.DirectorySeparatorChar)));
         }
     }
 }
