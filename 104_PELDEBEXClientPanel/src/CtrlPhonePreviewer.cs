@@ -153,8 +153,9 @@ namespace PELDEBEX.Client.Panel
             // so those fields and the direction icon are hidden.
             m_tbxClientNumber.Visible = m_tbxDuration.Visible = m_txtServerNumber.Visible = m_pbxClientNumber.Visible = Entity.Id != Guid.Empty;
 
-            // Only incoming and outgoing calls set the icon; any other direction leaves whatever
-            // image was there before.
+            // The icon is cleared first, so a direction other than incoming or outgoing shows no
+            // icon.
+            m_pbxClientNumber.Image = null;
             if (Entity.Direction == ItemDirection.Incoming)
             {
                 m_pbxClientNumber.Image = ControlIconList.ImageList.Images[ControlIconList.Incoming];
