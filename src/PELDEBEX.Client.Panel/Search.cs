@@ -167,7 +167,9 @@ namespace PELDEBEX.Client.Search.Main
 
         public void SetConditions(IList<Condition> conditions)
         {
+            var oldQueries = pnlQueries.Controls.Cast<Control>().ToList();
             pnlQueries.Controls.Clear();
+            oldQueries.ForEach(query => query.Dispose());
             foreach (var condition in conditions)
                 AddQuery(condition);
         }
