@@ -381,10 +381,6 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
             // The estimate is always marked active on update.
             e.IsActive.SetValue(true);
             e.TxnDate.SetValue(m.Date);
-            // TermName is set here only when it is not blank, and set again below under the same
-            // condition. A blank or null TermName therefore leaves TermsRef.FullName unset.
-            if (!string.IsNullOrWhiteSpace(m.TermName))
-                e.TermsRef.FullName.SetValue(m.TermName);
             e.BillAddress.Addr1.SetValue(m.BillAddrLine1);
             e.BillAddress.Addr2.SetValue(m.BillAddrLine2);
             e.BillAddress.Addr3.SetValue(m.BillAddrLine3);

@@ -459,11 +459,6 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
             invoiceMod.TxnDate.SetValue(invoice.Date);
             invoiceMod.DueDate.SetValue(invoice.DueDate);
 
-            // TermsRef is set here only when TermName is not blank, matching the check further
-            // down.
-            if (!string.IsNullOrWhiteSpace(invoice.TermName))
-                invoiceMod.TermsRef.FullName.SetValue(invoice.TermName);
-
             #region Bill Address
 
             invoiceMod.BillAddress.Addr1.SetValue(invoice.BillAddrLine1);
