@@ -77,18 +77,6 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
             return retval;
         }
 
-        private QuickBooksPaymentAgent SavePayment(QuickBooksPaymentAgent e)
-        {
-            var retval = _invoicePaymentService.Save(e).Result;
-            return retval;
-        }
-
-        private QuickBooksPaymentAgent UpdatePayment(QuickBooksPaymentAgent e)
-        {
-            var retval = _invoicePaymentService.Update(e).Result;
-            return retval;
-        }
-
         public async Task<QuickBooksInvoiceAgent> Update(QuickBooksInvoiceAgent entity)
         {
             QuickBooksInvoiceAgent retval = null;
