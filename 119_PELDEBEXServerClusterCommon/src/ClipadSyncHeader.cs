@@ -1,6 +1,7 @@
 using System;
 using System.Data.SqlTypes;
 using System.Collections.Generic;
+using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.ServerCluster.Common
 {
@@ -49,7 +50,7 @@ namespace PELDEBEX.ServerCluster.Common
          set
          {
             //Need to lop off millisecond to compare apples  n apples from JalneLix and Google.
-            m_lastModified = value.AddTicks( -( value.Ticks % TimeSpan.TicksPerSecond ) );
+            m_lastModified = value.TrimMillSeconds();
          }
       }
       public DateTime LastSync { get; set; }

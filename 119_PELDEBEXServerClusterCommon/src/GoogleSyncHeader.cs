@@ -1,5 +1,6 @@
 using System;
 using PELDEBEX.ServerCluster.Object;
+using PELDEBEX.Utils.Common;
 using System.Collections.Generic;
 using System.Data.SqlTypes;
 
@@ -101,7 +102,7 @@ namespace PELDEBEX.ServerCluster.Common
 			set
 			{
 				// Just cut off any milliseconds, we don't have the resolution for it anyway
-				m_lastModified = value.AddTicks(-(value.Ticks % TimeSpan.TicksPerSecond));
+				m_lastModified = value.TrimMillSeconds();
 			}
 		}
 

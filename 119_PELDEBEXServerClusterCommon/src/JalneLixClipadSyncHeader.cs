@@ -36,7 +36,7 @@ namespace PELDEBEX.ServerCluster.Common
          set
          {
             //Need to lop off millisecond to compare apples and apples from JalneLix and Clipad.
-            m_lastSyncExternal = value.AddTicks( -( value.Ticks % TimeSpan.TicksPerSecond ) );
+            m_lastSyncExternal = value.TrimMillSeconds();
          }
       }
       public IList< string > GetUniqueKeys()

@@ -49,7 +49,7 @@ namespace PELDEBEX.ServerCluster.Common
 			set
 			{
 				// Just cut off any milliseconds, we don't have the resolution for it anyway
-				m_lastSyncExternal = value.AddTicks(-(value.Ticks % TimeSpan.TicksPerSecond));
+				m_lastSyncExternal = value.TrimMillSeconds();
 			}
 		}
 
