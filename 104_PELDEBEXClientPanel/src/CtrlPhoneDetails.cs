@@ -107,7 +107,7 @@ namespace PELDEBEX.Client.Panel
             // Stages are added only when PhoneStages is not null. The
             // item list is cleared first so rebinding does not pile up stages from earlier calls.
             if (viewModel.PhoneStages != null)
-                cboStatus.Properties.Items.AddRange(viewModel.PhoneStages?.Select(x => new DevExpress.XtraEditors.Controls.ComboBoxItem(x))?.ToList());
+                cboStatus.Properties.Items.AddRange(viewModel.PhoneStages.Select(x => new DevExpress.XtraEditors.Controls.ComboBoxItem(x)).ToList());
             // The direction icon is cleared first, so a direction that is
             // neither Inbound nor Outbound shows no icon.
             picDirection.Image = null;
