@@ -417,11 +417,6 @@ namespace PELDEBEX.Client.Entity
                 if (m_addedItems.ContainsKey(theEntityItem))
                 {
                     m_addedItems.Remove(theEntityItem);
-                    // An added item outside the baseline has nothing to mark removed, so the removed check is skipped.
-                    if (!m_checkedItems.ContainsKey(theEntityItem))
-                    {
-                        return;
-                    }
                 }
                 // if the item exists in the CheckedItems -> mark them Removed
                 if (m_checkedItems.ContainsKey(theEntityItem))
