@@ -127,8 +127,8 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         public override int GetHashCode()
         {
             return ((((base.GetHashCode() * 397
-                    ^ (ExternalId?.GetHashCode() ?? 0)) * 397
-                    ^ (AccountId?.GetHashCode() ?? 0)) * 397
+                    ^ ExternalId.GetObjectHashCode()) * 397
+                    ^ AccountId.GetObjectHashCode()) * 397
                     ^ ModifiedOn.GetHashCode()) * 397
                     ^ IsRemoved.GetHashCode()) * 397
                     ^ EntityJsonString.GetObjectHashCode();
