@@ -63,7 +63,13 @@ public class RDOSessionUtils
     /// <summary> 退出并释放会话											</summary>
     public static void LogoutAndDispose(RDOSession session)
     {
-        LogoutSession(session);
-        RDOObjectUtils.ReleaseComObject(session);
+        try
+        {
+            LogoutSession(session);
+        }
+        finally
+        {
+            RDOObjectUtils.ReleaseComObject(session);
+        }
     }
 }

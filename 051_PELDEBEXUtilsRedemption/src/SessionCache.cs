@@ -29,20 +29,8 @@ namespace PELDEBEX.Utils.Redemption
         {
             using (TimedLock.Lock(_sessionCache))
             {
-                var session = RedemptionLoader.new_RDOSession();
-
-                try
-                {
-                    _passwordCache.TryGetValue(profile, out var passWord);
-                    RDOSessionUtils.LoginSession(session, profile, passWord);
-                }
-                catch
-                {
-                    RDOObjectUtils.ReleaseComObject(session);
-                    throw;
-                }
-
-                return session;
+                _passwordCache.TryGetValue(profile, out var passWord);
+                return RDOSessionUtils.CreateAndLogin(profile, passWord);
             }
         }
 
@@ -55,14 +43,7 @@ namespace PELDEBEX.Utils.Redemption
         {
             try
             {
-                try
-                {
-                    RDOSessionUtils.LogoutSession(rdoSession);
-                }
-                finally
-                {
-                    RDOObjectUtils.ReleaseComObject(rdoSession);
-                }
+                RDOSessionUtils.LogoutAndDispose(rdoSession);
             }
             catch (Exception ex)
             {
