@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 
 using PELDEBEX.Utils.Common;
@@ -11,18 +12,16 @@ namespace PELDEBEX.ServerCluster.Module
     public class AccountValidatorFactory : IAccountValidatorFactory
     {
         private readonly object m_factoryLock = new object();
-        private readonly IDictionary<Type, IAccountValidator> m_validates = new Dictionary<Type, IAccountValidator>();
+        private readonly IDictionary<Type, IAccountValidator> m_validates = new ConcurrentDictionary<Type, IAccountValidator>();
 
         #region IAccountValidatorFactory Members
 
         public IAccountValidator GetValidator(Type accountType, IAccountDao accountDao)
         {
             IAccountValidator validator;
-            // First read is also taken under the lock; the lock is taken again on a cache miss.
-            using (TimedLock.Lock(m_factoryLock))
-            {
-                m_validates.TryGetValue(accountType, out validator);
-            }
+            // Unlocked first read, safe on the concurrent dictionary; the lock is taken only on a
+            // cache miss.
+            m_validates.TryGetValue(accountType, out validator);
 
             if (validator == null)
             {
