@@ -20,7 +20,7 @@ namespace PELDEBEX.Client.Panel
         #region Members
 
         IContainer components = null;
-        private AxWMPLib.AxWindowsMediaPlayer X8rHQyVni;
+        private AxWMPLib.AxWindowsMediaPlayer mediaPlayer;
 
         #endregion
 
@@ -76,7 +76,7 @@ namespace PELDEBEX.Client.Panel
 
         void AttachEvents()
         {
-            X8rHQyVni.MediaError += new AxWMPLib._WMPOCXEvents_MediaErrorEventHandler(MediaPlayer_MediaError);
+            mediaPlayer.MediaError += new AxWMPLib._WMPOCXEvents_MediaErrorEventHandler(MediaPlayer_MediaError);
         }
 
         #endregion
@@ -159,19 +159,19 @@ namespace PELDEBEX.Client.Panel
             {
                 // The URL is set before enabling. Autostart was turned off in ResetMediaPlayer, so
                 // assigning the URL only loads the media and playback waits for the user.
-                X8rHQyVni.URL = ServerProvider.Server.PhoneDB.ReadPath(guidFileId);
-                X8rHQyVni.Enabled = true;
+                mediaPlayer.URL = ServerProvider.Server.PhoneDB.ReadPath(guidFileId);
+                mediaPlayer.Enabled = true;
             }
             else
             {
                 // With no file, the player is disabled and emptied so that media from a previously
                 // bound call cannot stay loaded or keep playing when this control is reused for
                 // another entity.
-                X8rHQyVni.Enabled = false;
-                X8rHQyVni.URL = null;
-                X8rHQyVni.Ctlcontrols.stop();
-                X8rHQyVni.close();
-                X8rHQyVni.currentPlaylist.clear();
+                mediaPlayer.Enabled = false;
+                mediaPlayer.URL = null;
+                mediaPlayer.Ctlcontrols.stop();
+                mediaPlayer.close();
+                mediaPlayer.currentPlaylist.clear();
             }
 
             // The name and number are joined only when both are non-blank; otherwise just the
@@ -188,10 +188,10 @@ namespace PELDEBEX.Client.Panel
         {
             // Autostart is disabled before anything is loaded, so binding a call never plays audio
             // on its own.
-            X8rHQyVni.settings.autoStart = false;
-            X8rHQyVni.Ctlcontrols.stop();
-            X8rHQyVni.close();
-            X8rHQyVni.currentPlaylist.clear();
+            mediaPlayer.settings.autoStart = false;
+            mediaPlayer.Ctlcontrols.stop();
+            mediaPlayer.close();
+            mediaPlayer.currentPlaylist.clear();
         }
 
         /// <summary>
@@ -229,7 +229,7 @@ namespace PELDEBEX.Client.Panel
         void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CtrlPhoneDetails));
-            X8rHQyVni = new AxWMPLib.AxWindowsMediaPlayer();
+            mediaPlayer = new AxWMPLib.AxWindowsMediaPlayer();
             this.m_pnlDetails = new DevExpress.XtraEditors.PanelControl();
             this.m_tlpDetails = new System.Windows.Forms.TableLayoutPanel();
             this.xclStatus = new DevExpress.XtraEditors.LabelControl();
@@ -255,7 +255,7 @@ namespace PELDEBEX.Client.Panel
             this.m_pnlLinkedTo = new DevExpress.XtraEditors.PanelControl();
             ((System.ComponentModel.ISupportInitialize)(m_bdsViewModel)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(m_bdsEntity)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(X8rHQyVni)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(mediaPlayer)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.m_pnlDetails)).BeginInit();
             this.m_pnlDetails.SuspendLayout();
             this.m_tlpDetails.SuspendLayout();
@@ -278,16 +278,16 @@ namespace PELDEBEX.Client.Panel
             this.m_pnlLinkedTo.SuspendLayout();
             this.SuspendLayout();
             // 
-            // X8rHQyVni
+            // mediaPlayer
             // 
-            this.X8rHQyVni.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            this.mediaPlayer.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.X8rHQyVni.Enabled = true;
-            this.X8rHQyVni.Location = new System.Drawing.Point(13, 256);
-            this.X8rHQyVni.Name = "X8rHQyVni";
-            this.X8rHQyVni.OcxState = ((System.Windows.Forms.AxHost.State)(resources.GetObject("X8rHQyVni.OcxState")));
-            this.X8rHQyVni.Size = new System.Drawing.Size(598, 45);
-            this.X8rHQyVni.TabIndex = 19;
+            this.mediaPlayer.Enabled = true;
+            this.mediaPlayer.Location = new System.Drawing.Point(13, 256);
+            this.mediaPlayer.Name = "mediaPlayer";
+            this.mediaPlayer.OcxState = ((System.Windows.Forms.AxHost.State)(resources.GetObject("X8rHQyVni.OcxState")));
+            this.mediaPlayer.Size = new System.Drawing.Size(598, 45);
+            this.mediaPlayer.TabIndex = 19;
             // 
             // m_pnlDetails
             // 
@@ -614,13 +614,13 @@ namespace PELDEBEX.Client.Panel
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.m_sccSplit);
-            this.Controls.Add(this.X8rHQyVni);
+            this.Controls.Add(this.mediaPlayer);
             this.Name = "CtrlPhoneDetails";
             this.Padding = new System.Windows.Forms.Padding(10);
             this.Size = new System.Drawing.Size(622, 308);
             ((System.ComponentModel.ISupportInitialize)(m_bdsViewModel)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(m_bdsEntity)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(X8rHQyVni)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(mediaPlayer)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.m_pnlDetails)).EndInit();
             this.m_pnlDetails.ResumeLayout(false);
             this.m_pnlDetails.PerformLayout();
