@@ -297,7 +297,7 @@ namespace PELDEBEX.Client.Panel
             this.m_pnlDetails.Controls.Add(this.m_tlpDetails);
             this.m_pnlDetails.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_pnlDetails.Location = new System.Drawing.Point(0, 0);
-            this.m_pnlDetails.Name = "KZ22YwV5Y";
+            this.m_pnlDetails.Name = "m_pnlDetails";
             this.m_pnlDetails.Size = new System.Drawing.Size(291, 235);
             this.m_pnlDetails.TabIndex = 87;
             // 
@@ -326,7 +326,7 @@ namespace PELDEBEX.Client.Panel
             this.m_tlpDetails.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_tlpDetails.Location = new System.Drawing.Point(2, 2);
             this.m_tlpDetails.Margin = new System.Windows.Forms.Padding(3, 6, 3, 3);
-            this.m_tlpDetails.Name = "L7JoSqZvV";
+            this.m_tlpDetails.Name = "m_tlpDetails";
             this.m_tlpDetails.RowCount = 8;
             this.m_tlpDetails.RowStyles.Add(new System.Windows.Forms.RowStyle());
             this.m_tlpDetails.RowStyles.Add(new System.Windows.Forms.RowStyle());
@@ -382,7 +382,7 @@ namespace PELDEBEX.Client.Panel
             // 
             this.txtFrom.Location = new System.Drawing.Point(80, 28);
             this.txtFrom.Margin = new System.Windows.Forms.Padding(3, 4, 3, 3);
-            this.txtFrom.Name = "GRN9hJ9EK";
+            this.txtFrom.Name = "txtFrom";
             this.txtFrom.Properties.Appearance.BackColor = System.Drawing.SystemColors.Window;
             this.txtFrom.Properties.Appearance.Options.UseBackColor = true;
             this.txtFrom.Properties.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
@@ -407,7 +407,7 @@ namespace PELDEBEX.Client.Panel
             // 
             this.txtTo.Location = new System.Drawing.Point(80, 53);
             this.txtTo.Margin = new System.Windows.Forms.Padding(3, 4, 3, 3);
-            this.txtTo.Name = "DinxCvwUQ";
+            this.txtTo.Name = "txtTo";
             this.txtTo.Properties.Appearance.BackColor = System.Drawing.SystemColors.Window;
             this.txtTo.Properties.Appearance.Options.UseBackColor = true;
             this.txtTo.Properties.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
@@ -471,7 +471,7 @@ namespace PELDEBEX.Client.Panel
             // 
             this.txtStartTime.Location = new System.Drawing.Point(80, 78);
             this.txtStartTime.Margin = new System.Windows.Forms.Padding(3, 4, 3, 3);
-            this.txtStartTime.Name = "Di1YUub8C";
+            this.txtStartTime.Name = "txtStartTime";
             this.txtStartTime.Properties.Appearance.BackColor = System.Drawing.SystemColors.Window;
             this.txtStartTime.Properties.Appearance.Options.UseBackColor = true;
             this.txtStartTime.Properties.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
@@ -483,7 +483,7 @@ namespace PELDEBEX.Client.Panel
             // 
             this.txtEndTime.Location = new System.Drawing.Point(80, 103);
             this.txtEndTime.Margin = new System.Windows.Forms.Padding(3, 4, 3, 3);
-            this.txtEndTime.Name = "eOL8Y5q7j";
+            this.txtEndTime.Name = "txtEndTime";
             this.txtEndTime.Properties.Appearance.BackColor = System.Drawing.SystemColors.Window;
             this.txtEndTime.Properties.Appearance.Options.UseBackColor = true;
             this.txtEndTime.Properties.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
@@ -495,7 +495,7 @@ namespace PELDEBEX.Client.Panel
             // 
             this.txtDuration.Location = new System.Drawing.Point(80, 128);
             this.txtDuration.Margin = new System.Windows.Forms.Padding(3, 4, 3, 3);
-            this.txtDuration.Name = "d7US6qspR";
+            this.txtDuration.Name = "txtDuration";
             this.txtDuration.Properties.Appearance.BackColor = System.Drawing.SystemColors.Window;
             this.txtDuration.Properties.Appearance.Options.UseBackColor = true;
             this.txtDuration.Properties.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
@@ -507,7 +507,7 @@ namespace PELDEBEX.Client.Panel
             // 
             this.txtTitle.Location = new System.Drawing.Point(80, 153);
             this.txtTitle.Margin = new System.Windows.Forms.Padding(3, 4, 3, 3);
-            this.txtTitle.Name = "wQmgpCcuh";
+            this.txtTitle.Name = "txtTitle";
             this.txtTitle.Properties.Appearance.BackColor = System.Drawing.SystemColors.Window;
             this.txtTitle.Properties.Appearance.Options.UseBackColor = true;
             this.txtTitle.Properties.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
@@ -530,7 +530,7 @@ namespace PELDEBEX.Client.Panel
             this.picDirection.Cursor = System.Windows.Forms.Cursors.Default;
             this.picDirection.Location = new System.Drawing.Point(1, -3);
             this.picDirection.Margin = new System.Windows.Forms.Padding(0);
-            this.picDirection.Name = "zOseWXpn6";
+            this.picDirection.Name = "picDirection";
             this.picDirection.Properties.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
             this.picDirection.Properties.NullText = "図";
             this.picDirection.Properties.ReadOnly = true;
@@ -543,7 +543,7 @@ namespace PELDEBEX.Client.Panel
             // txtClientNumber
             // 
             this.txtClientNumber.Location = new System.Drawing.Point(26, 0);
-            this.txtClientNumber.Name = "qnxuORSOJ";
+            this.txtClientNumber.Name = "txtClientNumber";
             this.txtClientNumber.Properties.Appearance.BackColor = System.Drawing.SystemColors.Window;
             this.txtClientNumber.Properties.Appearance.Options.UseBackColor = true;
             this.txtClientNumber.Properties.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
@@ -555,7 +555,7 @@ namespace PELDEBEX.Client.Panel
             // 
             this.cboStatus.Dock = System.Windows.Forms.DockStyle.Fill;
             this.cboStatus.Location = new System.Drawing.Point(80, 177);
-            this.cboStatus.Name = "kxMv8dUvL";
+            this.cboStatus.Name = "cboStatus";
             this.cboStatus.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cboStatus.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.HideTextEditor;
@@ -566,7 +566,7 @@ namespace PELDEBEX.Client.Panel
             // 
             this.ctrlLinkTo.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ctrlLinkTo.Location = new System.Drawing.Point(2, 2);
-            this.ctrlLinkTo.Name = "pY7hwa7aJ";
+            this.ctrlLinkTo.Name = "ctrlLinkTo";
             this.ctrlLinkTo.Size = new System.Drawing.Size(292, 231);
             this.ctrlLinkTo.TabIndex = 0;
             // 
@@ -576,7 +576,7 @@ namespace PELDEBEX.Client.Panel
             | System.Windows.Forms.AnchorStyles.Right)));
             this.m_sccSplit.FixedPanel = DevExpress.XtraEditors.SplitFixedPanel.None;
             this.m_sccSplit.Location = new System.Drawing.Point(14, 13);
-            this.m_sccSplit.Name = "stvFLyguL";
+            this.m_sccSplit.Name = "m_sccSplit";
             // 
             // m_sccSplit.Panel1
             // 
@@ -598,14 +598,14 @@ namespace PELDEBEX.Client.Panel
             this.m_sccSplit.Size = new System.Drawing.Size(597, 235);
             this.m_sccSplit.SplitterPosition = 291;
             this.m_sccSplit.TabIndex = 111;
-            this.m_sccSplit.Text = "dwgMfJ7os";
+            this.m_sccSplit.Text = "m_sccSplit";
             // 
             // m_pnlLinkedTo
             // 
             this.m_pnlLinkedTo.Controls.Add(this.ctrlLinkTo);
             this.m_pnlLinkedTo.Dock = System.Windows.Forms.DockStyle.Fill;
             this.m_pnlLinkedTo.Location = new System.Drawing.Point(0, 0);
-            this.m_pnlLinkedTo.Name = "XCkFsmCwV";
+            this.m_pnlLinkedTo.Name = "m_pnlLinkedTo";
             this.m_pnlLinkedTo.Size = new System.Drawing.Size(296, 235);
             this.m_pnlLinkedTo.TabIndex = 1;
             // 
