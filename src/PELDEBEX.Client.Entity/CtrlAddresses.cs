@@ -77,11 +77,11 @@ public class CtrlAddresses : UIElement<IList<PostAddress>>
 		addressControls.Add(ctrlAddress);
 		ctrlAddress.SetAsDefaultClick += SetAsDefaultClick;
 		ctrlAddress.DeleteClicked += DeleteAddress;
-		int num = tplMain.RowStyles.Count - 1;
+		int row = tplMain.RowStyles.Count - 1;
 		// The extra pixel leaves room between stacked address rows.
-		tplMain.RowStyles.Insert(num, new RowStyle(SizeType.Absolute, (float)ctrlAddress.Height + 1f));
+		tplMain.RowStyles.Insert(row, new RowStyle(SizeType.Absolute, (float)ctrlAddress.Height + 1f));
 		tplMain.SetCellPosition(btnAddSingleAddress, new TableLayoutPanelCellPosition(0, tplMain.RowStyles.Count - 1));
-		tplMain.Controls.Add(ctrlAddress, 0, num);
+		tplMain.Controls.Add(ctrlAddress, 0, row);
 		return ctrlAddress;
 	}
 
@@ -104,16 +104,16 @@ public class CtrlAddresses : UIElement<IList<PostAddress>>
 		RemoveAddressControl((CtrlAddress)sender);
 		if (addressControls.Count > 0)
 		{
-			bool flag = false;
+			bool hasDefault = false;
 			foreach (CtrlAddress addressControl in addressControls)
 			{
 				if (addressControl.Data.IsDefault)
 				{
-					flag = true;
+					hasDefault = true;
 					break;
 				}
 			}
-			if (!flag)
+			if (!hasDefault)
 			{
 				PostAddress data = addressControls[0].Data;
 				data.IsDefault = true;
@@ -146,14 +146,14 @@ public class CtrlAddresses : UIElement<IList<PostAddress>>
 	/// </summary>
 	private void SetDesiredHeight()
 	{
-		float num = 0f;
+		float height = 0f;
 		foreach (RowStyle rowStyle in tplMain.RowStyles)
 		{
-			num += rowStyle.Height;
+			height += rowStyle.Height;
 		}
 		if (this.DesiredHeightChanged != null)
 		{
-			this.DesiredHeightChanged(this, (int)Math.Ceiling(num));
+			this.DesiredHeightChanged(this, (int)Math.Ceiling(height));
 		}
 	}
 
@@ -193,17 +193,17 @@ public class CtrlAddresses : UIElement<IList<PostAddress>>
 				}
 			}
 			SetDesiredHeight();
-			bool flag = false;
+			bool hasDefault = false;
 			for (int k = 0; k < value.Count; k++)
 			{
 				addressControls[k].Data = value[k];
 				if (value[k].IsDefault)
 				{
-					flag = true;
+					hasDefault = true;
 				}
 			}
 			// Incoming data with no default gets its first address marked as default.
-			if (addressControls.Count > 0 && !flag)
+			if (addressControls.Count > 0 && !hasDefault)
 			{
 				PostAddress data = addressControls[0].Data;
 				data.IsDefault = true;

@@ -327,7 +327,7 @@ namespace PELDEBEX.Client.Panel
 
             foreach (InvoiceItemTax invoiceItemTax in invoiceItem.Taxes)
             {
-                bool flag = false;
+                bool found = false;
 
                 foreach (CheckedListBoxItem chkItem in _chkTaxList.Items)
                 {
@@ -338,13 +338,13 @@ namespace PELDEBEX.Client.Panel
                     if (tax.Name == invoiceItemTax.Tax.Name && tax.Rate == invoiceItemTax.Tax.Rate)
                     {
                         chkItem.CheckState = CheckState.Checked;
-                        flag = true;
+                        found = true;
 
                         break;
                     }
                 }
 
-                if (!flag)
+                if (!found)
                 {
                     _chkTaxList.Items.Add(invoiceItemTax.Tax, $"{invoiceItemTax.Tax.Name} ({invoiceItemTax.Tax.Rate})", CheckState.Checked, true);
                 }
@@ -705,20 +705,20 @@ namespace PELDEBEX.Client.Panel
             // Display Currency
             if (entity.DisplayCurrency is not null)
             {
-                bool flag = false;
+                bool found = false;
 
                 foreach (Currency displayCurrency in _ddlDisplayCurrency.Properties.Items)
                 {
                     if (entity.DisplayCurrency.Id == displayCurrency.Id)
                     {
-                        flag = true;
+                        found = true;
                         break;
                     }
                 }
 
                 // A stored display currency that is not in the offered list is added and selected,
                 // so an existing invoice still shows its currency.
-                if (!flag)
+                if (!found)
                 {
                     Currency? currency = PropertyGlobal.Currencies.SingleOrDefault(e => e.Id == _invoice.DisplayCurrency.Id);
 
@@ -736,7 +736,7 @@ namespace PELDEBEX.Client.Panel
             // Bind Taxes
             foreach (InvoiceTax tax in entity.Taxes)
             {
-                bool flag = false;
+                bool found = false;
 
                 foreach (CheckedListBoxItem chkItem in _checkedComboBoxTax.Properties.Items)
                 {
@@ -747,12 +747,12 @@ namespace PELDEBEX.Client.Panel
                     if (t.Name == tax.Tax.Name && t.Rate == tax.Tax.Rate)
                     {
                         chkItem.CheckState = CheckState.Checked;
-                        flag = true;
+                        found = true;
                         break;
                     }
                 }
 
-                if (!flag)
+                if (!found)
                 {
                     _checkedComboBoxTax.Properties.Items.Add(tax.Tax, $"{tax.Tax.Name} ({tax.Tax.Rate})", CheckState.Checked, true);
                 }
@@ -761,7 +761,7 @@ namespace PELDEBEX.Client.Panel
             // Bind discount
             if (entity.Discount is not null)
             {
-                bool flag = false;
+                bool found = false;
 
                 foreach (ImageComboBoxItem cd in _ddbDiscount.Properties.Items)
                 {
@@ -773,13 +773,13 @@ namespace PELDEBEX.Client.Panel
                         discount.Value == entity.Discount.Value)
                     {
                         _ddbDiscount.SelectedItem = cd;
-                        flag = true;
+                        found = true;
 
                         break;
                     }
                 }
 
-                if (!flag)
+                if (!found)
                 {
                     ImageComboBoxItem newItem = new ImageComboBoxItem(entity.Discount);
                     _ddbDiscount.Properties.Items.Add(newItem);

@@ -75,7 +75,7 @@ public class CtrlSMSTag : CtrlBase, IBindable<CtrlSMSTagViewModel>
 			oldControl.Dispose();
 		}
 		IList<BulkSMSTagInfo> tagInfos = vm.TagInfos;
-		int num = 0;
+		int top = 0;
 		foreach (BulkSMSTagInfo tagInfo in tagInfos)
 		{
 			DevExpress.XtraEditors.CheckEdit checkEdit = new DevExpress.XtraEditors.CheckEdit();
@@ -84,8 +84,8 @@ public class CtrlSMSTag : CtrlBase, IBindable<CtrlSMSTagViewModel>
 			checkEdit.Height = 21;
 			// The panel flows top-down, so it places each box itself; Location and the running
 			// 21-pixel offset end up overridden.
-			checkEdit.Location = new Point(0, num);
-			num += 21;
+			checkEdit.Location = new Point(0, top);
+			top += 21;
 			checkEdit.Checked = tagInfo.IsSelected;
 			// The handler captures the loop variable, so each box reports its own TagValue.
 			checkEdit.CheckedChanged += delegate(object? sender, EventArgs args)

@@ -1291,16 +1291,16 @@ namespace PELDEBEX.Library.BaseTreeList
             bool dispatchItemSelectionChangedEvent = true;
             if(!ifForce && Selection.Count == _previousSelectedIds.Count)
             {
-                bool flag = true;
+                bool sameSelection = true;
                 foreach(TreeListNode node in Selection)
                 {
                     if(!_previousSelectedIds.Contains(node.Id))
                     {
-                        flag = false;
+                        sameSelection = false;
                         break;
                     }
                 }
-                if(flag)
+                if(sameSelection)
                 {
                     dispatchItemSelectionChangedEvent = false;
                 }
