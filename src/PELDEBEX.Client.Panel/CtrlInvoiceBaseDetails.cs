@@ -380,9 +380,7 @@ namespace PELDEBEX.Client.Panel
 
             if (_invoice.DisplayCurrency == _invoice.Currency)
             {
-                string text = "1";
-
-                _txtExchangeRate.Text = text;
+                _txtExchangeRate.Text = "1";
                 _invoice.ExchangeRate = 1;
             }
             else

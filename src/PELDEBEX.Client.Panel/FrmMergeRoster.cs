@@ -93,14 +93,12 @@ namespace PELDEBEX.Client.Panel
 			// The list is cleared first so that loading again does not leave stale choices behind.
 			repItemBtnPriority.Items.Clear();
 			mergeArgs = args;
-			int num = 0;
+			int priority = 0;
 			foreach (RosterListView rosterListView in args.RosterListViews)
 			{
-				RosterListView obj = rosterListView;
-				int num2 = num + 1;
-				num = num2;
-				obj.Priority = num2;
-				repItemBtnPriority.Items.Add(num);
+				priority++;
+				rosterListView.Priority = priority;
+				repItemBtnPriority.Items.Add(priority);
 			}
 			grdHouses.DataSource = args.RosterListViews;
 
