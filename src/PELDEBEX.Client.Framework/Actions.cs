@@ -123,7 +123,7 @@ namespace PELDEBEX.Client.Framework
             // Typed overloads turn an item type and command into a string key, e.g. TItem
             // System.String with command Save gives "#item=System.String, #command=Save"; the
             // module must register exactly that string.
-            return string.Format("#item={0}, #command={1}", (object)typeof(TItem).FullName, (object)command.ToString());
+            return string.Format("#item={0}, #command={1}", typeof(TItem).FullName, command.ToString());
         }
 
         public static EventArgs PerformAction<TItem, TCommand>(IModule module, TCommand command, object sender, EventArgs e)
