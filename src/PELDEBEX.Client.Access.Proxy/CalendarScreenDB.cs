@@ -4,7 +4,7 @@ using PELDEBEX.Client.Access.Proxy;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Property;
 
-// The calls of the desktop calendar (folder 095) and the Outlook sync (058) on e-mail addresses beside the phone numbers
+// The calls of the desktop calendar (PELDEBEX.Client.Calendar.Main) and the Outlook sync (PELDEBEX.Client.Outlook.Sync) on e-mail addresses beside the phone numbers
 // (SMSDB.cs): an entity's default address and the entities of an address, through the server's e-mail address service.
 namespace PELDEBEX.Client.Access.Cache.Shared
 {

@@ -7,7 +7,7 @@ using PELDEBEX.ServerCluster.Sync.WordPress;
 
 namespace PELDEBEX.ServerCluster.Scan.DB.Interface
 {
-    /// <summary>Scanned documents as the background daemon (040) reads them.</summary>
+    /// <summary>Scanned documents as the background daemon (PELDEBEX.Client.Background.Daemon) reads them.</summary>
     public interface IScanDB
     {
         /// <summary>Fetches a scan's file; returns the path of the local copy.</summary>
@@ -28,7 +28,7 @@ namespace PELDEBEX.Client.Access.Event
 {
     using PELDEBEX.Client.Framework.Default.Types;
 
-    /// <summary>The client's connection state as the background daemon (040) polls it.</summary>
+    /// <summary>The client's connection state as the background daemon (PELDEBEX.Client.Background.Daemon) polls it.</summary>
     public sealed class ClientEvent
     {
         public static ClientEvent Instance { get; } = new ClientEvent();
@@ -39,7 +39,7 @@ namespace PELDEBEX.Client.Access.Event
 
 namespace PELDEBEX.Client.Access.Proxy
 {
-    // The server calls of the background daemon (040) and the WordPress site panel (030), as their callers use them.
+    // The server calls of the background daemon (PELDEBEX.Client.Background.Daemon) and the WordPress site panel (PELDEBEX.Client.WordPressSite.Panel), as their callers use them.
     // Item records reach the server's IItemNewService and the WordPress account calls its WordPressConfigService, both
     // through api/Service, appointment files through the server calendar and the stored files; a scan is a stored file of
     // upload type Scan (BinaryFileUploadType.Scan, IBinaryFileService.DepotFile), read by its id.

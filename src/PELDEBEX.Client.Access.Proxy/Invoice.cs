@@ -8,7 +8,7 @@ using PELDEBEX.ServerCluster.Property;
 
 namespace PELDEBEX.Client.Access.Proxy
 {
-    /// <summary>Invoices and estimates (043): the entity calls, and a save that keeps the kind of document.</summary>
+    /// <summary>Invoices and estimates (the invoice screens of PELDEBEX.Client.Panel): the entity calls, and a save that keeps the kind of document.</summary>
     public interface IInvoiceBaseDB : IEntityDB<InvoiceBase, InvoiceBaseListView>
     {
         InvoiceBase Save(InvoiceBase invoiceBase);

@@ -10,7 +10,7 @@ using Relation = PELDEBEX.ServerCluster.Relation;
 
 namespace PELDEBEX.Client.Access.Cache.Shared
 {
-    // The client caches' calls that the desktop client's Outlook sync (folder 058) makes, as its callers use them:
+    // The client caches' calls that the desktop client's Outlook sync (PELDEBEX.Client.Outlook.Sync) makes, as its callers use them:
     // contacts with their details through the server's contact service, companies by name through its company service, entity
     // relations through the entity relation service; the calls whose server service is not in the first commit refuse,
     // naming the call.

@@ -10,7 +10,7 @@ using PELDEBEX.ServerCluster.Relation;
 
 namespace PELDEBEX.Client.Access.Proxy
 {
-    // The server calls of the desktop client's Outlook sync (folder 058) and calendar (095), as their callers use them: the
+    // The server calls of the desktop client's Outlook sync (PELDEBEX.Client.Outlook.Sync) and calendar (PELDEBEX.Client.Calendar.Main), as their callers use them: the
     // Outlook header-pair and exclusion services of ServerCluster.OutlookSync, the sync-header reads, the server calendar (and the
     // background daemon's appointment files), the CRM categories, the e-mail intake and the item records through api/Service.
 

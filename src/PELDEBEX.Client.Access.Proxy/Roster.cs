@@ -8,7 +8,7 @@ using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.Client.Access.Proxy
 {
-    /// <summary>The roster calls of the desktop screens (038).</summary>
+    /// <summary>The roster calls of the desktop screens (PELDEBEX.Client.Panel).</summary>
     public interface IRosterDB : IEntityDB<Roster, RosterListView>
     {
         Roster Get(Guid id, bool loadExtraFields, CancellationToken token = default(CancellationToken));

@@ -1,5 +1,5 @@
 // The calendar's module layer that the first commit names and does not hold: the names of its modules, actions and
-// events, the action and event arguments, its settings, and the namespaces 095 imports.
+// events, the action and event arguments, its settings, and the namespaces the calendar's files import.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -60,7 +60,7 @@ namespace PELDEBEX.Client.Calendar.Main
 
 namespace PELDEBEX.Client.Calendar.Main
 {
-    /// <summary>The calendar's resources (095 imports them as the Properties namespace, which is declared empty below).</summary>
+    /// <summary>The calendar's resources (the calendar's files import them as the Properties namespace, which is declared empty below).</summary>
     public static class Resources
     {
         /// <summary>The HTML page that an appointment's body text ({0}) is saved in.</summary>
@@ -251,7 +251,7 @@ namespace PELDEBEX.Client.Config
     }
 }
 
-// Namespaces that 095 imports and whose types are in no file of the first commit (and that it uses none of).
+// Namespaces that the calendar's files import and whose types are in no file of the first commit (and that they use none of).
 namespace PELDEBEX.Client.Framework.Default.Module { }
 namespace PELDEBEX.Client.Framework.Library { }
 namespace PELDEBEX.Client.Library { }

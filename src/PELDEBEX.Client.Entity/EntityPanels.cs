@@ -1,4 +1,4 @@
-// The navigator's panel framework that 005 and 107 stand on: a list panel of one kind of entity (the items related to a
+// The navigator's panel framework that the company panels and CtrlEntityList stand on: a list panel of one kind of entity (the items related to a
 // parent entity), the checked list of the pickers, and the hash panel that shows a left panel and the panel of the
 // entities related to its selection.
 using System;

@@ -1,6 +1,6 @@
 namespace PELDEBEX.Client.Outlook.Manager
 {
-    // The agent's entity clients by entity type, as the sync module (058) asks for them.
+    // The agent's entity clients by entity type, as the sync module (PELDEBEX.Client.Outlook.Sync) asks for them.
     public interface IOutlookCalendarService : IOutlookEntityService<OutlookCalendar, OutlookCalendarHeader> { }
 
     public interface IOutlookCategoryService : IOutlookEntityService<OutlookCategory, OutlookCategoryHeader> { }

@@ -1,6 +1,6 @@
 namespace PELDEBEX.Client.Outlook.Manager
 {
-    // The agent's route prefix, header-list suffix and query names (083: api/<Entity>/headers?profile&storeId&folderId&modifiedAfter).
+    // The agent's route prefix, header-list suffix and query names (the agent's controllers: api/<Entity>/headers?profile&storeId&folderId&modifiedAfter).
     public partial class QueryHelpers
     {
         public const string DEFAULT_URL = "api/";

@@ -1,4 +1,4 @@
-// Namespaces that 058 files import and the first commit never declares; the types those files use
+// Namespaces that the Outlook sync's files import and the first commit never declares; the types those files use
 // stand in the namespaces imported beside them.
 namespace PELDEBEX.Client.Outlook.Utilities { }
 namespace PELDEBEX.Utils.Collection { }

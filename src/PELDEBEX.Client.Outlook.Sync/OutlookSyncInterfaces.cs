@@ -6,7 +6,7 @@ using PELDEBEX.Utils.Common;
 
 namespace PELDEBEX.Client.Outlook.Sync
 {
-    // The contracts of 058's sync components, each as its implementation and its callers use it:
+    // The contracts of the Outlook sync's components, each as its implementation and its callers use it:
     // per entity one sync link, its converter, its header pairing, the Outlook side and the JalneLix side.
 
     public interface IOutlookCalendarSyncService : ISyncService { }

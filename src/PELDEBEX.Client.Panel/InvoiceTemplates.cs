@@ -10,7 +10,7 @@ namespace PELDEBEX.Client.Panel
     {
         private static string Place(int index) => qdS8QKaABWWr9qFf17.GUYhe3iZ8LDmngLvQ7.GdhavA32Dt(index);
 
-        /// <summary>The invoice page; the waybill preview (002), built in the same assembly, holds the name Template.</summary>
+        /// <summary>The invoice page; the waybill preview (CtrlWaybillPreview), built in the same assembly, holds the name Template.</summary>
         public static string InvoiceTemplate =>
             "<html><body>" + Place(13248) + Place(13312) + Place(13808) + Place(13896) + Place(14852) + Place(14260) + Place(14454)
             + Place(14904) + Place(14956) + Place(15722) + Place(15916) + "<p>" + Place(15974) + "</p></body></html>";

@@ -12,7 +12,7 @@ namespace PELDEBEX.ServerCluster.Default.EventArgs { }
 namespace PELDEBEX.ServerCluster.Object.Mail { }
 namespace DevExpress.Utils.Menu { }
 namespace DevExpress.XtraEditors.Container { }
-// Imported by the opportunity previewer (036); its imports of PELDEBEX.Client.Library.* are dropped, since that namespace would hide PELDEBEX.Library for the screens that import Library.FormLibrary from inside PELDEBEX.Client.
+// Imported by the opportunity previewer (CtrlOpportunityPreviewer); its imports of PELDEBEX.Client.Library.* are dropped, since that namespace would hide PELDEBEX.Library for the screens that import Library.FormLibrary from inside PELDEBEX.Client.
 namespace PELDEBEX.Win.Office.Activity.Base { }
 namespace PELDEBEX.Win.Office.Attachments { }
 namespace PELDEBEX.Client.Framework.Worker.Base { }
@@ -43,7 +43,7 @@ namespace PELDEBEX.Client.Framework.Models { }
 namespace PELDEBEX.ServerCluster.Enum { }
 namespace PELDEBEX.Client.Framework.Accounting.Global { }
 namespace DevExpress.XtraEditors.Mask { }
-// Imported by the SMS screens (026).
+// Imported by the SMS screens (the *SMS* files).
 namespace PELDEBEX.Client.Access.EntityDB { }
 namespace PELDEBEX.Client.Command { }
 namespace PELDEBEX.Client.Communication.Service { }

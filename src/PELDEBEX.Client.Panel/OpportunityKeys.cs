@@ -1,4 +1,4 @@
-// Keys of the opportunity screens (036). As in KeyConstants.cs, an action, event, setting or caption key is its own name;
+// Keys of the opportunity screens (the *Opportunity* files). As in KeyConstants.cs, an action, event, setting or caption key is its own name;
 // a module key is the name in the module's [Module] attribute.
 namespace PELDEBEX.Client.Panel
 {

@@ -1,4 +1,4 @@
-// The opportunity previewer's (036) missing pieces: the designer's hidden string table, the caption keys of its history
+// The opportunity previewer's (CtrlOpportunityPreviewer) missing pieces: the designer's hidden string table, the caption keys of its history
 // grid, and the code that the previewer's constructor calls but no file holds.
 using System.Linq;
 

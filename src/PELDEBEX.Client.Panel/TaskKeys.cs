@@ -1,4 +1,4 @@
-// Keys of the task screens (017): bound property names of a task, the fields' labels and visibility, and the action,
+// Keys of the task screens (the *Task* files): bound property names of a task, the fields' labels and visibility, and the action,
 // event and caption keys. As in KeyConstants.cs, an action, event or caption key is its own name.
 namespace PELDEBEX.Client.Panel
 {

@@ -11,7 +11,7 @@ namespace PELDEBEX.Client.Panel.Properties {
     // class via a tool like ResGen or Visual Studio.
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
-    // The rest of the class (its resource manager and culture) is in 049's Resources.Designer.cs.
+    // The rest of the class (its resource manager and culture) is in Resources.Designer.cs.
     internal partial class Resources {
         internal static System.Drawing.Bitmap Contact {
             get {

@@ -1,7 +1,7 @@
 namespace PELDEBEX.Client.Panel
 {
     // The waybill preview's HTML templates: Properties/Resources.resx beside this file, read through the generated
-    // PELDEBEX.Client.Panel.Properties.Resources (049); the preview reads them as Resources.Template…, which in its
+    // PELDEBEX.Client.Panel.Properties.Resources (Resources.Designer.cs); the preview reads them as Resources.Template…, which in its
     // namespace is this class.
     public static partial class Resources
     {
