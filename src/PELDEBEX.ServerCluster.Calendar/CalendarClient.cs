@@ -6,7 +6,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 
 namespace PELDEBEX.ServerCluster.Calendar
 {
-    // What the desktop calendar (folder 095) reads and writes on the calendar records beside the sync engines' members.
+    // What the desktop calendar (PELDEBEX.Client.Calendar.Main) reads and writes on the calendar records beside the sync engines' members.
 
     public partial class Calendar
     {

@@ -5,8 +5,8 @@ using PELDEBEX.ServerCluster.Relation;
 
 namespace PELDEBEX.ServerCluster.Calendar
 {
-    // What the server's sync engines (folders 031 and 100) call on the calendar records, and the
-    // calendar module's sync contract that 031 adapts; the module itself is not in the first commit.
+    // What the server's sync engines (PELDEBEX.ServerCluster.Sync.Integration and PELDEBEX.ServerCluster.Sync.Microsoft365) call on the calendar records, and the
+    // calendar module's sync contract that Sync.Integration's CalendarSyncService adapts; the module itself is not in the first commit.
 
     public partial class Calendar
     {

@@ -3,7 +3,7 @@ using PELDEBEX.ServerCluster.Search;
 namespace PELDEBEX.ServerCluster.Index
 {
     /// <summary>
-    /// The index's field names and settings that 042 reads; the gathering fields are those that
+    /// The index's field names and settings that the index services read; the gathering fields are those that
     /// GatheringIndexFieldService declares.
     /// </summary>
     public partial class Constants

@@ -3,7 +3,7 @@ namespace PELDEBEX.ServerCluster.ShieldSystem
     /// <summary>
     /// Stands in for the product's hidden-string decoder, which is not in the first commit. It
     /// decodes nothing: every call returns no text (null), so the fields and connection names that
-    /// 042 reads through it stay unnamed.
+    /// the index services read through it stay unnamed.
     /// </summary>
     public static class CWMbbFNSvUdxvYH62vz4atyEWpePFTjYgjgoVXXgy7kDKWRKWwJyVBiS2q6JcXJAdNGNkkEsc
     {

@@ -7,8 +7,8 @@ using PELDEBEX.ServerCluster.Permission;
 using PELDEBEX.Utils.Common;
 using PELDEBEX.Utils.Mail;
 
-// AccountServer, SmtpServer, ImapFolder and AccountSyncConfig (003's NewSyncConfig) also stand in
-// 003 NewDataObjects.cs: 003 Personal builds on Module, so Module cannot use those; this is the copy built.
+// AccountServer, SmtpServer, ImapFolder and AccountSyncConfig (Personal's NewSyncConfig) also stand in
+// Personal's NewDataObjects.cs: Personal builds on Module, so Module cannot use those; this is the copy built.
 namespace PELDEBEX.ServerCluster.Module
 {
     /// <summary>

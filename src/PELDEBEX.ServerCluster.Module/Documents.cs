@@ -1,5 +1,5 @@
-// The document/folder layer that the DrataLor project controller (007), the WordPress document facade (102) and
-// the document index service (042) call: an entity's folder tree and the documents filed in it, each with its file
+// The document/folder layer that the DrataLor project controller (DrataLorProjectController), the WordPress document facade (DocumentFacade) and
+// the document index service (DocumentIndexService) call: an entity's folder tree and the documents filed in it, each with its file
 // versions, read and written through the raw database access. Tables: Schema/Documents.sql (the view binary_file:
 // Schema/Views.sql), Document (Schema/Opportunities.sql) and ItemRelation (Schema/Relations.sql), which links folders
 // and documents to their entity.

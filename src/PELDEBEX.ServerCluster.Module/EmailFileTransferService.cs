@@ -30,7 +30,7 @@ namespace PELDEBEX.ServerCluster.Module
     /// Each message becomes an e-mail record (Message-ID, subject, date, size, attachments), its file an EmailBinaryFile under the
     /// e-mail's id in the file depot, and the e-mail an item of the user its internal header names (else the caller), in the direction
     /// that header names, so that the user's e-mail sync headers list it; one from the Outlook sync fills the id pair that the sync
-    /// stored for the Outlook item its headers name (058 OutlookEmailConverter), so that the next pass finds the two paired.
+    /// stored for the Outlook item its headers name (the Outlook sync's OutlookEmailConverter), so that the next pass finds the two paired.
     /// </summary>
     public class EmailFileTransferService : IEmailFileTransferService
     {

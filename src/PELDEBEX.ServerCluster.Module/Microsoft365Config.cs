@@ -6,7 +6,7 @@ namespace PELDEBEX.ServerCluster.Module
 {
     /// <summary>
     /// What a Microsoft 365 account syncs (Microsoft365Account.Config): each kind's switches and the
-    /// folders chosen for it (read by the sync engine of folder 100).
+    /// folders chosen for it (read by the sync engine of PELDEBEX.ServerCluster.Sync.Microsoft365).
     /// </summary>
     [Serializable]
     [DataContract]

@@ -196,7 +196,7 @@ namespace PELDEBEX.ServerCluster.Module
         [DataMember][Field("Content")]
         public string Message { get; set; }
 
-        /// <summary>The message under the name that the reply editor binds (023 CtrlTicketReplyDetails).</summary>
+        /// <summary>The message under the name that the reply editor binds (the ticket screens' CtrlTicketReplyDetails).</summary>
         public string MessageDetail { get => Message; set => Message = value; }
 
         [DataMember][Field("PostBy")]

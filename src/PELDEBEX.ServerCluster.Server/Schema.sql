@@ -227,7 +227,7 @@ SELECT UNHEX(MD5(Name)), 1, 0, Name FROM (SELECT 'Company' AS Name UNION ALL SEL
     UNION ALL SELECT 'Task' UNION ALL SELECT 'Waybill' UNION ALL SELECT 'SMSMain' UNION ALL SELECT 'Ticket'
     UNION ALL SELECT 'Note') AS Types;
 
--- The files of the file depot (119 BinaryFile), which tasks, tickets, phones and documents name; written by the raw
+-- The files of the file depot (ServerCluster.Common's BinaryFile), which tasks, tickets, phones and documents name; written by the raw
 -- database access, which stores enum fields by name.
 CREATE TABLE IF NOT EXISTS BinaryFile (
     Id BINARY(16) not null,

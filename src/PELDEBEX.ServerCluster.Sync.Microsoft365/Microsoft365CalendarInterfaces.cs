@@ -1,4 +1,4 @@
-// The calendar contracts of the Microsoft 365 sync engine (folder 100), as in Microsoft365Interfaces.cs.
+// The calendar contracts of the Microsoft 365 sync engine (PELDEBEX.ServerCluster.Sync.Microsoft365), as in Microsoft365Interfaces.cs.
 namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 {
     using System;

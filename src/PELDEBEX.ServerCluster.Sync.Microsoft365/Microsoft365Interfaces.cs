@@ -1,4 +1,4 @@
-// The service contracts of the Microsoft 365 sync engine (folder 100), written from their
+// The service contracts of the Microsoft 365 sync engine (PELDEBEX.ServerCluster.Sync.Microsoft365), written from their
 // implementations and callers: each names the engine contract that its class fills for one kind.
 namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 {

@@ -1,8 +1,8 @@
-// The absent Sync.Interface assembly's namespaces, which 047/102 files import; the contracts they
+// The absent Sync.Interface assembly's namespaces, which the WordPress sync's files import; the contracts they
 // held now stand in PELDEBEX.ServerCluster.Object and PELDEBEX.ServerCluster.Sync.
 namespace PELDEBEX.ServerCluster.Interface { }
 namespace PELDEBEX.ServerCluster.Sync.Interface { }
-// Further namespaces that 102 files import and the first commit never declares; the types they use
+// Further namespaces that the WordPress sync's files import and the first commit never declares; the types they use
 // stand in the namespaces already imported beside them.
 namespace PELDEBEX.ServerCluster.Utils { }
 namespace PELDEBEX.ServerCluster.Utils.Common { }

@@ -5,8 +5,8 @@ using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Property;
 
-// CRM-side sync headers and header services of record kinds that only the WordPress sync (102) names;
-// the first commit holds none of them. Members are those the 102 files read.
+// CRM-side sync headers and header services of record kinds that only the WordPress sync (PELDEBEX.ServerCluster.Sync.WordPress) names;
+// the first commit holds none of them. Members are those the WordPress sync's files read.
 namespace PELDEBEX.ServerCluster.Module
 {
 	/// <summary>

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace PELDEBEX.Utils.Common
 {
-    // The other half of partial class Disk (093/src/Disk.cs): its character set and the Win32 call it makes.
+    // The other half of partial class Disk (Disk.cs): its character set and the Win32 call it makes.
     public static partial class Disk
     {
         /// <summary>
