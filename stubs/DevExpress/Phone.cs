@@ -1,4 +1,4 @@
-// Stand-in members of DevExpress (a commercial WinForms suite no registry serves) that the call screens (104) use.
+// Stand-in members of DevExpress (a commercial WinForms suite no registry serves) that the call screens (PELDEBEX.Client.Panel) use.
 namespace DevExpress.XtraEditors.Controls
 {
     /// <summary>When a picture editor's menu offers to take a picture with a camera.</summary>

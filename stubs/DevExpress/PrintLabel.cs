@@ -1,4 +1,4 @@
-// Stand-in for the DevExpress rich-edit members that the roster's print-label window (038) uses (DevExpress WinForms,
+// Stand-in for the DevExpress rich-edit members that the roster's print-label window (PELDEBEX.Client.Panel) uses (DevExpress WinForms,
 // not served by any registry).
 namespace DevExpress.XtraRichEdit.UI
 {

@@ -1,4 +1,4 @@
-// Stand-in for the DevExpress grid members that the roster screens (038) use (DevExpress WinForms, not served by any registry).
+// Stand-in for the DevExpress grid members that the roster screens (PELDEBEX.Client.Panel) use (DevExpress WinForms, not served by any registry).
 namespace DevExpress.XtraGrid.Views.Base
 {
     public partial class ColumnView

@@ -1,4 +1,4 @@
-// Stand-in for the DevExpress members that the ticket screens (023) use: grid filters and cell drawing, the
+// Stand-in for the DevExpress members that the ticket screens (PELDEBEX.Client.Panel) use: grid filters and cell drawing, the
 // popup container editor and the validation provider (see stubs/DevExpress/Panels.cs).
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for the DevExpress grid members that the waybill screens (002) use: the grid's sort list and the new-item
+// Stand-in for the DevExpress grid members that the waybill screens (PELDEBEX.Client.Panel) use: the grid's sort list and the new-item
 // row's place (see stubs/DevExpress/Panels.cs).
 using System.Collections.Generic;
 using DevExpress.Data;

@@ -142,7 +142,7 @@ namespace PELDEBEX.Client.Tests
         }
 
         /// <summary>Closes, each on its own thread, the windows that an earlier client left open on a thread of their own (the
-        /// background manager's progress window, 110 AsyncProgress, shown as that client closed) and waits (ten seconds at
+        /// background manager's progress window, FormLibrary's AsyncProgress, shown as that client closed) and waits (ten seconds at
         /// most) until they are gone: with a second thread using X11, the next client hung once its main window showed.</summary>
         protected static void CloseEarlierWindows()
         {

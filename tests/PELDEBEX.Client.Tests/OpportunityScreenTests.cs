@@ -62,7 +62,7 @@ namespace PELDEBEX.Client.Tests
             Assert.True(applyInside);
         }
 
-        /// <summary>From the start: a double click on the project link in the previewer's linked-to list (035 CtrlLinkTo) reads the
+        /// <summary>From the start: a double click on the project link in the previewer's linked-to list (the panel framework's CtrlLinkTo) reads the
         /// project through ProjectDB (api/Project), no box says that it has been removed, and the navigator shows the projects
         /// with that one chosen.</summary>
         [Fact]

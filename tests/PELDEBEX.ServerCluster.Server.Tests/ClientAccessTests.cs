@@ -105,7 +105,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         /// <summary>An opportunity and a call linked to a contact and a company, read back as their editors and previewers
-        /// read them: their linked-to lists (035 CtrlLinkTo) show each link by its kind and name.</summary>
+        /// read them: their linked-to lists (the panel framework's CtrlLinkTo) show each link by its kind and name.</summary>
         [Fact]
         public void OpportunitiesAndCallsNameTheirLinkedContactsAndCompanies()
         {

@@ -10,7 +10,7 @@ using Task = System.Threading.Tasks.Task;
 namespace PELDEBEX.ServerCluster.Sync.Integration.Tests
 {
     /// <summary>
-    /// The import engine's pair states (013 DefaultSyncEngineEntityStateService) over a state store held in memory.
+    /// The import engine's pair states (Sync.Import's DefaultSyncEngineEntityStateService) over a state store held in memory.
     /// </summary>
     public class SyncEntityStateTests
     {
