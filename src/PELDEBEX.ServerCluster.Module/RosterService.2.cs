@@ -61,7 +61,7 @@ namespace PELDEBEX.ServerCluster.Module
             if (token.IsCancellationRequested) token.ThrowIfCancellationRequested();
 
             // The loaded roster is taken out of the session. Members are then saved separately
-            // through tsqF09Dps and only added to the in-memory collection, so that the roster's
+            // through RosterMemberDao and only added to the in-memory collection, so that the roster's
             // own state is not flushed along with them.
             m_objectDao.Evict(roster);    //清除Session
 
@@ -111,7 +111,7 @@ namespace PELDEBEX.ServerCluster.Module
             foreach (var currentContactIds in addedContactIds.Split(2000))
             {
                 members.AddRange(
-                    T2uH8KT48.GetQuery()
+                    _contactDao.GetQuery()
                         .Where(contact => currentContactIds.Contains(contact.Id))
                         .Select(contact => new RosterContactMember
                         {
@@ -153,7 +153,7 @@ namespace PELDEBEX.ServerCluster.Module
                 //单位
                 companyDict.TryGetValue(member.EntityId, out string entityCompanyName);
                 member.CompanyName = entityCompanyName;
-                tsqF09Dps.Save(member);
+                RosterMemberDao.Save(member);
                 roster.Members.Add(member);
             }
             progress?.Report(new AsyncRequestProgress(AsyncRequestStatus.Running, 100, 100, "设置地址簿成员成功"));
@@ -251,7 +251,7 @@ namespace PELDEBEX.ServerCluster.Module
             List<RosterCompanyMember> members = new List<RosterCompanyMember>();
             // One query source is reused for every batch of 2000 ids. Each batch adds a Where
             // filter and projects straight into members.
-            var companies = FNRT0PHZW.GetQuery();
+            var companies = _companyDao.GetQuery();
             foreach (var currentCompanyIds in addedCompanyIds.Split(2000))
             {
                 members.AddRange(
@@ -283,7 +283,7 @@ namespace PELDEBEX.ServerCluster.Module
                 if (defaultAddress != null)
                     member.PostAddresses.Add(CopyPostAddress(defaultAddress));
                 member.CandidatePostAddresses = postAddress;
-                tsqF09Dps.Save(member);
+                RosterMemberDao.Save(member);
                 roster.Members.Add(member);
             }
             progress?.Report(new AsyncRequestProgress(AsyncRequestStatus.Running, 100, 100, "设置地址簿成员成功"));

@@ -57,7 +57,7 @@ namespace PELDEBEX.ServerCluster.Module
                 // Runs inside the one RepeatableRead transaction, so a cancellation thrown later
                 // in the loop discards the updates already made in it rather than leaving them
                 // partly applied.
-                this.tsqF09Dps.Update(rosterMember);
+                this.RosterMemberDao.Update(rosterMember);
             }
 
             if (progress != null)
@@ -104,7 +104,7 @@ namespace PELDEBEX.ServerCluster.Module
                 }
                 // Same as in UpdateMembers: a cancellation thrown later in the loop discards the
                 // deletions already made in this transaction.
-                this.tsqF09Dps.Delete(rosterMember);
+                this.RosterMemberDao.Delete(rosterMember);
             }
 
             if (progress != null)
@@ -137,7 +137,7 @@ namespace PELDEBEX.ServerCluster.Module
             // Members are found by roster id and deleted before any roster, so no member row is
             // left pointing at a roster that is already gone.
             var rosterIds = rosterListViews.Select(v => v.Id).ToList();
-            var rosterMembers = this.tsqF09Dps.GetQuery().Where(p => rosterIds.Contains(p.RosterId)).ToList();
+            var rosterMembers = this.RosterMemberDao.GetQuery().Where(p => rosterIds.Contains(p.RosterId)).ToList();
             // Progress spans members and rosters together. With 3 members and 2 rosters, count is
             // 5 and the second roster reports (3 + 1) * 100 / 5 = 80.
             int count = rosterMembers.Count + rosterListViews.Count;
@@ -154,7 +154,7 @@ namespace PELDEBEX.ServerCluster.Module
                 {
                     token.ThrowIfCancellationRequested();
                 }
-                this.tsqF09Dps.Delete(rosterMember);
+                this.RosterMemberDao.Delete(rosterMember);
             }
 
             for (int i = 0; i < rosterListViews.Count; i++)
@@ -174,15 +174,15 @@ namespace PELDEBEX.ServerCluster.Module
                 }
 
                 // Delete principal sharing.
-                var objShares = this.I19ZWNdqJ.GetQuery().Where(p => p.EntityId == target.Id && p.EntityType == @"Roster").ToList();
+                var objShares = this.PrincipalObjectSharingDao.GetQuery().Where(p => p.EntityId == target.Id && p.EntityType == @"Roster").ToList();
                 foreach (var item in objShares)
                 {
-                    this.I19ZWNdqJ.Delete(item);
+                    this.PrincipalObjectSharingDao.Delete(item);
                 }
-                var shares = this.is6ayCRF1.GetQuery().Where(p => p.EntityId == target.Id && p.EntityType == @"Roster").ToList();
+                var shares = this.PrincipalSharingMapDao.GetQuery().Where(p => p.EntityId == target.Id && p.EntityType == @"Roster").ToList();
                 foreach (var item in shares)
                 {
-                    this.is6ayCRF1.Delete(item);
+                    this.PrincipalSharingMapDao.Delete(item);
                 }
 
                 // Both sets of sharing records for this roster are deleted before the roster row
@@ -206,7 +206,7 @@ namespace PELDEBEX.ServerCluster.Module
 			Roster roster = base.Update(new Roster(rosterListView));
 			// Runs after the update so it receives the saved roster's id and its SharedToUsers,
 			// then RecreateSharing rebuilds the sharing records from that state.
-			QpDDfJHgm(roster.Id, roster.SharedToUsers);
+			AppendUsers(roster.Id, roster.SharedToUsers);
 			RecreateSharing(roster.Id, false);
 			return roster;
 		}
@@ -230,11 +230,11 @@ namespace PELDEBEX.ServerCluster.Module
             // Only pairs not yet linked to this category are saved, so repeating a call adds no
             // duplicate link rows. Duplicates inside rosterIds are also collapsed, because Except
             // returns distinct values.
-            var allSubs = this.HO3OudlTF.GetQuery().Where(p => p.CategoryId == categoryId).Select(p => p.RosterId).ToList();
+            var allSubs = this.RosterToCategoryDao.GetQuery().Where(p => p.CategoryId == categoryId).Select(p => p.RosterId).ToList();
             foreach (var rosterId in rosterIds.Except(allSubs).ToList())
             {
                 var sub = new RosterToCategory { CategoryId = categoryId, RosterId = rosterId };
-                this.HO3OudlTF.Save(sub);
+                this.RosterToCategoryDao.Save(sub);
             }
         }
 
@@ -258,9 +258,9 @@ namespace PELDEBEX.ServerCluster.Module
 
             // Links whose roster id is not in the category are simply not matched, so unknown ids
             // are ignored without an error.
-            foreach (RosterToCategory rosterToCategory in this.HO3OudlTF.GetQuery().Where(p => p.CategoryId == categoryId && rosterIds.Contains(p.RosterId)).ToList())
+            foreach (RosterToCategory rosterToCategory in this.RosterToCategoryDao.GetQuery().Where(p => p.CategoryId == categoryId && rosterIds.Contains(p.RosterId)).ToList())
             {
-                this.HO3OudlTF.Delete(rosterToCategory);
+                this.RosterToCategoryDao.Delete(rosterToCategory);
             }
         }
         
@@ -281,7 +281,7 @@ namespace PELDEBEX.ServerCluster.Module
 
             // Left as an unexecuted query so that LoadAllListView receives the id filter without
             // the ids first being loaded into memory.
-            IEnumerable<Guid> rosterIds = this.HO3OudlTF.GetQuery().Where(p => p.CategoryId == categoryId).Select(p => p.RosterId);
+            IEnumerable<Guid> rosterIds = this.RosterToCategoryDao.GetQuery().Where(p => p.CategoryId == categoryId).Select(p => p.RosterId);
             return this.LoadAllListView(pageSortFilter, rosterIds);
         }
     }

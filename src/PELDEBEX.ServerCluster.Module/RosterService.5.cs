@@ -18,17 +18,17 @@ namespace PELDEBEX.ServerCluster.Module
         {
             var result = new List<RosterMember>();
 
-            var contacts = T2uH8KT48.GetQuery();
-            var companies = FNRT0PHZW.GetQuery();
+            var contacts = _contactDao.GetQuery();
+            var companies = _companyDao.GetQuery();
 
             // The two queries are not merged or deduplicated; a member whose id matched both a
             // removed contact and a removed company would appear twice.
-            result.AddRange(from rm in tsqF09Dps.GetQuery() 
+            result.AddRange(from rm in RosterMemberDao.GetQuery() 
                 join c in contacts on rm.EntityId equals c.Id
                 where rm.RosterId == rosterId && c.IsRemoved
                 select rm);
             
-            result.AddRange(from rm in tsqF09Dps.GetQuery()
+            result.AddRange(from rm in RosterMemberDao.GetQuery()
                 join c in companies on rm.EntityId equals c.Id
                 where rm.RosterId == rosterId && c.IsRemoved
                 select rm);
@@ -51,7 +51,7 @@ namespace PELDEBEX.ServerCluster.Module
             var ownerId = m_objectDao.GetQuery().Where(r => r.Id == rosterId).Select(r => r.OwnerId).SingleOrDefault();
 
             var userIds = new HashSet<Guid>();
-            userIds.UnionWith(I19ZWNdqJ.GetQuery()
+            userIds.UnionWith(PrincipalObjectSharingDao.GetQuery()
                 .Where(pos => pos.EntityId == rosterId && pos.EntityType == "Roster")
                 .Select(pos => pos.PrincipalId)
                 .ToList());
@@ -64,7 +64,7 @@ namespace PELDEBEX.ServerCluster.Module
                 userIds.Remove(id);
 
 
-            var missingPrincipalSharingMaps = is6ayCRF1.GetQuery()
+            var missingPrincipalSharingMaps = PrincipalSharingMapDao.GetQuery()
                 .Where(psm => psm.EntityId == rosterId && psm.EntityType == "Roster").ToList();
             
             var sharedUserIds = missingPrincipalSharingMaps.Select(psm => psm.UserId).ToList();
@@ -74,7 +74,7 @@ namespace PELDEBEX.ServerCluster.Module
             foreach (var userId in userIds.Except(sharedUserIds))
             {
                 var newPrincipalSharingMap = new PrincipalSharingMap(userId, "Roster", rosterId, AccessRight.Read);
-                is6ayCRF1.Save(newPrincipalSharingMap);
+                PrincipalSharingMapDao.Save(newPrincipalSharingMap);
             }
 
             //Remove all wrong PrincipalSharingMaps
@@ -82,10 +82,10 @@ namespace PELDEBEX.ServerCluster.Module
             {
                 // A map is kept while any principal-object row links that user to this entity id,
                 // even if the user was excluded above.
-                if (!I19ZWNdqJ.GetQuery()
+                if (!PrincipalObjectSharingDao.GetQuery()
                     .Any(pos => pos.PrincipalId == removedPrincipalSharingMap.UserId
                                 && pos.EntityId == removedPrincipalSharingMap.EntityId))
-                    is6ayCRF1.Delete(removedPrincipalSharingMap);
+                    PrincipalSharingMapDao.Delete(removedPrincipalSharingMap);
             }
         }
     }

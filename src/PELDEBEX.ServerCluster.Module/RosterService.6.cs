@@ -16,9 +16,9 @@ namespace PELDEBEX.ServerCluster.Module
         {
             var result = new Dictionary<Guid, string>();
 
-            var entityRelations = S7sQrnM4m.GetQuery();
+            var entityRelations = EntityRelationDao.GetQuery();
             var query = from er in entityRelations
-                        join c in FNRT0PHZW.GetQuery() on er.LeftId equals c.Id
+                        join c in _companyDao.GetQuery() on er.LeftId equals c.Id
                         where (int)er.LeftType == (int)EntityType.Company &&
                             !er.IsRemoved &&
                             !c.IsRemoved &&
@@ -63,9 +63,9 @@ namespace PELDEBEX.ServerCluster.Module
         private bool CheckCompanyName(RosterMember v)
         {
             var contactId = v.EntityId;
-            var entityRelations = S7sQrnM4m.GetQuery();
+            var entityRelations = EntityRelationDao.GetQuery();
             var query = from er in entityRelations
-                        join c in FNRT0PHZW.GetQuery() on er.LeftId equals c.Id
+                        join c in _companyDao.GetQuery() on er.LeftId equals c.Id
                         where (int)er.LeftType == (int)EntityType.Company &&
                             !er.IsRemoved &&
                             !c.IsRemoved &&

@@ -30,8 +30,8 @@ namespace PELDEBEX.ServerCluster.Module
             // 4500 ids run three queries (2000, 2000, 500).
             foreach (var currentEntityIds in ids.Split(2000))
             {
-                var relations = CicJokijo.GetQuery()
-                    .Join(RPRNvJrWW.GetQuery(),
+                var relations = PropertyRelationDao.GetQuery()
+                    .Join(PostAddressDao.GetQuery(),
                         pr => pr.RightId,
                         p => p.Id,
                         (pr, p) => new
@@ -65,8 +65,8 @@ namespace PELDEBEX.ServerCluster.Module
         /// </summary>
         internal IQueryable<PostAddress> LoadPostAddresses(EntityType type, Guid entityId)
         {
-            var relations = CicJokijo.GetQuery()
-                .Join(RPRNvJrWW.GetQuery(),
+            var relations = PropertyRelationDao.GetQuery()
+                .Join(PostAddressDao.GetQuery(),
                     pr => pr.RightId,
                     p => p.Id,
                     (pr, p) => new

@@ -17,18 +17,9 @@ namespace PELDEBEX.ServerCluster.Module
     /// </summary>
     public partial class RosterService
     {
-        private IContactDao T2uH8KT48 => _contactDao;
         private IContactDao _personDao => _contactDao;
-        private ICompanyDao FNRT0PHZW => _companyDao;
-        private IRosterMemberDao tsqF09Dps => RosterMemberDao;
         private IRosterMemberDao _rosterMemberDao => RosterMemberDao;
-        private IPrincipalObjectSharingDao I19ZWNdqJ => PrincipalObjectSharingDao;
         private IPrincipalObjectSharingDao _principalObjectSharingDao => PrincipalObjectSharingDao;
-        private IPrincipalSharingMapDao is6ayCRF1 => PrincipalSharingMapDao;
-        private IPropertyRelationDao CicJokijo => PropertyRelationDao;
-        private IPostAddressDao RPRNvJrWW => PostAddressDao;
-        private IEntityRelationDao S7sQrnM4m => EntityRelationDao;
-        private IRosterToCategoryDao HO3OudlTF => RosterToCategoryDao;
 
         private ILookup<Guid, PostAddress> FetchPostAddress(EntityType type, IList<Guid> ids) => LoadPostAddress(type, ids);
 
@@ -45,8 +36,6 @@ namespace PELDEBEX.ServerCluster.Module
         private void ProcessSharedToUsers(Guid rosterId, IList<Guid> userIds) => AppendUsers(rosterId, userIds);
 
         private void ResendNotification2SharedToUser(Guid rosterId, IList<Guid> userIds) => AppendUsers(rosterId, userIds);
-
-        private void QpDDfJHgm(Guid rosterId, IList<Guid> userIds) => AppendUsers(rosterId, userIds);
 
         private Roster CreateContactRosterSynchronously(Roster roster, IList<Guid> contactIds, int baseProgress, IProgress<AsyncRequestProgress> progress, CancellationToken token)
             => AddContactToRoster(roster, contactIds, baseProgress, progress, token);
