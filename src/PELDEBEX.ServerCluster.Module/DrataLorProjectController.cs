@@ -83,19 +83,19 @@ namespace PELDEBEX.ServerCluster.Module
                 return BadRequest(ModelState);
             }
 
-            var id1 = _projectService.Get(id);
-            id1.Project.Status = status;
+            var project = _projectService.Get(id);
+            project.Project.Status = status;
             if (StringUtils.EqualsInvariant(viewModel.OrderStatus, "Pending"))
             {
-                id1.Extension.Extensions["ERROR_CODE"] = new List<string>();
-                id1.Extension.Extensions["WARNING_CODE"] = new List<string>();
-                id1.Extension.Extensions["IDENTIFICATION_CODE"] = new List<string>();
-                id1.Extension.Extensions["ACTIVITY_TYPE_CODE"] = new List<string>();
-                id1.Extension.Extensions["AUDIT_STATUS"] = null;
+                project.Extension.Extensions["ERROR_CODE"] = new List<string>();
+                project.Extension.Extensions["WARNING_CODE"] = new List<string>();
+                project.Extension.Extensions["IDENTIFICATION_CODE"] = new List<string>();
+                project.Extension.Extensions["ACTIVITY_TYPE_CODE"] = new List<string>();
+                project.Extension.Extensions["AUDIT_STATUS"] = null;
             }
 
-            id1.Extension.Extensions["BENEFIT_VERIFICATION_ERROR"] = viewModel.BenefitVerificationError;
-            _projectService.Update(id1);
+            project.Extension.Extensions["BENEFIT_VERIFICATION_ERROR"] = viewModel.BenefitVerificationError;
+            _projectService.Update(project);
             return Ok();
         }
 
@@ -246,8 +246,8 @@ namespace PELDEBEX.ServerCluster.Module
                 newProject.MemberEntities.Add(contact);
             }
 
-            var flag = DateTime.TryParse(viewModel.EntryDate, out var entryDateTime);
-            if (flag)
+            var hasEntryDate = DateTime.TryParse(viewModel.EntryDate, out var entryDateTime);
+            if (hasEntryDate)
             {
                 newProject.Project.StartDate = entryDateTime;
             }
