@@ -624,9 +624,9 @@ namespace PELDEBEX.ServerCluster.Module
             // names them.
             userIds.Remove(ownerId);
 
-            foreach (var id1 in m_queryService.LoadAllAdminOrDisabledUserIds())
+            foreach (var adminOrDisabledUserId in m_queryService.LoadAllAdminOrDisabledUserIds())
             {
-                userIds.Remove(id1);
+                userIds.Remove(adminOrDisabledUserId);
             }
 
             var principalSharingMaps = m_principalSharingMapDao.GetQuery().Where(x => x.EntityId == id && x.EntityType == nameof(Task)).ToList();
@@ -754,19 +754,19 @@ namespace PELDEBEX.ServerCluster.Module
             var companyIds = m_taskToCompanyDao.GetQuery().Where(x => x.TaskId == itemId).Select(x => x.CompanyId);
             var projectIds = m_taskToProjectDao.GetQuery().Where(x => x.TaskId == itemId).Select(x => x.ProjectId);
 
-            foreach (var id1 in contactIds)
+            foreach (var contactId in contactIds)
             {
-                ets.Add(new ServerCluster.Object.Entity(EntityType.Contact, id1));
+                ets.Add(new ServerCluster.Object.Entity(EntityType.Contact, contactId));
             }
 
-            foreach (var id2 in companyIds)
+            foreach (var companyId in companyIds)
             {
-                ets.Add(new ServerCluster.Object.Entity(EntityType.Company, id2));
+                ets.Add(new ServerCluster.Object.Entity(EntityType.Company, companyId));
             }
 
-            foreach (var id3 in projectIds)
+            foreach (var projectId in projectIds)
             {
-                ets.Add(new ServerCluster.Object.Entity(EntityType.Project, id3));
+                ets.Add(new ServerCluster.Object.Entity(EntityType.Project, projectId));
             }
 
             return ets;
