@@ -204,15 +204,15 @@ namespace PELDEBEX.ServerCluster.Module
 		/// </summary>
 		public override int GetHashCode()
 		{
-			var num = base.GetHashCode();
+			var hashCode = base.GetHashCode();
 			// Multiplying by 397 overflows int quickly. Unchecked lets it wrap instead of
 			// throwing, which is harmless for a hash.
 			unchecked
 			{
-			num = (num* 397) ^ Number.GetHashCode();
-			num = (num* 397) ^ Type.GetHashCode();
+			hashCode = (hashCode* 397) ^ Number.GetHashCode();
+			hashCode = (hashCode* 397) ^ Type.GetHashCode();
 
-				return num;
+				return hashCode;
 			}
 		}
 		#endregion

@@ -296,17 +296,17 @@ namespace PELDEBEX.ServerCluster.Module
 
 		public override int GetHashCode()
 		{
-			var num = base.GetHashCode();
+			var hashCode = base.GetHashCode();
 			unchecked
 			{
-			num = (num* 397) ^ Date.GetHashCode();
-			num = (num* 397) ^ Amount.GetHashCode();
+			hashCode = (hashCode* 397) ^ Date.GetHashCode();
+			hashCode = (hashCode* 397) ^ Amount.GetHashCode();
 			// Reference-typed members are hashed through GetObjectHashCode, not by calling
 			// GetHashCode directly, so that a null PaymentMethod or Description is handled there.
-			num = (num* 397) ^ Utils.Common.EquatableUtils.GetObjectHashCode(PaymentMethod);
-			num = (num* 397) ^ Utils.Common.EquatableUtils.GetObjectHashCode(Description);
+			hashCode = (hashCode* 397) ^ Utils.Common.EquatableUtils.GetObjectHashCode(PaymentMethod);
+			hashCode = (hashCode* 397) ^ Utils.Common.EquatableUtils.GetObjectHashCode(Description);
 
-				return num;
+				return hashCode;
 			}
 		}
 		#endregion

@@ -225,16 +225,16 @@ namespace PELDEBEX.ServerCluster.Module
 		/// </summary>
 		public override int GetHashCode()
 		{
-			var num = base.GetHashCode();
+			var hashCode = base.GetHashCode();
 			unchecked
 			{
 			// A null Name is handled inside GetObjectHashCode, not by calling GetHashCode on the
 			// value.
-			num = (num* 397) ^ Utils.Common.EquatableUtils.GetObjectHashCode(Name);
-			num = (num* 397) ^ IsDefault.GetHashCode();
-			num = (num* 397) ^ OrderIndex.GetHashCode();
+			hashCode = (hashCode* 397) ^ Utils.Common.EquatableUtils.GetObjectHashCode(Name);
+			hashCode = (hashCode* 397) ^ IsDefault.GetHashCode();
+			hashCode = (hashCode* 397) ^ OrderIndex.GetHashCode();
 
-				return num;
+				return hashCode;
 			}
 		}
 		#endregion

@@ -194,15 +194,15 @@ namespace PELDEBEX.ServerCluster.Module
         /// </summary>
         public override int GetHashCode()
         {
-            var num = base.GetHashCode();
+            var hashCode = base.GetHashCode();
             unchecked
             {
 				// Each step multiplies by 397 inside unchecked, so wraparound is expected and
 				// allowed.
-				num = (num * 397) ^ OriginalId.GetHashCode();
-				num = (num * 397) ^ Operation.GetHashCode();
+				hashCode = (hashCode * 397) ^ OriginalId.GetHashCode();
+				hashCode = (hashCode * 397) ^ Operation.GetHashCode();
 
-                return num;
+                return hashCode;
             }
         }
         #endregion

@@ -141,12 +141,12 @@ namespace PELDEBEX.ServerCluster.Module
 		/// </summary>
 		public override int GetHashCode()
 		{
-			var num = base.GetHashCode();
+			var hashCode = base.GetHashCode();
 			unchecked
 			{
-				num = (num * 397) ^ Utils.Common.EquatableUtils.GetObjectHashCode(Name);
+				hashCode = (hashCode * 397) ^ Utils.Common.EquatableUtils.GetObjectHashCode(Name);
 
-				return num;
+				return hashCode;
 			}
 		}
 

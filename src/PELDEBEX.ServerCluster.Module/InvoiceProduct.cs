@@ -283,18 +283,18 @@ namespace PELDEBEX.ServerCluster.Module
 		/// </summary>
 		public override int GetHashCode()
 		{
-			var num = base.GetHashCode();
+			var hashCode = base.GetHashCode();
 			unchecked
 			{
 			// The string fields go through GetObjectHashCode, which handles a null Name or
 			// Description.
-			num = (num* 397) ^ Utils.Common.EquatableUtils.GetObjectHashCode(Name);
-			num = (num* 397) ^ Utils.Common.EquatableUtils.GetObjectHashCode(Description);
-			num = (num* 397) ^ UnitPrice.GetHashCode();
-			num = (num* 397) ^ ImageId.GetHashCode();
-			num = (num* 397) ^ OrderIndex.GetHashCode();
+			hashCode = (hashCode* 397) ^ Utils.Common.EquatableUtils.GetObjectHashCode(Name);
+			hashCode = (hashCode* 397) ^ Utils.Common.EquatableUtils.GetObjectHashCode(Description);
+			hashCode = (hashCode* 397) ^ UnitPrice.GetHashCode();
+			hashCode = (hashCode* 397) ^ ImageId.GetHashCode();
+			hashCode = (hashCode* 397) ^ OrderIndex.GetHashCode();
 
-				return num;
+				return hashCode;
 			}
 		}
 		#endregion

@@ -195,13 +195,13 @@ namespace PELDEBEX.ServerCluster.Module
         /// </summary>
         public override int GetHashCode()
         {
-            var num = base.GetHashCode();
+            var hashCode = base.GetHashCode();
             unchecked
             {
-				num = (num * 397) ^ OriginalId.GetHashCode();
-				num = (num * 397) ^ Operation.GetHashCode();
+				hashCode = (hashCode * 397) ^ OriginalId.GetHashCode();
+				hashCode = (hashCode * 397) ^ Operation.GetHashCode();
 
-                return num;
+                return hashCode;
             }
         }
         #endregion
