@@ -111,8 +111,8 @@ namespace PELDEBEX.ServerCluster.Module
             };
 
             // Only the new id is returned to the partner, not the saved entity.
-            var obj = _opportunityService.Save(opportunity);
-            return Json(obj.Id);
+            var savedOpportunity = _opportunityService.Save(opportunity);
+            return Json(savedOpportunity.Id);
         }
 
         [HttpPatch("{id}")]

@@ -161,17 +161,17 @@ namespace PELDEBEX.ServerCluster.Module
 
         public override Opportunity Save(Opportunity opportunity)
         {
-            // Saving runs first so that obj carries the stored Id, which the relation messages
-            // below refer to.
-            var obj = base.Save(opportunity);
+            // Saving runs first so that savedOpportunity carries the stored Id, which the relation
+            // messages below refer to.
+            var savedOpportunity = base.Save(opportunity);
             var ids = new List<Guid>();
-            ids.Add(obj.Id);
+            ids.Add(savedOpportunity.Id);
             // One saved message is sent for each linked entity type: note, task and phone call.
             // Each one links its entity id to this single opportunity id.
-            m_relationMessageService.OnSaved(new PELDEBEX.ServerCluster.Object.Entity(EntityType.Note, obj.NoteId), ItemType.Opportunity, ids);
-            m_relationMessageService.OnSaved(new PELDEBEX.ServerCluster.Object.Entity(EntityType.Task, obj.TaskId), ItemType.Opportunity, ids);
-            m_relationMessageService.OnSaved(new PELDEBEX.ServerCluster.Object.Entity(EntityType.Phone, obj.PhoneId), ItemType.Opportunity, ids);
-            return obj;
+            m_relationMessageService.OnSaved(new PELDEBEX.ServerCluster.Object.Entity(EntityType.Note, savedOpportunity.NoteId), ItemType.Opportunity, ids);
+            m_relationMessageService.OnSaved(new PELDEBEX.ServerCluster.Object.Entity(EntityType.Task, savedOpportunity.TaskId), ItemType.Opportunity, ids);
+            m_relationMessageService.OnSaved(new PELDEBEX.ServerCluster.Object.Entity(EntityType.Phone, savedOpportunity.PhoneId), ItemType.Opportunity, ids);
+            return savedOpportunity;
         }
     }
 }
