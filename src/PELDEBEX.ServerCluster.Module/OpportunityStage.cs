@@ -143,8 +143,7 @@ namespace PELDEBEX.ServerCluster.Module
             }
             else
             {
-                string text = "";
-                result = text;
+                result = "";
             }
             return result;
         }
