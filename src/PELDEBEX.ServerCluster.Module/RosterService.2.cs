@@ -95,7 +95,7 @@ namespace PELDEBEX.ServerCluster.Module
             // size. Later batches overwrite earlier entries for the same key.
             foreach (var ids in addedContactIds.Split(2000))
             {
-                var companyPersonMap = FetchCompanyPersons(ids);
+                var companyPersonMap = GetCompanyNames(ids);
                 foreach (var kv in companyPersonMap)
                 {
                     companyDict[kv.Key] = kv.Value;

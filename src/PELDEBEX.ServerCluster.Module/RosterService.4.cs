@@ -256,7 +256,7 @@ namespace PELDEBEX.ServerCluster.Module
                     memberContactIds.Add(id);
                 }
 
-                foreach (var temp in QueryPersonDicts(tempRet))
+                foreach (var temp in GetCompanyNames(tempRet))
                 {
                     memberContactInfo[temp.Key] = temp.Value;
                 }
@@ -314,10 +314,10 @@ namespace PELDEBEX.ServerCluster.Module
 
                     UpdateAddress(member);
 
-                    bool isSave1 = IsChangeContactInfo(member, memberContactInfo);
-                    // UpdateCompanyInfo runs when IsChangeCompanyInfo returns false; the member is
+                    bool isSave1 = SetCompanyName(member, memberContactInfo);
+                    // UpdatePostAddresses runs when CheckPostAddresses returns false; the member is
                     // saved if either check asks for it.
-                    bool isSave2 = !IsChangeCompanyInfo(member);
+                    bool isSave2 = !CheckPostAddresses(member);
 
                     if (!(isSave1 || isSave2))
                     {
@@ -326,7 +326,7 @@ namespace PELDEBEX.ServerCluster.Module
 
                     if (isSave2)
                     {
-                        UpdateCompanyInfo(member);
+                        UpdatePostAddresses(member);
                     }
 
                     _rosterMemberDao.Update(member);
@@ -339,15 +339,15 @@ namespace PELDEBEX.ServerCluster.Module
                         continue;
                     }
 
-                    // When IsChangeCompanyName returns true, the member is left as it is.
+                    // When CheckCompanyNameAndPostAddress returns true, the member is left as it is.
                     // Otherwise the new name is written and the member is saved.
-                    if (IsChangeCompanyName(member, companyName))
+                    if (CheckCompanyNameAndPostAddress(member, companyName))
                     {
                         continue;
                     }
 
                     member.CompanyName = companyName;
-                    UpdateCompanyInfo(member);
+                    UpdatePostAddresses(member);
                     _rosterMemberDao.Update(member);
                 }
             }

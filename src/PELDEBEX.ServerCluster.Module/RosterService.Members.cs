@@ -29,10 +29,6 @@ namespace PELDEBEX.ServerCluster.Module
 
         private PostAddress ClonePostAddress(PostAddress old) => BuildNewPostAddress(old);
 
-        private IDictionary<Guid, string> FetchCompanyPersons(IList<Guid> contactIds) => GetCompanyNames(contactIds);
-
-        private IDictionary<Guid, string> QueryPersonDicts(IList<Guid> contactIds) => GetCompanyNames(contactIds);
-
         private void ProcessSharedToUsers(Guid rosterId, IList<Guid> userIds) => AppendUsers(rosterId, userIds);
 
         private void ResendNotification2SharedToUser(Guid rosterId, IList<Guid> userIds) => AppendUsers(rosterId, userIds);
@@ -42,13 +38,5 @@ namespace PELDEBEX.ServerCluster.Module
 
         /// <summary>Reloads the member's candidate addresses from its entity's current addresses.</summary>
         private void UpdateAddress(RosterMember member) => member.CandidatePostAddresses = LoadPostAddresses(member.EntityType, member.EntityId).ToList();
-
-        private bool IsChangeContactInfo(RosterMember member, IDictionary<Guid, string> companyNames) => SetCompanyName(member, companyNames);
-
-        private bool IsChangeCompanyInfo(RosterMember member) => CheckPostAddresses(member);
-
-        private void UpdateCompanyInfo(RosterMember member) => UpdatePostAddresses(member);
-
-        private bool IsChangeCompanyName(RosterMember member, string companyName) => CheckCompanyNameAndPostAddress(member, companyName);
     }
 }
