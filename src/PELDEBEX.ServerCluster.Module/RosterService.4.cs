@@ -314,17 +314,17 @@ namespace PELDEBEX.ServerCluster.Module
 
                     UpdateAddress(member);
 
-                    bool isSave1 = SetCompanyName(member, memberContactInfo);
+                    bool companyNameChanged = SetCompanyName(member, memberContactInfo);
                     // UpdatePostAddresses runs when CheckPostAddresses returns false; the member is
                     // saved if either check asks for it.
-                    bool isSave2 = !CheckPostAddresses(member);
+                    bool postAddressesOutOfDate = !CheckPostAddresses(member);
 
-                    if (!(isSave1 || isSave2))
+                    if (!(companyNameChanged || postAddressesOutOfDate))
                     {
                         continue;
                     }
 
-                    if (isSave2)
+                    if (postAddressesOutOfDate)
                     {
                         UpdatePostAddresses(member);
                     }
