@@ -120,9 +120,9 @@ namespace PELDEBEX.ServerCluster.Module
             if (v.PostAddresses.Count == 0)
             {
                 // SingleOrDefault throws if more than one candidate is marked default.
-                var temp = v.CandidatePostAddresses.SingleOrDefault(s => s.IsDefault == true);
-                if (temp != null)
-                    v.PostAddresses.Add(ClonePostAddress(temp));
+                var defaultAddress = v.CandidatePostAddresses.SingleOrDefault(s => s.IsDefault == true);
+                if (defaultAddress != null)
+                    v.PostAddresses.Add(ClonePostAddress(defaultAddress));
             }
         }
 
