@@ -122,8 +122,8 @@ namespace PELDEBEX.ServerCluster.Module
             // rosters, the copy taken is the one from the earliest-created roster.
             var sortedRosters = rosterListViews.OrderBy(x => x.CreatedOn);
 
-            var addedContactDisplayNames = new HashSet<Guid>();
-            var addedCompanyNames = new HashSet<Guid>();
+            var addedContactIds = new HashSet<Guid>();
+            var addedCompanyIds = new HashSet<Guid>();
 
             int i = 0;
 
@@ -159,21 +159,21 @@ namespace PELDEBEX.ServerCluster.Module
 
                     if (rosterMember.EntityType == EntityType.Contact)
                     {
-                        if (addedContactDisplayNames.Contains(rosterMember.EntityId))
+                        if (addedContactIds.Contains(rosterMember.EntityId))
                         {
                             continue;
                         }
 
-                        addedContactDisplayNames.Add(rosterMember.EntityId);
+                        addedContactIds.Add(rosterMember.EntityId);
                     }
                     else if (rosterMember.EntityType == EntityType.Company)
                     {
-                        if (addedCompanyNames.Contains(rosterMember.EntityId))
+                        if (addedCompanyIds.Contains(rosterMember.EntityId))
                         {
                             continue;
                         }
 
-                        addedCompanyNames.Add(rosterMember.EntityId);
+                        addedCompanyIds.Add(rosterMember.EntityId);
                     }
 
                     // Save new RosterMember
