@@ -440,10 +440,8 @@ namespace PELDEBEX.ServerCluster.Module
 
         public NoteListView(Note note)
         {
-            // The casts read Id and Version through ObjectBase<Guid>, so the values come from
-            // those members.
-            this.Id = ((ObjectBase<Guid>)note).Id;
-            this.Version = ((ObjectBase<Guid>)note).Version;
+            this.Id = note.Id;
+            this.Version = note.Version;
             this.CreatedBy = note.CreatedBy;
             this.CreatedOn = note.CreatedOn;
             this.ModifiedBy = note.ModifiedBy;

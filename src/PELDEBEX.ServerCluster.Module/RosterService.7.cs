@@ -88,9 +88,9 @@ namespace PELDEBEX.ServerCluster.Module
         private PostAddress BuildNewPostAddress(PostAddress old)
         {
             var newPostAddress = JsonUtils.FromJson<PostAddress>(old.ToJson());
-            (newPostAddress as ObjectBase<Guid>).Id = Guid.Empty;
-            (newPostAddress as ObjectBase<Guid>).Timestamp = DateTime.MinValue;
-            (newPostAddress as ObjectBase<Guid>).Version = 0;
+            newPostAddress.Id = Guid.Empty;
+            newPostAddress.Timestamp = DateTime.MinValue;
+            newPostAddress.Version = 0;
 
             return newPostAddress;
         }
