@@ -80,38 +80,38 @@ namespace PELDEBEX.ServerCluster.Module
 			}
 			// Share rows changed since the sync are read even when removed, so an unshared contact
 			// still reaches the device, flagged as removed.
-			var partnerCryncPartnerJoinLogQuery = from sharedEntity in sharedEntityQuery
+			var partnerSyncPartnerJoinLogQuery = from sharedEntity in sharedEntityQuery
 												  join contact in contactDao.GetQuery()
 												  on sharedEntity.EntityId equals contact.Id
 												  where sharedEntity.EntityType == EntityType.PARTNER
 												  && sharedEntity.UserId == userId
 												  && sharedEntity.Timestamp > lastSyncedDateTime
 												  select new { s = sharedEntity, c = contact };
-			var partnerEmailLookup = LoadAllByIds(from partnerCryncPartnerJoinLog in partnerCryncPartnerJoinLogQuery
-										   select partnerCryncPartnerJoinLog.c.Id,
+			var partnerEmailLookup = LoadAllByIds(from partnerSyncPartnerJoinLog in partnerSyncPartnerJoinLogQuery
+										   select partnerSyncPartnerJoinLog.c.Id,
 					EntityType.PARTNER);
 			var partnerContactLog = new Dictionary<Guid, ContactSyncHeader>();
 			// Enumerating the query here runs it against the database again, apart from the e-mail
 			// query above.
-			foreach (var partnerCryncPartnerJoinLog in partnerCryncPartnerJoinLogQuery)
+			foreach (var partnerSyncPartnerJoinLog in partnerSyncPartnerJoinLogQuery)
 			{
 				ContactSyncHeader partner =
 					new ContactSyncHeader()
 					{
-						Id = partnerCryncPartnerJoinLog.c.Id,
-						FirstName = partnerCryncPartnerJoinLog.c.FirstName,
-						MiddleName = partnerCryncPartnerJoinLog.c.MiddleName,
-						LastName = partnerCryncPartnerJoinLog.c.LastName,
-						IsRemoved = partnerCryncPartnerJoinLog.c.IsRemoved
-							|| partnerCryncPartnerJoinLog.s.IsRemoved,
-						LastUpdate = partnerCryncPartnerJoinLog.s.Timestamp
+						Id = partnerSyncPartnerJoinLog.c.Id,
+						FirstName = partnerSyncPartnerJoinLog.c.FirstName,
+						MiddleName = partnerSyncPartnerJoinLog.c.MiddleName,
+						LastName = partnerSyncPartnerJoinLog.c.LastName,
+						IsRemoved = partnerSyncPartnerJoinLog.c.IsRemoved
+							|| partnerSyncPartnerJoinLog.s.IsRemoved,
+						LastUpdate = partnerSyncPartnerJoinLog.s.Timestamp
 					};
 				// A removed share is stamped with the share's own time. Otherwise the later of the
 				// contact and share times is used, e.g. contact 10:05 and share 10:00 gives 10:05.
-				partner.LastUpdate = partnerCryncPartnerJoinLog.s.IsRemoved
-					? partnerCryncPartnerJoinLog.s.Timestamp
-					: partnerCryncPartnerJoinLog.c.Timestamp > partnerCryncPartnerJoinLog.s.Timestamp
-					? partnerCryncPartnerJoinLog.c.Timestamp : partnerCryncPartnerJoinLog.s.Timestamp;
+				partner.LastUpdate = partnerSyncPartnerJoinLog.s.IsRemoved
+					? partnerSyncPartnerJoinLog.s.Timestamp
+					: partnerSyncPartnerJoinLog.c.Timestamp > partnerSyncPartnerJoinLog.s.Timestamp
+					? partnerSyncPartnerJoinLog.c.Timestamp : partnerSyncPartnerJoinLog.s.Timestamp;
 				partnerContactLog[partner.Id] = partner;
 			}
 			foreach (var id in partnerContactLog.Keys)
