@@ -247,8 +247,8 @@ namespace PELDEBEX.Client.Panel
             m_dtCloseDate.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(m_dtCloseDate_EditValueChanging);
             m_dtFollowUp.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(m_dtFollowUp_EditValueChanging);
 
-            m_pnlControlsContainer.SizeChanged += new EventHandler(SuneGrid_SizeChanged);
-            m_pnlRelationshipContainer.SizeChanged += new EventHandler(SuneRelationship_SizeChanged);
+            m_pnlControlsContainer.SizeChanged += new EventHandler(m_pnlControlsContainer_SizeChanged);
+            m_pnlRelationshipContainer.SizeChanged += new EventHandler(m_pnlRelationshipContainer_SizeChanged);
         }
 
         #region public method
@@ -275,8 +275,8 @@ namespace PELDEBEX.Client.Panel
 
             // Sizes are applied once on load because the containers may already have their final
             // size and raise no SizeChanged.
-            SuneGrid_SizeChanged(this, EventArgs.Empty);
-            SuneRelationship_SizeChanged(this, EventArgs.Empty);
+            m_pnlControlsContainer_SizeChanged(this, EventArgs.Empty);
+            m_pnlRelationshipContainer_SizeChanged(this, EventArgs.Empty);
         }
 
         /// <summary>
@@ -284,7 +284,7 @@ namespace PELDEBEX.Client.Panel
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void SuneGrid_SizeChanged(object sender, EventArgs e)
+        private void m_pnlControlsContainer_SizeChanged(object sender, EventArgs e)
         {
             // Keeps the name row filling the flow panel; the 29 pixels cover the 20-pixel left
             // padding, the 1-pixel margins and room for a scroll bar. The rows below are anchored
@@ -292,7 +292,7 @@ namespace PELDEBEX.Client.Panel
             m_pnlName.Width = m_pnlControlsContainer.ClientSize.Width - 29;
         }
 
-        private void SuneRelationship_SizeChanged(object sender, EventArgs e)
+        private void m_pnlRelationshipContainer_SizeChanged(object sender, EventArgs e)
         {
             // In a top-down flow panel, the width of the widest visible child sets the column; the
             // linked-to panel sets it when shown and the assign panel follows through its anchors.
