@@ -132,12 +132,12 @@ namespace PELDEBEX.Client.Panel
 
 			// This has to run before the ItemLinks.Count check below, because that check counts
 			// the links added here.
-			AddRemoteWealthUsers();
+			AddRemoteCalendarUsers();
 
 			if (Global.Global.IsEnabled(ClientFeatureType.Calendar))
 			{
 				// The remote-appointment submenu needs Control rights on the user's own
-				// appointments. Even then it is hidden when AddRemoteWealthUsers added no shared
+				// appointments. Even then it is hidden when AddRemoteCalendarUsers added no shared
 				// calendars, so an empty submenu never appears.
 				m_mnuNewAppointment1.Visibility = PermissionDB.IsAuthorized(new OwnerItem(ItemType.Appointment, Global.Global.LoginUserId), AccessRight.Control)
 															  ? BarItemVisibility.Always
@@ -557,10 +557,10 @@ namespace PELDEBEX.Client.Panel
 			OpportunityEditor.CreateItem(listView, LinkedItemType.Appointment, m_lEntity, remoteUserId);
 		}
 		
-		private void AddRemoteWealthUsers()
+		private void AddRemoteCalendarUsers()
 		{
 			// Every shared calendar owner becomes a menu button, with the owner's Id stored in
-			// Tag. NewRemoteWealthAppointment_Click unboxes that Tag as a Guid.
+			// Tag. NewRemoteCalendarAppointment_Click unboxes that Tag as a Guid.
 			IModule folderModule = ModuleInfoCollection.InstanceOf()[CreateFolderArgs.MODULENAME].PrimaryModule;
 			if (folderModule != null)
 			{
@@ -572,13 +572,13 @@ namespace PELDEBEX.Client.Panel
 						ImageIndex = ControlIconList.User,
 						Tag = sharedCalendar.Id
 					};
-					btnMenu.ItemClick += new ItemClickEventHandler(NewRemoteWealthAppointment_Click);
+					btnMenu.ItemClick += new ItemClickEventHandler(NewRemoteCalendarAppointment_Click);
 					m_mnuNewAppointment1.ItemLinks.Add(btnMenu);
 				}
 			}
 		}
 
-		void NewRemoteWealthAppointment_Click(object sender, ItemClickEventArgs e)
+		void NewRemoteCalendarAppointment_Click(object sender, ItemClickEventArgs e)
 		{
 			Guid id = (Guid)e.Item.Tag;
 			NewAppointment(id);
