@@ -100,7 +100,7 @@ namespace PELDEBEX.ServerCluster.Database
         /// Resets the shared command before every call: old parameters are cleared so values from
         /// the previous statement never leak into this one.
         /// </summary>
-        private void ColdQueryParamsPrep(string command, Parameters commandParams, int commandTimeout = 30)
+        private void PrepareCommand(string command, Parameters commandParams, int commandTimeout = 30)
         {
             // Only SqlClient and MySql connections are prepared; any other provider leaves the
             // command text and parameters untouched.
@@ -158,11 +158,11 @@ namespace PELDEBEX.ServerCluster.Database
             }
         }
 
-        private int RacingInput_ExecuteScalar()
+        private int SelectIdentity()
         {
             // On SQL Server @@IDENTITY also returns identities made by triggers, so the id can come
             // from another table the insert touched; InsertWithAutoIncrementId reads it on MariaDB only.
-            ColdQueryParamsPrep("SELECT @@IDENTITY;", new Parameters());
+            PrepareCommand("SELECT @@IDENTITY;", new Parameters());
             // A null result (no identity made in this session) converts to 0.
             var retUnique = Convert.ToInt32(Connection.ADOCommand.ExecuteScalar());
             return retUnique;
@@ -176,7 +176,7 @@ namespace PELDEBEX.ServerCluster.Database
         {
             try
             {
-                ColdQueryParamsPrep(command, commandParams, commandTimeout);
+                PrepareCommand(command, commandParams, commandTimeout);
                 // The previous reader must be closed first, since one connection holds only one
                 // open reader at a time.
                 if (Connection.ADOReader!=null && !Connection.ADOReader.IsClosed) 
@@ -221,7 +221,7 @@ namespace PELDEBEX.ServerCluster.Database
                 // SQL Server's @@IDENTITY can come from a trigger's insert, so there the insert's own
                 // id is read with SCOPE_IDENTITY in the same batch; MariaDB's @@IDENTITY already is.
                 var isSql = Connection.DataProviderType == DataProviderType.Sql;
-                ColdQueryParamsPrep(isSql ? command + Environment.NewLine + "SELECT SCOPE_IDENTITY();" : command, commandParams);
+                PrepareCommand(isSql ? command + Environment.NewLine + "SELECT SCOPE_IDENTITY();" : command, commandParams);
                 if (Connection.ADOConnection.State != ConnectionState.Open)
                 {
                     Connection.ADOConnection.Open();
@@ -232,12 +232,12 @@ namespace PELDEBEX.ServerCluster.Database
                 // connection stays open for commit or rollback.
                 if (Connection.ADOTransaction == null)
                 {
-                    autoid = isSql ? Convert.ToInt32(result) : RacingInput_ExecuteScalar();
+                    autoid = isSql ? Convert.ToInt32(result) : SelectIdentity();
                     Connection.ADOConnection.Close();
                 }
                 else
                 {
-                    autoid = isSql ? Convert.ToInt32(result) : RacingInput_ExecuteScalar();
+                    autoid = isSql ? Convert.ToInt32(result) : SelectIdentity();
                 }
                 Logger.LogDebug("Insert Query: {Command}", command);
                 Logger.LogDebug("Insert Result: {Result}", result);
@@ -259,7 +259,7 @@ namespace PELDEBEX.ServerCluster.Database
         {
             try
             {
-                ColdQueryParamsPrep(command, commandParams);
+                PrepareCommand(command, commandParams);
                 if (Connection.ADOConnection.State != ConnectionState.Open)
                 {
                     Connection.ADOConnection.Open();
@@ -289,7 +289,7 @@ namespace PELDEBEX.ServerCluster.Database
             var result = 0;
             try
             {
-                ColdQueryParamsPrep(command, commandParams);
+                PrepareCommand(command, commandParams);
                 if (Connection.ADOConnection.State != ConnectionState.Open)
                 {
                     Connection.ADOConnection.Open();
@@ -349,7 +349,7 @@ namespace PELDEBEX.ServerCluster.Database
             var result = 0;
             try
             {
-                ColdQueryParamsPrep(command, commandParams);
+                PrepareCommand(command, commandParams);
                 if (Connection.ADOConnection.State != ConnectionState.Open)
                 {
                     Connection.ADOConnection.Open();
@@ -404,7 +404,7 @@ namespace PELDEBEX.ServerCluster.Database
             var result = 0;
             try
             {
-                ColdQueryParamsPrep(command, commandParams, commandTimeout);
+                PrepareCommand(command, commandParams, commandTimeout);
                 if (Connection.ADOConnection.State != ConnectionState.Open)
                 {
                     Connection.ADOConnection.Open();
