@@ -78,8 +78,8 @@ namespace PELDEBEX.Utils.Common
             var srcArrayLength = charCollection.Length;
             for (var i = 0; i < stringLength; i++)
             {
-                var animalPos = rand.Next(srcArrayLength);
-                stringResult.Append(charCollection[animalPos]);
+                var randomPos = rand.Next(srcArrayLength);
+                stringResult.Append(charCollection[randomPos]);
             }
 
             return stringResult.ToString();
