@@ -53,9 +53,8 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         // Both ids must match; a link with swapped project and category ids is a different link.
         public bool Equals(JalneLixWordPressProjectToCategory other)
         {
-            bool flag = !base.Equals(other);
             bool result;
-            if (flag)
+            if (!base.Equals(other))
             {
                 result = false;
             }
@@ -72,23 +71,20 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         // ids, which keeps dictionaries of mixed types apart.
         public override bool Equals(object obj)
         {
-            bool flag = obj == (object)this;
             bool result;
-            if (flag)
+            if (obj == (object)this)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = obj == null;
-                if (flag2)
+                if (obj == null)
                 {
                     result = false;
                 }
                 else
                 {
-                    bool flag3 = obj.GetType() != base.GetType();
-                    if (flag3)
+                    if (obj.GetType() != base.GetType())
                     {
                         result = false;
                     }
@@ -108,16 +104,14 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         // members.
         public static bool operator ==(JalneLixWordPressProjectToCategory obj1, JalneLixWordPressProjectToCategory obj2)
         {
-            bool flag = (object)obj1 == (object)obj2;
             bool result;
-            if (flag)
+            if ((object)obj1 == (object)obj2)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = (object)obj1 == null || (object)obj2 == null;
-                if (flag2)
+                if ((object)obj1 == null || (object)obj2 == null)
                 {
                     result = false;
                 }
@@ -141,16 +135,14 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         // Mixed overload goes to Equals(object), which applies the exact type check.
         public static bool operator ==(JalneLixWordPressProjectToCategory obj1, object obj2)
         {
-            bool flag = (object)obj1 == obj2;
             bool result;
-            if (flag)
+            if ((object)obj1 == obj2)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = (object)obj1 == null || obj2 == null;
-                if (flag2)
+                if ((object)obj1 == null || obj2 == null)
                 {
                     result = false;
                 }
@@ -174,16 +166,14 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         // Reversed-operand form; dispatch happens on the typed, non-null side.
         public static bool operator ==(object obj1, JalneLixWordPressProjectToCategory obj2)
         {
-            bool flag = obj1 == (object)obj2;
             bool result;
-            if (flag)
+            if (obj1 == (object)obj2)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = obj1 == null || (object)obj2 == null;
-                if (flag2)
+                if (obj1 == null || (object)obj2 == null)
                 {
                     result = false;
                 }
@@ -263,9 +253,8 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public bool Equals(JalneLixWordPressProjectToCategoryHistory other)
         {
-            bool flag = !base.Equals(other);
             bool result;
-            if (flag)
+            if (!base.Equals(other))
             {
                 result = false;
             }
@@ -284,23 +273,20 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public override bool Equals(object obj)
         {
-            bool flag = obj == (object)this;
             bool result;
-            if (flag)
+            if (obj == (object)this)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = obj == null;
-                if (flag2)
+                if (obj == null)
                 {
                     result = false;
                 }
                 else
                 {
-                    bool flag3 = obj.GetType() != base.GetType();
-                    if (flag3)
+                    if (obj.GetType() != base.GetType())
                     {
                         result = false;
                     }
@@ -321,16 +307,14 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public static bool operator ==(JalneLixWordPressProjectToCategoryHistory obj1, JalneLixWordPressProjectToCategoryHistory obj2)
         {
-            bool flag = (object)obj1 == (object)obj2;
             bool result;
-            if (flag)
+            if ((object)obj1 == (object)obj2)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = (object)obj1 == null || (object)obj2 == null;
-                if (flag2)
+                if ((object)obj1 == null || (object)obj2 == null)
                 {
                     result = false;
                 }
@@ -356,16 +340,14 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public static bool operator ==(JalneLixWordPressProjectToCategoryHistory obj1, object obj2)
         {
-            bool flag = (object)obj1 == obj2;
             bool result;
-            if (flag)
+            if ((object)obj1 == obj2)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = (object)obj1 == null || obj2 == null;
-                if (flag2)
+                if ((object)obj1 == null || obj2 == null)
                 {
                     result = false;
                 }
@@ -391,16 +373,14 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public static bool operator ==(object obj1, JalneLixWordPressProjectToCategoryHistory obj2)
         {
-            bool flag = obj1 == (object)obj2;
             bool result;
-            if (flag)
+            if (obj1 == (object)obj2)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = obj1 == null || (object)obj2 == null;
-                if (flag2)
+                if (obj1 == null || (object)obj2 == null)
                 {
                     result = false;
                 }

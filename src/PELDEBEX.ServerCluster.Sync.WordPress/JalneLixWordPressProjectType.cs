@@ -37,9 +37,8 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         // Name uses string ==, which is ordinal and case-sensitive; null equals null.
         public bool Equals(JalneLixWordPressProjectType other)
         {
-            bool flag = !base.Equals(other);
             bool result;
-            if (flag)
+            if (!base.Equals(other))
             {
                 result = false;
             }
@@ -55,23 +54,20 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         // Type check stops derived instances from equalling this type.
         public override bool Equals(object obj)
         {
-            bool flag = obj == (object)this;
             bool result;
-            if (flag)
+            if (obj == (object)this)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = obj == null;
-                if (flag2)
+                if (obj == null)
                 {
                     result = false;
                 }
                 else
                 {
-                    bool flag3 = obj.GetType() != base.GetType();
-                    if (flag3)
+                    if (obj.GetType() != base.GetType())
                     {
                         result = false;
                     }
@@ -90,16 +86,14 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         // Reference check first, then null guard, then Equals.
         public static bool operator ==(JalneLixWordPressProjectType obj1, JalneLixWordPressProjectType obj2)
         {
-            bool flag = (object)obj1 == (object)obj2;
             bool result;
-            if (flag)
+            if ((object)obj1 == (object)obj2)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = (object)obj1 == null || (object)obj2 == null;
-                if (flag2)
+                if ((object)obj1 == null || (object)obj2 == null)
                 {
                     result = false;
                 }
@@ -123,16 +117,14 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         // Mixed overload goes through Equals(object).
         public static bool operator ==(JalneLixWordPressProjectType obj1, object obj2)
         {
-            bool flag = (object)obj1 == obj2;
             bool result;
-            if (flag)
+            if ((object)obj1 == obj2)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = (object)obj1 == null || obj2 == null;
-                if (flag2)
+                if ((object)obj1 == null || obj2 == null)
                 {
                     result = false;
                 }
@@ -156,16 +148,14 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         // Swapped operands; Equals is called on obj2.
         public static bool operator ==(object obj1, JalneLixWordPressProjectType obj2)
         {
-            bool flag = obj1 == (object)obj2;
             bool result;
-            if (flag)
+            if (obj1 == (object)obj2)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = obj1 == null || (object)obj2 == null;
-                if (flag2)
+                if (obj1 == null || (object)obj2 == null)
                 {
                     result = false;
                 }

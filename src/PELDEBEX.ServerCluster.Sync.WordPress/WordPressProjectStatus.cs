@@ -35,9 +35,8 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public bool Equals(WordPressProjectStatus other)
         {
-            bool flag = !base.Equals(other);
             bool result;
-            if (flag)
+            if (!base.Equals(other))
             {
                 result = false;
             }
@@ -56,23 +55,20 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public override bool Equals(object obj)
         {
-            bool flag = obj == (object)this;
             bool result;
-            if (flag)
+            if (obj == (object)this)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = obj == null;
-                if (flag2)
+                if (obj == null)
                 {
                     result = false;
                 }
                 else
                 {
-                    bool flag3 = obj.GetType() != base.GetType();
-                    if (flag3)
+                    if (obj.GetType() != base.GetType())
                     {
                         result = false;
                     }
@@ -94,16 +90,14 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public static bool operator ==(WordPressProjectStatus obj1, WordPressProjectStatus obj2)
         {
-            bool flag = (object)obj1 == (object)obj2;
             bool result;
-            if (flag)
+            if ((object)obj1 == (object)obj2)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = (object)obj1 == null || (object)obj2 == null;
-                if (flag2)
+                if ((object)obj1 == null || (object)obj2 == null)
                 {
                     result = false;
                 }
@@ -130,16 +124,14 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public static bool operator ==(WordPressProjectStatus obj1, object obj2)
         {
-            bool flag = (object)obj1 == obj2;
             bool result;
-            if (flag)
+            if ((object)obj1 == obj2)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = (object)obj1 == null || obj2 == null;
-                if (flag2)
+                if ((object)obj1 == null || obj2 == null)
                 {
                     result = false;
                 }
@@ -166,16 +158,14 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public static bool operator ==(object obj1, WordPressProjectStatus obj2)
         {
-            bool flag = obj1 == (object)obj2;
             bool result;
-            if (flag)
+            if (obj1 == (object)obj2)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = obj1 == null || (object)obj2 == null;
-                if (flag2)
+                if (obj1 == null || (object)obj2 == null)
                 {
                     result = false;
                 }

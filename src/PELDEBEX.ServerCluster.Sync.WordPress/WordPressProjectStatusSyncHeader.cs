@@ -36,9 +36,8 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public bool Equals(WordPressProjectStatusSyncHeader other)
         {
-            bool flag = !base.Equals(other);
             bool result;
-            if (flag)
+            if (!base.Equals(other))
             {
                 result = false;
             }
@@ -53,16 +52,14 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         public override bool Equals(object obj)
         {
-            bool flag = obj == (object)this;
             bool result;
-            if (flag)
+            if (obj == (object)this)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = obj == null;
-                if (flag2)
+                if (obj == null)
                 {
                     result = false;
                 }
@@ -70,8 +67,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 {
                     // Strict type match keeps a header from equalling a derived header with the
                     // same id and name.
-                    bool flag3 = obj.GetType() != base.GetType();
-                    if (flag3)
+                    if (obj.GetType() != base.GetType())
                     {
                         result = false;
                     }
@@ -93,16 +89,14 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public static bool operator ==(WordPressProjectStatusSyncHeader obj1, WordPressProjectStatusSyncHeader obj2)
         {
-            bool flag = (object)obj1 == (object)obj2;
             bool result;
-            if (flag)
+            if ((object)obj1 == (object)obj2)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = (object)obj1 == null || (object)obj2 == null;
-                if (flag2)
+                if ((object)obj1 == null || (object)obj2 == null)
                 {
                     result = false;
                 }
@@ -129,16 +123,14 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public static bool operator ==(WordPressProjectStatusSyncHeader obj1, object obj2)
         {
-            bool flag = (object)obj1 == obj2;
             bool result;
-            if (flag)
+            if ((object)obj1 == obj2)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = (object)obj1 == null || obj2 == null;
-                if (flag2)
+                if ((object)obj1 == null || obj2 == null)
                 {
                     result = false;
                 }
@@ -165,16 +157,14 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public static bool operator ==(object obj1, WordPressProjectStatusSyncHeader obj2)
         {
-            bool flag = obj1 == (object)obj2;
             bool result;
-            if (flag)
+            if (obj1 == (object)obj2)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = obj1 == null || (object)obj2 == null;
-                if (flag2)
+                if (obj1 == null || (object)obj2 == null)
                 {
                     result = false;
                 }

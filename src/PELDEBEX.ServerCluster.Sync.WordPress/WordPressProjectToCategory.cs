@@ -33,9 +33,8 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public bool Equals(WordPressProjectToCategory other)
         {
-            bool flag = !base.Equals(other);
             bool result;
-            if (flag)
+            if (!base.Equals(other))
             {
                 result = false;
             }
@@ -53,23 +52,20 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public override bool Equals(object obj)
         {
-            bool flag = obj == (object)this;
             bool result;
-            if (flag)
+            if (obj == (object)this)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = obj == null;
-                if (flag2)
+                if (obj == null)
                 {
                     result = false;
                 }
                 else
                 {
-                    bool flag3 = obj.GetType() != base.GetType();
-                    if (flag3)
+                    if (obj.GetType() != base.GetType())
                     {
                         result = false;
                     }
@@ -90,16 +86,14 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public static bool operator ==(WordPressProjectToCategory obj1, WordPressProjectToCategory obj2)
         {
-            bool flag = (object)obj1 == (object)obj2;
             bool result;
-            if (flag)
+            if ((object)obj1 == (object)obj2)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = (object)obj1 == null || (object)obj2 == null;
-                if (flag2)
+                if ((object)obj1 == null || (object)obj2 == null)
                 {
                     result = false;
                 }
@@ -125,16 +119,14 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public static bool operator ==(WordPressProjectToCategory obj1, object obj2)
         {
-            bool flag = (object)obj1 == obj2;
             bool result;
-            if (flag)
+            if ((object)obj1 == obj2)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = (object)obj1 == null || obj2 == null;
-                if (flag2)
+                if ((object)obj1 == null || obj2 == null)
                 {
                     result = false;
                 }
@@ -160,16 +152,14 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
         /// </summary>
         public static bool operator ==(object obj1, WordPressProjectToCategory obj2)
         {
-            bool flag = obj1 == (object)obj2;
             bool result;
-            if (flag)
+            if (obj1 == (object)obj2)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = obj1 == null || (object)obj2 == null;
-                if (flag2)
+                if (obj1 == null || (object)obj2 == null)
                 {
                     result = false;
                 }
