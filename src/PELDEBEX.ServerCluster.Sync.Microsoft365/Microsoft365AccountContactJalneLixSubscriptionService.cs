@@ -121,14 +121,14 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
                 {
                     return;
                 }
-                bool flag = false;
+                bool hasContactMessage = false;
                 foreach (MicrosoftHubMessage notification in notifications)
                 {
                     // Once a contact message is seen the flag stays set, so one sync is triggered
                     // per batch however many contact messages it holds.
-                    if (flag == false)
+                    if (hasContactMessage == false)
                     {
-                        flag = notification.MessageType == MessageType.Contact;
+                        hasContactMessage = notification.MessageType == MessageType.Contact;
                     }
                     // Only contact deletions are recorded; created or updated contacts are picked
                     // up by the triggered sync itself.
@@ -142,7 +142,7 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 
                 // The sync is triggered after all deletions in the batch are recorded, so the sync
                 // sees every deleted id from this batch.
-                if (flag)
+                if (hasContactMessage)
                 {
                     m_accountEventService.TriggerContactSyncEvent();
                 }
