@@ -41,23 +41,23 @@ namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
 			bool isJalneLixRemove,
 			bool isExternalRemove)
 		{
-			List<OutlookEmailHeaderPair> list1 = outlookEmailHeaderPair.JalneLixId != Guid.Empty
+			List<OutlookEmailHeaderPair> oldJalneLixIdList = outlookEmailHeaderPair.JalneLixId != Guid.Empty
 				? m_objectDao.GetQuery().Where(m => m.OwnerId == outlookEmailHeaderPair.OwnerId && m.JalneLixId == outlookEmailHeaderPair.JalneLixId).ToList()
 				: new List<OutlookEmailHeaderPair>();
-			List<OutlookEmailHeaderPair> list2 = outlookEmailHeaderPair.ExternalId != null
+			List<OutlookEmailHeaderPair> oldExternalIdList = outlookEmailHeaderPair.ExternalId != null
 				? m_objectDao.GetQuery().Where(m => m.OwnerId == outlookEmailHeaderPair.OwnerId && m.ExternalId == outlookEmailHeaderPair.ExternalId).ToList()
 				: new List<OutlookEmailHeaderPair>();
 
-			OutlookEmailHeaderPair emailHeaderPair1 = list1.FirstOrDefault(m => m.JalneLixId == outlookEmailHeaderPair.JalneLixId);
-			OutlookEmailHeaderPair emailHeaderPair2 = list2.FirstOrDefault(m => ToId(m) == ToId(outlookEmailHeaderPair));
+			OutlookEmailHeaderPair oldJalneLixObject = oldJalneLixIdList.FirstOrDefault(m => m.JalneLixId == outlookEmailHeaderPair.JalneLixId);
+			OutlookEmailHeaderPair oldExternalObject = oldExternalIdList.FirstOrDefault(m => ToId(m) == ToId(outlookEmailHeaderPair));
 
-			if (emailHeaderPair1 != null)
+			if (oldJalneLixObject != null)
 			{
-				Evict(emailHeaderPair1);
+				Evict(oldJalneLixObject);
 			}
-			if (emailHeaderPair2 != null)
+			if (oldExternalObject != null)
 			{
-				Evict(emailHeaderPair2);
+				Evict(oldExternalObject);
 			}
 
 			var tuple = ItemMixHelper<OutlookEmailHeaderPair, Guid, OutlookEntryId>.GetChangeList(
@@ -127,20 +127,20 @@ namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
 						return isChanged;
 					}
 				},
-				emailHeaderPair1, emailHeaderPair2,
+				oldJalneLixObject, oldExternalObject,
 				outlookEmailHeaderPair,
 				isJalneLixRemove, isExternalRemove);
 
-			var list3 = tuple.Item1;
-			var list4 = tuple.Item2;
-			var list5 = tuple.Item3;
+			var newItems = tuple.Item1;
+			var updateItems = tuple.Item2;
+			var toRemove = tuple.Item3;
 
-			if (list3.Count + list4.Count + list5.Count > 1)
+			if (newItems.Count + updateItems.Count + toRemove.Count > 1)
 			{
 				return (new List<OutlookEmailHeaderPair>(), new List<Guid>());
 			}
 
-			return (Deal(list3, list4, list5), list5);
+			return (Deal(newItems, updateItems, toRemove), toRemove);
 		}
 
 		[Transaction(ReadOnly = true)]
