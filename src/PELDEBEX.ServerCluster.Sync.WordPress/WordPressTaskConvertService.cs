@@ -416,8 +416,8 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
             var lstCustomField = wordPressTaskCustomFieldService.LoadAllFromDB();
             //is default custom field?
-            var lstna = lstCustomField.FirstOrDefault(e => string.IsNullOrWhiteSpace(e.FieldId));
-            defaultCustomField = lstna != null;
+            var fieldWithoutId = lstCustomField.FirstOrDefault(e => string.IsNullOrWhiteSpace(e.FieldId));
+            defaultCustomField = fieldWithoutId != null;
 
             if (!defaultCustomField)
             {
@@ -446,7 +446,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             else
             {
                 // This only logs. The refusal happens later, per task that carries extensions.
-                logger.LogError("Default custom field " + lstna?.FieldName + " is not allowed for wordpress task sync");
+                logger.LogError("Default custom field " + fieldWithoutId?.FieldName + " is not allowed for wordpress task sync");
             }
 
             //load header id pair
@@ -478,11 +478,11 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             var lstStatusPair = wordPressTaskStatusHeaderPairRepositoryService.LoadAll();
             if (lstStatusPair.Count > 0)
             {
-                var lsttype = taskStatusService.LoadAll(new PageSortFilter()).Data;
+                var lstStatus = taskStatusService.LoadAll(new PageSortFilter()).Data;
                 foreach (var statusPair in lstStatusPair)
                 {
                     taskStatusIdToHeaderId[statusPair.JalneLixId] = statusPair.ExternalId;
-                    var taskStatus = lsttype.SingleOrDefault(m => m.Id == statusPair.JalneLixId);
+                    var taskStatus = lstStatus.SingleOrDefault(m => m.Id == statusPair.JalneLixId);
                     if (taskStatus != null)
                     {
                         headerIdToTaskStatus[statusPair.ExternalId] = taskStatus;
@@ -496,11 +496,11 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             var lstPriorityPair = wordPressTaskPriorityHeaderPairRepositoryService.LoadAll();
             if (lstPriorityPair.Count > 0)
             {
-                var lsttype = taskPriorityService.LoadAll(new PageSortFilter()).Data;
+                var lstPriority = taskPriorityService.LoadAll(new PageSortFilter()).Data;
                 foreach (var priorityPair in lstPriorityPair)
                 {
                     taskPriorityIdToHeaderId[priorityPair.JalneLixId] = priorityPair.ExternalId;
-                    var taskPriority = lsttype.SingleOrDefault(m => m.Id == priorityPair.JalneLixId);
+                    var taskPriority = lstPriority.SingleOrDefault(m => m.Id == priorityPair.JalneLixId);
                     if (taskPriority != null)
                     {
                         headerIdToTaskPriority[priorityPair.ExternalId] = taskPriority;
