@@ -201,7 +201,7 @@ namespace PELDEBEX.Client.Outlook.Sync
                     if (jalneLixCategory.Count == 0)
                         //If a category is not created by current user and it's not public, result1 will be 0  
                     {
-                        jalneLixCategory = CommonDB.GetEntityItemsFromName(EntityType.Category, externalCategoryName, false); //Refer to the issue  #25232: Need to create a category before sync Task, with user1 category not work for second user.
+                        jalneLixCategory = CommonDB.GetEntityItemsFromName(EntityType.Category, externalCategoryName, false); //Need to create a category before sync Task, with user1 category not work for second user.
                     }
 
                     if (jalneLixCategory.Count > 0) /* Exist category */
