@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Logging;
 using PELDEBEX.Utils.Common;
 using PELDEBEX.Utils.Configuration;
@@ -19,7 +18,7 @@ namespace PELDEBEX.Deploy.ClientDownload
       Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
       Program.InitConfiguration();
       Program.logger = AppLogger.CreateLogger(System.Reflection.MethodBase.GetCurrentMethod()?.DeclaringType);
-      Program.logger.LogInformation("Running on {0}-bit os", (object) (IntPtr.Size == 8 ? 64 : 32));
+      Program.logger.LogInformation("Running on {0}-bit os", IntPtr.Size == 8 ? 64 : 32);
       if (!Program.IsDotNetInstalled())
       {
         string text = "环境异常：缺少 .Net Framework 4.8 Framework 环境";
@@ -33,7 +32,7 @@ namespace PELDEBEX.Deploy.ClientDownload
     private static void InitConfiguration()
     {
       GlobalConfigurationUtils.InitConfiguration(typeof (Program).Assembly, typeof (Program).Namespace + "<config-resource-name>", "Config.yml");
-      LogProviderUtils.InitLogging((IConfiguration) null);
+      LogProviderUtils.InitLogging(null);
     }
 
     private static bool IsDotNetInstalled() => new DotNetUtils().IsInstalled(DotNetVersion.V48);
@@ -42,7 +41,7 @@ namespace PELDEBEX.Deploy.ClientDownload
     {
       Application.EnableVisualStyles();
       Application.SetCompatibleTextRenderingDefault(false);
-      Application.Run((Form) new FrmMain());
+      Application.Run(new FrmMain());
     }
   }
 }

@@ -25,7 +25,7 @@ namespace PELDEBEX.Deploy.ClientDownload
       this.downloadError = null;
       string str = this.baseUrl + "<package-path>";
       System.Net.WebClient webClient = new System.Net.WebClient();
-      string tempFileNameWithFullPath = Disk.GetTempFileNameWithFullPath((string) null, "<package-file-name>");
+      string tempFileNameWithFullPath = Disk.GetTempFileNameWithFullPath(null, "<package-file-name>");
       webClient.DownloadProgressChanged += new System.Net.DownloadProgressChangedEventHandler(this.OnDownloadProgressChanged);
       webClient.DownloadFileCompleted += new AsyncCompletedEventHandler(this.OnDownloadFileCompleted);
       Uri address = new Uri(str);
@@ -48,7 +48,7 @@ namespace PELDEBEX.Deploy.ClientDownload
     {
       if (this.DownloadProgressChanged == null)
         return;
-      this.DownloadProgressChanged((object) this, new DownloadProgressEventArgs((string) null, e.BytesReceived, e.TotalBytesToReceive));
+      this.DownloadProgressChanged(this, new DownloadProgressEventArgs(null, e.BytesReceived, e.TotalBytesToReceive));
     }
   }
 }

@@ -17,7 +17,7 @@ namespace PELDEBEX.Deploy.ClientDownload.Properties
     {
       get
       {
-        if (object.ReferenceEquals(Resources.resourceMan, (object) null))
+        if (object.ReferenceEquals(Resources.resourceMan, null))
           Resources.resourceMan = new System.Resources.ResourceManager("PELDEBEX.Deploy.ClientDownload.Properties.Resources", typeof (Resources).Assembly);
         return Resources.resourceMan;
       }

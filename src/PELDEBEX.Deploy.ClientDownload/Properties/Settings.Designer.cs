@@ -4,7 +4,7 @@ namespace PELDEBEX.Deploy.ClientDownload.Properties
   [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "12.0.0.0")]
   internal sealed class Settings : System.Configuration.ApplicationSettingsBase
   {
-    private static Settings defaultInstance = (Settings) System.Configuration.SettingsBase.Synchronized((System.Configuration.SettingsBase) new Settings());
+    private static Settings defaultInstance = (Settings) System.Configuration.SettingsBase.Synchronized(new Settings());
 
     public static Settings Default => Settings.defaultInstance;
   }
