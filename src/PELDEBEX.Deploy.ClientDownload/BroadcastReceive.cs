@@ -36,7 +36,7 @@ namespace PELDEBEX.Deploy.ClientDownload
         }
 
         private IPEndPoint _ipEndPoint;
-        private UdpClient _updClient;
+        private UdpClient _udpClient;
 
         public BroadcastReceive()
         {
@@ -60,10 +60,10 @@ namespace PELDEBEX.Deploy.ClientDownload
                 _ipEndPoint = new IPEndPoint(IPAddress.Any, 0);
                 // Binding fails if another socket already holds port 8083; the error is only
                 // logged and nothing is received.
-                _updClient = new UdpClient(8083);
+                _udpClient = new UdpClient(8083);
 
                 // 异步接收数据
-                _updClient.BeginReceive(ReceiveCallback, null);
+                _udpClient.BeginReceive(ReceiveCallback, null);
             }
             catch (Exception ex)
             {
@@ -80,7 +80,7 @@ namespace PELDEBEX.Deploy.ClientDownload
             // 完成接收
             try
             {
-                byte[] data = this._updClient.EndReceive(ar, ref this._ipEndPoint);
+                byte[] data = this._udpClient.EndReceive(ar, ref this._ipEndPoint);
                 string strData = Encoding.UTF8.GetString(data);
                 if (!string.IsNullOrEmpty(strData))
                 {
@@ -91,7 +91,7 @@ namespace PELDEBEX.Deploy.ClientDownload
 
                 // 继续接收
                 if (!ShouldStop)
-                    this._updClient.BeginReceive(ReceiveCallback, null);
+                    this._udpClient.BeginReceive(ReceiveCallback, null);
             }
             catch (Exception ex)
             {
@@ -101,7 +101,7 @@ namespace PELDEBEX.Deploy.ClientDownload
                 {
                     try
                     {
-                        this._updClient.BeginReceive(ReceiveCallback, null);
+                        this._udpClient.BeginReceive(ReceiveCallback, null);
                     }
                     catch (Exception e)
                     {
@@ -116,11 +116,11 @@ namespace PELDEBEX.Deploy.ClientDownload
             // Set before closing so the callback that fires on close sees the stop and exits
             // quietly.
             ShouldStop = true;
-            if (this._updClient != null)
+            if (this._udpClient != null)
             {
                 try
                 {
-                    this._updClient.Close();
+                    this._udpClient.Close();
                 }
                 catch (Exception ex)
                 {
