@@ -52,9 +52,9 @@ public class WordPressSyncJalneLixCompanyCustomFieldHeaderService : WordPressSyn
 		Dictionary<Guid, CompanyMetaSyncHeader> dictionary = new Dictionary<Guid, CompanyMetaSyncHeader>();
 		// Ids are queried in chunks of 2000 to keep each Contains list bounded; 4500 ids make
 		// three queries (2000, 2000, 500).
-		foreach (IList<Guid> item in idList.Split(2000))
+		foreach (IList<Guid> subIdList in idList.Split(2000))
 		{
-			foreach (CompanyMetaSyncHeader item2 in _companyMetaDao.GetQuery().Where((CompanyMeta x) => item.Contains(x.Id))
+			foreach (CompanyMetaSyncHeader subHeader in _companyMetaDao.GetQuery().Where((CompanyMeta x) => subIdList.Contains(x.Id))
 				.Select((CompanyMeta x) => new CompanyMetaSyncHeader
 				{
 					Id = x.Id,
@@ -65,7 +65,7 @@ public class WordPressSyncJalneLixCompanyCustomFieldHeaderService : WordPressSyn
 			{
 				// Indexer assignment lets a repeated id overwrite instead of throwing. Ids with no
 				// row are simply absent.
-				dictionary[item2.Id] = item2;
+				dictionary[subHeader.Id] = subHeader;
 			}
 		}
 		return dictionary;
