@@ -29,13 +29,13 @@ namespace PELDEBEX.Client.Outlook.Sync
 		/// </summary>
 		public void Report(AsyncRequestProgress value)
 		{
-			IList<IProgress<AsyncRequestProgress>> array;
+			IList<IProgress<AsyncRequestProgress>> listeners;
 			using (TimedLock.Lock(_progresses))
 			{
-				array = _progresses.ToList();
+				listeners = _progresses.ToList();
 			}
 
-			foreach (var progress in array)
+			foreach (var progress in listeners)
 			{
 				try
 				{

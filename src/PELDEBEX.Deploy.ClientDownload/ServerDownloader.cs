@@ -23,12 +23,12 @@ namespace PELDEBEX.Deploy.ClientDownload
     {
       this.downloadCompleted = false;
       this.downloadError = null;
-      string str = this.baseUrl + "<package-path>";
+      string packageUrl = this.baseUrl + "<package-path>";
       System.Net.WebClient webClient = new System.Net.WebClient();
       string tempFileNameWithFullPath = Disk.GetTempFileNameWithFullPath(null, "<package-file-name>");
       webClient.DownloadProgressChanged += new System.Net.DownloadProgressChangedEventHandler(this.OnDownloadProgressChanged);
       webClient.DownloadFileCompleted += new AsyncCompletedEventHandler(this.OnDownloadFileCompleted);
-      Uri address = new Uri(str);
+      Uri address = new Uri(packageUrl);
       webClient.DownloadFileAsync(address, tempFileNameWithFullPath);
       while (!this.downloadCompleted)
         Thread.Sleep(TimeSpan.FromSeconds(1.0));

@@ -44,8 +44,8 @@ namespace PELDEBEX.Deploy.ClientDownload
       {
         if (this.HideTabs)
           return new Rectangle(0, 0, this.Width, this.Height);
-        int num = this.Alignment > TabAlignment.Bottom ? this.ItemSize.Width : this.ItemSize.Height;
-        int y = this.Appearance != TabAppearance.Normal ? (3 + num) * this.RowCount : 5 + num * this.RowCount;
+        int rowHeight = this.Alignment > TabAlignment.Bottom ? this.ItemSize.Width : this.ItemSize.Height;
+        int y = this.Appearance != TabAppearance.Normal ? (3 + rowHeight) * this.RowCount : 5 + rowHeight * this.RowCount;
         switch (this.Alignment)
         {
           case TabAlignment.Bottom:

@@ -16,8 +16,8 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
         {
             if (timeZone.EqualsInvariant("UTC"))
                 return System.TimeZoneInfo.Utc.Id;
-            string str;
-            return !CalendarUtils.OlsonToWindows.TryGetValue(timeZone, out str) ? timeZone : str;
+            string windowsTimeZone;
+            return !CalendarUtils.OlsonToWindows.TryGetValue(timeZone, out windowsTimeZone) ? timeZone : windowsTimeZone;
         }
     }
 }
