@@ -169,7 +169,7 @@ namespace PELDEBEX.Client.Outlook.Sync
             outlookCalendar.Categories = ConvertJalneLixLabelToCategory(calendarLong.Calendar.VisualLabelId);
             // Status codes 0 to 3 map to Busy, Free, OutOfOffice and Tentative. Any other code
             // falls back to Busy. The inbound switch below uses the same numbers.
-            outlookCalendar.BusyStatus = ConvertJalneLixVisualLabelToOutlookBusyStatus((int)calendarLong.Calendar.VisualStatusId);
+            outlookCalendar.BusyStatus = ConvertJalneLixVisualLabelToOutlookBusyStatus(calendarLong.Calendar.VisualStatusId);
 
             ConvertJalneLixRecurrenceToOutlookRecurrencePattern(calendarLong, outlookCalendar, outlookSyncCalendar);
             ConvertJalneLixReminderToOutlookReminder(calendarLong, outlookCalendar);

@@ -8,7 +8,7 @@ namespace PELDEBEX.Client.Outlook
     {
         public ProcessStatus SetProcessActive()
         {
-            var mainForm = (Global.MainForm as Form);
+            var mainForm = Global.MainForm;
             var result = new ProcessStatus { FormState = (FormState)mainForm.WindowState };
 
             mainForm.Invoke(new Action(() =>
@@ -23,7 +23,7 @@ namespace PELDEBEX.Client.Outlook
 
         public void ResetProcessStatus(ProcessStatus preProcessStatus)
         {
-            var mainForm = (Global.MainForm as Form);
+            var mainForm = Global.MainForm;
             
             var formWindowState = (FormWindowState)preProcessStatus.FormState;
             mainForm.Invoke(new Action(() =>
@@ -34,7 +34,7 @@ namespace PELDEBEX.Client.Outlook
 
         public void InvokeInMainThread(Action action)
         {
-            var mainForm = (Global.MainForm as Form);
+            var mainForm = Global.MainForm;
             mainForm.Invoke(action);
         }
     }
