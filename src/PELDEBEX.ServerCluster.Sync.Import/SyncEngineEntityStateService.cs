@@ -402,7 +402,7 @@ namespace PELDEBEX.ServerCluster.Sync.Import {
         }
 
         private Guid GetId(TSyncEntityState syncEntityState) {
-            return ((IObjectBase<Guid>)syncEntityState).Id;
+            return syncEntityState.Id;
         }
         #endregion
 

@@ -128,7 +128,7 @@ namespace PELDEBEX.ServerCluster.Sync.Integration
             }
 
             // Goes through Equals(object), so a different runtime type gives false.
-            return obj1.Equals((object)obj2);
+            return obj1.Equals(obj2);
         }
 
         /// <summary>

@@ -125,7 +125,7 @@ namespace PELDEBEX.ServerCluster.Sync.Integration
             }
 
             // Uses Equals(object), so its type check applies.
-            return obj1.Equals((object)obj2);
+            return obj1.Equals(obj2);
         }
 
         /// <summary>

@@ -106,7 +106,7 @@ namespace PELDEBEX.ServerCluster.Sync.Integration
             }
 
             // Goes through Equals(object), so its exact type check applies.
-            return obj1.Equals((object)obj2);
+            return obj1.Equals(obj2);
         }
 
         /// <summary>

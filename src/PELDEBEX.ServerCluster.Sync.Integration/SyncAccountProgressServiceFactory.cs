@@ -51,7 +51,7 @@ namespace PELDEBEX.ServerCluster.Sync.Integration
 
 				// Accounts are checked only when first requested; cached entries are returned
 				// without rechecking.
-				var account = ((IObjectService<AccountBase, Guid>)_accountService).Get(accountId);
+				var account = _accountService.Get(accountId);
 				if (account == null)
 				{
 					// An unknown id throws and nothing is cached for it.

@@ -78,7 +78,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
                 // result.
                 if (response.Detail == null) continue;
 
-                var responseType = (ENResponseType) response.Type.GetValue();
+                var responseType = response.Type.GetValue();
 
                 yield return (responseType, response);
             }

@@ -156,10 +156,10 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
                         if (estimateRet == null)
                             continue;
                         var header = new QuickBooksInvoiceHeader();
-                        ((PELDEBEX.ServerCluster.Object.SyncHeader<string>) header).Id = estimateRet.TxnID.GetValue();
+                        header.Id = estimateRet.TxnID.GetValue();
                         header.InvoiceNumber = estimateRet.RefNumber.GetValue();
                         header.InvoiceType = InvoiceType.Estimate;
-                        ((PELDEBEX.ServerCluster.Object.SyncHeader<string>) header).LastUpdate =
+                        header.LastUpdate =
                             estimateRet.TimeModified.GetValue().ToUniversalTime();
                         headerList.Add(header);
                     }

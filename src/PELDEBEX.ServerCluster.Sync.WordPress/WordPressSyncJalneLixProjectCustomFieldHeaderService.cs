@@ -31,7 +31,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 Name = _.Description,
                 IsRemoved = _.IsDeleted,
                 LastUpdate = _.Timestamp,
-            }).ToDictionary(_ => (Guid)_.Id);
+            }).ToDictionary(_ => _.Id);
         }
 
         public override IDictionary<Guid, ProjectMetaSyncHeader> LoadAllHeadersById(Guid userId, IList<Guid> idList)
@@ -44,7 +44,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 Name = _.Description,
                 IsRemoved = _.IsDeleted,
                 LastUpdate = _.Timestamp,
-            }).ToDictionary(_ => (Guid)_.Id);
+            }).ToDictionary(_ => _.Id);
         }
 
         /// <summary>

@@ -662,11 +662,11 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             }
 
             //load configuration in mini meta data services.
-            ((IService)context.GetObject<IJalneLixWordPressContactService>()).Initialize();
-            ((IService)context.GetObject<IJalneLixWordPressCompanyService>()).Initialize();
-            ((IService)context.GetObject<IJalneLixWordPressProjectService>()).Initialize();
-            ((IService)context.GetObject<IJalneLixWordPressOpportunityService>()).Initialize();
-            ((IService)context.GetObject<IJalneLixWordPressTaskService>()).Initialize();
+            context.GetObject<IJalneLixWordPressContactService>().Initialize();
+            context.GetObject<IJalneLixWordPressCompanyService>().Initialize();
+            context.GetObject<IJalneLixWordPressProjectService>().Initialize();
+            context.GetObject<IJalneLixWordPressOpportunityService>().Initialize();
+            context.GetObject<IJalneLixWordPressTaskService>().Initialize();
 
             foreach (var wordPressEntityService in context.GetObjects<IWordPressEntityService>().Values)
             {

@@ -470,7 +470,7 @@ public static partial class WordPressSyncUtils
             case WordPressCustomFieldType.Select:
                 entityMeta.DataType = DataType.SingleSelect;
 
-                ((EntityMeta<TMeta>) entityMeta).DataValues = String.IsNullOrWhiteSpace(externalEntity.DataValues) ? new List<String>() : externalEntity.DataValues.FromJson<IList<String>>();
+                entityMeta.DataValues = String.IsNullOrWhiteSpace(externalEntity.DataValues) ? new List<String>() : externalEntity.DataValues.FromJson<IList<String>>();
                 break;
 
                 

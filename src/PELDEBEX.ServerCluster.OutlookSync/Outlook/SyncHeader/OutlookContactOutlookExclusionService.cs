@@ -27,7 +27,7 @@ namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
 		public IList<OutlookContactOutlookExclusion> LoadAll(Guid ownerId) {
 			// The owner filter is part of the query, so only this owner's exclusions are loaded;
 			// an owner with none gives an empty list.
-			return ((IObjectDao<OutlookContactOutlookExclusion, Guid>)m_objectDao).GetQuery<OutlookContactOutlookExclusion>().Where(o => o.OwnerId == ownerId).ToList();
+			return m_objectDao.GetQuery<OutlookContactOutlookExclusion>().Where(o => o.OwnerId == ownerId).ToList();
 		}
 
 		/// <summary>
@@ -37,7 +37,7 @@ namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
 		[Transaction(ReadOnly = true)]
 		public int Count(Guid ownerId) {
 			// Returns zero when the owner has no exclusions.
-			return ((IObjectDao<OutlookContactOutlookExclusion, Guid>)m_objectDao).GetQuery<OutlookContactOutlookExclusion>().Count(o => o.OwnerId == ownerId);
+			return m_objectDao.GetQuery<OutlookContactOutlookExclusion>().Count(o => o.OwnerId == ownerId);
 		}
 
 

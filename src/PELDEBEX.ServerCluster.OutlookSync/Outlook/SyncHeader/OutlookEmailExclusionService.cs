@@ -27,7 +27,7 @@ namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
 		public IList<OutlookEmailExclusion> LoadAll(Guid ownerId) {
 			// The owner filter is in the query, so other owners' rows are never loaded; no match
 			// gives an empty list.
-			return ((IObjectDao<OutlookEmailExclusion, Guid>)m_objectDao).GetQuery<OutlookEmailExclusion>().Where(o => o.OwnerId == ownerId).ToList();
+			return m_objectDao.GetQuery<OutlookEmailExclusion>().Where(o => o.OwnerId == ownerId).ToList();
 		}
 
 		/// <summary>
@@ -36,7 +36,7 @@ namespace PELDEBEX.ServerCluster.Outlook.SyncHeader
 		/// </summary>
 		[Transaction(ReadOnly = true)]
 		public int Count(Guid ownerId) {
-			return ((IObjectDao<OutlookEmailExclusion, Guid>)m_objectDao).GetQuery<OutlookEmailExclusion>().Count(o => o.OwnerId == ownerId);
+			return m_objectDao.GetQuery<OutlookEmailExclusion>().Count(o => o.OwnerId == ownerId);
 		}
 
 
