@@ -125,7 +125,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
                     var ret = retList.GetAt(i);
                     if (ret != null)
                     {
-                        var item = ConvertQbToEntity2(ret);
+                        var item = ConvertInvoiceRetToEntity(ret);
                         return new List<QuickBooksCustomFieldDictionaryAgent>() { item };
                     }
                 }
@@ -139,7 +139,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
                 var ret = (IDataExtRet)response.Detail;
                 if (ret != null)
                 {
-                    var item = ConvertQbToEntity3(ret, original);
+                    var item = ConvertDataExtRetToEntity(ret, original);
                     result2.Add(item);
                 }
 
@@ -307,7 +307,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
             return value;
         }
 
-        private QuickBooksCustomFieldDictionaryAgent ConvertQbToEntity3(IDataExtRet ret, QuickBooksCustomFieldDictionaryAgent result)
+        private QuickBooksCustomFieldDictionaryAgent ConvertDataExtRetToEntity(IDataExtRet ret, QuickBooksCustomFieldDictionaryAgent result)
         {
             // With no original entity a new one is built, so the result then holds only this one
             // field.
@@ -352,7 +352,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
         /// <summary>
         /// Same mapping as for customers, applied to an invoice's custom fields.
         /// </summary>
-        private QuickBooksCustomFieldDictionaryAgent ConvertQbToEntity2(IInvoiceRet ret, QuickBooksCustomFieldDictionaryAgent result = null)
+        private QuickBooksCustomFieldDictionaryAgent ConvertInvoiceRetToEntity(IInvoiceRet ret, QuickBooksCustomFieldDictionaryAgent result = null)
         {
             if (result == null) result = new QuickBooksCustomFieldDictionaryAgent();
 
