@@ -1,97 +1,120 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
-using PELDEBEX.ServerCluster.Common;
-using PELDEBEX.ServerCluster.Module;
+using System.Linq.Expressions;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.Utils.Common;
+using Spring.Transaction;
+using Spring.Transaction.Interceptor;
 
 namespace PELDEBEX.ServerCluster.Sync.WordPress
 {
-    /// <summary>
-    /// Base service for custom field definitions, exposing them to services that need to interpret
-    /// extension values.
-    /// </summary>
-    public abstract class JalneLixWordPressCustomFieldObjectService<TJalneLixWordPressEntity, TWordPressEntitySyncHeader> : JalneLixWordPressObjectService<TJalneLixWordPressEntity, WordPressCustomField, TWordPressEntitySyncHeader>
-        where TJalneLixWordPressEntity : JalneLixWordPressObject<WordPressCustomField>, new()
-        where TWordPressEntitySyncHeader : LongIdSyncHeader
-    {
-        protected JalneLixWordPressCustomFieldObjectService(IObjectDao objectDao) : base(objectDao, new DateTimeSystem())
-        {
-        }
+	/// <summary>
+	/// Base service for local copies of site records, keyed by a Guid Id and matched to the site by
+	/// the long ExternalId.
+	/// </summary>
+	public abstract class JalneLixWordPressObjectService<TJalneLixWordPressEntity, TWordPressEntity, TWordPressEntitySyncHeader> :
+		ObjectService<TJalneLixWordPressEntity>, IJalneLixWordPressObjectService<TJalneLixWordPressEntity, TWordPressEntity, TWordPressEntitySyncHeader>
+		where TJalneLixWordPressEntity : JalneLixWordPressObject<TWordPressEntity>, new()
+		where TWordPressEntity : WordPressEntity
+		where TWordPressEntitySyncHeader : SyncHeader<long>
+	{
 
-        /// <summary>
-        /// Returns only definitions not marked removed; a fresh query runs on every call, so
-        /// callers cache the result.
-        /// </summary>
-        public IList<WordPressCustomField> LoadAllWordPressCustomField()
-        {
-            return m_objectDao.GetQuery<TJalneLixWordPressEntity>().Where(e => !e.IsRemoved).Select(e => e.Entity).ToList();
-        }
-    }
+		/// <summary>
+		/// Projection that subclasses supply; its Id becomes the dictionary key in LoadAllHeader,
+		/// so it should carry the external id.
+		/// </summary>
+		protected abstract Expression<Func<TJalneLixWordPressEntity, TWordPressEntitySyncHeader>> EntityToSyncHeader();
 
-    public abstract class JalneLixWordPressObjectWithExtensionService<TJalneLixWordPressEntity, TWordPressEntity, TWordPressEntitySyncHeader> : JalneLixWordPressObjectService<TJalneLixWordPressEntity, TWordPressEntity, TWordPressEntitySyncHeader>
-        where TJalneLixWordPressEntity : JalneLixWordPressEntity<TWordPressEntity>, new()
-        where TWordPressEntity : WordPressEntityWithExtension
-        where TWordPressEntitySyncHeader : LongIdSyncHeader
-    {
-        private readonly IJalneLixWordPressCustomFieldService m_jalneLixWordPressCustomFieldService;
+		protected JalneLixWordPressObjectService(IObjectDao objectDao, IDateTime dateTime) : 
+			base(objectDao, dateTime)
+		{
+		}
 
-        private IList<WordPressCustomField> m_allWordPressCustomField;
+		[Transaction(ReadOnly = true)]
+		public virtual TWordPressEntity GetWordPressEntity(long id)
+		{
+			// SingleOrDefault throws if two local rows share this ExternalId, so ExternalId is
+			// expected to be unique.
+			TJalneLixWordPressEntity jalneLixWordPressObject = m_objectDao.GetQuery<TJalneLixWordPressEntity>().
+					SingleOrDefault(i => 
+						i.ExternalId == id
+					);
+			// A missing record gives null rather than an exception.
+			return jalneLixWordPressObject == null ? default(TWordPressEntity) : jalneLixWordPressObject.Entity;
+		}
 
-        protected JalneLixWordPressObjectWithExtensionService(IObjectDao objectDao, IJalneLixWordPressCustomFieldService jalneLixWordPressCustomFieldService) : base(objectDao, new DateTimeSystem())
-        {
-            this.m_jalneLixWordPressCustomFieldService = jalneLixWordPressCustomFieldService;
-        }
+		[Transaction(ReadOnly = true)]
+		public IList<TWordPressEntity> LoadAllWordPressEntities()
+		{
+			// Removed records are left out here, unlike LoadAllHeader, which returns them so
+			// removals can be synced.
+			return m_objectDao.GetQuery<TJalneLixWordPressEntity>().Where(i => !i.IsRemoved).Select(i => i.Entity).ToList();
+		}
 
-        public override void Initialize()
-        {
-            base.Initialize();
-            // Drops the cached field list so the next lookup reloads definitions after
-            // re-initialisation.
-            m_allWordPressCustomField = null;
-        }
+		[Transaction(ReadOnly = true)]
+		public IDictionary<long, TWordPressEntitySyncHeader> LoadAllHeader(DateTime lastSync)
+		{
+			// Inclusive bound: a record modified exactly at lastSync is returned again. A
+			// duplicate header Id makes ToDictionary throw.
+			return m_objectDao.GetQuery<TJalneLixWordPressEntity>().Where(i => i.ModifiedOn >= lastSync).Select(EntityToSyncHeader()).ToDictionary(i=>i.Id);
+		}
 
-        /// <summary>
-        /// Loads the custom field definitions once per initialisation and reuses them for every
-        /// entity fetched afterwards.
-        /// </summary>
-        private IList<WordPressCustomField> GetAllWordPressCustomField()
-        {
-            if (m_allWordPressCustomField == null)
-            {
-                m_allWordPressCustomField = this.m_jalneLixWordPressCustomFieldService.LoadAllWordPressCustomField();
-            }
-            return m_allWordPressCustomField;
-        }
+		[Transaction(ReadOnly = true)]
+		public IDictionary<long, TWordPressEntitySyncHeader> LoadAllHeader(IList<long> entityIds)
+		{
+			Dictionary<long, TWordPressEntitySyncHeader> result = new Dictionary<long, TWordPressEntitySyncHeader>();
+			// Ids go in batches of 2000 to keep each Contains list small; 4500 ids run three
+			// queries (2000, 2000, 500).
+			foreach (var tempEntityIds in entityIds.Split(2000))
+			{
+				foreach (var tempWordPressHeader in m_objectDao.GetQuery<TJalneLixWordPressEntity>().Where(i => tempEntityIds.Contains(i.ExternalId)).Select(EntityToSyncHeader()).ToList())
+				{
+					// Indexer assignment lets a later duplicate replace an earlier one instead of
+					// throwing.
+					result[tempWordPressHeader.Id] = tempWordPressHeader;
+				}
+			}
+			return result;
+		}
 
-        /// <summary>
-        /// Extension values of custom fields come back as strings; any that parse as a GUID are
-        /// replaced with a Guid so callers see a real identifier.
-        /// </summary>
-        public override TWordPressEntity GetWordPressEntity(long id)
-        {
-            var result = base.GetWordPressEntity(id);
-            if (result == null)
-            {
-                return null;
-            }
+		/// <summary>
+		/// RepeatableRead keeps the row read below stable until the update, so the ModifiedOn
+		/// comparison stays valid.
+		/// </summary>
+		[Transaction(IsolationLevel.RepeatableRead)]
+		public TJalneLixWordPressEntity SaveOrUpdate(TJalneLixWordPressEntity jalneLixWordPressEntity)
+		{
+			// Make sure it's in sync with current contents of database
+            var tempJalneLixWordPressObject = m_objectDao.GetQuery<TJalneLixWordPressEntity>().SingleOrDefault(i => i.ExternalId == jalneLixWordPressEntity.ExternalId);
 
-            foreach (var wordPressCustomField in this.GetAllWordPressCustomField().Where(e => e.DataType == WordPressCustomFieldType.Guid))
-            {
-                object val;
-                // A missing key leaves val null, so fields absent from this entity are skipped
-                // rather than added.
-                result.Extensions.TryGetValue(wordPressCustomField.FieldId, out val);
+            if (tempJalneLixWordPressObject == null)
+			{
+				// No local copy yet, so the incoming object is inserted as new.
+				return Save(jalneLixWordPressEntity);
+			}
 
-                Guid guid;
-                // Values that are not GUID text are left untouched, whatever their type.
-                if (val != null && Guid.TryParse(val.ToString(), out guid))
-                {
-                    result.Extensions[wordPressCustomField.FieldId] = guid;
-                }
-            }
-            return result;
-        }
-    }
+			// Only a strictly newer ModifiedOn wins; an equal or older one leaves the stored row
+			// untouched.
+			if (jalneLixWordPressEntity.ModifiedOn > tempJalneLixWordPressObject.ModifiedOn)
+			{
+                // Taking the stored Id and Version makes the update hit the existing row and pass
+                // the version check.
+                jalneLixWordPressEntity.Id = tempJalneLixWordPressObject.Id;
+                jalneLixWordPressEntity.Version = tempJalneLixWordPressObject.Version;
+                // The loaded copy is evicted so the session does not hold two objects with the
+                // same Id when Update attaches the incoming one.
+                Evict(tempJalneLixWordPressObject);
+				return Update(jalneLixWordPressEntity);
+			}
+			else
+			{
+				// Returned unchanged and unsaved, so the caller cannot tell from the result
+				// whether anything was written.
+				return jalneLixWordPressEntity;
+			}
+		}
+
+	}
 }
