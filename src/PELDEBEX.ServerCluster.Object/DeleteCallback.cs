@@ -4,7 +4,7 @@ using NHibernate;
 using NHibernate.Param;
 using PELDEBEX.Utils.Common;
 
-namespace NGXlSi8aNWyr9PyMvF
+namespace PELDEBEX.ServerCluster.Object
 {
     /// <summary>
     /// 删除

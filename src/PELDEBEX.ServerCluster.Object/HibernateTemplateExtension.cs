@@ -10,7 +10,6 @@ using NHibernate.SqlCommand;
 using ReplicateCallbacks;
 using App.Persistence.SaveCallbacks;
 using App.Persistence.EntitySaveCallbacks;
-using NGXlSi8aNWyr9PyMvF;
 using FilteredGetCallbacks;
 using FilteredLoadCallbacks;
 using LoadCallbacks;
