@@ -7,7 +7,7 @@ using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.Utils.Common;
 using Microsoft.Extensions.Logging;
 
-namespace eRd23TLpPEIvVyCXrU
+namespace PELDEBEX.Client.Background.Daemon
 {
     /// <summary>
     /// Per-type queue of pending requests, grouped by request id, with counters guarded by a single
