@@ -68,7 +68,7 @@ namespace PELDEBEX.Client.Background.Daemon
                 }
                 catch (Exception e)
                 {
-                    _logger.LogError(e, "TypedQueue.miEZEzaXqZ()");
+                    _logger.LogError(e, "TypedQueue.GetSnapshot()");
                     throw;
                 }
             }
@@ -217,7 +217,7 @@ namespace PELDEBEX.Client.Background.Daemon
                 }
                 catch (Exception e)
                 {
-                    _logger.LogError(e, "TypedQueue.aITZVZ8OZF()");
+                    _logger.LogError(e, "TypedQueue.Dequeue()");
                     throw;
                 }
             }
