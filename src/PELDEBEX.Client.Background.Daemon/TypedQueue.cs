@@ -80,7 +80,7 @@ namespace PELDEBEX.Client.Background.Daemon
         /// </summary>
         public bool Acknowledge(RequestInfo o)
         {
-            using (var dX = TimedLock.Lock(this._lobject))
+            using (var l = TimedLock.Lock(this._lobject))
             {
                 try
                 {
@@ -192,7 +192,7 @@ namespace PELDEBEX.Client.Background.Daemon
 
         public RequestInfo Dequeue()
         {
-            using (var fZ = TimedLock.Lock(this._lobject))
+            using (var l = TimedLock.Lock(this._lobject))
             {
                 try
                 {
