@@ -116,7 +116,7 @@ public sealed class BackgroundManager : BaseClass
         // a stop issued now only takes effect after the sleep.
         Thread.Sleep(10000);
         var utcNow = DateTime.UtcNow;
-        bool flag = false;
+        bool processed = false;
         while (!IsWaitingStopped())
         {
             // A continue inside try still runs the finally, so an idle or disconnected client
@@ -134,7 +134,7 @@ public sealed class BackgroundManager : BaseClass
                     Thread.Sleep(1000);
                     utcNow = DateTime.UtcNow;
                 }
-                flag = ProcessNextRequest();
+                processed = ProcessNextRequest();
                 continue;
             }
             catch (ThreadAbortException ex)
@@ -154,7 +154,7 @@ public sealed class BackgroundManager : BaseClass
             {
                 // After a processed request the next one follows in 100 ms; otherwise the wait is
                 // up to 10 one-second sleeps, cut short once stop is set.
-                if (flag)
+                if (processed)
                     Thread.Sleep(100);
                 else
                 {
@@ -219,20 +219,20 @@ public sealed class BackgroundManager : BaseClass
         progressDialog.Step(LanguageService.GetString("MSG_KILLING_BACKGROUND_THREAD"));
         try
         {
-            int num = 0;
+            int dequeuedCount = 0;
             foreach (ItemType key in itemTypes)
             {
                 RequestInfo requestInfo;
                 while ((requestInfo = queues[key].Dequeue()) != null)
                 {
-                    // num counts every dequeued request, Gets included, so the number shown can
+                    // Every dequeued request is counted, Gets included, so the number shown can
                     // skip values.
-                    ++num;
+                    ++dequeuedCount;
                     if (requestInfo.RequestType != RequestType.Get)
                     {
                         try
                         {
-                            progressDialog.Step(string.Format(LanguageService.GetString("MSG_UPLOADING_BACKGROUND_DATA_0_1"), key.ToString().ToLower(), num));
+                            progressDialog.Step(string.Format(LanguageService.GetString("MSG_UPLOADING_BACKGROUND_DATA_0_1"), key.ToString().ToLower(), dequeuedCount));
                             Log.LogDebug("Send background data on action for module {type}.{id}", key.ToString().ToLower(), requestInfo.Id);
                             AddResult(requestHandler.Process(requestInfo));
                         }

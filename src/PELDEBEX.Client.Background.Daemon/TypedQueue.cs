@@ -105,7 +105,7 @@ namespace PELDEBEX.Client.Background.Daemon
                 var requestInfos = this._queue[o.Id];
                 if (o.IfAdd)
                 {
-                    bool flag1 = false;
+                    bool replaced = false;
                     // Requests with the same id and type are replaced in place, keeping their
                     // position and leaving the queued count unchanged.
                     for (int i = 0; i < requestInfos.Count; ++i)
@@ -114,11 +114,11 @@ namespace PELDEBEX.Client.Background.Daemon
                         if (o.RequestType == arg.RequestType)
                         {
                             requestInfos[i] = o;
-                            flag1 = true;
+                            replaced = true;
                             break;
                         }
                     }
-                    if (!flag1)
+                    if (!replaced)
                     {
                         // A head upload supersedes pending downloads and item uploads for the same
                         // id, so those are removed and the queued count drops by one for each.
