@@ -69,28 +69,28 @@ namespace PELDEBEX.ServerCluster.Property
             get { return m_countryCode; }
             // SetValue receives the field by reference so that it can both assign the field and
             // raise the notification under the given name.
-            set { this.SetValue(ref m_countryCode, value, (string) StringTable.CountryCode); }
+            set { this.SetValue(ref m_countryCode, value, StringTable.CountryCode); }
         }
 
         [DataMember]
         public string AreaCode
         {
             get { return m_areaCode; }
-            set { this.SetValue(ref m_areaCode, value, (string) StringTable.AreaCode); }
+            set { this.SetValue(ref m_areaCode, value, StringTable.AreaCode); }
         }
 
         [DataMember]
         public string LocalNumber
         {
             get { return m_localNumber; }
-            set { this.SetValue(ref m_localNumber, value, (string) StringTable.LocalNumber); }
+            set { this.SetValue(ref m_localNumber, value, StringTable.LocalNumber); }
         }
 
         [DataMember]
         public string Extension
         {
             get { return m_extension; }
-            set { this.SetValue(ref m_extension, value, (string) StringTable.Extension); }
+            set { this.SetValue(ref m_extension, value, StringTable.Extension); }
         }
     }
 
@@ -110,21 +110,21 @@ namespace PELDEBEX.ServerCluster.Property
         public string Country
         {
             get { return m_country; }
-            set { this.SetValue(ref m_country, value, (string) StringTable.Country); }
+            set { this.SetValue(ref m_country, value, StringTable.Country); }
         }
 
         [DataMember]
         public string Region
         {
             get { return m_region; }
-            set { this.SetValue(ref m_region, value, (string) StringTable.Region); }
+            set { this.SetValue(ref m_region, value, StringTable.Region); }
         }
 
         [DataMember]
         public string City
         {
             get { return m_city; }
-            set { this.SetValue(ref m_city, value, (string) StringTable.City); }
+            set { this.SetValue(ref m_city, value, StringTable.City); }
         }
     }
 }
