@@ -69,7 +69,7 @@ namespace PELDEBEX.ServerCluster.Index
 
 			// Each call handles at most 100 notes whose status matches the requested update
 			// method. The remaining notes are picked up on later calls.
-			var notes = ((INoteDao)m_objectDao).GetQuery()
+			var notes = m_objectDao.GetQuery()
 				.Where(e => (int)e.IndexStatus == (int)updateStatus)
 				.Take(100)
 				.ToList();
@@ -78,19 +78,19 @@ namespace PELDEBEX.ServerCluster.Index
 			// an empty sequence from the lookup rather than an error.
 			var noteIds = notes.Select(item => item.Id).ToList();
 
-			var noteToContacts = ((INoteToContactDao)noteContactDao).GetQuery()
+			var noteToContacts = noteContactDao.GetQuery()
 				.Where(e => noteIds.Contains(e.NoteId))
 				.ToLookup(e => e.NoteId, e => e.ContactId);
 
-			var noteToCompanys = ((INoteToCompanyDao)noteCompanyDao).GetQuery()
+			var noteToCompanys = noteCompanyDao.GetQuery()
 				.Where(e => noteIds.Contains(e.NoteId))
 				.ToLookup(e => e.NoteId, e => e.CompanyId);
 
-			var noteToCategorys = ((INoteToCategoryDao)noteCategoryDao).GetQuery()
+			var noteToCategorys = noteCategoryDao.GetQuery()
 				.Where(e => noteIds.Contains(e.NoteId))
 				.ToLookup(e => e.NoteId, e => e.CategoryId);
 
-			var noteToProjects = ((INoteToProjectDao)noteProjectDao).GetQuery()
+			var noteToProjects = noteProjectDao.GetQuery()
 				.Where(e => noteIds.Contains(e.NoteId))
 				.ToLookup(e => e.NoteId, e => e.ProjectId);
 
