@@ -143,8 +143,8 @@ namespace PELDEBEX.ServerCluster.Common
         /// </summary>
         public void WriteDataTo(CustomBinaryWriter writer)
         {
-            writer.Write((Guid)this.KeyId);
-            writer.Write((Guid)this.ValueId);
+            writer.Write(this.KeyId);
+            writer.Write(this.ValueId);
         }
 
         public void SetDataFrom(CustomBinaryReader reader)
