@@ -51,7 +51,7 @@ namespace PELDEBEX.Client.Panel
 
         private readonly IEntityDB<Opportunity, OpportunityListView> m_OpportunityDB;
 
-        // The controls are the designer's (CtrlOpportunityPreviewer.4.cs).
+        // The controls are the designer's (CtrlOpportunityPreviewer.Designer.cs).
 
         protected override IEntityDB<Opportunity, OpportunityListView> EntityDB
         {
