@@ -58,20 +58,20 @@ namespace PELDEBEX.ServerCluster.Index
             var opportunityProjects = m_opportunityToProjectDao.GetQuery().Where(e => opportunityIdsList.Contains(e.OpportunityId)).ToLookup(e => e.OpportunityId, e => e.ProjectId);
 
             var metas = ExtensionDaoFactory.OpportunityMetas;
-            // These contact and company values are declared outside the loop and are not reset for
-            // each opportunity. An opportunity with no readable contact or company keeps the
-            // values from an earlier one in the batch.
-            var firstName = string.Empty;
-            var lastName = string.Empty;
-            var company = string.Empty;
-            var contactComment = string.Empty;
-            var contactEmail = string.Empty;
-            var contactPhone = string.Empty;
-            var contactAddress = string.Empty;
 
             var result = new List<IndexInfo>();
             foreach (var e in opportunitys)
             {
+                // Declared for each opportunity, so one with no readable contact or company never
+                // keeps the values of an earlier one in the batch.
+                var firstName = string.Empty;
+                var lastName = string.Empty;
+                var company = string.Empty;
+                var contactComment = string.Empty;
+                var contactEmail = string.Empty;
+                var contactPhone = string.Empty;
+                var contactAddress = string.Empty;
+
                 try
                 {
                     var index = new IndexInfo();

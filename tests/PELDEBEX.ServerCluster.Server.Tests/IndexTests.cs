@@ -170,6 +170,32 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         [Fact]
+        public void OpportunitiesIndexedInOneBatchAreFoundByTheirOwnCompanyOnly()
+        {
+            var login = _server.Login("ivy" + Guid.NewGuid().ToString("N"));
+            var user = Guid.Parse(login.Headers.GetValues(ContextHeader.UserIdHeaderName).Single());
+            string word = "w" + Guid.NewGuid().ToString("N"), firm = "w" + Guid.NewGuid().ToString("N");
+            var company = (Guid)_server.Call(login, HttpMethod.Post, "api/Company", new JObject { ["Name"] = "Acme " + firm }.ToString())["id"];
+            var context = _server.Host.Context;
+            var ids = System.Threading.Tasks.Task.Run(() =>
+            {
+                ContextHeader.AddHeader(ContextHeader.UserIdHeaderName, user);
+                var currency = context.GetObject<Property.ICurrencyDao>("CurrencyDao").Save(new Property.Currency { CurrencyName = word, Code = "USD" });
+                var stage = context.GetObject<Module.IOpportunityStageService>("OpportunityStageServiceImpl").Save(new Module.OpportunityStage { Name = word });
+                var type = context.GetObject<Module.IOpportunityTypeDao>("OpportunityTypeDao").Save(new Module.OpportunityType { Name = word });
+                // The first linked to the company, the others to nothing: each of them after it in the batch holds none of its names.
+                return Enumerable.Range(0, 4).Select(i => context.GetObject<Module.IOpportunityService>("OpportunityServiceImpl").Save(new Module.Opportunity
+                {
+                    Name = "Deal " + word, Currency = currency, Stage = stage, Type = type,
+                    Companies = i == 0 ? new List<Entity.EntityView> { new Entity.EntityView { Type = Object.EntityType.Company, Id = company } } : new List<Entity.EntityView>()
+                }).Id).ToList();
+            }).Result;
+
+            Assert.Equal(4, Indexed(user, word, r => r?.Total == 4, ResultType.Opportunity).Total);
+            Assert.Equal(ids[0], Assert.Single(Search(user, firm, ResultType.Opportunity).Results).Id);
+        }
+
+        [Fact]
         public void CompaniesCategoriesAndProjectsAreFoundByTheirOwnersSearch()
         {
             var name = "liz" + Guid.NewGuid().ToString("N");
