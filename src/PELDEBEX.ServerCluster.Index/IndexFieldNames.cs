@@ -149,6 +149,7 @@ namespace PELDEBEX.ServerCluster.Index
         public const string InvoiceMiddleName = "fInvoiceMiddleName";
         public const string InvoicePayments = "fInvoicePayments";
         public const string InvoicePrefix = "fInvoicePrefix";
+        public const string InvoicePreviousBalance = "fInvoicePreviousBalance";
         public const string InvoicePurchaseOrderNumber = "fInvoicePurchaseOrderNumber";
         public const string InvoiceShipping = "fInvoiceShipping";
         public const string InvoiceShippingAddress = "fInvoiceShippingAddress";

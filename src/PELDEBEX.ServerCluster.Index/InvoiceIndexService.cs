@@ -104,10 +104,7 @@ namespace PELDEBEX.ServerCluster.Index
                         documentIndex.Fields.Add(new IndexField(fields[IndexFieldName.InvoiceTax], Convert.ToDouble(e.Tax)));
                         documentIndex.Fields.Add(new IndexField(fields[IndexFieldName.InvoiceShipping], Convert.ToDouble(e.Shipping)));
                         documentIndex.Fields.Add(new IndexField(fields[IndexFieldName.InvoiceBalance], Convert.ToDouble(e.Balance)));
-                        // PreviousBalance goes under the InvoiceBalance field name, so each
-                        // document carries two values for that one field: the current balance
-                        // first, then the previous one.
-                        documentIndex.Fields.Add(new IndexField(fields[IndexFieldName.InvoiceBalance], Convert.ToDouble(e.PreviousBalance)));
+                        documentIndex.Fields.Add(new IndexField(fields[IndexFieldName.InvoicePreviousBalance], Convert.ToDouble(e.PreviousBalance)));
                         documentIndex.Fields.Add(new IndexField(fields[IndexFieldName.InvoiceTotal], Convert.ToDouble(e.Total)));
                         documentIndex.Fields.Add(new IndexField(fields[IndexFieldName.InvoiceEmailAddress], e.EmailAddress));
                         documentIndex.Fields.Add(new IndexField(fields[IndexFieldName.InvoiceWebsite], e.Website));

@@ -167,6 +167,11 @@ namespace PELDEBEX.ServerCluster.Server.Tests
 
             foreach (var item in ids)
                 Assert.Equal(item.Value, Assert.Single(Indexed(user, word, r => r != null, item.Key).Results).Id);
+            using (var reader = DirectoryReader.Open(FSDirectory.Open(Path.Combine(Index.DirectoryConstants.IndexRootDirectory, ResultType.Invoice.ToString()))))
+            {
+                var invoice = new IndexSearcher(reader).Search(new TermQuery(new Term(FieldNames.IndexFields.Id, ids[ResultType.Invoice].ToString())), 1).ScoreDocs.Single();
+                Assert.Single(reader.Document(invoice.Doc).GetValues(Index.IndexFieldName.InvoiceBalance));
+            }
         }
 
         [Fact]
