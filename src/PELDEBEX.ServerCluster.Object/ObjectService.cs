@@ -94,7 +94,7 @@ namespace PELDEBEX.ServerCluster.Object
                                 }
                                 else if (filter.Operation == FilterOperation.LT)
                                 {
-                                    queryable = queryable.Where(string.Format("{0}>=@0 and {0}<=@1", filter.Property), start, end);
+                                    queryable = queryable.Where(string.Format("{0}<@0", filter.Property), start);
                                 }
                                 else
                                     queryable = queryable.Where(string.Format("{0}{1}@0", filter.Property, filter.Operator), temp);
@@ -113,7 +113,7 @@ namespace PELDEBEX.ServerCluster.Object
                                 }
                                 else if (filter.Operation == FilterOperation.LT)
                                 {
-                                    queryable = queryable.Where(string.Format("{0}>=@0 and {0}<=@1", filter.Property), start, end);
+                                    queryable = queryable.Where(string.Format("{0}<@0", filter.Property), start);
                                 }
                                 else
                                     queryable = queryable.Where(string.Format("{0}{1}@0", filter.Property, filter.Operator), temp);

@@ -94,6 +94,11 @@ namespace PELDEBEX.ServerCluster.Tests
             Assert.Equal(new[] { 102 }, second.Data.Select(i => i.Rank));
             Assert.Equal(new[] { 102, 104 }, active.Data.Select(i => i.Rank).OrderBy(r => r));
             Assert.Equal(2, active.Total);
+
+            var dated = Service.Save(new TestItem { Name = "dated" });
+            List<Filter> Before(int days) => new List<Filter> { new Filter("Id", dated.Id.ToString()), new Filter("Timestamp", DateTime.UtcNow.AddDays(days).ToString("yyyy-MM-dd"), FilterOperation.LT) };
+            Assert.Equal(1, Service.LoadAll(new PageSortFilter(Before(2), null, 0, 0)).Total);
+            Assert.Equal(0, Service.LoadAll(new PageSortFilter(Before(0), null, 0, 0)).Total);
         }
 
         [Fact]
