@@ -67,7 +67,7 @@ namespace PELDEBEX.ServerCluster.Module
             System.Collections.Generic.IDictionary<System.Guid, T> projects;
             // Own data: not sharing
             projects = projectDao.GetQuery()
-                                 .Where(p => p.OwnerId == userId && !p.IsRemoved)
+                                 .Where(p => p.OwnerId == userId && !p.IsRemoved && p.Timestamp >= lastSyncedDateTime)
                                  .Select(expression)
                                  .ToDictionary(p => p.Id);
 
@@ -78,7 +78,7 @@ namespace PELDEBEX.ServerCluster.Module
             // The shared id query stays an IQueryable, so the Contains filter runs in the database
             // as one query rather than loading the ids first.
             foreach (KeyValuePair<System.Guid, T> pair in projectDao.GetQuery()
-                                                                    .Where(p => sharedProjectIds.Contains(p.Id))
+                                                                    .Where(p => sharedProjectIds.Contains(p.Id) && p.Timestamp >= lastSyncedDateTime)
                                                                     .Select(expression)
                                                                     .ToDictionary(p => p.Id))
             {
