@@ -23,26 +23,30 @@ namespace PELDEBEX.ServerCluster.Personal
                 var xDocument = XDocument.Load(@"AstaRossM.exe.config");
 
                 // Finds the value element that sits under the same parent as the key element named
-                // ConnectString_LOCALDB. When the key is missing, the value is left unchanged.
+                // ConnectString_LOCALDB, and sets it to the server's setting of that name, which holds it
+                // encrypted as Encryption.EncryptRegistry does. When either is missing, the value is
+                // left unchanged.
                 XElement localDbValue = xDocument.Root?
                     .Descendants("key")
                     .FirstOrDefault(x => x.Value.EqualsInvariant("ConnectString_LOCALDB"))?
                     .Parent?
                     .Descendants("value")
                     .FirstOrDefault();
-                if (localDbValue != null)
-                    localDbValue.Value = Encryption.EncryptRegistry("Data Source=db-server.example;Initial Catalog=ASTA;Persist Security Info=False;User ID=sa;Password=<password>;Connect Timeout=300;Pooling=false");
+                var localDb = GlobalConfiguration.Configuration?["ConnectString_LOCALDB"];
+                if (localDbValue != null && localDb != null)
+                    localDbValue.Value = localDb;
 
                 // Matching uses the exact key text, so this lookup does not also hit
-                // ConnectString_LOCALDB.
+                // ConnectString_LOCALDB; its value comes from the setting ConnectString in the same way.
                 XElement connectValue = xDocument.Root?
                     .Descendants("key")
                     .FirstOrDefault(x => x.Value.EqualsInvariant("ConnectString"))?
                     .Parent?
                     .Descendants("value")
                     .FirstOrDefault();
-                if (connectValue != null)
-                    connectValue.Value = Encryption.EncryptRegistry("Data Source=db-server.example;Initial Catalog=astauat;Persist Security Info=False;User ID=sa;Password=<password>;Connect Timeout=300;Pooling=true");
+                var connect = GlobalConfiguration.Configuration?["ConnectString"];
+                if (connectValue != null && connect != null)
+                    connectValue.Value = connect;
 
                 // The file is saved even when neither key was found.
                 xDocument.Save(@"AstaRossM.exe.config");
