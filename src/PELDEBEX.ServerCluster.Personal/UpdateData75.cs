@@ -179,7 +179,7 @@ namespace PELDEBEX.ServerCluster.Personal
                     folder.DownloadEmail = Convert.ToBoolean(dr[Resources.ColumnDownloadEmail]);
 
                     // Correct naming of the folders
-                    folder.Type = (String.Compare(folder.Type, "Outbox", true) == 0) ? "SENT" : "TO_SEND";
+                    folder.Type = (String.Compare(folder.Type, "Outbox", true) == 0) ? "TO_SEND" : "SENT";
 
                     // Folders with a null account id were read as Int32.MinValue and are skipped.
                     // They never end up in any account's configuration.
