@@ -122,7 +122,7 @@ namespace PELDEBEX.ServerCluster.Personal
 
     private void DropCallHistoryTable( Access e )
     {
-      var m = $@"drop table v2_personal_call_history";
+      var m = $@"drop table personal_call_history";
       e.ExecuteCommand(m);
     }
 
