@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.Office;
@@ -148,7 +149,8 @@ namespace PELDEBEX.Client.Panel
                 return;
             }
 
-            var entity = new ServerCluster.Object.Entity();
+            // The e-mail goes to the first entity that the waybill is linked to, a contact before a company.
+            var entity = EntityDB.LoadAllRelatedEntities(Entity.Id).FirstOrDefault() ?? new ServerCluster.Object.Entity();
             if (entity.Id == Guid.Empty)
             {
                 PELDEBEXMessageBox.Show(LanguageService.GetString("MessageWaybillEntityMissing"), LanguageService.GetString(LanguageConstants.Information), MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -134,6 +134,7 @@ namespace PELDEBEX.Client.Tests
             var listed = new Dictionary<string, bool>();
             var previewed = new Dictionary<string, bool>();
             var pending = new Queue<string>(screens.Keys);
+            string temp = null;
             Control opened = null;
             var errors = Run(user, main =>
             {
@@ -155,6 +156,13 @@ namespace PELDEBEX.Client.Tests
                     grid.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
                 if (Descendants(opened).Where(c => !(c is DataGridView)).Any(c => $"{c.Text}".Contains(names[1])))
                 {
+                    // The waybill preview's E-mail writes the waybill as the PDF that the e-mail attaches.
+                    if (pending.Peek() == "Waybill.Modules.ListPanel" && temp == null)
+                    {
+                        temp = Global.Global.TempPath;
+                        main.BeginInvoke(new MethodInvoker(Descendants(opened).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "LabelEmailWaybill").PerformClick));
+                        return false;
+                    }
                     previewed[pending.Dequeue()] = true;
                     opened = null;
                 }
@@ -164,6 +172,7 @@ namespace PELDEBEX.Client.Tests
             Assert.Empty(errors);
             Assert.Equal(screens.Keys, listed.Where(p => p.Value).Select(p => p.Key));
             Assert.Equal(screens.Keys, previewed.Keys);
+            Assert.Single(System.IO.Directory.GetFiles(temp, $"Waybill_{number + 1}.pdf", System.IO.SearchOption.AllDirectories));
         }
 
         /// <summary>The note list, with no navigator choice, lists the user's two notes in all dates, none in last year and
