@@ -63,8 +63,9 @@ public class CtrlSMSToFromBulkSMS : CtrlBase, IBindable<CtrlSMSToFromBulkSMSView
 
 	private void BindViewModel(CtrlSMSToFromBulkSMSViewModel e)
 	{
-		// The value label always shows "-", whatever the bound view model holds.
-		lblMobileNo.Text = "-";
+		m_bdsViewModel.DataSource = e;
+		// The value label shows the recipients, e.g. "Anna (555-0100); Ben (555-0101)".
+		lblMobileNo.Text = e.ToInfo;
 	}
 
 	/// <summary>

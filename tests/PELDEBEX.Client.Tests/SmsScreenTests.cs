@@ -153,7 +153,7 @@ namespace PELDEBEX.Client.Tests
             var number = "+1555" + random.Next(1000000, 9999999);
             var locals = Enumerable.Range(0, 3).Select(i => random.Next(1000000, 9999999).ToString()).ToList();
             var step = 0;
-            string sent = null;
+            string sent = null, to = null;
 
             Run(user, login, number, (gateway, main) =>
             {
@@ -186,6 +186,7 @@ namespace PELDEBEX.Client.Tests
                 else if (step == 1 && Application.OpenForms.OfType<FrmNewSMS>().FirstOrDefault(f => f.Visible) is FrmNewSMS form)
                 {
                     step = 2;
+                    to = Named<Label>(form, "lblMobileNo").Text;
                     Named<Control>(form, "m_memoSMSBody").Text = "Hi {Name}, we moved";
                     Named<Button>(form, "m_btn_Ok").PerformClick();
                 }
@@ -198,6 +199,9 @@ namespace PELDEBEX.Client.Tests
             });
 
             Assert.True(dialogs.Count == 1 && dialogs[0].Trim().StartsWith("SendMultipleSuccessMessage"), string.Join("\n", dialogs));
+            // The form's recipient row names the category's contacts, whom the text goes to.
+            Assert.Contains("Ann " + user, to);
+            Assert.Contains("Bob " + user, to);
             Assert.Equal(string.Join("\n", new[] { $"{number} +1555{locals[0]} Hi Ann {user}, we moved", $"{number} +1555{locals[1]} Hi Bob {user}, we moved" }.OrderBy(m => m)), sent);
         }
 
