@@ -137,7 +137,7 @@ namespace PELDEBEX.Client.Panel
             m_gcValue.Width = 165;
             this.m_gcDate.Caption = "Comment";
             this.m_gcDate.ColumnEdit = this.m_dteRepositoryItemPaymentDate;
-            this.m_gcDate.FieldName = "Comment";
+            this.m_gcDate.FieldName = "Date";
             this.m_gcDate.Name = "Comment";
             this.m_gcDate.Visible = true;
             this.m_gcDate.VisibleIndex = 3;
