@@ -54,8 +54,7 @@ namespace PELDEBEX.Client.Panel
 		protected override void OnLanguageChanged()
 		{
 			base.OnLanguageChanged();
-			// This label sits beside the roster number box but takes the LBL_WRITER text.
-			this.roomNumLabel.Text = LanguageService.GetString("LBL_WRITER");
+			this.roomNumLabel.Text = LanguageService.GetString(ConstantLanguageTag.KEYWORD_ROSTER_NUMBER);
 			this.recordCreatedByLabel.Text = LanguageService.GetString("LBL_RECORDCREATEDBY");
 			this.recordCreatedDateLabel.Text = LanguageService.GetString("LBL_RECORDCREATEDDATE");
 			this.recordUpdatedByLabel.Text = LanguageService.GetString("LBL_RECORDUPDATEDBY");

@@ -48,6 +48,7 @@ namespace PELDEBEX.Client.Tests
             System.Collections.Generic.List<ToolStrip> toolbars = null;
             var stage = 1;
             System.Collections.Generic.List<string> listed = null, previewed = null, members = null, attendees = null, mergeColumns = null, refusals = new System.Collections.Generic.List<string>();
+            string numberCaption = null;
             Run(user, main =>
             {
                 var merge = Application.OpenForms.OfType<FrmMergeRoster>().FirstOrDefault();
@@ -72,6 +73,7 @@ namespace PELDEBEX.Client.Tests
                 else if (stage == 3 && Application.OpenForms.OfType<FrmRoster>().FirstOrDefault() is FrmRoster form)
                 {
                     members = Rows<PELDEBEX.ServerCluster.Module.RosterMember>(form).Select(m => m.FirstName).OrderBy(n => n).ToList();
+                    numberCaption = Descendants(form).Single(c => c.Name == "roomNumLabel").Text;
                     form.Close();
                     // A new event from the roster: the list's button is hidden without the licence's Gathering feature, so the
                     // test begins behind it, at that button; the event form's Apply makes the event on the server.
@@ -111,6 +113,8 @@ namespace PELDEBEX.Client.Tests
             Assert.Equal(new[] { "Ball " + user, "Fair " + user }, listed.Where(n => n.EndsWith(user)).OrderBy(n => n));
             Assert.Equal(new[] { "Ann", "Bob" }, previewed);
             Assert.Equal(new[] { "Ann", "Bob" }, members);
+            // The label beside the roster number box shows the roster number's caption.
+            Assert.Equal(Language.LanguageService.GetString(Language.ConstantLanguageTag.KEYWORD_ROSTER_NUMBER), numberCaption);
             Assert.Equal(new[] { "Ann", "Bob" }, attendees);
             var gathering = ServerProvider.Server.GatheringDB.LoadAll().Single(g => g.Name == "Fair " + user);
             Assert.Equal(new[] { "Ann", "Bob" }, ServerProvider.Server.GatheringDB.Get(gathering.Id).Attendees.Select(a => a.FirstName).OrderBy(n => n));
