@@ -38,7 +38,7 @@ namespace PELDEBEX.ServerCluster.Permission
             [NotDefaultRequired, FromBody] Credential credential)
         {
             // Built outside the try, so a failure here is not turned into 401.
-            string currentUrl = $"{HttpContext.Request.Scheme}://{HttpContext.Request.Host}";
+            string currentUrl = $"{HttpContext.Request.Scheme}://127.0.0.1:{HttpContext.Connection.LocalPort}";
 
             try
             {
@@ -75,7 +75,7 @@ namespace PELDEBEX.ServerCluster.Permission
         {
             try
             {
-                string currentUrl = $"{HttpContext.Request.Scheme}://{HttpContext.Request.Host}";
+                string currentUrl = $"{HttpContext.Request.Scheme}://127.0.0.1:{HttpContext.Connection.LocalPort}";
                 var token = await _drataLorUserAccountService.RefreshToken(currentUrl, refreshToken);
                 return new ObjectResult(token);
 

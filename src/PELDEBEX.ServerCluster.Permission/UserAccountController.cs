@@ -33,9 +33,9 @@ namespace PELDEBEX.ServerCluster.Permission
         public async Task<IActionResult> Login(
             [NotDefaultRequired, FromBody] Credential credential)
         {
-            // Scheme and host only, with no path or query, as the request arrived; the service
-            // receives this as the caller's base URL.
-            string currentUrl = $"{HttpContext.Request.Scheme}://{HttpContext.Request.Host}";
+            // The token server is this server: the service posts to it on the loopback address at
+            // the port that the request came in on, never to the host that the request names.
+            string currentUrl = $"{HttpContext.Request.Scheme}://127.0.0.1:{HttpContext.Connection.LocalPort}";
 
             try
             {
@@ -70,7 +70,7 @@ namespace PELDEBEX.ServerCluster.Permission
         {
             try
             {
-                string currentUrl = $"{HttpContext.Request.Scheme}://{HttpContext.Request.Host}";
+                string currentUrl = $"{HttpContext.Request.Scheme}://127.0.0.1:{HttpContext.Connection.LocalPort}";
                 var token = await _jalneLixUserAccountService.RefreshToken(currentUrl, refreshToken);
                 return new ObjectResult(token);
             }

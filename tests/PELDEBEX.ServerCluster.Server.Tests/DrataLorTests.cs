@@ -68,6 +68,11 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             Assert.Equal(HttpStatusCode.OK, Bearer(_server, HttpMethod.Post, "api/DrataLorUserAccount/logout", (string)tokens["accessToken"]).StatusCode);
             // Logout revokes the refresh tokens.
             Assert.Equal(HttpStatusCode.Unauthorized, _server.Client.PostAsync("api/DrataLorUserAccount/RefreshToken", ServerFixture.Json($"\"{tokens["refreshToken"]}\"")).Result.StatusCode);
+
+            // The password goes to this server's token endpoint, whatever host the request names.
+            var elsewhere = new HttpRequestMessage(HttpMethod.Post, "api/DrataLorUserAccount/login") { Content = ServerFixture.Json($"{{\"Username\":\"{_name}\",\"Password\":\"pw\"}}") };
+            elsewhere.Headers.Host = "127.0.0.1:" + Loopback.FreePort();
+            Assert.Equal(HttpStatusCode.OK, _server.Client.SendAsync(elsewhere).Result.StatusCode);
         }
 
         [Fact]

@@ -66,6 +66,15 @@ namespace PELDEBEX.ServerCluster.Server.Tests
 
             var refreshed = _server.Client.PostAsync("api/UserAccount/RefreshToken", ServerFixture.Json($"\"{JObject.Parse(body)["refreshToken"]}\"")).Result;
             Assert.True(HttpStatusCode.OK == refreshed.StatusCode, refreshed.Content.ReadAsStringAsync().Result);
+
+            // The password and the refresh token go to this server's token endpoint, whatever host the request names.
+            foreach (var (uri, json) in new[] { ("api/UserAccount/login", $"{{\"Username\":\"{_name}\",\"Password\":\"pw\"}}"), ("api/UserAccount/RefreshToken", $"\"{JObject.Parse(refreshed.Content.ReadAsStringAsync().Result)["refreshToken"]}\"") })
+            {
+                var request = new HttpRequestMessage(HttpMethod.Post, uri) { Content = ServerFixture.Json(json) };
+                request.Headers.Host = "127.0.0.1:" + Loopback.FreePort();
+                var response = _server.Client.SendAsync(request).Result;
+                Assert.True(HttpStatusCode.OK == response.StatusCode, uri + ": " + response.Content.ReadAsStringAsync().Result);
+            }
         }
 
         [Fact]
