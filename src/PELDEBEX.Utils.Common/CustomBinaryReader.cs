@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
 
 namespace PELDEBEX.Utils.Common
 {
@@ -129,10 +130,25 @@ namespace PELDEBEX.Utils.Common
                 case BinaryObjectType.charArrayType:
                     return ReadCharArray();
                 case BinaryObjectType.otherType:
-                    var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                    var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter { Binder = new BinaryClassBinder() };
                     return formatter.Deserialize(BaseStream);
             }
             return null;
+        }
+
+        /// <summary>
+        /// What CustomBinaryWriter.WriteObject hands the BinaryFormatter: the [BinaryClass] classes, with the Guid and
+        /// enum values of their fields; any other type in the stream is refused.
+        /// </summary>
+        private sealed class BinaryClassBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var type = Type.GetType(typeName + ", " + assemblyName);
+                if (type != null && (type == typeof(Guid) || type.IsEnum || type.IsDefined(typeof(BinaryClassAttribute), true)))
+                    return type;
+                throw new SerializationException(typeName + " is not a binary class.");
+            }
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.Serialization;
 using PELDEBEX.ServerCluster.Object;
 using PELDEBEX.ServerCluster.Relation;
 using PELDEBEX.Utils.Common;
@@ -33,6 +34,18 @@ namespace PELDEBEX.ServerCluster.Core.Tests
 
             Assert.Equal(entityRelation, RoundTrip(entityRelation));
             Assert.Equal(itemRelation, RoundTrip(itemRelation));
+        }
+
+        [Fact]
+        public void AnUploadsAuthorCrossesTheBinaryWireAndNoOtherObjectIsReadInItsPlace()
+        {
+            var upload = new FileUploadArgs(new Object.Entity(EntityType.Contact, Guid.NewGuid()), BinaryFileUploadType.external, "a.txt");
+            Assert.Equal(upload.AuthorEntity, RoundTrip(upload).AuthorEntity);
+
+            var stream = new MemoryStream();
+            new CustomBinaryWriter(stream).WriteObject(new Version(1, 2));
+            stream.Position = 0;
+            Assert.Throws<SerializationException>(() => new CustomBinaryReader(stream).ReadObject());
         }
     }
 }
