@@ -120,17 +120,17 @@ namespace PELDEBEX.Client.Panel
             });
             this.m_cbeRepositoryItemPaymentMethod.Name = "m_cbeRepositoryItemPaymentMethod";
             m_gcAmount.Caption = "Amount";
-            m_gcAmount.FieldName = "Amount";
+            m_gcAmount.FieldName = "Description";
             m_gcAmount.Name = "Amount";
             m_gcAmount.Visible = true;
             m_gcAmount.VisibleIndex = 1;
             m_gcAmount.Width = 303;
             m_gcValue.Caption = "Value";
-            m_gcValue.FieldName = "Value";
+            m_gcValue.FieldName = "Amount";
             m_gcValue.Name = "Value";
             m_gcValue.Summary.AddRange(new DevExpress.XtraGrid.GridSummaryItem[1]
             {
-                new GridColumnSummaryItem(DevExpress.Data.SummaryItemType.Sum, "Value", "{0:n}")
+                new GridColumnSummaryItem(DevExpress.Data.SummaryItemType.Sum, "Amount", "{0:n}")
             });
             m_gcValue.Visible = true;
             m_gcValue.VisibleIndex = 2;

@@ -123,17 +123,18 @@ namespace PELDEBEX.Client.Tests
             var shown = new List<string>();
             Action<FrmInvoiceBase, InvoiceBase> read = (form, saved) =>
             {
-                // The payments tab's row shows the payment's date in its Date column.
+                // The payments tab's row shows the payment's date in its Date column and its amount in its Amount column.
                 Named<DevExpress.XtraTab.XtraTabControl>(form, "m_tabMain").SelectedTabPage = Named<DevExpress.XtraTab.XtraTabPage>(form, "m_tabPageLogHistory");
                 var payment = Named<DevExpress.XtraGrid.GridControl>(Named<CtrlInvoiceBasePaymentHistory>(form, "m_ctrlPaymentHistory"), "m_gridControl").Controls.OfType<DataGridView>().Single().Rows[0];
                 var date = payment.Cells.Cast<DataGridViewCell>().FirstOrDefault(c => c.Visible && c.OwningColumn.HeaderText == "Date")?.FormattedValue;
-                shown.Add($"{saved.Type} {Named<Control>(form, "_txtSubTotal").Text} {Named<Control>(form, "_txtTotal").Text} {Payments(form).Single().Amount:0.00} {saved.Balance:0.00} {date}");
+                var amount = payment.Cells.Cast<DataGridViewCell>().FirstOrDefault(c => c.Visible && c.OwningColumn.HeaderText == "Amount")?.FormattedValue;
+                shown.Add($"{saved.Type} {Named<Control>(form, "_txtSubTotal").Text} {Named<Control>(form, "_txtTotal").Text} {Payments(form).Single().Amount:0.00} {saved.Balance:0.00} {date} {amount}");
             };
 
             var messages = Run(new[] { read, read }, new Invoice(), new Estimate());
 
             Assert.True(messages.Count == 0, string.Join("\n", messages));
-            Assert.Equal(new[] { $"Invoice $100.00 $100.00 40.00 60.00 {DateTime.Today}", $"Estimate $100.00 $100.00 40.00 60.00 {DateTime.Today}" }, shown);
+            Assert.Equal(new[] { $"Invoice $100.00 $100.00 40.00 60.00 {DateTime.Today} $40.00", $"Estimate $100.00 $100.00 40.00 60.00 {DateTime.Today} $40.00" }, shown);
         }
 
         [Fact]
