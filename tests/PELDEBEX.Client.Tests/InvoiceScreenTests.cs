@@ -126,9 +126,8 @@ namespace PELDEBEX.Client.Tests
                 // The payments tab's row shows the payment's date in its Date column and its amount in its Amount column.
                 Named<DevExpress.XtraTab.XtraTabControl>(form, "m_tabMain").SelectedTabPage = Named<DevExpress.XtraTab.XtraTabPage>(form, "m_tabPageLogHistory");
                 var payment = Named<DevExpress.XtraGrid.GridControl>(Named<CtrlInvoiceBasePaymentHistory>(form, "m_ctrlPaymentHistory"), "m_gridControl").Controls.OfType<DataGridView>().Single().Rows[0];
-                var date = payment.Cells.Cast<DataGridViewCell>().FirstOrDefault(c => c.Visible && c.OwningColumn.HeaderText == "Date")?.FormattedValue;
-                var amount = payment.Cells.Cast<DataGridViewCell>().FirstOrDefault(c => c.Visible && c.OwningColumn.HeaderText == "Amount")?.FormattedValue;
-                shown.Add($"{saved.Type} {Named<Control>(form, "_txtSubTotal").Text} {Named<Control>(form, "_txtTotal").Text} {Payments(form).Single().Amount:0.00} {saved.Balance:0.00} {date} {amount}");
+                object Cell(string header) => payment.Cells.Cast<DataGridViewCell>().FirstOrDefault(c => c.Visible && c.OwningColumn.HeaderText == header)?.FormattedValue;
+                shown.Add($"{saved.Type} {Named<Control>(form, "_txtSubTotal").Text} {Named<Control>(form, "_txtTotal").Text} {Payments(form).Single().Amount:0.00} {saved.Balance:0.00} {Cell("Date")} {Cell("Amount")}");
             };
 
             var messages = Run(new[] { read, read }, new Invoice(), new Estimate());
