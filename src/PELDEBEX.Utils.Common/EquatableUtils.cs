@@ -89,9 +89,9 @@ namespace PELDEBEX.Utils.Common
                     // the count.
                     for (j = i; j < list.Count; j++)
                     {
-                        // A null item in list1 throws here, unlike the ordered branch, which
-                        // handles nulls.
-                        if (list1[i].Equals(list[j]))
+                        // IsObjectEqual lets a null item match a null one, as the ordered branch
+                        // does.
+                        if (list1[i].IsObjectEqual(list[j]))
                         {
                             if (i != j)
                             {

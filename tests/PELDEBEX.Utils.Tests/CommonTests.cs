@@ -221,6 +221,9 @@ namespace PELDEBEX.Utils.Tests
         {
             IList<int> list = new List<int> { 1, 2 };
             Assert.True(list.EqualTo(new List<int> { 2, 1 }));
+            IList<string> withNull = new List<string> { null, "a" };
+            Assert.True(withNull.EqualTo(new List<string> { "a", null }));
+            Assert.False(withNull.EqualTo(new List<string> { "a", "b" }));
             var time = new DateTime(2024, 1, 1, 10, 0, 0, 100);
             Assert.False(DateTimeUtils.GreatThan(time.AddMilliseconds(500), time));
             Assert.True(DateTimeUtils.GreatThan(time.AddSeconds(1), time));
