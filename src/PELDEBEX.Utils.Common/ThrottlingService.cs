@@ -46,10 +46,9 @@ namespace PELDEBEX.Utils.Common
                     }
                 }
 
-                // The recorded time is taken before the delay, so it sits up to throttleTime ahead
-                // of the actual run time; a back-to-back caller still waits the full interval
-                // after the previous run.
-                _lastReceiptTimes[key] = _dateTime.UtcNow;
+                // The recorded time is the run time, after the delay, so a caller queued behind
+                // this one waits the full interval after this run.
+                _lastReceiptTimes[key] = _dateTime.UtcNow + (delayTime ?? TimeSpan.Zero);
 
                 if (delayTime != null)
                 {
@@ -93,7 +92,7 @@ namespace PELDEBEX.Utils.Common
                     delayTime = throttleTime - time;
                 }
 
-                _lastOpenedTime = _dateTime.UtcNow;
+                _lastOpenedTime = _dateTime.UtcNow + (delayTime ?? TimeSpan.Zero);
 
                 if (delayTime != null)
                 {

@@ -217,6 +217,27 @@ namespace PELDEBEX.Utils.Tests
         }
 
         [Fact]
+        public async Task QueuedThrottledCallsRunTheThrottleTimeApart()
+        {
+            var throttle = TimeSpan.FromMilliseconds(300);
+            var perKey = new GuidThrottlingService(new DateTimeSystem());
+            var shared = new ThrottlingService(new DateTimeSystem());
+            var key = Guid.NewGuid();
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            async Task<long> RunAt(Task throttled)
+            {
+                await throttled;
+                return clock.ElapsedMilliseconds;
+            }
+
+            foreach (var run in new Func<Task>[] { () => perKey.Throttle(key, throttle), () => shared.Throttle(throttle) })
+            {
+                var times = (await Task.WhenAll(Enumerable.Range(0, 3).Select(_ => RunAt(run())))).OrderBy(t => t).ToArray();
+                Assert.True(times[1] - times[0] >= 250 && times[2] - times[1] >= 250, string.Join(", ", times));
+            }
+        }
+
+        [Fact]
         public void ListsCompareWithoutOrderAndTimesBySecond()
         {
             IList<int> list = new List<int> { 1, 2 };
