@@ -25,7 +25,8 @@ namespace PELDEBEX.Utils.Common
             new Dictionary<string, IList<(string regex, string pattern, string extension)>>
             {
                 // Entries are tried in list order and the first full match wins, so a broad entry
-                // placed before a narrow one hides it; this holds for every country below.
+                // placed before a narrow one hides it; this holds for every country below, and
+                // Japan's fixed prefixes (0120, 0800, ...) stand before its broad area entries.
                 [CountryCode.VietNam] = new[]
                 {
                     (@"\d+", @"\d+", @"\d{4}"),
@@ -52,25 +53,25 @@ namespace PELDEBEX.Utils.Common
                 },
                 [CountryCode.Japan] = new[]
                 {
-                    (@"0[5-9]0", @"\d+", @"\d{4}"),
-                    (@"0[1-9]", @"\d+", @"\d{4}"),
-                    (@"0[1-9]\d", @"\d+", @"\d{4}"),
-                    (@"0[1-9]\d{2}", @"\d+", @"\d{4}"),
-                    (@"0[1-9]\d{3}", @"\d+", @"\d{4}"),
                     (@"0120", @"\d+", @"\d{4}"),
                     (@"0800", @"\d+", @"\d{4}"),
                     (@"0570", @"\d+", @"\d{4}"),
                     (@"0990", @"\d+", @"\d{4}"),
                     (@"050", @"\d+", @"\d{4}"),
-                    (@"0[1-9]", @"\d{1,4}", ""),
-                    (@"0[1-9]\d", @"\d{1,4}", ""),
-                    (@"0[1-9]\d{2}", @"\d{1,4}", ""),
-                    (@"0[1-9]\d{3}", @"\d{1,4}", ""),
+                    (@"0[5-9]0", @"\d+", @"\d{4}"),
+                    (@"0[1-9]", @"\d+", @"\d{4}"),
+                    (@"0[1-9]\d", @"\d+", @"\d{4}"),
+                    (@"0[1-9]\d{2}", @"\d+", @"\d{4}"),
+                    (@"0[1-9]\d{3}", @"\d+", @"\d{4}"),
                     (@"0120", @"\d{1,4}", ""),
                     (@"0800", @"\d{1,4}", ""),
                     (@"0570", @"\d{1,4}", ""),
                     (@"0990", @"\d{1,4}", ""),
                     (@"050", @"\d{1,4}", ""),
+                    (@"0[1-9]", @"\d{1,4}", ""),
+                    (@"0[1-9]\d", @"\d{1,4}", ""),
+                    (@"0[1-9]\d{2}", @"\d{1,4}", ""),
+                    (@"0[1-9]\d{3}", @"\d{1,4}", ""),
                 },
                 [CountryCode.UnitedStatesOfAmerica] = new[]
                 {

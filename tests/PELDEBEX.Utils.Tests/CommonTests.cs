@@ -238,6 +238,14 @@ namespace PELDEBEX.Utils.Tests
         }
 
         [Fact]
+        public void JapaneseNumbersKeepTheirTollFreePrefix()
+        {
+            Assert.Equal(("", "0120", "123456", ""), PhoneNumberUtil.Parse("0120123456", CountryCode.Japan));
+            Assert.Equal("0800", PhoneNumberUtil.Parse("08001234567", CountryCode.Japan).areaCode);
+            Assert.Equal(("", "03", "12345678", ""), PhoneNumberUtil.Parse("0312345678", CountryCode.Japan));
+        }
+
+        [Fact]
         public void ListsCompareWithoutOrderAndTimesBySecond()
         {
             IList<int> list = new List<int> { 1, 2 };
