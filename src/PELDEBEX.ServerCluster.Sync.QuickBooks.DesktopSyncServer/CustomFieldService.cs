@@ -244,10 +244,12 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
             foreach (var field in item.CustomFieldDictionary)
             {
                 string value;
-                // A field missing from the current set is added; a present one is modified only
-                // when its value differs, so unchanged fields send no request.
+                // A field missing from the current set is added, unless its value is blank as in
+                // SaveAllCustomField; a present one is modified only when its value differs, so
+                // unchanged fields send no request.
                 if (!existData.TryGetValue(field.Key, out value))
                 {
+                    if (string.IsNullOrWhiteSpace(field.Value)) continue;
                     item.CurrentFieldName = field.Key;
                     await this.Save(item.Clone());
                     continue;

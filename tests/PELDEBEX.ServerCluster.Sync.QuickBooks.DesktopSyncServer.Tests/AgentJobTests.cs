@@ -81,7 +81,7 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks.Tests
             Assert.Equal("ann@example.com", Text(contact, "Email"));
 
             contact["Phone"] = "555-0100";
-            contact["customFields"] = new JArray(new JObject { ["Name"] = "Region", ["Value"] = "North", ["Type"] = "string" });
+            contact["customFields"] = new JArray(new JObject { ["Name"] = "Region", ["Value"] = "North", ["Type"] = "string" }, new JObject { ["Name"] = "Note", ["Value"] = "", ["Type"] = "string" });
             await Send(client, HttpMethod.Put, "Contact", contact);
             var updated = await Send(client, HttpMethod.Get, "Contact/" + id);
             Assert.Equal("555-0100", Text(updated, "Phone"));
