@@ -117,7 +117,7 @@ namespace PELDEBEX.ServerCluster.Module
         /// </summary>
         public bool Equals(DrataLorApiSetting other)
         {
-            if ((object)other == this)
+            if ((object)other == (object)this)
             {
                 return true;
             }
