@@ -23,15 +23,15 @@ namespace PELDEBEX.ServerCluster.Module
         {
             get
             {
-                // An outbound call shows the caller's name and number, for example "Ann (555
+                // An outbound call shows the callee's name and number, for example "Ann (555
                 // 0100)".
                 if (this.Direction == ItemDirection.Outgoing)
-                    return this.CallerName + " (" + this.CallerNumber + ")";
+                    return this.CalleeName + " (" + this.CalleeNumber + ")";
 
-                // An inbound call shows the callee, so the name and number used are the reverse of
+                // An inbound call shows the caller, so the name and number used are the reverse of
                 // the outbound case.
                 if (this.Direction == ItemDirection.Incoming)
-                    return this.CalleeName + " (" + this.CalleeNumber + ")";
+                    return this.CallerName + " (" + this.CallerNumber + ")";
 
                 // Any other direction value gives no name at all, not an empty string.
                 return null;
