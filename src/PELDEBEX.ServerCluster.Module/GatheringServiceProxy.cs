@@ -76,12 +76,13 @@ namespace PELDEBEX.ServerCluster.Module
 		}
 
 		/// <summary>
-		/// Unlike the override above, this deletes first and notifies afterwards.
+		/// Like the override above, this notifies before the delete, so the recipient lookup can
+		/// still find the records.
 		/// </summary>
 		public void Delete(IList<GatheringListView> gatheringListViews, IProgress<AsyncRequestProgress> progress, CancellationToken token = default(CancellationToken))
 		{
-			m_entityService.Delete(gatheringListViews, progress, token);
 			m_gatheringMessageService.OnDeleted(gatheringListViews);
+			m_entityService.Delete(gatheringListViews, progress, token);
 		}
 
 		public bool HasRelatedGathering(Guid rosterId)

@@ -99,3 +99,30 @@ namespace PELDEBEX.ServerCluster.Module.Tests
         public override System.Linq.IQueryable<PhoneAddition> GetQuery() => System.Linq.Queryable.AsQueryable(Rows);
     }
 }
+
+namespace PELDEBEX.ServerCluster.Module.Tests
+{
+    internal class MemoryGatheringDao : GatheringDao
+    {
+        public readonly System.Collections.Generic.List<Gathering> Rows = new System.Collections.Generic.List<Gathering>();
+        public override void Delete(Gathering obj) => Rows.RemoveAll(row => row.Id == obj.Id);
+    }
+
+    internal class MemoryGatheringAttendeeDao : GatheringAttendeeDao
+    {
+        public override System.Linq.IQueryable<GatheringAttendee> GetQuery() => System.Linq.Enumerable.Empty<GatheringAttendee>().AsQueryable();
+    }
+
+    internal class MemoryPrincipalObjectSharingDao : Permission.PrincipalObjectSharingDao
+    {
+        public override System.Linq.IQueryable<Permission.PrincipalObjectSharing> GetQuery() => System.Linq.Enumerable.Empty<Permission.PrincipalObjectSharing>().AsQueryable();
+    }
+
+    internal class MemoryPrincipalSharingMapDao : Permission.PrincipalSharingMapDao
+    {
+        public readonly System.Collections.Generic.List<Permission.PrincipalSharingMap> Rows = new System.Collections.Generic.List<Permission.PrincipalSharingMap>();
+        public override System.Linq.IQueryable<Permission.PrincipalSharingMap> GetQuery() => System.Linq.Queryable.AsQueryable(Rows);
+        public override Permission.PrincipalSharingMap Save(Permission.PrincipalSharingMap obj) => Memory.Save(Rows, obj);
+        public override void Delete(Permission.PrincipalSharingMap obj) => Rows.Remove(obj);
+    }
+}
