@@ -78,7 +78,7 @@ namespace PELDEBEX.ServerCluster.Module
 			e => new ContactToCategorySyncHeader { Id = e.Id, CategoryId = e.LeftId, ContactId = e.RightId, IsRemoved = e.IsRemoved, LastUpdate = e.Timestamp };
 	}
 
-	/// <summary>The appointment links to companys (Calendar on the left, Company on the right, the company id left and the appointment's right), as the calendar-to-company converter writes them.</summary>
+	/// <summary>The appointment links to companys (Company on the left, Calendar on the right, the company id left and the appointment's right), as the calendar-to-company converter writes them.</summary>
 	public class CalendarToCompanySyncHeaderService : ObjectSyncHeaderService<ItemRelation, CalendarToCompanySyncHeader>, ICalendarToCompanySyncHeaderService
 	{
 		public CalendarToCompanySyncHeaderService(IItemRelationDao dao) : base(dao)
@@ -86,7 +86,7 @@ namespace PELDEBEX.ServerCluster.Module
 		}
 
 		protected override Expression<Func<ItemRelation, bool>> Filter =>
-			e => e.LeftType == EntityType.Calendar && e.RightType == ItemType.Company;
+			e => e.LeftType == EntityType.Company && e.RightType == ItemType.Calendar;
 
 		protected override Expression<Func<ItemRelation, CalendarToCompanySyncHeader>> ObjectToSyncHeader =>
 			e => new CalendarToCompanySyncHeader { Id = e.Id, CalendarId = e.RightId, CompanyId = e.LeftId, IsRemoved = e.IsRemoved, LastUpdate = e.Timestamp };

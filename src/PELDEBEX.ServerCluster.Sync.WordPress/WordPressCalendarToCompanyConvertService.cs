@@ -81,8 +81,8 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
             {
                 itemRelation = new Relation.ItemRelation()
                 {
-                    LeftType = EntityType.Calendar,
-                    RightType = ItemType.Company,
+                    LeftType = EntityType.Company,
+                    RightType = ItemType.Calendar,
                     Direction = ItemDirection.Surface,
                 };
             }

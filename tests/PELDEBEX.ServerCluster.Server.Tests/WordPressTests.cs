@@ -272,6 +272,11 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 h => h.CalendarId == calendarId && h.CompanyId == Paired<WordPressCompanyHeaderPair>(company));
             Assert.Contains(Get<ICalendarToProjectSyncHeaderService>().LoadAll(since).Values,
                 h => h.CalendarId == calendarId && h.ProjectId == Paired<WordPressProjectHeaderPair>(project));
+            // The client lists the appointment's links as the relations with the appointment on the right: the company stands on the left.
+            var connection = new ServerConnection(_server.Client.BaseAddress);
+            connection.Login(_name, "pw");
+            Assert.Contains(new ClientImpl(connection).ItemRelationDB.ListAll(Guid.Empty, PELDEBEX.ServerCluster.Object.ItemType.Calendar, calendarId),
+                r => r.LeftType == PELDEBEX.ServerCluster.Object.EntityType.Company && r.LeftId == Paired<WordPressCompanyHeaderPair>(company));
             // The appointment and its links are stored with their time (read as changed since the test began); the next steps find nothing changed.
             NothingWrittenAgain(Steps, ContactForm, CompanyForm, ProjectForm, CalendarForm, CalendarToContactForm, CalendarToCompanyForm, CalendarToProjectForm);
             Assert.Equal(HeaderPairState.Sync, Pair<WordPressCalendarHeaderPair>(appointment).HeaderPairState);
