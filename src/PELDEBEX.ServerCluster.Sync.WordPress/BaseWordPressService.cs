@@ -36,30 +36,33 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
 
         /// <summary>
         /// Fetches and analyzes the form only on the first request for a form id; later calls
-        /// return the cached mapping without calling the API. Nothing here guards concurrent first
-        /// calls for the same id.
+        /// return the cached mapping without calling the API. Concurrent first calls for the same
+        /// id wait on the cache itself, so the form is fetched and added once.
         /// </summary>
         protected IDictionary<string, string> GetMappingDictionary(WordPressConfig wordPressConfig, int formId)
         {
-            if (!m_dictionary.ContainsKey(formId))
+            lock (m_dictionary)
             {
-                var serializedForm = m_wordPressApiService.GetForm(wordPressConfig, formId);
-                IDictionary<string, string> propertyToHeaderDictionary;
-                try
+                if (!m_dictionary.ContainsKey(formId))
                 {
-                    propertyToHeaderDictionary = m_wordPressApiAnalyzerService.GetWordPressPropertyDictionary(serializedForm);
-                }
-                catch (Exception e)
-                {
-                    // Wraps any analyzer failure in a WordPressException naming the form id, so
-                    // nothing is cached for that id and the next call retries.
-                    throw new WordPressException($"Property analyze has some problem with WordPress Contact form id '{formId}.' Message {e.Message}", null, e);
+                    var serializedForm = m_wordPressApiService.GetForm(wordPressConfig, formId);
+                    IDictionary<string, string> propertyToHeaderDictionary;
+                    try
+                    {
+                        propertyToHeaderDictionary = m_wordPressApiAnalyzerService.GetWordPressPropertyDictionary(serializedForm);
+                    }
+                    catch (Exception e)
+                    {
+                        // Wraps any analyzer failure in a WordPressException naming the form id, so
+                        // nothing is cached for that id and the next call retries.
+                        throw new WordPressException($"Property analyze has some problem with WordPress Contact form id '{formId}.' Message {e.Message}", null, e);
+                    }
+
+                    m_dictionary.Add(formId, propertyToHeaderDictionary);
                 }
 
-                m_dictionary.Add(formId, propertyToHeaderDictionary);
+                return m_dictionary[formId];
             }
-
-            return m_dictionary[formId];
         }
 
         /// <summary>

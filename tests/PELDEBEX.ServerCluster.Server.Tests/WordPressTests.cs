@@ -151,6 +151,27 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         [Fact]
+        public void TwoCallersReadAContactOfAFormNotReadYetAtOnce()
+        {
+            var config = new PELDEBEX.ServerCluster.Sync.WordPressConfig { BaseUrl = _site.BaseUrl, PublicKey = "ck_test", PrivateKey = "cs_test" };
+            foreach (var form in new[] { 101, 102, 103 })
+            {
+                _site.AddForm(form, Fields("FirstName", "LastName", "Comment", "CreatedBy", "ModifiedBy"));
+                var entry = _site.AddEntry(form, new JObject { ["1"] = "Ann", ["2"] = "Lee" + _name });
+                config.ContactFormId = form;
+                using (var start = new Barrier(2))
+                {
+                    var reads = Enumerable.Range(0, 2).Select(_ => System.Threading.Tasks.Task.Run(() =>
+                    {
+                        start.SignalAndWait();
+                        return Get<IWordPressContactService>().GetFromExternal(config, (long)entry["id"]);
+                    })).ToArray();
+                    Assert.All(reads, read => Assert.Equal("Ann", read.Result.FirstName));
+                }
+            }
+        }
+
+        [Fact]
         public void CompanyFromTheSite()
         {
             var login = _server.Login(_name);
