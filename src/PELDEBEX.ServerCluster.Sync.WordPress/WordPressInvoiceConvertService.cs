@@ -98,7 +98,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress {
             if (string.IsNullOrWhiteSpace(createdBy) || string.IsNullOrWhiteSpace(modifiedBy)) {
                 var message =
                     "User can not be null or whitespace.";
-                logger.LogError("Can not convert to {WordPressInvoice}.{DebugString} Error: {Message}",GetDebugString(invoiceBase),
+                logger.LogError("Can not convert to {WordPressInvoice}.{DebugString} Error: {Message}",nameof(WordPressInvoice),GetDebugString(invoiceBase),
                     message);                
                 throw new ApplicationException(message);
             }
@@ -226,7 +226,7 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress {
                 var message =
                     "User can not be null or whitespace.";
                 logger.LogError("Can not convert to {WordPressInvoice}.{DebugString} Error {Message}.",                    
-                    GetDebugString(wordPressInvoice),message);                
+                    nameof(InvoiceBase),GetDebugString(wordPressInvoice),message);                
                 throw new ApplicationException(message);
             }
             
