@@ -91,9 +91,9 @@ namespace PELDEBEX.Library.FormLibrary
 
         private void btnPlay_Click(object sender, EventArgs e)
         {
-            LoginEditHtmlCtrl.SetCursorToEnd();
             if (string.IsNullOrEmpty(LoginEditHtmlCtrl.SelectedText))
             {
+                LoginEditHtmlCtrl.SetCursorToEnd();
                 LoginEditHtmlCtrl.SelectAll();
             }
             // The pause and DoEvents give the editor time to apply the selection before the
