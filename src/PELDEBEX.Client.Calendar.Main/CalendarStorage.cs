@@ -867,6 +867,7 @@ namespace PELDEBEX.Client.Calendar.Main
         {
             _itemIdDict.Clear();
             _uidDict.Clear();
+            _outlookUidDict.Clear();
         }
 
         private EventArgs SetCalendarUser(string key, object sender, EventArgs e)
