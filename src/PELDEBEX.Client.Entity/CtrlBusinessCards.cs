@@ -151,6 +151,9 @@ namespace PELDEBEX.Client.Entity {
                         }
                     }
                 }
+                // A new list starts with no deletions: neither earlier ones nor the rows dropped
+                // above are deletions of the cards now assigned.
+                deletedCards.Clear();
 
                 ReportDesiredHeight();
 
