@@ -39,19 +39,19 @@ namespace PELDEBEX.Client.Outlook.Sync
         /// <param name="syncConfig">The sync config of target entity type.</param>
         public void GetSyncResult(OutlookAccount account, OutlookSyncEntityType syncType, SyncConfig syncConfig)
         {
-            // Only the lazy load is guarded. The lookups that follow read the shared dictionary
-            // outside the lock.
+            // The lazy load and the lookups are guarded, as another account's update may write the
+            // shared dictionary at the same time.
+            SyncResult syncResult = null;
             using (TimedLock.Lock(Locker))
             {
                 if (_syncResults == null)
                 {
                     _syncResults = ReadSyncResultsFromFile();
                 }
-            }
-            SyncResult syncResult = null;
-            if (_syncResults.TryGetValue(account.Id, out var entityTypeSyncResults))
-            {
-                entityTypeSyncResults.TryGetValue(syncType, out syncResult);
+                if (_syncResults.TryGetValue(account.Id, out var entityTypeSyncResults))
+                {
+                    entityTypeSyncResults.TryGetValue(syncType, out syncResult);
+                }
             }
             // An account or type with no stored result falls back to the minimum sync date, which
             // amounts to a full sync from the start.
@@ -96,9 +96,10 @@ namespace PELDEBEX.Client.Outlook.Sync
                     LastSyncedExternalDateTime = syncConfig.LastSyncedExternalDateTime,
                     LastSyncedJalneLixDateTime = syncConfig.LastSyncedJalneLixDateTime
                 };
+                // Written inside the lock, so that no other update changes the dictionary while it
+                // is serialized.
+                WriteSyncResultsToFile();
             }
-            // Called after the lock is released, so the file is written outside the lock.
-            WriteSyncResultsToFile();
         }
 
         /// <summary>
