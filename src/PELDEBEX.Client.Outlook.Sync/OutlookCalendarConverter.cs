@@ -900,9 +900,9 @@ namespace PELDEBEX.Client.Outlook.Sync
                 }
                 else
                 {
-                    // Meetings organized by others are still marked as meetings, but their client
-                    // recipients are left untouched.
-                    outlookCalendar.MeetingStatus = OutlookMeetingStatus.olMeeting;
+                    // Meetings organized by others are marked as received meetings, which the inbound
+                    // conversion reads back as Received; their client recipients are left untouched.
+                    outlookCalendar.MeetingStatus = OutlookMeetingStatus.olMeetingReceived;
                 }
             }
         }

@@ -235,6 +235,14 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
             {
                 Calendar = new ServerCluster.Calendar.Calendar { Subject = "Review " + name, StartTime = start.AddDays(1).ToUniversalTime(), EndTime = start.AddDays(1).AddHours(1).ToUniversalTime(), OwnerId = sync.UserId }
             });
+            var board = ServerProvider.Server.CalendarDB.Insert(new ServerCluster.Calendar.CalendarLong
+            {
+                Calendar = new ServerCluster.Calendar.Calendar
+                {
+                    Subject = "Board " + name, StartTime = start.AddDays(2).ToUniversalTime(), EndTime = start.AddDays(2).AddHours(1).ToUniversalTime(), OwnerId = sync.UserId,
+                    CalendarType = ServerCluster.Calendar.CalendarType.Meeting, Organizer = "chair@other.test", Participants = new[] { new ServerCluster.Calendar.Participant { Email = "chair@other.test" } }
+                }
+            });
 
             sync.Pass(account);
 
@@ -244,6 +252,8 @@ namespace PELDEBEX.Client.Outlook.Sync.Tests
             Assert.Equal(onServer.Single(c => c.Calendar.Subject == "Lunch " + name).Calendar.Id, pairs.Single(p => p.ExternalId == lunch.EntryId).JalneLixId);
             var reviewInOutlook = new OutlookEntryId(lunch.StoreId, pairs.Single(p => p.JalneLixId == review.Id).ExternalId);
             Assert.Equal("Review " + name, calendars.Get(reviewInOutlook).OutlookCalendar.Subject);
+            // A meeting that another person organizes reaches Outlook as a received one.
+            Assert.Equal(OutlookMeetingStatus.olMeetingReceived, calendars.Get(new OutlookEntryId(lunch.StoreId, pairs.Single(p => p.JalneLixId == board.Id).ExternalId)).OutlookCalendar.MeetingStatus);
         }
 
         [Fact]
