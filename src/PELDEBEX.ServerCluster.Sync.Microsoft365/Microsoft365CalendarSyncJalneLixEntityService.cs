@@ -187,8 +187,8 @@ namespace PELDEBEX.ServerCluster.Sync.Microsoft365
 
         public override JalneLixCalendarHeader GetEntityHeader(AccountBase account, JalneLixCalendar entity, bool isDeleteOperation)
         {
-            // The header uses the CalendarLong timestamp, not Calendar.Timestamp, which is the one
-            // raised from the exceptions.
+            // The CalendarLong timestamp is Calendar.Timestamp, which Get and Update raise to the
+            // newest exception's, so a changed occurrence marks the series as changed.
             return new JalneLixCalendarHeader
             {
                 Id = entity.CalendarLong.Calendar.Id,
