@@ -86,6 +86,23 @@ namespace PELDEBEX.Client.Outlook.Tests
         }
 
         [Fact]
+        public void AMeetingUpdatedWithoutTheOrganizerFlagKeepsItsRecipients()
+        {
+            var created = _agent.Call(HttpMethod.Post, $"api/Calendar?{In("Calendar")}", new
+            {
+                Subject = "Planning", Start = "2030-01-08T10:00:00Z", End = "2030-01-08T11:00:00Z", MeetingStatus = OutlookMeetingStatus.olMeeting,
+                IsOrganizerJalneLixUser = true, Recipients = new[] { new { Address = "ann@example.org" } },
+            });
+            Assert.Equal(new[] { "ann@example.org" }, created["recipients"].Select(r => (string)r["address"]));
+
+            // A meeting that another person organized comes without the flag; its recipients are theirs to change.
+            created["subject"] = "Planning moved";
+            var updated = _agent.Call(HttpMethod.Put, $"api/Calendar?{Profile}", created);
+            Assert.Equal("Planning moved", (string)updated["subject"]);
+            Assert.Equal(new[] { "ann@example.org" }, updated["recipients"].Select(r => (string)r["address"]));
+        }
+
+        [Fact]
         public void RecurringCalendarKeepsItsPatternAndDeletedOccurrence()
         {
             var created = _agent.Call(HttpMethod.Post, $"api/Calendar?{In("Calendar")}", new { Subject = "Weekly", Start = "2030-01-07T09:00:00Z", End = "2030-01-07T09:30:00Z" });

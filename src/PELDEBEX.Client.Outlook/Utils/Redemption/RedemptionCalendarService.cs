@@ -613,11 +613,11 @@ namespace PELDEBEX.Utils.Redemption
 
             rdoItem.MeetingStatus = entity.MeetingStatus;
 
-            // Recipients are always cleared; they are only re-added when the organizer flag is
-            // set, so otherwise the item is saved with no attendees.
-            rdoItem.Recipients.Clear();
+            // Recipients are replaced only when the organizer flag is set; otherwise the item's
+            // attendees are kept as they are.
             if (entity.IsOrganizerJalneLixUser)
             {
+                rdoItem.Recipients.Clear();
                 foreach (var recipient in entity.Recipients)
                 {
                     _ = rdoItem.Recipients.Add(recipient.Address).Type = RecipientTypeTo;
