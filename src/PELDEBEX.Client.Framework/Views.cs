@@ -40,8 +40,7 @@
       public static IModule ShowCompanyForm(Guid companyId)
       {
           var module = GetModule("CompanyModule");
-          // Passes EntityType.Contact with the company id.
-          var e = new LoadFormArgs(new PELDEBEX.ServerCluster.Object.Entity(EntityType.Contact, companyId));
+          var e = new LoadFormArgs(new PELDEBEX.ServerCluster.Object.Entity(EntityType.Company, companyId));
           module.PerformAction(ActionConstants.LoadForm, null, e);
   
           module.ShowUI(false, Global.Global.FrmMain, true);
