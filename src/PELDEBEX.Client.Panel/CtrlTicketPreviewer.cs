@@ -85,10 +85,10 @@ public class CtrlTicketPreviewer : CtrlTicketPreviewerBase
         // Visibility, label text and positions change together here, so layout is suspended once
         // and performed once at the end.
         SuspendLayout();
-        ResetOptionalFields();
-        // Label text is set before layout is performed, so auto-sized tag labels take their final
-        // width from the translated text.
+        // Label text is set before the column is computed, so auto-sized tag labels take their
+        // final width from the translated text.
         ChangeUILanguage();
+        ResetOptionalFields();
         ResumeLayout();
         PerformLayout();
     }
