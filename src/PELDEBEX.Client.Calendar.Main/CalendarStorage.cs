@@ -2384,9 +2384,9 @@ namespace PELDEBEX.Client.Calendar.Main
                     return false;
                 }
 
-                // Only new items need adding to the lookups; existing ones were re-keyed when
-                // replaced.
-                if (isNew)
+                // The new appointment, or the one that replaced the removed existing one, is keyed
+                // in the lookups.
+                if (appointmentItem != null)
                 {
                     AddToLookup(longCalendar.Calendar.Id, longCalendar.Calendar.UID, longCalendar.Calendar.OutlookUID, appointmentItem);
                 }
