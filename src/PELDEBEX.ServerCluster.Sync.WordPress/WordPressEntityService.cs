@@ -271,8 +271,8 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                 return;
             }
 
-            // Failures while trashing are logged and swallowed, so a failed delete reaches the
-            // caller only when the re-read below throws.
+            // Failures while trashing are logged and passed on, so the caller does not take a failed
+            // delete for a done one.
             try
             {
                 var data = JObject.Parse(m_wordPressApiService.GetEntryById(wordPressConfig, id))["d"];
@@ -290,16 +290,17 @@ namespace PELDEBEX.ServerCluster.Sync.WordPress
                     || !result.GetValueFrom("status").Equals(200.ToString()))
                 {
                     throw new WordPressException("Delete returned status other than 200: "
-                        + result.GetValueFrom(result));
+                        + result);
                 }
             }
             catch (Exception e)
             {
                 m_logger.LogError(e, "Delete {type} error.", GetType().Name, id);
+                throw;
             }
 
-            // The entity is re-read and cached even when the trash request failed and was only
-            // logged, so the cache mirrors whatever state the site reports afterwards.
+            // The entity is re-read and cached, so the cache mirrors the state the site reports
+            // afterwards.
             var entity = GetFromExternal(wordPressConfig, id);
             SaveOrUpdateCache(entity);
         }

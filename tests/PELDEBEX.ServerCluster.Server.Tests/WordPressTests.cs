@@ -172,6 +172,31 @@ namespace PELDEBEX.ServerCluster.Server.Tests
         }
 
         [Fact]
+        public void ContactWhoseTrashTheSiteRefusesIsNotDeleted()
+        {
+            var entry = _site.AddEntry(ContactForm, new JObject { ["1"] = "Ann", ["2"] = "Lee" + _name });
+            var service = new WordPressContactService(new RefusedUpdates(Get<IWordPressApiService>()), Get<IWordPressApiAnalyzerService>(), Get<IJalneLixWordPressContactService>(),
+                Get<IWordPressContactCustomFieldService>(), Get<ISyncCacheTimeConfigDao>(), Get<IWordPressUserPairService>());
+
+            Assert.Throws<WordPressException>(() => service.Delete(_config, (long)entry["id"]));
+        }
+
+        /// <summary>The site's API, save that entry updates go signed with a wrong key, which the site refuses.</summary>
+        private sealed class RefusedUpdates : IWordPressApiService
+        {
+            private readonly IWordPressApiService _api;
+            public RefusedUpdates(IWordPressApiService api) => _api = api;
+            public HashSet<int> LoadAllFormIds(Sync.WordPressConfig config) => _api.LoadAllFormIds(config);
+            public string GetForm(Sync.WordPressConfig config, int id) => _api.GetForm(config, id);
+            public string GetEntriesByFormId(Sync.WordPressConfig config, int formId, int pageSize, int pageNum, IList<Sync.WordPress.Search> search, string editMode) => _api.GetEntriesByFormId(config, formId, pageSize, pageNum, search, editMode);
+            public string GetEntryById(Sync.WordPressConfig config, long id) => _api.GetEntryById(config, id);
+            public string PostEntry(Sync.WordPressConfig config, int formId, string jsonData) => _api.PostEntry(config, formId, jsonData);
+            public string PutEntry(Sync.WordPressConfig config, long id, string jsonData) =>
+                _api.PutEntry(new Sync.WordPressConfig { BaseUrl = config.BaseUrl, PublicKey = config.PublicKey, PrivateKey = "wrong" }, id, jsonData);
+            public void DeleteEntry(Sync.WordPressConfig config, long id) => _api.DeleteEntry(config, id);
+        }
+
+        [Fact]
         public void CompanyFromTheSite()
         {
             var login = _server.Login(_name);
