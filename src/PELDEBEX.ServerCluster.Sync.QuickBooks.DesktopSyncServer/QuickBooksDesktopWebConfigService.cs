@@ -68,9 +68,10 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks
                 }
                 catch (Exception ex)
                 {
-                    // A corrupt or unreadable file is logged and skipped; the defaults below then
-                    // fill every missing key.
+                    // A corrupt or unreadable file is logged and the error passed on, so the defaults
+                    // below never overwrite it; only a missing file is made from them.
                     Logger.LogError(ex, "Load");
+                    throw;
                 }
 
             // Ints are turned into strings with the invariant culture and the Guid with its

@@ -50,6 +50,16 @@ namespace PELDEBEX.ServerCluster.Sync.QuickBooks.Tests
         }
 
         [Fact]
+        public void SettingsFileThatDoesNotParseIsKept()
+        {
+            const string broken = "{\"Port\":\"8085\",\"AccessID\":\"changed1,\"TokenKey\":\"key12345\"}";
+            File.WriteAllText(Settings, broken);
+
+            Assert.ThrowsAny<Exception>(() => new QuickBooksDesktopWebConfigService(Settings).Get());
+            Assert.Equal(broken, File.ReadAllText(Settings));
+        }
+
+        [Fact]
         public async Task TokensPassOnlyUnchangedAndSignedWithTheCurrentKey()
         {
             var service = new QuickBooksDesktopWebConfigService(Settings);
