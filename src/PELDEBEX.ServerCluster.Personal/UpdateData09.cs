@@ -32,18 +32,15 @@ namespace PELDEBEX.ServerCluster.Personal
                 // Get user role module form permission.
                 var permissionId = GetUserRoleModuleForm(access, userId);
 
-                // These inserts must come before the lookups below, which read Role rows keyed by
-                // these ids.
+                // These inserts must come before the lookup below, which reads the Role row keyed
+                // by the role id.
                 AddDefaultModuleToUserRolePrivileges(access, defaultRoleId, moduleId, formId, permissionId);
 
-                // All four ids, not only the role, are looked up as a RoleId in Role to get a
-                // DefaultModuleId.
+                // Only the role is looked up as a RoleId in Role to get a DefaultModuleId; the
+                // module, form and permission ids go in as they are.
                 var roleLookupId = GetDefaultModuleId(access, defaultRoleId);
-                var moduleLookupId = GetDefaultModuleId(access, moduleId);
-                var formLookupId = GetDefaultModuleId(access, formId);
-                var permissionLookupId = GetDefaultModuleId(access, permissionId);
 
-                AddDefaultFormToUserRolePrivileges(access, roleLookupId, moduleLookupId, formLookupId, permissionLookupId);
+                AddDefaultFormToUserRolePrivileges(access, roleLookupId, moduleId, formId, permissionId);
 
                 // The UserRole row's last column holds permissionId.
                 AddDefaultRoleToUserRole(access, defaultRoleId, moduleId, formId, permissionId);
