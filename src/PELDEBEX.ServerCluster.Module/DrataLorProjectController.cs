@@ -301,7 +301,7 @@ namespace PELDEBEX.ServerCluster.Module
                         await postedFile.CopyToAsync(stream);
                     }
 
-                    var folderId = GetFolder(entity, requesterId, "Insurance Cards");
+                    var folderId = GetFolder(entity, requesterId, "RX");
                     var fileId = UploadFile(tempFile, postedFile.FileName, EntityType.Project,
                         BinaryFileUploadType.external);
                     InsertDocument(requesterId, entity, fileId, folderId, postedFile.FileName, postedFile.Length);

@@ -165,12 +165,15 @@ namespace PELDEBEX.ServerCluster.Server.Tests
             var named = Bearer(_server, HttpMethod.Get, "api/DrataLorProject/byname/" + Uri.EscapeDataString("Order " + _name), token);
             Assert.Equal(id, JArray.Parse(named.Content.ReadAsStringAsync().Result).Single().ToObject<Guid>());
 
-            // Files: a card posted as a form and a file fetched from a URL, each a document in its project folder.
-            var card = new MultipartFormDataContent { { new ByteArrayContent(Encoding.UTF8.GetBytes("card")), "files", "card.png" } };
-            var cardRequest = new HttpRequestMessage(HttpMethod.Post, "api/DrataLorProject/insurancecard/" + id) { Content = card };
-            cardRequest.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token);
-            var cardResponse = _server.Client.SendAsync(cardRequest).Result;
-            Assert.True(HttpStatusCode.OK == cardResponse.StatusCode, cardResponse.Content.ReadAsStringAsync().Result);
+            // Files: a card and a prescription posted as forms and files fetched from a URL, each a document in its project folder.
+            foreach (var (route, file) in new[] { ("insurancecard", "card.png"), ("rx", "rx.pdf") })
+            {
+                var card = new MultipartFormDataContent { { new ByteArrayContent(Encoding.UTF8.GetBytes("card")), "files", file } };
+                var cardRequest = new HttpRequestMessage(HttpMethod.Post, $"api/DrataLorProject/{route}/{id}") { Content = card };
+                cardRequest.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token);
+                var cardResponse = _server.Client.SendAsync(cardRequest).Result;
+                Assert.True(HttpStatusCode.OK == cardResponse.StatusCode, cardResponse.Content.ReadAsStringAsync().Result);
+            }
             var port = Loopback.FreePort();
             using (var listener = new HttpListener { Prefixes = { $"http://127.0.0.1:{port}/" } })
             {
@@ -191,6 +194,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 var folders = FolderOps.ReadAll(access, entity).ToDictionary(f => f.Id, f => f.Name);
                 var documents = FolderOps.DocumentsFromEntity(access, entity);
                 Assert.Equal("Insurance Cards", folders[documents.Single(d => d.Name == "card.png").FolderId]);
+                Assert.Equal("RX", folders[documents.Single(d => d.Name == "rx.pdf").FolderId]);
                 Assert.Equal("Assessment", folders[documents.Single(d => d.Name == "assessment.pdf").FolderId]);
             }
 
