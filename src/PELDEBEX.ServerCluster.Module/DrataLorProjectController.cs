@@ -592,7 +592,7 @@ WHERE	dfv.binary_file_id IN ({sb.ToString(0, sb.Length - 2)})";
             {
                 var response = await client.GetAsync(url);
                 response.EnsureSuccessStatusCode();
-                var originalFileName = response.Content.Headers.ContentDisposition.FileName.Replace("\"", "");
+                var originalFileName = (response.Content.Headers.ContentDisposition?.FileName ?? Path.GetFileName(new Uri(url).LocalPath)).Replace("\"", "");
                 var tempFile = Disk.GetTempFileNameWithFullPath(null, Path.GetExtension(originalFileName));
                 using (var stream = new FileStream(tempFile, FileMode.Create, FileAccess.Write, FileShare.None))
                 {

@@ -183,8 +183,12 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                     var call = listener.GetContext();
                     call.Response.AddHeader("Content-Disposition", "attachment; filename=\"assessment.pdf\"");
                     call.Response.Close(Encoding.UTF8.GetBytes("assessment"), false);
+                    // A file served without a Content-Disposition header is named by its address.
+                    listener.GetContext().Response.Close(Encoding.UTF8.GetBytes("scan"), false);
                 });
                 var fetched = Bearer(_server, HttpMethod.Post, $"api/DrataLorProject/{id}/UploadFile", token, $"{{\"Url\":\"http://127.0.0.1:{port}/a\",\"Folder\":\"Assessment\"}}");
+                Assert.True(HttpStatusCode.OK == fetched.StatusCode, fetched.Content.ReadAsStringAsync().Result);
+                fetched = Bearer(_server, HttpMethod.Post, $"api/DrataLorProject/{id}/UploadFile", token, $"{{\"Url\":\"http://127.0.0.1:{port}/scan.pdf\",\"Folder\":\"Assessment\"}}");
                 Assert.True(HttpStatusCode.OK == fetched.StatusCode, fetched.Content.ReadAsStringAsync().Result);
                 served.Wait();
             }
@@ -196,6 +200,7 @@ namespace PELDEBEX.ServerCluster.Server.Tests
                 Assert.Equal("Insurance Cards", folders[documents.Single(d => d.Name == "card.png").FolderId]);
                 Assert.Equal("RX", folders[documents.Single(d => d.Name == "rx.pdf").FolderId]);
                 Assert.Equal("Assessment", folders[documents.Single(d => d.Name == "assessment.pdf").FolderId]);
+                Assert.Equal("Assessment", folders[documents.Single(d => d.Name == "scan.pdf").FolderId]);
             }
 
             // The download waits for the status Complete, which a patch sets by name.
