@@ -153,7 +153,7 @@ namespace PELDEBEX.Utils.Common
                 // The token is signalled before the status changes, so the worker may see
                 // cancellation while the entry still shows its earlier status. The Canceling
                 // record is later overwritten by the completion handler with Canceled, Done or
-                // Error; a job that has already finished keeps its Done or Canceled record.
+                // Error; a job that has already finished keeps its Done, Canceled or Error record.
                 cancel.Cancel();
                 AsyncRequest r;
                 using (TimedLock.Lock(_syncLock))
@@ -336,10 +336,10 @@ namespace PELDEBEX.Utils.Common
 
             using (TimedLock.Lock(_syncLock))
             {
-                // A finished entry (Done or Canceled) is left as it is, so a late progress report
-                // cannot hide the result; any other entry is replaced.
+                // A finished entry (Done, Canceled or Error) is left as it is, so a late progress
+                // report cannot hide the result; any other entry is replaced.
                 if (!_requestFromId.TryGetValue(g, out AsyncRequest p) ||
-                    (p.Progress.Status != AsyncRequestStatus.Done && p.Progress.Status != AsyncRequestStatus.Canceled))  // we can overwrite previous error messages
+                    (p.Progress.Status != AsyncRequestStatus.Done && p.Progress.Status != AsyncRequestStatus.Canceled && p.Progress.Status != AsyncRequestStatus.Error))
                 {
                     _requestFromId[g] = record;
                 }

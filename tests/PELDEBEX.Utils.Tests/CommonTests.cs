@@ -84,10 +84,19 @@ namespace PELDEBEX.Utils.Tests
         public void AsyncRequestCacheReportsAFailedJobAsError()
         {
             var cache = NewCache();
-            var id = cache.BeginRunAction((progress, token) => throw new InvalidOperationException("disk full"));
+            IProgress<AsyncRequestProgress> sink = null;
+            var id = cache.BeginRunAction((progress, token) =>
+            {
+                sink = progress;
+                throw new InvalidOperationException("disk full");
+            });
 
             var end = WaitForEnd(cache, id);
             Assert.Equal(AsyncRequestStatus.Error, end.Status);
+            // A report the job made before it failed can arrive late; the Error record stays.
+            sink.Report(new AsyncRequestProgress(AsyncRequestStatus.Processing, 1, 2, "step 1"));
+            Thread.Sleep(200);
+            end = cache.GetProgress(id);
             Assert.Equal("disk full", end.Message);
             Assert.Throws<InvalidOperationException>(() => cache.EndRun(id));
         }
