@@ -330,8 +330,8 @@ namespace PELDEBEX.Utils.Common
         }
 
         /// <summary>
-        /// Iteration order decides the result, so two equal dictionaries that enumerate differently
-        /// can produce different hashes, which breaks the pairing with IsDictionaryEqual.
+        /// Each entry is hashed from 0 and XORed into the hash of the others, so two equal
+        /// dictionaries that enumerate differently hash alike, as IsDictionaryEqual needs.
         /// </summary>
         public static int GetDictionaryHashCode<TKey, TValue>(this IDictionary<TKey, TValue> dictionary)
         {
@@ -344,7 +344,9 @@ namespace PELDEBEX.Utils.Common
 
             foreach (var item in dictionary)
             {
-                // A null key makes the whole expression null, and ?? 0 then resets the running
+                var others = hashCode;
+                hashCode = 0;
+                // A null key makes the whole expression null, and ?? 0 then resets the entry's
                 // hash to 0 rather than mixing in 0.
                 hashCode = ((hashCode * 397) ^ item.Key?.GetHashCode()) ?? 0;
 
@@ -365,6 +367,8 @@ namespace PELDEBEX.Utils.Common
                         hashCode = ((hashCode * 397) ^ item.Value?.GetHashCode()) ?? 0;
                     }
                 }
+
+                hashCode ^= others;
             }
 
             return hashCode;
@@ -381,6 +385,8 @@ namespace PELDEBEX.Utils.Common
 
             foreach (DictionaryEntry item in dictionary)
             {
+                var others = hashCode;
+                hashCode = 0;
                 hashCode = ((hashCode * 397) ^ item.Key?.GetHashCode()) ?? 0;
 
                 if (item.Value is IList list)
@@ -398,6 +404,8 @@ namespace PELDEBEX.Utils.Common
                         hashCode = ((hashCode * 397) ^ item.Value?.GetHashCode()) ?? 0;
                     }
                 }
+
+                hashCode ^= others;
             }
 
             return hashCode;
