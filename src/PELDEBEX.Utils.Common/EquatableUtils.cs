@@ -352,9 +352,9 @@ namespace PELDEBEX.Utils.Common
 
                 if (item.Value is IList list)
                 {
-                    // Nested lists use the order-sensitive list hash even though IsDictionaryEqual
-                    // compares nested lists ignoring order.
-                    hashCode = (hashCode * 397) ^ (list.GetListHashCode());
+                    // Nested lists are hashed as the sum of their items, which ignores order as
+                    // IsDictionaryEqual does when it compares them.
+                    hashCode = (hashCode * 397) ^ list.Cast<object>().Aggregate(0, (sum, element) => sum + (element?.GetHashCode() ?? 0));
                 }
                 else
                 {
@@ -391,7 +391,7 @@ namespace PELDEBEX.Utils.Common
 
                 if (item.Value is IList list)
                 {
-                    hashCode = (hashCode * 397) ^ (list.GetListHashCode());
+                    hashCode = (hashCode * 397) ^ list.Cast<object>().Aggregate(0, (sum, element) => sum + (element?.GetHashCode() ?? 0));
                 }
                 else
                 {

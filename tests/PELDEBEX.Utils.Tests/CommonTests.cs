@@ -262,8 +262,8 @@ namespace PELDEBEX.Utils.Tests
             IList<string> withNull = new List<string> { null, "a" };
             Assert.True(withNull.EqualTo(new List<string> { "a", null }));
             Assert.False(withNull.EqualTo(new List<string> { "a", "b" }));
-            IDictionary<string, object> pairs = new Dictionary<string, object> { ["a"] = 1, ["b"] = 2 };
-            IDictionary<string, object> samePairs = new Dictionary<string, object> { ["b"] = 2, ["a"] = 1 };
+            IDictionary<string, object> pairs = new Dictionary<string, object> { ["a"] = 1, ["b"] = new List<int> { 1, 2 } };
+            IDictionary<string, object> samePairs = new Dictionary<string, object> { ["b"] = new List<int> { 2, 1 }, ["a"] = 1 };
             Assert.True(pairs.IsDictionaryEqual(samePairs));
             Assert.Equal(pairs.GetDictionaryHashCode(), samePairs.GetDictionaryHashCode());
             var time = new DateTime(2024, 1, 1, 10, 0, 0, 100);
