@@ -535,17 +535,18 @@ namespace PELDEBEX.Utils.Common
                         || (request.Progress.Status == AsyncRequestStatus.Canceling))
                     {
                         // Error and Canceling entries are kept for an hour after their last
-                        // activity. Every other status, including InProgress, Done and Canceled,
-                        // is dropped after one minute. For example, a job done at 10:00:00 and
-                        // swept at 10:01:30 is gone, and a later EndRun for it throws "request not
-                        // found".
+                        // activity. Done and Canceled entries are dropped after one minute, and a
+                        // running job's entry stays until the job ends. For example, a job done at
+                        // 10:00:00 and swept at 10:01:30 is gone, and a later EndRun for it throws
+                        // "request not found".
                         if ((utcNow - request.LastActivity).TotalHours > 1)
                         {
                             _requestFromId.Remove(reqId);
                             _cancelFromId.Remove(reqId);
                         }
                     }
-                    else if ((utcNow - request.LastActivity).TotalMinutes > 1)
+                    else if ((request.Progress.Status == AsyncRequestStatus.Done || request.Progress.Status == AsyncRequestStatus.Canceled)
+                        && (utcNow - request.LastActivity).TotalMinutes > 1)
                     {
                         _requestFromId.Remove(reqId);
                         _cancelFromId.Remove(reqId);

@@ -101,10 +101,20 @@ namespace PELDEBEX.Utils.Tests
             Assert.Throws<InvalidOperationException>(() => cache.EndRun(id));
         }
 
+        private class SetClock : IDateTime
+        {
+            public DateTime UtcNow { get; set; } = DateTime.UtcNow;
+
+            public DateTime Now => UtcNow.ToLocalTime();
+
+            public DateTime UtcNowTrimed => UtcNow;
+        }
+
         [Fact]
         public void AsyncRequestCacheShowsProgressAndCancellation()
         {
-            var cache = NewCache();
+            var clock = new SetClock();
+            var cache = new AsyncRequestCache(clock, new GuidSystem(), new ThreadSystem());
             var reported = new ManualResetEventSlim();
             var id = cache.BeginRunAction((progress, token) =>
             {
@@ -119,9 +129,16 @@ namespace PELDEBEX.Utils.Tests
             }
 
             Assert.Equal(1, cache.GetProgress(id).Current);
+            // The sweep leaves a job that still runs two minutes on; it takes the finished record.
+            clock.UtcNow = clock.UtcNow.AddMinutes(2);
+            cache.Clean();
+            Assert.Equal(1, cache.GetProgress(id).Current);
             reported.Set();
             cache.Cancel(id);
             Assert.Equal(AsyncRequestStatus.Canceled, WaitForEnd(cache, id).Status);
+            clock.UtcNow = clock.UtcNow.AddMinutes(2);
+            cache.Clean();
+            Assert.Throws<InvalidOperationException>(() => cache.GetProgress(id));
         }
 
         private class FailingRequestStore : IAsyncDB
