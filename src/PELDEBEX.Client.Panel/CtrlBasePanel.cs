@@ -1257,6 +1257,9 @@ namespace PELDEBEX.Client.Panel
         private void m_mnuPaste_ItemClick(object sender, ItemClickEventArgs e)
         {
             var dragItem = System.Windows.Forms.Clipboard.GetDataObject()?.GetData(typeof(DragItem<TListView>)) as DragItem<TListView>;
+            if (dragItem == null)
+                return;
+
             Paste(dragItem, m_lastLoadingArgs.SelectedEntity);
         }
 
@@ -1272,6 +1275,9 @@ namespace PELDEBEX.Client.Panel
 
             var param = new EntityDragParam(new Entity(CurrentEntityType, row.Id));
             var dragItem = (IDragItem)DragDropFacade.GetClipBoardObject(this, param);
+            if (dragItem == null)
+                return;
+
             LinkItems(param.DestEntity, dragItem.ItemType, dragItem.ItemIds);
         }
         #endregion
