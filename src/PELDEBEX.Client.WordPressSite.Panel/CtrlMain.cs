@@ -270,6 +270,7 @@ public class CtrlMain : BaseUserControl
         catch (UriFormatException ex)
         {
             Logger.LogError(ex, "Specified Uri isn't valid");
+            SplashScreenManager.CloseDefaultWaitForm();
         }
     }
 
