@@ -2322,6 +2322,11 @@ namespace PELDEBEX.Client.Calendar.Main
                     if (!string.IsNullOrEmpty(htmlFile) && File.Exists(htmlFile))
                     {
                         longCalendar.TempLoc = MhtUtils.ConvertHtmlFileToMhtFile(htmlFile, Path.GetDirectoryName(htmlFile));
+                        if (_fileUploadEntity == null)
+                        {
+                            var systemContactId = ServerProvider.Server.ContactDB.GetOwnedSystemContactId();
+                            _fileUploadEntity = new Entity(EntityType.Contact, systemContactId);
+                        }
                         var args = new FileUploadArgs(_fileUploadEntity, BinaryFileUploadType.BodyBinaryFile,
                             longCalendar.TempLoc);
                         longCalendar.FileUploadArgs = args;
