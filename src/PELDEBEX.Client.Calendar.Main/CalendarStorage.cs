@@ -2566,10 +2566,8 @@ namespace PELDEBEX.Client.Calendar.Main
             {
                 _blockChange = true;
 
-                // Here Start and End are copied as they are, not converted to UTC as in the other
-                // conversions.
-                longCalendar.Calendar.StartTime = appointment.Start;
-                longCalendar.Calendar.EndTime = appointment.End;
+                longCalendar.Calendar.StartTime = appointment.AllDay ? appointment.Start : ToUtc(appointment.Start);
+                longCalendar.Calendar.EndTime = appointment.AllDay ? appointment.End : ToUtc(appointment.End);
                 longCalendar.Calendar.Subject = appointment.Subject;
                 longCalendar.Calendar.AllDay = appointment.AllDay;
                 var category = _schedulerStorage.Appointments.Labels.GetById(appointment.LabelKey).DisplayName;
